@@ -1,0 +1,311 @@
+using System;
+using System.Drawing;
+using System.Linq;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+
+using SelveLor.Itqan2024.Production;
+
+using Microsoft.Reporting.WinForms;
+
+using SelveLor.EF.ItqanContext;
+using SelveLor.Itqan2024.Emp.Attendance.AttendanceClasses;
+using SelveLor.Itqan2024.Global24;
+using SelveLor.Welcome;
+using SelveLor.Itqan2024.Helper24.Helpers;
+using SelveLor.Itqan2024.Helper24;
+using SelveLor.Style;
+
+using GlobalStatic = SelveLor.Global;
+using TempClasses = SelveLor.Classes;
+using SelveLor.Itqan2024.Scroller;
+using SelveLor.Global.Text.Local;
+using SelveLor.Orders.OrderFunction;
+using SelveLor.Itqan2024.OrderSales.Update;
+using SelveLor.Itqan2024.OrderSales.Update.Update_Tab;
+using SelveLor.Orders;
+using Global25 = SelveLor.Itqan2024.Global25;
+
+namespace SelveLor.Itqan2024 {
+    public partial class Orders24 : Form, IMessageFilter {
+
+        #region Properties
+
+        public bool IsLastPrice { get; set; }
+
+        #endregion Properties
+
+        #region Saving And Deleting
+
+        /// <summary>
+        /// Returns false when another operation is running, in display mode, for archived orders,
+        /// when pre-save checks fail, or on any exception. The finally block always restarts
+        /// auto-save and clears OperationRunning, even after an early return.
+        /// </summary>
+        public async Task<bool> PerformSave() {
+            try {
+                // The busy check comes before OperationRunning is set, so a second save started
+                // during an await is refused.
+                if ((OperationRunning) || GlobalStatic.Vars.DisplayApp) return false;
+
+                isError = false;
+                OperationRunning = true;
+                if (formType == Global24.FormType.ArchiveOrder) {
+                    return false;
+                }
+                if (!await PreSaveChecking()) return false;
+                #region Only Production
+                // While production editing is locked, only the production stage that is open gets
+                // saved. The header, order or invoice save below is skipped entirely.
+                if ((StopEditingInProduction) && ((P_ProductionAll.Visible) || (P_SubItemsAlmProdAll.Visible))) {
+                    // Stage 3 is tried before stage 2. The stage 3 data is saved only after its
+                    // cost has been saved successfully.
+                    if (production.production24.ProdStatus <= ProductionInfo24.ProdStage.Stage3Closed && P_Stage3.Visible) {
+                        bool CostSaved = await Production.SaveProduction.SaveCostStage3(production);
+                        if (CostSaved)
+                            await Production.SaveProduction.SaveStage3(production);
+                        else Style.BeautifulDialog.ShowError("خطأ في ارسال الانتاج", "أعد المحاولة");
+                    } else if (production.production24.ProdStatus <= ProductionInfo24.ProdStage.Stage2Closed && P_Stage2.Visible) {
+                        await SaveProduction.SaveStage2(production);
+                    }
+                    isWarning = false;
+                    return true;
+                }
+                #endregion
+
+                // Tax and discount are reset so they can be worked out again during this save.
+                taxValue = discountValue = 0.00;
+                // Auto-save is stopped before the data is serialized so it cannot run at the same
+                // time as this save. It is restarted in finally.
+                await Serializer.StopAutoSave(this);
+                StaticVars.LogStage(this, "*****************", "**************************************");
+                StaticVars.LogStage(this, "Start ", "btn_Save_Click");
+                await Serializer.SerializeData(this);
+
+                bool Saved = true;
+                if (formType == Global24.FormType.Invoice) {
+                    Saved = await Helper24.SaveInvoice.Save(this);
+                } else if (formType == Global24.FormType.Order) {
+                    // A form in Add mode that already has an order id has been saved once before.
+                    // Saving it again as Add is refused.
+                    if (ProcessType == Global24.ProcessType.Add && order != null && order.OrderId != 0) {
+                        Style.BeautifulDialog.Show("خطأ في الحفظ", "أغلق الشاشة وأعد المحاولة مرة أخرى", Style.DialogType.Warning);
+                        Saved = false;
+                    }
+                    if (!Saved) {
+                        return false;
+                    }
+
+                    // The status privilege check runs only when there are statuses to choose from.
+                    if (cmb_Status.Items.Count > 0) Saved = await OrderStatusHelper.StatusPrivilege(this);
+                    if (!Saved) {
+                        return false;
+                    }
+
+                    await OrderOutDateHelper.GetOutDate(this);
+
+                    Saved = await Helper24.SaveOrder.Save(this);
+                    // A non-short-circuit & is used, so Saved is read every time, and shipments
+                    // are saved only when the order save succeeded.
+                    if (StaticVars.IsShipment & Saved)
+                        await SaveShared.SaveShipments(this);
+                }
+
+                if (Saved) {
+                    StaticVars.LogStage(this, "Start ", "General Func putImagesOnServer");
+                    imageController.putImagesOnServer(formType == Global24.FormType.Invoice, invoice, order);
+                    StaticVars.LogStage(this, "End ", "General Func putImagesOnServer");
+                    await SaveShared.CheckItemDateQuantities(this);
+                    StaticVars.LogStage(this, "Start ", "General Func");
+                    // After a successful save the form switches to Edit mode, so the next save
+                    // updates the record instead of adding a new one.
+                    StyleAndDefault.SetFormType(this, formType, opType, Global24.ProcessType.Edit, true);
+                    StyleAndDefault.SetTitle(this);
+                    StyleAndDefault.ArrangeHeader(this);
+                    StaticVars.LogStage(this, "End ", "General Func");
+                    await DataItemControl.SetOrdersDets(ItemVScroll, order.OrderDetailList);
+                    await Serializer.SerializeData(this, false);
+                    Messages.Show(this, "تم الحفظ بنجاح");
+                }
+                StaticVars.LogStage(this, "End ", "btn_Save_Click");
+                StaticVars.LogStage(this, "*****************", "**************************************");
+                isWarning = false;
+                // Returns true even when Saved is false on the invoice path.
+                return true;
+            } catch {
+            } finally {
+                await Serializer.AutoSaveRunning(this);
+                OperationRunning = false;
+            }
+            return false;
+        }
+        /// <summary>
+        /// The print panel is created lazily and is rebuilt if it has been disposed. Each click
+        /// toggles its visibility. It is centred horizontally over the print button and sits 5 px
+        /// above it.
+        /// </summary>
+        private async void btn_Print_Click(object sender, EventArgs e) {
+            try {
+                if (PrintPanel == null || PrintPanel.IsDisposed)
+                    PrintPanel = new ListToPrint(this).P_Print;
+                if (PrintPanel.Visible) {
+                    PrintPanel.Visible = false;
+                    return;
+                }
+                PrintPanel.Left = btn_Print.Left - (PrintPanel.Width - btn_Print.Width) / 2;
+                PrintPanel.Top = btn_Print.Top - PrintPanel.Height - 5;
+                PrintPanel.Visible = true;
+                if (!PP.Controls.Contains(PrintPanel)) PP.Controls.Add(PrintPanel);
+                PrintPanel.BringToFront();
+            } catch {
+            } finally {
+            }
+        }
+        /// <summary>
+        /// Back closes the innermost open layer first: the print panel, the report, the sub-item
+        /// panels, and then the production panels. Only when the main panel is visible does it
+        /// close the tab.
+        /// </summary>
+        public async void btn_Back_Click(object sender, EventArgs e) {
+            if (PrintPanel != null && PrintPanel.Visible) {
+                PrintPanel.Visible = false;
+                return;
+            }
+            if (report.Visible) {
+                report.Visible = false;
+                LLL.Visible = true;
+                return;
+            }
+            if (P_SubItemsAll_Alm.Visible) {
+                // Tag holds the parent id that is needed to reload the previous level. If Tag is
+                // null, the user is asked to retry.
+                if (P_SubItemsAll_Alm.Tag == null) {
+                    Global24.Messages.Show(this, "Retry Later", true);
+                    return;
+                }
+
+                await ItemVScroll.GetAlmControlsData((int)P_SubItemsAll_Alm.Tag, true);
+                return;
+            }
+            if (P_SubItemsAll.Visible) {
+                if (P_SubItemsAll.Tag == null) {
+                    Global24.Messages.Show(this, "Retry Later", true);
+                    return;
+                }
+                await ItemVScroll.GetControlsData((int)P_SubItemsAll.Tag, true);
+                return;
+            }
+            if (P_SubItemsAlmProdAll.Visible) {
+                // Setting the index to -1 marks that no stage 2 row is open on the left.
+                production.LeftStage2OpenedIdx = -1;
+                P_SubItemsAlmProdAll.Visible = false;
+                return;
+            }
+            if (P_SubItemsProAll.Visible) {
+                production.LeftStage2OpenedIdx = -1;
+                P_SubItemsProAll.Visible = false;
+                return;
+            }
+            if (!PAll.Visible) { PTab.SelectFirstTab(); return; }
+            StartForm.myHome.TabClose(isWarning, async (s, ee) => {
+                await Serializer.EndDBackUpTimer(this);
+            });
+        }
+
+        #endregion Saving And Deleting
+
+        /// <summary>
+        /// Windows message filter for WM_MOUSEWHEEL. The wheel message goes to the focused window,
+        /// so it is re-sent to whatever control lies under the cursor. Returning true stops the
+        /// original message from being handled again.
+        /// </summary>
+        public bool PreFilterMessage(ref Message m) {
+            if (m.Msg == 0x20A) {
+                // WM_MOUSEWHEEL, find the control at screen position m.LParam
+                Point pos = new Point(m.LParam.ToInt32() & 0xffff, m.LParam.ToInt32() >> 16);
+                IntPtr hWnd = WindowFromPoint(pos);
+                // Messages are forwarded only to a different window that belongs to a control in
+                // this process. A message already aimed at the window under the cursor is left
+                // alone, which keeps it from being forwarded in a loop.
+                if (hWnd != IntPtr.Zero && hWnd != m.HWnd && Control.FromHandle(hWnd) != null) {
+                    SendMessage(hWnd, m.Msg, m.WParam, m.LParam);
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        #region TEMP
+
+        private void Pic_DispImg_Click(object sender, EventArgs e) {
+            Pic_DispImg.Size = new Size(0, 0);
+            Pic_DispImg.Visible = false;
+        }
+
+        private void lbl_Curr1_TextChanged(object sender, EventArgs e) {
+            if (string.IsNullOrWhiteSpace(lbl_Curr1.Text)) return;
+
+            // lbl_Curr1 holds a numeric currency id. Text that is not numeric makes long.Parse
+            // throw.
+            Crr.retreiveCurrency(long.Parse(lbl_Curr1.Text), DB24.cmd24);
+        }
+
+        private void txt_Curr2_TextChanged(object sender, EventArgs e) {
+            if (string.IsNullOrWhiteSpace(txt_Curr2.Text)) return;
+
+            // Text that cannot be parsed keeps the previous currency value.
+            if (double.TryParse(txt_Curr2.Text, out double currVal))
+                Crr.CurrVal = currVal;
+        }
+
+
+        private void PImages_Paint(object sender, PaintEventArgs e) {
+        }
+
+        #endregion TEMP
+
+        #region Update Header of Total Amounts
+
+        public async void UpdateTAmount(object sender, EventArgs e) {
+            txt_TAmount.Text = (await ItemVScroll.getTotal()).ToString();
+            // The tax and discount total starts out as the plain total, and then
+            // CalculateTaxDiscount adjusts it.
+            txt_TTaxDisc.Text = txt_TAmount.Text;
+            await TaxDiscClass.CalculateTaxDiscount(this);
+        }
+
+        private async void btn_CLose_Click(object sender, EventArgs e) {
+            if (!StaticVars.EnableInvoiceClosing || GlobalStatic.Vars.DisplayApp) return;
+            // Both buttons are disabled while closing runs. They are turned back on only if
+            // closing fails, so a closed invoice stays locked.
+            btn_Save.Enable = btn_CLose.Enable = false;
+            if (invoiceCloseFun == null)
+                invoiceCloseFun = new Itqan2024.Helper24.Helpers.InvoiceCloseFun(this);
+            bool done = await invoiceCloseFun.CloseInvoice();
+            if (!done) {
+                btn_Save.Enable = btn_CLose.Enable = true;
+            }
+        }
+
+        #endregion Update Header of Total Amounts
+
+        private async void btn_ConvertOrder_Click(object sender, EventArgs e) {
+            if (GlobalStatic.Vars.DisplayApp) {
+                return;
+            }
+            btn_ConvertOrder.Enable = false;
+            // An archived order is restored. Any other order is converted.
+            if (formType == Global24.FormType.ArchiveOrder)
+                await Helper.ReturnfromArchiveOrder(this);
+            else await Helper.ConvertOrder(this);
+            btn_ConvertOrder.Enable = true;
+        }
+
+        protected override void Dispose(bool disposing) {
+            if (disposing && (components != null)) {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+    }
+}

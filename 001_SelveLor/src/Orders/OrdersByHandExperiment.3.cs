@@ -1,0 +1,719 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO.Ports;
+using System.Linq;
+using System.Text.Json;
+using System.Web;
+using System.Windows.Forms;
+using System.Windows.Forms.VisualStyles;
+using SelveLor.Classes;
+using SelveLor.Classes.Database;
+using SelveLor.Global;
+using SelveLor.Orders;
+using SelveLor.Reports;
+using SelveLor.Style;
+using SelveLor.Welcome;
+using SelveLor.Welcome.Globals;
+using ITQANCAL;
+using MySql.Data.MySqlClient;
+using Newtonsoft.Json;
+using QRCoder;
+using Suprema;
+using SelveLor.Restaurants;
+using SelveLor.Inventory;
+using System.Net.Http;
+using System.Security.Cryptography;
+using System.Net.Cache;
+using Zen.Barcode;
+using Ionic.Zip;
+using SelveLor.Classes.style;
+using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
+
+
+namespace SelveLor.Orders
+{
+    public partial class OrdersByHandExperiment : Form, IMessageFilter
+	{
+		public bool isInvoice;
+
+		public bool _IsNotSave;
+
+		public bool isbuy;
+
+		public bool isConsignment;
+
+		public long orderId;
+
+		public Classes.Orders order;
+
+		public Invoices invoice;
+
+		public Money money;
+
+		public UsersLog userlog;
+
+		private string title;
+
+		public bool EnableItemUnitEquivalent;
+
+		public Panel PP;
+
+		public Label LLL;
+
+		public TextBox txt_Note;
+
+		public Label LAccountName;
+
+		public Label LNote;
+
+		public Label LOrderDate;
+
+		public Panel PAll;
+
+		public TextBox txt_totalAmount;
+
+		public Label LTotalMoney;
+
+		public Label LOrderType;
+
+		public ComboBox comboBox1;
+
+		public TextBox txt_otherAccountString;
+
+		public Label LOtherAccount;
+
+		public Label lbl_OtherAccountId;
+
+		public DateTimePicker getDate;
+
+		public Label LGetDate;
+
+		public Label LManualId;
+
+		public TextBox txt_ProjectString;
+
+		public Label LProject;
+
+		public TextBox txt_StoreString;
+
+		public Label LStore;
+
+		public Label lblProject;
+
+		public Label lbl_StoreId;
+
+		public TextBox tbResource;
+
+		public Label lblResource;
+
+		public Label lbl_BuyAccountId;
+
+		public TextBox txt_BuyAccountString;
+
+		public Label lbl_SellAccountId;
+
+		public TextBox txt_SellAccountString;
+
+		public TextBox txt_Curr2;
+
+		public TextBox txt_Curr1;
+
+		public Label lbl_Curr1;
+
+		public Button btn_Transfer;
+
+		public CustomButton btn_DeleteOrder;
+
+		public CustomButton btn_Back;
+
+		public CustomButton btn_Report;
+
+		public CustomButton btn_Invoice;
+
+		public CustomButton btn_New;
+
+		public Button btn_CloneReturnSell;
+
+		public Button btn_CloneReturnBuy;
+
+		public Button btn_CloneMachine;
+
+		public Button btn_CloneBuy;
+
+		public Button btn_CloneSell;
+
+		public Panel P_ItemsStores;
+
+		public Label label_P_ItemsStores;
+
+		public DataGridView dgv_Stores;
+
+		public ComboBox cmb_status;
+
+		public Label lbl_state;
+
+		public Panel P_Status;
+
+		public DataGridView dgv_Stores1;
+
+		public Label LNoteInVis;
+
+		public TextBox txt_NoteInVis;
+
+		public DataGridView dgv_Stores2;
+
+		public Label label_P_ItemsStores1;
+
+		public DataGridView dgv_StatusLog;
+
+		public TextBox txt_CostCurrVal;
+
+		public TextBox txt_CostCurrStr;
+
+		public Label lbl_CostCrrId;
+
+		public void Dgv_StatusLog_CellEndEdit(object sender, DataGridViewCellEventArgs e)
+		{
+			try
+			{
+				// A log row is written only when the edited Data text, trimmed, differs from the
+				// hidden "testdata" copy. Leaving the cell unchanged adds nothing.
+				if (!dgv_StatusLog.Rows[e.RowIndex].Cells[Functions.getLangStr("Data", "")].Value.ToString().Trim().Equals(dgv_StatusLog.Rows[e.RowIndex].Cells["testdata"].Value.ToString().Trim()))
+				{
+					OrderStatusLog orderStatusLog = new OrderStatusLog();
+					orderStatusLog.userid = UserParameter.CurrentUser.UserId;
+					orderStatusLog.StatusId = long.Parse(dgv_StatusLog.Rows[e.RowIndex].Cells["StatusId"].Value.ToString());
+					orderStatusLog.mydate = DateTime.Now;
+					orderStatusLog.mydata = dgv_StatusLog.Rows[e.RowIndex].Cells[Functions.getLangStr("Data", "")].Value.ToString();
+					orderStatusLog.OrderId = orderId;
+					orderStatusLog.insert(null);
+					// The log is reloaded through BeginInvoke, so the grid refreshes after this
+					// end-edit event finishes.
+					StartForm.myHome.BeginInvoke(new MethodInvoker(delegate
+					{
+						LoadLogStatus();
+					}));
+				}
+			}
+			catch
+			{
+			}
+		}
+
+		public void invoiceFrom()
+		{
+			// The note label and box widen across the hidden second note's space and move to its
+			// left edge.
+			LNote.Width += LNoteInVis.Width;
+			txt_Note.Width += txt_NoteInVis.Width;
+			LNote.Left = LNoteInVis.Left;
+			txt_Note.Left = txt_NoteInVis.Left;
+			LNoteInVis.Visible = false;
+			txt_NoteInVis.Visible = false;
+			lbl_state.Visible = false;
+			cmb_status.Visible = false;
+			P_Status.Visible = false;
+			LOrderDate.Text = GlobalVars.langTable["InvoiceDate"].ToString();
+			LOrderType.Text = GlobalVars.langTable["InvoiceType"].ToString();
+			btn_CloneBuy.Text = GlobalVars.langTable["InvoiceBuy"].ToString();
+			btn_CloneSell.Text = GlobalVars.langTable["InvoiceSell"].ToString();
+			btn_CloneMachine.Text = GlobalVars.langTable["InvoiceMachine"].ToString();
+			btn_CloneReturnBuy.Text = GlobalVars.langTable["ReturnBuy"].ToString();
+			btn_CloneReturnSell.Text = GlobalVars.langTable["ReturnSell"].ToString();
+			LGetDate.Visible = (getDate.Visible = false);
+			// The delete button is taken off the panel entirely, not just hidden.
+			PP.Controls.Remove(btn_DeleteOrder);
+			btn_Invoice.Visible = false;
+			btn_New.Visible = true;
+			btn_New.Location = new Point(btn_New.Location.X, btn_Back.Location.Y);
+			btn_New.Left = 740;
+			btn_Report.Left = 670;
+			btn_Back.Left = 600;
+			lbl_StoreId.Visible = (LStore.Visible = (txt_StoreString.Visible = (lblProject.Visible = (LProject.Visible = (txt_ProjectString.Visible = true)))));
+			lbl_OtherAccountId.Visible = (LOtherAccount.Visible = (txt_otherAccountString.Visible = true));
+			loadTaxesAndDiscounts();
+			putTitle();
+			AccessibleF1();
+		}
+
+		public void consignmentForm()
+		{
+			btn_Invoice.Hide();
+			btn_New.Hide();
+			btn_Report.Location = btn_Invoice.Location;
+			btn_DeleteOrder.Left = 670;
+			btn_Back.Left = 600;
+			LOrderDate.Text = "تاريخ الإرسالية";
+			btn_Transfer.Hide();
+		}
+
+		public void putTitle()
+		{
+			if (isInvoice)
+			{
+				// A new invoice, or one flagged _IsNotSave, gets the "new" titles; any other
+				// invoice gets the "edit" titles.
+				if (invoice == null || _IsNotSave)
+				{
+					switch (comboBox1.SelectedIndex)
+					{
+					case 0:
+						title = Functions.getLangStr("BuyInvoiceNew", "");
+						break;
+					case 1:
+						title = Functions.getLangStr("SellInvoiceNew", "");
+						break;
+					case 2:
+						title = Functions.getLangStr("MachineInvoiceNew", "");
+						break;
+					case 3:
+						title = Functions.getLangStr("Add", "") + " " + Functions.getLangStr("Invoice", "") + " " + Functions.getLangStr("ReturnBuy", "");
+						break;
+					case 4:
+						title = Functions.getLangStr("Add", "") + " " + Functions.getLangStr("Invoice", "") + " " + Functions.getLangStr("ReturnSell", "");
+						break;
+					}
+				}
+				else
+				{
+					switch (comboBox1.SelectedIndex)
+					{
+					case 0:
+						title = Functions.getLangStr("BuyInvoiceEdit", "");
+						break;
+					case 1:
+						title = Functions.getLangStr("SellInvoiceEdit", "");
+						break;
+					case 2:
+						title = Functions.getLangStr("MachineInvoiceEdit", "");
+						break;
+					case 3:
+						title = Functions.getLangStr("InvoiceEdit", "") + " " + Functions.getLangStr("ReturnBuy", "");
+						break;
+					case 4:
+						title = Functions.getLangStr("InvoiceEdit", "") + " " + Functions.getLangStr("ReturnSell", "");
+						break;
+					}
+					// An invoice tied to a money record takes that record's string as its title,
+					// replacing the type title set above.
+					Money money = Classes.Money.getMoneyFromInvoiceId(invoice.InvoiceId, MySQLClass.cmd1, "money", "moneydet", 0L, true);
+					if (money != null)
+					{
+						title = Functions.getLangStr("Edit", "") + " " + money.MoneyString;
+					}
+					else
+					{
+						title = title + " " + Functions.getLangStr("Number", "") + " " + invoice.InvoiceId;
+					}
+				}
+			}
+			else if (order == null)
+			{
+				if (!isConsignment)
+				{
+					switch (comboBox1.SelectedIndex)
+					{
+					case 0:
+						title = GlobalVars.langTable["BuyOrderNew"].ToString();
+						break;
+					case 1:
+						title = GlobalVars.langTable["SellOrderNew"].ToString();
+						break;
+					}
+				}
+				else
+				{
+					switch (comboBox1.SelectedIndex)
+					{
+					case 0:
+						title = Functions.getLangStr("Add", "") + " " + Functions.getLangStr("ConsignmentBuy", "");
+						break;
+					case 1:
+						title = Functions.getLangStr("Add", "") + " " + Functions.getLangStr("ConsignmentSell", "");
+						break;
+					}
+				}
+			}
+			else
+			{
+				if (!isConsignment)
+				{
+					switch (comboBox1.SelectedIndex)
+					{
+					case 0:
+						title = GlobalVars.langTable["BuyOrderEdit"].ToString();
+						break;
+					case 1:
+						title = GlobalVars.langTable["SellOrderEdit"].ToString();
+						break;
+					}
+				}
+				else
+				{
+					switch (comboBox1.SelectedIndex)
+					{
+					case 0:
+						title = Functions.getLangStr("Edit", "") + " " + Functions.getLangStr("ConsignmentBuy", "");
+						break;
+					case 1:
+						title = Functions.getLangStr("Edit", "") + " " + Functions.getLangStr("ConsignmentSell", "");
+						break;
+					}
+				}
+				title = title + " " + Functions.getLangStr("Number", "") + " " + order.OrderId;
+			}
+			StartForm.myHome.TabMethod("change", "", title);
+			// The shared userlog is cloned into this form and then cleared, so only the first
+			// screen to read it gets it. This means a second call would meet a null.
+			userlog = (UsersLog)GlobalVars.userlog.Clone();
+			GlobalVars.userlog = null;
+			LLL.Text = title;
+			StartForm.myHome.lbl_Title.Text = title;
+		}
+
+		public void fillData()
+		{
+			LNote.Text = GlobalVars.langTable["Notes"].ToString();
+			LAccountName.Text = GlobalVars.langTable["AccountName"].ToString();
+			LOrderType.Text = GlobalVars.langTable["OrderType"].ToString();
+			LManualId.Text = GlobalVars.langTable["ManualId"].ToString();
+			LStore.Text = GlobalVars.langTable["Store"].ToString();
+			LProject.Text = GlobalVars.langTable["Project"].ToString();
+			LOrderDate.Text = GlobalVars.langTable["OrderDate"].ToString();
+			LGetDate.Text = GlobalVars.langTable["GetDate"].ToString();
+			putTitle();
+			LTotalMoney.Text = GlobalVars.langTable["TotalMoney"].ToString();
+			LOtherAccount.Text = GlobalVars.langTable["OtherAccount"].ToString();
+		}
+
+		public void LoadUserValues()
+		{
+			// Fields are disabled while defaults load, so enabled-state checks such as the store
+			// one below treat this as a load and not user input.
+			txt_ProjectString.Enabled = (tbResource.Enabled = (txt_StoreString.Enabled = (txt_BuyAccountString.Enabled = (txt_SellAccountString.Enabled = (txt_Curr1.Enabled = false)))));
+			Projects projects = Projects.staticRetreiveProject(long.Parse(UserParameter.CurrentUser.DefProject));
+			Resources resources = Resources.retreiveResource(int.Parse(UserParameter.CurrentUser.DefResource));
+			SelveLor.Classes.Stores store = Classes.Stores.retreiveStore(long.Parse(UserParameter.CurrentUser.DefStore), MySQLClass.cmd1);
+			Accounts accounts = Accounts.staticRetreiveAccount(UserParameter.CurrentUser.DefBuyBox, null);
+			Accounts accounts2 = Accounts.staticRetreiveAccount(UserParameter.CurrentUser.DefSellBox, null);
+			// A currency of "0" or blank falls back to the default currency. Both the main and
+			// cost currency fields take the same one.
+			if (UserParameter.CurrentUser.DefCurrency.Equals("0") || UserParameter.CurrentUser.DefCurrency.Trim().Equals(""))
+			{
+				Currency currency = new Currency();
+				currency.retreiveCurrencyDef();
+				txt_Curr1.Text = currency.CurrString;
+				lbl_Curr1.Text = currency.CurrId.ToString();
+				txt_Curr2.Text = currency.CurrVal.ToString(Vars.CurrencyAccuracy);
+				txt_CostCurrStr.Text = currency.CurrString;
+				lbl_CostCrrId.Text = currency.CurrId.ToString();
+				txt_CostCurrVal.Text = currency.CurrVal.ToString(Vars.CurrencyAccuracy);
+			}
+			else
+			{
+				Currency currency2 = new Currency();
+				currency2.retreiveCurrency(long.Parse(UserParameter.CurrentUser.DefCurrency), null);
+				txt_Curr1.Text = currency2.CurrString;
+				lbl_Curr1.Text = currency2.CurrId.ToString();
+				txt_Curr2.Text = currency2.CurrVal.ToString(Vars.CurrencyAccuracy);
+				txt_CostCurrStr.Text = currency2.CurrString;
+				lbl_CostCrrId.Text = currency2.CurrId.ToString();
+				txt_CostCurrVal.Text = currency2.CurrVal.ToString(Vars.CurrencyAccuracy);
+			}
+			if (projects != null && projects.ProjectId != 0 && projects != null)
+			{
+				txt_ProjectString.Text = projects.ProjectString;
+				lblProject.Text = projects.ProjectId.ToString();
+			}
+			if (resources != null && resources.ResourceId != 0)
+			{
+				tbResource.Text = resources.ResourceString;
+				lblResource.Text = resources.ResourceId.ToString();
+			}
+			if (store != null && store.StoreId != 0 && store != null)
+			{
+				txt_StoreString.Text = store.StoreString;
+				lbl_StoreId.Text = store.StoreId.ToString();
+				// The store handler is called directly because txt_StoreString is still disabled
+				// here.
+				if (!txt_StoreString.Enabled)
+				{
+					lblStore_TextChanged(null, null);
+				}
+			}
+			// Default buy and sell accounts are filled only when the STN flag is off.
+			if (!Classes.Database.GlobalVars.STN)
+			{
+				if (accounts != null && accounts.AccountId != "0")
+				{
+					txt_BuyAccountString.Text = accounts.AccountString;
+					lbl_BuyAccountId.Text = accounts.AccountId;
+				}
+				if (accounts2 != null && accounts2.AccountId != "0")
+				{
+					txt_SellAccountString.Text = accounts2.AccountString;
+					lbl_SellAccountId.Text = accounts2.AccountId;
+				}
+			}
+			txt_ProjectString.Enabled = (tbResource.Enabled = (txt_BuyAccountString.Enabled = (txt_SellAccountString.Enabled = (txt_Curr1.Enabled = true))));
+			// A store lock kept in the label's Tag decides whether the store field is editable.
+			// With no Tag it is editable.
+			if (lbl_StoreId.Tag != null && !string.IsNullOrWhiteSpace(lbl_StoreId.Tag.ToString()))
+			{
+				txt_StoreString.Enabled = (bool)lbl_StoreId.Tag;
+			}
+			else
+			{
+				txt_StoreString.Enabled = true;
+			}
+		}
+
+		/// <summary>
+		/// Copies one item row into newPanel, or into the first row whose itemType is blank.
+		/// Returns false only when no such blank row exists.
+		/// </summary>
+		public bool CopyControl(Control SelectedPanel, string toFocusName = "", Control newPanel = null)
+		{
+			if (newPanel == null)
+			{
+				int num = 0;
+				while (true)
+				{
+					if (num < PAll.Controls.Count)
+					{
+						if (string.IsNullOrWhiteSpace(PAll.Controls[num].Controls["itemType"].Text.Trim()))
+						{
+							break;
+						}
+						num++;
+						continue;
+					}
+					return false;
+				}
+				newPanel = PAll.Controls[num];
+			}
+			// itemType is disabled while its text and itemId are set, then enabled again.
+			newPanel.Controls["itemType"].Enabled = false;
+			newPanel.Controls["itemType"].Text = SelectedPanel.Controls["itemtype"].Text;
+			newPanel.Controls["itemId"].Text = SelectedPanel.Controls["itemId"].Text;
+			newPanel.Controls["itemType"].Enabled = true;
+			Control control = null;
+			for (int i = 0; i < SelectedPanel.Controls.Count; i++)
+			{
+				// Only controls whose names start with "T" or "lblBarCode" copy text and Tag.
+				// Other controls copy only when the matching control in the new row is a ComboBox,
+				// and then only the selected index.
+				if (SelectedPanel.Controls[i].Name.StartsWith("T") || SelectedPanel.Controls[i].Name.StartsWith("lblBarCode"))
+				{
+					newPanel.Controls[SelectedPanel.Controls[i].Name].Text = SelectedPanel.Controls[i].Text;
+					newPanel.Controls[SelectedPanel.Controls[i].Name].Tag = SelectedPanel.Controls[i].Tag;
+				}
+				else if (newPanel.Controls[SelectedPanel.Controls[i].Name] is ComboBox)
+				{
+					((ComboBox)newPanel.Controls[SelectedPanel.Controls[i].Name]).SelectedIndex = ((ComboBox)SelectedPanel.Controls[i]).SelectedIndex;
+				}
+			}
+			focusPanel((Panel)newPanel, false);
+			try
+			{
+				if (toFocusName != "")
+				{
+					control = newPanel.Controls[toFocusName];
+				}
+				if (control != null)
+				{
+					control.Focus();
+				}
+			}
+			catch
+			{
+			}
+			return true;
+		}
+
+		/// <summary>
+		/// Reprices every filled row with each price list in turn to show each list's total,
+		/// restores the original prices, then applies whichever list the user chooses. Buy forms
+		/// use the buy price and the others use the sell price.
+		/// </summary>
+		public void DisplayMultiPrice()
+		{
+			List<PriceLists> list = PriceLists.AllPriceLists(false, null);
+			List<string> list2 = new List<string>();
+			List<string> list3 = new List<string>();
+			List<string> list4 = new List<string>();
+			bool flag = true;
+			foreach (PriceLists item in list)
+			{
+				foreach (Control control in PAll.Controls)
+				{
+					try
+					{
+						string text = control.Controls["itemId"].Text.Trim();
+						if (control.Controls["itemType"].Text.Equals("") || text == "")
+						{
+							continue;
+						}
+						// Saves each row's original price once, during the first price list,
+						// before the loop below overwrites it.
+						if (flag)
+						{
+							list2.Add(control.Controls["T3"].Text);
+						}
+						// The null-conditional means a row with no unit passes a null unit to the
+						// price lookup, not an exception.
+						string itemUnit = GetUnitEquivalent((Panel)control)?.ItemUnit;
+						ItemsPrices itemsPrices = ItemsPrices.retreiveItemsPrice(item.PriceListId, text, itemUnit, null);
+						string text2 = "";
+						text2 = ((!isbuy) ? itemsPrices.SellPrice.ToString() : itemsPrices.BuyPrice.ToString());
+						control.Controls["T3"].Text = text2;
+					}
+					catch
+					{
+					}
+				}
+				flag = false;
+				list4.Add(item.PriceListId.ToString());
+				// The total is read after every row has been repriced with this list, so each
+				// button label carries that list's total.
+				list3.Add(item.PriceListId + "  " + item.PriceListString + "   " + txt_totalAmount.Text);
+			}
+			foreach (Control control2 in PAll.Controls)
+			{
+				try
+				{
+					string text3 = control2.Controls["itemId"].Text.Trim();
+					if (control2.Controls["itemType"].Text.Equals("") || text3 == "")
+					{
+						continue;
+					}
+					// Puts back the original prices in row order. This lines up only because the
+					// first pass, and this one, skip the same empty rows in the same order.
+					control2.Controls["T3"].Text = list2[0];
+					list2.Remove(list2[0]);
+				}
+				catch
+				{
+				}
+			}
+			// An empty or whitespace choice means nothing was picked, and the original prices put
+			// back above stay.
+			string text4 = ListButtons.Show(list3, list4, (IWin32Window)null, false);
+			if (string.IsNullOrWhiteSpace(text4))
+			{
+				return;
+			}
+			long priceListId = long.Parse(text4);
+			foreach (Control control3 in PAll.Controls)
+			{
+				try
+				{
+					string text5 = control3.Controls["itemId"].Text.Trim();
+					if (!control3.Controls["itemType"].Text.Equals("") && !(text5 == ""))
+					{
+						// Unlike the first pass there is no null-conditional here, but the catch
+						// below skips any row that fails.
+						string itemUnit2 = GetUnitEquivalent((Panel)control3).ItemUnit;
+						ItemsPrices itemsPrices2 = ItemsPrices.retreiveItemsPrice(priceListId, text5, itemUnit2, null);
+						string text6 = "";
+						text6 = ((!isbuy) ? itemsPrices2.SellPrice.ToString() : itemsPrices2.BuyPrice.ToString());
+						control3.Controls["T3"].Text = text6;
+					}
+				}
+				catch
+				{
+				}
+			}
+		}
+
+		/// <summary>
+		/// Gives the unit picked in the row's unit combo when equivalents are on and a unit is
+		/// chosen; otherwise gives a new, empty ItemUnitEquivalent, never null.
+		/// </summary>
+		public ItemUnitEquivalent GetUnitEquivalent(Panel panel)
+		{
+			if (EnableItemUnitEquivalent)
+			{
+				Control control = panel.Controls["cmb_unit"];
+				if (control != null && ((ComboBox)control).SelectedItem != null)
+				{
+					ComboBox comboBox = (ComboBox)control;
+					return (ItemUnitEquivalent)comboBox.SelectedItem;
+				}
+			}
+			return new ItemUnitEquivalent();
+		}
+
+		public void LoadP_ItemStore(int width = 400, int maxheight = 500, params string[] headertext)
+		{
+			if (!PP.Controls.Contains(P_ItemsStores))
+			{
+				PP.Controls.Add(P_ItemsStores);
+			}
+			// Sent to the back while being resized and moved, then brought to the front once
+			// placed.
+			P_ItemsStores.SendToBack();
+			P_ItemsStores.Visible = true;
+			// headertext must hold at least one entry, or this index throws.
+			label_P_ItemsStores.Text = headertext[0];
+			// Starts at 1 for the main grid and counts each extra grid that has rows; the height
+			// split below divides by this count.
+			int num = 1;
+			if (dgv_Stores1.RowCount > 0)
+			{
+				dgv_Stores1.Visible = true;
+				num++;
+			}
+			if (dgv_Stores2.RowCount > 0)
+			{
+				dgv_Stores2.Visible = true;
+				num++;
+			}
+			if (headertext.Length > 1 && dgv_Stores1.Visible)
+			{
+				label_P_ItemsStores1.Text = headertext[1];
+				label_P_ItemsStores1.Visible = true;
+			}
+			ControlsStyle.FormatDgv(dgv_Stores, false, false, false, false, 1, false, RightToLeft.Yes);
+			ControlsStyle.FormatDgv(dgv_Stores1, false, false, false, false, 1, false, RightToLeft.Yes);
+			ControlsStyle.FormatDgv(dgv_Stores2, false, false, false, false, 1, false, RightToLeft.Yes);
+			// Each grid's natural height is its header height, when shown, plus the heights of its
+			// visible rows only; hidden rows add nothing.
+			int num2 = (dgv_Stores.ColumnHeadersVisible ? dgv_Stores.ColumnHeadersHeight : 0) + dgv_Stores.Rows.OfType<DataGridViewRow>().Where((DataGridViewRow r) => r.Visible).Sum((DataGridViewRow r) => r.Height);
+			int num3 = (dgv_Stores1.Visible ? ((dgv_Stores1.ColumnHeadersVisible ? dgv_Stores1.ColumnHeadersHeight : 0) + dgv_Stores1.Rows.OfType<DataGridViewRow>().Where((DataGridViewRow r) => r.Visible).Sum((DataGridViewRow r) => r.Height)) : 0);
+			int num4 = (dgv_Stores2.Visible ? ((dgv_Stores2.ColumnHeadersVisible ? dgv_Stores2.ColumnHeadersHeight : 0) + dgv_Stores2.Rows.OfType<DataGridViewRow>().Where((DataGridViewRow r) => r.Visible).Sum((DataGridViewRow r) => r.Height)) : 0);
+			// The natural panel height is the header label, the second label when visible, 25 of
+			// padding, and the three grid heights.
+			int num5 = label_P_ItemsStores.Height + (label_P_ItemsStores1.Visible ? label_P_ItemsStores1.Height : 0) + 25 + num2 + num3 + num4;
+			if (num5 > maxheight)
+			{
+				num5 = maxheight;
+				// When over the cap, the capped height is split evenly among the shown grids.
+				// Example: maxheight 500 with three grids gives 166 each, minus the header labels
+				// and 20. With only the main grid shown it keeps the whole 500 less the labels and
+				// 20.
+				num2 = ((num > 1) ? (num5 / num) : num5) - label_P_ItemsStores.Height - (label_P_ItemsStores1.Visible ? label_P_ItemsStores1.Height : 0) - 20;
+				// With only one grid counted, the second and third grids get zero less the label
+				// heights and 20, which is a negative number.
+				num3 = ((num > 1) ? (num5 / num) : 0) - label_P_ItemsStores.Height - (label_P_ItemsStores1.Visible ? label_P_ItemsStores1.Height : 0) - 20;
+				num4 = ((num > 1) ? (num5 / num) : 0) - label_P_ItemsStores.Height - (label_P_ItemsStores1.Visible ? label_P_ItemsStores1.Height : 0) - 20;
+			}
+			P_ItemsStores.Height = num5;
+			label_P_ItemsStores1.Width = (label_P_ItemsStores.Width = (P_ItemsStores.Width = width));
+			dgv_Stores2.Height = num4;
+			dgv_Stores1.Height = num3;
+			dgv_Stores.Height = num2;
+			dgv_Stores1.Width = (dgv_Stores2.Width = (dgv_Stores.Width = P_ItemsStores.Width - 40));
+			P_ItemsStores.Left = (PP.Width - P_ItemsStores.Width) / 2;
+			P_ItemsStores.Top = (PP.Height - P_ItemsStores.Height) / 2;
+			label_P_ItemsStores1.Top = dgv_Stores.Bottom + 5;
+			// The third grid stacks under the second, so the second's Top has to be set before the
+			// next line reads its Bottom.
+			dgv_Stores1.Top = (label_P_ItemsStores1.Visible ? (label_P_ItemsStores1.Bottom + 5) : (dgv_Stores.Bottom + 5));
+			dgv_Stores2.Top = dgv_Stores1.Bottom + 5;
+			P_ItemsStores.BringToFront();
+		}
+	}
+}

@@ -1,0 +1,21 @@
+namespace AlveTro.Properties
+{
+    [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "17.3.0.0")]
+    internal sealed class Settings : global::System.Configuration.ApplicationSettingsBase
+    {
+        /// <summary>
+        /// Synchronized wraps the one instance so reads and writes through Default are thread-safe;
+        /// every caller shares it.
+        /// </summary>
+        private static Settings defaultInstance = ((Settings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new Settings())));
+
+        public static Settings Default
+        {
+            get
+            {
+                return defaultInstance;
+            }
+        }
+    }
+}
