@@ -1,0 +1,20 @@
+#!/usr/bin/env bash
+# Installs what is missing (Mono, Xvfb, MariaDB, a font), starts MariaDB and creates the project's account.
+set -euo pipefail
+SUDO=""; [ "$(id -u)" = 0 ] || SUDO=sudo
+need=()
+command -v mono >/dev/null || need+=(mono-complete)
+command -v mono-service >/dev/null || need+=(mono-complete)
+command -v xvfb-run >/dev/null || need+=(xvfb xauth)
+[ -x /usr/sbin/mariadbd ] || need+=(mariadb-server)
+[ -f /usr/share/fonts/truetype/dejavu/DejaVuSans.ttf ] || need+=(fonts-dejavu-core)
+if [ ${#need[@]} -gt 0 ]; then
+  $SUDO apt-get update -q
+  DEBIAN_FRONTEND=noninteractive $SUDO apt-get install -y -q "${need[@]}"
+fi
+$SUDO mysqladmin ping >/dev/null 2>&1 || $SUDO service mariadb start
+for i in $(seq 30); do $SUDO mysqladmin ping >/dev/null 2>&1 && break; sleep 1; done
+# The account that the programs' settings files and the tests use (MariaDB on 127.0.0.1).
+$SUDO mysql -uroot -e "CREATE USER IF NOT EXISTS 'selvelor'@'localhost' IDENTIFIED BY 'selvelor';
+  CREATE USER IF NOT EXISTS 'selvelor'@'%' IDENTIFIED BY 'selvelor';
+  GRANT ALL ON *.* TO 'selvelor'@'localhost' WITH GRANT OPTION; GRANT ALL ON *.* TO 'selvelor'@'%' WITH GRANT OPTION;"

@@ -1,0 +1,51 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using MySql.Data.MySqlClient;
+
+namespace Enterprise.Tests
+{
+    // The MariaDB account that the README's commands create, and small helpers that the tests share.
+    public static class TestDb
+    {
+        public const string Host = "127.0.0.1", User = "selvelor", Password = "selvelor";
+
+        public static MySqlConnection Open(string database = "")
+        {
+            var con = new MySqlConnection($"SERVER={Host};DATABASE={database};UID={User};PASSWORD={Password};charset=utf8;");
+            con.Open();
+            return con;
+        }
+
+        // Drops and creates a database and runs the given statements in it.
+        public static void Create(string database, params string[] statements)
+        {
+            using (var con = Open())
+            {
+                Exec(con, $"DROP DATABASE IF EXISTS `{database}`; CREATE DATABASE `{database}` CHARACTER SET utf8; USE `{database}`;");
+                foreach (string sql in statements) Exec(con, sql);
+            }
+        }
+
+        public static object Scalar(string database, string sql)
+        {
+            using (var con = Open(database))
+                return new MySqlCommand(sql, con).ExecuteScalar();
+        }
+
+        public static void Exec(MySqlConnection con, string sql) => new MySqlCommand(sql, con).ExecuteNonQuery();
+
+        // Runs a program of the solution the way its user starts it: under Mono, in the given folder.
+        public static int RunProgram(string exe, string workingDirectory, params string[] args)
+        {
+            var info = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, exe) + "\" " + string.Join(" ", Array.ConvertAll(args, a => "\"" + a + "\"")))
+            { UseShellExecute = false, WorkingDirectory = workingDirectory };
+            info.EnvironmentVariables["MONO_IOMAP"] = "all";
+            using (var p = Process.Start(info))
+            {
+                if (!p.WaitForExit(120000)) { p.Kill(); throw new TimeoutException(exe); }
+                return p.ExitCode;
+            }
+        }
+    }
+}
