@@ -101,10 +101,13 @@ namespace Microsoft.Reporting.WinForms
         /// <summary>Never raised: with no report definition there are no subreports.</summary>
         public event SubreportProcessingEventHandler SubreportProcessing;
 
+        /// <summary>The display name, else the name of the report's file.</summary>
+        internal string Title => DisplayName ?? Path.GetFileNameWithoutExtension(ReportPath ?? ReportEmbeddedResource ?? "");
+
         /// <summary>The report's title, parameters and rows as lines of text (columns split by tabs).</summary>
         internal List<string> ToLines()
         {
-            var lines = new List<string> { DisplayName ?? Path.GetFileNameWithoutExtension(ReportPath ?? ReportEmbeddedResource ?? "") };
+            var lines = new List<string> { Title };
             foreach (var p in Parameters) lines.Add(p.Name + ": " + string.Join(", ", p.Values));
             foreach (var source in DataSources)
             {

@@ -43,7 +43,7 @@ namespace Microsoft.Reporting.WinForms
             parameters.Columns.Add("Name");
             parameters.Columns.Add("Value");
             foreach (var p in LocalReport.Parameters) parameters.Rows.Add(p.Name, string.Join(", ", p.Values));
-            AddGrid(LocalReport.DisplayName ?? "", parameters);
+            AddGrid(LocalReport.Title, parameters);
             foreach (var source in LocalReport.DataSources) AddGrid(source.Name, source.ToTable());
         }
 
