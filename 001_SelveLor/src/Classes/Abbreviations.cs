@@ -6,6 +6,7 @@ using MySql.Data.MySqlClient;
 using SelveLor.Global;
 using SelveLor.Welcome.Globals;
 using SelveLor.Classes.Database;
+using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
 
 namespace SelveLor.Classes
 {

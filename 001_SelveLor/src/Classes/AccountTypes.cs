@@ -1,7 +1,6 @@
 using SelveLor.Classes;
 using SelveLor.Classes.Database;
 using SelveLor.Global;
-using SelveLor.Welcome.Database;
 using SelveLor.Welcome.Globals;
 using MySql.Data.MySqlClient;
 using System;
@@ -10,6 +9,7 @@ using System.Data;
 using System.Data.Common;
 using System.Linq;
 using System.Threading.Tasks;
+using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
 
 namespace SelveLor.Classes
 {

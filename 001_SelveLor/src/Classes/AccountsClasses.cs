@@ -1,11 +1,11 @@
 using SelveLor.Classes.Database;
-using SelveLor.Properties;
 using SelveLor.Welcome.Globals;
 using Microsoft.Reporting.WinForms;
 using MySql.Data.MySqlClient;
 using System;
 using System.Collections.Generic;
 using System.Data;
+using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
 
 namespace SelveLor.Classes
 {

@@ -7,6 +7,7 @@ using SelveLor.Classes.Database;
 using SelveLor.Welcome.Globals;
 using System.Threading.Tasks;
 using System.Drawing.Printing;
+using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
 
 namespace SelveLor.Classes
 {

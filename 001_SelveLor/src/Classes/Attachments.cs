@@ -4,6 +4,7 @@ using MySql.Data.MySqlClient;
 using System.Data;
 using SelveLor.Classes.Database;
 using SelveLor.Welcome.Globals;
+using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
 namespace SelveLor.Classes {
     /// <summary>
     /// Data access for rows of the files table, each tied to an account, item or payment entry.

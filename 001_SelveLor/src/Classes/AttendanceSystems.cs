@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 
 using static SelveLor.Classes.Database.MySQLClass;
+using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
 
 namespace SelveLor.Classes
 {

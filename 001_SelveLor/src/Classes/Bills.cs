@@ -3,6 +3,7 @@ using SelveLor.Welcome.Globals;
 using System;
 using System.Linq;
 using System.Windows.Forms;
+using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
 
 namespace SelveLor.Classes
 {

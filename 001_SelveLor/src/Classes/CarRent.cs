@@ -1,6 +1,7 @@
 using System;
 using SelveLor.Classes.Database;
 using SelveLor.Welcome.Globals;
+using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
 
 namespace SelveLor.Classes
 {

@@ -7,7 +7,6 @@ using SelveLor.Global;
 using System.Collections;
 using SelveLor.Welcome.Globals;
 using SelveLor.Classes.Database;
-using SelveLor.Global.Helpers;
 using MySql.Data.MySqlClient;
 
 namespace SelveLor.Classes

@@ -4,6 +4,7 @@ using MySql.Data.MySqlClient;
 using System;
 using System.Collections.Generic;
 using static SelveLor.Global.Enums;
+using FormType = SelveLor.Itqan2024.Global24.FormType;
 
 namespace SelveLor.Classes
 {

@@ -845,7 +845,7 @@ namespace SelveLor.Classes
             
             // After the links are rebuilt, the item's cost is recalculated with the query built by
             // QueryCostFIFO.
-            cmdtemp.CommandText = Orders.OrderFunction.NonControlFun.QueryCostFIFO(theitemid, "0.00");
+            cmdtemp.CommandText = SelveLor.Orders.OrderFunction.NonControlFun.QueryCostFIFO(theitemid, "0.00");
             cmdtemp.ExecuteNonQuery();
         }
 

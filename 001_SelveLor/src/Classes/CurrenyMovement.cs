@@ -1,11 +1,11 @@
 using SelveLor.Classes.Database;
-using SelveLor.Controls;
 using SelveLor.Welcome.Globals;
 using MySql.Data.MySqlClient;
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
+using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
 
 namespace SelveLor.Classes
 {

@@ -6,6 +6,7 @@ using SelveLor.Welcome.Globals;
 using MySql.Data.MySqlClient;
 using SelveLor.Global;
 using System.Data;
+using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
 
 namespace SelveLor.Classes
 {

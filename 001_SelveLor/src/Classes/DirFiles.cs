@@ -10,6 +10,7 @@ using SelveLor.Welcome.Globals;
 using SelveLor.Global;
 
 using SelveLor.Classes;
+using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
 
 namespace SelveLor.Classes
 {

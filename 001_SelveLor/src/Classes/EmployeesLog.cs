@@ -2,6 +2,7 @@ using SelveLor.Classes.Database;
 using SelveLor.Welcome.Globals;
 using System;
 using System.Data;
+using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
 
 namespace SelveLor.Classes
 {

@@ -3,6 +3,7 @@ using SelveLor.Welcome.Globals;
 using System;
 using System.Data;
 using MySql.Data.MySqlClient;
+using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
 
 namespace SelveLor.Classes
 {

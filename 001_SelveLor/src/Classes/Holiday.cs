@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
+using Globals = SelveLor.Welcome.Globals;
 
 namespace SelveLor.Classes
 {

@@ -3,17 +3,13 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
-using SelveLor.Classes.Addons;
 using SelveLor.Classes.Database;
-using SelveLor.Classes._Deleted;
 using SelveLor.Global;
 using MySql.Data.MySqlClient;
-using SelveLor.Classes.Addons.InventoryBounds;
 
 namespace SelveLor.Classes
 {
     #region InvoicesTable
-    [Serializable()]
     public partial class Invoices : ICloneable
     {
         public static double[] Month_Acc_Report(DataTable dt, string from, string to, string ItemIds)

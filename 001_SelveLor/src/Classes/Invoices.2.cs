@@ -1,13 +1,12 @@
 using SelveLor.Classes.Database;
 using SelveLor.Global;
-using SelveLor.Items;
 using SelveLor.Welcome.Globals;
-using SelveLor.Welcome.MainForm.Staff;
 using MySql.Data.MySqlClient;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
+using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
 namespace SelveLor.Classes
 {
 

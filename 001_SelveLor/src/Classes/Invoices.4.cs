@@ -5,6 +5,7 @@ using System.Linq;
 using SelveLor.Classes.Database;
 using SelveLor.Welcome.Globals;
 using MySql.Data.MySqlClient;
+using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
 
 namespace SelveLor.Classes
 {
@@ -410,7 +411,7 @@ namespace SelveLor.Classes
                 {
                 }
             }
-            Orders.OrdersAll.DiscountSum = DiscountSum;
+            SelveLor.Orders.OrdersAll.DiscountSum = DiscountSum;
             ds.Tables[0].Columns.RemoveAt(ds.Tables[0].Columns.Count - 1);
             return ds.Tables[0];
         }

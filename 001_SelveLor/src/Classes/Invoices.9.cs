@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using System.Windows.Forms;
+using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
 namespace SelveLor.Classes
 {
     public partial class Invoices : ICloneable

@@ -6,11 +6,11 @@ using SelveLor.Classes.Database;
 using SelveLor.Welcome.Globals;
 using SelveLor.Global;
 using SelveLor.Itqan2024.Global24;
-using SelveLor.Itqan2024.Forms.HumanResources;
 using System.IO;
 using SelveLor.Style;
 using System.Windows.Forms;
 using SelveLor.Welcome;
+using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
 
 namespace SelveLor.Classes
 {

@@ -11,6 +11,7 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using static SelveLor.Classes.Database.MySQLClass;
 using static SelveLor.Welcome.Globals.GlobalVars;
+using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
 
 namespace SelveLor.Classes
 {

@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
 using System.Threading.Tasks;
-using static SelveLor.SalesInvoices.Classes.SelectClass;
 
 namespace SelveLor.Classes
 {

@@ -1,9 +1,7 @@
 using SelveLor.Classes.Database;
 using SelveLor.Itqan2024;
 using SelveLor.Items.Serials;
-using EpsonBankDriver;
-using IPAddressControlLib;
-using ITQAN_Cal;
+using Global24 = SelveLor.Itqan2024.Global24;
 using Microsoft.Win32;
 using MySql.Data.MySqlClient;
 using System;

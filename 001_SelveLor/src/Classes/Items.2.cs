@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Data;
 using SelveLor.Classes.Database;
-using SelveLor.Classes.ArabicSupport;
 using SelveLor.Classes;
 using SelveLor.Itqan2024.Global24;
 using SelveLor.Welcome.Globals;

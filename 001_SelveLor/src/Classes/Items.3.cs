@@ -577,5 +577,28 @@ namespace SelveLor.Classes
 
         }
 
+        /// <summary>
+        /// True when an item (itemId, or any item when it is empty) is counted by size and colour
+        /// (a shoes type), so quantities are grouped by them.
+        /// </summary>
+        static bool ContainsSerial(string itemId, MySqlCommand cmd = null)
+        {
+            cmd = cmd ?? MySQLClass.cmd1;
+            cmd.Parameters.Clear();
+            cmd.Parameters.AddWithValue("@ItemId", itemId ?? "");
+            cmd.CommandText = "SELECT COUNT(*) FROM items WHERE itemtype LIKE 'a_Shoes%' AND (@ItemId = '' OR itemid = @ItemId);";
+            return Convert.ToInt64(cmd.ExecuteScalar()) > 0;
+        }
+
+        /// <summary>
+        /// True when the cost rows (costsdet) hold a row of an invoice line that no longer exists.
+        /// </summary>
+        public static bool ItemsCheckErrors(MySqlCommand cmd = null)
+        {
+            cmd = cmd ?? MySQLClass.cmd1;
+            cmd.Parameters.Clear();
+            cmd.CommandText = "SELECT COUNT(*) FROM costsdet AS c LEFT JOIN invoicesdet AS d ON d.theinvoiceid = c.theinvoiceid AND d.detid = c.detid WHERE d.theinvoiceid IS NULL;";
+            return Convert.ToInt64(cmd.ExecuteScalar()) > 0;
+        }
     }
 }

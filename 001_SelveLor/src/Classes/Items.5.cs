@@ -7,7 +7,6 @@ using MySql.Data.MySqlClient;
 using System.Data.Sql;
 using SelveLor.Classes;
 using Newtonsoft.Json;
-using Suprema;
 using Ionic.Zip;
 using Newtonsoft.Json.Linq;
 

@@ -6,6 +6,7 @@ using SelveLor.Classes.Database;
 using SelveLor.Welcome.Globals;
 
 using MySql.Data.MySqlClient;
+using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
 
 
 

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using SelveLor.Welcome.Globals;
 using MySql.Data.MySqlClient;
 using SelveLor.Classes.Database;
+using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
 
 namespace SelveLor.Classes
 {

@@ -7,6 +7,7 @@ using MySql.Data.MySqlClient;
 using SelveLor.Classes.Database;
 using SelveLor.Welcome.Globals;
 using System.Threading.Tasks;
+using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
 
 namespace SelveLor.Classes
 {

@@ -6,7 +6,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using SelveLor.Style;
 
 namespace SelveLor.Classes
 {

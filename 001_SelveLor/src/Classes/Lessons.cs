@@ -3,6 +3,7 @@ using SelveLor.Global;
 using SelveLor.Welcome.Globals;
 using System;
 using System.Data;
+using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
 
 namespace SelveLor.Classes
 {

@@ -9,6 +9,7 @@ using SelveLor.Welcome.Globals;
 
 using System.Linq;
 using SelveLor.Classes;
+using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
 
 namespace SelveLor.Classes
 {

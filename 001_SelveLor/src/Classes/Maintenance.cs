@@ -4,6 +4,7 @@ using System.Data;
 using SelveLor.Classes.Database;
 using SelveLor.Welcome.Globals;
 using MySql.Data.MySqlClient;
+using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
 
 namespace SelveLor.Classes
 {

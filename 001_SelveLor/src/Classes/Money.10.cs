@@ -1,6 +1,4 @@
 using SelveLor.Classes.Database;
-using SelveLor.Global.GlobalInfo.BasicData.TableData;
-using SelveLor.Welcome.Gadget;
 using MySql.Data.MySqlClient;
 using Newtonsoft.Json;
 using System;

@@ -6,14 +6,10 @@ using System.Linq;
 using System.ServiceProcess;
 using System.Windows.Forms;
 using SelveLor.Global;
-using SelveLor.ResultReportApp;
 using SelveLor.Classes.Database;
 using Ionic.Zip;
-using SelveLor.Classes.ClientServ;
 using SelveLor.Welcome.Globals;
-using static SelveLor.Classes.ClientServ.ClientServFuncs;
-using SelveLor.theControls;
-using SelveLor.Classes.ResultsMenu;
+using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
 
 namespace SelveLor.Classes
 {

@@ -8,10 +8,9 @@ using SelveLor.Classes.Database;
 using MySql.Data.MySqlClient;
 using SelveLor.Global;
 using SelveLor.Classes;
-using SelveLor.Classes.Filters;
 using SelveLor.Welcome;
 using SelveLor.Welcome.Globals;
-using SelveLor.Global.Globals;
+using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
 
 namespace SelveLor.Classes
 {

@@ -4,20 +4,13 @@ using System.Linq;
 
 using MySql.Data.MySqlClient;
 using SelveLor.Global;
-using SelveLor.Forms;
 using SelveLor.Classes.Database;
-using SelveLor.Classes.AdoHelper;
-using SelveLor.Classes.MaterialManagment;
-using SelveLor.Classes.PrintingOptions;
-using static SelveLor.Forms.frmFinalSweeping;
-using SelveLor.Classes.PointSystemClasses;
 using System.Windows.Forms;
-using static SelveLor.Classes.MaterialManagment.MenuItems;
-using SelveLor.Classes.Database.sqlHelpers;
 using System.Net.Http.Headers;
 using SelveLor.Welcome.Globals;
 using static SelveLor.Global.Vars;
 using static SelveLor.Global.Functions;
+using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
 
 namespace SelveLor.Classes
 {

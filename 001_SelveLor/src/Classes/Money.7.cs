@@ -6,6 +6,7 @@ using System;
 using System.Collections;
 using System.Data;
 using System.Text;
+using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
 
 namespace SelveLor.Classes
 {

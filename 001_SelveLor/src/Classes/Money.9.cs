@@ -5,8 +5,6 @@ using System.Data.Common;
 using System.Linq;
 using SelveLor.Classes.Database;
 using SelveLor.Global;
-using SelveLor.Invoices_Here;
-using SelveLor.Reports;
 using SelveLor.Welcome.Globals;
 using MySql.Data.MySqlClient;
 using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;

@@ -1,6 +1,6 @@
 using SelveLor.Classes.Database;
 using SelveLor.Global;
-using SelveLor.Global.Enums;
+using static SelveLor.Global.Enums;
 using MySql.Data.MySqlClient;
 using System;
 using System.Collections.Generic;

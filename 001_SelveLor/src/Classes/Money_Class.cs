@@ -6,9 +6,9 @@ using SelveLor.Classes.Database;
 using System.Data.Common;
 using System.Threading.Tasks;
 using System.Data;
-using SelveLor.My;
 using System.ComponentModel.Design;
-using SelveLor.Global.Enums;
+using static SelveLor.Global.Enums;
+using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
 
 namespace SelveLor.Classes
 {

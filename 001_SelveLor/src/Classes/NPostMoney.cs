@@ -6,6 +6,7 @@ using SelveLor.Classes.Database;
 using System.Windows.Forms;
 using System.Data;
 using System.Data.Common;
+using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
 namespace SelveLor.Classes
 {
     /// <summary>

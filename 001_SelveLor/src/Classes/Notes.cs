@@ -7,6 +7,7 @@ using SelveLor.Classes.Database;
 using SelveLor.Global;
 using SelveLor.Welcome.Globals;
 using MySql.Data.MySqlClient;
+using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
 
 namespace SelveLor.Classes
 {

@@ -5,7 +5,9 @@ using SelveLor.Classes.Database;
 using SelveLor.Welcome.Globals;
 using MySql.Data.MySqlClient;
 using SelveLor.Itqan2024;
+using Global24 = SelveLor.Itqan2024.Global24;
 using System.Data;
+using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
 
 namespace SelveLor.Classes
 {

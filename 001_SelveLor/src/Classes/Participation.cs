@@ -5,6 +5,7 @@ using SelveLor.Classes.Database;
 using MySql.Data.MySqlClient;
 using SelveLor.Welcome.Globals;
 using System.Windows.Forms;
+using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
 
 namespace SelveLor.Classes
 {

@@ -6,6 +6,7 @@ using MySql.Data.MySqlClient;
 using System.Data.Common;
 using SelveLor.Classes.Database;
 using SelveLor.Welcome.Globals;
+using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
 
 namespace SelveLor.Classes
 {

@@ -8,6 +8,7 @@ using System.Data.Common;
 using System.Drawing;
 using System.Threading.Tasks;
 using static SelveLor.Classes.Database.MySQLClass;
+using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
 
 namespace SelveLor.Classes
 {

@@ -5,6 +5,7 @@ using System.Data;
 using System.Threading.Tasks;
 using SelveLor.Welcome.Globals;
 using System.Windows.Forms;
+using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
 
 namespace SelveLor.Classes
 {

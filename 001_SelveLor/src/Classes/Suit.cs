@@ -5,6 +5,7 @@ using SelveLor.Classes.Database;
 using System.Windows.Forms;
 using System.Runtime.CompilerServices;
 using SelveLor.Welcome.Globals;
+using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
 
 namespace SelveLor.Classes
 {

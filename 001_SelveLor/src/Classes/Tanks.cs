@@ -4,6 +4,7 @@ using SelveLor.Welcome.Globals;
 using MySql.Data.MySqlClient;
 using System;
 using System.Collections.Generic;
+using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
 
 namespace SelveLor.Classes
 {

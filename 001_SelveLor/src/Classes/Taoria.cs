@@ -1,5 +1,4 @@
 using SelveLor.Classes.Database;
-using SelveLor.Classes.Security;
 using SelveLor.Global;
 using SelveLor.Welcome.Globals;
 using MySql.Data.MySqlClient;

@@ -1,5 +1,4 @@
 using SelveLor.Classes.Database;
-using SelveLor.DBManager.Classes;
 using SelveLor.Welcome.Globals;
 using MySql.Data.MySqlClient;
 using System;

@@ -5,6 +5,7 @@ using System;
 using System.Data;
 using System.IO;
 using System.Windows.Forms;
+using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
 
 namespace SelveLor.Classes
 {

@@ -1,5 +1,4 @@
 using SelveLor.Global;
-using SelveLor.Global.Classes.Enums;
 using SelveLor.Welcome.Globals;
 using SelveLor.Classes.Database;
 using MySql.Data.MySqlClient;
@@ -11,6 +10,7 @@ using System.IO;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using static SelveLor.Classes.Database.MySQLClass;
+using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
 
 namespace SelveLor.Classes
 {

@@ -3,6 +3,7 @@ using SelveLor.Welcome.Globals;
 using MySql.Data.MySqlClient;
 using System;
 using System.Data;
+using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
 
 namespace SelveLor.Classes
 {

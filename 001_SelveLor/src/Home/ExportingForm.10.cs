@@ -5,7 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using SelveLor.Classes;
 using SelveLor.Classes.Database;
-using SelveLor.Global.Enums;
+using static SelveLor.Global.Enums;
 using SelveLor.Welcome.Globals;
 
 namespace SelveLor.Home

@@ -1,7 +1,7 @@
 using SelveLor.Classes;
 using SelveLor.Classes.Database;
 using SelveLor.Global;
-using SelveLor.Global.Enums;
+using static SelveLor.Global.Enums;
 using SelveLor.Style;
 using SelveLor.Welcome.Globals;
 using Excel = Microsoft.Office.Interop.Excel;

@@ -11,7 +11,7 @@ using System.Windows.Forms;
 using SelveLor.Classes;
 using SelveLor.Classes.Database;
 using SelveLor.Global;
-using SelveLor.Global.Enums;
+using static SelveLor.Global.Enums;
 using SelveLor.Initialization;
 using SelveLor.Style;
 using SelveLor.Style.TextBoxTypes;

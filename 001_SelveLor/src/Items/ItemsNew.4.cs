@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using SelveLor.Classes;
 using SelveLor.Classes.Database;
 using SelveLor.Global;
-using SelveLor.Global.Enums;
+using static SelveLor.Global.Enums;
 using SelveLor.Items.ItemControls;
 using SelveLor.Style;
 using MySql.Data.MySqlClient;

@@ -2,7 +2,7 @@ using SelveLor.Classes;
 using SelveLor.Classes.Database;
 using SelveLor.Classes.DataInterface;
 using SelveLor.Global;
-using SelveLor.Global.Enums;
+using static SelveLor.Global.Enums;
 using SelveLor.Style;
 using SelveLor.Welcome.Globals;
 using System;

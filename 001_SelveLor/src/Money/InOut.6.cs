@@ -10,7 +10,7 @@ using SelveLor.Classes.Database;
 using SelveLor.Classes.Report;
 using SelveLor.Global;
 using SelveLor.Global.Controllers;
-using SelveLor.Global.Enums;
+using static SelveLor.Global.Enums;
 using SelveLor.Lang;
 using SelveLor.Money.PopUp;
 using SelveLor.Style;

@@ -14,7 +14,7 @@ using SelveLor.Classes.Database;
 using SelveLor.Classes.Printing;
 using SelveLor.Custom;
 using SelveLor.Global;
-using SelveLor.Global.Enums;
+using static SelveLor.Global.Enums;
 using SelveLor.Items.ItemProduction;
 using SelveLor.Reports;
 using SelveLor.Style;

@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using SelveLor.Classes;
-using SelveLor.Global.Enums;
+using static SelveLor.Global.Enums;
 
 namespace SelveLor.POS
 {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using SelveLor.Classes;
-using SelveLor.Global.Enums;
+using static SelveLor.Global.Enums;
 
 namespace SelveLor.POS
 {

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Drawing;
-using SelveLor.Global.Enums;
+using static SelveLor.Global.Enums;
 using SelveLor.Global.Physical;
 using SelveLor.Global.UIClass;
 

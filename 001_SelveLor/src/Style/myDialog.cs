@@ -9,12 +9,7 @@ using System.Management;
 using SelveLor.Itqan2024;
 using SelveLor.Welcome;
 using SelveLor.Orders;
-using SelveLor.Attendance;
 using SelveLor.Classes;
-using SelveLor.Classes.Const;
-using SelveLor.Classes.Connection;
-using SelveLor.Reports;
-using SelveLor.Apps;
 using MySql.Data.MySqlClient;
 using System.Diagnostics.Eventing.Reader;
 

@@ -1,11 +1,8 @@
 using System;
 using MySql.Data.MySqlClient;
-using SelveLor.Classes.Reports;
 using SelveLor.Global;
-using SelveLor.Style;
 using SelveLor.Welcome.Globals;
 using SelveLor.Welcome;
-using SelveLor.Home;
 using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
@@ -14,7 +11,7 @@ using System.Threading.Tasks;
 
 namespace SelveLor.Classes.Database
 {
-    class MySQLClass
+    partial class MySQLClass
     {
         static public MySqlConnection con1;
         static public MySqlCommand cmd1;
@@ -33,113 +30,6 @@ namespace SelveLor.Classes.Database
         static public MySqlCommand CmdTimer;
 
         private static List<Users> listusers;
-
-        public static bool ConnectNewDB(DataBases db)
-        {
-            StartForm.myHome.DateTimeTimer.Enabled = false;
-            StartForm.myMain.CloseApplication(false);
-            Vars.PORTSSTATUS = true;
-            HomeForm.UPLOADSERVER = true;
-            UserParameter.CurrentUser = null;
-
-            try
-            {
-                
-
-                GlobalVars.theDBName = db.DBName;
-                GlobalVars.theDBPassword = db.DBPassword;
-                GlobalVars.theDBHost = db.DBHost;
-                GlobalVars.theDBUser = db.DBUser;
-
-                GlobalVars.filesHost = GlobalVars.theDBHost;
-
-                SystemOptions.OptionsHash.Clear();
-
-                string x = openConnection();
-
-                if (!x.Equals("yes"))
-                {
-                    if (x.StartsWith("Table"))
-                    {
-                        createDataBase(GlobalVars.theDBName);
-                    }
-                    else if (x.Contains("Access denied") || x.Contains("Unknown database"))
-                    {
-                        createDataBase(GlobalVars.theDBName, true, "CHANGE_ME_ROOT_PASSWORD");
-                        string y = openConnection();
-                    }
-                    else
-                    {
-                        ScreenMessages.GetPanel("ملاحظة", "تأكد من إعدادات محرك قاعدة البيانات", true, false, true, "موافق",
-                            "إلغاء", false, null, null, null, 6, 7, 396, false, false);
-                        GlobalVars.ForceClose = true;
-                        Application.Restart();
-                        return false;
-                    }
-                }
-
-                GlobalVars.database = db;
-
-                try
-                {
-                    x = OpenLogConnection();
-                    if (!x.Equals("yes"))
-                    {
-                        CreateLogDataBase(GlobalVars.TheLogDbName, true, GlobalVars.theDBPassword);
-                        x = OpenLogConnection();
-                    }
-                }
-                catch
-                {
-                }
-
-                try
-                {
-                    Words.fillLangTable("ar");
-                }
-                catch
-                {
-                }
-
-                StartForm.myHome.tabControl1.SelectedIndex = 0;
-                for (int i = StartForm.myHome.tabControl1.TabPages.Count - 1; i > 0; i--)
-                {
-                    StartForm.myHome.tabControl1.TabPages.RemoveAt(i);
-                }
-
-                StartForm.myHome.TabMethod("first", "Login", Functions.getLangStr("LogIn", ""));
-                if (DB_Version > long.Parse(SystemOptions.GetVal("SQL-Version")))
-                {
-                    StartForm.myHome.TabMethod("replace", "UpdateForm", Functions.getLangStr("UpdateRequired", ""));
-                }
-
-                try
-                {
-                    if (StartForm.myMain.WebBasedAnd != null)
-                        StartForm.myMain.WebBasedAnd.CloseConnection();
-                    var serverid = SystemOptions.GetVal("Server-ID");
-                    if (File.Exists(@"ConfigFiles/WebBased.txt") && !serverid.Equals("Files") && !serverid.Equals("") && !serverid.Equals("9999"))
-                        StartForm.myMain.WebBasedAnd = new Android.WebBased();
-                }
-                catch
-                {
-                }
-
-                return true;
-            }
-            catch (Exception ex)
-            {
-                BeautifulDialog.Show("Message", ex.Message, Style.DialogType.Error);
-                GlobalVars.ForceClose = true;
-                Application.Restart();
-            }
-            finally
-            {
-                StartForm.myHome.DateTimeTimer.Enabled = true;
-            }
-
-            return false;
-        }
 
         public static MySqlConnection GetTempConnection()
         {
@@ -340,7 +230,7 @@ namespace SelveLor.Classes.Database
                     if (ex.InnerException.InnerException != null)
                         msg += ex.InnerException.InnerException.Message;
                 }
-                File.WriteAllText("RecClosed ERR " + DateTime.Now.ToString(GlobalVars.DateTimeFileFormat), DateTime.Now.ToString() + Environment.NewLine + msg + Environment.NewLine + ex.StackTrace);
+                File.WriteAllText("RecClosed ERR " + DateTime.Now.ToString(Welcome.Globals.GlobalVars.DateTimeFileFormat), DateTime.Now.ToString() + Environment.NewLine + msg + Environment.NewLine + ex.StackTrace);
             }
 
             return true;
@@ -502,6 +392,8 @@ namespace SelveLor.Classes.Database
             save += TNormalRange.StrQuery;
             save += AccountsReports.StrQuery;
 
+            save += "CREATE TABLE IF NOT EXISTS CarDelivery (ID BIGINT AUTO_INCREMENT,Net VARCHAR(100),Receiving VARCHAR(100),Delivery VARCHAR(100),CarRentId BIGINT,PRIMARY KEY(ID)) ENGINE=MyISAM DEFAULT CHARSET=utf8;";
+            save += "CREATE TABLE IF NOT EXISTS AttendanceNotReady (EmpID VARCHAR(30),TransInfo DATETIME,Edited VARCHAR(1),Processed VARCHAR(1),PRIMARY KEY(EmpID,TransInfo)) ENGINE=MyISAM DEFAULT CHARSET=utf8;";
             save += "CREATE TABLE IF NOT EXISTS CashDeliveryItems (Id BIGINT AUTO_INCREMENT,userid INT,itemaccid VARCHAR(30),PRIMARY KEY(Id)) ENGINE=MyISAM DEFAULT CHARSET=utf8;";
             save += "CREATE TABLE IF NOT EXISTS CashDelivery (Id BIGINT AUTO_INCREMENT,userid INT,itemaccid VARCHAR(30),itemunit VARCHAR(100),progquantity DOUBLE,userquantity DOUBLE,printdate DATETIME,note VARCHAR(200),PRIMARY KEY(Id)) ENGINE=MyISAM DEFAULT CHARSET=utf8;";
             save += "CREATE TABLE IF NOT EXISTS ItemSupplierAccounts (Id BIGINT AUTO_INCREMENT,itemaccountid VARCHAR(30),theitemid VARCHAR(30),PRIMARY KEY(Id)) ENGINE=MyISAM DEFAULT CHARSET=utf8;";

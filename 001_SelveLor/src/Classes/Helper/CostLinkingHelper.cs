@@ -1,19 +1,7 @@
-using SelveLor.Forms.CalsaNexAppsForms;
-using SelveLor.Forms.Classes.DataGridViewInfo;
 using SelveLor.Style;
-using SelveLor.Forms.Classes.EventArgs;
-using SelveLor.Forms.Classes.PrintLabels;
-using SelveLor.Forms.Classes.WorkingWithServer;
-using SelveLor.Forms.Global;
-using SelveLor.Forms.Interfaces;
 using SelveLor.Global;
-using SelveLor.Global.SearchResources;
-using SelveLor.Global.STProgressBar;
 using SelveLor.Itqan2024;
 using SelveLor.Itqan2024.Global24;
-using SelveLor.Payment;
-using BarcodePrint;
-using CMSLib.Themes.DefaultTheme.Metro;
 using Microsoft.Reporting.WinForms;
 using MySql.Data.MySqlClient;
 using Newtonsoft.Json;
@@ -22,6 +10,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
+using Global24 = SelveLor.Itqan2024.Global24;
 
 namespace SelveLor.Classes.Helper
 {

@@ -67,4 +67,8 @@ namespace SelveLor.Classes.Helper
         [JsonProperty("agent_id")]
         public string AgentId { get; set; }
     }
+
+    public class AgentData
+    {
+    }
 }

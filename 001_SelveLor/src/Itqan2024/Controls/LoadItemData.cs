@@ -5,7 +5,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using SelveLor.Welcome.Globals;
 using SelveLor.Global;
-using SelveLor.Global.Enums;
+using static SelveLor.Global.Enums;
 using SelveLor.Classes;
 using SelveLor.Itqan2024.Global24;
 using SelveLor.Itqan2024.Global;

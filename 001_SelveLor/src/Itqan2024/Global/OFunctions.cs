@@ -10,7 +10,7 @@ using System.Threading.Tasks;
 using SelveLor.Global;
 using System.Drawing;
 using SelveLor.Welcome.Globals;
-using SelveLor.Global.Enums;
+using static SelveLor.Global.Enums;
 using SelveLor.Itqan2024.Classes;
 using SelveLor.Classes.Database;
 using MySql.Data.MySqlClient;

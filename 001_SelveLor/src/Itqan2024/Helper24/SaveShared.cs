@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 using System.Collections.Generic;
-using SelveLor.Global.Enums;
+using static SelveLor.Global.Enums;
 using SelveLor.Itqan2024.Global24;
 using System.Data;
 using System.Threading.Tasks;

@@ -2,7 +2,7 @@ using SelveLor.Classes;
 using SelveLor.Classes.Database;
 using SelveLor.Controls;
 using SelveLor.Global;
-using SelveLor.Global.Enums;
+using static SelveLor.Global.Enums;
 using SelveLor.Itqan2024.Controls;
 using SelveLor.Itqan2024.Global24;
 using SelveLor.Style;

@@ -11,7 +11,7 @@ using System.Windows.Forms;
 using System.Linq;
 using System.Collections.Generic;
 using SelveLor.Itqan2024.Controls;
-using SelveLor.Global.Enums;
+using static SelveLor.Global.Enums;
 using System.Threading.Tasks;
 
 namespace SelveLor.Itqan2024.Order24Helper

@@ -1,6 +1,6 @@
 using SelveLor.Classes;
 using SelveLor.Global;
-using SelveLor.Global.Enums;
+using static SelveLor.Global.Enums;
 using SelveLor.Itqan2024.Accounts.AccControl;
 using SelveLor.Itqan2024.Global24;
 using SelveLor.Itqan2024.Invoices.InvControl;

@@ -1,5 +1,5 @@
 using SelveLor.Classes;
-using SelveLor.Global.Enums;
+using static SelveLor.Global.Enums;
 using SelveLor.Itqan2024.Controls;
 using SelveLor.Orders;
 using SelveLor.Style;

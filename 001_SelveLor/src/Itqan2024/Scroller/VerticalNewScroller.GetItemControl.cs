@@ -1,6 +1,6 @@
 using SelveLor.Classes;
 using SelveLor.Global;
-using SelveLor.Global.Enums;
+using static SelveLor.Global.Enums;
 using SelveLor.Helper24.Helpers;
 using SelveLor.Helpers;
 using SelveLor.Itqan2024.Global;

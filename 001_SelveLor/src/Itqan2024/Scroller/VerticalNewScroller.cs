@@ -1,6 +1,6 @@
 using SelveLor.Classes;
 using SelveLor.Global;
-using SelveLor.Global.Enums;
+using static SelveLor.Global.Enums;
 using SelveLor.Itqan2024.Controls;
 using SelveLor.Itqan2024.Controls.SubItemAlmFolder;
 using SelveLor.Itqan2024.Controls.SubItemFolder;

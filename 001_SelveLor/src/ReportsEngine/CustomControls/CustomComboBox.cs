@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using SelveLor.Global.Enums;
+using static SelveLor.Global.Enums;
 using SelveLor.ReportsEngine.Helpers;
 
 namespace SelveLor.ReportsEngine.CustomControls

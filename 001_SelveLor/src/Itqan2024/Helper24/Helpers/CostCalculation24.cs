@@ -4,7 +4,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using SelveLor.Classes;
 using static SelveLor.Itqan2024.Global24.StaticVars;
-using SelveLor.Global.Enums;
+using static SelveLor.Global.Enums;
 using SelveLor.Itqan2024.Helper24.Cost;
 
 namespace SelveLor.Itqan2024.Helper24.Helpers

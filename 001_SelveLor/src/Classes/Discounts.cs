@@ -1,13 +1,13 @@
-using ClientHttpServer.Classes.Database;
-using ClientHttpServer.Global;
+using SelveLor.Classes.Database;
+using SelveLor.Global;
 using MySql.Data.MySqlClient;
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Threading.Tasks;
-using static ClientHttpServer.Classes.Discounts;
+using static SelveLor.Classes.Discounts;
 
-namespace ClientHttpServer.Classes
+namespace SelveLor.Classes
 {
     public class Discounts
     {
@@ -173,7 +173,7 @@ namespace ClientHttpServer.Classes
             }
             while (read.Read())
             {
-                 Discounts.Add(read.GetValue<string>(0) + HelperVars.SEP.ToString() + read.GetValue<string>(1));
+                 Discounts.Add(read.GetValue<string>(0) + Welcome.Globals.GlobalVars.SEP.ToString() + read.GetValue<string>(1));
             }
 
             read.Close();
@@ -342,14 +342,14 @@ namespace ClientHttpServer.Classes
 
                 while (read.Read())
                 {
-                    case_one += read.GetValue<string>(read.GetOrdinal("DiscountId")) + HelperVars.SEPD2
-                                       + read.GetValue<string>(read.GetOrdinal("DiscountString")) + HelperVars.SEPD2
-                                       + read.GetValue<string>(read.GetOrdinal("DiscountType")) + HelperVars.SEPD2
-                                       + read.GetValue<string>(read.GetOrdinal("DiscountDesc")) + HelperVars.SEPD2
-                                       + read.GetValue<string>(read.GetOrdinal("DiscountValue")) + HelperVars.SEPD2
-                                       + read.GetValue<string>(read.GetOrdinal("BuyAccountId")) + HelperVars.SEPD2
-                                       + read.GetValue<string>(read.GetOrdinal("SellAccountId")) + HelperVars.SEPD2
-                                       + read.GetValue<string>(read.GetOrdinal("isActive")) + HelperVars.SEPR2;
+                    case_one += read.GetValue<string>(read.GetOrdinal("DiscountId")) + Welcome.Globals.GlobalVars.SEPD2
+                                       + read.GetValue<string>(read.GetOrdinal("DiscountString")) + Welcome.Globals.GlobalVars.SEPD2
+                                       + read.GetValue<string>(read.GetOrdinal("DiscountType")) + Welcome.Globals.GlobalVars.SEPD2
+                                       + read.GetValue<string>(read.GetOrdinal("DiscountDesc")) + Welcome.Globals.GlobalVars.SEPD2
+                                       + read.GetValue<string>(read.GetOrdinal("DiscountValue")) + Welcome.Globals.GlobalVars.SEPD2
+                                       + read.GetValue<string>(read.GetOrdinal("BuyAccountId")) + Welcome.Globals.GlobalVars.SEPD2
+                                       + read.GetValue<string>(read.GetOrdinal("SellAccountId")) + Welcome.Globals.GlobalVars.SEPD2
+                                       + read.GetValue<string>(read.GetOrdinal("isActive")) + Welcome.Globals.GlobalVars.SEPR2;
 
                 }
 

@@ -1,11 +1,11 @@
-using ClientHttpServer.Classes.Database;
-using ClientHttpServer.Global;
+using SelveLor.Classes.Database;
+using SelveLor.Global;
 using MySql.Data.MySqlClient;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 
-namespace ClientHttpServer.Classes
+namespace SelveLor.Classes
 {
     [Serializable]
     public partial class Money : ICloneable
@@ -71,8 +71,8 @@ namespace ClientHttpServer.Classes
                 cmd1.CommandText += "INSERT INTO " + Table + " (MoneyType,MoneyString,MoneyDate,MoneyInsertDate,CurrId,CurrVal,MoneyUserId,TypeCNTR,MoneyNotes1,MoneyNotes2,MonayHand,MoneyPrjId,FileId,isActive) " +
                                                           " VALUES (?MoneyType,"
                                                                        + "?MoneyString,'"
-                                                                       + MoneyDate.ToString(HelperVars.DateTimeFormat) + "','"
-                                                                       + MoneyInsertDate.ToString(HelperVars.DateTimeFormat) + "','"
+                                                                       + MoneyDate.ToString(Welcome.Globals.GlobalVars.DateTimeFormat) + "','"
+                                                                       + MoneyInsertDate.ToString(Welcome.Globals.GlobalVars.DateTimeFormat) + "','"
                                                                        + CurrId.ToString() + "','"
                                                                        + CurrVal.ToString() + "','"
                                                                        + MoneyUserId.ToString() + "','"
@@ -98,7 +98,7 @@ namespace ClientHttpServer.Classes
 
                 Database.MySQLClass.cmd1.CommandText = "COMMIT;";
                 Database.MySQLClass.cmd1.ExecuteNonQuery();
-                if (ClientHttpServer.Global.Vars.SaveQueries)
+                if (SelveLor.Global.Vars.SaveQueries)
                 {
                     Functions.SaveLogQueries(cmd1.CommandText, cmd1.Parameters);
                 }
@@ -132,7 +132,7 @@ namespace ClientHttpServer.Classes
                 }
                 cmd1.CommandText = "COMMIT;";
                 cmd1.ExecuteNonQuery();
-                if (ClientHttpServer.Global.Vars.SaveQueries)
+                if (SelveLor.Global.Vars.SaveQueries)
                 {
                     Functions.SaveLogQueries(cmd1.CommandText, null);
                 }
@@ -156,8 +156,8 @@ namespace ClientHttpServer.Classes
                                                           " VALUES ('" + MoneyId.ToString() + "',"
                                                                        + "?MoneyType,"
                                                                        + "?MoneyString,'"
-                                                                       + MoneyDate.ToString(HelperVars.DateTimeFormat) + "','"
-                                                                       + MoneyInsertDate.ToString(HelperVars.DateTimeFormat) + "','"
+                                                                       + MoneyDate.ToString(Welcome.Globals.GlobalVars.DateTimeFormat) + "','"
+                                                                       + MoneyInsertDate.ToString(Welcome.Globals.GlobalVars.DateTimeFormat) + "','"
                                                                        + CurrId.ToString() + "','"
                                                                        + CurrVal.ToString() + "','"
                                                                        + MoneyUserId.ToString() + "','"
@@ -184,7 +184,7 @@ namespace ClientHttpServer.Classes
                 Database.MySQLClass.cmd1.CommandText = "COMMIT;";
                 Database.MySQLClass.cmd1.ExecuteNonQuery();
 
-                if (ClientHttpServer.Global.Vars.SaveQueries)
+                if (SelveLor.Global.Vars.SaveQueries)
                 {
                     Functions.SaveLogQueries(cmd1.CommandText, cmd1.Parameters);
                 }
@@ -209,8 +209,8 @@ namespace ClientHttpServer.Classes
                 cmd1.CommandText += "UPDATE " + Table + " SET "
                                      + " MoneyType = ?MoneyType, "
                                      + " MoneyString = ?MoneyString, "
-                                     + " MoneyDate = '" + MoneyDate.ToString(HelperVars.DateTimeFormat) + "', "
-                                     + " MoneyInsertDate = '" + MoneyInsertDate.ToString(HelperVars.DateTimeFormat) + "', "
+                                     + " MoneyDate = '" + MoneyDate.ToString(Welcome.Globals.GlobalVars.DateTimeFormat) + "', "
+                                     + " MoneyInsertDate = '" + MoneyInsertDate.ToString(Welcome.Globals.GlobalVars.DateTimeFormat) + "', "
                                      + " CurrId = " + CurrId.ToString() + ", "
                                      + " CurrVal = " + CurrVal.ToString() + ", "
                                      + " MoneyUserId = " + MoneyUserId.ToString() + ", "
@@ -234,7 +234,7 @@ namespace ClientHttpServer.Classes
 
                 Database.MySQLClass.cmd1.CommandText = "COMMIT;";
                 Database.MySQLClass.cmd1.ExecuteNonQuery();
-                if (ClientHttpServer.Global.Vars.SaveQueries)
+                if (SelveLor.Global.Vars.SaveQueries)
                 {
                     Functions.SaveLogQueries(cmd1.CommandText, cmd1.Parameters);
                 }
@@ -272,7 +272,7 @@ namespace ClientHttpServer.Classes
                 }
                 cmd1.CommandText = "COMMIT;";
                 cmd1.ExecuteNonQuery();
-                if (ClientHttpServer.Global.Vars.SaveQueries)
+                if (SelveLor.Global.Vars.SaveQueries)
                 {
                     Functions.SaveLogQueries(cmd1.CommandText, null);
                 }
@@ -295,7 +295,7 @@ namespace ClientHttpServer.Classes
                                                        + " WHERE MoneyId = '" + MoneyId.ToString() + "';";
                 Database.MySQLClass.cmd1.ExecuteNonQuery();
                 isActive = 'N';
-                if (ClientHttpServer.Global.Vars.SaveQueries)
+                if (SelveLor.Global.Vars.SaveQueries)
                 {
                     Functions.SaveLogQueries(Database.MySQLClass.cmd1.CommandText, null);
                 }
@@ -355,7 +355,7 @@ namespace ClientHttpServer.Classes
                                                           + " MoneyString = REPLACE(MoneyString,SUBSTRING_INDEX(MoneyString,' ',-1), TypeCNTR) "
                                                           + " WHERE MoneyType LIKE '%invo%';";
                 Database.MySQLClass.cmd1.ExecuteNonQuery();
-                if (ClientHttpServer.Global.Vars.SaveQueries)
+                if (SelveLor.Global.Vars.SaveQueries)
                 {
                     Functions.SaveLogQueries(Database.MySQLClass.cmd1.CommandText, null);
                 }
@@ -377,7 +377,7 @@ namespace ClientHttpServer.Classes
                                            "ALTER TABLE money AUTO_INCREMENT = 1;";
 
                 Database.MySQLClass.cmd1.ExecuteNonQuery();
-                if (ClientHttpServer.Global.Vars.SaveQueries)
+                if (SelveLor.Global.Vars.SaveQueries)
                 {
                     Functions.SaveLogQueries(Database.MySQLClass.cmd1.CommandText, null);
                 }

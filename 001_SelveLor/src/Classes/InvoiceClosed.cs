@@ -4,9 +4,9 @@ using System.Collections.Generic;
 using System.Data.Common;
 using System.Text;
 using System.Threading.Tasks;
-using ClientHttpServer.Classes.Database;
+using SelveLor.Classes.Database;
 
-namespace ClientHttpServer.Classes
+namespace SelveLor.Classes
 {
     public class InvoiceClosed
     {

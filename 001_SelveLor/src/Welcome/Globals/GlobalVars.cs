@@ -1,13 +1,13 @@
-using ClientHttpServer.Classes;
-using ClientHttpServer.Classes.Database;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;
+using System.Drawing;
+using System.Windows.Forms;
 
-namespace ClientHttpServer.Global
+namespace SelveLor.Welcome.Globals
 {
-    class HelperVars
+    public static partial class GlobalVars
     {
         /// <summary>
         /// Right-to-left mark, used to prefix text so it displays in right-to-left order.
@@ -45,10 +45,10 @@ namespace ClientHttpServer.Global
         public static string StoreId { get; internal set; }
         public static bool AccAutoSave = true;
         public static bool InvoiceLoaded = false;
-        public static List<Items> cats = null;
-        public static Dictionary<string, List<Items>> DicItems = null;
+        public static List<Classes.Items> cats = null;
+        public static Dictionary<string, List<Classes.Items>> DicItems = null;
         public static System.EventHandler evenethandle = null;
-        public static Money DnotUseThisMoney = null;
+        public static Classes.Money DnotUseThisMoney = null;
         public static bool formEdit = false;
         public static string userId = null;
         public static string PassParameter = "";
@@ -80,15 +80,15 @@ namespace ClientHttpServer.Global
         public static bool ForceClose = false;
 
         #region INVOICES
-        public static Invoices _SameInvoice;
-        public static Invoices _SameInvoicePartial;
-        public static Invoices _Invoice;
-        public static Invoices _InvoicePartial;
-        public static Invoices _InvoiceContent;
+        public static Classes.Invoices _SameInvoice;
+        public static Classes.Invoices _SameInvoicePartial;
+        public static Classes.Invoices _Invoice;
+        public static Classes.Invoices _InvoicePartial;
+        public static Classes.Invoices _InvoiceContent;
         public static List<string> _InvFilesMapList = null;
-        public static Money _Money;
-        public static Money _MoneyPartial;
-        public static Money _Money1;
+        public static Classes.Money _Money;
+        public static Classes.Money _MoneyPartial;
+        public static Classes.Money _Money1;
         #endregion
 
         #region SEP CHARACTER
@@ -143,6 +143,23 @@ namespace ClientHttpServer.Global
         public static Hashtable PrivilegesTable = new Hashtable();
 
         public static string AndroidLoginUser = "";
+        public static Classes.UsersLog userlog;
+        public static Classes.Orders _Order;
+        public static Classes.Orders _OrderSplited;
+        public static Classes.Notes _CopyNote;
+        public static Classes.TransferItems _TransferItem;
+        public static Classes.Check check;
+        public static List<Classes.Styling[,]> currStyle;
+        public static List<Classes.NotesTypes> listColors;
+        public static Panel pAll;
+        public static Color myGreenColor = Color.FromArgb(46, 139, 87);
+        public static TextBox ItemSearchTextBox;
+        public static TextBox orders_new_item_textbox;
+        public static TextBox AccSearchTextBox;
+        public static Control AccSearchControl;
+        public static Button MoneyFileButton;
+        public static Label MoneyFileLabelControl;
+        public static TextBox MoneyFileTextControl;
 
         public static string noteSearchString = "";
         public static string color_id = "";

@@ -1,10 +1,10 @@
-using ClientHttpServer.Classes.Database;
+using SelveLor.Classes.Database;
 using System.Data;
 using MySql.Data.MySqlClient;
 using System;
 using System.Collections.Generic;
 
-namespace ClientHttpServer.Classes
+namespace SelveLor.Classes
 {
     /// <summary>
     /// Data access for one price row, keyed by price list, item and unit, over the itemsprices

@@ -1,6 +1,7 @@
-using ClientHttpServer.Classes.Database;
-using ClientHttpServer.Global;
-using static ClientHttpServer.Global.Enums;
+using SelveLor.Classes.Database;
+using SelveLor.Global;
+using static SelveLor.Global.Enums;
+using SelveLor.Itqan2024.Global24;
 using MySql.Data.MySqlClient;
 using System;
 using System.Collections.Generic;
@@ -8,7 +9,7 @@ using System.Data;
 using System.Data.Common;
 using System.Threading.Tasks;
 
-namespace ClientHttpServer.Classes
+namespace SelveLor.Classes
 {
     [Serializable]
     public class CostLinking
@@ -184,7 +185,7 @@ namespace ClientHttpServer.Classes
 
             return table;
         }
-        public static DataTable RetrieveCostLinkingProfit(string InvId, Enums.OpType opType, MySqlCommand cmd1 = null)
+        public static DataTable RetrieveCostLinkingProfit(string InvId, OpType opType, MySqlCommand cmd1 = null)
         {
             cmd1 = cmd1 == null ? MySQLClass.cmd1 : cmd1;
             // opType is written into the SQL text as its enum name, so it must match the InvType
@@ -193,8 +194,8 @@ namespace ClientHttpServer.Classes
             cmd1.CommandText = $@"
                 SELECT cl.InvId AS 'InvId',it.itemstring AS 'الصنف',ac.accountstring AS 'الزبون',FORMAT(cl.Quantity,1) AS 'الكمية', 
                     cl.Price AS 'السعر', cl.Cost AS 'التكلفة'
-                    ,{(opType == Enums.OpType.ReturnSell ? "(cl.Price - cl.Cost) AS 'الخسارة بالوحدة'" : "cl.Price - cl.Cost AS 'الربح بالوحدة'")}
-                    ,{(opType == Enums.OpType.ReturnSell ? "(cl.Quantity * (cl.Price - cl.Cost)) AS 'الخسارة'" : "cl.Quantity * (cl.Price - cl.Cost) AS 'الربح'")}
+                    ,{(opType == OpType.ReturnSell ? "(cl.Price - cl.Cost) AS 'الخسارة بالوحدة'" : "cl.Price - cl.Cost AS 'الربح بالوحدة'")}
+                    ,{(opType == OpType.ReturnSell ? "(cl.Quantity * (cl.Price - cl.Cost)) AS 'الخسارة'" : "cl.Quantity * (cl.Price - cl.Cost) AS 'الربح'")}
 
                 FROM (SELECT * FROM invoicesdet AS idet WHERE idet.`theinvoiceid` = @InvId) AS idet
                 JOIN items AS it ON it.ItemId = idet.theItemId  
@@ -223,13 +224,13 @@ namespace ClientHttpServer.Classes
 
             return table;
         }
-        public static double RetrieveCostLinkingProfitSum(string InvId, Enums.OpType opType, MySqlCommand cmd1 = null)
+        public static double RetrieveCostLinkingProfitSum(string InvId, OpType opType, MySqlCommand cmd1 = null)
         {
             cmd1 = cmd1 == null ? MySQLClass.cmd1 : cmd1;
             // The total follows the same joins and filters as RetrieveCostLinkingProfit, so the
             // sum equals the sum of that table's last column for the same InvId and opType.
             cmd1.CommandText = $@"
-                SELECT {(opType == Enums.OpType.ReturnSell ? "Sum(cl.Quantity * (cl.Price - cl.Cost)) AS 'الخسارة'" : "Sum(cl.Quantity * (cl.Price - cl.Cost)) AS 'الربح'")}
+                SELECT {(opType == OpType.ReturnSell ? "Sum(cl.Quantity * (cl.Price - cl.Cost)) AS 'الخسارة'" : "Sum(cl.Quantity * (cl.Price - cl.Cost)) AS 'الربح'")}
 
                 FROM (SELECT * FROM invoicesdet AS idet WHERE idet.`theinvoiceid` = @InvId) AS idet
                 JOIN items AS it ON it.ItemId = idet.theItemId  

@@ -1,14 +1,14 @@
 using System;
 using System.Collections.Generic;
-using ClientHttpServer.Classes.Database;
-using ClientHttpServer.Global;
+using SelveLor.Classes.Database;
+using SelveLor.Global;
 using MySql.Data.MySqlClient;
 using System.Data;
 using System.Data.Common;
 using System.Linq;
 using System.Threading.Tasks;
 
-namespace ClientHttpServer.Classes
+namespace SelveLor.Classes
 {
     /** \addtogroup Billing
     * @{
@@ -584,11 +584,11 @@ namespace ClientHttpServer.Classes
 
 
             string SQlSTR = " SELECT " +
-            string.Format("CONCAT(theAccountId,'{0}',", HelperVars.SEPD2) +
-            string.Format("theItemId,'{0}',", HelperVars.SEPD2) +
-            string.Format("Cost,'{0}',", HelperVars.SEPD2) +
-            string.Format("Field1,'{0}',", HelperVars.SEPD2) +
-            string.Format("itemslastprices.itemunit,'{0}') ", HelperVars.SEPR2) +
+            string.Format("CONCAT(theAccountId,'{0}',", Welcome.Globals.GlobalVars.SEPD2) +
+            string.Format("theItemId,'{0}',", Welcome.Globals.GlobalVars.SEPD2) +
+            string.Format("Cost,'{0}',", Welcome.Globals.GlobalVars.SEPD2) +
+            string.Format("Field1,'{0}',", Welcome.Globals.GlobalVars.SEPD2) +
+            string.Format("itemslastprices.itemunit,'{0}') ", Welcome.Globals.GlobalVars.SEPR2) +
             " FROM itemslastprices " +
             " JOIN items ON itemslastprices.theItemId = items.itemid  " +
             " WHERE " + (!string.IsNullOrWhiteSpace(PrevAcc) ? " theAccountId NOT IN (" + PrevAcc + ") AND " : "") +
@@ -692,11 +692,11 @@ namespace ClientHttpServer.Classes
             while (Reader.Read())
             {
                 // Every column is read as a string, so numbers appear in the server's text form.
-                ItemsLastPrices += Reader.GetValue<string>(0) + HelperVars.SEPD2 + 
-                    Reader.GetValue<string>(1) + HelperVars.SEPD2 +
-                    Reader.GetValue<string>(2) + HelperVars.SEPD2 +
-                    Reader.GetValue<string>(3) + HelperVars.SEPD2 + 
-                    Reader.GetValue<string>(4) + HelperVars.SEPR2;
+                ItemsLastPrices += Reader.GetValue<string>(0) + Welcome.Globals.GlobalVars.SEPD2 + 
+                    Reader.GetValue<string>(1) + Welcome.Globals.GlobalVars.SEPD2 +
+                    Reader.GetValue<string>(2) + Welcome.Globals.GlobalVars.SEPD2 +
+                    Reader.GetValue<string>(3) + Welcome.Globals.GlobalVars.SEPD2 + 
+                    Reader.GetValue<string>(4) + Welcome.Globals.GlobalVars.SEPR2;
             }
             
             if (!ItemsLastPrices.Equals(""))

@@ -2,14 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using MySql.Data.MySqlClient;
-using ClientHttpServer.Classes.Database;
-using ClientHttpServer.Global;
+using SelveLor.Classes.Database;
+using SelveLor.Global;
 using Newtonsoft.Json;
 using System.ServiceProcess;
 using System.Data;
 using System.Globalization;
 
-namespace ClientHttpServer.Classes
+namespace SelveLor.Classes
 {
     [Serializable]
     public class MoneyDet : ICloneable

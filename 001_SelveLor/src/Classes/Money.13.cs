@@ -3,165 +3,18 @@ using System.Collections.Generic;
 using System.Data;
 using System.Text.RegularExpressions;
 using System.Linq;
-using ClientHttpServer.Classes.Database;
-using ClientHttpServer.Global;
+using SelveLor.Classes.Database;
+using SelveLor.Global;
 using Newtonsoft.Json.Linq;
 using System.Collections;
 using Newtonsoft.Json;
 using MySql.Data.MySqlClient;
 
-namespace ClientHttpServer.Classes
+namespace SelveLor.Classes
 {
     public partial class Money : ICloneable
     {
-        /// <summary>
-        /// حركة تفسيرية تخص الفواتير داخل تقرير رقم 3
-        /// </summary>
-        static Dictionary<long, List<string[]>> InvoiceReportDofa3(string AccountID, string DateFrom, string DateTo)
-        {
-            // Always returns an empty dictionary.
-            Dictionary<long, List<string[]>> ret = new Dictionary<long, List<string[]>>();
 
-            return ret;
-        }
-
-        /// <summary>
-        /// Builds the extra note shown under an invoice line from the item type and the line's
-        /// columns. Unknown types and a_Gathering types add no text of their own, but the equiv and
-        /// note prefix below still applies.
-        /// </summary>
-        static string addThingsToNote(string langid, string itemType, Classes.OrdersDet odet, string equiv = "")
-        {
-            string str = "";
-            if (itemType.Equals("a_storeBonus"))
-            {
-                str = odet.Col5;
-            }
-            else if (itemType.Equals("a_subscription"))
-            {
-                // Codes 0, 1 and 2 mean daily, weekly and monthly. Any other value is shown as
-                // yearly.
-                var period = odet.Col1 == 0 ? "يومي" : odet.Col1 == 1 ? "اسبوعي" : odet.Col1 == 2 ? "شهري" : "سنوي";
-                str = string.Format("إشتراك {0}, بتاريخ: {1}", period, odet.Col5);
-            }
-            else if (itemType.Equals("a_storeArea"))
-            {
-                str = string.Format(Global.Functions.getLangStr("Length", langid) + ": {0}, " + Global.Functions.getLangStr("Width", langid) + ": {1}, " + Global.Functions.getLangStr("Count", langid) + ": {2}", odet.Col1, odet.Col2, odet.Col3);
-            }
-            else if (itemType.Equals("a_Volume"))
-            {
-                str = string.Format(Global.Functions.getLangStr("Length", langid) + ": {0}, " + Global.Functions.getLangStr("Width", langid) + ": {1}, " + Global.Functions.getLangStr("Height", langid) + ": {2}", odet.Col1, odet.Col2, odet.Col3);
-            }
-            else if (itemType.Equals("a_Shoes_S"))
-            {
-                string size_str = odet.Size.ToString();
-                str = string.Format(Global.Functions.getLangStr("Size", langid) + ": {0}", size_str);
-            }
-            else if (itemType.Equals("a_Shoes_C"))
-            {
-                str = string.Format(Global.Functions.getLangStr("Colors", langid) + ": {0}", odet.Color);
-            }
-            else if (itemType.Equals("a_Shoes_SC") || itemType.Equals("a_Shoes"))
-            {
-                string size_str = odet.Size.ToString();
-
-                // A set (its colour text contains the ShoesSet word) shows the colour text with
-                // separators turned into dashes. Otherwise only the part after the first separator
-                // is shown as the colour.
-                if (odet.Color.Contains(Global.Functions.getLangStr("ShoesSet", langid)))
-                {
-                    str = odet.Color.Replace(HelperVars.SEP, '-');
-                }
-                else
-                {
-                    str = string.Format(Global.Functions.getLangStr("Size", langid) + ": {0}, " + Global.Functions.getLangStr("Colors", langid) + ": {1}", size_str, (odet.Color.Split(HelperVars.SEP).Count() > 1 ? odet.Color.Split(HelperVars.SEP)[1] : ""));
-                }
-            }
-            else if (!itemType.StartsWith("a_Gathering"))
-            {
-                if (itemType.Equals("a_withUnit"))
-                {
-                    // A multiplier of "0" means no unit conversion, so no note is added.
-                    if (!odet.SPCol7.Equals("0"))
-                    {
-                        str = string.Format("{0} {1} بمعامل {2}", odet.Col1, odet.SPCol8, odet.Col2);
-                    }
-                }
-                else if (itemType.Equals("a_storeDate"))
-                {
-                    str = string.Format(Global.Functions.getLangStr("Date", langid) + ": {0}", odet.SPCol7);
-                }
-                else if (itemType.Equals("a_storeArea_Note"))
-                {
-                    str = string.Format("{3}  " + Global.Functions.getLangStr("Length", langid) + ": {0}, " + Global.Functions.getLangStr("Width", langid) + ": {1}, " + Global.Functions.getLangStr("Count", langid) + ": {2}", odet.Col1, odet.Col2, odet.Col3, odet.Col5);
-                }
-                else if (itemType.Equals("a_storeAreaCM_Note"))
-                {
-                    str = string.Format("{3}  " + Global.Functions.getLangStr("Length", langid) + ": {0}سم, " + Global.Functions.getLangStr("Width", langid) + ": {1}سم, " + Global.Functions.getLangStr("Count", langid) + ": {2}", odet.Col1, odet.Col2, odet.Col3, odet.Col5);
-                }
-                else if (itemType.Equals("a_storeVol"))
-                {
-                    // The argument order differs from the labels. Col3 is the height ({4}), Col4
-                    // is the count ({2}) and Col5 is the leading note ({3}).
-                    str = string.Format("{3}  " + Global.Functions.getLangStr("Length", langid) + ": {0}, " + Global.Functions.getLangStr("Width", langid) + ": {1}, " + Global.Functions.getLangStr("Height", langid) + ": {4}, " + Global.Functions.getLangStr("Count", langid) + ": {2}", odet.Col1, odet.Col2, odet.Col4, odet.Col5, odet.Col3);
-                }
-                else if (itemType.Equals("a_storeTax"))
-                {
-                    str = string.Format(Global.Functions.getLangStr("Tax", langid) + ": {0}%", odet.Col1);
-                }
-                else if (itemType.Equals("a_storeDiscountPercentage"))
-                {
-                    str = string.Format(Global.Functions.getLangStr("Discount", langid) + ": {0}%", odet.Col1);
-                }
-                else if (itemType.Equals("a_storeDiscountNumber"))
-                {
-                    str = string.Format(Global.Functions.getLangStr("Discount", langid) + ": {0}", odet.Col1);
-                }
-                else if (itemType.Equals("a_VegetableMarket"))
-                {
-                    double tot = odet.Col1 * odet.Price;
-                    if (tot == 0)
-                    {
-                        tot = odet.Quantity * odet.Price;
-                    }
-                    tot += ((odet.Col3 / 100) * tot);
-                    tot += odet.Col2 * odet.Quantity;
-
-                    str = string.Format(Global.Functions.getLangStr("Weight", langid) + ": {0}, ف: {1}, {3}: {2}", odet.Col1, odet.Col2, odet.Col3, Global.Functions.getLangStr("Baladiya", ""));
-                }
-                else if (itemType.Equals("a_Yard"))
-                {
-                    str = string.Format("الكمية (متر): {0}", odet.Col5);
-                }
-                else if (itemType.Equals("a_storeVolumeCM"))
-                {
-                    str = string.Format(Global.Functions.getLangStr("Length", langid) + ": {0}سم, " + Global.Functions.getLangStr("Width", langid) + ": {1}سم, " + Global.Functions.getLangStr("Height", langid) + ": {2}سم, " + Global.Functions.getLangStr("Count", langid) + ": {3}", odet.Col1, odet.Col2, odet.Col3, odet.Col4);
-                }
-                else if (itemType.Equals("a_multiply"))
-                {
-                    str = odet.Col1.ToString() + " * " + odet.Col2.ToString();
-                }
-            }
-
-            // An equivalent value or a "Note" type puts "[equiv]" and Col5 in front of the text.
-            // Col6 is appended only when a_store_SecondNote2 is "Y".
-            if (equiv != "" || itemType.Contains("Note"))
-            {
-                str = (!string.IsNullOrWhiteSpace(equiv) ? " [" + equiv + "] " : " ") + (!string.IsNullOrWhiteSpace(odet.Col5) ? " " + odet.Col5 + " " : "") + str;
-
-                if (!string.IsNullOrWhiteSpace(odet.Col6) && Database.SystemOptions.GetVal("a_store_SecondNote2") == "Y")
-                    str += " - " + odet.Col6;
-            }
-
-            // This flag appends colour, size and Note1 in brackets. Each empty value still adds a
-            // space.
-            if (Global.Vars.JALMETRO2024)
-            {
-                str += (!string.IsNullOrWhiteSpace(odet.Color) ? " [" + odet.Color + "] " : " ") + (!string.IsNullOrWhiteSpace(odet.Size) ? " [" + odet.Size + "] " : " ") + (!string.IsNullOrWhiteSpace(odet.Note1) ? " [" + odet.Note1 + "] " : " ");
-            }
-
-            return str;
-        }
         /// <summary>
         /// itemStr is left unchanged when the table is null, the key is missing, or the translation
         /// is blank.
@@ -302,7 +155,7 @@ namespace ClientHttpServer.Classes
 
             while (dr.Read())
             {
-                Date = dr.GetDateTime(2).ToString(HelperVars.DateOnlyFormat);
+                Date = dr.GetDateTime(2).ToString(Welcome.Globals.GlobalVars.DateOnlyFormat);
                 var amt1 = dr.GetDouble(3);
                 var amt2 = dr.GetDouble(4);
                 MHand2 = dr.GetValue<string>(14);
@@ -462,7 +315,7 @@ namespace ClientHttpServer.Classes
                     {
                         // Days since the last MoneyIn for the account. Column 9 is an empty string
                         // when there is none, so the read throws and "-" is shown.
-                        daysDiff2 = Math.Round((HelperVars.NowDate - dr.GetDateTime(9)).TotalDays).ToString();
+                        daysDiff2 = Math.Round((Welcome.Globals.GlobalVars.NowDate - dr.GetDateTime(9)).TotalDays).ToString();
                         if (daysDiff2.Equals("0")) daysDiff2 = "اليوم";
                     }
                     catch { daysDiff2 = "-"; }
@@ -475,7 +328,7 @@ namespace ClientHttpServer.Classes
                     {
                         // A difference that rounds to 0 days is shown as "today". An account with
                         // no movement has a NULL date, which throws and shows "-".
-                        daysDiff = Math.Round((HelperVars.NowDate - dr.GetDateTime(2)).TotalDays).ToString();
+                        daysDiff = Math.Round((Welcome.Globals.GlobalVars.NowDate - dr.GetDateTime(2)).TotalDays).ToString();
                         if (daysDiff.Equals("0")) daysDiff = "اليوم";
                     }
                     catch { daysDiff = "-"; }

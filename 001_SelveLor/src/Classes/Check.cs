@@ -1,18 +1,19 @@
-using ClientHttpServer.Classes.Database;
-using ClientHttpServer.Global;
-using ClientHttpServer.Global.Enums;
+using SelveLor.Classes.Database;
+using SelveLor.Global;
+using static SelveLor.Global.Enums;
 using MySql.Data.MySqlClient;
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Threading.Tasks;
-using static ClientHttpServer.Classes.Database.MySQLClass;
-using static ClientHttpServer.Global.Functions;
-using static ClientHttpServer.Global.FunctionsClass;
-using static ClientHttpServer.Global.HelperVars;
-using static ClientHttpServer.Global.Vars;
+using static SelveLor.Classes.Database.MySQLClass;
+using static SelveLor.Global.Functions;
+using static SelveLor.Welcome.Globals.FunctionsClass;
+using static SelveLor.Welcome.Globals.GlobalVars;
+using static SelveLor.Global.Vars;
+using SelveLor.Welcome.Globals;
 
-namespace ClientHttpServer.Classes
+namespace SelveLor.Classes
 {
     [Serializable]
     public class Check : ICloneable

@@ -4,13 +4,13 @@ using System.Data;
 using System.Threading.Tasks;
 using MySql.Data.Types;
 using MySql.Data;
-using ClientHttpServer.Classes.Database;
+using SelveLor.Classes.Database;
 using System.Data.Common;
 
-namespace ClientHttpServer.Classes
+namespace SelveLor.Classes
 {
     [Serializable]
-    public class Items : ICloneable
+    public partial class Items : ICloneable
     {
         public string ItemId { get; set; }
         public string ItemString { get; set; }
@@ -51,56 +51,6 @@ namespace ClientHttpServer.Classes
             return this.MemberwiseClone();
         }
         /// <summary>
-        /// Matches either the id or the item string, so a name that equals another item's id can
-        /// return that item; LIMIT 1 picks one row. Returns null for blank input or no match.
-        /// </summary>
-        public static Items retreiveItem(string ID, MySqlCommand cmd1 = null)
-        {
-            if (cmd1 == null)
-                cmd1 = MySQLClass.cmd1;
-            Items item = null;
-            if (String.IsNullOrWhiteSpace(ID))
-                return item;
-            cmd1.CommandText = "SELECT * FROM items WHERE ItemId = ?ID OR ItemString =?ID LIMIT 1;";
-            cmd1.Parameters.Clear();
-            cmd1.Parameters.Add(new MySqlParameter("?ID", ID));
-            using (MySqlDataReader Reader = cmd1.ExecuteReader())
-            {
-                if (Reader.Read())
-                {
-                    item = new Items();
-                    item.ItemId = Reader["ItemId"] as string;
-                    item.Barcode = Reader["Barcode"] as string;
-                    // The GetInt32/GetChar reads throw on NULL columns, unlike the "as string"
-                    // reads, which give null.
-                    item.ExpDays = Reader.GetInt32(Reader.GetOrdinal("ExpDays"));
-                    item.ItemCost = Reader.IsDBNull(Reader.GetOrdinal("ItemCost")) ? 0 : Reader.GetDouble(Reader.GetOrdinal("ItemCost"));
-                    item.ItemUnit = Reader.GetValue<string>(Reader.GetOrdinal("ItemUnit"));
-                    item.ItemDefStore = Reader.GetInt32(Reader.GetOrdinal("ItemDefStore"));
-                    item.ItemParent = Reader["ItemParent"] as string;
-                    item.ItemMax = Reader.GetInt32(Reader.GetOrdinal("ItemMax"));
-                    item.ItemMin1 = Reader.GetInt32(Reader.GetOrdinal("ItemMin1"));
-                    item.ItemMin2 = Reader.GetInt32(Reader.GetOrdinal("ItemMin2"));
-                    item.ItemNote = Reader["ItemNote"] as string;
-                    item.ItemString = Reader["ItemString"] as string;
-                    item.ItemType = Reader["ItemType"] as string;
-                    item.ChRange = Reader.GetInt32(Reader.GetOrdinal("ChRange"));
-                    item.prop1 = Reader["prop1"] as string;
-                    item.prop2 = Reader["prop2"] as string;
-                    item.prop3 = Reader["prop3"] as string;
-                    item.prop4 = Reader["prop4"] as string;
-                    item.prop5 = Reader["prop5"] as string;
-                    item.prop6 = Reader["prop6"] as string;
-                    item.prop7 = Reader["prop7"] as string;
-                    item.prop8 = Reader["prop8"] as string;
-                    item.prop9 = Reader["prop9"] as string;
-                    item.isActive = Reader.GetChar(Reader.GetOrdinal("isActive"));
-                }
-                Reader.Close();
-            }
-            return item;
-        }
-        /// <summary>
         /// Keeps the row with itemid '0'. Any failure is silently ignored, so the caller cannot
         /// tell whether rows were deleted.
         /// </summary>
@@ -113,28 +63,6 @@ namespace ClientHttpServer.Classes
             }
             catch { }
         }
-        /// <summary>
-        /// Falls back to cmd3, not cmd1, so it can run while a cmd1 reader is open. Returns "" when
-        /// nothing matches.
-        /// </summary>
-        public static string retreiveItemString(string ID, MySqlCommand cmd1 = null)
-        {
-            if (cmd1 == null)
-                cmd1 = MySQLClass.cmd3;
-            string theItemString = "";
-            cmd1.CommandText = "SELECT ItemString FROM items WHERE ItemId = ?ID LIMIT 1;";
-            cmd1.Parameters.Clear();
-            cmd1.Parameters.Add(new MySqlParameter("?ID", ID ?? ""));
-            using (MySqlDataReader Reader = cmd1.ExecuteReader())
-            {
-                if (Reader.Read())
-                {
-                    theItemString = Reader.GetValue<string>(0);
-                }
-                Reader.Close();
-            }
-            return theItemString;
-        }
         public static async Task DeleteAllAsync()
         {
             try
@@ -143,27 +71,6 @@ namespace ClientHttpServer.Classes
                 await MySQLClass.cmd1.ExecuteNonQueryAsync();
             }
             catch { }
-        }
-        /// <summary>
-        /// IFNULL in SQL makes a NULL type come back as "", the same as no match.
-        /// </summary>
-        public static string retreiveItemType(string ID, MySqlCommand cmd1 = null)
-        {
-            if (cmd1 == null)
-                cmd1 = MySQLClass.cmd1;
-            string itemType = "";
-            cmd1.CommandText = "SELECT IFNULL(ItemType,'') FROM items WHERE ItemId = ?ID OR ItemString = ?ID LIMIT 1;";
-            cmd1.Parameters.Clear();
-            cmd1.Parameters.Add(new MySqlParameter("?ID", ID ?? ""));
-            using (MySqlDataReader Reader = cmd1.ExecuteReader())
-            {
-                if (Reader.Read())
-                {
-                    itemType = Reader.GetValue<string>(0);
-                }
-                Reader.Close();
-            }
-            return itemType;
         }
         public static void UpdateItemsCost(string itemids = "", string invid = "", MySqlCommand cmdtemp = null)
         {

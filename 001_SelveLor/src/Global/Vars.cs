@@ -1,11 +1,10 @@
-using ClientHttpServer.Classes.Database;
 using System.Collections.Generic;
 using System.IO;
 
 
-namespace ClientHttpServer.Global
+namespace SelveLor.Global
 {
-    class Vars
+    public static partial class Vars
     {
         /// <summary>
         /// Each path is rebuilt on every read, so it follows any change in the shared folder.
@@ -77,7 +76,7 @@ namespace ClientHttpServer.Global
         public static bool Change_Lang = false;
         public static bool Shoes_Muti_Barcode = false;
         public static bool DisplayApp = false;
-        public static bool JALMETRO2024 = false;
+        public static bool ITQAN2024 = false;
         #endregion
 
         public static string DirPrefix = "";

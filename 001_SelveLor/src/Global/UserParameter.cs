@@ -1,8 +1,8 @@
-using ClientHttpServer.Classes;
+using SelveLor.Classes;
 
-namespace ClientHttpServer.Global
+namespace SelveLor.Global
 {
-    class UserParameter
+    public static class UserParameter
     {
         /// <summary>
         /// Process-wide state shared by every caller; there is no locking around it.

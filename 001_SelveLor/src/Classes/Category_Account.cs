@@ -1,6 +1,6 @@
-using ClientHttpServer.Classes.Database;
-using ClientHttpServer.Global;
-using ClientHttpServer.Classes;
+using SelveLor.Classes.Database;
+using SelveLor.Global;
+using SelveLor.Classes;
 using System;
 using System.Collections.Generic;
 using System.Data.Common;
@@ -8,7 +8,7 @@ using MySql.Data.MySqlClient;
 using System.Threading.Tasks;
 
 
-namespace ClientHttpServer.Classes
+namespace SelveLor.Classes
 {
 	/// <summary>
 	/// Links a privilege category (Cat_user) to an account with a privilege value. Methods share
@@ -308,7 +308,7 @@ namespace ClientHttpServer.Classes
 				while (dr.Read())
 				{
 					// Each row is four fields split by SEPD2 and ended by SEPR2.
-					str += dr.GetValue<string>(0) + HelperVars.SEPD2 + dr.GetValue<string>(1) + HelperVars.SEPD2 + dr.GetValue<string>(2) + HelperVars.SEPD2 + dr.GetValue<string>(3) + HelperVars.SEPR2;
+					str += dr.GetValue<string>(0) + Welcome.Globals.GlobalVars.SEPD2 + dr.GetValue<string>(1) + Welcome.Globals.GlobalVars.SEPD2 + dr.GetValue<string>(2) + Welcome.Globals.GlobalVars.SEPD2 + dr.GetValue<string>(3) + Welcome.Globals.GlobalVars.SEPR2;
 				}
 				if (!str.Equals(""))
 				{

@@ -2,9 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-namespace ClientHttpServer.Global
+namespace SelveLor.Global
 {
-    public static class Enums
+    public static partial class Enums
     {
         #region TryGetEnumElement
 
@@ -119,7 +119,8 @@ namespace ClientHttpServer.Global
             Total,
             Quantity,
             Size,
-            Manual
+            Manual,
+            Money,
         }
 
         public enum DataType
@@ -148,13 +149,6 @@ namespace ClientHttpServer.Global
             OneDim,
             TwoDim,
             ThreeDim,
-        }
-
-        public enum FormType
-        {
-            Invoice,
-            Order,
-            ArchiveOrder
         }
 
         public enum IDate
@@ -265,6 +259,7 @@ namespace ClientHttpServer.Global
             Production,
             Tax,
             Prods24,
+            Payment,
         }
 
         public enum Notes
@@ -273,15 +268,6 @@ namespace ClientHttpServer.Global
             Note1,
             Note2,
             Note3
-        }
-
-        public enum OpType
-        {
-            Buy,
-            Sell,
-            Machine,
-            ReturnBuy,
-            ReturnSell,
         }
 
         public enum OrderBy
@@ -317,13 +303,6 @@ namespace ClientHttpServer.Global
         {
             None,
             Printed
-        }
-
-        public enum ProcessType
-        {
-            Add,
-            Edit,
-            Show
         }
 
         public enum ProductionStages
@@ -362,7 +341,9 @@ namespace ClientHttpServer.Global
         {
             None,
             Serial,
-            SerialWQ
+            SerialWQ,
+            No,
+            NoSerial,
         }
 
         public enum Size
@@ -376,6 +357,7 @@ namespace ClientHttpServer.Global
             None,
             Aluminium,
             Gathering,
+            NoSub,
         }
 
         public enum TextAlign
@@ -386,6 +368,59 @@ namespace ClientHttpServer.Global
             Left = 1,
             Center = 2,
             Right = 3,
+        }
+
+
+        public enum AccountPath
+        {
+            Minor = 1,
+            Main = 2,
+        }
+
+        public enum AccountType
+        {
+            Minor = 1,
+            Main = 2,
+            FormFather,
+        }
+
+        public enum ButtonAction
+        {
+            NONE,
+            OPEN,
+            SAVE,
+            SAVE_OPEN,
+            EDIT,
+            DELETE,
+            PRINT,
+            NEW_TAB,
+            EXIT,
+            ItemsList,
+            AddQuantity,
+            SubtractQuantity,
+            PopUPQuantity,
+            PopUPPrice,
+            OpenDrawer,
+        }
+
+        public enum ChequeStatus
+        {
+            OnOperation,
+        }
+
+        public enum FormType
+        {
+            _ADD,
+            _EDIT,
+            New = 0,
+            Modify = 1,
+            Edit = 1,
+        }
+
+        public enum Rent
+        {
+            None,
+            Rent,
         }
 
         #endregion

@@ -1,6 +1,6 @@
-namespace ClientHttpServer.Classes
+namespace SelveLor.Classes
 {
-    using ClientHttpServer.Classes.Database;
+    using SelveLor.Classes.Database;
     using MySql.Data.MySqlClient;
     using System;
     using System.Collections.Generic;

@@ -1,4 +1,5 @@
-using ClientHttpServer.Classes.Database;
+using SelveLor.Classes.Database;
+using SelveLor.Global;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -7,11 +8,11 @@ using System.Media;
 using System.Net.Sockets;
 using System.Text;
 
-namespace ClientHttpServer.Global
+namespace SelveLor.Welcome.Globals
 {
-    class FunctionsClass
+    public static partial class FunctionsClass
     {
-        public static string StringChange(string theName)
+        public static string StringChange(this string theName)
         {
             // Turns alef forms, ta marbuta and ha into the single-character wildcard and spaces,
             // quotes and backslashes into the multi-character wildcard, so a LIKE pattern matches
@@ -79,7 +80,7 @@ namespace ClientHttpServer.Global
         {
             var fileIdNameServer = fileIdName;
             TcpClient client = new TcpClient();
-            client.Connect(GlobalVars.filesHost, Vars.UPLOADPORT);
+            client.Connect(Classes.Database.GlobalVars.filesHost, Vars.UPLOADPORT);
             using (NetworkStream stream = client.GetStream())
             {
                 byte[] dataToSend = File.ReadAllBytes(fileAbsPath);
@@ -110,7 +111,7 @@ namespace ClientHttpServer.Global
             TcpClient client = new TcpClient();
             try
             {
-                client.Connect(GlobalVars.filesHost, Vars.UPLOADPORT);
+                client.Connect(Classes.Database.GlobalVars.filesHost, Vars.UPLOADPORT);
             }
             catch (Exception)
             {
@@ -151,7 +152,7 @@ namespace ClientHttpServer.Global
             TcpClient client = new TcpClient();
             try
             {
-                client.Connect(GlobalVars.filesHost, Vars.UPLOADPORT);
+                client.Connect(Classes.Database.GlobalVars.filesHost, Vars.UPLOADPORT);
             }
             catch { }
             try
@@ -176,7 +177,7 @@ namespace ClientHttpServer.Global
             TcpClient client = new TcpClient();
             try
             {
-                client.Connect(GlobalVars.filesHost, Vars.UPLOADPORT);
+                client.Connect(Classes.Database.GlobalVars.filesHost, Vars.UPLOADPORT);
             }
             catch { }
             try
@@ -202,7 +203,7 @@ namespace ClientHttpServer.Global
             TcpClient client = new TcpClient();
             try
             {
-                client.Connect(GlobalVars.filesHost, Vars.UPLOADPORT);
+                client.Connect(Classes.Database.GlobalVars.filesHost, Vars.UPLOADPORT);
             }
             catch { }
             try
@@ -244,7 +245,7 @@ namespace ClientHttpServer.Global
             TcpClient client = new TcpClient();
             try
             {
-                client.Connect(GlobalVars.filesHost, Vars.UPLOADPORT);
+                client.Connect(Classes.Database.GlobalVars.filesHost, Vars.UPLOADPORT);
             }
             catch { }
             try
@@ -269,7 +270,7 @@ namespace ClientHttpServer.Global
             TcpClient client = new TcpClient();
             try
             {
-                client.Connect(GlobalVars.filesHost, Vars.UPLOADPORT);
+                client.Connect(Classes.Database.GlobalVars.filesHost, Vars.UPLOADPORT);
             }
             catch { }
             try
@@ -296,7 +297,7 @@ namespace ClientHttpServer.Global
             TcpClient client = new TcpClient();
             try
             {
-                client.Connect(GlobalVars.filesHost, Vars.UPLOADPORT);
+                client.Connect(Classes.Database.GlobalVars.filesHost, Vars.UPLOADPORT);
             }
             catch { }
 

@@ -1,10 +1,10 @@
 using MySql.Data.MySqlClient;
 using System;
 using System.Data;
-using ClientHttpServer.Classes.Database;
-using static ClientHttpServer.Classes.Database.MySQLClass;
+using SelveLor.Classes.Database;
+using static SelveLor.Classes.Database.MySQLClass;
 
-namespace ClientHttpServer.Classes
+namespace SelveLor.Classes
 {
     public partial class Money : ICloneable
     {
@@ -91,7 +91,7 @@ namespace ClientHttpServer.Classes
                     // Days since the latest movement are rounded to whole days, and a result of 0
                     // is shown as a label. With no movement the date is null, GetDateTime throws,
                     // and "-" is shown instead.
-                    date1 = Math.Round((Global.HelperVars.NowDate - dr.GetDateTime(2)).TotalDays).ToString();
+                    date1 = Math.Round((Welcome.Globals.GlobalVars.NowDate - dr.GetDateTime(2)).TotalDays).ToString();
                     if (date1.Equals("0"))
                         date1 = "اليوم";
                 }
@@ -211,7 +211,7 @@ namespace ClientHttpServer.Classes
 
                 try
                 {
-                    date1 = Math.Round((Global.HelperVars.NowDate - dr.GetDateTime(2)).TotalDays).ToString();
+                    date1 = Math.Round((Welcome.Globals.GlobalVars.NowDate - dr.GetDateTime(2)).TotalDays).ToString();
                     if (date1.Equals("0"))
                         date1 = "اليوم";
                 }
@@ -348,7 +348,7 @@ namespace ClientHttpServer.Classes
 
                 try
                 {
-                    date1 = Math.Round((Global.HelperVars.NowDate - dr.GetDateTime(2)).TotalDays).ToString();
+                    date1 = Math.Round((Welcome.Globals.GlobalVars.NowDate - dr.GetDateTime(2)).TotalDays).ToString();
                     if (date1.Equals("0"))
                         date1 = "اليوم";
                 }

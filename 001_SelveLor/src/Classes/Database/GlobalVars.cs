@@ -1,10 +1,12 @@
-namespace ClientHttpServer.Classes.Database
+using System.Windows.Forms;
+
+namespace SelveLor.Classes.Database
 {
     /// <summary>
     /// Process-wide settings read by GetConnString and the FIFO/LIFO checks; changing them affects
     /// every later connection.
     /// </summary>
-    class GlobalVars
+    public static partial class GlobalVars
     {
         public static string ServerHost = "127.0.0.1";
         public static string theDBName = "SampleDb2015";
@@ -32,5 +34,11 @@ namespace ClientHttpServer.Classes.Database
         /// Filled from the LicenceId option once a connection opens.
         /// </summary>
         public static string LocalCusId = "";
+        public static Global.DataBases database;
+        public static TreeView AccountsTree;
+        public static TreeNode ParentNode;
+        public static DataGridView dgv_money;
+        public static string fatherId;
+        public static string DumString;
     }
 }

@@ -1,11 +1,11 @@
-using ClientHttpServer.Classes.Database;
-using ClientHttpServer.Global;
+using SelveLor.Classes.Database;
+using SelveLor.Global;
 using MySql.Data.MySqlClient;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 
-namespace ClientHttpServer.Classes
+namespace SelveLor.Classes
 {
     /// <summary>
     /// A named price list. Soft deletion works by setting isActive to 'N'.
@@ -320,12 +320,12 @@ namespace ClientHttpServer.Classes
             while (reader.Read())
             {
 
-                AllStr += reader.GetValue<string>(0) + HelperVars.SEPD2
-                        + reader.GetValue<string>(1) + HelperVars.SEPD2
-                        + reader.GetValue<string>(2) + HelperVars.SEPD2
-                        + reader.GetValue<string>(3) + HelperVars.SEPD2
+                AllStr += reader.GetValue<string>(0) + Welcome.Globals.GlobalVars.SEPD2
+                        + reader.GetValue<string>(1) + Welcome.Globals.GlobalVars.SEPD2
+                        + reader.GetValue<string>(2) + Welcome.Globals.GlobalVars.SEPD2
+                        + reader.GetValue<string>(3) + Welcome.Globals.GlobalVars.SEPD2
                         + reader.GetValue<string>(4)
-                        + HelperVars.SEPR2;
+                        + Welcome.Globals.GlobalVars.SEPR2;
 
             }
 

@@ -1,15 +1,15 @@
 using System;
-using ClientHttpServer.Global;
+using SelveLor.Global;
 using System.Security.Cryptography;
 using System.IO;
 using MySql.Data;
-using ClientHttpServer.Classes.Database;
+using SelveLor.Classes.Database;
 using MySql.Data.MySqlClient;
 using System.Data.Common;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using MySql.Data.Types;
-namespace ClientHttpServer.Classes
+namespace SelveLor.Classes
 {
     public class Users
     {
@@ -999,32 +999,32 @@ namespace ClientHttpServer.Classes
                 while (Reader.Read())
                 {
                     result +=
-                        Reader.GetValue<string>(0) + HelperVars.SEPD2
-                          + Reader.GetValue<string>(1) + HelperVars.SEPD2
-                          + Reader.GetValue<string>(2) + HelperVars.SEPD2
-                          + Reader.GetValue<string>(3) + HelperVars.SEPD2
-                          + Reader.GetValue<string>(4) + HelperVars.SEPD2
-                          + Reader.GetValue<string>(5) + HelperVars.SEPD2
-                          + Reader.GetValue<string>(6) + HelperVars.SEPD2
-                          + Reader.GetValue<string>(7) + HelperVars.SEPD2
-                          + Reader.GetValue<string>(8) + HelperVars.SEPD2
-                          + Reader.GetValue<string>(9) + HelperVars.SEPD2
-                          + Reader.GetValue<string>(10) + HelperVars.SEPD2
-                          + Reader.GetValue<string>(11) + HelperVars.SEPD2
-                          + Reader.GetValue<string>(12) + HelperVars.SEPD2
-                          + Reader.GetValue<string>(13) + HelperVars.SEPD2
-                          + Reader.GetValue<string>(14) + HelperVars.SEPD2
-                          + Reader.GetValue<string>(15) + HelperVars.SEPD2
-                          + Reader.GetValue<string>(16) + HelperVars.SEPD2
-                          + Reader.GetValue<string>(17) + HelperVars.SEPD2
-                          + Reader.GetValue<string>(18) + HelperVars.SEPD2
-                          + Reader.GetValue<string>(19) + HelperVars.SEPD2
-                          + Reader.GetValue<string>(20) + HelperVars.SEPD2
-                          + Reader.GetValue<string>(21) + HelperVars.SEPD2
-                          + Reader.GetValue<string>(22) + HelperVars.SEPD2
-                          + Reader.GetValue<string>(23) + HelperVars.SEPD2
-                          + Reader.GetValue<string>(24) + HelperVars.SEPD2
-                          + Reader.GetValue<string>(25) + HelperVars.SEPR2;
+                        Reader.GetValue<string>(0) + Welcome.Globals.GlobalVars.SEPD2
+                          + Reader.GetValue<string>(1) + Welcome.Globals.GlobalVars.SEPD2
+                          + Reader.GetValue<string>(2) + Welcome.Globals.GlobalVars.SEPD2
+                          + Reader.GetValue<string>(3) + Welcome.Globals.GlobalVars.SEPD2
+                          + Reader.GetValue<string>(4) + Welcome.Globals.GlobalVars.SEPD2
+                          + Reader.GetValue<string>(5) + Welcome.Globals.GlobalVars.SEPD2
+                          + Reader.GetValue<string>(6) + Welcome.Globals.GlobalVars.SEPD2
+                          + Reader.GetValue<string>(7) + Welcome.Globals.GlobalVars.SEPD2
+                          + Reader.GetValue<string>(8) + Welcome.Globals.GlobalVars.SEPD2
+                          + Reader.GetValue<string>(9) + Welcome.Globals.GlobalVars.SEPD2
+                          + Reader.GetValue<string>(10) + Welcome.Globals.GlobalVars.SEPD2
+                          + Reader.GetValue<string>(11) + Welcome.Globals.GlobalVars.SEPD2
+                          + Reader.GetValue<string>(12) + Welcome.Globals.GlobalVars.SEPD2
+                          + Reader.GetValue<string>(13) + Welcome.Globals.GlobalVars.SEPD2
+                          + Reader.GetValue<string>(14) + Welcome.Globals.GlobalVars.SEPD2
+                          + Reader.GetValue<string>(15) + Welcome.Globals.GlobalVars.SEPD2
+                          + Reader.GetValue<string>(16) + Welcome.Globals.GlobalVars.SEPD2
+                          + Reader.GetValue<string>(17) + Welcome.Globals.GlobalVars.SEPD2
+                          + Reader.GetValue<string>(18) + Welcome.Globals.GlobalVars.SEPD2
+                          + Reader.GetValue<string>(19) + Welcome.Globals.GlobalVars.SEPD2
+                          + Reader.GetValue<string>(20) + Welcome.Globals.GlobalVars.SEPD2
+                          + Reader.GetValue<string>(21) + Welcome.Globals.GlobalVars.SEPD2
+                          + Reader.GetValue<string>(22) + Welcome.Globals.GlobalVars.SEPD2
+                          + Reader.GetValue<string>(23) + Welcome.Globals.GlobalVars.SEPD2
+                          + Reader.GetValue<string>(24) + Welcome.Globals.GlobalVars.SEPD2
+                          + Reader.GetValue<string>(25) + Welcome.Globals.GlobalVars.SEPR2;
                 }
                 if (!result.Equals(""))
                     result = result.Substring(0, result.Length - 1);

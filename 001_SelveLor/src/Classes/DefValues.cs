@@ -1,0 +1,54 @@
+using MySql.Data.MySqlClient;
+using SelveLor.Classes.Database;
+
+namespace SelveLor.Classes
+{
+    /// <summary>
+    /// The rows that a new database starts with: the tree of main accounts, the default boxes and
+    /// store accounts, the administrator (user 1, category 1) and currency, project and store 1.
+    /// Rows that already exist are kept.
+    /// </summary>
+    public static partial class DefValues
+    {
+        // id, name, parent, main (2) or sub account (1)
+        private static readonly string[,] DefAccounts =
+        {
+            { "1", "الموجودات", "0", "2" }, { "2", "المطلوبات", "0", "2" }, { "3", "رأس المال", "0", "2" },
+            { "4", "الإيرادات", "0", "2" }, { "5", "المصروفات", "0", "2" }, { "6", "الزبائن", "0", "2" },
+            { "7", "الموردون", "0", "2" }, { "8", "الموظفون", "0", "2" },
+            { "1001", "الصندوق", "1", "1" }, { "3001", "رأس المال", "3", "1" }, { "4001", "المبيعات", "4", "1" },
+            { "4002", "مردودات المشتريات", "4", "1" }, { "5001", "المشتريات", "5", "1" }, { "5002", "مردودات المبيعات", "5", "1" },
+        };
+
+        public static void createDefAccounts(MySqlCommand cmd = null)
+        {
+            cmd = cmd ?? MySQLClass.cmd1;
+            for (int i = 0; i < DefAccounts.GetLength(0); i++)
+            {
+                cmd.Parameters.Clear();
+                cmd.Parameters.AddWithValue("@AccountId", DefAccounts[i, 0]);
+                cmd.Parameters.AddWithValue("@AccountString", DefAccounts[i, 1]);
+                cmd.Parameters.AddWithValue("@ParentId", DefAccounts[i, 2]);
+                cmd.Parameters.AddWithValue("@AccountType", DefAccounts[i, 3]);
+                cmd.CommandText = "INSERT IGNORE INTO accounts (AccountId,AccountString,AccountType,ParentId,ChRange,AccountTitle,EmployeeId,DefCurr,DefStore,DefPrc,DefPrj,IsActive) " +
+                    "VALUES (@AccountId,@AccountString,@AccountType,@ParentId,3,0,'0',1,1,1,1,'Y');";
+                cmd.ExecuteNonQuery();
+            }
+            cmd.Parameters.Clear();
+            cmd.CommandText =
+                "INSERT IGNORE INTO privilegescategories (CategoryID,CategoryString) VALUES (1,'المدير');" +
+                "INSERT IGNORE INTO users (UserId,UserString,UserPassword,AUserPassword,LastDate,LastPlace,UserPriv,UserTen,DefStore,DefProject,DefCurrency,DefResource," +
+                "DefMoneyBox,DefCheckInBox,DefCheckOutBox,DefDiscountInBox,DefDiscountOutBox,DefBuyBox,DefSellBox,DefCapitalAcc,DefMExchAcc,MinPriceList,BankAcc,theCategoryId,ItemsRoot,isActive) " +
+                "VALUES (1,'admin','','','2000-01-01','-','Admin','Admin','1','1','1','0','1001','1001','1001','1001','1001','5001','4001','3001','1001','1','0',1,'0','Y');" +
+                "INSERT IGNORE INTO currency (CurrId,CurrStr,CurrString,CurrVal,SuppCurr,isActive) VALUES (1,'ش','شيكل',1,'','Y');" +
+                "INSERT IGNORE INTO projects (ProjectId,ProjectString,ProjectDescription,ProjectAcc,isActive) VALUES (1,'عام','','0','Y');" +
+                "INSERT IGNORE INTO stores (StoreId,StoreString,DefAccount,SDefAccount,RBDefAccount,RSDefAccount,FDefAccount,isActive) VALUES (1,'المخزن','5001','4001','4002','5002','3001','Y');";
+            cmd.ExecuteNonQuery();
+        }
+
+        public static void InsertDefaultsIFNOTEXIST()
+        {
+            createDefAccounts();
+        }
+    }
+}
