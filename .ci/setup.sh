@@ -12,6 +12,12 @@ if [ ${#need[@]} -gt 0 ]; then
   $SUDO apt-get update -q
   DEBIAN_FRONTEND=noninteractive $SUDO apt-get install -y -q "${need[@]}"
 fi
+# 001 names its tables in mixed case, as MySQL on Windows takes them: table names are compared without case.
+CNF=/etc/mysql/mariadb.conf.d/60-selvelor.cnf
+if [ ! -f "$CNF" ]; then
+  printf '[mysqld]\nlower_case_table_names=1\n' | $SUDO tee "$CNF" >/dev/null
+  if $SUDO mysqladmin ping >/dev/null 2>&1; then $SUDO service mariadb restart; fi
+fi
 $SUDO mysqladmin ping >/dev/null 2>&1 || $SUDO service mariadb start
 for i in $(seq 30); do $SUDO mysqladmin ping >/dev/null 2>&1 && break; sleep 1; done
 # The account that the programs' settings files and the tests use (MariaDB on 127.0.0.1).

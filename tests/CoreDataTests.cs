@@ -1,0 +1,167 @@
+using System;
+using System.Linq;
+using MySql.Data.MySqlClient;
+using SelveLor.Classes;
+using SelveLor.Classes.Database;
+using SelveLor.Classes.Helper;
+using SelveLor.Global;
+using Xunit;
+
+namespace Enterprise.Tests
+{
+    // A fresh database made by 001's own createDataBase, connected the way the program connects,
+    // with the default administrator as the current user. Tests of 001 that use its static
+    // MySQLClass connection share it through the collection "SelveLor database".
+    public class CoreDatabase
+    {
+        public const string Name = "selvelor_core_test";
+        public readonly string OpenResult;
+
+        public CoreDatabase()
+        {
+            SelveLor.Classes.Database.GlobalVars.theDBHost = TestDb.Host;
+            SelveLor.Classes.Database.GlobalVars.theDBUser = TestDb.User;
+            SelveLor.Classes.Database.GlobalVars.theDBPassword = TestDb.Password;
+            SelveLor.Classes.Database.GlobalVars.theDBName = Name;
+            SelveLor.Classes.Database.GlobalVars.TheLogDbName = Name + "_log";
+            using (var con = TestDb.Open())
+                TestDb.Exec(con, $"DROP DATABASE IF EXISTS {Name}; DROP DATABASE IF EXISTS {Name}_log;");
+
+            string server = $"SERVER={TestDb.Host};UID={TestDb.User};PASSWORD='{TestDb.Password}'";
+            MySQLClass.con1 = new MySqlConnection(server + MySQLClass.ConnStringOpt);
+            MySQLClass.cmd1 = MySQLClass.con1.CreateCommand();
+            MySQLClass.con1.Open();
+            MySQLClass.createDataBase(Name);
+            MySQLClass.ConLog = new MySqlConnection(server + MySQLClass.ConnStringOpt);
+            MySQLClass.CmdLog = MySQLClass.ConLog.CreateCommand();
+            MySQLClass.ConLog.Open();
+            MySQLClass.CreateLogDataBase(SelveLor.Classes.Database.GlobalVars.TheLogDbName);
+
+            OpenResult = MySQLClass.openConnection();
+            UserParameter.CurrentUser = Users.AllUsers().Find(u => u.UserId == 1);
+        }
+
+        // A sub account of parent, saved through Accounts.
+        public static string NewAccount(string parent, string name)
+        {
+            var account = new Accounts { AccountId = Accounts.getNextIdOf(parent), ParentId = parent, AccountString = name };
+            Assert.True(account.insert());
+            return account.AccountId;
+        }
+
+        public static MoneyDet Line(string account, double pos, double neg) =>
+            new MoneyDet { theAccountId = account, MoneyPos = pos, MoneyNeg = neg, MoneyDetString = "", MoneyDetType = "Cash" };
+
+        public static Money Voucher(DateTime date, params MoneyDet[] lines)
+        {
+            var money = new Money { MoneyType = Enums.MoneyType.MoneyIn.ToString(), MoneyString = "سند قبض", MoneyDate = date };
+            money.MoneyDetailList.AddRange(lines);
+            Assert.True(money.Insert());
+            return money;
+        }
+
+        public static Invoices Invoice(string type, string account, params (string item, double qnt, double price)[] lines)
+        {
+            var invoice = new Invoices { invoiceType = type, theAccountId = account };
+            foreach (var l in lines)
+                invoice.InvoiceDetailList.Add(new InvoicesDet { theItemId = l.item, Quantity = l.qnt, Price = l.price, StoreId = 1 });
+            invoice.totValue = lines.Sum(l => l.qnt * l.price);
+            Assert.True(invoice.insert());
+            return invoice;
+        }
+
+        public static string NewItem(string id, string name)
+        {
+            Assert.True(new Items { ItemId = id, ItemString = name, ItemType = "a_store" }.insert());
+            return id;
+        }
+    }
+
+    [CollectionDefinition("SelveLor database")]
+    public class SelveLorDatabaseCollection : ICollectionFixture<CoreDatabase> { }
+
+    [Collection("SelveLor database")]
+    public class CoreDataTests
+    {
+        readonly CoreDatabase db;
+        public CoreDataTests(CoreDatabase db) { this.db = db; }
+
+        [Fact]
+        public void NewDatabaseHasItsTablesOptionsAndAdministrator()
+        {
+            Assert.Equal("yes", db.OpenResult);
+            foreach (string table in new[] { "money", "moneydet", "costlinking", "invoiceclosed", "invoices", "invoicesdet", "cardelivery", "attendancenotready", "treports", "ordercarlocation" })
+                Assert.Equal(1L, Convert.ToInt64(TestDb.Scalar(CoreDatabase.Name, $"SELECT COUNT(*) FROM information_schema.tables WHERE table_schema = '{CoreDatabase.Name}' AND table_name = '{table}'")));
+            Assert.Equal(MySQLClass.DB_Version.ToString(), SystemOptions.GetVal("SQL-Version"));
+            Assert.True(Users.ValidateLogin("admin", "", "String"));
+            Assert.Equal("1001", UserParameter.CurrentUser.DefMoneyBox);
+            Assert.Equal(((int)Enums.AccountType.Main).ToString(), Accounts.RetreiveAccountType("6"));
+        }
+
+        [Fact]
+        public void MoneyVoucherWithTwoLinesIsSavedReadAndDeleted()
+        {
+            string customer = CoreDatabase.NewAccount("6", "زبون السند");
+            Money money = CoreDatabase.Voucher(DateTime.Now, CoreDatabase.Line("1001", 150, 0), CoreDatabase.Line(customer, 0, 150));
+
+            Money read = Money.retreiveMoney(money.MoneyId);
+            Assert.Equal(Enums.MoneyType.MoneyIn.ToString(), read.MoneyType);
+            Assert.Equal(new[] { ("1001", 150.0, 0.0), (customer, 0.0, 150.0) },
+                read.MoneyDetailList.Select(d => (d.theAccountId, d.MoneyPos, d.MoneyNeg)).ToArray());
+
+            read.PermenantDeleteMoney();
+            Assert.Null(Money.retreiveMoney(money.MoneyId));
+            Assert.Equal(0L, Convert.ToInt64(TestDb.Scalar(CoreDatabase.Name, $"SELECT COUNT(*) FROM moneydet WHERE moneyid = {money.MoneyId}")));
+        }
+
+        [Fact]
+        public void InvoiceWithLinesIsSavedAndRead()
+        {
+            string customer = CoreDatabase.NewAccount("6", "زبون الفاتورة");
+            string pen = CoreDatabase.NewItem("inv-pen", "قلم"), book = CoreDatabase.NewItem("inv-book", "دفتر");
+            Invoices invoice = CoreDatabase.Invoice("Sell", customer, (pen, 3, 2.5), (book, 1, 12));
+
+            Invoices read = Invoices.retreiveInvoice(invoice.InvoiceId);
+            Assert.Equal(customer, read.theAccountId);
+            Assert.Equal(19.5, read.totValue);
+            Assert.Equal(new[] { (1, pen, 3.0, 2.5), (2, book, 1.0, 12.0) },
+                read.InvoiceDetailList.Select(d => (d.DetId, d.theItemId, d.Quantity, d.Price)).ToArray());
+        }
+
+        // Account statement totals: a sub account by its own lines and within dates, a main account
+        // over its sub accounts, and the balance of a box.
+        [Fact]
+        public void StatementTotalsFollowAccountsDatesAndTree()
+        {
+            string a = CoreDatabase.NewAccount("7", "مورد أ"), b = CoreDatabase.NewAccount("7", "مورد ب");
+            string box = CoreDatabase.NewAccount("1", "صندوق الكشف");
+            CoreDatabase.Voucher(new DateTime(2024, 1, 10), CoreDatabase.Line(box, 0, 100), CoreDatabase.Line(a, 100, 0));
+            CoreDatabase.Voucher(new DateTime(2024, 2, 10), CoreDatabase.Line(box, 40, 0), CoreDatabase.Line(a, 0, 40));
+            CoreDatabase.Voucher(new DateTime(2024, 3, 10), CoreDatabase.Line(box, 0, 25), CoreDatabase.Line(b, 25, 0));
+
+            Assert.Equal(new[] { "100", "40" }, MoneyDet.getPosAndNegMoney(a));
+            Assert.Equal(new[] { "0", "40" }, MoneyDet.getPosAndNegMoney(a, "2024-02-01", "2024-02-28"));
+            Assert.Equal(new[] { "125", "40" }, MoneyDet.getPosAndNegMoney("7", "2024-01-01", "2024-12-31"));
+            Assert.Equal(-85, Accounts.TotalMoney(box));
+        }
+
+        // FIFO: a sale takes its cost from the oldest closed purchases first, and a later sale
+        // goes on from what the earlier one left of each purchase.
+        [Fact]
+        public async System.Threading.Tasks.Task FifoCostLinkingTakesOldestPurchasesFirst()
+        {
+            string supplier = CoreDatabase.NewAccount("7", "مورد الكلفة"), customer = CoreDatabase.NewAccount("6", "زبون الكلفة");
+            string item = CoreDatabase.NewItem("fifo-1", "صنف الكلفة");
+            foreach (double price in new[] { 5.0, 7.0 })
+                Assert.True((await CostLinkingHelper.DoCostLinking(CoreDatabase.Invoice("Buy", supplier, (item, 10, price)), MySQLClass.cmd1)).Success);
+
+            var first = await CostLinkingHelper.DoCostLinking(CoreDatabase.Invoice("Sell", customer, (item, 15, 9)), MySQLClass.cmd1);
+            Assert.True(first.Success);
+            Assert.Equal(10 * 5 + 5 * 7, first.totalCost);
+
+            var second = await CostLinkingHelper.DoCostLinking(CoreDatabase.Invoice("Sell", customer, (item, 4, 9)), MySQLClass.cmd1);
+            Assert.Equal(4 * 7, second.totalCost);
+            Assert.Equal("0.000000,1.000000", TestDb.Scalar(CoreDatabase.Name, $"SELECT GROUP_CONCAT(quantity ORDER BY id) FROM costlinking WHERE theitemid = '{item}' AND invtype = 'Buy'"));
+        }
+    }
+}
