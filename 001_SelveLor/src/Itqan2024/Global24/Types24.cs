@@ -4,8 +4,7 @@ namespace SelveLor.Itqan2024.Global24
     {
         Invoice,
         Order,
-        ArchiveOrder,
-        Buy,
+        ArchiveOrder
     }
 
     public enum OpType
@@ -15,20 +14,13 @@ namespace SelveLor.Itqan2024.Global24
         Machine,
         ReturnBuy,
         ReturnSell,
-        PurchaseInvoice,
-        SellReturn,
-        NormalSell,
         AdminXchange,
-        ealSal,
     }
 
     public enum ProcessType
     {
         Add,
         Edit,
-        Show,
-        NEW,
-        SetId,
-        FormLoad,
+        Show
     }
 }
