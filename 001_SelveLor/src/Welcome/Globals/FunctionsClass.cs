@@ -2,6 +2,8 @@ using SelveLor.Classes.Database;
 using SelveLor.Global;
 using System;
 using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Media;
@@ -388,6 +390,26 @@ namespace SelveLor.Welcome.Globals
                 }
             }
             return newStr;
+        }
+
+        /// <summary>
+        /// The image as PNG bytes, as SendFile__ uploads it.
+        /// </summary>
+        public static byte[] imageToByteArray(Image image)
+        {
+            using (MemoryStream stream = new MemoryStream())
+            {
+                image.Save(stream, ImageFormat.Png);
+                return stream.ToArray();
+            }
+        }
+
+        /// <summary>
+        /// The image of a file, read into memory so that the file stays free.
+        /// </summary>
+        public static Image imageFromFile(string path)
+        {
+            return Image.FromStream(new MemoryStream(File.ReadAllBytes(path)));
         }
     }
 }
