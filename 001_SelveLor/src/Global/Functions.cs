@@ -263,7 +263,7 @@ namespace SelveLor.Global
         public static string getSharedFolder()
         {
             string dir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "SelveLor");
-            Directory.CreateDirectory(dir);
+            try { Directory.CreateDirectory(dir); } catch { }
             return dir;
         }
 
