@@ -19,7 +19,6 @@ using System.Text;
 using System.Windows.Forms;
 using System.Threading;
 using System.Threading.Tasks;
-using SelveLor.Store;
 using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
 using Database = SelveLor.Classes.Database;
 

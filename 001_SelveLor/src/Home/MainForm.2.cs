@@ -4,12 +4,11 @@ using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using SelveLor.Classes.Database;
-using SelveLor.DataBase;
 using SelveLor.Global;
 using SelveLor.Style;
 using SelveLor.Welcome;
-using SelveLor.Welcome.BackUp;
 using SelveLor.Welcome.Globals;
+using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
 
 namespace SelveLor.Home
     {

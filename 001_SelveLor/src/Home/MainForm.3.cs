@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using SelveLor.Welcome;
+using Globals = SelveLor.Welcome.Globals;
 
 namespace SelveLor.Home
 {
@@ -1390,7 +1391,7 @@ namespace SelveLor.Home
                 // and anything else means Invoice. For example, "InvoicesSellReturn2024" gives
                 // Invoice with SellReturn.
                 Itqan2024.Global24.FormType formType = name.Contains("Archive")
-                                                        ? Itqan2024.Global24.FormType.Archive
+                                                        ? Itqan2024.Global24.FormType.ArchiveOrder
                                                         : (name.Contains("Order")
                                                             ? Itqan2024.Global24.FormType.Order
                                                             : Itqan2024.Global24.FormType.Invoice);
@@ -1398,14 +1399,14 @@ namespace SelveLor.Home
                 // "Buy" decides the side and "Return" the direction. A name without "Buy" is
                 // treated as a sale.
                 Itqan2024.Global24.OpType opType = name.Contains("Buy")
-                                                    ? (name.Contains("Return") ? Itqan2024.Global24.OpType.BuyReturn : Itqan2024.Global24.OpType.Buy)
-                                                    : (name.Contains("Return") ? Itqan2024.Global24.OpType.SellReturn : Itqan2024.Global24.OpType.Sell);
+                                                    ? (name.Contains("Return") ? Itqan2024.Global24.OpType.ReturnBuy : Itqan2024.Global24.OpType.Buy)
+                                                    : (name.Contains("Return") ? Itqan2024.Global24.OpType.ReturnSell : Itqan2024.Global24.OpType.Sell);
 
                 // A blank first argument loads an empty form; any value is passed as the id to
                 // open.
                 Itqan2024.Global24.ProcessType processType = string.IsNullOrWhiteSpace(argsParameter)
-                                                                ? Itqan2024.Global24.ProcessType.FormLoad
-                                                                : Itqan2024.Global24.ProcessType.SetId;
+                                                                ? Itqan2024.Global24.ProcessType.Add
+                                                                : Itqan2024.Global24.ProcessType.Edit;
 
                 tabControl1.SelectedTab.Controls.Add(new Itqan2024.Orders24(argsParameter, formType, opType, processType, false, extraParameter).PP);
             }

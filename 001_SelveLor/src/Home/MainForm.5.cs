@@ -14,7 +14,6 @@ using Ionic.Zip;
 using System.Web;
 using MySql.Data.MySqlClient;
 using SelveLor.Properties;
-using CalsaNex;
 using ExcelDataReader;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;

@@ -1,4 +1,3 @@
-using AlveTro;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;

@@ -5,40 +5,28 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using System.Text;
-using EpsonBankDriver;
 using SelveLor.Classes;
 using SelveLor.Global;
-using SelveLor.Classes.Lists;
-using SelveLor.Global.Printing.Printers;
 
 using MySql.Data.MySqlClient;
 using SelveLor.Orders;
 using Newtonsoft.Json.Linq;
-using SelveLor.Script;
-using SelveLor.Banks;
 using System.Management;
 using System.Runtime.InteropServices;
 using ExcelDataReader;
 using Ionic.Zip;
 using System.Timers;
 using SelveLor.Classes.Database;
-using SelveLor.Classes.Excel;
 using System.IO;
 using Newtonsoft.Json;
 using SelveLor.Admin;
 using SelveLor.Accounts;
-using SelveLor.Print.Controls;
 using SelveLor.Connections.ChatNew;
-using SelveLor.Classes.Database.POST;
-using SelveLor.Print;
 using System.Net.Http;
-using SelveLor.Orders.Services;
-using SelveLor.Contributions;
-using Suprema;
 using System.Text.Json;
-using SelveLor.Signatures;
 using SelveLor.Orders.Printing;
 using SelveLor.Welcome.Globals;
+using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
 
 namespace SelveLor.Home
 {
@@ -327,25 +315,25 @@ namespace SelveLor.Home
             if (TheLicenceForm.ConfigStatus.Equals("Pending") || TheLicenceForm.ConfigStatus.Equals("Removed"))
                 isPending = true;
             if (SystemOptions.GetVal("Full-Screen").Equals("1")) WindowState = FormWindowState.Maximized;
-            P01.Image = Image.FromFile("SystemFiles\\S-Icons\\Home0.png");
+            P01.Image = Image.FromFile("SystemFiles/S-Icons/Home0.png");
             P01.BackColor = Style.ControlsStyle.getColor(1);
-            P02.Image = Image.FromFile("SystemFiles\\S-Icons\\Logout0.png");
+            P02.Image = Image.FromFile("SystemFiles/S-Icons/Logout0.png");
             P02.BackColor = Style.ControlsStyle.getColor(1);
-            P03.Image = Image.FromFile("SystemFiles\\S-Icons\\Options0.png");
+            P03.Image = Image.FromFile("SystemFiles/S-Icons/Options0.png");
             P03.BackColor = Style.ControlsStyle.getColor(1);
-            P04.Image = Image.FromFile("SystemFiles\\S-Icons\\Upload0.png");
+            P04.Image = Image.FromFile("SystemFiles/S-Icons/Upload0.png");
             P04.BackColor = Style.ControlsStyle.getColor(1);
-            P05.Image = Image.FromFile("SystemFiles\\S-Icons\\Style0.png");
+            P05.Image = Image.FromFile("SystemFiles/S-Icons/Style0.png");
             P05.BackColor = Style.ControlsStyle.getColor(1);
-            P06.Image = Image.FromFile("SystemFiles\\S-Icons\\Key0.png");
+            P06.Image = Image.FromFile("SystemFiles/S-Icons/Key0.png");
             P06.BackColor = Style.ControlsStyle.getColor(1);
-            P07.Image = Image.FromFile("SystemFiles\\S-Icons\\Report0.png");
+            P07.Image = Image.FromFile("SystemFiles/S-Icons/Report0.png");
             P07.BackColor = Style.ControlsStyle.getColor(1);
-            P08.Image = Image.FromFile("SystemFiles\\S-Icons\\Backup0.png");
+            P08.Image = Image.FromFile("SystemFiles/S-Icons/Backup0.png");
             P08.BackColor = Style.ControlsStyle.getColor(1);
-            P09.Image = Image.FromFile("SystemFiles\\S-Icons\\Import0.png");
+            P09.Image = Image.FromFile("SystemFiles/S-Icons/Import0.png");
             P09.BackColor = Style.ControlsStyle.getColor(1);
-            P10.Image = Image.FromFile("SystemFiles\\S-Icons\\Download0.png");
+            P10.Image = Image.FromFile("SystemFiles/S-Icons/Download0.png");
             P10.BackColor = Style.ControlsStyle.getColor(1);
 
             try
@@ -794,30 +782,267 @@ namespace SelveLor.Home
         public bool P07_Opened = false;
         public bool P03_Opened = false;
 
-        private System.ComponentModel.IContainer components = null;
-        public System.Windows.Forms.Button BTN_True;
-        public System.Windows.Forms.Button BTN_False;
-        private System.Windows.Forms.PictureBox P01;
-        private System.Windows.Forms.PictureBox P02;
-        private System.Windows.Forms.Timer timer1;
-        private System.Windows.Forms.PictureBox P03;
-        private System.Windows.Forms.PictureBox P04;
-        private System.Windows.Forms.PictureBox P05;
-        private System.Windows.Forms.PictureBox P06;
-        private System.Windows.Forms.PictureBox P07;
-        public System.Windows.Forms.TabPage tabPage1;
-        private System.Windows.Forms.PictureBox P08;
-        private System.Windows.Forms.PictureBox P09;
-        private System.Windows.Forms.ListBox SMSLIST;
-        private System.Windows.Forms.ListBox DriverListBox;
-        public System.Windows.Forms.Button btn_MoneyIn;
-        public System.Windows.Forms.Button btn_Invoice;
-        public System.Windows.Forms.PictureBox P10;
-        private System.Windows.Forms.PictureBox P11;
-        public System.Windows.Forms.Timer DateTimeTimer;
-        public System.Windows.Forms.TabControl tabControl1;
-        public System.Windows.Forms.Panel SMSPanel;
-        public System.Windows.Forms.Label lbl_Title;
+        private void tabPage1_Click(object sender, EventArgs e)
+        {
+            PanelMouseClicked(sender, e);
+        }
+
+        private void tabControl1_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            GlobalVars.LastDateUsed = DateTime.Now;
+            MainForm_Resize(null, null);
+        }
+
+        /// <summary>
+        /// A click on the "X" that ChangeTitle puts at the start of a tab's title, or a middle
+        /// click on the tab, closes it.
+        /// </summary>
+        private void tabControl1_MouseClick(object sender, MouseEventArgs e)
+        {
+            Rectangle r = tabControl1.GetTabRect(tabControl1.SelectedIndex);
+            if (!r.Contains(e.Location) || tabControl1.SelectedIndex == 0) return;
+            bool onX = tabControl1.SelectedTab.Text.StartsWith("X") && (RightToLeft == RightToLeft.Yes ? e.X >= r.Right - 20 : e.X <= r.Left + 20);
+            if (onX || e.Button == MouseButtons.Middle)
+                TabClose();
+        }
+
+        private void tabControl1_MouseMove(object sender, MouseEventArgs e)
+        {
+            GlobalVars.LastDateUsed = DateTime.Now;
+        }
+
+        // The side buttons: home, (log out: P02_MouseDown), password, upload settings, style,
+        // licence, suggestion, backup, import and export, update, and the phones' QR code.
+        private void P01_Click(object sender, EventArgs e)
+        {
+            tabControl1.SelectedIndex = 0;
+        }
+
+        private void P03_Click(object sender, EventArgs e)
+        {
+            TabMethod("new", "UserOptions", Functions.getLangStr("ChangePassword"));
+        }
+
+        private void P04_Click(object sender, EventArgs e)
+        {
+            TabMethod("new", "Admin_UploadOptions", Functions.getLangStr("FileUploadSetting"));
+        }
+
+        /// <summary>Shows or hides the icons panel, in which the home tiles are arranged.</summary>
+        private void P05_Click(object sender, EventArgs e)
+        {
+            if (PImages == null || home == null) return;
+            PImages.Visible = !PImages.Visible;
+            GlobalVars.formEdit = PImages.Visible;
+            home.LoadIcon();
+        }
+
+        private void P06_Click(object sender, EventArgs e)
+        {
+            TabMethod("new", "Admin_TheLicenceForm", "ترخيص البرنامج");
+        }
+
+        /// <summary>Asks for the suggestion and keeps it in the day's Suggestions log.</summary>
+        private void P07_Click(object sender, EventArgs e)
+        {
+            P07_Opened = true;
+            MainForm_Resize(null, null);
+            string text = Style.ScreenMessages.GetPanelEditText(Functions.getLangStr("SendSuggestion"), true, true, Functions.getLangStr("OK"), Functions.getLangStr("Cancel"), multiline: true);
+            if (!string.IsNullOrWhiteSpace(text))
+                Functions.AppendLog("Suggestions", (UserParameter.CurrentUser?.UserString ?? "") + ": " + text);
+            P07_Opened = false;
+            MainForm_Resize(null, null);
+        }
+
+        private void P08_Click(object sender, EventArgs e)
+        {
+            TabMethod("new", "BackUpForm", Functions.getLangStr("BackUp"));
+        }
+
+        private void P09_Click(object sender, EventArgs e)
+        {
+            TabMethod("new", "HomeExporting", Functions.getLangStr("ImportExport"));
+        }
+
+        private void P10_Click(object sender, EventArgs e)
+        {
+            TabMethod("new", "UpdateDetails", Functions.getLangStr("Update"));
+        }
+
+        /// <summary>Shows the QR code that connects the phones' application to this server.</summary>
+        private void P11_Click(object sender, EventArgs e)
+        {
+            Image qr = QRCodeAndroidConn();
+            if (qr != null)
+                Style.ScreenMessages.GetPanel(Functions.getLangStr("Android"), "", true, false, true, Functions.getLangStr("OK"), "", false, qr);
+        }
+
+        private void btn_Invoice_Click(object sender, EventArgs e)
+        {
+            TabMethod("new", "InvoicesSellNew", Functions.getLangStr("InvoiceNew"));
+        }
+
+        private void btn_MoneyIn_Click(object sender, EventArgs e)
+        {
+            TabMethod("new", "MoneyIn", Functions.getLangStr("MoneyIn"));
+        }
+
+        /// <summary>When the day changes while the program runs, the home's daily work runs again (the counters that restart each day).</summary>
+        private void timer1_Tick(object sender, EventArgs e)
+        {
+            string today = DateTime.Now.ToString(GlobalVars.DateOnlyFormat);
+            if (PrevDate != "" && PrevDate != today && home != null && UserParameter.CurrentUser != null)
+                home.DoFirst();
+            PrevDate = today;
+        }
+
+        /// <summary>Logs the user out after Logout-Sleep minutes without a mouse move or a key.</summary>
+        private void DateTimeTimer_Tick(object sender, EventArgs e)
+        {
+            if (timeSleep <= 0 || UserParameter.CurrentUser == null || DateTime.Now.Subtract(GlobalVars.LastDateUsed).TotalMinutes < timeSleep)
+                return;
+            UserParameter.CurrentUser = null;
+            TabMethod("onlyme", "Login", Functions.getLangStr("LogIn"));
+        }
+
+        /// <summary>
+        /// The place chosen for an order notice is written on the notice, which turns green; the
+        /// last entry closes the list.
+        /// </summary>
+        private void DriverListBox_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            if (DriverListBox.SelectedIndex < 0) return;
+            if (DriverListBox.SelectedIndex < DriverListBox.Items.Count - 1 && ClickedNum != null && ClickedNum[0] is Label)
+            {
+                Label LL = (Label)ClickedNum[0];
+                LL.Text += " - " + DriverListBox.SelectedItem;
+                LL.BackColor = Style.ControlsStyle.getColor(6);
+            }
+            DriverListBox.Visible = false;
+            SMSPanel.Visible = true;
+        }
+
+        private void MainForm_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            if (GlobalVars.ForceClose || e.CloseReason != CloseReason.UserClosing) return;
+            if (!Style.ScreenMessages.GetPanel(Functions.getLangStr("CloseSure"), Functions.getLangStr("ApplicationTitle"), true, true, true,
+                    Functions.getLangStr("OK"), Functions.getLangStr("Cancel")))
+                e.Cancel = true;
+            else
+                Welcome.StartForm.myMain.CloseApplication(false);
+        }
+
+        /// <summary>
+        /// A key that KeyDown has handled does not reach the screen; one that moved the focus to a
+        /// tree's search box is typed there.
+        /// </summary>
+        private void MainForm_KeyPress(object sender, KeyPressEventArgs e)
+        {
+            ch = e.KeyChar;
+            if (handled)
+                e.Handled = true;
+            else if ((newlyFocused || newlyFocused1) && !char.IsControl(ch) && ActiveControl != null)
+            {
+                Control box = tabControl1.SelectedTab.ContainsFocus ? FindFocused(tabControl1.SelectedTab) : null;
+                if (box is TextBox)
+                {
+                    ((TextBox)box).SelectedText = ch.ToString();
+                    e.Handled = true;
+                }
+            }
+        }
+
+        static Control FindFocused(Control c)
+        {
+            foreach (Control child in c.Controls)
+                if (child.Focused) return child;
+                else if (child.ContainsFocus) return FindFocused(child);
+            return null;
+        }
+
+        private void MainForm_KeyUp(object sender, KeyEventArgs e)
+        {
+            handled = newlyFocused = newlyFocused1 = false;
+        }
+
+        /// <summary>Shows the tabs' headers (show) or hides them.</summary>
+        public void showtabs(bool show)
+        {
+            tabControl1.SizeMode = show ? TabSizeMode.Normal : TabSizeMode.Fixed;
+            tabControl1.ItemSize = show ? new Size(0, 22) : new Size(0, 1);
+        }
+
+        /// <summary>
+        /// Opens main in a new tab titled title; with single, a tab of the same kind that is open
+        /// already is selected instead.
+        /// </summary>
+        public void TabPage_Add(string title, Control main, Global.TabsName tabName, bool single)
+        {
+            TabPage open = tabControl1.TabPages.Cast<TabPage>().FirstOrDefault(t => t.Name == tabName.ToString());
+            if (single && open != null)
+            {
+                tabControl1.SelectedTab = open;
+                return;
+            }
+            TabPage page = new TabPage(title) { Name = tabName.ToString(), BackColor = Color.White, Tag = tabControl1.SelectedTab };
+            if (main is Form)
+            {
+                ((Form)main).TopLevel = false;
+                ((Form)main).FormBorderStyle = FormBorderStyle.None;
+            }
+            main.Dock = DockStyle.Fill;
+            page.Controls.Add(main);
+            main.Show();
+            tabControl1.TabPages.Add(page);
+            tabControl1.SelectedTab = page;
+        }
+
+        public void OpenSmallAdminPanel()
+        {
+            TabMethod("new", "SmallAdminPanel", "لوحة الإدارة");
+        }
+
+        /// <summary>
+        /// Lists the databases of the database file (Encryptor) and connects to the one that is
+        /// double-clicked.
+        /// </summary>
+        public async void OpenNewDBS()
+        {
+            if (!Encryptor.isFileExist())
+            {
+                Style.ControlsStyle.StatusBarStyle(tabControl1.SelectedTab, Functions.getLangStr("NoResults"), true);
+                return;
+            }
+            ListDataBases list = await Encryptor.ReadDBSFile();
+            ListBox box = new ListBox { Font = Style.ControlsStyle.coconFont[5], Dock = DockStyle.Fill, RightToLeft = RightToLeft.No };
+            box.Items.AddRange(list.Select(db => (object)(db.DBName + " @ " + db.DBHost)).ToArray());
+            box.DoubleClick += (s, e) =>
+            {
+                if (box.SelectedIndex < 0) return;
+                box.FindForm().Close();
+                Classes.Database.MySQLClass.ConnectNewDB(list[box.SelectedIndex]);
+            };
+            using (Form f = new Form { Text = "قواعد البيانات", StartPosition = FormStartPosition.CenterParent, Size = new Size(400, 300) })
+            {
+                f.Controls.Add(box);
+                f.ShowDialog(this);
+            }
+        }
+
+        /// <summary>
+        /// Starts the database file (Encryptor): marks this computer as working with it
+        /// (Encryptor.DBMSFile) and adds the open database to it.
+        /// </summary>
+        public async void RunDBS()
+        {
+            ListDataBases list = await Encryptor.ReadDBSFile();
+            DataBases now = Classes.Database.GlobalVars.database;
+            if (now != null && !list.Any(db => db.DBName == now.DBName && db.DBHost == now.DBHost))
+                list.Add(now);
+            File.WriteAllText(Encryptor.DBMSFile, "");
+            Encryptor.WriteToFile(JsonConvert.SerializeObject(list));
+            Style.ControlsStyle.StatusBarStyle(tabControl1.SelectedTab, "تم الحفظ بنجاح", false);
+        }
     }
 
 

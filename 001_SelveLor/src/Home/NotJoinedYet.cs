@@ -1,13 +1,47 @@
-// Placeholders (called members only) for classes of folders not joined yet that the joined code calls; the issue that joins the real class deletes its entry.
+// Placeholders for the classes that code in the build calls before their own folder is joined
+// (or that exist nowhere yet): each is a plain panel that says the screen is not joined, with the
+// constructors and members that the callers use and nothing else. The issue that joins a class
+// deletes its entry here.
+using System.Collections.Generic;
+using System.Drawing;
+using System.Threading;
+using System.Windows.Forms;
 
-namespace SelveLor.Items.Serials
+namespace SelveLor.Home
 {
-    public class ItemSerialReports
+    /// <summary>The screen of a class that is not joined yet: its PP says so.</summary>
+    public class NotJoinedYet : Form
     {
-        public enum ItemSerialType { Remaining, Sell, SellExpired, ReturnBuy }
-    }
-}
+        public Panel PP = new Panel { Dock = DockStyle.Fill, BackColor = Color.White };
 
+        public NotJoinedYet()
+        {
+            PP.Controls.Add(new Label { Text = "هذه الشاشة غير مضمومة بعد" + "\n" + GetType().FullName, Dock = DockStyle.Fill,
+                TextAlign = ContentAlignment.MiddleCenter, Font = Style.ControlsStyle.coconFont[7] });
+        }
+    }
+
+    public class ClientImportForm : NotJoinedYet { public void Export(bool a0) { } }
+    public class ExportToWeb : NotJoinedYet { }
+    public class FingerPrintClass : NotJoinedYet { public static bool loopme; public static Thread th; public bool Init() { return false; } public void IdentifyFinger() { } }
+    public class MainForm_New : NotJoinedYet { public HomeForm home; }
+    public class OptionPanel : NotJoinedYet { }
+    public class Privileges : NotJoinedYet { }
+    public class ScreenCapture : NotJoinedYet { public PictureBox pictureBox1 = new PictureBox(); }
+    public class UpdateForm25 : NotJoinedYet { }
+}
+namespace SelveLor.Welcome
+{
+    public class BackUpForm : Home.NotJoinedYet { public BackUpForm(string a0) { } }
+}
+namespace SelveLor.Connections.ChatNew
+{
+    public class ChatBox : Home.NotJoinedYet { public void ChatBox_FormClosing(object sender, FormClosingEventArgs e) { } }
+    public class ClientAsServer : Home.NotJoinedYet { public ClientAsServer(int a0) { } }
+    public class ClientClass : Home.NotJoinedYet { public ClientClass(object a0, object a1, object a2, int a3) { } public bool ConnectToServer() { return false; } }
+    public class MultiUsersAND : Home.NotJoinedYet { }
+    public class ServerClass : Home.NotJoinedYet { public ServerClass(object a0, int a1) { } public bool isConnected; }
+}
 namespace SelveLor.Orders.OrderFunction
 {
     public class NonControlFun
@@ -18,19 +52,500 @@ namespace SelveLor.Orders.OrderFunction
         }
     }
 }
-
+namespace SelveLor.Orders.Printing
+{
+    public class PrintInvoiceHelper : Home.NotJoinedYet { public bool PrintInvoice(Classes.Invoices invoice) { return false; } }
+}
+namespace SelveLor.Accounts
+{
+    public class AccountForm : Home.NotJoinedYet { public AccountForm(string a0, int a1, string a2) { } }
+    public class AccountsDeleted : Home.NotJoinedYet { }
+    public class AccountsTree : Home.NotJoinedYet { }
+    public class EnveleopePrint : Home.NotJoinedYet { public EnveleopePrint(string parmsString) { } }
+    public class TelBook : Home.NotJoinedYet { public TelBook(string type) { } public static string accounts; public static string attachments; public static string notes; }
+}
+namespace SelveLor.Admin
+{
+    public class AdminLogin : Home.NotJoinedYet { }
+    public class Admin_UploadOptions : Home.NotJoinedYet { }
+    public class FreshVersion : Home.NotJoinedYet { }
+    public class LangAll : Home.NotJoinedYet { }
+    public class LangItemAccountEdit : Home.NotJoinedYet { public LangItemAccountEdit(string langId = "") { } }
+    public class LangNew : Home.NotJoinedYet { public LangNew(string langId = "") { } }
+    public class Language : Home.NotJoinedYet { }
+    public class LogData : Home.NotJoinedYet { }
+    public class LogOptions : Home.NotJoinedYet { }
+    public class MyDBs : Home.NotJoinedYet { public static readonly string MBSFile = @"ConfigFiles\MultiDB.txt"; }
+    public class QueryExecution : Home.NotJoinedYet { }
+    public class RegForm : Home.NotJoinedYet { }
+    public class SMS_API : Home.NotJoinedYet { public SMS_API(string a0) { } }
+    public class SMS_Options : Home.NotJoinedYet { }
+    public class SmallAdminPanel : Home.NotJoinedYet { }
+    public class TextFiles : Home.NotJoinedYet { }
+    public class TextToSpeech : Home.NotJoinedYet { }
+    public class UserLog : Home.NotJoinedYet { public UserLog(string a0) { } }
+    public class UsersLog : Home.NotJoinedYet { }
+}
+namespace SelveLor.Android
+{
+    public class AndroidScreen : Home.NotJoinedYet { public Panel P_Phone = new Panel(); }
+    public class DisplayDataIn : Home.NotJoinedYet { public DisplayDataIn(string a0, bool a1, bool a2) { } }
+    public class SalesManAndroid : Home.NotJoinedYet { public SalesManAndroid(string a0) { } }
+    public class WebBased : Home.NotJoinedYet { public void CloseConnection() { } }
+}
+namespace SelveLor.Attachments
+{
+    public class FileAdd : Home.NotJoinedYet { public FileAdd(string a0) { } }
+}
+namespace SelveLor.Attendance
+{
+    public class AttendanceAddNotReady : Home.NotJoinedYet { }
+    public class AttendanceFormat : Home.NotJoinedYet { }
+    public class AttendanceHome : Home.NotJoinedYet { }
+    public class AttendanceR_Complete : Home.NotJoinedYet { public AttendanceR_Complete(System.DateTime a0, System.DateTime a1, System.Collections.Generic.List<SelveLor.Classes.Accounts> a2) { } }
+    public class AttendanceSystem : Home.NotJoinedYet { public AttendanceSystem(int a0) { } }
+    public class AttendanceView : Home.NotJoinedYet { }
+    public class AttendanceViewReport : Home.NotJoinedYet { }
+    public class AttendanceViewResults : Home.NotJoinedYet { }
+}
+namespace SelveLor.Connections
+{
+    public class SMS01 : Home.NotJoinedYet { }
+}
+namespace SelveLor.Connections.ChatNew
+{
+    public class ChatManagerNew : Home.NotJoinedYet { public static List<ChatBox> ListChatBox = new List<ChatBox>(); }
+}
+namespace SelveLor.Connections.HTTPServer
+{
+    public class ClientHttpServer : Home.NotJoinedYet { }
+}
+namespace SelveLor.Connections.ItqanServer
+{
+    public class DisplayCommingData : Home.NotJoinedYet { public DisplayCommingData(string a0, int a1) { } }
+    public class ITQANHTTPSERVER : Home.NotJoinedYet { }
+}
+namespace SelveLor.Employees
+{
+    public class Emp_Show_Res : Home.NotJoinedYet { }
+    public class EmployeeCard : Home.NotJoinedYet { public EmployeeCard(string a0) { } }
+    public class EmployeeLog : Home.NotJoinedYet { public EmployeeLog(string a0) { } }
+    public class EmployeePayment : Home.NotJoinedYet { public EmployeePayment(string a0, bool a1, bool a2) { } }
+    public class EmployeesEvaluationDetails : Home.NotJoinedYet { }
+    public class EmployeesEvaluationPar : Home.NotJoinedYet { }
+    public class EmployeesEvaluationReport : Home.NotJoinedYet { }
+    public class EmployeesSalaries : Home.NotJoinedYet { public EmployeesSalaries(string a0) { } }
+    public class Employees_Show : Home.NotJoinedYet { }
+}
+namespace SelveLor.Files
+{
+    public class FilesTree : Home.NotJoinedYet { }
+    public class FtpServerDownload : Home.NotJoinedYet { }
+}
+namespace SelveLor.FingerPrint
+{
+    public class FingerPrint : Home.NotJoinedYet { public FingerPrint(string a0) { } }
+    public class ParticipationAll : Home.NotJoinedYet { }
+}
+namespace SelveLor.Forms24
+{
+    public class CostLinkingForm : Home.NotJoinedYet { public CostLinkingForm(string a0) { } }
+    public class InventoryValue : Home.NotJoinedYet { }
+    public class ProductionAll24 : Home.NotJoinedYet { }
+    public class SubItemExcel : Home.NotJoinedYet { }
+}
+namespace SelveLor.Forms24.QrCodeGenerator
+{
+    public class QrCodeGenerator : Home.NotJoinedYet { }
+}
+namespace SelveLor.GerashiFile
+{
+    public class CloseInBox : Home.NotJoinedYet { }
+    public class TanksGrsh : Home.NotJoinedYet { }
+}
+namespace SelveLor.Groups
+{
+    public class Group : Home.NotJoinedYet { public Group(string a0, bool a1) { } }
+    public class GroupAll : Home.NotJoinedYet { }
+}
+namespace SelveLor.Home
+{
+    public class ExportingForm : Home.NotJoinedYet { }
+    public class ImportAccountsItemsWeb : Home.NotJoinedYet { public ImportAccountsItemsWeb(bool Export = false) { } }
+    public class ImportDBServer : Home.NotJoinedYet { }
+    public class ImportOrdersFromLink : Home.NotJoinedYet { }
+    public class SearchPanel : Home.NotJoinedYet { public SearchPanel(OptionPanel searchOptionPanel) { } }
+    public class UpdateDetails : Home.NotJoinedYet { }
+    public class UpdateForm : Home.NotJoinedYet { }
+}
+namespace SelveLor.HrAttendance
+{
+    public class FingerPrint : Home.NotJoinedYet { }
+    public class HRAttendanceNew : Home.NotJoinedYet { }
+    public class HrAttAddtional : Home.NotJoinedYet { }
+    public class HrAttSystems : Home.NotJoinedYet { }
+    public class HrAttendanceHome : Home.NotJoinedYet { }
+    public class HrDevicesForm : Home.NotJoinedYet { }
+    public class HrGroupOut : Home.NotJoinedYet { }
+    public class VacationSystem : Home.NotJoinedYet { }
+    public class Vacations : Home.NotJoinedYet { }
+    public class VacationsDashBoard : Home.NotJoinedYet { }
+}
+namespace SelveLor.HrAttendance.Additions
+{
+    public class HrAttAdditionalNew : Home.NotJoinedYet { }
+}
+namespace SelveLor.Items
+{
+    public class ClientPriceList : Home.NotJoinedYet { }
+    public class EarningsByItems : Home.NotJoinedYet { public EarningsByItems(int a0, string a1) { } }
+    public class EarningsByItemsColorSize : Home.NotJoinedYet { public EarningsByItemsColorSize(int a0, string a1) { } }
+    public class ExcelItems : Home.NotJoinedYet { }
+    public class ItemAccount : Home.NotJoinedYet { }
+    public class ItemColSizeReport : Home.NotJoinedYet { public ItemColSizeReport(string a0) { } }
+    public class ItemCostRepair : Home.NotJoinedYet { }
+    public class ItemDateReports : Home.NotJoinedYet { public ItemDateReports(string a0, string a1) { } }
+    public class ItemDetails : Home.NotJoinedYet { public ItemDetails(string a0, string a1) { } }
+    public class ItemStores : Home.NotJoinedYet { public ItemStores(string a0, bool a1 = false) { } }
+    public class ItemsDeleted : Home.NotJoinedYet { }
+    public class ItemsForm : Home.NotJoinedYet { public ItemsForm(string a0) { } }
+    public class ItemsNew : Home.NotJoinedYet { public ItemsNew(string parentId, string itemId = "", bool add = true) { } }
+    public class ItemsTree : Home.NotJoinedYet { }
+    public class WarrantyReport : Home.NotJoinedYet { public WarrantyReport(string parmsString) { } }
+}
+namespace SelveLor.Items.CashDelivery
+{
+    public class CashDelivery : Home.NotJoinedYet { public CashDelivery(int FormType = 0) { } }
+}
+namespace SelveLor.Items.ItemAccountAllowed
+{
+    public class ItemAccountAllowed : Home.NotJoinedYet { }
+}
+namespace SelveLor.Items.ItemHesba
+{
+    public class HesbaAccounts : Home.NotJoinedYet { }
+    public class HesbaAccountsInvoice : Home.NotJoinedYet { }
+}
+namespace SelveLor.Items.ItemLastPriceManage
+{
+    public class ItemLastPriceManage : Home.NotJoinedYet { }
+}
+namespace SelveLor.Items.ItemLink
+{
+    public class ItemLink : Home.NotJoinedYet { }
+}
+namespace SelveLor.Items.ItemOffers
+{
+    public class Offers : Home.NotJoinedYet { }
+}
+namespace SelveLor.Items.ItemPairs
+{
+    public class ItemPairs : Home.NotJoinedYet { }
+}
+namespace SelveLor.Items.ItemPartition
+{
+    public class ItemPartition : Home.NotJoinedYet { public ItemPartition(string a0) { } }
+    public class ItemPartitionAll : Home.NotJoinedYet { }
+}
+namespace SelveLor.Items.ItemProduction
+{
+    public class ItemProductionAll : Home.NotJoinedYet { }
+    public class ItemProductionForm : Home.NotJoinedYet { public ItemProductionForm(string a0, char a1) { } }
+}
+namespace SelveLor.Items.ItemQuantityComparator
+{
+    public class QuantityComparator : Home.NotJoinedYet { public QuantityComparator(bool a0) { } }
+}
+namespace SelveLor.Items.ItemShoesColorMap
+{
+    public class ItemShoesColorMap : Home.NotJoinedYet { public ItemShoesColorMap(string a0) { } }
+}
+namespace SelveLor.Items.ItemSupplierAccount
+{
+    public class SupplierAccount : Home.NotJoinedYet { }
+}
+namespace SelveLor.Items.MultiItemProduction
+{
+    public class ItemProductionAll : Home.NotJoinedYet { }
+    public class ItemProductionForm : Home.NotJoinedYet { public ItemProductionForm(string a0, char a1) { } }
+}
+namespace SelveLor.Items.Production
+{
+    public class Production : Home.NotJoinedYet { public Production(string a0, char a1) { } }
+    public class ProductionAll : Home.NotJoinedYet { }
+}
+namespace SelveLor.Items.Serials
+{
+    public class ItemSerialReports : Home.NotJoinedYet { public enum ItemSerialType { Remaining, Sell, SellExpired, ReturnBuy } public ItemSerialReports(string a0) { } }
+    public class SerialMovement : Home.NotJoinedYet { public SerialMovement(string a0) { } }
+}
+namespace SelveLor.Items.TransferOfItems
+{
+    public class TransferItemsAll : Home.NotJoinedYet { }
+    public class TransferItemsNew : Home.NotJoinedYet { public TransferItemsNew(string a0, bool a1 = false, bool a2 = false) { } }
+}
+namespace SelveLor.Itqan2024
+{
+    public class Orders24 : Home.NotJoinedYet { public Orders24(string a0, object a1, object a2, object a3, bool a4, string a5) { } }
+}
+namespace SelveLor.Itqan2024.SubItem
+{
+    public class ProfilReport : Home.NotJoinedYet { public ProfilReport(string ParentId) { } }
+    public class SubItemCustom : Home.NotJoinedYet { public SubItemCustom(string a0) { } }
+    public class SubItemTree : Home.NotJoinedYet { public SubItemTree(string ParentId) { } }
+}
+namespace SelveLor.Kasia
+{
+    public class kasiaForm : Home.NotJoinedYet { }
+}
+namespace SelveLor.LabReports
+{
+    public class LabReports : Home.NotJoinedYet { public LabReports(int FormType, string id = "") { } }
+}
+namespace SelveLor.Money
+{
+    public class AccountMoneySummary : Home.NotJoinedYet { }
+    public class Account_Money : Home.NotJoinedYet { public Account_Money(bool SimpleForm = false, string SearcherName = "", string langid = "", string AccId = "") { } }
+    public class ByHandAll : Home.NotJoinedYet { public const string _Type1 = "1", _Type2 = "2", _Type3 = "3"; public ByHandAll(string a0, string a1) { } }
+    public class CheckMoreDetail : Home.NotJoinedYet { public CheckMoreDetail(bool a0) { } }
+    public class CloseCashReport : Home.NotJoinedYet { }
+    public class CurrencyConversion : Home.NotJoinedYet { public CurrencyConversion(string a0) { } }
+    public class CurrencyMovement : Home.NotJoinedYet { }
+    public class InOut : Home.NotJoinedYet { public static bool secondTabe; public InOut(string a0, string a1, bool a2 = false, long a3 = 0, bool a4 = false) { } }
+    public class IncomesOutcomes : Home.NotJoinedYet { public IncomesOutcomes(int a0, int a1) { } }
+    public class Lessons : Home.NotJoinedYet { }
+    public class MaintenanceAll : Home.NotJoinedYet { }
+    public class NewYear : Home.NotJoinedYet { }
+    public class TestTab : Home.NotJoinedYet { public TestTab(int a0) { } }
+    public class TransmitMoney2Account : Home.NotJoinedYet { }
+}
+namespace SelveLor.Money.ChecksOperation
+{
+    public class ChecksBack : Home.NotJoinedYet { }
+    public class ChecksMovements : Home.NotJoinedYet { public ChecksMovements(string a0) { } }
+    public class ChecksNotCollected : Home.NotJoinedYet { public ChecksNotCollected(int a0, string a1) { } }
+    public class OperationMovements : Home.NotJoinedYet { public OperationMovements(string a0) { } }
+    public class OutChecks : Home.NotJoinedYet { }
+    public class ReturnedChecks : Home.NotJoinedYet { public ReturnedChecks(bool a0, bool a1, string a2) { } }
+}
+namespace SelveLor.Money.IncomeOutcome
+{
+    public class IncomesOutcomes : Home.NotJoinedYet { public IncomesOutcomes(int a0, string a1, int a2) { } }
+    public class IncomesOutcomesOneTOne : Home.NotJoinedYet { public IncomesOutcomesOneTOne(int a0, string a1, int a2) { } }
+}
+namespace SelveLor.Money.Insurances
+{
+    public class GeneralInsurance : Home.NotJoinedYet { public GeneralInsurance(string a0) { } }
+    public class InsuranceAll : Home.NotJoinedYet { }
+    public class InsuranceNew : Home.NotJoinedYet { public InsuranceNew(string a0) { } }
+}
+namespace SelveLor.Money.InvoiceTax
+{
+    public class InvoiceTax : Home.NotJoinedYet { public InvoiceTax(string MoneyTaxId = "") { } }
+    public class InvoiceTaxPayment : Home.NotJoinedYet { public InvoiceTaxPayment(string MoneyTaxId = "") { } }
+}
+namespace SelveLor.Money.MByHand
+{
+    public class ByHand : Home.NotJoinedYet { public ByHand(int formType = 0, string moneyId1 = "") { } }
+}
+namespace SelveLor.Money.MFile
+{
+    public class DRAppointmentAll : Home.NotJoinedYet { }
+    public class MFileAll : Home.NotJoinedYet { public MFileAll(string JustFiles = "") { } }
+    public class MFileAppointment : Home.NotJoinedYet { }
+    public class MFileNotes : Home.NotJoinedYet { }
+    public class MoneyFile : Home.NotJoinedYet { public MoneyFile(int formType = 0, int MFileType = 0, string moneyFileId = "") { } }
+}
+namespace SelveLor.Money.MLessons
+{
+    public class AccMoney : Home.NotJoinedYet { }
+    public class LessonAll : Home.NotJoinedYet { }
+    public class LessonNew : Home.NotJoinedYet { public LessonNew(string Id = "") { } }
+    public class LessonTaoria : Home.NotJoinedYet { public LessonTaoria(string Id = "") { } }
+    public class TaoriaAll : Home.NotJoinedYet { }
+}
+namespace SelveLor.Money.Maintenance
+{
+    public class MaintEmpReport : Home.NotJoinedYet { }
+}
+namespace SelveLor.Money.MaintenanceCar
+{
+    public class MaintenanceAllCar : Home.NotJoinedYet { }
+    public class MaintenanceCar : Home.NotJoinedYet { public MaintenanceCar(string a0) { } }
+}
+namespace SelveLor.Money.MaintenanceNew
+{
+    public class MaintenaceItemSerialLog : Home.NotJoinedYet { public MaintenaceItemSerialLog(string a0) { } }
+    public class MaintenanceAllForm : Home.NotJoinedYet { public MaintenanceAllForm(string a0) { } }
+    public class MaintenanceForm : Home.NotJoinedYet { public MaintenanceForm(string a0) { } }
+}
+namespace SelveLor.Money.Masroof
+{
+    public class MasroofDof3a : Home.NotJoinedYet { }
+}
+namespace SelveLor.Money.MoneyCollection
+{
+    public class MoneyCollectionForm : Home.NotJoinedYet { }
+}
+namespace SelveLor.Money.NPostMoney
+{
+    public class NPostMoney : Home.NotJoinedYet { }
+}
+namespace SelveLor.Money.ShoesOrders
+{
+    public class ShoesOrdersForm : Home.NotJoinedYet { public ShoesOrdersForm(string a0) { } }
+}
+namespace SelveLor.Money.TouchMoney
+{
+    public class TouchMoney : Home.NotJoinedYet { }
+    public class TouchMoneyNew : Home.NotJoinedYet { }
+}
+namespace SelveLor.Notes
+{
+    public class AddAppointment : Home.NotJoinedYet { }
+    public class AddMemo2 : Home.NotJoinedYet { public static int whichTab; }
+    public class Agenda : Home.NotJoinedYet { }
+    public class NoteAdd : Home.NotJoinedYet { public NoteAdd(long a0) { } }
+    public class NoteWeddings : Home.NotJoinedYet { public NoteWeddings(int moveId = -1, long logid = 0) { } }
+    public class NoteWeddingsAll : Home.NotJoinedYet { public NoteWeddingsAll(int a0, string a1, string a2, int[] a3, char a4, string a5) { } }
+    public class NotesTypes : Home.NotJoinedYet { }
+    public class PrivilegesManager : Home.NotJoinedYet { }
+    public class Tasks : Home.NotJoinedYet { }
+    public class TimeAdd : Home.NotJoinedYet { }
+}
+namespace SelveLor.Notes.Appointments
+{
+    public class Appointment : Home.NotJoinedYet { public Appointment(string TimeId) { } }
+    public class AppointmentsAll : Home.NotJoinedYet { }
+}
+namespace SelveLor.Notes.Wedding
+{
+    public class WeddingReports : Home.NotJoinedYet { }
+}
 namespace SelveLor.Orders
 {
-    public partial class OrdersAll
-    {
-        public static double DiscountSum;
-    }
+    public class CloseInvoices : Home.NotJoinedYet { }
+    public class CollectingConsignment : Home.NotJoinedYet { }
+    public class DeliveryOrders : Home.NotJoinedYet { }
+    public class ExportTouchOrderData : Home.NotJoinedYet { }
+    public class InvoicesEmployee : Home.NotJoinedYet { }
+    public class InvoicesMoney : Home.NotJoinedYet { }
+    public class OrderForm : Home.NotJoinedYet { public OrderForm(long OrderID = 0) { } }
+    public class OrderPreparing : Home.NotJoinedYet { }
+    public class OrdersAll : Home.NotJoinedYet { public static double DiscountSum; public OrdersAll(bool a0, bool a1, bool a2, string a3 = "") { } }
+    public class OrdersByHandExperiment : Home.NotJoinedYet { public OrdersByHandExperiment(int a0, bool a1, int a2, string a3 = "", bool a4 = false, bool a5 = false, bool a6 = false, string a7 = "", long a8 = 0, bool a9 = false, bool a10 = false, bool a11 = false, bool a12 = false, bool a13 = false) { } }
+    public class OrdersGPS : Home.NotJoinedYet { }
+    public class OrdersMinimum : Home.NotJoinedYet { }
+    public class OrdersReady : Home.NotJoinedYet { }
+    public class PointOfSale : Home.NotJoinedYet { public PointOfSale(int a0) { } }
+    public class Recovery : Home.NotJoinedYet { }
+    public class SalesEarnings : Home.NotJoinedYet { public SalesEarnings(int a0) { } }
+    public class TaxClaculation : Home.NotJoinedYet { }
+    public class TouchOrder : Home.NotJoinedYet { public TouchOrder(string type = "") { } }
+    public class Touch_Order_Sell : Home.NotJoinedYet { }
+    public class commission : Home.NotJoinedYet { }
+    public class testSlider : Home.NotJoinedYet { }
 }
-
+namespace SelveLor.Orders.CarDayLocation
+{
+    public class AllOrderCarDayLocation : Home.NotJoinedYet { }
+    public class OrderCarDayLocation : Home.NotJoinedYet { }
+}
+namespace SelveLor.Orders.ConsignmentInvoice
+{
+    public class BananaSystem : Home.NotJoinedYet { public BananaSystem(string a0) { } }
+    public class ConsignmentInvoice : Home.NotJoinedYet { }
+}
+namespace SelveLor.Orders.CustomerPayment
+{
+    public class CustomerPayment : Home.NotJoinedYet { }
+}
+namespace SelveLor.Orders.EasyOrder
+{
+    public class EOrder : Home.NotJoinedYet { public EOrder(bool a0) { } }
+}
+namespace SelveLor.Orders.Gold
+{
+    public class GoldSell : Home.NotJoinedYet { }
+}
+namespace SelveLor.Orders.OrderBestPrice
+{
+    public class OrderBestPrice : Home.NotJoinedYet { }
+}
+namespace SelveLor.Orders.OrderReports
+{
+    public class OrderReports : Home.NotJoinedYet { }
+}
+namespace SelveLor.Orders.OrderStatus
+{
+    public class OrderDateConfirm : Home.NotJoinedYet { public OrderDateConfirm(string a0) { } }
+    public class OrderStatus : Home.NotJoinedYet { }
+    public class OrderStatusNotification : Home.NotJoinedYet { }
+    public class OrderStatusPrivilege : Home.NotJoinedYet { }
+}
+namespace SelveLor.Orders.Quality
+{
+    public class OrderQuality : Home.NotJoinedYet { }
+}
+namespace SelveLor.Orders.Transport
+{
+    public class Transport : Home.NotJoinedYet { }
+}
+namespace SelveLor.OrdersNew
+{
+    public class OrdersNew : Home.NotJoinedYet { public OrdersNew(int a0, int a1, int a2, bool a3) { } }
+}
+namespace SelveLor.POS
+{
+    public class PosDesignerDemo : Home.NotJoinedYet { public System.Windows.Forms.SplitContainer _split; }
+}
+namespace SelveLor.PlayStation
+{
+    public class PlayStationNew : Home.NotJoinedYet { }
+}
+namespace SelveLor.RentingCars
+{
+    public class MoneyAllRent : Home.NotJoinedYet { }
+    public class MoneyRent : Home.NotJoinedYet { public MoneyRent(int a0, string a1) { } }
+}
+namespace SelveLor.Report.ItemTemplate
+{
+    public class ProductionTemplates : Home.NotJoinedYet { }
+}
+namespace SelveLor.Report.WordTemplate
+{
+    public class WordTemplates : Home.NotJoinedYet { }
+}
+namespace SelveLor.ReportsEngine
+{
+    public class ReportSearcher : Home.NotJoinedYet { public ReportSearcher(string a0) { } }
+}
+namespace SelveLor.Style
+{
+    public class IconSelectForm : Home.NotJoinedYet { public IconSelectForm(string a0) { } }
+    public class ShortcutsModernPopup : Home.NotJoinedYet { public ShortcutsModernPopup(string a0) { } }
+}
+namespace SelveLor.Tables
+{
+    public class All : Home.NotJoinedYet { public All(int Type) { } }
+}
+namespace SelveLor.Tables.Police
+{
+    public class PoliceReport : Home.NotJoinedYet { }
+}
+namespace SelveLor.Tables.SMS
+{
+    public class SMSTable : Home.NotJoinedYet { }
+}
+namespace SelveLor.Tables.Users
+{
+    public class DefUser : Home.NotJoinedYet { }
+}
+namespace SelveLor.Utility
+{
+    public class PaintForm : Home.NotJoinedYet { }
+}
 namespace SelveLor.Welcome
 {
-    public class StartForm
-    {
-        public static System.Windows.Forms.Form myHome;
-    }
+    public class FullSearch : Home.NotJoinedYet { public FullSearch(bool a0) { } }
 }

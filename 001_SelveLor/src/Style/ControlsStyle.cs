@@ -40,6 +40,9 @@ namespace SelveLor.Style
         /// <summary>Selection colour of the grids (option DGV-Selection-Color).</summary>
         public static Color DGVColor = Color.Empty;
 
+        /// <summary>The home page's tiles on show (HomeForm), indexed [x, y].</summary>
+        public static Classes.Styling[,] currStyle;
+
         /// <summary>One font per size step: coconFont[i] is 7 + i points.</summary>
         public static Font[] coconFont = Enumerable.Range(0, 13).Select(i => new Font("Cocon Next Arabic", 7 + i)).ToArray();
 
@@ -264,6 +267,79 @@ namespace SelveLor.Style
         public static void FormatDgv(DataGridView dgv, bool LabelsStyle, bool EditColumn, bool IsColorsChange, bool IsLastColumnFill, ColumnHeader header)
         {
             FormatDgv(dgv, LabelsStyle, EditColumn, IsColorsChange, IsLastColumnFill, (int)header);
+        }
+
+        /// <summary>
+        /// The text box effects of EffectsClass (focus colours, digits only for "0", decimals for
+        /// "1" to "3"); without colors only the digit rules.
+        /// </summary>
+        public static void TextBox_Effects(TextBox I, string theType = "", bool colors = true)
+        {
+            if (colors) { Welcome.Globals.EffectsClass.TextBox_Effects(I, theType); return; }
+            if (theType == "") return;
+            I.KeyPress += (s, e) => e.Handled = !char.IsDigit(e.KeyChar) && e.KeyChar != 8 && (theType == "0" || e.KeyChar != '.');
+        }
+
+        /// <summary>
+        /// Gives the grid the user's saved layout: the width of each column (a share of the whole)
+        /// and its place, a negative place hiding it.
+        /// </summary>
+        internal static void FormatDGVColumnsNew(DataGridView dgv, Classes.DgvFormat format)
+        {
+            List<double> widths = format.colsWidthsList;
+            List<int> order = format.colsOrderList;
+            for (int i = 0; i < dgv.Columns.Count; i++)
+            {
+                if (i < widths.Count && widths[i] > 0) dgv.Columns[i].FillWeight = (float)widths[i];
+                if (i >= order.Count || order[i] == 0) continue;
+                dgv.Columns[i].Visible = order[i] > 0;
+                dgv.Columns[i].DisplayIndex = Math.Min(Math.Abs(order[i]) - 1, dgv.Columns.Count - 1);
+            }
+        }
+
+        internal static void DgvFormatStyle(DataGridView dgv, string name)
+        {
+            FormatDGVColumnsNew(dgv, Classes.DgvFormat.retreive(name));
+        }
+
+        /// <summary>Saves the grid's layout for the user (see FormatDGVColumnsNew).</summary>
+        internal static void StoreDgvStyle(DataGridView dgv, Classes.DgvFormat format)
+        {
+            double total = dgv.Columns.Cast<DataGridViewColumn>().Sum(c => (double)c.FillWeight);
+            format.UserId = Global.UserParameter.CurrentUser?.UserId ?? 0;
+            format.DgvString = string.Join(",", dgv.Columns.Cast<DataGridViewColumn>().Select(c => c.Name));
+            format.DgvSize = string.Join(",", dgv.Columns.Cast<DataGridViewColumn>().Select(c => Math.Round(c.FillWeight / total * 100.0, 2)));
+            format.colsOrder = string.Join(",", dgv.Columns.Cast<DataGridViewColumn>().Select(c => (c.Visible ? 1 : -1) * (c.DisplayIndex + 1)));
+            format.insert();
+        }
+
+        internal static void StoreDgvStyle(DataGridView dgv, string name, bool showMessage = true)
+        {
+            StoreDgvStyle(dgv, Classes.DgvFormat.retreive(name));
+            if (showMessage && dgv.FindForm() != null)
+                StatusBarStyle(dgv.Parent, "تم الحفظ بنجاح", false);
+        }
+
+        /// <summary>
+        /// A right click on a column header opens the menu of the columns, to show or hide each
+        /// (but those named in except, comma separated), and to save the layout under name.
+        /// </summary>
+        internal static void DgvCellMouseDownClicked(DataGridViewCellMouseEventArgs e, DataGridView dgv, string name, bool showMessage = true,
+            string except = "", EventHandler changed = null)
+        {
+            if (e.Button != MouseButtons.Right || e.RowIndex != -1) return;
+            ContextMenuStrip menu = new ContextMenuStrip { RightToLeft = RightToLeft.Yes };
+            foreach (DataGridViewColumn col in dgv.Columns)
+            {
+                if (("," + except + ",").Contains("," + col.Name + ",")) continue;
+                DataGridViewColumn c = col;
+                ToolStripMenuItem item = new ToolStripMenuItem(c.HeaderText) { Checked = c.Visible, CheckOnClick = true };
+                item.CheckedChanged += (s, a) => { c.Visible = item.Checked; changed?.Invoke(dgv, a); };
+                menu.Items.Add(item);
+            }
+            menu.Items.Add(new ToolStripSeparator());
+            menu.Items.Add("حفظ", null, (s, a) => StoreDgvStyle(dgv, name, showMessage));
+            menu.Show(Cursor.Position);
         }
 
         /// <summary>Gives the visible columns widths in proportion to their longest text.</summary>

@@ -100,6 +100,8 @@ namespace SelveLor.Style
             {
                 Label lbl_Id = new Label { Name = "lbl_Id", Visible = false };
                 F.Controls.Add(lbl_Id);
+                if (!string.IsNullOrWhiteSpace(strHint))
+                    new Classes.A_Searcher(F, F, txt_ItemStr, lbl_Id, lbl_Id, F.Controls["btn_Ok"], strHint);
                 if (textEvent != null) txt_ItemStr.TextChanged += textEvent;
                 if (keyEvent != null) txt_ItemStr.KeyDown += keyEvent;
                 F.Shown += (s, e) => { txt_ItemStr.Focus(); if (selectText) txt_ItemStr.SelectAll(); else txt_ItemStr.Select(txt_ItemStr.TextLength, 0); };

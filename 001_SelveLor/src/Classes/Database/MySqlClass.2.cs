@@ -3,6 +3,7 @@ using System.IO;
 using System.Windows.Forms;
 using SelveLor.Global;
 using SelveLor.Home;
+using SelveLor.Style;
 using SelveLor.Welcome;
 
 namespace SelveLor.Classes.Database
@@ -40,7 +41,7 @@ namespace SelveLor.Classes.Database
                     }
                     else if (x.Contains("Access denied") || x.Contains("Unknown database"))
                     {
-                        createDataBase(GlobalVars.theDBName, true, "CHANGE_ME_ROOT_PASSWORD");
+                        createDataBase(GlobalVars.theDBName, true, GlobalVars.theDBPassword);
                         string y = openConnection();
                     }
                     else

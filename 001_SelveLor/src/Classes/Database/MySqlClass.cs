@@ -314,8 +314,8 @@ namespace SelveLor.Classes.Database
         {
             if (isFirst)
             {
-                string MyConString = "SERVER= 127.0.0.1" +
-                       ";DATABASE=mysql" + ";" + "UID=root" + ";" + "PASSWORD='" + xxx + "';" + ConnStringOpt;
+                string MyConString = "SERVER= " + GlobalVars.theDBHost +
+                       ";DATABASE=mysql" + ";" + "UID=" + GlobalVars.theDBUser + ";" + "PASSWORD='" + xxx + "';" + ConnStringOpt;
                 con1 = new MySqlConnection(MyConString);
                 cmd1 = con1.CreateCommand();
                 con1.Open();
@@ -610,7 +610,7 @@ namespace SelveLor.Classes.Database
             if (isFirst)
             {
                 string MyConString = "SERVER= " + GlobalVars.theDBHost +
-                       ";DATABASE=mysql" + ";" + "UID=root" + ";" + "PASSWORD='" + xxx + "';" + ConnStringOpt;
+                       ";DATABASE=mysql" + ";" + "UID=" + GlobalVars.theDBUser + ";" + "PASSWORD='" + xxx + "';" + ConnStringOpt;
                 ConLog = new MySqlConnection(MyConString);
                 CmdLog = ConLog.CreateCommand();
                 ConLog.Open();

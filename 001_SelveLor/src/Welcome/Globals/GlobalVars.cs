@@ -149,7 +149,7 @@ namespace SelveLor.Welcome.Globals
         public static Classes.Notes _CopyNote;
         public static Classes.TransferItems _TransferItem;
         public static Classes.Check check;
-        public static List<Classes.Styling[,]> currStyle;
+        public static List<Classes.Styling[,]> currStyle = new List<Classes.Styling[,]>();
         public static List<Classes.NotesTypes> listColors;
         public static Panel pAll;
         public static Color myGreenColor = Color.FromArgb(46, 139, 87);

@@ -1,0 +1,126 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using SelveLor.Classes;
+using SelveLor.Classes.Database;
+using SelveLor.Global;
+using SelveLor.Home;
+using SelveLor.Welcome;
+using Xunit;
+
+namespace Enterprise.Tests
+{
+    // 001 started the way Main starts it, in a folder whose ConfigFiles point at a database that does
+    // not exist yet. It shares the static connection with the other tests of the collection, so it
+    // gives that connection back when its tests end.
+    public class StartedProgram : IDisposable
+    {
+        public const string Name = "selvelor_start_test";
+        public readonly StartForm Start;
+        readonly string dir0 = Environment.CurrentDirectory;
+        readonly string[] saved = { GlobalVars.theDBHost, GlobalVars.theDBName, GlobalVars.theDBUser, GlobalVars.theDBPassword, GlobalVars.TheLogDbName };
+        readonly Users savedUser = UserParameter.CurrentUser;
+
+        public StartedProgram()
+        {
+            using (var con = TestDb.Open())
+                TestDb.Exec(con, $"DROP DATABASE IF EXISTS {Name}; DROP DATABASE IF EXISTS {Name}_log;");
+            string dir = Path.Combine(Path.GetTempPath(), Name);
+            if (Directory.Exists(dir)) Directory.Delete(dir, true);
+            Directory.CreateDirectory(Path.Combine(dir, "ConfigFiles"));
+            foreach (string file in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SystemFiles"), "*", SearchOption.AllDirectories))
+            {
+                string to = Path.Combine(dir, file.Substring(AppDomain.CurrentDomain.BaseDirectory.Length).TrimStart('/'));
+                Directory.CreateDirectory(Path.GetDirectoryName(to));
+                File.Copy(file, to);
+            }
+            File.WriteAllText(Path.Combine(dir, "ConfigFiles", "ipaddress.txt"), TestDb.Host);
+            File.WriteAllText(Path.Combine(dir, "ConfigFiles", "dbname.txt"), Name);
+            File.WriteAllText(Path.Combine(dir, "ConfigFiles", "connect.txt"), "jj" + TestDb.User + "j" + TestDb.Password + "j");
+            Environment.CurrentDirectory = dir;
+            GlobalVars.TheLogDbName = Name + "_log";
+            UserParameter.CurrentUser = null;
+            Start = new StartForm();
+            Start.Show();
+            for (int i = 0; i < 600 && (StartForm.myHome == null || !StartForm.myHome.Visible); i++)
+            {
+                Application.DoEvents();
+                Thread.Sleep(50);
+            }
+        }
+
+        public void Dispose()
+        {
+            SelveLor.Welcome.Globals.GlobalVars.ForceClose = true;
+            StartForm.myHome?.Dispose();
+            Start.Dispose();
+            GlobalVars.theDBHost = saved[0]; GlobalVars.theDBName = saved[1]; GlobalVars.theDBUser = saved[2];
+            GlobalVars.theDBPassword = saved[3]; GlobalVars.TheLogDbName = saved[4];
+            MySQLClass.openConnection();
+            MySQLClass.OpenLogConnection();
+            UserParameter.CurrentUser = savedUser;
+            Environment.CurrentDirectory = dir0;
+        }
+    }
+
+    [Collection("SelveLor database")]
+    public class StartTests : IClassFixture<StartedProgram>
+    {
+        readonly StartedProgram program;
+        public StartTests(StartedProgram program) { this.program = program; }
+
+        [Fact]
+        public void NewInstallStartsToTheLoginAndTheDefaultUserReachesTheHomeTiles()
+        {
+            MainForm home = StartForm.myHome;
+            Assert.True(home.Visible);
+            Assert.Equal("admin", TestDb.Scalar(StartedProgram.Name, "SELECT UserString FROM users WHERE UserId = 1"));
+            Assert.Equal(1L, Convert.ToInt64(TestDb.Scalar(StartedProgram.Name + "_log", "SELECT COUNT(*) FROM userslog WHERE OPName = 'Login'")));
+
+            TabPage first = home.tabControl1.TabPages[0];
+            Control login = first.Controls[0];
+            Assert.Equal("Login", login.Tag);
+            TextBox password = login.Controls.OfType<TextBox>().Single();
+            Button button = login.Controls.OfType<Button>().Single();
+            password.Text = "wrong";
+            button.PerformClick();
+            Assert.Null(UserParameter.CurrentUser);
+            Assert.Same(login, first.Controls[0]);
+
+            password.Text = "";
+            button.PerformClick();
+            Assert.Equal(1, UserParameter.CurrentUser.UserId);
+            Assert.Same(home.home.PP, first.Controls[0]);
+            // A new administrator's home shows the start page: the styles to choose from.
+            Assert.Contains(home.home.PP.Controls.Cast<Control>(), c => c.Tag is Styling && ((Styling)c.Tag).FORM == "StyleITQAN24");
+            // No licence is saved: the copy is a trial, and the title says so.
+            Assert.EndsWith(" - " + Functions.getLangStr("TrialVersion"), home.Text);
+        }
+
+        [Fact]
+        public void AGatedLicenceStatusSendsEveryScreenToTheLicenceScreen()
+        {
+            MainForm home = StartForm.myHome;
+            Assert.Equal("Free", TheLicenceForm.ConfigStatus);
+            home.TabMethod("new", "AccountsTree", "Accounts");
+            Assert.Null(home.tabControl1.SelectedTab.Controls[0].Tag);
+            try
+            {
+                TheLicenceForm.ConfigStatus = "Pending";
+                home.TabMethod("new", "AccountsTree", "Accounts");
+                Assert.Equal("Licence", home.tabControl1.SelectedTab.Controls[0].Tag);
+                Assert.Equal(2, home.tabControl1.TabCount);
+                Assert.True(program.Start.showConnect);
+            }
+            finally
+            {
+                TheLicenceForm.ConfigStatus = "Free";
+                program.Start.showConnect = false;
+                home.tabControl1.SelectedIndex = 0;
+                home.tabControl1.TabPages.RemoveAt(1);
+            }
+        }
+    }
+}
