@@ -164,17 +164,6 @@ namespace SelveLor.Global
             if (Vars.SaveQueries) SaveLogQueries(cmd.CommandText);
         }
 
-        /// <summary>
-        /// Makes system ("FIFO24", "FIFO" or "STN", as option Cost-System holds it) the cost
-        /// system of the program; store keeps it as that option. FIFO24 is FIFO by cost links.
-        /// </summary>
-        public static void ChangeSystemCost(string system, bool store = false)
-        {
-            Classes.Database.GlobalVars.FIFO24 = system == "FIFO24";
-            Classes.Database.GlobalVars.FIFO = system == "FIFO" || system == "FIFO24";
-            Classes.Database.GlobalVars.STN = system == "STN";
-            if (store) SystemOptions.StoreOneOption("Cost-System", system);
-        }
         #endregion
 
         #region LOGS
