@@ -6,13 +6,13 @@ namespace SelveLor.Classes
 {
     /// <summary>
     /// A profile of options for the Android app (table androidprofiles); Users lists the ids of
-    /// the users that work with it, separated by commas.
+    /// the users that work with it (stored separated by commas).
     /// </summary>
-    public class AndroidProfiles
+    public partial class AndroidProfiles
     {
         public string ProfileID { get; set; }
         public string ProfileString { get; set; }
-        public string Users { get; set; }
+        public List<int> Users { get; set; } = new List<int>();
 
         private static List<AndroidProfiles> Read(string where, string value, MySqlCommand cmd)
         {
@@ -24,7 +24,11 @@ namespace SelveLor.Classes
             using (MySqlDataReader reader = cmd.ExecuteReader())
             {
                 while (reader.Read())
-                    list.Add(new AndroidProfiles { ProfileID = reader.GetValue<string>(0), ProfileString = reader.GetValue<string>(1), Users = reader.GetValue<string>(2) ?? "" });
+                    {
+                    var profile = new AndroidProfiles { ProfileID = reader.GetValue<string>(0), ProfileString = reader.GetValue<string>(1) };
+                    profile.GetUsers(reader.GetValue<string>(2));
+                    list.Add(profile);
+                }
             }
             return list;
         }
@@ -46,7 +50,7 @@ namespace SelveLor.Classes
         {
             var list = Read(" WHERE ProfileID = @value", id, cmd);
             if (list.Count == 0) return null;
-            if (!withUsers) list[0].Users = "";
+            if (!withUsers) list[0].Users.Clear();
             return list[0];
         }
 
@@ -54,7 +58,7 @@ namespace SelveLor.Classes
         {
             var list = Read(" WHERE ProfileString = @value", name, cmd);
             if (list.Count == 0) return null;
-            if (!withUsers) list[0].Users = "";
+            if (!withUsers) list[0].Users.Clear();
             return list[0];
         }
 
@@ -68,7 +72,7 @@ namespace SelveLor.Classes
         /// </summary>
         public static List<string> GetAndroidProfile(int userId, bool allProfiles = false, MySqlCommand cmd = null)
         {
-            return GetAllProfiles(cmd).FindAll(p => allProfiles || ("," + p.Users + ",").Contains("," + userId + ","))
+            return GetAllProfiles(cmd).FindAll(p => allProfiles || p.Users.Contains(userId))
                 .ConvertAll(p => p.ProfileID + "-" + p.ProfileString);
         }
     }

@@ -8,7 +8,7 @@ namespace SelveLor.Classes
     /// The privilege of a users' category (Cat_user) on a place (table category_places), as
     /// Category_Account is for an account.
     /// </summary>
-    public class Category_Places
+    public partial class Category_Places
     {
         public long Id { get; set; }
         public long Cat_user { get; set; }

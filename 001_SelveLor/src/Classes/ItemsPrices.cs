@@ -10,7 +10,7 @@ namespace SelveLor.Classes
     /// Data access for one price row, keyed by price list, item and unit, over the itemsprices
     /// table. Most static members share MySQLClass.cmd1, so two calls must not overlap on it.
     /// </summary>
-    public class ItemsPrices
+    public partial class ItemsPrices
     {
         public long PriceListId { get; set; }
         public string ItemId { get; set; }

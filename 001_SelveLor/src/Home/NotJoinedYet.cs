@@ -525,10 +525,6 @@ namespace SelveLor.Style
     public class IconSelectForm : Home.NotJoinedYet { public IconSelectForm(string a0) { } }
     public class ShortcutsModernPopup : Home.NotJoinedYet { public ShortcutsModernPopup(string a0) { } }
 }
-namespace SelveLor.Tables
-{
-    public class All : Home.NotJoinedYet { public All(int Type) { } }
-}
 namespace SelveLor.Tables.Police
 {
     public class PoliceReport : Home.NotJoinedYet { }

@@ -1,13 +1,10 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using System.Windows.Input;
 using SelveLor.Classes;
-using SelveLor.Classes.Table;
 using SelveLor.Global;
 using SelveLor.Itqan2024;
 using SelveLor.Orders;
-using SelveLor.Orders.TrackOrder;
 using SelveLor.Style;
 using SelveLor.Tables.CategoryAccount;
 using SelveLor.Tables.CategoryPlace;
@@ -26,8 +23,6 @@ using SelveLor.Tables.Stores;
 using SelveLor.Tables.EvaluationDetails;
 using SelveLor.Tables.CurrencyMovement;
 using SelveLor.Classes.Database;
-using SelveLor.Classes.Reports;
-using SelveLor.Export;
 using SelveLor.Tables.Currency;
 using SelveLor.Tables.Banks;
 using SelveLor.Tables.Users;
@@ -480,8 +475,8 @@ namespace SelveLor.Tables
                 LineLabel.Width = 2;
                 // The paths are relative, so they are resolved against the working directory. A
                 // missing file throws out of the paint handler.
-                Scroll_U.Image = System.Drawing.Image.FromFile("SystemFiles\\V-Imgs\\arrow_u.png");
-                Scroll_D.Image = System.Drawing.Image.FromFile("SystemFiles\\V-Imgs\\arrow_d.png");
+                Scroll_U.Image = System.Drawing.Image.FromFile("SystemFiles/V-Imgs/arrow_u.png");
+                Scroll_D.Image = System.Drawing.Image.FromFile("SystemFiles/V-Imgs/arrow_d.png");
                 NumOfP2Controls = P2.Controls.Count;
 
                 // A first estimate before any row exists. For example, P2 at 560 px gives

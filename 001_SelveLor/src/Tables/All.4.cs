@@ -8,8 +8,6 @@ using SelveLor.Classes;
 using SelveLor.Style;
 using SelveLor.Classes.Database;
 using SelveLor.Tables.UserPrivilege;
-using SelveLor.Checked.MovementReport;
-using SelveLor.Tables.Completion;
 namespace SelveLor.Tables
 {
     public partial class All : System.Windows.Forms.Form, System.Windows.Forms.IMessageFilter

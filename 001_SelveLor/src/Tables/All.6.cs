@@ -14,6 +14,7 @@ using SelveLor.Tables.Places;
 using SelveLor.Tables.Resources;
 using SelveLor.Tables.Suit;
 using SelveLor.Welcome.Globals;
+using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -334,12 +335,12 @@ namespace SelveLor.Tables
         private void AssetUpdateOrInsert()
         {
             bool status = true;
-            Money money = new Money();
+            Classes.Money money = new Classes.Money();
             for (int i = 0; i < rscindex; i++)
             {
                 object[] resource = AssetControl[i].getResource();
                 Classes.Resources resource1 = (Classes.Resources)resource[0];
-                money = (Money)resource[1];
+                money = (Classes.Money)resource[1];
                 if (resource1.ResourceId == 0)
                 {
                     // A new asset is saved only when its name, value (F2), user (F4) and

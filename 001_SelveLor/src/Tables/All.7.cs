@@ -8,20 +8,17 @@ using SelveLor.Tables.UserPrivilege;
 using System.Collections.Generic;
 using SelveLor.Tables.SystemOption;
 using SelveLor.Global;
-using SelveLor.Global.Atts;
 using System.Drawing;
 using SelveLor.Tables.Resources;
 using SelveLor.Tables.NotesPrivilege;
 using System.IO;
 using System.Linq;
-using SelveLor.Tables.ITQAN_Library;
 using System.Data.SqlTypes;
 using SelveLor.Classes;
 using SelveLor.Tables.UserGroup;
 using SelveLor.Tables.BanksBranchs;
 using SelveLor.Tables.Depreciation;
 using MySql.Data.MySqlClient;
-using SelveLor.Forms;
 using SelveLor.Tables.CarsDaysLocation;
 using SelveLor.Tables.Doctors;
 
@@ -171,8 +168,8 @@ namespace SelveLor.Tables
 
                     foreach (AndroidProfiles j in profiles)
                     {
-                        AndroidSystemOptions.SetOptionValue("Web-Server-IP", Vars.WebServerIP, j.ProfileID);
-                        AndroidSystemOptions.SetOptionValue("Android-Items-Unit-Equivalent", val, j.ProfileID);
+                        Classes.AndroidSystemOptions.SetOptionValue("Web-Server-IP", Vars.WebServerIP, j.ProfileID);
+                        Classes.AndroidSystemOptions.SetOptionValue("Android-Items-Unit-Equivalent", val, j.ProfileID);
                     }
 
                     try
@@ -437,7 +434,7 @@ namespace SelveLor.Tables
 
             for (int i = 0; i < rscindex; i++)
             {
-                Users user = UserGroupControl[i].getUserGroup();
+                Classes.Users user = UserGroupControl[i].getUserGroup();
 
                 if (user.UserId != 0)
                 {

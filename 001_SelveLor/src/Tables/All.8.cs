@@ -10,8 +10,6 @@ using SelveLor.Global;
 using SelveLor.Tables.EvaluationDetails;
 using SelveLor.Welcome;
 using SelveLor.Welcome.Globals;
-using SelveLor.Tables.TableItemsPrices;
-using SelveLor.Docs;
 
 namespace SelveLor.Tables
 {
@@ -133,7 +131,7 @@ namespace SelveLor.Tables
             P_AndroidProfUsers.Visible = false;
             for (int j = 0; j < rscindex; j++)
             {
-                AndroidSystemOptions od = AndroidSysOpControl[j].getSysOp();
+                Classes.AndroidSystemOptions od = AndroidSysOpControl[j].getSysOp();
 
                 // Rows the control does not report as used are skipped and are neither validated
                 // nor saved.
@@ -156,11 +154,11 @@ namespace SelveLor.Tables
                     {      
                         // The indexer both sets existing keys and adds new ones. The Add in the
                         // catch runs only if the indexer throws.
-                        Database.SystemOptions.OptionsHash[od.OptionDesc] = od.OptionVal;
+                        Classes.Database.SystemOptions.OptionsHash[od.OptionDesc] = od.OptionVal;
                     }
                     catch
                     {
-                        Database.SystemOptions.OptionsHash.Add(od.OptionDesc, od.OptionVal);
+                        Classes.Database.SystemOptions.OptionsHash.Add(od.OptionDesc, od.OptionVal);
                     }
                 }
 
@@ -337,31 +335,31 @@ namespace SelveLor.Tables
 
             switch (formType)
             {
-                case (_RESOURCES):
-                case (_RESOURCES_Machine):
+                case (_RESOURCES_MACHINES):
+                case (_RESOURCES_ITEMS):
                 // Form type 36 saves with the same resource routine as the two resource screens.
                 case 36:                
                     ResourceUpdateOrInsert();
                     break;
-                case (_Project):
+                case (_PROJECTS):
                     ProjectUpdateOrInsert();
                     break;
-                case (_ItemsPrices):
+                case (_PRICELISTS):
                     PriceListUpdateOrInsert();
                     break;
-                case (_Currency):
+                case (_CURRENCY):
                     CurrencyUpdateOrInsert();
                     break;
-                case (_USERS):
+                case (_Users):
                     UserUpdateOrInsert();
                     break;
                 case (_Stores):
                     StoreUpdateOrInsert();
                     break;
-                case (_AccountsHierarchyType):
+                case (_AccountType):
                     AccountTypeUpdateOrInsert();
                     break;
-                case (_AccountsHierarchy):
+                case (_AccountTitle):
                     AccountTitleUpdateOrInsert();
                     break;
                 case (_NoteType):
@@ -385,10 +383,10 @@ namespace SelveLor.Tables
                 case (_DefBoxes):
                     DefBoxesUpdateOrInsert();
                     break;
-                case (_CheckOwnBs):
+                case (_CheckOwnB):
                     CheckOwnBUpdateOrInsert();
                     break;
-                case (_CategoryAccounts):
+                case (_CategoryAccount):
                     CategoryAccountUpdateOrInsert();
                     break;
                 case (_BanksAccounts):
@@ -403,7 +401,7 @@ namespace SelveLor.Tables
                 case _RESOURCES_Asset:
                     AssetUpdateOrInsert();
                     break;
-                case _ItemTypes:
+                case _ItemsTypes:
                     ItemsTypesUpdateOrInsert();
                     break;
                 case _Suit:
@@ -412,22 +410,22 @@ namespace SelveLor.Tables
                 case (_KeyWord):
                     KeyWordUpdateOrInsert();
                     break;
-                case (_SysOp):
+                case (_SystemOptions):
                     SystemOptionUpdateOrInsert();
                     break;
-                case (_RESOURCES_Salat1):
+                case (_RESOURCES_Rooms):
                     SalatUpdateOrInsert("الغرفة");
                     break;
-                case (_Cars):
+                case (_RESOURCES_Cars):
                     CarsUpdateOrInsert();
                     break;
-                case (_NotesPrivilege):
+                case (_NoteTypePrivilege):
                     NotesPrivilegeUpdateOrInsert();
                     break;
                 case (_Privileges):
                     PrivilegesUpdateOrInsert();
                     break;
-                case (_userGroup):
+                case (_UserGroup):
                     UserGroupUpdateOrInsert();
                     break;
                 case (_ItemUnit):
@@ -436,7 +434,7 @@ namespace SelveLor.Tables
                 case (_ReportVariables):
                     ReportVariableUpdateOrInsert();
                     break;
-                case _AndroidSysOp:
+                case _AndroidSystemOptions:
                     AndroidSystemOptionUpdateOrInsert();
                     break;
                 case (_ParticipationType):
@@ -454,7 +452,7 @@ namespace SelveLor.Tables
                 case _CarsDaysLocation:
                     CarsDaysLocationUpdateOrInsert();
                     break;
-                case _AllBanksBranchs:
+                case _BankBranchs:
                     BankBranchsUpdateOrInsert();
                     break;
                 case _Doctors:
@@ -463,16 +461,16 @@ namespace SelveLor.Tables
                 case _ItemProp:
                     ItemPropUpdateOrInsert();
                     break;
-                case _Places2:
+                case _CategoryPlaces:
                     CategoryPlaceUpdateOrInsert();
                     break;
-                case _ItemTypes24:
+                case _ItemsTypes24:
                     ItemsTypes24UpdateOrInsert();
                     break;
                 case _Shipments:
                     ShipmentsUpdateOrInsert();
                     break;
-                case (_AddDisc):
+                case (_HrAddDisc):
                     HrAddDiscUpdateOrInsert();
                     break;
                 default:
@@ -490,7 +488,7 @@ namespace SelveLor.Tables
                 }
                 else if(GlobalVars.pAll != null)
                 {
-                    List<NotesTypes> resultList = NotesTypes.AllNotesTypes(false, "عرض الكل", "", "");
+                    List<Classes.NotesTypes> resultList = Classes.NotesTypes.AllNotesTypes(false, "عرض الكل", "", "");
                     if (resultList.Count > 0){
                         // Only rows whose item type is one of the three shoe types get their color
                         // button swapped for the combo holding the fresh note-type list. All other
@@ -503,7 +501,7 @@ namespace SelveLor.Tables
                             if(itemControl != null && itemControl.Text != ""
                                 && colorsControl != null
                                 && colors != null){
-                                string itemType = Items.retreiveItemType(itemControl.Text, null);
+                                string itemType = Classes.Items.retreiveItemType(itemControl.Text, null);
                                 if (itemType != "a_Shoes_SC"
                                         && itemType != "a_Shoes"
                                         && itemType != "a_shoes_C")
@@ -552,7 +550,7 @@ namespace SelveLor.Tables
                         // outer catch drops the copy.
                         if (formType == _RESOURCES_Salat)
                         {
-                            Resources resourc = null;
+                            Classes.Resources resourc = null;
                             int j = 0;
                             for (j = 0; j < rscindex; j++)
                             {
@@ -609,7 +607,7 @@ namespace SelveLor.Tables
         }
         /// <summary>
         /// Its action depends on the screen. On _Privileges it creates a new privilege group for
-        /// the selected user by copying another user's privileges. On _RESOURCES it reloads
+        /// the selected user by copying another user's privileges. On _RESOURCES_MACHINES it reloads
         /// machines by project or by search field. On other screens it opens a related tab.
         /// </summary>
         private void customButton2_Click(object sender, EventArgs e)
@@ -627,7 +625,7 @@ namespace SelveLor.Tables
                 // enters a blank name to cancel.
                 while (true)
                 {
-                    txt = Style.ScreenMessages.GetPanelEditText("اسم المجموعة الجديدة لـ " + (Combo_UserName.SelectedItem as Users).UserString, true, true);
+                    txt = Style.ScreenMessages.GetPanelEditText("اسم المجموعة الجديدة لـ " + (Combo_UserName.SelectedItem as Classes.Users).UserString, true, true);
                     if(txt.Trim() == "")
                         return;
 
@@ -687,7 +685,7 @@ namespace SelveLor.Tables
             {
                 StartForm.myHome.TabMethod("new", "TableCategoryPlaces", "صلاحيات المناطق");
             }
-            else if (formType == _RESOURCES)
+            else if (formType == _RESOURCES_MACHINES)
             {
                 j = 0;
 
@@ -709,7 +707,7 @@ namespace SelveLor.Tables
                         P2.Controls.RemoveAt(k);
                     resourceControl.Clear();
                     Records.Clear();
-                    foreach (var item in Resources.ResourcesByID(projId, "Machine"))
+                    foreach (var item in Classes.Resources.ResourcesByID(projId, "Machine"))
                         Records.Add(item);
                 }
                 else
@@ -730,7 +728,7 @@ namespace SelveLor.Tables
                     if (ComboSearch.SelectedIndex == 8) field = "ResourceString";
                     else
                         field = "ResourceF" + ComboSearch.SelectedIndex.ToString();
-                    foreach (var item in Resources.ResourcesSearcher(txt_SearchString.Text, field, "Machine"))
+                    foreach (var item in Classes.Resources.ResourcesSearcher(txt_SearchString.Text, field, "Machine"))
                         Records.Add(item);
                 }
                 NumOfP2Controls = P2.Controls.Count;
@@ -775,9 +773,9 @@ namespace SelveLor.Tables
             {
                 if (formType == _EvaluationDetails)
                     report_Projects.LocalReport.ReportEmbeddedResource = "SelveLor.Reports.EvaluationReport.rdlc";
-                else if (formType == _RESOURCES)
+                else if (formType == _RESOURCES_MACHINES)
                     report_Projects.LocalReport.ReportEmbeddedResource = "SelveLor.Reports.Res_Machine.rdlc";
-                else if (formType == _ItemsPrices)
+                else if (formType == _PRICELISTS)
                     report_Projects.LocalReport.ReportEmbeddedResource = "SelveLor.Reports.ItemsPrices.rdlc";
 
                 DataTable datab = new DataTable();
@@ -786,7 +784,7 @@ namespace SelveLor.Tables
                 datab.Columns.Add("C3");
                 datab.Columns.Add("C4");
 
-                if (formType == _Project)
+                if (formType == _PROJECTS)
                 {
                     string D = "";
                     for (int i = 0; i < Records.Count; i++)
@@ -796,7 +794,7 @@ namespace SelveLor.Tables
                         // An account of "0" means none, so the account name column is left empty.
                         if (!pr.ProjectAcc.Equals("0"))
                         {
-                            D = Accounts.staticRetreiveAccount(pr.ProjectAcc).AccountString;
+                            D = Classes.Accounts.staticRetreiveAccount(pr.ProjectAcc).AccountString;
                         }
                         datab.Rows.Add(new object[] { (i + 1).ToString(), 
                         pr.ProjectString , 
@@ -804,7 +802,7 @@ namespace SelveLor.Tables
                         D});
                     }
                 }
-                else if (formType == _RESOURCES)
+                else if (formType == _RESOURCES_MACHINES)
                 {
                     // The search controls are disabled while the report shows, so Records cannot
                     // change under it. customButton4_Click enables them again.
@@ -823,7 +821,7 @@ namespace SelveLor.Tables
                     for (int i = 0; i < Records.Count; i++)
                     {
                         prj = "";
-                        Resources rs = (Resources)Records[i];
+                        Classes.Resources rs = (Classes.Resources)Records[i];
                         if (rs.ResourceProject != 0)
                         {
                             prj = Projects.staticRetreiveProject(rs.ResourceProject).ProjectString;
@@ -853,7 +851,7 @@ namespace SelveLor.Tables
                         ext.Note });
                     }
                 }
-                else if (formType == _ItemsPrices)
+                else if (formType == _PRICELISTS)
                 {
                     ItemsPrices.GetItemPrices(this.button1.Text, datab, "");
                 }
@@ -875,15 +873,15 @@ namespace SelveLor.Tables
                     List<ReportParameter> rptParams = new List<ReportParameter>();
                     // The report images are loaded from the files host over HTTP, which needs
                     // EnableExternalImages set above.
-                    rptParams.Add(new ReportParameter("P_Image1URL", "http://" + Database.GlobalVars.filesHost + ":" + Vars.HTTPPORT + "/cover.png"));
-                    rptParams.Add(new ReportParameter("P_Image2URL", "http://" + Database.GlobalVars.filesHost + ":" + Vars.HTTPPORT + "/footer.png"));
+                    rptParams.Add(new ReportParameter("P_Image1URL", "http://" + Classes.Database.GlobalVars.filesHost + ":" + Vars.HTTPPORT + "/cover.png"));
+                    rptParams.Add(new ReportParameter("P_Image2URL", "http://" + Classes.Database.GlobalVars.filesHost + ":" + Vars.HTTPPORT + "/footer.png"));
                     rptParams.Add(new ReportParameter("P_FontName", Style.ControlsStyle.coconFont[0].FontFamily.Name.ToString()));
-                    if (formType == _Project)
+                    if (formType == _PROJECTS)
                     {
                         report_Projects.LocalReport.DisplayName = "تقرير المشاريع";
                         rptParams.Add(new ReportParameter("W_ReportTitle", "تقرير المشاريع"));
                     }
-                    else if (formType == _RESOURCES)
+                    else if (formType == _RESOURCES_MACHINES)
                     {
                         report_Projects.LocalReport.DisplayName = "تقرير الآلات والماكنات";
                         rptParams.Add(new ReportParameter("W_ReportTitle", "تقرير الآلات والماكنات"));
@@ -897,10 +895,10 @@ namespace SelveLor.Tables
                         rptParams.Add(new ReportParameter("Pos", this.Pos.Text.ToString() + " "));
                         rptParams.Add(new ReportParameter("Neg", this.Negatives.Text.ToString() + " "));
 
-                        String projectString = Projects.staticRetreiveProject(Accounts.GetAccountByEmpId(SelveLor.Tables.EvaluationDetails.EvaluationDetailsControl.EmpID).DefPrj).ProjectString;
+                        String projectString = Projects.staticRetreiveProject(Classes.Accounts.GetAccountByEmpId(SelveLor.Tables.EvaluationDetails.EvaluationDetailsControl.EmpID).DefPrj).ProjectString;
                         rptParams.Add(new ReportParameter("Project", projectString));
                     }
-                    else if (formType == _ItemsPrices)
+                    else if (formType == _PRICELISTS)
                     {
                         report_Projects.LocalReport.DisplayName = "تقرير أسعار الأصناف";
                         rptParams.Add(new ReportParameter("W_ReportTitle", "تقرير أسعار الأصناف"));
@@ -921,7 +919,7 @@ namespace SelveLor.Tables
                 report_Projects.Visible = false;
                 btn_Save.Enable = true;
                 btn_Print.Enable = true;
-                if (formType == _RESOURCES)
+                if (formType == _RESOURCES_MACHINES)
                 {
                     btn_Search.Enable = true;
                     ComboSearch.Enabled = true;

@@ -8,6 +8,16 @@ namespace SelveLor.Tables
     public partial class All : Form, IMessageFilter
     {
         #region Import currency from web api
+        /// <summary>The abbreviation of the main currency (id 1), that the rates are turned into.</summary>
+        string MainCurr = Global.Functions.GetVal("CurrString", "currency", "CurrId", "1");
+
+        /// <summary>The answer of the rates service: its date and the rate of each currency by its abbreviation.</summary>
+        class CurrList
+        {
+            public DateTime date { get; set; }
+            public Dictionary<string, string> rates { get; set; }
+        }
+
         void btn_Import_Curr_Click(object sender, EventArgs e)
         {
             // Only checks that some network interface is up, not that the rate service is
@@ -224,8 +234,8 @@ namespace SelveLor.Tables
             // backwards so indexes stay valid while removing.
             rscindex = 0;
 
-            for (int i = P2.Controls.Count - 1; i >= NumOfP2Controls; i -= 1)
-                P2.Controls.RemoveAt(i);
+            for (int k = P2.Controls.Count - 1; k >= NumOfP2Controls; k -= 1)
+                P2.Controls.RemoveAt(k);
             Records.Clear();
 
             // formType decides which record list fills the panel for the chosen user, bank or
@@ -322,8 +332,8 @@ namespace SelveLor.Tables
             Dontscroll = false;
             rscindex = 0;
 
-            for (int i = P2.Controls.Count - 1; i >= NumOfP2Controls; i -= 1)
-                P2.Controls.RemoveAt(i);
+            for (int k = P2.Controls.Count - 1; k >= NumOfP2Controls; k -= 1)
+                P2.Controls.RemoveAt(k);
             Records.Clear();
 
             if (formType == _Suit)
@@ -515,8 +525,8 @@ namespace SelveLor.Tables
             }
             
             rscindex = 0;
-            for (int i = P2.Controls.Count - 1; i >= NumOfP2Controls; i -= 1)
-                P2.Controls.RemoveAt(i);
+            for (int k = P2.Controls.Count - 1; k >= NumOfP2Controls; k -= 1)
+                P2.Controls.RemoveAt(k);
             Records.Clear();
             AndroidSysOpControl.Clear();
 
@@ -666,8 +676,8 @@ namespace SelveLor.Tables
             if (e.KeyChar == '\r')
             {
                 rscindex = 0;
-                for (int i = P2.Controls.Count - 1; i >= NumOfP2Controls; i -= 1)
-                    P2.Controls.RemoveAt(i);
+                for (int k = P2.Controls.Count - 1; k >= NumOfP2Controls; k -= 1)
+                    P2.Controls.RemoveAt(k);
                 Records.Clear();
                 AndroidSysOpControl.Clear();
 
@@ -702,8 +712,8 @@ namespace SelveLor.Tables
 
             rscindex = 0;
 
-            for (int i = P2.Controls.Count - 1; i >= NumOfP2Controls; i -= 1)
-                P2.Controls.RemoveAt(i);
+            for (int k = P2.Controls.Count - 1; k >= NumOfP2Controls; k -= 1)
+                P2.Controls.RemoveAt(k);
             Records.Clear();
 
             UserFilesPrivilegeControl.Clear();
@@ -742,8 +752,8 @@ namespace SelveLor.Tables
 
             rscindex = 0;
 
-            for (int i = P2.Controls.Count - 1; i >= NumOfP2Controls; i -= 1)
-                P2.Controls.RemoveAt(i);
+            for (int k = P2.Controls.Count - 1; k >= NumOfP2Controls; k -= 1)
+                P2.Controls.RemoveAt(k);
             Records.Clear();
 
             UserFilesPrivilegeControl.Clear();

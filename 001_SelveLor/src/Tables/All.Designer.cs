@@ -694,7 +694,7 @@ namespace SelveLor.Tables
             // btn_CurrMovement
             this.btn_CurrMovement.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
             this.btn_CurrMovement.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))));
-            this.btn_CurrMovement.color = SelveLor.Style.Color.Blue;
+            this.btn_CurrMovement.color = SelveLor.Style.CustomButton.colorType.BBlue;
             this.btn_CurrMovement.Enable = true;
             this.btn_CurrMovement.Icon = global::SelveLor.Properties.Resources.FunActive;
             this.btn_CurrMovement.labelText = "الحركات";
@@ -708,7 +708,7 @@ namespace SelveLor.Tables
             // btn_Import_Curr
             this.btn_Import_Curr.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
             this.btn_Import_Curr.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))));
-            this.btn_Import_Curr.color = SelveLor.Style.Color.Blue;
+            this.btn_Import_Curr.color = SelveLor.Style.CustomButton.colorType.BBlue;
             this.btn_Import_Curr.Enable = true;
             this.btn_Import_Curr.Icon = global::SelveLor.Properties.Resources.FunExport;
             this.btn_Import_Curr.labelText = "استيراد";
@@ -722,7 +722,7 @@ namespace SelveLor.Tables
             // btn_Notes
             this.btn_Notes.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
             this.btn_Notes.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))));
-            this.btn_Notes.color = SelveLor.Style.Color.Blue;
+            this.btn_Notes.color = SelveLor.Style.CustomButton.colorType.BBlue;
             this.btn_Notes.Enable = true;
             this.btn_Notes.Icon = global::SelveLor.Properties.Resources.NotesAll;
             this.btn_Notes.labelText = "ملاحظات";
@@ -736,7 +736,7 @@ namespace SelveLor.Tables
             // btn_Back
             this.btn_Back.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
             this.btn_Back.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))));
-            this.btn_Back.color = SelveLor.Style.Color.Blue;
+            this.btn_Back.color = SelveLor.Style.CustomButton.colorType.BBlue;
             this.btn_Back.Enable = true;
             this.btn_Back.Icon = global::SelveLor.Properties.Resources.FunBack;
             this.btn_Back.labelText = "رجوع";
@@ -749,7 +749,7 @@ namespace SelveLor.Tables
             // btn_Print
             this.btn_Print.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
             this.btn_Print.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))));
-            this.btn_Print.color = SelveLor.Style.Color.Blue;
+            this.btn_Print.color = SelveLor.Style.CustomButton.colorType.BBlue;
             this.btn_Print.Enable = true;
             this.btn_Print.Icon = global::SelveLor.Properties.Resources.FunPrint;
             this.btn_Print.labelText = "طباعة";
@@ -762,7 +762,7 @@ namespace SelveLor.Tables
             // btn_Search
             this.btn_Search.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
             this.btn_Search.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))));
-            this.btn_Search.color = SelveLor.Style.Color.Blue;
+            this.btn_Search.color = SelveLor.Style.CustomButton.colorType.BBlue;
             this.btn_Search.Enable = true;
             this.btn_Search.Icon = global::SelveLor.Properties.Resources.FunSearch;
             this.btn_Search.labelText = "بحث";
@@ -775,7 +775,7 @@ namespace SelveLor.Tables
             // btn_Save
             this.btn_Save.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
             this.btn_Save.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))));
-            this.btn_Save.color = SelveLor.Style.Color.Blue;
+            this.btn_Save.color = SelveLor.Style.CustomButton.colorType.BBlue;
             this.btn_Save.Enable = true;
             this.btn_Save.Icon = global::SelveLor.Properties.Resources.FunSave;
             this.btn_Save.labelText = "حفظ";
@@ -788,7 +788,7 @@ namespace SelveLor.Tables
             // btn_Reset
             this.btn_Reset.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
             this.btn_Reset.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))));
-            this.btn_Reset.color = SelveLor.Style.Color.Blue;
+            this.btn_Reset.color = SelveLor.Style.CustomButton.colorType.BBlue;
             this.btn_Reset.Enable = true;
             this.btn_Reset.Icon = global::SelveLor.Properties.Resources.FunActive;
             this.btn_Reset.labelText = "تصفير";

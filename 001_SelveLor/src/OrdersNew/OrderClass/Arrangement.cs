@@ -1,4 +1,3 @@
-using SelveLor.Data_Base_Library;
 using System.Windows.Forms;
 
 
