@@ -138,7 +138,7 @@ namespace SelveLor.Orders
                 CMS.Items[CMS.Items.Count - 1].Click += new EventHandler((sen, e) =>
                 {
                     GlobalVars.idParameter = LItemId.Text;
-                    GlobalVars.parameter2 = Items.retreiveItem(LItemId.Text, MySQLClass.cmd1).ItemParent;
+                    GlobalVars.parameter2 = Classes.Items.retreiveItem(LItemId.Text, MySQLClass.cmd1).ItemParent;
                     Welcome.StartForm.myHome.TabMethod("new", "ItemsEdit", Functions.getLangStr("EditItem"));
                 });
             }
@@ -147,7 +147,7 @@ namespace SelveLor.Orders
             {
                 try
                 {
-                    form.dgv_Stores.DataSource = Items.ItemQuantityOrderInvoice(LItemId.Text);
+                    form.dgv_Stores.DataSource = Classes.Items.ItemQuantityOrderInvoice(LItemId.Text);
                     form.LoadP_ItemStore(400, 500, new string[] { Functions.getLangStr("OrderStoreReport") });
                 }
                 catch (Exception) { }
@@ -259,7 +259,7 @@ namespace SelveLor.Orders
         {
             try
             {
-                Items IC = Items.retreiveItem(LItemId.Text, MySQLClass.cmd1);
+                Classes.Items IC = Classes.Items.retreiveItem(LItemId.Text, MySQLClass.cmd1);
                 Orders.Orders_Sub_Panel.Panels ps = new Orders_Sub_Panel.Panels();
                 if (ps.ShowDialog_b_al(IC) != DialogResult.OK)
                     return;
@@ -283,7 +283,7 @@ namespace SelveLor.Orders
             // An empty selection skips creating the item but still removes the search panel below.
             if (!String.IsNullOrWhiteSpace(sP.Text))
             {
-                string r = Items.getNextIdOf(sP.Text, null);
+                string r = Classes.Items.getNextIdOf(sP.Text, null);
                 GlobalVars.idParameter = r;
                 int chRang = 0;
                 GlobalVars.parameter2 = sP.Text;
@@ -315,7 +315,7 @@ namespace SelveLor.Orders
                     try { thiskeyval = form.keyval; }
                     catch { }
                 }
-                Items itemC = Items.retreiveItem(orderdet.theItemId, MySQLClass.cmd1);
+                Classes.Items itemC = Classes.Items.retreiveItem(orderdet.theItemId, MySQLClass.cmd1);
                 itemType.Enabled = false;
                 itemType.Text = itemC.ItemString;
                 LItemId.Text = itemC.ItemId;
@@ -530,7 +530,7 @@ namespace SelveLor.Orders
                 OrdersDet od = getOrderDet();
                 if (od != null)
                 {
-                    Items IC = Items.retreiveItem(od.theItemId, MySQLClass.cmd1);
+                    Classes.Items IC = Classes.Items.retreiveItem(od.theItemId, MySQLClass.cmd1);
 
                     // The check only runs for the selected indexes 1 to 3 and 5 or higher of snd;
                     // index 0 and index 4 skip it.
@@ -608,14 +608,14 @@ namespace SelveLor.Orders
 
         private void LItemId_TextChanged(object sender, EventArgs e)
         {
-            Items item = null;
+            Classes.Items item = null;
             if (String.IsNullOrWhiteSpace(LItemId.Text))
             {
                 // Clearing the item re-runs the total so the grand total drops this row.
                 T1_TextChanged(sender, e);
                 return;
             }
-            item = Items.retreiveItem(LItemId.Text, MySQLClass.cmd1);
+            item = Classes.Items.retreiveItem(LItemId.Text, MySQLClass.cmd1);
             ItemsTypes it = ItemsTypes.retreiveItemsType(item.ItemType);
 
             // The tags carried from the item type mark which fields support the calculator key in
@@ -759,7 +759,7 @@ namespace SelveLor.Orders
             PItemInfo.Left = lblBarCode.Left + PP.Left + PP.Parent.Left + PP.Parent.Parent.Left + PP.Parent.Parent.Parent.Left + PP.Parent.Parent.Parent.Parent.Left + PP.Parent.Parent.Parent.Parent.Parent.Left + PP.Parent.Parent.Parent.Parent.Parent.Parent.Left - PItemInfo.Width / 2 + lblBarCode.Width / 2;
             PItemInfo.BringToFront();
             PItemInfo.Visible = true;
-            Items itemC = Items.retreiveItem(LItemId.Text, MySQLClass.cmd1);
+            Classes.Items itemC = Classes.Items.retreiveItem(LItemId.Text, MySQLClass.cmd1);
             PItemInfo.Controls["pnlCost"].Controls["tbItemCost"].Text = itemC.ItemCost.ToString();
             PItemInfo.Controls["tbAmountAllWith"].Text = itemC.getItemCountWithout().ToString();
             Control control = PItemInfo.Controls["txt_AmountAllWithout"];
@@ -808,7 +808,7 @@ namespace SelveLor.Orders
             if (LItemId.Text == "")
                 return line;
             line.Add(parentItemId);
-            line.Add(Items.retreiveItemBarcode(LItemId.Text));
+            line.Add(Classes.Items.retreiveItemBarcode(LItemId.Text));
             line.Add(T1.Text);
             line.Add(T2.Text);
             line.Add(itemType.Text);
@@ -825,11 +825,11 @@ namespace SelveLor.Orders
             string pItem = data[0];
             string barcode = data[1];
             string itemId = data[4];
-            Items item = null;
+            Classes.Items item = null;
             if (JustName)
-                item = Items.retreiveItemAlmByParent(parentItemId, itemId, null);
+                item = Classes.Items.retreiveItemAlmByParent(parentItemId, itemId, null);
             else
-                item = Items.retreiveItemUsingBarCode(parentItemId, barcode, itemId, ref error);
+                item = Classes.Items.retreiveItemUsingBarCode(parentItemId, barcode, itemId, ref error);
             
             bool haveBarcode = false;
             if (item != null)

@@ -1,6 +1,5 @@
 using SelveLor.Classes;
 using SelveLor.Global;
-using SelveLor.Struct;
 using SelveLor.Style;
 using System;
 using System.Drawing;
@@ -73,7 +72,7 @@ namespace SelveLor.Orders
             // The stored price is divided by currval here, and T2 below divides the incoming price
             // by currval again from the parameter, not from this.gth.
             this.gth.Price = gth.Price / currval;
-            Items item = Items.retreiveItem(gth.theItemId, Classes.Database.MySQLClass.cmd1);
+            Classes.Items item = Classes.Items.retreiveItem(gth.theItemId, Classes.Database.MySQLClass.cmd1);
             itemstring.Text = item.ItemString;
             LItemId.Text = item.ItemId;
             lblBarCode.Text = item.Barcode.Split(Welcome.Globals.GlobalVars.SEP)[0];
@@ -96,7 +95,7 @@ namespace SelveLor.Orders
             this.gth.theItemId = gth.theItemId;
             this.gth.Quantity = gth.Quantity;
             this.gth.Price = gth.Price / currval;
-            Items item = Items.retreiveItem(gth.theItemId, Classes.Database.MySQLClass.cmd1);
+            Classes.Items item = Classes.Items.retreiveItem(gth.theItemId, Classes.Database.MySQLClass.cmd1);
             itemstring.Text = item.ItemString;
             LItemId.Text = item.ItemId;
             lblBarCode.Text = item.Barcode.Split(Welcome.Globals.GlobalVars.SEP)[0];
@@ -252,7 +251,7 @@ namespace SelveLor.Orders
                     OrdersDet od = getOrderDet();
                     if (od != null)
                     {
-                        Items item = Items.retreiveItem(od.theItemId, Classes.Database.MySQLClass.cmd1);
+                        Classes.Items item = Classes.Items.retreiveItem(od.theItemId, Classes.Database.MySQLClass.cmd1);
                         // The stock warning covers every order type except index 0 and index 4.
                         if (orderType.SelectedIndex >= 1 && orderType.SelectedIndex != 4) // not buying, not return
                         {
@@ -295,7 +294,7 @@ namespace SelveLor.Orders
             if (shouldret)
                 return;
 
-            Items item = Items.retreiveItem(LItemId.Text, Classes.Database.MySQLClass.cmd1);
+            Classes.Items item = Classes.Items.retreiveItem(LItemId.Text, Classes.Database.MySQLClass.cmd1);
             if (item == null)
                 return;
             ItemsTypes type = ItemsTypes.retreiveItemsType(item.ItemType);
@@ -368,7 +367,7 @@ namespace SelveLor.Orders
             popup.Left = lblBarCode.Left + PP.Left + PP.Parent.Left + PP.Parent.Parent.Left + PP.Parent.Parent.Parent.Left + PP.Parent.Parent.Parent.Parent.Left + PP.Parent.Parent.Parent.Parent.Parent.Left + PP.Parent.Parent.Parent.Parent.Parent.Parent.Left - popup.Width / 2 + lblBarCode.Width / 2;
             popup.BringToFront();
             popup.Visible = true;
-            Items item = Items.retreiveItem(LItemId.Text, Classes.Database.MySQLClass.cmd1);
+            Classes.Items item = Classes.Items.retreiveItem(LItemId.Text, Classes.Database.MySQLClass.cmd1);
             popup.Controls["tbItemCost"].Text = item.ItemCost.ToString();
             popup.Controls["tbAmountAllWith"].Text = item.getItemCountWithout(0).ToString();
         }

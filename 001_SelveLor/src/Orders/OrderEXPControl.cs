@@ -34,7 +34,7 @@ namespace SelveLor.Orders
             txt_CurrVal.Text = Crr.CurrVal.ToString(Vars.CurrencyAccuracy);
             txt_CurrStr.Enabled = true;
             if (moneyDet == null) moneyDet = new MoneyDet();
-            else txt_AccountString.Text = Accounts.RetreiveAccountString(moneyDet.theAccountId);
+            else txt_AccountString.Text = Classes.Accounts.RetreiveAccountString(moneyDet.theAccountId);
             lbl_accid.Text = moneyDet.theAccountId;
             txt_NoteStr.Text = moneyDet.MoneyDetString;
             if (Crr.CurrVal == 0) txt_NegVal.Text = "0.00";

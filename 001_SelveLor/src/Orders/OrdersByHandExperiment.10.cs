@@ -1,10 +1,7 @@
 using SelveLor.Classes;
 using SelveLor.Classes.Database;
 using SelveLor.Global;
-using SelveLor.InputScreens;
-using SelveLor.OperationsControll;
 using SelveLor.Orders.OrderFunction;
-using SelveLor.Orders.OrdersFactory;
 using SelveLor.Report;
 using SelveLor.Style;
 using SelveLor.Welcome;
@@ -20,6 +17,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
+using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
 
 namespace SelveLor.Orders
 {
@@ -96,7 +94,7 @@ namespace SelveLor.Orders
 
                 // Prefixing "0" lets an empty total parse as 0. The amount checked is the new
                 // total minus the already saved total, plus the account's check sum.
-                ExceedMax = Accounts.ExceedMaxValue(lbl_AccountId.Text, (double.Parse("0" + txt_totalAmount.Text) - datad + double.Parse(Check.getSumChecksAcc(lbl_AccountId.Text, false, "", ""))).ToString() ?? "");
+                ExceedMax = Classes.Accounts.ExceedMaxValue(lbl_AccountId.Text, (double.Parse("0" + txt_totalAmount.Text) - datad + double.Parse(Check.getSumChecksAcc(lbl_AccountId.Text, false, "", ""))).ToString() ?? "");
                 if (!SaveOnExceedMax && ExceedMax)
                 {
                     ControlsStyle.StatusBarStyle(PP, "لا يمكن حفظ الفاتورة لقد تجاوز هذا الزبون حده الأقصى", true, 20, 850, 60, 488, 2000, false, null, true);

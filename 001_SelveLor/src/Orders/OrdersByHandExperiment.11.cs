@@ -10,7 +10,6 @@ using SelveLor.Welcome.Globals;
 using Microsoft.Reporting.WinForms;
 using SelveLor.Global;
 using System.Linq;
-using SelveLor.Move;
 using SelveLor.Orders.OrderFunction;
 using SelveLor.Classes.Database;
 
@@ -60,7 +59,7 @@ namespace SelveLor.Orders
                         List<string> IDS = item.MyItems.Split(',').ToList();
                         for (int d = 0; d < IDS.Count; d++)
                         {
-                            mt += Items.retreiveItemString(IDS[d]) + " , ";
+                            mt += Classes.Items.retreiveItemString(IDS[d]) + " , ";
                         }
                         // Drops the trailing " , " (3 chars) left by the loop above.
                         if (!string.IsNullOrWhiteSpace(mt)) mt = mt.Substring(0, mt.Length - 3);
@@ -75,7 +74,7 @@ namespace SelveLor.Orders
 
                         foreach (OrdersDet odet in order.OrderDetailList)
                         {
-                            Items item2 = Items.retreiveItem(odet.theItemId, Classes.Database.MySQLClass.cmd1);
+                            Classes.Items item2 = Classes.Items.retreiveItem(odet.theItemId, Classes.Database.MySQLClass.cmd1);
 
                             // Only detail lines whose item type is exactly "a_Shoes" are reported
                             // here. The branch below for a loaded order accepts any type that
@@ -202,7 +201,7 @@ namespace SelveLor.Orders
                         List<string> IDS = item.MyItems.Split(',').ToList();
                         for (int d = 0; d < IDS.Count; d++)
                         {
-                            mt += Items.retreiveItemString(IDS[d]) + " , ";
+                            mt += Classes.Items.retreiveItemString(IDS[d]) + " , ";
                         }
                         if (!string.IsNullOrWhiteSpace(mt)) mt = mt.Substring(0, mt.Length - 3);
                         #region VarDec
@@ -213,7 +212,7 @@ namespace SelveLor.Orders
 
                         foreach (OrdersDet odet in order.OrderDetailList)
                         {
-                            Items item2 = Items.retreiveItem(odet.theItemId, Classes.Database.MySQLClass.cmd1);
+                            Classes.Items item2 = Classes.Items.retreiveItem(odet.theItemId, Classes.Database.MySQLClass.cmd1);
 
                             if (!item2.ItemType.StartsWith("a_Shoes")) continue;
                             if (odet.Color.StartsWith(Global.Functions.getLangStr("ShoesSet"))
@@ -336,7 +335,7 @@ namespace SelveLor.Orders
             List<NotesTypes> NTC = null;
             if (order.OrderDetailList.Count > 0)
             {
-                Items item = Items.retreiveItem(order.OrderDetailList[0].theItemId, Classes.Database.MySQLClass.cmd1);
+                Classes.Items item = Classes.Items.retreiveItem(order.OrderDetailList[0].theItemId, Classes.Database.MySQLClass.cmd1);
                 path = item.Barcode;
                 if (string.IsNullOrWhiteSpace(path))
                     path = item.ItemId.ToString();
@@ -451,7 +450,7 @@ namespace SelveLor.Orders
                                 else
                                     generateBrcode(path, 140, @"UserFiles\TempFiles\OrderShoesNumbers" + odet.theItemId + ".png");
                             }
-                    Items item2 = Items.retreiveItem(odet.theItemId, Classes.Database.MySQLClass.cmd1);
+                    Classes.Items item2 = Classes.Items.retreiveItem(odet.theItemId, Classes.Database.MySQLClass.cmd1);
                             path = item2.Barcode;
                             if (string.IsNullOrWhiteSpace(path))
                             path = item2.ItemId.ToString();
@@ -497,8 +496,8 @@ namespace SelveLor.Orders
                                     val1 = "0" + val1;
                                 // Per-size codes add the account file id after the price, unlike
                                 // the header code above.
-                                path2 = val1 + markArray[0] + path + Sell.ToString("000") + Accounts.RetreiveFileId(lbl_AccountId.Text);
-                                path3 = val1 + markArray[1] + path + Sell.ToString("000") + Accounts.RetreiveFileId(lbl_AccountId.Text);
+                                path2 = val1 + markArray[0] + path + Sell.ToString("000") + Classes.Accounts.RetreiveFileId(lbl_AccountId.Text);
+                                path3 = val1 + markArray[1] + path + Sell.ToString("000") + Classes.Accounts.RetreiveFileId(lbl_AccountId.Text);
                                 string cc2 = LLL.Text.Substring(LLL.Text.LastIndexOf(" ")).Trim();
                                 dt.Rows.Add(markArray[0], markArray[1], odet.Color.Split(Welcome.Globals.GlobalVars.SEP)[1], odet.Color.Split(Welcome.Globals.GlobalVars.SEP)[1], pathh + odet.theItemId + "_0.png", pathh + odet.theItemId + "_0.png", fullpath + path2 + ".png", fullpath + path3 + ".png", path, path, Sell.ToString("0.0") + " " + CurrencyStr, Sell.ToString("0.0") + " " + CurrencyStr, ((char)(65 + color)).ToString() + "-" + txt_AccountString.Text.Split(' ')[0] + "-" + cc2, ((char)(65 + color)).ToString() + "-" + txt_AccountString.Text.Split(' ')[0] + "-" + cc2, "", SetCounter++, path2, path3);
                             }

@@ -45,9 +45,9 @@ namespace SelveLor.Orders
             // This shoe check is repeated further down to choose how the data is filled. Both
             // conditions must stay identical, or the layout will not match the data and parameters
             // given to it.
-            if (useShoesReport && order.OrderDetailList.FirstOrDefault(it => Items.retreiveItemType(it.theItemId).Contains("Shoes")) != null)
+            if (useShoesReport && order.OrderDetailList.FirstOrDefault(it => Classes.Items.retreiveItemType(it.theItemId).Contains("Shoes")) != null)
                 InvoiceReport.LocalReport.ReportEmbeddedResource = "SelveLor.Reports.OrderShoesReport.rdlc";
-            else if (useShoes_COL_SIZReport && order.OrderDetailList.FirstOrDefault(it => Items.retreiveItemType(it.theItemId).Contains("Shoes")) != null)
+            else if (useShoes_COL_SIZReport && order.OrderDetailList.FirstOrDefault(it => Classes.Items.retreiveItemType(it.theItemId).Contains("Shoes")) != null)
                 InvoiceReport.LocalReport.ReportEmbeddedResource = "SelveLor.Reports.OrderShoesReport_COL_SIZ.rdlc";
             else
             {
@@ -182,7 +182,7 @@ namespace SelveLor.Orders
 
 
             double totalApproxWeight = 0; double totalActualWeight = 0; System.Data.DataTable dt_short = new System.Data.DataTable();
-            if (useShoesReport && order.OrderDetailList.FirstOrDefault(it => Items.retreiveItemType(it.theItemId).Contains("Shoes")) != null)
+            if (useShoesReport && order.OrderDetailList.FirstOrDefault(it => Classes.Items.retreiveItemType(it.theItemId).Contains("Shoes")) != null)
             {
                 // The shoe layouts fill the existing empty table. Only the standard branch
                 // replaces the table and reports weight totals.
@@ -196,7 +196,7 @@ namespace SelveLor.Orders
                 param.Add(new ReportParameter("InvoiceId", this.order.OrderId.ToString()));
                 param.Add(new ReportParameter("InvoiceDate", txt_Date.Value.ToString(Welcome.Globals.GlobalVars.DateOnlyFormat)));
             }
-            else if (useShoes_COL_SIZReport && order.OrderDetailList.FirstOrDefault(it => Items.retreiveItemType(it.theItemId).Contains("Shoes")) != null)
+            else if (useShoes_COL_SIZReport && order.OrderDetailList.FirstOrDefault(it => Classes.Items.retreiveItemType(it.theItemId).Contains("Shoes")) != null)
             {
                 fillOrderShoesSimpleReport(dt_short);
                 string titleInv = "";
@@ -216,7 +216,7 @@ namespace SelveLor.Orders
                 param.Add(new ReportParameter("langInvoiceDate", "التاريخ"));
                 param.Add(new ReportParameter("langOrderNum", isInvoice ? "رقم الفاتورة" : langTable["OrderNumber"].ToString()));
                 param.Add(new ReportParameter("title", titleInv));
-                param.Add(new ReportParameter("AccountID", Accounts.RetreiveAccountString(this.order.theAccountId)));
+                param.Add(new ReportParameter("AccountID", Classes.Accounts.RetreiveAccountString(this.order.theAccountId)));
                 param.Add(new ReportParameter("OutDate", this.order.GetDate.ToString(Welcome.Globals.GlobalVars.DateOnlyFormat)));
 
                 string ReceiverSign = langTable["ReceiverSign"].ToString();
@@ -283,7 +283,7 @@ namespace SelveLor.Orders
             InvoiceReport.Reset();
             string noheader = "";
             if (System.IO.File.Exists("ConfigFiles//NoHeader.txt")) noheader = "-NoHeader";
-            if (order.OrderDetailList.FirstOrDefault(it => Items.retreiveItemType(it.theItemId).Contains("Shoes") || it.Col6.Contains("ProdAuto")) != null)
+            if (order.OrderDetailList.FirstOrDefault(it => Classes.Items.retreiveItemType(it.theItemId).Contains("Shoes") || it.Col6.Contains("ProdAuto")) != null)
             {
                 if (e.Button == System.Windows.Forms.MouseButtons.Right)
                     InvoiceReport.LocalReport.ReportEmbeddedResource = "SelveLor.Reports.Shoes_Generator_Report_2.rdlc";
@@ -296,7 +296,7 @@ namespace SelveLor.Orders
             InvoiceReport.ZoomMode = ZoomMode.PageWidth;
 
             System.Data.DataTable dt_short = new System.Data.DataTable();
-            if (order.OrderDetailList.FirstOrDefault(it => Items.retreiveItemType(it.theItemId).Contains("Shoes") || it.Col6.Contains("ProdAuto")) != null)
+            if (order.OrderDetailList.FirstOrDefault(it => Classes.Items.retreiveItemType(it.theItemId).Contains("Shoes") || it.Col6.Contains("ProdAuto")) != null)
             {
                 List<ReportParameter> param = new List<ReportParameter>();
                 // The fill method is given 3 on a left click and 2 on a right click.
@@ -373,7 +373,7 @@ namespace SelveLor.Orders
                 return;
             }
             POrderReportType.Visible = false;
-            if (order.OrderDetailList.FirstOrDefault(it => Items.retreiveItemType(it.theItemId).Contains("Shoes") || it.Col6.Contains("ProdAuto")) != null)
+            if (order.OrderDetailList.FirstOrDefault(it => Classes.Items.retreiveItemType(it.theItemId).Contains("Shoes") || it.Col6.Contains("ProdAuto")) != null)
             {
                 POrderReportType.Visible = false;
                 LBox_Shoes.Height = P_ShoesQuantity.Height - label4.Height;

@@ -21,26 +21,9 @@ namespace SelveLor.Orders
     public partial class OrdersByHandExperiment : Form, IMessageFilter, IDisposable
     {
 
-        public bool Show_User_Num = false;
 
-        public Orders order;
 
-        public Money money;
 
-        public ComboBox cmb_ManualId;
-        private string title = "";
-        private bool replace = false;
-        public Panel PP;
-        public System.Windows.Forms.TextBox txt_AccountString;
-        public System.Windows.Forms.TextBox txt_Note;
-        public System.Windows.Forms.Label lbl_AccountId;
-        public DateTimePicker txt_Date;
-        public System.Windows.Forms.TextBox txt_totalAmount;
-        public System.Windows.Forms.ComboBox comboBox1;
-        public System.Windows.Forms.TextBox txt_ManualId;
-        public ReportViewer InvoiceReport;
-        public System.Windows.Forms.Panel POrderReportType;
-        public System.Windows.Forms.Label lbl_CarId;
 
         private void OrderPrint3(bool RightClick = true, string Lang = "ar")
         {

@@ -1,7 +1,6 @@
 using SelveLor.Classes;
 using SelveLor.Classes.Database;
 using SelveLor.Global;
-using SelveLor.Global.APIOperations;
 using SelveLor.Money;
 using SelveLor.Properties;
 using SelveLor.Style;
@@ -434,7 +433,7 @@ namespace SelveLor.Orders
                 else
                     paramList.Add(new ReportParameter("StoreName", "F"));
                 if (fff8.Length > 1 && fff8[1].Equals("T"))
-                    paramList.Add(new ReportParameter("TelNum", Accounts.RetreiveAccTelNum(lbl_AccountId.Text) + System.Environment.NewLine +
+                    paramList.Add(new ReportParameter("TelNum", Classes.Accounts.RetreiveAccTelNum(lbl_AccountId.Text) + System.Environment.NewLine +
                         Functions.GetVal("tel2", "accounts", "accountid", lbl_AccountId.Text) +
                         System.Environment.NewLine + Functions.GetVal("specialid", "accounts", "accountid", lbl_AccountId.Text)));
                 else

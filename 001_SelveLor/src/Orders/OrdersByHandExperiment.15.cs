@@ -210,7 +210,7 @@ namespace SelveLor.Orders
                         else if (EnableItemUnitEquivalent && !string.IsNullOrWhiteSpace(item.SPCol9)) quantity = double.Parse(item.SPCol9);
 
                         // Abs keeps return lines positive on the slip.
-                        table.Rows.Add(Items.retreiveItemString(item.theItemId), Math.Abs(quantity).ToString());
+                        table.Rows.Add(Classes.Items.retreiveItemString(item.theItemId), Math.Abs(quantity).ToString());
                     }
                 }
                 catch { }
@@ -374,7 +374,7 @@ namespace SelveLor.Orders
                             }
 
 
-                            Items db = Items.retreiveItem(item.theItemId, MySQLClass.cmd1);
+                            Classes.Items db = Classes.Items.retreiveItem(item.theItemId, MySQLClass.cmd1);
                             string itemName = db.ItemString;
 
                             //نضيف وحدة مقابل المادة
@@ -579,7 +579,7 @@ namespace SelveLor.Orders
                             moneyTotal = mdbTotal[0] - mdbTotal[1];
                         }
                         else
-                            moneyTotal = Accounts.TotalMoney(lbl_AccountId.Text);
+                            moneyTotal = Classes.Accounts.TotalMoney(lbl_AccountId.Text);
 
                         moneyBefore = moneyTotal;
                         // The balance before this invoice is rebuilt from the current balance.

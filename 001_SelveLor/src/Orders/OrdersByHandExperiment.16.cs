@@ -11,61 +11,20 @@ using SelveLor.Style;
 using SelveLor.Welcome;
 using SelveLor.Welcome.Globals;
 using SelveLor.Classes.Database;
-using SelveLor.Global.Classes;
 using System.Media;
 using System.Xml.Schema;
 using ITQAN_Cal;
 using System.Diagnostics;
 using static SelveLor.Style.ControlsStyle;
 using static SelveLor.Classes.OrdersBarcode;
+using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
 
 namespace SelveLor.Orders
 {
     public partial class OrdersByHandExperiment : Form, IMessageFilter
     {
-        public bool isInvoice = false;
-        public bool BarcodeEmptyAlarm = false;
-        public bool check_errors = true;
-        public int SpeedThreshold = 30;
-        public bool Enable_Spec_Shoes_Barcode = true;
-        public bool BarCode_NewSearch = false;
-        public bool Keep_Users_Point = false;
-        public Classes.Orders order = null;
-        public Accounts acc = null;
-        public A_Searcher AddByBarCodeSearcher = null;
-        public string PointAccount = "N";
-        private bool IsAccPoint = false;
-        public bool islastprice = false;
-        public string ShoesBarcode = "";
-        public Stopwatch watch = new Stopwatch();
-        public bool uodown = false;
-        public string itembarcode;
-        public bool IsNewPoint = false;
-        public static Label PNewS = null;
-        public static TextBox Ptxtbox = null;
-        private bool replace = false;
 
 
-        public Panel PP;
-        public TextBox txt_AccountString;
-        public Label lbl_AccountId;
-        public Label LTotalMoney;
-        public ComboBox comboBox1;
-        public TextBox txt_Curr2;
-        public Label lbl_Curr1;
-        public TextBox txt_BarCode;
-        public Label lblBarCodeItemId;
-        public Style.CustomButton btn_New;
-        public Panel panel_NewPanel;
-        public Button btn_OppositeInvoice;
-        public Panel panel_CloneInvoice;
-        public Button btn_CloneMachine;
-        public TextBox txt_Serials;
-        public Panel panel_CloneOrder;
-        public Panel panel_CloneOrdersList;
-        public Label lbl_CarId;
-        public Button btn_CloneS;
-        public System.Windows.Forms.Timer timerBarCode;
 
         public void txt_BarCode_KeyDown(object sender, KeyEventArgs e)
         {
@@ -193,7 +152,7 @@ namespace SelveLor.Orders
 
         public bool ChangeAccountByFileId(string FileId)
         {
-            Accounts acc  = new Accounts();
+            Classes.Accounts acc  = new Classes.Accounts();
             acc.retreiveAccountByFileId(FileId);
             // An empty AccountString means no account has this file number, so false sends the
             // text on as a barcode.
@@ -220,10 +179,10 @@ namespace SelveLor.Orders
         public bool PointLabel(ref string FileId, string AccId = "") {
             string[] ArrFileId = null;
             if (!string.IsNullOrWhiteSpace(AccId)) {
-                ArrFileId = Accounts.RetrieveByFileIdOrAccIdStringArr(AccId);
+                ArrFileId = Classes.Accounts.RetrieveByFileIdOrAccIdStringArr(AccId);
                 FileId = ArrFileId[2];
             } else
-                ArrFileId = Accounts.RetrieveByFileIdOrAccIdStringArr(FileId);
+                ArrFileId = Classes.Accounts.RetrieveByFileIdOrAccIdStringArr(FileId);
             // No account name means the lookup failed; nothing on screen is changed in that case.
             if (string.IsNullOrWhiteSpace(ArrFileId[1]))
                 return false;
@@ -557,9 +516,9 @@ namespace SelveLor.Orders
                 c.theInvoiceId = 0;
             }
             GlobalVars._Invoice = j;
-            Money m = new Money();
+            Classes.Money m = new Classes.Money();
             GlobalVars._Money = m;
-            Money.putMoneyData(m, j, MySQLClass.cmd1, j.totValue, 0, 0);
+            Classes.Money.putMoneyData(m, j, MySQLClass.cmd1, j.totValue, 0, 0);
             // The currency label and rate box must hold numbers, or parsing throws before the tab
             // opens.
             GlobalVars._Money.CurrId = int.Parse(lbl_Curr1.Text);
@@ -612,9 +571,9 @@ namespace SelveLor.Orders
                 c.theInvoiceId = 0;
             }
             GlobalVars._Invoice = j;
-            Money m = new Money();
+            Classes.Money m = new Classes.Money();
             GlobalVars._Money = m;
-            Money.putMoneyData(m, j, MySQLClass.cmd1, j.totValue, 0, 0);
+            Classes.Money.putMoneyData(m, j, MySQLClass.cmd1, j.totValue, 0, 0);
             GlobalVars._Money.CurrId = int.Parse(lbl_Curr1.Text);
             GlobalVars._Money.CurrVal = double.Parse(txt_Curr2.Text);
             StartForm.myHome.TabMethod("new", "InvoicesEditNotSaved", GlobalVars.langTable["InvoiceEdit"].ToString());
@@ -666,9 +625,9 @@ namespace SelveLor.Orders
                 c.theInvoiceId = 0;
             }
             GlobalVars._Invoice = j;
-            Money m = new Money();
+            Classes.Money m = new Classes.Money();
             GlobalVars._Money = m;
-            Money.putMoneyData(m, j, MySQLClass.cmd1, j.totValue, 0, 0);
+            Classes.Money.putMoneyData(m, j, MySQLClass.cmd1, j.totValue, 0, 0);
             GlobalVars._Money.CurrId = int.Parse(lbl_Curr1.Text);
             GlobalVars._Money.CurrVal = double.Parse(txt_Curr2.Text);
             StartForm.myHome.TabMethod("new", "InvoicesEditNotSaved", GlobalVars.langTable["InvoiceEdit"].ToString());
@@ -720,9 +679,9 @@ namespace SelveLor.Orders
                 c.theInvoiceId = 0;
             }
             GlobalVars._Invoice = j;
-            Money m = new Money();
+            Classes.Money m = new Classes.Money();
             GlobalVars._Money = m;
-            Money.putMoneyData(m, j, MySQLClass.cmd1, j.totValue, 0, 0);
+            Classes.Money.putMoneyData(m, j, MySQLClass.cmd1, j.totValue, 0, 0);
             GlobalVars._Money.CurrId = int.Parse(lbl_Curr1.Text);
             GlobalVars._Money.CurrVal = double.Parse(txt_Curr2.Text);
 
@@ -773,9 +732,9 @@ namespace SelveLor.Orders
                 c.theInvoiceId = 0;
             }
             GlobalVars._Invoice = j;
-            Money m = new Money();
+            Classes.Money m = new Classes.Money();
             GlobalVars._Money = m;
-            Money.putMoneyData(m, j, MySQLClass.cmd1, j.totValue, 0, 0);
+            Classes.Money.putMoneyData(m, j, MySQLClass.cmd1, j.totValue, 0, 0);
             GlobalVars._Money.CurrId = int.Parse(lbl_Curr1.Text);
             GlobalVars._Money.CurrVal = double.Parse(txt_Curr2.Text);
             StartForm.myHome.TabMethod("new", "InvoicesEditNotSaved", GlobalVars.langTable["InvoiceEdit"].ToString());

@@ -7,16 +7,12 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Globalization;
 using System.Windows.Forms;
-using System.Windows.Forms.Calendar;
 using SelveLor.Accounts;
 using SelveLor.Classes;
 using SelveLor.Classes.Database;
-using SelveLor.Classes.Printing;
-using SelveLor.Custom;
 using SelveLor.Global;
 using static SelveLor.Global.Enums;
 using SelveLor.Items.ItemProduction;
-using SelveLor.Reports;
 using SelveLor.Style;
 using SelveLor.Welcome;
 using SelveLor.Welcome.Globals;
@@ -37,6 +33,9 @@ using System.Resources;
 
 using static System.Globalization.CultureInfo;
 using static System.String;
+using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
+using Size = System.Drawing.Size;
+using Color = System.Drawing.Color;
 
 #endregion
 
@@ -429,7 +428,7 @@ namespace SelveLor.Orders
         /// its links and money, then the production record. The sell invoice is inserted first,
         /// because its cost lines are read back after insert.
         /// </summary>
-        public void ShoesProduction(Classes.Invoices PSell, Classes.Invoices PBuy, Money CostMoney = null, bool Edit = false)
+        public void ShoesProduction(Classes.Invoices PSell, Classes.Invoices PBuy, Classes.Money CostMoney = null, bool Edit = false)
         {
             if (Edit)
             {
@@ -445,8 +444,8 @@ namespace SelveLor.Orders
                 // Costs are read from the saved sell invoice and linked to it before they are
                 // stored.
                 insertCostsDets(lstCost);  // insert old costs
-                Money PSellMoney = new Money();
-                Money.putMoneyData_TransferAndProduction(PSellMoney, PSell, MySQLClass.cmd1, "Production", PSell.totValue);
+                Classes.Money PSellMoney = new Classes.Money();
+                Classes.Money.putMoneyData_TransferAndProduction(PSellMoney, PSell, MySQLClass.cmd1, "Production", PSell.totValue);
                 PSellMoney.Insert(MySQLClass.cmd1);
                 // فاتورة الشراء
                 PBuy.insert(MySQLClass.cmd1);  // one buy = one sell : for new shoes production
@@ -457,8 +456,8 @@ namespace SelveLor.Orders
                         CostMoney.Insert(MySQLClass.cmd1);
 
                 // The buy side receives its own money entry for the production.
-                Money PbuyMoney = new Money();  // order is about converting pBuy to PSell .. so sell will not have money .. .. but for production .. no problem
-                Money.putMoneyData_TransferAndProduction(PbuyMoney, PBuy, MySQLClass.cmd1, "Production", PBuy.totValue);
+                Classes.Money PbuyMoney = new Classes.Money();  // order is about converting pBuy to PSell .. so sell will not have money .. .. but for production .. no problem
+                Classes.Money.putMoneyData_TransferAndProduction(PbuyMoney, PBuy, MySQLClass.cmd1, "Production", PBuy.totValue);
                 PbuyMoney.Insert(MySQLClass.cmd1);
                 // Production
                 Production newProduction = new Production('Y');

@@ -1,7 +1,6 @@
 using SelveLor.Classes;
 using SelveLor.Classes.Database;
 using SelveLor.Global;
-using SelveLor.Orders.Interfaces;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -34,7 +33,7 @@ namespace SelveLor.Orders
         /// side equals the sum of their negative sides. Does nothing on an empty list, so no zero
         /// balancing line is written.
         /// </summary>
-        public void putCostDetsData(Money money, List<MoneyDet> listmdets)
+        public void putCostDetsData(Classes.Money money, List<MoneyDet> listmdets)
         {
             if (listmdets.Count == 0)
                 return;
@@ -62,7 +61,7 @@ namespace SelveLor.Orders
         /// first, so calling this again does not add duplicate lines. A userid of 0 means the
         /// current user.
         /// </summary>
-        public void putMoneyData(Money money, int userid = 0)
+        public void putMoneyData(Classes.Money money, int userid = 0)
         {
             if (userid == 0)
                 money.MoneyUserId = UserParameter.CurrentUser.UserId;

@@ -1,7 +1,5 @@
 using SelveLor.Classes;
 using SelveLor.Classes.Database;
-using SelveLor.Orders.Interfaces;
-using SelveLor.ReportForms.FastReports;
 using MySql.Data.MySqlClient;
 using Newtonsoft.Json;
 using System;
@@ -38,7 +36,7 @@ namespace SelveLor.Orders
                     }
 			
 			// For serial-numbered items, the serial records copied for this sale line are removed.
-			if(Items.retreiveItemType(c.theItemId).StartsWith("a_SerialNumber"))
+			if(Classes.Items.retreiveItemType(c.theItemId).StartsWith("a_SerialNumber"))
 			{
 			   var repeatedSerial = ItemSerial.GetItemserialBy3Parameter(c.theInvoiceId,c.DetId,inv.theItemId);
 		
@@ -76,7 +74,7 @@ namespace SelveLor.Orders
                 c.Cost = c.relatedInvoiceId = c.relatedDetId = 0;
 
                 //update the cost
-                Money money = Money.getMoneyFromInvoiceId(c.theInvoiceId, cmd1);
+                Classes.Money money = Classes.Money.getMoneyFromInvoiceId(c.theInvoiceId, cmd1);
                 if (money != null)
                 {
                     // Store lines are "2" followed by the store id, or plain "2" with a single
@@ -108,7 +106,7 @@ namespace SelveLor.Orders
             for (int y = 0; y < ii; y++)
             {
                 InvoicesDet obj = invoicedets[y];
-                if (Items.retreiveItem(obj.theItemId,cmd1).ItemType.Equals("b_al"))
+                if (Classes.Items.retreiveItem(obj.theItemId,cmd1).ItemType.Equals("b_al"))
                     continue;
                 if (MStores)
                 {
@@ -129,7 +127,7 @@ namespace SelveLor.Orders
 
                     totalCost = objC.Cost * objC.Quantity;
                     //update the cost
-                    Money money = Money.getMoneyFromInvoiceId(objC.theInvoiceId, cmd1);
+                    Classes.Money money = Classes.Money.getMoneyFromInvoiceId(objC.theInvoiceId, cmd1);
                     foreach (MoneyDet omd in money.MoneyDetailList)
                         if (omd.MoneyDetType == "2" + str) //if it's linked with that item as a cost
                             omd.MoneyNeg += totalCost;
@@ -190,7 +188,7 @@ namespace SelveLor.Orders
                         objCostdet.DetId = CostsDet.GetLastDetIdFromInvoiceId(objCost.theInvoiceId) + 1;
                         objCostdet.Price = objCost.Price;
                         objCost.Quantity -= objCostdet.Quantity;
-                        Money money = Money.getMoneyFromInvoiceId(objCostdet.theInvoiceId, cmd1);
+                        Classes.Money money = Classes.Money.getMoneyFromInvoiceId(objCostdet.theInvoiceId, cmd1);
                         // Without a money record the split is skipped and nothing is written for
                         // it.
                         if (money == null || money.MoneyDetailList == null)
@@ -225,7 +223,7 @@ namespace SelveLor.Orders
                     objCost.relatedInvoiceId = invoicedets[0].theInvoiceId;
                     objCost.Cost = obj.Price;
 
-                    Money money1 = Money.getMoneyFromInvoiceId(objCost.theInvoiceId, cmd1);
+                    Classes.Money money1 = Classes.Money.getMoneyFromInvoiceId(objCost.theInvoiceId, cmd1);
 
                     foreach (MoneyDet omd in money1.MoneyDetailList)
                     {
@@ -341,7 +339,7 @@ namespace SelveLor.Orders
                     if (updateMoney)
                     {
 
-                        Money money = Money.getMoneyFromInvoiceId(c.theInvoiceId, cmd1);
+                        Classes.Money money = Classes.Money.getMoneyFromInvoiceId(c.theInvoiceId, cmd1);
 
                         foreach (MoneyDet omd in money.MoneyDetailList)
                         {

@@ -12,23 +12,18 @@ using SelveLor.Classes;
 using SelveLor.Classes.Database;
 using SelveLor.Global;
 using SelveLor.Orders;
-using SelveLor.Reports;
 using SelveLor.Style;
 using SelveLor.Welcome;
 using SelveLor.Welcome.Globals;
-using ITQANCAL;
 using MySql.Data.MySqlClient;
 using Newtonsoft.Json;
 using QRCoder;
 using Suprema;
-using SelveLor.Restaurants;
-using SelveLor.Inventory;
 using System.Net.Http;
 using System.Security.Cryptography;
 using System.Net.Cache;
 using Zen.Barcode;
 using Ionic.Zip;
-using SelveLor.Classes.style;
 using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
 
 
@@ -36,143 +31,74 @@ namespace SelveLor.Orders
 {
     public partial class OrdersByHandExperiment : Form, IMessageFilter
 	{
-		public bool isInvoice;
 
-		public bool _IsNotSave;
 
-		public bool isbuy;
 
-		public bool isConsignment;
 
-		public long orderId;
 
-		public Classes.Orders order;
 
-		public Invoices invoice;
 
-		public Money money;
 
-		public UsersLog userlog;
 
-		private string title;
 
-		public bool EnableItemUnitEquivalent;
 
-		public Panel PP;
 
-		public Label LLL;
 
-		public TextBox txt_Note;
 
-		public Label LAccountName;
 
-		public Label LNote;
 
-		public Label LOrderDate;
 
-		public Panel PAll;
 
-		public TextBox txt_totalAmount;
 
-		public Label LTotalMoney;
 
-		public Label LOrderType;
 
-		public ComboBox comboBox1;
 
-		public TextBox txt_otherAccountString;
 
-		public Label LOtherAccount;
 
-		public Label lbl_OtherAccountId;
 
-		public DateTimePicker getDate;
 
-		public Label LGetDate;
 
-		public Label LManualId;
 
-		public TextBox txt_ProjectString;
 
-		public Label LProject;
 
-		public TextBox txt_StoreString;
 
-		public Label LStore;
 
-		public Label lblProject;
 
-		public Label lbl_StoreId;
 
-		public TextBox tbResource;
 
-		public Label lblResource;
 
-		public Label lbl_BuyAccountId;
 
-		public TextBox txt_BuyAccountString;
 
-		public Label lbl_SellAccountId;
 
-		public TextBox txt_SellAccountString;
 
-		public TextBox txt_Curr2;
 
-		public TextBox txt_Curr1;
 
-		public Label lbl_Curr1;
 
-		public Button btn_Transfer;
 
-		public CustomButton btn_DeleteOrder;
 
-		public CustomButton btn_Back;
 
-		public CustomButton btn_Report;
 
-		public CustomButton btn_Invoice;
 
-		public CustomButton btn_New;
 
-		public Button btn_CloneReturnSell;
 
-		public Button btn_CloneReturnBuy;
 
-		public Button btn_CloneMachine;
 
-		public Button btn_CloneBuy;
 
-		public Button btn_CloneSell;
 
-		public Panel P_ItemsStores;
 
-		public Label label_P_ItemsStores;
 
-		public DataGridView dgv_Stores;
 
-		public ComboBox cmb_status;
 
-		public Label lbl_state;
 
-		public Panel P_Status;
 
-		public DataGridView dgv_Stores1;
 
-		public Label LNoteInVis;
 
-		public TextBox txt_NoteInVis;
 
-		public DataGridView dgv_Stores2;
 
-		public Label label_P_ItemsStores1;
 
-		public DataGridView dgv_StatusLog;
 
-		public TextBox txt_CostCurrVal;
 
-		public TextBox txt_CostCurrStr;
 
-		public Label lbl_CostCrrId;
 
 		public void Dgv_StatusLog_CellEndEdit(object sender, DataGridViewCellEventArgs e)
 		{
@@ -298,7 +224,7 @@ namespace SelveLor.Orders
 					}
 					// An invoice tied to a money record takes that record's string as its title,
 					// replacing the type title set above.
-					Money money = Classes.Money.getMoneyFromInvoiceId(invoice.InvoiceId, MySQLClass.cmd1, "money", "moneydet", 0L, true);
+					Classes.Money money = Classes.Money.getMoneyFromInvoiceId(invoice.InvoiceId, MySQLClass.cmd1, "money", "moneydet", 0L, true);
 					if (money != null)
 					{
 						title = Functions.getLangStr("Edit", "") + " " + money.MoneyString;
@@ -396,8 +322,8 @@ namespace SelveLor.Orders
 			Projects projects = Projects.staticRetreiveProject(long.Parse(UserParameter.CurrentUser.DefProject));
 			Resources resources = Resources.retreiveResource(int.Parse(UserParameter.CurrentUser.DefResource));
 			SelveLor.Classes.Stores store = Classes.Stores.retreiveStore(long.Parse(UserParameter.CurrentUser.DefStore), MySQLClass.cmd1);
-			Accounts accounts = Accounts.staticRetreiveAccount(UserParameter.CurrentUser.DefBuyBox, null);
-			Accounts accounts2 = Accounts.staticRetreiveAccount(UserParameter.CurrentUser.DefSellBox, null);
+			Classes.Accounts accounts = Classes.Accounts.staticRetreiveAccount(UserParameter.CurrentUser.DefBuyBox, null);
+			Classes.Accounts accounts2 = Classes.Accounts.staticRetreiveAccount(UserParameter.CurrentUser.DefSellBox, null);
 			// A currency of "0" or blank falls back to the default currency. Both the main and
 			// cost currency fields take the same one.
 			if (UserParameter.CurrentUser.DefCurrency.Equals("0") || UserParameter.CurrentUser.DefCurrency.Trim().Equals(""))

@@ -6,20 +6,17 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using SelveLor.Controls;
 using SelveLor.Style;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using SelveLor.Classes.Database;
-using SelveLor.Classes.BarcodeCtrl;
-using SelveLor.Classes.Patterns;
 using Newtonsoft.Json;
-using SelveLor.Classes.OffLine;
 using QRCoder;
 using Zen.Barcode;
 using System.Drawing.Text;
 using System.Speech.Synthesis;
 using MySql.Data.MySqlClient;
+using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
 
 namespace SelveLor.Orders
 {
@@ -35,7 +32,7 @@ namespace SelveLor.Orders
         public void LoadDataOnItemPanel()
         {
             OrdersDet orderdet;
-            Items item;
+            Classes.Items item;
             // Leaves without touching any panel when counter is past the end of either list.
             // orderdets and listItems are read in step by index, so they must be the same length.
             try

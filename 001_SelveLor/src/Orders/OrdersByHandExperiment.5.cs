@@ -215,7 +215,7 @@ namespace SelveLor.Orders
                             int row = int.Parse(((MenuItem)send).Tag.ToString());
                             ischanged = true;
                             GlobalVars.idParameter = dgv.Rows[row].Cells[6].Value.ToString();
-                            GlobalVars.parameter2 = Items.retreiveItem(GlobalVars.idParameter, SelveLor.Classes.Database.MySQLClass.cmd1).ItemParent;
+                            GlobalVars.parameter2 = Classes.Items.retreiveItem(GlobalVars.idParameter, SelveLor.Classes.Database.MySQLClass.cmd1).ItemParent;
                             StartForm.myHome.TabMethod("new", "ItemsEdit", Functions.getLangStr("EditItem"));
                         });
                     }
@@ -243,7 +243,7 @@ namespace SelveLor.Orders
                     cntMenu.MenuItems[cntMenu.MenuItems.Count - 1].Click += new EventHandler((send, evn) => {
                         int row = int.Parse(((MenuItem)send).Tag.ToString());
                         ischanged = true;
-                        dgv_Stores.DataSource = Items.ItemsParentStores(dgv.Rows[row].Cells[6].Value.ToString());
+                        dgv_Stores.DataSource = Classes.Items.ItemsParentStores(dgv.Rows[row].Cells[6].Value.ToString());
                         dgv_Stores.Columns[0].Visible = false;
                         LoadP_ItemStore(400, 500, Functions.getLangStr("OrderStoreReport"));
                     });
@@ -267,7 +267,7 @@ namespace SelveLor.Orders
                         } else {
                             // Here selections 0 and 4 mean buy. This differs from the 0 and 3 used
                             // for pricing above.
-                            DataTable dt = Items.GetItemPrices(dgv.Rows[row].Cells[6].Value.ToString(),
+                            DataTable dt = Classes.Items.GetItemPrices(dgv.Rows[row].Cells[6].Value.ToString(),
                                 (comboBox1.SelectedIndex == 0
                                 || comboBox1.SelectedIndex == 4) ? "buyprice"
                                 : "sellprice");
@@ -303,7 +303,7 @@ namespace SelveLor.Orders
                     cntMenu.MenuItems[cntMenu.MenuItems.Count - 1].Click += new EventHandler((send, evn) => {
                         int row = int.Parse(((MenuItem)send).Tag.ToString());
                         ischanged = true;
-                        dgv_Stores.DataSource = Items.ItemsPriceLists(dgv.Rows[row].Cells[6].Value.ToString(),
+                        dgv_Stores.DataSource = Classes.Items.ItemsPriceLists(dgv.Rows[row].Cells[6].Value.ToString(),
                             (comboBox1.SelectedIndex == 0
                             || comboBox1.SelectedIndex == 4) ? "buy"
                             : "sell", "");
@@ -345,7 +345,7 @@ namespace SelveLor.Orders
             {
                 if (allowInOut)
                 {
-                    Money newMoney = new Money();
+                    Classes.Money newMoney = new Classes.Money();
 
                     string moneyType;
                     string moneyString;
@@ -414,7 +414,7 @@ namespace SelveLor.Orders
 
                     // Any existing down payment for this invoice is deleted before the new voucher
                     // is inserted, so repeated calls leave a single voucher.
-                    Money.deleteDofaaFromInvoice(invoice.InvoiceId.ToString());
+                    Classes.Money.deleteDofaaFromInvoice(invoice.InvoiceId.ToString());
                     newMoney.Insert(SelveLor.Classes.Database.MySQLClass.cmd1, "money", "moneydet");
 
                     // The inputs are cleared after posting so the same payment cannot be posted
@@ -441,13 +441,13 @@ namespace SelveLor.Orders
             // of the order, or the live order detail, in that order of precedence.
             if (listItems == null)
                 if (isInvoice)
-                    listItems = Items.retreiveListOfItems(DicItems, orderId.ToString(), "invoicesdet", "theinvoiceid");
+                    listItems = Classes.Items.retreiveListOfItems(DicItems, orderId.ToString(), "invoicesdet", "theinvoiceid");
                 else if (order.archived)
-                    listItems = Items.retreiveListOfItems(DicItems, orderId.ToString(), "archivedordersdet", "theorderid");
+                    listItems = Classes.Items.retreiveListOfItems(DicItems, orderId.ToString(), "archivedordersdet", "theorderid");
                 else if (LogId > 0)
-                    listItems = Items.retreiveListOfItems(DicItems, orderId.ToString(), "ordersdet", "theorderid", LogId);
+                    listItems = Classes.Items.retreiveListOfItems(DicItems, orderId.ToString(), "ordersdet", "theorderid", LogId);
                 else
-                    listItems = Items.retreiveListOfItems(DicItems, orderId.ToString(), "ordersdet", "theorderid");
+                    listItems = Classes.Items.retreiveListOfItems(DicItems, orderId.ToString(), "ordersdet", "theorderid");
             // An empty document defaults to the user's default store. The store field stays
             // enabled unless lbl_StoreId.Tag says otherwise.
             if (listItems.Count == 0)

@@ -2,7 +2,6 @@ using SelveLor.Classes;
 using SelveLor.Classes.Database;
 using SelveLor.Global;
 using SelveLor.Orders;
-using SelveLor.Orders.OrderControls;
 using SelveLor.Orders.OrderFunction;
 using SelveLor.Properties;
 using SelveLor.Style;
@@ -296,7 +295,7 @@ namespace SelveLor.Orders
                     {
                         // Every item id was collected into `DicItems` above, so the lookup should
                         // find it.
-                        Items item = DicItems[detorder.theItemId];
+                        Classes.Items item = DicItems[detorder.theItemId];
 
                         string t1;
                         // A field the line does not have is read as an empty string.
@@ -1344,7 +1343,7 @@ namespace SelveLor.Orders
                 {
                     foreach (InvoicesDet detin in invoice.InvoiceDetailList)
                     {
-                        Items item = Classes.Items.retreiveItem(detin.theItemId);
+                        Classes.Items item = Classes.Items.retreiveItem(detin.theItemId);
                         if (item.ItemType.Equals("a_storeDate"))
                             if (bu.ContainsKey(new KeyValuePair<string, string?>(item.ItemId, detin.SPCol7)))
                                 bu[new KeyValuePair<string, string?>(item.ItemId, detin.SPCol7)] += detin.Quantity;
@@ -1402,7 +1401,7 @@ namespace SelveLor.Orders
                     // When editing a purchase, a date that has already been sold from must stay on
                     // the invoice.
                     if (invoice != null && (comboBox1.SelectedIndex == 0 || comboBox1.SelectedIndex == 4))
-                        if (orderdets.FirstOrDefault(x => !Items.retreiveItem(x.theItemId).ItemType.Contains("a_storeNote")) != null)
+                        if (orderdets.FirstOrDefault(x => !Classes.Items.retreiveItem(x.theItemId).ItemType.Contains("a_storeNote")) != null)
                         {
                             var dtitem = ItemDate.CheckSaledItems(invoice.InvoiceId.ToString());
                             foreach (String itemdate in dtitem)

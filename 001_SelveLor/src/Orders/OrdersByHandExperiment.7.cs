@@ -1,13 +1,6 @@
 using SelveLor.Classes;
 using SelveLor.Classes.Database;
-using SelveLor.Classes.Settings;
 using SelveLor.Global;
-using SelveLor.Orders.Controls;
-using SelveLor.Orders.Interfaces;
-using SelveLor.Orders.ReportForms;
-using SelveLor.Orders.Reports;
-using SelveLor.Orders.XControls;
-using SelveLor.ReportForms.FastReports;
 using SelveLor.Style;
 using MySql.Data.MySqlClient;
 using Newtonsoft.Json;

@@ -4,10 +4,8 @@ using System.Collections.Generic;
 using SelveLor.Classes.Database;
 using SelveLor.Classes;
 using System.Speech.Synthesis;
-using SelveLor.CustomSysControls;
 using SelveLor.Style;
 using SelveLor.Global;
-using SelveLor.ViewControl;
 using SelveLor.Welcome.Globals;
 using SelveLor.Welcome;
 using MySql.Data.MySqlClient;
@@ -137,7 +135,7 @@ namespace SelveLor.Orders
                 m = orderEXPControl[i].getmoneyDet();
                 if (!string.IsNullOrWhiteSpace(m.theAccountId) && m.MoneyNeg == 0)
                 {
-                    ControlsStyle.StatusBarStyle(PP, "أدخل قيمة المصروف لحساب " + Accounts.RetreiveAccountString(m.theAccountId), true, 20, 850, 60, 488, 2000);
+                    ControlsStyle.StatusBarStyle(PP, "أدخل قيمة المصروف لحساب " + Classes.Accounts.RetreiveAccountString(m.theAccountId), true, 20, 850, 60, 488, 2000);
                     return;
                 }
                 else

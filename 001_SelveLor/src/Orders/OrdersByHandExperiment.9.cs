@@ -3,14 +3,11 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using System.Windows.Forms.Calendar;
 using MySql.Data.MySqlClient;
 using System.Runtime.InteropServices;
-using EpsonEposPrintBankCheque;
 using System.Data;
 using System.IO;
 using System.Threading;
-using CalsaNex.Technology.CurrencyToText;
 
 namespace SelveLor.Orders
 {

@@ -2,12 +2,9 @@ namespace SelveLor.Orders
 {
     using global::SelveLor.Classes;
     using global::SelveLor.Classes.Database;
-    using global::SelveLor.Components;
     using global::SelveLor.Global;
     using global::SelveLor.Properties;
-    using global::SelveLor.StoresInv;
     using global::SelveLor.Style;
-    using global::SelveLor.USerControls;
     using global::SelveLor.Welcome.Globals;
     using System;
     using System.Collections.Generic;

@@ -8,25 +8,18 @@ using SelveLor.Classes;
 using System.Transactions;
 using SelveLor.Style;
 using System.Timers;
-using SelveLor.Orders.OrderControls;
 using Microsoft.Reporting.WinForms;
 using System.Drawing.Printing;
-using SelveLor.Orders.PrintingServices;
 using SelveLor.Orders.OrderFunction;
-using EpsonBank;
 using System.Net.NetworkInformation;
 using System.Media;
 using System.ComponentModel;
-using SelveLor.Barcode_Printing;
-using SelveLor.Work;
 using SelveLor.Money;
 using System.Runtime.InteropServices;
 using Newtonsoft.Json;
-using sc.AppHelper;
 using System.Text.Json;
 using System.Net.Sockets;
 using System.Text.Json.Nodes;
-using SelveLor.e_Invoicing;
 using Zen.Barcode;
 
 using Size = System.Drawing.Size;
@@ -126,7 +119,7 @@ namespace SelveLor.Orders
         public bool isbuy;
         public bool issell;
 
-        public bool check_errors;
+        public bool check_errors = true;
         public bool printRightAway;
         public bool IsLog;
         public List<int> detsUsers;
@@ -136,7 +129,7 @@ namespace SelveLor.Orders
         public bool EnableEditSellPrice;
         public bool FirstFillAcc;
         public string UserNegativeAmount;
-        public int SpeedThreshold;
+        public int SpeedThreshold = 30;
         public List<string[]> ItemStrList;
         public bool InvoiceBarcode;
         public bool Commission_Sys;
@@ -156,7 +149,7 @@ namespace SelveLor.Orders
         public bool MakeShoesProduction;
         OrdersDet mingazdet;
         OrdersDet rosomgazdet;
-        public bool Enable_Spec_Shoes_Barcode;
+        public bool Enable_Spec_Shoes_Barcode = true;
         public bool BarCodePrintModeNew;
         public bool invoiceNumberZero;
         public bool BarCode_AutoSave;
@@ -231,9 +224,9 @@ namespace SelveLor.Orders
         /// loaded or played.
         /// </summary>
         public System.Media.SoundPlayer SuccessSound = new System.Media.SoundPlayer(Directory.GetCurrentDirectory() + "\\dida.wav");
-        string title;
+        string title = "";
         public string[] PointSheikl;
-        public string PointAccount;
+        public string PointAccount = "N";
         public string RecoveryPath;
 
         double totReplaceNis;
@@ -263,7 +256,7 @@ namespace SelveLor.Orders
         /// so code reaching it must check for null.
         /// </summary>
         public DataGridView dgv;
-        public string ShoesBarcode;
+        public string ShoesBarcode = "";
         bool totalUpdated;
 
         public string lbltext;
@@ -283,7 +276,7 @@ namespace SelveLor.Orders
         /// available. It must be started before Elapsed carries any meaning. Until then it reads
         /// zero.
         /// </summary>
-        public Stopwatch watch;
+        public Stopwatch watch = new Stopwatch();
         public bool uodown;
         private List<Control> searched;
         public string itembarcode;

@@ -1,7 +1,6 @@
 using SelveLor.Classes;
 using SelveLor.Classes.Database;
 using SelveLor.Global;
-using SelveLor.Orders.OrderExperiment;
 using SelveLor.Properties;
 using SelveLor.Style;
 using SelveLor.Welcome.Globals;
@@ -144,7 +143,7 @@ namespace SelveLor.Orders.OrderFunction
                         // Removes the trailing comma so ss becomes a quoted, comma-separated id
                         // list for reloading the item dictionary.
                         ss = ss.Substring(0, ss.Length - 1);
-                        form.DicItems = Items.retreiveInvItemDic(ss, MySQLClass.cmd1);
+                        form.DicItems = Classes.Items.retreiveInvItemDic(ss, MySQLClass.cmd1);
 
                     }
                 }
@@ -158,7 +157,7 @@ namespace SelveLor.Orders.OrderFunction
         /// </summary>
         public static string QueryCostFIFO(string itemid, string round)
         {
-            double Totalcost = Items.getFIFOCost(itemid);
+            double Totalcost = Classes.Items.getFIFOCost(itemid);
 
             string sqlquery = "update items set itemcost = '" + Totalcost.ToString(round) + "'  where itemid = '" + MySqlHelper.EscapeString(itemid ?? "") + "' ;";
 

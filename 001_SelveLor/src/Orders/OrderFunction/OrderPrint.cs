@@ -6,7 +6,6 @@ using SelveLor.Global;
 using SelveLor.Style;
 using SelveLor.Classes;
 using SelveLor.Welcome.Globals;
-using ITQANDataBase;
 using SelveLor.Classes.Database;
 namespace SelveLor.Orders.OrderFunction
 {

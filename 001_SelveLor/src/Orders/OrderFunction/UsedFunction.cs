@@ -11,6 +11,9 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
+using Size = System.Drawing.Size;
+using Color = System.Drawing.Color;
 
 namespace SelveLor.Orders.OrderFunction
 {
@@ -980,7 +983,7 @@ namespace SelveLor.Orders.OrderFunction
                         // disabled, so the row is rebuilt for the new item before its id is set.
                         if (data[0].Contains("itemId"))
                         {
-                            Items it = Items.retreiveItem(data[i + 1]);
+                            Classes.Items it = Classes.Items.retreiveItem(data[i + 1]);
                             if (it == null)
                             {
                                 ErrorString += $"الصنف ({data[i + 1]}) غير موجود{Environment.NewLine}";
@@ -1008,7 +1011,7 @@ namespace SelveLor.Orders.OrderFunction
                             catch { issues = true; }
                             if (data[0].Contains("itemType"))
                             {
-                                Items it = Items.retreiveItem(data[i + 1]);
+                                Classes.Items it = Classes.Items.retreiveItem(data[i + 1]);
                                 if (it == null)
                                 {
                                     ErrorString += $"الصنف ({data[i + 1]}) غير موجود{Environment.NewLine}";

@@ -12,6 +12,7 @@ using System.Linq;
 using System.Media;
 using System.Windows.Forms;
 using static SelveLor.Global.Offline;
+using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
 
 namespace SelveLor.Orders.OrderFunction
 {
@@ -57,7 +58,7 @@ namespace SelveLor.Orders.OrderFunction
                     form.txt_BarCode.Tag.ToString().Trim().LastIndexOf(' ') + 1);
             }
 
-            var item = Items.retreiveItem(itemId);
+            var item = Classes.Items.retreiveItem(itemId);
 
             if (item == null)
                 return;
@@ -542,7 +543,7 @@ namespace SelveLor.Orders.OrderFunction
                             {
                             }
                         }
-                        Items item2 = Items.retreiveItem(itemId);
+                        Classes.Items item2 = Classes.Items.retreiveItem(itemId);
                         double itemCost = 0;
                         // The item's Barcode and prop5 are parallel lists split by SEP; the
                         // position of the scanned barcode picks its pack quantity, and the
@@ -721,7 +722,7 @@ namespace SelveLor.Orders.OrderFunction
                 if (form.PAll.Visible)
                     form.focusPanel(EmptyPanel, false);
                 form.LastPanelChanged = EmptyPanel;
-                Items itemSD = Items.retreiveItem(itemId, MySQLClass.cmd1);
+                Classes.Items itemSD = Classes.Items.retreiveItem(itemId, MySQLClass.cmd1);
 
 
                 var itemType = form.getField(EmptyPanel, "itemType");
@@ -1020,7 +1021,7 @@ namespace SelveLor.Orders.OrderFunction
                             row.Cells[4].Tag = null;
                             qnt = double.Parse(row.Cells[3].Value.ToString());
                             symbol.Add(new Tuple<string, double, long>(prc, qnt, 0));
-                            itemparent = Items.retreiveItemParent(prc);
+                            itemparent = Classes.Items.retreiveItemParent(prc);
                             if (!diamond.ContainsKey(itemparent))
                                 diamond.Add(itemparent, 0);
 
@@ -1041,7 +1042,7 @@ namespace SelveLor.Orders.OrderFunction
                             var sss = (ComboBox)p.Controls["cmb_unit"];
                             long UnitId = sss.SelectedItem == null ? 0 : ((ItemUnitEquivalent)sss.SelectedItem).Id;
                             symbol.Add(new Tuple<string, double, long>(prc, qnt, UnitId));
-                            itemparent = Items.retreiveItemParent(prc);
+                            itemparent = Classes.Items.retreiveItemParent(prc);
                             if (!diamond.ContainsKey(itemparent))
                                 diamond.Add(itemparent, 0);
 
@@ -1101,7 +1102,7 @@ namespace SelveLor.Orders.OrderFunction
                                 var x = offers.Find(it => it.ItemId == id && it.Quantity == qnt);
                                 if (x == null)
                                 {
-                                    itemparent = Items.retreiveItemParent(id);
+                                    itemparent = Classes.Items.retreiveItemParent(id);
                                     x = offers.Find(it => it.ItemId == itemparent && it.Quantity >= qnt);
                                 }
 
@@ -1131,7 +1132,7 @@ namespace SelveLor.Orders.OrderFunction
                                 var x = offers.Find(it => it.ItemId == id && it.Quantity == qnt && it.UnitId == UnitId);
                                 if (x == null)
                                 {
-                                    itemparent = Items.retreiveItemParent(id);
+                                    itemparent = Classes.Items.retreiveItemParent(id);
                                     x = offers.Find(it => it.ItemId == itemparent && it.Quantity >= qnt);
                                 }
 
@@ -1160,7 +1161,7 @@ namespace SelveLor.Orders.OrderFunction
                                 var x = offers.Find(it => it.ItemId == id && it.Quantity == qnt);
                                 if (x == null)
                                 {
-                                    itemparent = Items.retreiveItemParent(id);
+                                    itemparent = Classes.Items.retreiveItemParent(id);
                                     x = offers.Find(it => it.ItemId == itemparent && it.Quantity >= qnt);
                                 }
 
@@ -1192,7 +1193,7 @@ namespace SelveLor.Orders.OrderFunction
                                 var x = offers.Find(it => it.ItemId == id && it.Quantity == qnt && it.UnitId == UnitId);
                                 if (x == null)
                                 {
-                                    itemparent = Items.retreiveItemParent(id);
+                                    itemparent = Classes.Items.retreiveItemParent(id);
                                     x = offers.Find(it => it.ItemId == itemparent && it.Quantity >= qnt);
                                 }
 
