@@ -1,4 +1,3 @@
-using ClientHttpServer.Class;
 using ClientHttpServer.Classes;
 using System;
 
