@@ -3,9 +3,9 @@ using System.ServiceProcess;
 using System.ComponentModel;
 using System.Threading.Tasks;
 
-using ClientHttpServer.Global;
+using SelveLor.Global;
 using ClientHttpServer.Classes;
-using ClientHttpServer.Classes.Database;
+using SelveLor.Classes.Database;
 using Timer = System.Timers.Timer;
 using System.Threading;
 using System.Timers;
@@ -167,7 +167,7 @@ namespace ClientHttpServer
 
             try
             {
-                bool dbOk = await MySQLClass.ReconnectIfClosed();
+                bool dbOk = await MySQLClass.ReconnectIfClosedAsync();
                 if (!dbOk)
                 {
                     Functions.AppendLog("RunService Connection Failed");

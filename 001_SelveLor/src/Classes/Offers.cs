@@ -9,7 +9,7 @@ namespace SelveLor.Classes
     /// One line of an offer (table offers): the offer Id sells Quantity of ItemId in unit UnitId as
     /// part of a bundle priced Price, until OfferDate (no date: no end).
     /// </summary>
-    public class Offers
+    public partial class Offers
     {
         public long Id { get; set; }
         public int DetId { get; set; }

@@ -1,5 +1,7 @@
-using ClientHttpServer.Global;
-using ClientHttpServer.Classes.Database;
+using SelveLor.Global;
+using SelveLor.Classes;
+using SelveLor.Classes.Database;
+using SelveLor.Connections.ItqanServer;
 using Newtonsoft.Json;
 using System;
 using System.IO;
@@ -325,9 +327,7 @@ namespace ClientHttpServer.Classes
             else if (holder.HttpOperationType == HttpOperationType.AND_IMPORT)
             {
                 //طلب استقبال بيانات من تطبيق الموبايل اندرويد
-                string fieldDate = "";
-                string AccountsIds = "";
-                await HTTPDataParser.PrepareOutcomeData(holder, fieldDate, AccountsIds);
+                await HTTPDataParser.PrepareOutcomeData(holder, holder.UserId.ToString(), holder.DefProfile);
             }
 
             else

@@ -1,14 +1,14 @@
 using ClientHttpServer.Classes;
-using ClientHttpServer.Classes.Database;
-using ClientHttpServer.Forms;
-using ClientHttpServer.Global;
+using SelveLor.Classes;
+using SelveLor.Classes.Database;
+using SelveLor.Connections.ItqanServer;
+using SelveLor.Global;
 using MySql.Data.MySqlClient;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
 using System;
 using System.Globalization;
 using System.Threading.Tasks;
-using static ClientHttpServer.Global.HelperVars;
 
 namespace ClientHttpServer.Classes
 {

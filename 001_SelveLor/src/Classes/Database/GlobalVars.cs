@@ -9,12 +9,12 @@ namespace SelveLor.Classes.Database
     public static partial class GlobalVars
     {
         public static string ServerHost = "127.0.0.1";
-        public static string theDBName = "SampleDb2015";
-        public static string theDBPassword = "<DB_PASSWORD>";
+        public static string theDBName = "SelveLor";
+        public static string theDBPassword = "selvelor";
         public static string theDBHost = "127.0.0.1";
         public static string theConnType = "local";
         public static string filesHost = "127.0.0.1";
-        public static string theDBUser = "root";
+        public static string theDBUser = "selvelor";
         public static string TheLogDbName = "SampleDb2015Log";
         public static string theFTPUser = "ftpuser";
         public static string theFTPPassword = "<FTP_PASSWORD>";

@@ -1,19 +1,17 @@
 using System;
 using MySql.Data.MySqlClient;
 using System.Data;
-using ClientHttpServer.Global;
+using SelveLor.Global;
 using System.Threading.Tasks;
-using ClientHttpServer.Classes;
-namespace ClientHttpServer.Classes.Database
+
+namespace SelveLor.Classes.Database
 {
-    public class MySQLClass
+    /// <summary>
+    /// The members that the service 003_ClientHttpServer calls: its own connection (con1, cmd1) opened with the
+    /// options, the licence id and the current user, and closed while the service runs.
+    /// </summary>
+    public partial class MySQLClass
     {
-        public static MySqlConnection con1;
-        public static MySqlCommand Servercmd;
-        // Async/pooling friendly connection string
-        public static string ConnStringOpt = "charset=utf8; Connection Timeout=30;Default Command Timeout=600;" +
-            "Keepalive=60;SslMode=Disabled;AllowPublicKeyRetrieval=True;AllowUserVariables=True;AllowBatch=True;" +
-            "Pooling=true;ConnectionReset=false;AutoEnlist=false;"; 
         public static string GetConnString()
         {
             // The password is wrapped in single quotes, so a password that contains a quote breaks
@@ -23,10 +21,6 @@ namespace ClientHttpServer.Classes.Database
                         "UID=" + GlobalVars.theDBUser + ";" +
                         "PASSWORD='" + GlobalVars.theDBPassword + "';" + ConnStringOpt;
         }
-
-        public static MySqlCommand cmd1 = null;
-        public static MySqlCommand cmd2 = null;
-        public static MySqlCommand cmd3 = null;
 
         /// <summary>
         /// Replaces con1 without closing the previous one. Errors while loading options or the
@@ -88,14 +82,18 @@ namespace ClientHttpServer.Classes.Database
             return false;
         }
         
-        public static async Task<bool> ReconnectIfClosed()
+        /// <summary>
+        /// The service's reconnect: opens con1 with openLocalConnection when it is closed (ReconnectIfClosed
+        /// leaves a connection that was never opened as it is).
+        /// </summary>
+        public static async Task<bool> ReconnectIfClosedAsync()
         {
             // Check if connection is null or ping fails
             try
             {
                 // A null con1 skips the ping because of short-circuit evaluation. If the ping
                 // throws, false is returned with no reopen attempt.
-                if (con1 == null || !(await con1.PingAsync()) || con1.State != ConnectionState.Open)
+                if (con1 == null || !con1.Ping() || con1.State != ConnectionState.Open)
                 {
                     return await openLocalConnection();
                 }
@@ -107,41 +105,6 @@ namespace ClientHttpServer.Classes.Database
             }
             return true;
         }
-
-        /// <summary>
-        /// The caller owns the returned connection and must dispose it. Any open failure returns
-        /// null with nothing logged.
-        /// </summary>
-        public static MySqlConnection GetTempConnection()
-        {
-            try
-            {
-                MySqlConnection ctemp = new MySqlConnection(GetConnString());
-                ctemp.Open();
-                return ctemp;
-            }
-            catch
-            {
-            }
-            return null;
-        }
-
-        internal static async Task<MySqlConnection> GetTempConnectionAsync()
-        {
-            try
-            {
-                string connectionString = GetConnString();
-                MySqlConnection mytempconn = new MySqlConnection(connectionString);
-                await mytempconn.OpenAsync();
-                return mytempconn;
-            }
-            catch 
-            {
-            }
-            return null;
-        }
-
-
     }
 
 }
