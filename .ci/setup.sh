@@ -1,5 +1,5 @@
 #!/usr/bin/env bash
-# Installs what is missing (Mono, Xvfb, MariaDB, a font), starts MariaDB and creates the project's account.
+# Installs what is missing (Mono, Xvfb, MariaDB, a font, CUPS and its PDF printer), starts MariaDB and CUPS and creates the project's account.
 set -euo pipefail
 SUDO=""; [ "$(id -u)" = 0 ] || SUDO=sudo
 need=()
@@ -8,6 +8,8 @@ command -v mono-service >/dev/null || need+=(mono-complete)
 command -v xvfb-run >/dev/null || need+=(xvfb xauth)
 [ -x /usr/sbin/mariadbd ] || need+=(mariadb-server)
 [ -f /usr/share/fonts/truetype/dejavu/DejaVuSans.ttf ] || need+=(fonts-dejavu-core)
+command -v cupsd >/dev/null || need+=(cups)
+[ -f /usr/share/ppd/cups-pdf/CUPS-PDF_opt.ppd ] || need+=(printer-driver-cups-pdf)
 if [ ${#need[@]} -gt 0 ]; then
   $SUDO apt-get update -q
   DEBIAN_FRONTEND=noninteractive $SUDO apt-get install -y -q "${need[@]}"
@@ -18,3 +20,8 @@ for i in $(seq 30); do $SUDO mysqladmin ping >/dev/null 2>&1 && break; sleep 1; 
 $SUDO mysql -uroot -e "CREATE USER IF NOT EXISTS 'selvelor'@'localhost' IDENTIFIED BY 'selvelor';
   CREATE USER IF NOT EXISTS 'selvelor'@'%' IDENTIFIED BY 'selvelor';
   GRANT ALL ON *.* TO 'selvelor'@'localhost' WITH GRANT OPTION; GRANT ALL ON *.* TO 'selvelor'@'%' WITH GRANT OPTION;"
+# A printer for the programs that print: CUPS and its PDF printer as the default (cups-pdf writes the pages to ~/PDF).
+lpstat -r 2>/dev/null | grep -q "is running" || $SUDO service cups start
+for i in $(seq 30); do lpstat -r 2>/dev/null | grep -q "is running" && break; sleep 1; done
+lpstat -v PDF >/dev/null 2>&1 || $SUDO lpadmin -p PDF -v cups-pdf:/ -E -P /usr/share/ppd/cups-pdf/CUPS-PDF_opt.ppd
+$SUDO lpadmin -d PDF

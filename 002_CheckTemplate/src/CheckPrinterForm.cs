@@ -135,7 +135,6 @@ namespace CheckTemplate
                 if (!string.IsNullOrWhiteSpace(data[i]))
                     e.Graphics.DrawString(data[i], f, Brushes.Black, rect, format);
             }
-            printPreviewControl1.Refresh();
             printPreviewControl1.InvalidatePreview();
         }
 #endregion
@@ -175,6 +174,8 @@ namespace CheckTemplate
             DialogResult result = printDialog1.ShowDialog();
             if (result == System.Windows.Forms.DialogResult.OK)
             {
+                // Under Mono the preview leaves its own controller on the document: print through the usual one.
+                printDocument1.PrintController = new StandardPrintController();
                 printDocument1.Print();
             }
         }
@@ -384,7 +385,6 @@ namespace CheckTemplate
             printAction = e.PrintAction;
             printDocument1.OriginAtMargins = false;
             printDocument1.DefaultPageSettings.Landscape = false;
-            printPreviewControl1.Refresh();
             printPreviewControl1.InvalidatePreview();
         }
 
