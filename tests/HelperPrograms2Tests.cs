@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -77,6 +78,35 @@ namespace Enterprise.Tests
                     form.Close();
                 }
             });
+        }
+    }
+
+    public class FtpServerUploaderTests
+    {
+        [Fact]
+        public void FtpServerUploader_ExportsTheItemsAndDumpsEachTableIntoTheArchive()
+        {
+            TestDb.Create("helpers_ftp_test",
+                "CREATE TABLE items (ItemId varchar(20) primary key, ItemString varchar(100), ItemNote varchar(100))",
+                "INSERT INTO items VALUES ('1','Pen',NULL),('2','O''Neil ink','x')",
+                "CREATE TABLE words (WordId varchar(20), WordString varchar(100))");
+            // The program runs the mysqldump.exe of its folder: here, the system's.
+            string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "ftp" + Guid.NewGuid().ToString("N"))).FullName;
+            System.Diagnostics.Process.Start("ln", "-s /usr/bin/mysqldump " + Path.Combine(dir, "mysqldump.exe")).WaitForExit();
+
+            // "localhost": for 127.0.0.1 the program looks for a Windows mysqld process first.
+            TestDb.RunProgram("FtpServerUploader.exe", dir, "localhost", "helpers_ftp_test", TestDb.User, TestDb.Password);
+
+            Assert.Equal(new[] { "INSERT INTO items(ItemId,ItemString,ItemNote) VALUES ('1','Pen','');",
+                "INSERT INTO items(ItemId,ItemString,ItemNote) VALUES ('2','O\\'Neil ink','x');" },
+                File.ReadAllLines(Directory.GetFiles(Path.Combine(dir, "FTPQuery"), "*.sql").Single()));
+            using (var zip = Ionic.Zip.ZipFile.Read(Path.Combine(dir, "JalmetroSQL", "Jalmetro.rar")))
+            {
+                Assert.Equal(new[] { "items", "words" }, zip.EntryFileNames.OrderBy(n => n));
+                var dump = new MemoryStream();
+                zip["items"].Extract(dump);
+                Assert.Contains("INSERT INTO `items` VALUES", System.Text.Encoding.UTF8.GetString(dump.ToArray()));
+            }
         }
     }
 

@@ -192,7 +192,7 @@ namespace FtpServerUploader
             List<string> LINES = new List<string>();
             try
             {
-                reader = await cmd.ExecuteReaderAsync();
+                reader = (MySqlDataReader)await cmd.ExecuteReaderAsync();
                 string Query = "";
                 while (reader.Read())
                 {
@@ -262,7 +262,7 @@ namespace FtpServerUploader
             {
                 ArrayList tablesNames = new ArrayList();
                 MySqlCommand cmd = myConnection.CreateCommand();
-                cmd.CommandText = "SHOW TABLES IN SELVELOR;";
+                cmd.CommandText = "SHOW TABLES;";
 
                 var reader = await cmd.ExecuteReaderAsync();
 
@@ -286,7 +286,7 @@ namespace FtpServerUploader
 
                         using (Process mySqlDump = new Process())
                         {
-                            string savePath = DirDeleteAfterEnd + "\\\\" + tableName;
+                            string savePath = Path.Combine(DirDeleteAfterEnd, tableName);
                             // A mysqldump.exe in the working directory is used first; otherwise
                             // the copy under SystemFiles is used.
                             if (File.Exists("mysqldump.exe"))
@@ -331,7 +331,7 @@ namespace FtpServerUploader
                         // The dump files are put at the root of the archive, with no folder
                         // prefix.
                         zip.AddDirectory(DirDeleteAfterEnd, "");
-                        zip.Save(BackUpDirSQL + "\\Jalmetro.rar");
+                        zip.Save(Path.Combine(BackUpDirSQL, "Jalmetro.rar"));
                     }
                     Directory.Delete(DirDeleteAfterEnd, true);
                 }
@@ -384,7 +384,7 @@ namespace FtpServerUploader
                 // The null-conditional await would throw on a null connection; the catch absorbs
                 // that, so CloseDB can be called more than once.
                 await myConnection?.CloseAsync();
-                await myConnection?.DisposeAsync();
+                myConnection?.Dispose();
                 myConnection = null;
             }
             catch { }
