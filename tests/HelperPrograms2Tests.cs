@@ -110,16 +110,69 @@ namespace Enterprise.Tests
         }
     }
 
+    [Collection("WorkingFolder")]
+    public class WebSynTests
+    {
+        [Fact]
+        public void WebSyn_PostsTheNewVouchersToTheServerAndTagsThemSent()
+        {
+            // The program's connection names the database SelveLor; its server comes from the option Web-Server-IP.
+            int port = Folder.FreePort();
+            TestDb.Create("SelveLor",
+                "CREATE TABLE systemoptions (optiondesc varchar(50), optionval varchar(200))",
+                "CREATE TABLE money (MoneyId int primary key, MoneyType varchar(10), MoneyString varchar(100), MoneyDate datetime, MoneyInsertDate datetime, CurrId int, CurrVal double, MoneyUserId int, TypeCNTR int, MoneyNotes1 varchar(100), MoneyNotes2 varchar(100), MonayHand varchar(20), MoneyPrjId int, FileId int, isActive varchar(2))",
+                "CREATE TABLE moneydet (MoneyId int, detid int, theAccountId varchar(20), MoneyDetString varchar(100), MoneyDetType varchar(5), MoneyPos double, MoneyNeg double, Checks int, theInvoiceId int)",
+                "CREATE TABLE invoicesdet (theinvoiceid int, theItemId varchar(20), quantity double, price double, storeid int, spcol7 varchar(50), spcol9 varchar(50))",
+                "CREATE TABLE items (itemid varchar(20), itemcost double, itemnote varchar(100))",
+                "INSERT INTO systemoptions VALUES ('Web-Server-IP','127.0.0.1:" + port + "')",
+                "INSERT INTO money VALUES (1,'1','Receipt','2024-03-01 10:00:00','2024-03-01 10:00:00',1,1,1,0,'n1','n2','',0,0,'1')," +
+                "(2,'2','Sent','2024-03-02 10:00:00','2024-03-02 10:00:00',1,1,1,0,'','','$$$',0,0,'1'),(3,'1','Old','2019-03-02 10:00:00','2019-03-02 10:00:00',1,1,1,0,'','','',0,0,'1')",
+                "INSERT INTO moneydet VALUES (1,1,'101','cash','1',50,0,0,0),(1,2,'201','sales','2',0,50,0,0),(2,1,'102','x','1',5,0,0,0),(3,1,'103','y','1',5,0,0,0)");
+            string held = Folder.Run(dir =>
+            {
+                using (var server = new HelperServers.Server(port, dir))
+                {
+                    // The program sits two folders below the one that holds ConfigFiles.
+                    File.WriteAllLines(Path.Combine(Directory.CreateDirectory(Path.Combine(dir, "ConfigFiles")).FullName, "WebSync.txt"), new[] { "1", "2020-01-01 00:00:00", "T1", "keep" });
+                    Environment.CurrentDirectory = Directory.CreateDirectory(Path.Combine(dir, "SystemFiles", "WebSyn")).FullName;
+                    using (var form = new WebSyn.Form1())
+                        // Under Mono the hidden form's timer does not tick: the test runs its tick.
+                        typeof(WebSyn.Form1).GetMethod("timer1_Tick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
+                    return File.ReadAllText(Path.Combine(dir, "websync", "T1.json"));
+                }
+            });
+
+            var entries = Newtonsoft.Json.Linq.JObject.Parse(held);
+            Assert.Equal(new[] { 1 }, entries["Money"].Select(m => (int)m["MoneyId"]));
+            Assert.Equal("101", (string)entries["Money"][0]["theAccountId"]);
+            Assert.Equal(new[] { "101", "201" }, entries["MoneyDet"].Select(d => (string)d["theAccountId"]));
+            Assert.Equal(2L, TestDb.Scalar("SelveLor", "SELECT COUNT(*) FROM money WHERE MonayHand = '$$$'"));
+            Assert.Equal("", TestDb.Scalar("SelveLor", "SELECT MonayHand FROM money WHERE MoneyId = 3"));
+        }
+    }
+
     // Runs an action in a fresh working folder and goes back to the previous one.
     static class Folder
     {
-        public static void Run(Action<string> action)
+        public static void Run(Action<string> action) => Run<object>(dir => { action(dir); return null; });
+
+        public static T Run<T>(Func<string, T> action)
         {
             string previous = Environment.CurrentDirectory;
             string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "helpers" + Guid.NewGuid().ToString("N"))).FullName;
             Environment.CurrentDirectory = dir;
-            try { action(dir); }
+            try { return action(dir); }
             finally { Environment.CurrentDirectory = previous; }
+        }
+
+        // A port that no one listens on, for a stand-in server.
+        public static int FreePort()
+        {
+            var probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return port;
         }
     }
 }

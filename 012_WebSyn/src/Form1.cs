@@ -127,7 +127,7 @@ namespace WebSyn
         {
             try
             {
-                string connectionstring = "SERVER= 127.0.0.1;DATABASE = SelveLor;UID=root;PASSWORD='<db-password>';charset=utf8; Connection Timeout=1;Convert Zero Datetime=True;Allow Zero Datetime=True;";
+                string connectionstring = "SERVER= 127.0.0.1;DATABASE = SelveLor;UID=selvelor;PASSWORD='selvelor';charset=utf8; Connection Timeout=1;Convert Zero Datetime=True;Allow Zero Datetime=True;";
                 MySqlConnection conn = new MySqlConnection(connectionstring);
                 conn.Open();
                 return conn;
