@@ -23,5 +23,8 @@ $SUDO mysql -uroot -e "CREATE USER IF NOT EXISTS 'selvelor'@'localhost' IDENTIFI
 # A printer for the programs that print: CUPS and its PDF printer as the default (cups-pdf writes the pages to ~/PDF).
 lpstat -r 2>/dev/null | grep -q "is running" || $SUDO service cups start
 for i in $(seq 30); do lpstat -r 2>/dev/null | grep -q "is running" && break; sleep 1; done
-lpstat -v PDF >/dev/null 2>&1 || $SUDO lpadmin -p PDF -v cups-pdf:/ -E -P /usr/share/ppd/cups-pdf/CUPS-PDF_opt.ppd
+# The shops' receipt and kitchen printers are named Printer1 and Printer2: here PDF printers too.
+for p in PDF Printer1 Printer2; do
+  lpstat -v $p >/dev/null 2>&1 || $SUDO lpadmin -p $p -v cups-pdf:/ -E -P /usr/share/ppd/cups-pdf/CUPS-PDF_opt.ppd
+done
 $SUDO lpadmin -d PDF

@@ -151,6 +151,49 @@ namespace Enterprise.Tests
         }
     }
 
+    public class AlveTroTests
+    {
+        static int Jobs(string printer)
+        {
+            var lpstat = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("lpstat", "-W all -o " + printer) { UseShellExecute = false, RedirectStandardOutput = true });
+            string list = lpstat.StandardOutput.ReadToEnd();
+            lpstat.WaitForExit();
+            return list.Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries).Length;
+        }
+
+        [Fact]
+        public void AlveTro_PrintsTheNewOrderOnTheReceiptAndKitchenPrintersAndMarksItPrinted()
+        {
+            TestDb.Create("helpers_alvetro_test",
+                "CREATE TABLE systemoptions (optiondesc varchar(50), optionval varchar(200))",
+                "CREATE TABLE words (WordId varchar(50), LangId varchar(5), WordString varchar(200), type varchar(20))",
+                "CREATE TABLE users (UserId int, UserString varchar(50))",
+                "CREATE TABLE accounts (AccountId varchar(20), AccountString varchar(100))",
+                "CREATE TABLE items (ItemId varchar(20), ItemString varchar(100), Barcode varchar(50), ItemType varchar(10), ItemUnit varchar(20), ItemCost double, ItemParent varchar(20), ItemDefStore int, ItemMax int, ItemMin1 int, ItemMin2 int, ExpDays int, ItemNote varchar(200), ChRange int, prop1 varchar(100), prop2 varchar(50), prop3 varchar(50), prop4 varchar(50), prop5 varchar(50), prop6 varchar(50), isActive char(1))",
+                "CREATE TABLE invoices2 (InvoiceId bigint primary key, InvoiceDate datetime, InvoiceNote text, invoiceType text, theAccountId varchar(20), GetDate datetime, ManualId text, MaintenanceId int, ResourceId int, totValue double, TaxId int, DiscountValue varchar(20), DiscountId int, theProjectId bigint, ImagesCount int)",
+                "CREATE TABLE invoicesdet2 (theInvoiceId bigint, DetId int, Quantity double, Status varchar(5), Col1 double, Col2 double, Col3 double, Col4 double, Col5 varchar(50), Col6 varchar(50), SPCol7 varchar(50), SPCol8 varchar(50), SPCol9 varchar(50), Size varchar(20), Color varchar(20), tSize varchar(20), tQnts varchar(20), InvCost varchar(20), Price double, StoreId int, theItemId varchar(20), Used int)",
+                "INSERT INTO systemoptions VALUES ('Http-Port','8080')",
+                "INSERT INTO words VALUES ('ItemName','ar','الصنف',''),('Amount','ar','الكمية',''),('Price','ar','السعر',''),('TotalPrice','ar','المجموع',''),('Date','ar','التاريخ','')," +
+                "('Dof3a','ar','للدفع',''),('ID','ar','رقم',''),('Invoice','ar','فاتورة',''),('DiscountValue','ar','الخصم',''),('Safari','ar','سفري','')",
+                "INSERT INTO accounts VALUES ('500','Table 5')",
+                // prop1 names the kitchen printer of each item.
+                "INSERT INTO items VALUES ('11','Shawarma','111','1','',2,'0',1,0,0,0,0,'',0,'Printer2','','','','','','Y'),('12','Juice','112','1','',1,'0',1,0,0,0,0,'',0,'Printer2:Bar','','','','','','Y')",
+                "INSERT INTO invoices2 VALUES (7,'2024-05-01 12:00:00','','1','500','2024-05-01 12:00:00','',0,0,9,0,'0',0,0,0)",
+                "INSERT INTO invoicesdet2 VALUES (7,1,2,'B',0,0,0,0,'','','','','','','','','','0',3,1,'11',0),(7,2,3,'B',0,0,0,0,'','','','no ice','','','','','','0',1,1,'12',0)");
+            string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "alvetro" + Guid.NewGuid().ToString("N"))).FullName;
+            File.WriteAllLines(Path.Combine(Directory.CreateDirectory(Path.Combine(dir, "ConfigFiles")).FullName, "AlveTro.txt"),
+                new[] { "1", TestDb.Host, "helpers_alvetro_test", TestDb.User, TestDb.Password });
+            int receipts = Jobs("Printer1"), tickets = Jobs("Printer2");
+
+            // The program sits two folders below ConfigFiles and polls until it is stopped.
+            Assert.True(Folder.RunProgramUntil("AlveTro.exe", Directory.CreateDirectory(Path.Combine(dir, "SystemFiles", "AlveTro")).FullName,
+                () => TestDb.Scalar("helpers_alvetro_test", "SELECT GROUP_CONCAT(Status ORDER BY DetId) FROM invoicesdet2").ToString() == "P,P"));
+
+            Assert.True(Jobs("Printer1") > receipts);
+            Assert.True(Jobs("Printer2") > tickets);
+        }
+    }
+
     // Runs an action in a fresh working folder and goes back to the previous one.
     static class Folder
     {
@@ -163,6 +206,25 @@ namespace Enterprise.Tests
             Environment.CurrentDirectory = dir;
             try { return action(dir); }
             finally { Environment.CurrentDirectory = previous; }
+        }
+
+        // Runs a program that polls on a timer, as its user starts it, until the condition holds; then stops it.
+        public static bool RunProgramUntil(string exe, string workingDirectory, Func<bool> done)
+        {
+            var info = new System.Diagnostics.ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, exe) + "\"") { UseShellExecute = false, WorkingDirectory = workingDirectory };
+            info.EnvironmentVariables["MONO_IOMAP"] = "all";
+            using (var program = System.Diagnostics.Process.Start(info))
+                try
+                {
+                    for (int i = 0; i < 120; i++, Thread.Sleep(500))
+                        if (done()) return true;
+                    return false;
+                }
+                finally
+                {
+                    program.Kill();
+                    program.WaitForExit();
+                }
         }
 
         // A port that no one listens on, for a stand-in server.

@@ -561,7 +561,7 @@ namespace AlveTro.Classes
             AlveTro.cmdtemp.CommandText = "SELECT * FROM items WHERE ItemId = ?ID OR ItemString =?ID LIMIT 1;";
 
             AlveTro.cmdtemp.Parameters.Clear();
-            AlveTro.cmdtemp.Parameters.Add("?ID", ID);
+            AlveTro.cmdtemp.Parameters.AddWithValue("?ID", ID);
             MySqlDataReader reader = AlveTro.cmdtemp.ExecuteReader();
             if (reader.Read())
             {

@@ -45,7 +45,7 @@ namespace AlveTro.Classes
                     // Names run ?WordId0, ?WordId1 and so on, in the order the ids appear.
                     string name = "?WordId" + placeholders.Count;
                     placeholders.Add(name);
-                    cmd.Parameters.Add(name, id);
+                    cmd.Parameters.AddWithValue(name, id);
                 }
                 // Without any ids there is no query, since an empty IN() list would not be valid
                 // SQL.
@@ -81,9 +81,9 @@ namespace AlveTro.Classes
             // unused.
             cmd.CommandText = "SELECT * FROM words WHERE WordId = ?WordId AND LangId = ?LangId  " + ( (type!="")?" AND type = ?type ":" " )+" LIMIT 1;";
             cmd.Parameters.Clear();
-            cmd.Parameters.Add("?WordId", WordId);
-            cmd.Parameters.Add("?LangId", LangId);
-            cmd.Parameters.Add("?type", type ?? "");
+            cmd.Parameters.AddWithValue("?WordId", WordId);
+            cmd.Parameters.AddWithValue("?LangId", LangId);
+            cmd.Parameters.AddWithValue("?type", type ?? "");
             MySqlDataReader words = cmd.ExecuteReader();
             if (words.Read())
             {
@@ -104,8 +104,8 @@ namespace AlveTro.Classes
             // words with an empty type.
             cmd.CommandText = "SELECT WordId,WordString FROM words WHERE LangId = ?LangId AND type = ?type;";
             cmd.Parameters.Clear();
-            cmd.Parameters.Add("?LangId", LangId);
-            cmd.Parameters.Add("?type", type ?? "");
+            cmd.Parameters.AddWithValue("?LangId", LangId);
+            cmd.Parameters.AddWithValue("?type", type ?? "");
             MySqlDataReader words = cmd.ExecuteReader();
             while (words.Read())
                 langWords.Add(words["WordId"] as string, words["WordString"] as string);
@@ -120,7 +120,7 @@ namespace AlveTro.Classes
             {
                 cmd.CommandText = "SELECT DISTINCT WordId FROM words WHERE type = ?type;";
                 cmd.Parameters.Clear();
-                cmd.Parameters.Add("?type", type ?? "");
+                cmd.Parameters.AddWithValue("?type", type ?? "");
                  // On failure an empty or partial list is returned instead of an exception.
                  reader = cmd.ExecuteReader();
                 while (reader.Read())
@@ -145,7 +145,7 @@ namespace AlveTro.Classes
                 {
                     cmd.CommandText = "SELECT WordId,WordString FROM words WHERE LangId = ?LangId AND type = '';";
                     cmd.Parameters.Clear();
-                    cmd.Parameters.Add("?LangId", LangId ?? "");
+                    cmd.Parameters.AddWithValue("?LangId", LangId ?? "");
                     reader = cmd.ExecuteReader();
                 }
                 catch
@@ -155,7 +155,7 @@ namespace AlveTro.Classes
                     reader?.Close();
                     cmd.CommandText = "SELECT WordId,WordString FROM words WHERE LangId = ?LangId;";
                     cmd.Parameters.Clear();
-                    cmd.Parameters.Add("?LangId", LangId ?? "");
+                    cmd.Parameters.AddWithValue("?LangId", LangId ?? "");
                     reader = cmd.ExecuteReader();
                 }
                 while (reader.Read())
