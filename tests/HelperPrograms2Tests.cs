@@ -153,7 +153,7 @@ namespace Enterprise.Tests
 
     public class AlveTroTests
     {
-        static int Jobs(string printer)
+        internal static int Jobs(string printer)
         {
             var lpstat = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("lpstat", "-W all -o " + printer) { UseShellExecute = false, RedirectStandardOutput = true });
             string list = lpstat.StandardOutput.ReadToEnd();
@@ -191,6 +191,33 @@ namespace Enterprise.Tests
 
             Assert.True(Jobs("Printer1") > receipts);
             Assert.True(Jobs("Printer2") > tickets);
+        }
+    }
+
+    public class OnlinePrintingTests
+    {
+        [Fact]
+        public void OnlinePrinting_PrintsTheWaitingOrdersAndTellsTheServiceTheyArePrinted()
+        {
+            string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "online" + Guid.NewGuid().ToString("N"))).FullName;
+            string orders = Directory.CreateDirectory(Path.Combine(dir, "server", "orders")).FullName;
+            string order = "{'order_id':'41','order_form':'Casher','order_type':'inside','order_date':'2024-06-01 19:30','location_id':'3','location_name':'Table 3'," +
+                "'printer_name':'Printer1,','printed_by':'Sara','total_amount':'30','discount_percent':'10','final_amount':'27','footer_note':'Thanks','order_items':[" +
+                "{'item_name':'Pizza','item_quantity':'2','item_total':'24','printer_name':'Printer2','item_details':[{'option_name':'Cheese','option_value':'extra','option_price':'3'}]}," +
+                "{'item_name':'Cola','item_quantity':'1','item_total':'3','printer_name':'Printer2','item_details':[]}]}";
+            File.WriteAllText(Path.Combine(orders, "1.json"), order.Replace('\'', '"'));
+            File.WriteAllText(Path.Combine(orders, "2.json"), order.Replace("'41','order_form':'Casher'", "'42','order_form':'Kitchen'").Replace('\'', '"'));
+            int port = Folder.FreePort();
+            string run = Directory.CreateDirectory(Path.Combine(dir, "run")).FullName;
+            File.WriteAllText(Path.Combine(run, "ConfigFiles.txt"), "{\"ReqTime\":\"1s\",\"ShowEXE\":false,\"URL\":\"http://127.0.0.1:" + port + "/orders/?\"}");
+            int receipts = AlveTroTests.Jobs("Printer1"), tickets = AlveTroTests.Jobs("Printer2");
+
+            using (new HelperServers.Server(port, Path.Combine(dir, "server")))
+                Assert.True(Folder.RunProgramUntil("OnlinePrinting.exe", run, () => Directory.GetFiles(orders, "*.json").Length == 0));
+
+            Assert.Equal(new[] { "1.json", "2.json" }, Directory.GetFiles(Path.Combine(orders, "printed")).Select(Path.GetFileName).OrderBy(n => n));
+            Assert.True(AlveTroTests.Jobs("Printer1") > receipts);
+            Assert.True(AlveTroTests.Jobs("Printer2") > tickets);
         }
     }
 

@@ -1,5 +1,5 @@
 // Stand-in for the web servers that the helper programs talk to and that can't be had here (012's sync
-// endpoint, ...): one small HTTP server on 127.0.0.1 that does their work on files in its folder. The programs
+// endpoint, 010's order service, ...): one small HTTP server on 127.0.0.1 that does their work on files in its folder. The programs
 // reach it through the settings they already read.
 using System;
 using System.Collections.Generic;
@@ -73,6 +73,8 @@ namespace HelperServers
         {
             if (path.EndsWith("/websync/entries.php"))
                 return WebSyncEntries(form["data"]);
+            if (path.StartsWith("/orders/"))
+                return Orders(form);
             throw new FileNotFoundException(path);
         }
 
@@ -91,6 +93,33 @@ namespace HelperServers
                     ((JArray)held[table]).Add(row);
             File.WriteAllText(file, held.ToString(Formatting.Indented));
             return "done";
+        }
+
+        /// <summary>010_OnlinePrinting: the orders waiting to be printed are orders/*.json (one order each, as the
+        /// service sends it) and the words orders/words.json; "function=orders" and "function=words" list them, and
+        /// "location_id=" (a cashier's orders of that location) or "orderid=" (a kitchen order) marks orders printed,
+        /// moving them to orders/printed/.</summary>
+        private string Orders(Dictionary<string, string> query)
+        {
+            string dir = Directory.CreateDirectory(Path.Combine(Folder, "orders")).FullName;
+            string printed = Directory.CreateDirectory(Path.Combine(dir, "printed")).FullName;
+            string words = Path.Combine(dir, "words.json");
+            var waiting = Directory.GetFiles(dir, "*.json").Where(f => f != words).OrderBy(f => f).ToList();
+            if (query.TryGetValue("function", out string function))
+                return new JObject
+                {
+                    ["status"] = "success",
+                    ["data"] = function == "words" ? (File.Exists(words) ? JArray.Parse(File.ReadAllText(words)) : new JArray())
+                        : new JArray(waiting.Select(f => JObject.Parse(File.ReadAllText(f))))
+                }.ToString();
+            foreach (string file in waiting)
+            {
+                var order = JObject.Parse(File.ReadAllText(file));
+                if ((string)order["order_form"] == "Casher" && query.TryGetValue("location_id", out string location) && (string)order["location_id"] == location
+                    || (string)order["order_form"] == "Kitchen" && query.TryGetValue("orderid", out string id) && (string)order["order_id"] == id)
+                    File.Move(file, Path.Combine(printed, Path.GetFileName(file)));
+            }
+            return new JObject { ["status"] = "success" }.ToString();
         }
 
         public void Dispose() => listener.Close();
