@@ -221,6 +221,25 @@ namespace Enterprise.Tests
         }
     }
 
+    public class QRCodeGeneratorProjectTests
+    {
+        [Fact]
+        public void QRCodeGeneratorProject_MakesAQRCodeAndAStickerForEachCodeAndEmptiesItsInput()
+        {
+            string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "qr" + Guid.NewGuid().ToString("N"))).FullName;
+            File.WriteAllLines(Path.Combine(dir, "barcode.txt"), new[] { "ITEM-1001", "ITEM-1002" });
+            // code1|name|barcode|sticker|imgVis|mediaPath|imgType
+            File.WriteAllLines(Path.Combine(dir, "sticker.txt"), new[] { "A1|Red pen|1001|0|2|pen|png", "A2|Blue ink|1002|1|0|ink|jpg" });
+
+            Assert.True(Folder.RunProgramUntil("QRCodeGeneratorProject.exe", dir, () => File.ReadAllText(Path.Combine(dir, "sticker.txt")) == ""));
+
+            using (var qr = new Bitmap(Path.Combine(dir, "imgs", "ITEM-1002.png")))
+                Assert.Equal("ITEM-1002", new ZXing.BarcodeReader().Decode(qr).Text);
+            Assert.Equal(new[] { "ITEM-1001.png", "ITEM-1002.jpg" }, Directory.GetFiles(Path.Combine(dir, "Sticker")).Select(Path.GetFileName).OrderBy(n => n));
+            Assert.Equal("", File.ReadAllText(Path.Combine(dir, "barcode.txt")));
+        }
+    }
+
     // Runs an action in a fresh working folder and goes back to the previous one.
     static class Folder
     {

@@ -71,7 +71,7 @@ namespace QRCodeGeneratorProject
                 // directory rather than the startup folder.
                 string QRPath = Application.StartupPath + "\\imgs\\" + QRImage + ".png";
                 List<ReportParameter> parameters = new List<ReportParameter> {
-                    new ReportParameter("image1", "http://127.0.0.1:8887/Profil/" + mediaPath + ".png"),
+                    new ReportParameter("image1", Properties.Settings.Default.ImageServer + mediaPath + ".png"),
                     new ReportParameter("image2", new Uri(QRPath).AbsoluteUri),
                     new ReportParameter("P_FontName", "Arial"),
                     new ReportParameter("name", name),
@@ -232,7 +232,7 @@ namespace QRCodeGeneratorProject
                         if (string.IsNullOrWhiteSpace(code.Trim())) continue;
                         System.Drawing.Image img2 = qrObject.Encoding(code.Trim(), 10, 2, "M");
                         if (!System.IO.Directory.Exists("imgs")) System.IO.Directory.CreateDirectory("imgs");
-                        img2.Save("imgs\\" + code.Trim() + ".png");
+                        img2.Save(Path.Combine("imgs", code.Trim() + ".png"));
                         // Sticker lines pair with codes by index, so sticker.txt needs a line for
                         // every code line, and blank codes still use up their index. A missing
                         // line throws and is logged for that code.

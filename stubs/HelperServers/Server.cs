@@ -1,5 +1,5 @@
 // Stand-in for the web servers that the helper programs talk to and that can't be had here (012's sync
-// endpoint, 010's order service, ...): one small HTTP server on 127.0.0.1 that does their work on files in its folder. The programs
+// endpoint, 010's order service, 005's image server, ...): one small HTTP server on 127.0.0.1 that does their work on files in its folder. The programs
 // reach it through the settings they already read.
 using System;
 using System.Collections.Generic;
@@ -38,20 +38,22 @@ namespace HelperServers
                 HttpListenerContext context;
                 try { context = listener.GetContext(); }
                 catch { return; }
-                string reply;
+                byte[] bytes;
                 try
                 {
+                    string path = context.Request.Url.AbsolutePath;
                     string body = new StreamReader(context.Request.InputStream, Encoding.UTF8).ReadToEnd();
                     var form = Fields(context.Request.Url.Query.TrimStart('?'));
                     foreach (var field in Fields(body)) form[field.Key] = field.Value;
-                    reply = Answer(context.Request.Url.AbsolutePath, form);
+                    // 005_QRCodeGeneratorProject: the profile pictures are the files in Profil/.
+                    bytes = path.StartsWith("/Profil/") ? File.ReadAllBytes(Path.Combine(Folder, "Profil", Path.GetFileName(path)))
+                        : Encoding.UTF8.GetBytes(Answer(path, form));
                 }
                 catch (Exception ex)
                 {
-                    context.Response.StatusCode = 500;
-                    reply = ex.Message;
+                    context.Response.StatusCode = ex is FileNotFoundException ? 404 : 500;
+                    bytes = Encoding.UTF8.GetBytes(ex.Message);
                 }
-                byte[] bytes = Encoding.UTF8.GetBytes(reply);
                 context.Response.OutputStream.Write(bytes, 0, bytes.Length);
                 context.Response.Close();
             }

@@ -12,5 +12,13 @@ namespace QRCodeGeneratorProject.Properties {
                 return defaultInstance;
             }
         }
+        
+        /// <summary>Where the stickers' profile pictures are served: the picture of a sticker is this address, its
+        /// media path and ".png".</summary>
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://127.0.0.1:8887/Profil/")]
+        public string ImageServer {
+            get { return ((string)(this["ImageServer"])); }
+        }
     }
 }
