@@ -6,6 +6,7 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using MySql.Data.MySqlClient;
 using Xunit;
 
 namespace Enterprise.Tests
@@ -237,6 +238,77 @@ namespace Enterprise.Tests
                 Assert.Equal("ITEM-1002", new ZXing.BarcodeReader().Decode(qr).Text);
             Assert.Equal(new[] { "ITEM-1001.png", "ITEM-1002.jpg" }, Directory.GetFiles(Path.Combine(dir, "Sticker")).Select(Path.GetFileName).OrderBy(n => n));
             Assert.Equal("", File.ReadAllText(Path.Combine(dir, "barcode.txt")));
+        }
+    }
+
+    [Collection("WorkingFolder")]
+    public class POS2018Tests
+    {
+        static MySqlCommand Command(string database)
+        {
+            POS2018.SellByBarcode.connectionString = $"SERVER={TestDb.Host};DATABASE={database};UID={TestDb.User};PASSWORD={TestDb.Password};charset=utf8;";
+            var cmd = new MySqlCommand();
+            POS2018.SellByBarcode.tryOpenConn(new MySqlConnection(POS2018.SellByBarcode.connectionString), cmd);
+            return cmd;
+        }
+
+        static T Field<T>(object form, string name) => (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+
+        [Fact]
+        public void POS2018_ReadsTheClocksPunchesAndPairsThemIntoWorkedHours()
+        {
+            TestDb.Create("helpers_pos_test",
+                "CREATE TABLE employees (employeeid varchar(20), employeestring varchar(100))",
+                "CREATE TABLE hrattnotready (empid varchar(20), transinfo datetime, machine int, source varchar(20), inouttype varchar(2), ready varchar(2), state int)",
+                "INSERT INTO employees VALUES ('7','Omar')");
+            POS2018.SellByBarcode.OptionsHash["Attendance-IP"] = "127.0.0.1";
+            Folder.Run(dir =>
+            {
+                // The clock at 127.0.0.1 (the zkemkeeper stand-in): in at 08:00, out at 16:30.
+                Directory.CreateDirectory(Path.Combine(dir, "zkem"));
+                File.WriteAllLines(Path.Combine(dir, "zkem", "127.0.0.1.txt"), new[] { "7|2024-03-04 08:00:00|0", "7|2024-03-04 16:30:00|1" });
+                var cmd = Command("helpers_pos_test");
+                using (var main = new POS2018.MDIParent1(cmd))
+                {
+                    main.Show();
+                    var attendance = new POS2018.Attendance01(cmd) { MdiParent = main };
+                    attendance.Show();
+                    // Its timer reads the clock every other 5 seconds.
+                    for (int i = 0; i < 60 && Convert.ToInt64(TestDb.Scalar("helpers_pos_test", "SELECT COUNT(*) FROM hrattnotready")) < 2; i++) Thread.Sleep(500);
+                    Assert.Equal("تمت قراءة (2) سجلات بنجاح", main.toolStripStatusLabel.Text);
+
+                    Field<ComboBox>(attendance, "comboBox1").SelectedIndex = 0;
+                    Field<DateTimePicker>(attendance, "FROMdate").Value = new DateTime(2024, 3, 1);
+                    Field<DateTimePicker>(attendance, "Todate").Value = new DateTime(2024, 3, 31);
+                    Field<Button>(attendance, "button1").PerformClick();
+                    DataGridViewRow row = Field<DataGridView>(attendance, "dataGridView1").Rows[0];
+                    Assert.Equal(new object[] { "08:00:00", "16:30:00", "08:30:00" }, new[] { row.Cells["START"].Value, row.Cells["END"].Value, row.Cells["TOTAL"].Value });
+                }
+            });
+        }
+
+        [Fact]
+        public void POS2018_ShortListAddsTheItemWhoseShortCodeIsTyped()
+        {
+            TestDb.Create("helpers_posshort_test",
+                "CREATE TABLE items (itemid varchar(20), itemstring varchar(100))",
+                "CREATE TABLE itemunitequivalent (barcode varchar(50), theitemid varchar(20), itemunit varchar(20), quantity double)",
+                "CREATE TABLE itemsprices (itemid varchar(20), itemunit varchar(20), sellprice double)",
+                "CREATE TABLE itemsgathering (theitemid varchar(20), quantity double, price double)",
+                "INSERT INTO items VALUES ('5','Bread'),('6','Milk'),('8','Rice')",
+                "INSERT INTO itemunitequivalent VALUES ('*2█P','5','Piece',1),('*10█B','6','Box',12),('123','8','Bag',1)",
+                "INSERT INTO itemsprices VALUES ('5','Piece',0.5),('6','Box',9),('8','Bag',4)");
+            var cmd = Command("helpers_posshort_test");
+            using (var sale = new POS2018.SellByBarcode(cmd))
+            using (var list = new POS2018.ShortList(cmd, sale))
+            {
+                list.Show();
+                // Only barcodes starting with '*' are short codes, in their number's order.
+                Assert.Equal(new[] { "2\nBread", "10\nMilk" }, list.Controls.OfType<Label>().Select(l => l.Text));
+                Field<TextBox>(list, "textBox1").Text = "10";
+                list.GetType().GetMethod("textBox1_KeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list, new object[] { null, new KeyEventArgs(Keys.Return) });
+                Assert.Equal(new object[] { "Milk", "*10█B", "6", "Box", 12.0, 9.0 }, sale.dataGridView1.Rows[0].Cells.Cast<DataGridViewCell>().Select(c => c.Value));
+            }
         }
     }
 

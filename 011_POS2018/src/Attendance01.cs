@@ -277,7 +277,7 @@ namespace POS2018
                     }
                     else
                     {
-                        this.dataGridView1.Rows[i].Cells["TOTAL"].Value = span.TotalHours.ToString("00") + ":" + span.Minutes.ToString("00") + ":" + span.Seconds.ToString("00");
+                        this.dataGridView1.Rows[i].Cells["TOTAL"].Value = ((int)span.TotalHours).ToString("00") + ":" + span.Minutes.ToString("00") + ":" + span.Seconds.ToString("00");
                     }
                 }
             }
@@ -338,7 +338,7 @@ namespace POS2018
                     TimeSpan ts3 = TimeSpan.Parse(this.dataGridView2.Rows[this.dataGridView2.Rows.Count - 1].Cells["TOTAL"].Value.ToString());
                     TimeSpan ts4 = TimeSpan.Parse(this.dataGridView1.Rows[i].Cells["TOTAL"].Value.ToString());
                     ts3 = ts3.Add(ts4);
-                    this.dataGridView2.Rows[this.dataGridView2.Rows.Count - 1].Cells["TOTAL"].Value = ts3.TotalHours.ToString("00") + ":" + ts3.Minutes.ToString("00") + ":" + ts3.Seconds.ToString("00");
+                    this.dataGridView2.Rows[this.dataGridView2.Rows.Count - 1].Cells["TOTAL"].Value = ((int)ts3.TotalHours).ToString("00") + ":" + ts3.Minutes.ToString("00") + ":" + ts3.Seconds.ToString("00");
                     this.dataGridView2.Rows[this.dataGridView2.Rows.Count - 1].Cells["END"].Value = this.dataGridView1.Rows[i].Cells["END"].Value;
                 }
                 else
@@ -380,7 +380,7 @@ namespace POS2018
                     this.dataGridView1.Rows[i].Cells["START"].Style.BackColor = this.dataGridView1.Rows[i].Cells["DATE1"].Style.BackColor = Color.LightGreen;
                 }
                 TimeSpan span = (TimeSpan)(Convert.ToDateTime(this.dataGridView1.Rows[i].Cells["DATE2"].Value + " " + this.dataGridView1.Rows[i].Cells["END"].Value) - Convert.ToDateTime(this.dataGridView1.Rows[i].Cells["DATE1"].Value + " " + this.dataGridView1.Rows[i].Cells["START"].Value));
-                this.dataGridView1.Rows[i].Cells["TOTAL"].Value = span.TotalHours.ToString("00") + ":" + span.Minutes.ToString("00") + ":" + span.Seconds.ToString("00");
+                this.dataGridView1.Rows[i].Cells["TOTAL"].Value = ((int)span.TotalHours).ToString("00") + ":" + span.Minutes.ToString("00") + ":" + span.Seconds.ToString("00");
             }
         }
 

@@ -12,5 +12,11 @@ namespace POS2018.Properties {
                 return defaultInstance;
             }
         }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("SERVER=127.0.0.1;DATABASE=SelveLor;UID=selvelor;PASSWORD=selvelor;charset=utf8;")]
+        public string ConnectionString {
+            get { return ((string)(this["ConnectionString"])); }
+        }
     }
 }
