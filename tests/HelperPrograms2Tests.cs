@@ -11,8 +11,9 @@ using Xunit;
 
 namespace Enterprise.Tests
 {
-    // Tests of the helper programs that read their files from the working folder: they share it, so they run one at a time.
-    [Collection("WorkingFolder")]
+    // The helper programs' tests run one at a time: some change the working folder, and CheckTemplate's start lists the
+    // processes, which fails when one that another test started ends meanwhile.
+    [Collection("HelperPrograms")]
     public class CheckTemplateTests
     {
         // Draws the printed page on a bitmap, as a printer would receive it.
@@ -82,6 +83,7 @@ namespace Enterprise.Tests
         }
     }
 
+    [Collection("HelperPrograms")]
     public class FtpServerUploaderTests
     {
         [Fact]
@@ -111,7 +113,7 @@ namespace Enterprise.Tests
         }
     }
 
-    [Collection("WorkingFolder")]
+    [Collection("HelperPrograms")]
     public class WebSynTests
     {
         [Fact]
@@ -152,6 +154,7 @@ namespace Enterprise.Tests
         }
     }
 
+    [Collection("HelperPrograms")]
     public class AlveTroTests
     {
         // The number of the printer's last job (CUPS numbers jobs in order; 0 when it has none).
@@ -196,6 +199,7 @@ namespace Enterprise.Tests
         }
     }
 
+    [Collection("HelperPrograms")]
     public class OnlinePrintingTests
     {
         [Fact]
@@ -223,6 +227,7 @@ namespace Enterprise.Tests
         }
     }
 
+    [Collection("HelperPrograms")]
     public class QRCodeGeneratorProjectTests
     {
         [Fact]
@@ -242,7 +247,7 @@ namespace Enterprise.Tests
         }
     }
 
-    [Collection("WorkingFolder")]
+    [Collection("HelperPrograms")]
     public class POS2018Tests
     {
         static MySqlCommand Command(string database)
