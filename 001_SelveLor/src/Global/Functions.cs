@@ -163,6 +163,7 @@ namespace SelveLor.Global
             cmd.ExecuteNonQuery();
             if (Vars.SaveQueries) SaveLogQueries(cmd.CommandText);
         }
+
         #endregion
 
         #region LOGS
@@ -263,7 +264,7 @@ namespace SelveLor.Global
         public static string getSharedFolder()
         {
             string dir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "SelveLor");
-            Directory.CreateDirectory(dir);
+            try { Directory.CreateDirectory(dir); } catch { }
             return dir;
         }
 

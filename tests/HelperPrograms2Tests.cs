@@ -1,0 +1,364 @@
+using System;
+using System.Drawing;
+using System.Drawing.Printing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using MySql.Data.MySqlClient;
+using Xunit;
+
+namespace Enterprise.Tests
+{
+    // The helper programs' tests run one at a time: some change the working folder, and CheckTemplate's start lists the
+    // processes, which fails when one that another test started ends meanwhile.
+    [Collection("HelperPrograms")]
+    public class CheckTemplateTests
+    {
+        // Draws the printed page on a bitmap, as a printer would receive it.
+        class BitmapPrintController : PrintController
+        {
+            public Bitmap Page;
+            public override Graphics OnStartPage(PrintDocument document, PrintPageEventArgs e)
+            {
+                Page = new Bitmap(800, 400);
+                var g = Graphics.FromImage(Page);
+                g.Clear(Color.White);
+                return g;
+            }
+        }
+
+        static bool Inked(Bitmap page, Rectangle area)
+        {
+            for (int x = area.Left; x < area.Right; x++)
+                for (int y = area.Top; y < area.Bottom; y++)
+                    if (page.GetPixel(x, y).GetBrightness() < 0.5) return true;
+            return false;
+        }
+
+        static Bitmap PrintPage(Form form)
+        {
+            var document = (PrintDocument)form.GetType().GetField("printDocument1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+            var controller = new BitmapPrintController();
+            document.PrintController = controller;
+            document.Print();
+            return controller.Page;
+        }
+
+        [Fact]
+        public void CheckTemplate_PrintsTheTickedFieldsOfTheChequeAtTheirPositions()
+        {
+            Folder.Run(dir =>
+            {
+                File.WriteAllLines(Path.Combine(dir, "cdata.it"), new[] { "2024-01-05|Ahmad Ali|150.0|one hundred fifty|1|rent", "2024-02-05|Sami|75.5|seventy-five|2|fee" });
+                using (var form = new CheckTemplate.CheckPrinterForm())
+                {
+                    form.Show();
+                    Application.DoEvents();
+                    Assert.Equal("2", form.Controls.Find("L_NumOfItem", true)[0].Text);
+                    form.Controls.Find("txt_X1", true)[0].Text = "400";
+                    form.Controls.Find("txt_Y1", true)[0].Text = "100";
+                    form.Controls.Find("txt_X2", true)[0].Text = "700";
+                    form.Controls.Find("txt_Y2", true)[0].Text = "250";
+                    ((CheckBox)form.Controls.Find("chk2", true)[0]).Checked = false;
+
+                    Bitmap page = PrintPage(form);
+                    Assert.True(Inked(page, new Rectangle(300, 100, 100, 30)));   // the name ends at X = 400
+                    Assert.False(Inked(page, new Rectangle(410, 90, 390, 50)));
+                    Assert.False(Inked(page, new Rectangle(450, 240, 300, 40)));  // the amount is not ticked
+                    form.Close();
+                }
+                // Closing keeps the layout for the next cheque.
+                using (var form = new CheckTemplate.CheckPrinterForm())
+                {
+                    form.Show();
+                    Application.DoEvents();
+                    Assert.Equal("400", form.Controls.Find("txt_X1", true)[0].Text);
+                    Assert.False(((CheckBox)form.Controls.Find("chk2", true)[0]).Checked);
+                    Assert.Equal("175", form.Controls.Find("pageWidthTxt", true)[0].Text);
+                    form.Close();
+                }
+            });
+        }
+    }
+
+    [Collection("HelperPrograms")]
+    public class FtpServerUploaderTests
+    {
+        [Fact]
+        public void FtpServerUploader_ExportsTheItemsAndDumpsEachTableIntoTheArchive()
+        {
+            TestDb.Create("helpers_ftp_test",
+                "CREATE TABLE items (ItemId varchar(20) primary key, ItemString varchar(100), ItemNote varchar(100))",
+                "INSERT INTO items VALUES ('1','Pen',NULL),('2','O''Neil ink','x')",
+                "CREATE TABLE words (WordId varchar(20), WordString varchar(100))");
+            // The program runs the mysqldump.exe of its folder: here, the system's.
+            string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "ftp" + Guid.NewGuid().ToString("N"))).FullName;
+            System.Diagnostics.Process.Start("ln", "-s /usr/bin/mysqldump " + Path.Combine(dir, "mysqldump.exe")).WaitForExit();
+
+            // "localhost": for 127.0.0.1 the program looks for a Windows mysqld process first.
+            TestDb.RunProgram("FtpServerUploader.exe", dir, "localhost", "helpers_ftp_test", TestDb.User, TestDb.Password);
+
+            Assert.Equal(new[] { "INSERT INTO items(ItemId,ItemString,ItemNote) VALUES ('1','Pen','');",
+                "INSERT INTO items(ItemId,ItemString,ItemNote) VALUES ('2','O\\'Neil ink','x');" },
+                File.ReadAllLines(Directory.GetFiles(Path.Combine(dir, "FTPQuery"), "*.sql").Single()));
+            using (var zip = Ionic.Zip.ZipFile.Read(Path.Combine(dir, "JalmetroSQL", "Jalmetro.rar")))
+            {
+                Assert.Equal(new[] { "items", "words" }, zip.EntryFileNames.OrderBy(n => n));
+                var dump = new MemoryStream();
+                zip["items"].Extract(dump);
+                Assert.Contains("INSERT INTO `items` VALUES", System.Text.Encoding.UTF8.GetString(dump.ToArray()));
+            }
+        }
+    }
+
+    [Collection("HelperPrograms")]
+    public class WebSynTests
+    {
+        [Fact]
+        public void WebSyn_PostsTheNewVouchersToTheServerAndTagsThemSent()
+        {
+            // The program's connection names the database SelveLor; its server comes from the option Web-Server-IP.
+            int port = Folder.FreePort();
+            TestDb.Create("SelveLor",
+                "CREATE TABLE systemoptions (optiondesc varchar(50), optionval varchar(200))",
+                "CREATE TABLE money (MoneyId int primary key, MoneyType varchar(10), MoneyString varchar(100), MoneyDate datetime, MoneyInsertDate datetime, CurrId int, CurrVal double, MoneyUserId int, TypeCNTR int, MoneyNotes1 varchar(100), MoneyNotes2 varchar(100), MonayHand varchar(20), MoneyPrjId int, FileId int, isActive varchar(2))",
+                "CREATE TABLE moneydet (MoneyId int, detid int, theAccountId varchar(20), MoneyDetString varchar(100), MoneyDetType varchar(5), MoneyPos double, MoneyNeg double, Checks int, theInvoiceId int)",
+                "CREATE TABLE invoicesdet (theinvoiceid int, theItemId varchar(20), quantity double, price double, storeid int, spcol7 varchar(50), spcol9 varchar(50))",
+                "CREATE TABLE items (itemid varchar(20), itemcost double, itemnote varchar(100))",
+                "INSERT INTO systemoptions VALUES ('Web-Server-IP','127.0.0.1:" + port + "')",
+                "INSERT INTO money VALUES (1,'1','Receipt','2024-03-01 10:00:00','2024-03-01 10:00:00',1,1,1,0,'n1','n2','',0,0,'1')," +
+                "(2,'2','Sent','2024-03-02 10:00:00','2024-03-02 10:00:00',1,1,1,0,'','','$$$',0,0,'1'),(3,'1','Old','2019-03-02 10:00:00','2019-03-02 10:00:00',1,1,1,0,'','','',0,0,'1')",
+                "INSERT INTO moneydet VALUES (1,1,'101','cash','1',50,0,0,0),(1,2,'201','sales','2',0,50,0,0),(2,1,'102','x','1',5,0,0,0),(3,1,'103','y','1',5,0,0,0)");
+            string held = Folder.Run(dir =>
+            {
+                using (var server = new HelperServers.Server(port, dir))
+                {
+                    // The program sits two folders below the one that holds ConfigFiles.
+                    File.WriteAllLines(Path.Combine(Directory.CreateDirectory(Path.Combine(dir, "ConfigFiles")).FullName, "WebSync.txt"), new[] { "1", "2020-01-01 00:00:00", "T1", "keep" });
+                    Environment.CurrentDirectory = Directory.CreateDirectory(Path.Combine(dir, "SystemFiles", "WebSyn")).FullName;
+                    using (var form = new WebSyn.Form1())
+                        // Under Mono the hidden form's timer does not tick: the test runs its tick.
+                        typeof(WebSyn.Form1).GetMethod("timer1_Tick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
+                    return File.ReadAllText(Path.Combine(dir, "websync", "T1.json"));
+                }
+            });
+
+            var entries = Newtonsoft.Json.Linq.JObject.Parse(held);
+            Assert.Equal(new[] { 1 }, entries["Money"].Select(m => (int)m["MoneyId"]));
+            Assert.Equal("101", (string)entries["Money"][0]["theAccountId"]);
+            Assert.Equal(new[] { "101", "201" }, entries["MoneyDet"].Select(d => (string)d["theAccountId"]));
+            Assert.Equal(2L, TestDb.Scalar("SelveLor", "SELECT COUNT(*) FROM money WHERE MonayHand = '$$$'"));
+            Assert.Equal("", TestDb.Scalar("SelveLor", "SELECT MonayHand FROM money WHERE MoneyId = 3"));
+        }
+    }
+
+    [Collection("HelperPrograms")]
+    public class AlveTroTests
+    {
+        // The number of the printer's last job (CUPS numbers jobs in order; 0 when it has none).
+        internal static int Jobs(string printer)
+        {
+            var lpstat = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("lpstat", "-W all -o " + printer) { UseShellExecute = false, RedirectStandardOutput = true });
+            string list = lpstat.StandardOutput.ReadToEnd();
+            lpstat.WaitForExit();
+            return list.Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries).Select(l => int.Parse(l.Split(' ')[0].Substring(printer.Length + 1))).DefaultIfEmpty(0).Max();
+        }
+
+        [Fact]
+        public void AlveTro_PrintsTheNewOrderOnTheReceiptAndKitchenPrintersAndMarksItPrinted()
+        {
+            TestDb.Create("helpers_alvetro_test",
+                "CREATE TABLE systemoptions (optiondesc varchar(50), optionval varchar(200))",
+                "CREATE TABLE words (WordId varchar(50), LangId varchar(5), WordString varchar(200), type varchar(20))",
+                "CREATE TABLE users (UserId int, UserString varchar(50))",
+                "CREATE TABLE accounts (AccountId varchar(20), AccountString varchar(100))",
+                "CREATE TABLE items (ItemId varchar(20), ItemString varchar(100), Barcode varchar(50), ItemType varchar(10), ItemUnit varchar(20), ItemCost double, ItemParent varchar(20), ItemDefStore int, ItemMax int, ItemMin1 int, ItemMin2 int, ExpDays int, ItemNote varchar(200), ChRange int, prop1 varchar(100), prop2 varchar(50), prop3 varchar(50), prop4 varchar(50), prop5 varchar(50), prop6 varchar(50), isActive char(1))",
+                "CREATE TABLE invoices2 (InvoiceId bigint primary key, InvoiceDate datetime, InvoiceNote text, invoiceType text, theAccountId varchar(20), GetDate datetime, ManualId text, MaintenanceId int, ResourceId int, totValue double, TaxId int, DiscountValue varchar(20), DiscountId int, theProjectId bigint, ImagesCount int)",
+                "CREATE TABLE invoicesdet2 (theInvoiceId bigint, DetId int, Quantity double, Status varchar(5), Col1 double, Col2 double, Col3 double, Col4 double, Col5 varchar(50), Col6 varchar(50), SPCol7 varchar(50), SPCol8 varchar(50), SPCol9 varchar(50), Size varchar(20), Color varchar(20), tSize varchar(20), tQnts varchar(20), InvCost varchar(20), Price double, StoreId int, theItemId varchar(20), Used int)",
+                "INSERT INTO systemoptions VALUES ('Http-Port','8080')",
+                "INSERT INTO words VALUES ('ItemName','ar','الصنف',''),('Amount','ar','الكمية',''),('Price','ar','السعر',''),('TotalPrice','ar','المجموع',''),('Date','ar','التاريخ','')," +
+                "('Dof3a','ar','للدفع',''),('ID','ar','رقم',''),('Invoice','ar','فاتورة',''),('DiscountValue','ar','الخصم',''),('Safari','ar','سفري','')",
+                "INSERT INTO accounts VALUES ('500','Table 5')",
+                // prop1 names the kitchen printer of each item.
+                "INSERT INTO items VALUES ('11','Shawarma','111','1','',2,'0',1,0,0,0,0,'',0,'Printer2','','','','','','Y'),('12','Juice','112','1','',1,'0',1,0,0,0,0,'',0,'Printer2:Bar','','','','','','Y')",
+                "INSERT INTO invoices2 VALUES (7,'2024-05-01 12:00:00','','1','500','2024-05-01 12:00:00','',0,0,9,0,'0',0,0,0)",
+                "INSERT INTO invoicesdet2 VALUES (7,1,2,'B',0,0,0,0,'','','','','','','','','','0',3,1,'11',0),(7,2,3,'B',0,0,0,0,'','','','no ice','','','','','','0',1,1,'12',0)");
+            string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "alvetro" + Guid.NewGuid().ToString("N"))).FullName;
+            File.WriteAllLines(Path.Combine(Directory.CreateDirectory(Path.Combine(dir, "ConfigFiles")).FullName, "AlveTro.txt"),
+                new[] { "1", TestDb.Host, "helpers_alvetro_test", TestDb.User, TestDb.Password });
+            int receipts = Jobs("Printer1"), tickets = Jobs("Printer2");
+
+            // The program sits two folders below ConfigFiles and polls until it is stopped.
+            Assert.True(Folder.RunProgramUntil("AlveTro.exe", Directory.CreateDirectory(Path.Combine(dir, "SystemFiles", "AlveTro")).FullName,
+                () => TestDb.Scalar("helpers_alvetro_test", "SELECT GROUP_CONCAT(Status ORDER BY DetId) FROM invoicesdet2").ToString() == "P,P"));
+
+            Assert.True(Jobs("Printer1") > receipts);
+            Assert.True(Jobs("Printer2") > tickets);
+        }
+    }
+
+    [Collection("HelperPrograms")]
+    public class OnlinePrintingTests
+    {
+        [Fact]
+        public void OnlinePrinting_PrintsTheWaitingOrdersAndTellsTheServiceTheyArePrinted()
+        {
+            string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "online" + Guid.NewGuid().ToString("N"))).FullName;
+            string orders = Directory.CreateDirectory(Path.Combine(dir, "server", "orders")).FullName;
+            string order = "{'order_id':'41','order_form':'Casher','order_type':'inside','order_date':'2024-06-01 19:30','location_id':'3','location_name':'Table 3'," +
+                "'printer_name':'Printer1,','printed_by':'Sara','total_amount':'30','discount_percent':'10','final_amount':'27','footer_note':'Thanks','order_items':[" +
+                "{'item_name':'Pizza','item_quantity':'2','item_total':'24','printer_name':'Printer2','item_details':[{'option_name':'Cheese','option_value':'extra','option_price':'3'}]}," +
+                "{'item_name':'Cola','item_quantity':'1','item_total':'3','printer_name':'Printer2','item_details':[]}]}";
+            File.WriteAllText(Path.Combine(orders, "1.json"), order.Replace('\'', '"'));
+            File.WriteAllText(Path.Combine(orders, "2.json"), order.Replace("'41','order_form':'Casher'", "'42','order_form':'Kitchen'").Replace('\'', '"'));
+            int port = Folder.FreePort();
+            string run = Directory.CreateDirectory(Path.Combine(dir, "run")).FullName;
+            File.WriteAllText(Path.Combine(run, "ConfigFiles.txt"), "{\"ReqTime\":\"1s\",\"ShowEXE\":false,\"URL\":\"http://127.0.0.1:" + port + "/orders/?\"}");
+            int receipts = AlveTroTests.Jobs("Printer1"), tickets = AlveTroTests.Jobs("Printer2");
+
+            using (new HelperServers.Server(port, Path.Combine(dir, "server")))
+                Assert.True(Folder.RunProgramUntil("OnlinePrinting.exe", run, () => Directory.GetFiles(orders, "*.json").Length == 0));
+
+            Assert.Equal(new[] { "1.json", "2.json" }, Directory.GetFiles(Path.Combine(orders, "printed")).Select(Path.GetFileName).OrderBy(n => n));
+            Assert.True(AlveTroTests.Jobs("Printer1") > receipts);
+            Assert.True(AlveTroTests.Jobs("Printer2") > tickets);
+        }
+    }
+
+    [Collection("HelperPrograms")]
+    public class QRCodeGeneratorProjectTests
+    {
+        [Fact]
+        public void QRCodeGeneratorProject_MakesAQRCodeAndAStickerForEachCodeAndEmptiesItsInput()
+        {
+            string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "qr" + Guid.NewGuid().ToString("N"))).FullName;
+            File.WriteAllLines(Path.Combine(dir, "barcode.txt"), new[] { "ITEM-1001", "ITEM-1002" });
+            // code1|name|barcode|sticker|imgVis|mediaPath|imgType
+            File.WriteAllLines(Path.Combine(dir, "sticker.txt"), new[] { "A1|Red pen|1001|0|2|pen|png", "A2|Blue ink|1002|1|0|ink|jpg" });
+
+            Assert.True(Folder.RunProgramUntil("QRCodeGeneratorProject.exe", dir, () => File.ReadAllText(Path.Combine(dir, "sticker.txt")) == ""));
+
+            using (var qr = new Bitmap(Path.Combine(dir, "imgs", "ITEM-1002.png")))
+                Assert.Equal("ITEM-1002", new ZXing.BarcodeReader().Decode(qr).Text);
+            Assert.Equal(new[] { "ITEM-1001.png", "ITEM-1002.jpg" }, Directory.GetFiles(Path.Combine(dir, "Sticker")).Select(Path.GetFileName).OrderBy(n => n));
+            Assert.Equal("", File.ReadAllText(Path.Combine(dir, "barcode.txt")));
+        }
+    }
+
+    [Collection("HelperPrograms")]
+    public class POS2018Tests
+    {
+        static MySqlCommand Command(string database)
+        {
+            POS2018.SellByBarcode.connectionString = $"SERVER={TestDb.Host};DATABASE={database};UID={TestDb.User};PASSWORD={TestDb.Password};charset=utf8;";
+            var cmd = new MySqlCommand();
+            POS2018.SellByBarcode.tryOpenConn(new MySqlConnection(POS2018.SellByBarcode.connectionString), cmd);
+            return cmd;
+        }
+
+        static T Field<T>(object form, string name) => (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+
+        [Fact]
+        public void POS2018_ReadsTheClocksPunchesAndPairsThemIntoWorkedHours()
+        {
+            TestDb.Create("helpers_pos_test",
+                "CREATE TABLE employees (employeeid varchar(20), employeestring varchar(100))",
+                "CREATE TABLE hrattnotready (empid varchar(20), transinfo datetime, machine int, source varchar(20), inouttype varchar(2), ready varchar(2), state int)",
+                "INSERT INTO employees VALUES ('7','Omar')");
+            POS2018.SellByBarcode.OptionsHash["Attendance-IP"] = "127.0.0.1";
+            Folder.Run(dir =>
+            {
+                // The clock at 127.0.0.1 (the zkemkeeper stand-in): in at 08:00, out at 16:30.
+                Directory.CreateDirectory(Path.Combine(dir, "zkem"));
+                File.WriteAllLines(Path.Combine(dir, "zkem", "127.0.0.1.txt"), new[] { "7|2024-03-04 08:00:00|0", "7|2024-03-04 16:30:00|1" });
+                var cmd = Command("helpers_pos_test");
+                using (var main = new POS2018.MDIParent1(cmd))
+                {
+                    main.Show();
+                    var attendance = new POS2018.Attendance01(cmd) { MdiParent = main };
+                    attendance.Show();
+                    // Its timer reads the clock every other 5 seconds.
+                    for (int i = 0; i < 60 && Convert.ToInt64(TestDb.Scalar("helpers_pos_test", "SELECT COUNT(*) FROM hrattnotready")) < 2; i++) Thread.Sleep(500);
+                    Assert.Equal("تمت قراءة (2) سجلات بنجاح", main.toolStripStatusLabel.Text);
+
+                    Field<ComboBox>(attendance, "comboBox1").SelectedIndex = 0;
+                    Field<DateTimePicker>(attendance, "FROMdate").Value = new DateTime(2024, 3, 1);
+                    Field<DateTimePicker>(attendance, "Todate").Value = new DateTime(2024, 3, 31);
+                    Field<Button>(attendance, "button1").PerformClick();
+                    DataGridViewRow row = Field<DataGridView>(attendance, "dataGridView1").Rows[0];
+                    Assert.Equal(new object[] { "08:00:00", "16:30:00", "08:30:00" }, new[] { row.Cells["START"].Value, row.Cells["END"].Value, row.Cells["TOTAL"].Value });
+                }
+            });
+        }
+
+        [Fact]
+        public void POS2018_ShortListAddsTheItemWhoseShortCodeIsTyped()
+        {
+            TestDb.Create("helpers_posshort_test",
+                "CREATE TABLE items (itemid varchar(20), itemstring varchar(100))",
+                "CREATE TABLE itemunitequivalent (barcode varchar(50), theitemid varchar(20), itemunit varchar(20), quantity double)",
+                "CREATE TABLE itemsprices (itemid varchar(20), itemunit varchar(20), sellprice double)",
+                "CREATE TABLE itemsgathering (theitemid varchar(20), quantity double, price double)",
+                "INSERT INTO items VALUES ('5','Bread'),('6','Milk'),('8','Rice')",
+                "INSERT INTO itemunitequivalent VALUES ('*2█P','5','Piece',1),('*10█B','6','Box',12),('123','8','Bag',1)",
+                "INSERT INTO itemsprices VALUES ('5','Piece',0.5),('6','Box',9),('8','Bag',4)");
+            var cmd = Command("helpers_posshort_test");
+            using (var sale = new POS2018.SellByBarcode(cmd))
+            using (var list = new POS2018.ShortList(cmd, sale))
+            {
+                list.Show();
+                // Only barcodes starting with '*' are short codes, in their number's order.
+                Assert.Equal(new[] { "2\nBread", "10\nMilk" }, list.Controls.OfType<Label>().Select(l => l.Text));
+                Field<TextBox>(list, "textBox1").Text = "10";
+                list.GetType().GetMethod("textBox1_KeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list, new object[] { null, new KeyEventArgs(Keys.Return) });
+                Assert.Equal(new object[] { "Milk", "*10█B", "6", "Box", 12.0, 9.0 }, sale.dataGridView1.Rows[0].Cells.Cast<DataGridViewCell>().Select(c => c.Value));
+            }
+        }
+    }
+
+    // Runs an action in a fresh working folder and goes back to the previous one.
+    static class Folder
+    {
+        public static void Run(Action<string> action) => Run<object>(dir => { action(dir); return null; });
+
+        public static T Run<T>(Func<string, T> action)
+        {
+            string previous = Environment.CurrentDirectory;
+            string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "helpers" + Guid.NewGuid().ToString("N"))).FullName;
+            Environment.CurrentDirectory = dir;
+            try { return action(dir); }
+            finally { Environment.CurrentDirectory = previous; }
+        }
+
+        // Runs a program that polls on a timer, as its user starts it, until the condition holds; then stops it.
+        public static bool RunProgramUntil(string exe, string workingDirectory, Func<bool> done)
+        {
+            var info = new System.Diagnostics.ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, exe) + "\"") { UseShellExecute = false, WorkingDirectory = workingDirectory };
+            info.EnvironmentVariables["MONO_IOMAP"] = "all";
+            using (var program = System.Diagnostics.Process.Start(info))
+                try
+                {
+                    for (int i = 0; i < 120; i++, Thread.Sleep(500))
+                        if (done()) return true;
+                    return false;
+                }
+                finally
+                {
+                    program.Kill();
+                    program.WaitForExit();
+                }
+        }
+
+        // A port that no one listens on, for a stand-in server.
+        public static int FreePort()
+        {
+            var probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return port;
+        }
+    }
+}
