@@ -7,6 +7,7 @@ using Xunit;
 
 namespace Enterprise.Tests
 {
+    [Collection("HelperPrograms")]
     public class HelperProgramsTests
     {
         [Fact]
