@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using MySql.Data.MySqlClient;
 using SelveLor.Classes.Database;
 
@@ -31,6 +32,28 @@ namespace SelveLor.Classes
         {
             string accountId = Global.Functions.GetVal("AccountId", "accounts", "EmployeeId", EmpId);
             return (accountId == "" ? null : staticRetreiveAccount(accountId)) ?? new Accounts();
+        }
+    
+        /// <summary>The accounts of the kinds given ("'3','6'"): their names by their ids.</summary>
+        public static Dictionary<string, string> CustomerAccounts(string accountTypes)
+        {
+            Dictionary<string, string> dic = new Dictionary<string, string>();
+            MySQLClass.cmd1.Parameters.Clear();
+            string[] types = accountTypes.Split(',');
+            for (int i = 0; i < types.Length; i++)
+                MySQLClass.cmd1.Parameters.AddWithValue("@t" + i, types[i].Trim().Trim('\''));
+            MySQLClass.cmd1.CommandText = "SELECT AccountId, AccountString FROM accounts WHERE IFNULL(IsActive, 'Y') <> 'N' AND AccountType IN (" +
+                string.Join(",", System.Linq.Enumerable.Range(0, types.Length).Select(i => "@t" + i)) + ") ORDER BY AccountId;";
+            using (MySqlDataReader reader = MySQLClass.cmd1.ExecuteReader())
+                while (reader.Read()) dic[reader.GetValue<string>(0)] = reader.GetValue<string>(1);
+            MySQLClass.cmd1.Parameters.Clear();
+            return dic;
+        }
+
+        /// <summary>The account of that id, or null.</summary>
+        public static Accounts GetAccountByAccountId(string AccountId)
+        {
+            return staticRetreiveAccount(AccountId);
         }
     }
 }

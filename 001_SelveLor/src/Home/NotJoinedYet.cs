@@ -424,19 +424,9 @@ namespace SelveLor.Notes.Wedding
 }
 namespace SelveLor.Orders
 {
-    public class CloseInvoices : Home.NotJoinedYet { }
-    public class CollectingConsignment : Home.NotJoinedYet { }
-    public class DeliveryOrders : Home.NotJoinedYet { }
-    public class ExportTouchOrderData : Home.NotJoinedYet { }
     public class InvoicesEmployee : Home.NotJoinedYet { }
-    public class InvoicesMoney : Home.NotJoinedYet { }
-    public class OrderForm : Home.NotJoinedYet { public OrderForm(long OrderID = 0) { } }
-    public class OrderPreparing : Home.NotJoinedYet { }
     public class OrdersAll : Home.NotJoinedYet { public static double DiscountSum; public OrdersAll(bool a0, bool a1, bool a2, string a3 = "") { } }
     public class OrdersByHandExperiment : Home.NotJoinedYet { public OrdersByHandExperiment(int a0, bool a1, int a2, string a3 = "", bool a4 = false, bool a5 = false, bool a6 = false, string a7 = "", long a8 = 0, bool a9 = false, bool a10 = false, bool a11 = false, bool a12 = false, bool a13 = false) { } }
-    public class OrdersGPS : Home.NotJoinedYet { }
-    public class OrdersMinimum : Home.NotJoinedYet { }
-    public class OrdersReady : Home.NotJoinedYet { }
     public class PointOfSale : Home.NotJoinedYet { public PointOfSale(int a0) { } }
     public class Recovery : Home.NotJoinedYet { }
     public class SalesEarnings : Home.NotJoinedYet { public SalesEarnings(int a0) { } }

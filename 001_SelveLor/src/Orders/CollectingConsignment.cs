@@ -50,12 +50,12 @@ namespace SelveLor.Orders
             #endregion
             #region Search
             new Classes.A_Searcher(this.P1, PP, txt_ItemStr, lbl_ItemId, lbl_ItemId, txt_AccStr, "ItemBarCode",
-            sh_Type: 4, fr_Form: 4, d_Change: 0, with_None: false,
-            Is_Sl_PurInv: false);
+            4, 4, 0, false,
+            false);
 
             new Classes.A_Searcher(this.P1, PP, txt_AccStr, lbl_AccId, lbl_AccId, txt_AccStr, "AccountChild",
-            sh_Type: 4, fr_Form: 4, d_Change: 0, with_None: false,
-            Is_Sl_PurInv: false);
+            4, 4, 0, false,
+            false);
             #endregion
             #region Focus
             date1.Focus();

@@ -4,14 +4,10 @@ using System.Drawing;
 using System.Windows.Forms;
 using SelveLor.Classes;
 using SelveLor.Classes.Database;
-using SelveLor.Classes.Items;
-using SelveLor.Classes.Printing;
 using SelveLor.Global;
-using SelveLor.Native;
 using SelveLor.Style;
 using SelveLor.Welcome;
 using static System.Windows.Forms.VisualStyles.VisualStyleElement.Window;
-using static SelveLor.Classes.Items.ImportDb;
 
 namespace SelveLor.Orders
 {

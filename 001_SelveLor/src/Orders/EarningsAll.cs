@@ -77,6 +77,14 @@ namespace SelveLor.Orders
             FilterValues_Changed(null, null);
         }
 
+        /// <summary>The dates of the filter: from a month ago to today, in the program's date language.</summary>
+        private void PrepareFilter(DateTimePicker start, DateTimePicker end)
+        {
+            ControlsStyle.DateTimePicker_LangProblem(start);
+            ControlsStyle.DateTimePicker_LangProblem(end);
+            start.Value = DateTime.Today.AddMonths(-1);
+        }
+
         //----------------------------
         private void Populate3FilterType()
         {
@@ -300,7 +308,7 @@ namespace SelveLor.Orders
             btn_Back.BackColor = Color.FromArgb(0, 0, 0);
             btn_Back.color = 1;
             btn_Back.Enable = true;
-            btn_Back.Icon = Resources.FunBack;
+            btn_Back.Icon = Properties.Resources.FunBack;
             btn_Back.labelText = "رجوع";
             btn_Back.Location = new Point(810, 488);
             btn_Back.Name = "btn_Back";

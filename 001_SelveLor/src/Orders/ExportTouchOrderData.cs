@@ -6,10 +6,10 @@ using System.Linq;
 using System.Windows.Forms;
 using SelveLor.Global;
 using SelveLor.Welcome.Globals;
-using SelveLor.AllowedFunctions;
 using SelveLor.Classes;
 using SelveLor.Classes.Database;
 using SelveLor.Style;
+using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
 
 namespace SelveLor.Orders
 {
@@ -212,7 +212,7 @@ namespace SelveLor.Orders
                         List<Stores> StoreList = Stores.AllStores(false, false, "", null, true);
                         foreach (Stores St in StoreList)
                         {
-                            Dictionary<string, double[]> LogTable = await Items.GetGroupedItemsQuantity(St.StoreId.ToString(), TT);
+                            Dictionary<string, double[]> LogTable = await Classes.Items.GetGroupedItemsQuantity(St.StoreId.ToString(), TT);
                             string MaximumUsage = SystemOptions.GetVal("Import-Invoice-Det-Count");
                             int MaxInRow = 0, Faker = 0;
                             // int.Parse throws if the option is not a number, and the outer catch
@@ -313,11 +313,11 @@ namespace SelveLor.Orders
                     // fill rows 4–6 and row 7 gets "#".
                     range = worksheet.Range["A1", "F1"];
                     Application.Visible = true;
-                    (range.Cells[2, 1] as Range).Value2 = Accounts.RetreiveAccountString(UserParameter.CurrentUser.DefDiscountInBox);
+                    (range.Cells[2, 1] as Range).Value2 = Classes.Accounts.RetreiveAccountString(UserParameter.CurrentUser.DefDiscountInBox);
 
                     for (int i = 0; i < ExportT.Count; i++)
                     {
-                        (range.Cells[i + 4, 1] as Range).Value2 = Items.retreiveItemString(ExportT[i].theItemId);
+                        (range.Cells[i + 4, 1] as Range).Value2 = Classes.Items.retreiveItemString(ExportT[i].theItemId);
                         (range.Cells[i + 4, 2] as Range).Value2 = Math.Abs(ExportT[i].Quantity);
                         (range.Cells[i + 4, 3] as Range).Value2 = Math.Abs(ExportT[i].Price);
                     }

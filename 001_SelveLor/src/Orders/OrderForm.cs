@@ -1,5 +1,4 @@
 using SelveLor.Classes;
-using SelveLor.United;
 using System;
 using System.Drawing;
 using System.Windows.Forms;
@@ -35,7 +34,7 @@ namespace SelveLor.Orders
             // These fields are filled from the order, which is a blank Orders for a new order,
             // before the searcher is attached.
             this.lbl_accountId.Text = order.theAccountId;
-            this.txt_accountStr.Text = new Accounts( order.theAccountId ).AccountString;
+            this.txt_accountStr.Text = new Classes.Accounts( order.theAccountId ).AccountString;
             this.date_OrderDate.Value = order.OrderDate;
             this.txt_OrderNote.Text = order.OrderNote;
 

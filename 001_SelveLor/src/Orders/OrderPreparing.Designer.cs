@@ -159,7 +159,7 @@ namespace SelveLor.Orders
             // btn_Back
             // 
             this.btn_Back.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))));
-            this.btn_Back.color = SelveLor.Style.CustomButton.Color.RED;
+            this.btn_Back.color = SelveLor.Style.CustomButton.colorType.Red;
             this.btn_Back.Enable = true;
             this.btn_Back.Icon = global::SelveLor.Properties.Resources.FunBack;
             this.btn_Back.labelText = "رجوع";
@@ -172,7 +172,7 @@ namespace SelveLor.Orders
             // btn_Print
             // 
             this.btn_Print.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))));
-            this.btn_Print.color = SelveLor.Style.CustomButton.Color.RED;
+            this.btn_Print.color = SelveLor.Style.CustomButton.colorType.Red;
             this.btn_Print.Enable = true;
             this.btn_Print.Icon = global::SelveLor.Properties.Resources.FunPrint;
             this.btn_Print.labelText = "طباعة";

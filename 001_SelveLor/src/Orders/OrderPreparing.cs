@@ -150,8 +150,8 @@ namespace SelveLor.Orders
                 Report_InvoiceAll.LocalReport.ReportEmbeddedResource = "SelveLor.Reports.OrderShoesPreparingReport.rdlc";
 
                 List<ReportParameter> paramz = new List<ReportParameter>();
-                paramz.Add(new ReportParameter("Image1URL", $"http://{Database.GlobalVars.filesHost}:{Global.Vars.HTTPPORT}/cover.png"));
-                paramz.Add(new ReportParameter("Image2URL", $"http://{Database.GlobalVars.filesHost}:{Global.Vars.HTTPPORT}/footer.png"));
+                paramz.Add(new ReportParameter("Image1URL", $"http://{Classes.Database.GlobalVars.filesHost}:{Global.Vars.HTTPPORT}/cover.png"));
+                paramz.Add(new ReportParameter("Image2URL", $"http://{Classes.Database.GlobalVars.filesHost}:{Global.Vars.HTTPPORT}/footer.png"));
                 paramz.Add(new ReportParameter("W_ReportTitle", "تقرير إجمالي"));
                 paramz.Add(new ReportParameter("P_FontName", SelveLor.Style.ControlsStyle.coconFont[0].FontFamily.Name.ToString()));
 

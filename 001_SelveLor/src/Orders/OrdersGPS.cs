@@ -5,14 +5,10 @@ using System.Linq;
 using System.Windows.Forms;
 using SelveLor.Classes;
 using SelveLor.Classes.Database;
-using SelveLor.Classes.Items;
-using SelveLor.Classes.Printing;
 using SelveLor.Global;
-using SelveLor.Native;
 using SelveLor.Style;
 using SelveLor.Welcome;
 using static System.Windows.Forms.VisualStyles.VisualStyleElement.Window;
-using static SelveLor.Classes.Items.ImportDb;
 
 namespace SelveLor.Orders
 {
@@ -52,7 +48,7 @@ namespace SelveLor.Orders
         {
             // Keys are account numbers and values are account names, which match the two grid
             // columns. Service entries are matched against these keys.
-            var dic = Accounts.CustomerAccounts("'3','6'");
+            var dic = Classes.Accounts.CustomerAccounts("'3','6'");
             if (SystemOptions.GetVal("TouchScreen-UsingSMS").Equals("Y"))
             {
                 var p1 = "type=DeliveryLocation&License=" + Home.TheLicenceForm.LocalCusId + "&EmptyLocation=Anything";

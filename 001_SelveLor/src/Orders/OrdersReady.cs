@@ -3,12 +3,12 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using SelveLor.Classes;
-using SelveLor.Dialogs;
 using SelveLor.Style;
 using SelveLor.Classes.Database;
 using System.Windows.Forms;
 using SelveLor.Welcome.Globals;
 using SelveLor.Welcome;
+using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
 
 namespace SelveLor.Orders
 {
@@ -143,22 +143,22 @@ namespace SelveLor.Orders
                     mit.DetId = 0;
                     order.OrderDetailList.Add(mit);
                 }
-                else if (Items.retreiveItem(mit.theItemId, MySQLClass.cmd1).ItemType == "a_store")
+                else if (Classes.Items.retreiveItem(mit.theItemId, MySQLClass.cmd1).ItemType == "a_store")
                 {
                     mit.delete();
                     mit.DetId = 0;
                     order.OrderDetailList.Add(mit);
                 }
-                else if (Items.retreiveItem(mit.theItemId, MySQLClass.cmd1).ItemType == "a_al" && mit.Status.StartsWith("G"))
+                else if (Classes.Items.retreiveItem(mit.theItemId, MySQLClass.cmd1).ItemType == "a_al" && mit.Status.StartsWith("G"))
                 {
                     mit.delete();
                     mtun = null;
                 }
-                else if (Items.retreiveItem(mit.theItemId, MySQLClass.cmd1).ItemType == "a_al")
+                else if (Classes.Items.retreiveItem(mit.theItemId, MySQLClass.cmd1).ItemType == "a_al")
                 {
                     mtun = mit;
                 }
-                else if (Items.retreiveItem(mit.theItemId, MySQLClass.cmd1).ItemType == "b_al" && mtun != null)
+                else if (Classes.Items.retreiveItem(mit.theItemId, MySQLClass.cmd1).ItemType == "b_al" && mtun != null)
                 {
                     mit.delete();
                     mit.DetId = 0;
@@ -173,12 +173,12 @@ namespace SelveLor.Orders
             }
             // Sorting by parent keeps siblings adjacent. The grouping loop below adds a header
             // only when the parent changes, so it relies on this order.
-            order.OrderDetailList.Sort((x, y) => Items.retreiveItem(x.theItemId, MySQLClass.cmd1).ItemParent.CompareTo(Items.retreiveItem(y.theItemId, MySQLClass.cmd1).ItemParent));
+            order.OrderDetailList.Sort((x, y) => Classes.Items.retreiveItem(x.theItemId, MySQLClass.cmd1).ItemParent.CompareTo(Classes.Items.retreiveItem(y.theItemId, MySQLClass.cmd1).ItemParent));
             List<OrdersDet> temporderdets = new List<OrdersDet>();
             OrdersDet rootDet = null;
             foreach (var mit in order.OrderDetailList)
             {
-                var mitem = Items.retreiveItem(mit.theItemId, MySQLClass.cmd1);
+                var mitem = Classes.Items.retreiveItem(mit.theItemId, MySQLClass.cmd1);
                 // Store lines go in as they are, with no parent header.
                 if (mitem.ItemType.StartsWith("a_store"))
                     temporderdets.Add(mit);

@@ -261,7 +261,8 @@ namespace SelveLor.Style
             dgv.DefaultCellStyle.SelectionForeColor = Color.Black;
             dgv.AlternatingRowsDefaultCellStyle.BackColor = getColor(9, 60);
             if (IsLastColumnFill && dgv.Columns.Count > 0)
-                dgv.Columns.GetLastColumn(DataGridViewElementStates.Visible, DataGridViewElementStates.None).AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
+                // Mono finds no visible column in a grid that is not shown yet: the last column is taken then.
+                (dgv.Columns.GetLastColumn(DataGridViewElementStates.Visible, DataGridViewElementStates.None) ?? dgv.Columns[dgv.Columns.Count - 1]).AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
         }
 
         public static void FormatDgv(DataGridView dgv, bool LabelsStyle, bool EditColumn, bool IsColorsChange, bool IsLastColumnFill, ColumnHeader header)

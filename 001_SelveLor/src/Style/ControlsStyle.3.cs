@@ -1,0 +1,15 @@
+using System.Collections.Generic;
+using System.Windows.Forms;
+
+namespace SelveLor.Style
+{
+    public static partial class ControlsStyle
+    {
+        /// <summary>The column menu of a grid whose columns keep their lists of values in columnValues (by column index).</summary>
+        internal static void DgvCellMouseDownClicked(DataGridViewCellMouseEventArgs e, DataGridView dgv, string name, bool showMessage,
+            string except, Dictionary<int, List<string>> columnValues)
+        {
+            DgvCellMouseDownClicked(e, dgv, name, showMessage, except, (System.EventHandler)null);
+        }
+    }
+}
