@@ -1,9 +1,12 @@
 using System;
 using System.Linq;
+using System.Reflection;
+using SelveLor.Classes;
 using System.Threading;
 using System.Windows.Forms;
 using SelveLor.Global;
 using SelveLor.Home;
+using SelveLor.Orders;
 using SelveLor.Welcome;
 using Xunit;
 
@@ -40,6 +43,11 @@ namespace Enterprise.Tests
 
         static T Find<T>(Control parent, string name) where T : Control => (T)parent.Controls.Find(name, true)[0];
 
+        // A click on a control as the user gives it (CustomButton and PictureBox have no PerformClick).
+        static void Click(Control c) => typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { EventArgs.Empty });
+
+        static string Scalar(string sql) => Convert.ToString(TestDb.Scalar(StartedProgram.Name, sql));
+
         [Fact]
         public void ATaxRowTypedInTheTablesScreenIsSaved()
         {
@@ -56,6 +64,51 @@ namespace Enterprise.Tests
             Find<TextBox>(row, "TaxValue").Text = "16";
             Find<Button>(pp, "SAVECLK").PerformClick();
             Assert.Equal("16%", TestDb.Scalar(StartedProgram.Name, "SELECT TaxValue FROM taxes WHERE TaxString = 'ضريبة المبيعات'"));
+        }
+    
+        // Invoices between the dates with what was paid with them: the totals of the screen.
+        [Fact]
+        public void InvoicesMoneyTotalsTheInvoicesAndTheirPayments()
+        {
+            string customer = CoreDatabase.NewAccount("6", "زبون الدفعات");
+            Invoices invoice = CoreDatabase.Invoice("Sell", customer, ("money-pen", 4, 5));
+            TestDb.Exec(TestDb.Open(StartedProgram.Name), $"INSERT INTO moneydet (MoneyId, DetId, theAccountId, MoneyPos, MoneyNeg, MoneyDetType, theinvoiceid) VALUES (900, 1, '{customer}', 0, 15, 'dofaaAcc', {invoice.InvoiceId})");
+            Control pp = Open("InvoicesMoney");
+            Assert.Equal(new[] { "20.0", "15.0", "5.0" }, new[] { "txt_val", "txt_dof", "txt_rem" }.Select(n => Find<TextBox>(pp, n).Text).ToArray());
+        }
+
+        // An invoice ticked as closed is saved as closed, and unticked again it is not.
+        [Fact]
+        public void CloseInvoicesSavesTheClosedMark()
+        {
+            Invoices invoice = CoreDatabase.Invoice("Sell", CoreDatabase.NewAccount("6", "زبون الإقفال"), ("close-pen", 1, 3));
+            Control pp = Open("CloseInvoices");
+            DataGridView dgv = Find<DataGridView>(pp, "dgv");
+            DataGridViewRow row = dgv.Rows.Cast<DataGridViewRow>().Single(r => r.Cells[0].Value.ToString() == invoice.InvoiceId.ToString());
+            row.Cells["مغلق"].Value = true;
+            Click(Find<Control>(pp, "btn_Save"));
+            Assert.Equal("True", Scalar($"SELECT isClosed FROM closed WHERE MyId = {invoice.InvoiceId} AND MyType = 'Invoice'"));
+            row.Cells["مغلق"].Value = false;
+            Click(Find<Control>(pp, "btn_Save"));
+            Assert.Equal("0", Scalar($"SELECT COUNT(*) FROM closed WHERE MyId = {invoice.InvoiceId}"));
+        }
+
+        // A line typed in the order form is saved with the order.
+        [Fact]
+        public void AnOrderTypedInTheOrderFormIsSaved()
+        {
+            string customer = CoreDatabase.NewAccount("6", "زبون الطلبية");
+            CoreDatabase.NewItem("form-pen", "قلم الطلبية");
+            Control pp = Open("order");
+            Find<Label>(pp, "lbl_accountId").Text = customer;
+            Click(Find<Button>(pp, "button1"));
+            OrderDetPanel line = pp.Controls.Find("pnl_OrderDets", true)[0].Controls.OfType<OrderDetPanel>().Single();
+            Find<TextBox>(line, "txt_ItemString").Text = "قلم الطلبية";
+            Find<Label>(line, "lbl_ItemId").Text = "form-pen";
+            Find<TextBox>(line, "txt_Quantity").Text = "3";
+            Find<TextBox>(line, "txt_Price").Text = "2.5";
+            Click(Find<PictureBox>(pp, "IMGBTN2"));
+            Assert.Equal("3.000000|2.5", Scalar($"SELECT CONCAT(d.Quantity, '|', d.Price) FROM ordersdet AS d JOIN orders AS o ON o.OrderId = d.theOrderId WHERE o.theAccountId = '{customer}' AND d.theItemId = 'form-pen'"));
         }
     }
 }

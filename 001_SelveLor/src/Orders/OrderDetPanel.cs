@@ -13,8 +13,9 @@ namespace SelveLor.Orders
     {
         readonly string accountId;
         readonly OrdersDet det;
-        readonly TextBox txt_ItemString = new TextBox { Width = 330 }, txt_Quantity = new TextBox { Width = 100, Text = "1" }, txt_Price = new TextBox { Width = 100, Text = "0" };
-        readonly Label lbl_ItemId = new Label { Visible = false };
+        readonly TextBox txt_ItemString = new TextBox { Name = "txt_ItemString", Width = 330 },
+            txt_Quantity = new TextBox { Name = "txt_Quantity", Width = 100, Text = "1" }, txt_Price = new TextBox { Name = "txt_Price", Width = 100, Text = "0" };
+        readonly Label lbl_ItemId = new Label { Name = "lbl_ItemId", Visible = false };
 
         public OrderDetPanel(string accountId, OrdersDet det = null)
         {
