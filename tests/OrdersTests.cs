@@ -110,5 +110,19 @@ namespace Enterprise.Tests
             Click(Find<PictureBox>(pp, "IMGBTN2"));
             Assert.Equal("3.000000|2.5", Scalar($"SELECT CONCAT(d.Quantity, '|', d.Price) FROM ordersdet AS d JOIN orders AS o ON o.OrderId = d.theOrderId WHERE o.theAccountId = '{customer}' AND d.theItemId = 'form-pen'"));
         }
+    
+        // A click on a free cell of the POS buttons' designer adds a button to the live preview.
+        [Fact]
+        public void APosButtonAddedInTheDesignerShowsInThePreview()
+        {
+            SplitContainer split = (SplitContainer)Open("POSButtons");
+            Control designer = split.Panel1.Controls[0], grid = designer.Controls[0];
+            TableLayoutPanel preview = split.Panel2.Controls.OfType<TableLayoutPanel>().Single();
+            int before = preview.Controls.Count;
+            typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.Left, 1, grid.Width - 5, grid.Height - 5, 0) });
+            Assert.Equal(before + 1, preview.Controls.Count);
+            Assert.Contains(preview.Controls.Cast<Control>(), c => c.Text.StartsWith("Button"));
+        }
     }
 }

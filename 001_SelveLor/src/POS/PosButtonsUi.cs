@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using SelveLor.Classes;
 using static SelveLor.Global.Enums;
+using Color = System.Drawing.Color;
 
 namespace SelveLor.POS
 {

@@ -4,6 +4,8 @@ using System.Drawing;
 using System.Windows.Forms;
 using SelveLor.Classes;
 using static SelveLor.Global.Enums;
+using Size = System.Drawing.Size;
+using Color = System.Drawing.Color;
 
 namespace SelveLor.POS
 {
