@@ -3,18 +3,14 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using SelveLor.Classes;
 using SelveLor.Welcome.Globals;
-using SelveLor.Reports;
 using System.IO;
 using SelveLor.Global;
 using SelveLor.Style;
 using System.Data;
 using System.Drawing;
-using SelveLor.Reports.WinForms;
 using Microsoft.Reporting.WinForms;
 using System.Text;
 using System.Linq;
-using NewTawzeaya.Classes;
-using NewTawzeaya.Classes.Invoicing;
 using Newtonsoft.Json.Linq;
 using System.Security.Cryptography;
 using System.Speech.Recognition;
@@ -298,7 +294,7 @@ namespace SelveLor.Orders
                             if (!string.IsNullOrWhiteSpace(otherItemsValStr)) otherItemsValStr = otherItemsValStr.Substring(0, otherItemsValStr.Length - 1);
                             parameters.Add(new ReportParameter("Summm", otherItemsValStr));
                             for (int i = 0; i < items.Length && i < 9; i++)
-                                parameters.Add(new ReportParameter("IT" + (i + 1).ToString(), Items.retreiveItemString(items[i])));
+                                parameters.Add(new ReportParameter("IT" + (i + 1).ToString(), Classes.Items.retreiveItemString(items[i])));
 
                             parameters.Add(new ReportParameter("Day", Functions.GetArabicName(DateTime.Now.ToString("ddd", new System.Globalization.CultureInfo("ar-SA")), 10)));
                             parameters.Add(new ReportParameter("date", date1.Value.ToString(GlobalVars.DateOnlyFormat) + " إلى " + date2.Value.ToString(GlobalVars.DateOnlyFormat)));
@@ -312,16 +308,16 @@ namespace SelveLor.Orders
                             {
                                 var sum = 0.0;
                                 var itemCode = ItemsGathering.retreiveitemsgathering(items[0])[0].theItemId;
-                                sum = Items.getItemCountWithoutDate(itemCode, date1.Value.ToString(GlobalVars.DateOnlyFormat), "<=");
+                                sum = Classes.Items.getItemCountWithoutDate(itemCode, date1.Value.ToString(GlobalVars.DateOnlyFormat), "<=");
                                 parameters.Add(new ReportParameter("Tot2", sum.ToString("0.0")));
-                                sum = Items.getItemCountWithoutDate(itemCode, date1.Value.ToString(GlobalVars.DateOnlyFormat), "<");
+                                sum = Classes.Items.getItemCountWithoutDate(itemCode, date1.Value.ToString(GlobalVars.DateOnlyFormat), "<");
                                 parameters.Add(new ReportParameter("Tot1", sum.ToString("0.0")));
                                 // Sales and purchase returns are shown as a positive out-quantity,
                                 // and purchases and sales returns as a positive in-quantity, so
                                 // both are passed through Math.Abs.
-                                sum = Math.Abs(Items.getItemCountWithoutDate(itemCode, date1.Value.ToString(GlobalVars.DateOnlyFormat), "=", " (invoicetype = 'Sell' OR invoicetype = 'ReturnBuy') AND "));
+                                sum = Math.Abs(Classes.Items.getItemCountWithoutDate(itemCode, date1.Value.ToString(GlobalVars.DateOnlyFormat), "=", " (invoicetype = 'Sell' OR invoicetype = 'ReturnBuy') AND "));
                                 parameters.Add(new ReportParameter("Tot3", sum.ToString("0.0")));
-                                sum = Math.Abs(Items.getItemCountWithoutDate(itemCode, date1.Value.ToString(GlobalVars.DateOnlyFormat), "=", " (invoicetype = 'Buy' OR invoicetype = 'ReturnSell') AND "));
+                                sum = Math.Abs(Classes.Items.getItemCountWithoutDate(itemCode, date1.Value.ToString(GlobalVars.DateOnlyFormat), "=", " (invoicetype = 'Buy' OR invoicetype = 'ReturnSell') AND "));
                                 parameters.Add(new ReportParameter("Tot4", sum.ToString("0.0")));
                             }
                             catch

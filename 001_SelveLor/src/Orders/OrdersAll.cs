@@ -5,20 +5,16 @@ using System.Windows.Forms;
 using System.Data;
 using SelveLor.Global;
 using SelveLor.Classes;
-using SelveLor.Classes.Advertisement;
 using SelveLor.Style;
 using MySql.Data.MySqlClient;
-using SelveLor.Classes.Accounts;
 using static SelveLor.Global.Functions;
 using SelveLor.Classes.Database;
 using D = SelveLor.Classes.Database;
-using SelveLor.Classes.Expenses_Expenses;
 using SelveLor.Welcome.Globals;
-using SelveLor.Machines;
 using static SelveLor.Style.ScreenMessages;
 using static SelveLor.Style.ControlsStyle;
 using SelveLor.Accounts;
-using SelveLor.Store;
+using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
 
 namespace SelveLor.Orders
 {
