@@ -7,6 +7,7 @@ using SelveLor.Classes.Database;
 using MySql.Data.MySqlClient;
 using System.Data.Common;
 using System.Collections.Generic;
+using System.Threading.Tasks;
 using System.Text.RegularExpressions;
 using MySql.Data.Types;
 namespace SelveLor.Classes
@@ -963,6 +964,28 @@ namespace SelveLor.Classes
                 cmd.ExecuteNonQuery();
             }
             catch { }
+        }
+
+        /// <summary>
+        /// Repairs each table of the database dbName in turn, moving the bar of progress on by up
+        /// to 45 for the database.
+        /// </summary>
+        public static async Task RepairTablesAsync(SelveLor.Style.ProgressBarC progress, string dbName, MySqlCommand cmd)
+        {
+            List<string> tables = new List<string>();
+            cmd.CommandText = "SELECT table_name FROM INFORMATION_SCHEMA.TABLES WHERE table_schema = ?dbName;";
+            cmd.Parameters.Clear();
+            cmd.Parameters.Add("?dbName", MySqlDbType.VarChar).Value = dbName ?? "";
+            using (var reader = await cmd.ExecuteReaderAsync())
+                while (await reader.ReadAsync())
+                    tables.Add(reader.GetString(0));
+            int start = progress.progressBar1.Value;
+            for (int i = 0; i < tables.Count; i++)
+            {
+                cmd.CommandText = "REPAIR TABLE `" + tables[i] + "`;";
+                await cmd.ExecuteNonQueryAsync();
+                progress.progressBar1.Value = start + 45 * (i + 1) / tables.Count;
+            }
         }
 
         public static string AndroidUsersData(MySqlCommand cmd1)

@@ -257,6 +257,21 @@ namespace SelveLor.Global
         }
         #endregion
 
+        #region SCREENS
+        /// <summary>
+        /// Opens the 2024 screen of a document in a tab (op as MainForm.TabMethod takes it): its
+        /// name tells MainForm the kind (Invoices, Orders, ArchiveOrders) and the side (Buy or
+        /// Sell, Return), then come the id to load (empty: a new document) and extra.
+        /// </summary>
+        public static void OpenInvoice(string id, Itqan2024.Global24.FormType formType, Itqan2024.Global24.OpType opType, string extra = "", string op = "new")
+        {
+            string name = (formType == Itqan2024.Global24.FormType.ArchiveOrder ? "ArchiveOrders" : formType == Itqan2024.Global24.FormType.Order ? "Orders" : "Invoices")
+                + (opType == Itqan2024.Global24.OpType.Buy || opType == Itqan2024.Global24.OpType.ReturnBuy ? "Buy" : "Sell")
+                + (opType == Itqan2024.Global24.OpType.ReturnBuy || opType == Itqan2024.Global24.OpType.ReturnSell ? "Return" : "") + "2024";
+            Welcome.StartForm.myHome.TabMethod(op, name + "|" + id + "|" + extra, getLangStr(name));
+        }
+        #endregion
+
         #region FILES AND WEB
         /// <summary>
         /// The folder that the program shares with its helper programs on this machine.
