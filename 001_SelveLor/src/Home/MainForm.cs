@@ -549,6 +549,9 @@ namespace SelveLor.Home
         /// </summary>
         public void MainForm_Resize(object sender, System.EventArgs e)
         {
+            // A resize while InitializeComponent scales the form (a screen font other than the
+            // designer's) comes before the constructor has taken the margins.
+            if (diffwidth == 0 && diffheight == 0) return;
             tabControl1.Size = new Size(this.Width - diffwidth, this.Height - diffheight);
             tabControl1.Left = (this.Width - tabControl1.Width) / 2 - 6;
             tabControl1.Top = (this.Height - tabControl1.Height) / 2 - 15;
