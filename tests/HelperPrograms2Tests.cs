@@ -11,8 +11,7 @@ using Xunit;
 
 namespace Enterprise.Tests
 {
-    // The helper programs' tests run one at a time: some change the working folder, and CheckTemplate's start lists the
-    // processes, which fails when one that another test started ends meanwhile.
+    // The helper programs' tests run one at a time: some change the working folder.
     [Collection("HelperPrograms")]
     public class CheckTemplateTests
     {
@@ -131,25 +130,19 @@ namespace Enterprise.Tests
                 "INSERT INTO money VALUES (1,'1','Receipt','2024-03-01 10:00:00','2024-03-01 10:00:00',1,1,1,0,'n1','n2','',0,0,'1')," +
                 "(2,'2','Sent','2024-03-02 10:00:00','2024-03-02 10:00:00',1,1,1,0,'','','$$$',0,0,'1'),(3,'1','Old','2019-03-02 10:00:00','2019-03-02 10:00:00',1,1,1,0,'','','',0,0,'1')",
                 "INSERT INTO moneydet VALUES (1,1,'101','cash','1',50,0,0,0),(1,2,'201','sales','2',0,50,0,0),(2,1,'102','x','1',5,0,0,0),(3,1,'103','y','1',5,0,0,0)");
-            string held = Folder.Run(dir =>
+            string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "websyn" + Guid.NewGuid().ToString("N"))).FullName, held = Path.Combine(dir, "websync", "T1.json");
+            using (var server = new HelperServers.Server(port, dir))
             {
-                using (var server = new HelperServers.Server(port, dir))
-                {
-                    // The program sits two folders below the one that holds ConfigFiles.
-                    File.WriteAllLines(Path.Combine(Directory.CreateDirectory(Path.Combine(dir, "ConfigFiles")).FullName, "WebSync.txt"), new[] { "1", "2020-01-01 00:00:00", "T1", "keep" });
-                    Environment.CurrentDirectory = Directory.CreateDirectory(Path.Combine(dir, "SystemFiles", "WebSyn")).FullName;
-                    using (var form = new WebSyn.Form1())
-                        // Under Mono the hidden form's timer does not tick: the test runs its tick.
-                        typeof(WebSyn.Form1).GetMethod("timer1_Tick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
-                    return File.ReadAllText(Path.Combine(dir, "websync", "T1.json"));
-                }
-            });
+                // The program sits two folders below the one that holds ConfigFiles and syncs every period until it is stopped.
+                File.WriteAllLines(Path.Combine(Directory.CreateDirectory(Path.Combine(dir, "ConfigFiles")).FullName, "WebSync.txt"), new[] { "1", "2020-01-01 00:00:00", "T1", "keep" });
+                Assert.True(Folder.RunProgramUntil("WebSyn.exe", Directory.CreateDirectory(Path.Combine(dir, "SystemFiles", "WebSyn")).FullName,
+                    () => File.Exists(held) && Convert.ToInt64(TestDb.Scalar("SelveLor", "SELECT COUNT(*) FROM money WHERE MonayHand = '$$$'")) == 2));
+            }
 
-            var entries = Newtonsoft.Json.Linq.JObject.Parse(held);
+            var entries = Newtonsoft.Json.Linq.JObject.Parse(File.ReadAllText(held));
             Assert.Equal(new[] { 1 }, entries["Money"].Select(m => (int)m["MoneyId"]));
             Assert.Equal("101", (string)entries["Money"][0]["theAccountId"]);
             Assert.Equal(new[] { "101", "201" }, entries["MoneyDet"].Select(d => (string)d["theAccountId"]));
-            Assert.Equal(2L, TestDb.Scalar("SelveLor", "SELECT COUNT(*) FROM money WHERE MonayHand = '$$$'"));
             Assert.Equal("", TestDb.Scalar("SelveLor", "SELECT MonayHand FROM money WHERE MoneyId = 3"));
         }
     }

@@ -60,7 +60,7 @@ namespace CheckTemplate
             bool first = false;
             // The first process matching ProductName is taken to be this one. Any later match
             // counts as a second instance.
-            foreach (var p in Process.GetProcesses())
+            foreach (var p in Process.GetProcessesByName(Application.ProductName))
             {
                 if (first && p.ProcessName == Application.ProductName)
                 {

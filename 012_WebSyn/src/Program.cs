@@ -14,8 +14,10 @@ namespace WebSyn
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
-            // Runs the message loop. The form stays hidden and works only through its timer.
-            Application.Run(new Form1());
+            // Runs the message loop. The form stays hidden and works only through its timer. The loop has no main
+            // form: Mono ticks the timers of a loop's main form only once that form has loaded, which one never shown does not.
+            new Form1();
+            Application.Run();
         }
     }
 }
