@@ -396,7 +396,7 @@ namespace FtpServerUploader
         /// </summary>
         public static Process getProcess(string processName)
         {
-            Process[] procs = Process.GetProcesses();
+            Process[] procs = Process.GetProcessesByName(processName);
             bool found = false;
             int i = 0;
             while ((i < procs.Length) && !found)
