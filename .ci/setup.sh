@@ -1,5 +1,5 @@
 #!/usr/bin/env bash
-# Installs what is missing (Mono, Xvfb, MariaDB, a font, CUPS and its PDF printer), starts MariaDB and CUPS and creates the project's account.
+# Installs what is missing (Mono, Xvfb, MariaDB, a font, CUPS and its PDF printer, an FTP server), starts MariaDB and CUPS and creates the project's account.
 set -euo pipefail
 SUDO=""; [ "$(id -u)" = 0 ] || SUDO=sudo
 need=()
@@ -10,6 +10,7 @@ command -v xvfb-run >/dev/null || need+=(xvfb xauth)
 [ -f /usr/share/fonts/truetype/dejavu/DejaVuSans.ttf ] || need+=(fonts-dejavu-core)
 command -v cupsd >/dev/null || need+=(cups)
 [ -f /usr/share/ppd/cups-pdf/CUPS-PDF_opt.ppd ] || need+=(printer-driver-cups-pdf)
+/usr/bin/python3 -c 'import pyftpdlib' 2>/dev/null || need+=(python3-pyftpdlib)
 if [ ${#need[@]} -gt 0 ]; then
   $SUDO apt-get update -q
   DEBIAN_FRONTEND=noninteractive $SUDO apt-get install -y -q "${need[@]}"

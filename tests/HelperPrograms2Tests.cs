@@ -311,6 +311,138 @@ namespace Enterprise.Tests
         }
     }
 
+    [Collection("HelperPrograms")]
+    public class SupportTests
+    {
+        // The Support helper in a program folder of its own (with the system's mysqldump), its database helpers_support_test,
+        // the support server stand-in and an FTP server (pyftpdlib) on this machine; the helper's timers are stopped after.
+        static void Run(Action<exp1.Support, string> test)
+        {
+            TestDb.Create("helpers_support_test",
+                "CREATE TABLE systemoptions (optionid int, optiondesc varchar(50), optionval varchar(200))",
+                "INSERT INTO systemoptions VALUES (1,'SQL-Version','2071'),(2,'Excel-BackUP','Y')",
+                "CREATE TABLE accounts (AccountId varchar(20), AccountString varchar(100))",
+                "CREATE TABLE moneydet (MoneyId int, theAccountId varchar(20), MoneyPos double, MoneyNeg double)",
+                "INSERT INTO accounts VALUES ('101','Cash'),('201','Sales')",
+                "INSERT INTO moneydet VALUES (1,'101',100,30),(1,'201',0,70)");
+            string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "support" + Guid.NewGuid().ToString("N"))).FullName;
+            string tools = Directory.CreateDirectory(Path.Combine(dir, "program", "SystemFiles", "C-Progs")).FullName;
+            System.Diagnostics.Process.Start("ln", "-s /usr/bin/mysqldump " + Path.Combine(tools, "mysqldump.exe")).WaitForExit();
+            Directory.CreateDirectory(Path.Combine(dir, "program", "Resources"));
+            int port = Folder.FreePort(), ftpPort = Folder.FreePort();
+            var ftp = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("/usr/bin/python3",
+                $"-m pyftpdlib -i 127.0.0.1 -p {ftpPort} -w -d {Directory.CreateDirectory(Path.Combine(dir, "ftp")).FullName} -u support -P support")
+                { UseShellExecute = false, RedirectStandardError = true });
+            ftp.BeginErrorReadLine();
+            Assert.True(Until(() => { try { new System.Net.Sockets.TcpClient("127.0.0.1", ftpPort).Close(); return true; } catch { return false; } }));
+            exp1.Support.db_name = "helpers_support_test";
+            exp1.Support.myDirectory = Path.Combine(dir, "program");
+            typeof(exp1.Support).GetField("serverURL", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, $"http://127.0.0.1:{port}/updated/fun.php");
+            typeof(exp1.Support).GetField("ftpServerURL", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, $"ftp://127.0.0.1:{ftpPort}/");
+            var support = new exp1.Support();
+            try
+            {
+                using (new HelperServers.Server(port, Path.Combine(dir, "server")))
+                    test(support, dir);
+            }
+            finally
+            {
+                foreach (string timer in new[] { "checkTimer", "feedbackDelayTimer", "uploadQueueTimer" })
+                    ((System.Windows.Forms.Timer)typeof(exp1.Support).GetField(timer, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(support)).Stop();
+                ftp.Kill();
+            }
+        }
+
+        // Runs a handler of the helper's timers.
+        static void Tick(exp1.Support support, string handler) =>
+            typeof(exp1.Support).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(support, new object[] { null, EventArgs.Empty });
+
+        // Pumps the helper's messages (its threads report back through its form) until the condition holds.
+        static bool Until(Func<bool> done, int tries = 600)
+        {
+            for (int i = 0; i < tries; i++, Thread.Sleep(100), Application.DoEvents())
+                if (done()) return true;
+            return false;
+        }
+
+        [Fact]
+        public void Support_SendsTheStoredFeedbackWithItsPictureByFtp()
+        {
+            Run((support, dir) =>
+            {
+                string picture = Path.Combine(dir, "shot.png");
+                new Bitmap(8, 8).Save(picture, System.Drawing.Imaging.ImageFormat.Png);
+                File.WriteAllText(Path.Combine(dir, "program", "Resources", "feedback.txt"), "2*Reports print slowly*" + picture);
+
+                Tick(support, "checkForUnsentFeedback");
+
+                // A sent automatic feedback is marked in last.feedback, after the server's answer.
+                Assert.True(Until(() => File.Exists(Path.Combine(dir, "program", "Resources", "last.feedback"))));
+                var sent = Newtonsoft.Json.Linq.JArray.Parse(File.ReadAllText(Path.Combine(dir, "server", "support", "feedback.json"))).Single();
+                Assert.Equal(new[] { "automatic", "Reports print slowly", "1" }, new[] { (string)sent["type"], (string)sent["feedback"], (string)sent["id"] });
+                Assert.Equal(File.ReadAllBytes(picture), File.ReadAllBytes(Path.Combine(dir, "ftp", "1", "feedback", (string)sent["picture"])));
+                Assert.False(File.Exists(Path.Combine(dir, "program", "Resources", "feedback.txt")));
+            });
+        }
+
+        [Fact]
+        public void Support_OffersTheNewerBuildAndInstallsItWhenTheUserAccepts()
+        {
+            Run((support, dir) =>
+            {
+                string offered = Directory.CreateDirectory(Path.Combine(dir, "server", "support")).FullName;
+                File.WriteAllText(Path.Combine(offered, "build.json"), "{'version':2072,'status':'stable','changelog':'Faster reports','releasedate':'2024-05-01','url':''}".Replace('\'', '"'));
+                using (var zip = new Ionic.Zip.ZipFile())
+                {
+                    zip.AddEntry("NEWS.txt", "build 2072");
+                    zip.Save(Path.Combine(offered, "2072.zip"));
+                }
+
+                Tick(support, "checkForUpdate");
+
+                // The installed build is 2071 (option SQL-Version): the user is offered 2072 and takes it.
+                Form offer = null;
+                Assert.True(Until(() => (offer = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "تحديث")) != null));
+                Assert.Contains("Faster reports", offer.Controls.OfType<TextBox>().Single().Text);
+                offer.Invoke(new Action(() => offer.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<Button>().First(b => b.DialogResult == DialogResult.Yes).PerformClick()));
+
+                Assert.True(Until(() => File.Exists(Path.Combine(dir, "program", "NEWS.txt")) && !File.Exists(Path.Combine(dir, "program", "update.zip"))));
+                Assert.Equal("build 2072", File.ReadAllText(Path.Combine(dir, "program", "NEWS.txt")));
+            });
+        }
+
+        [Fact]
+        public void Support_UploadsTheDailyBackupOnlyWhenTheDeviceSubscribes()
+        {
+            Run((support, dir) =>
+            {
+                string uploaded = Path.Combine(dir, "ftp", "1", "db", "auto"), marker = Path.Combine(dir, "program", "Resources", "up.ongoing");
+                // Without the paid service nothing is backed up.
+                Tick(support, "checkForServerBackup");
+                Assert.False(Until(() => Directory.Exists(Path.Combine(dir, "program", "Resources", "backup")), 30));
+
+                // Only the test's own call subscribes the device at the stand-in.
+                File.WriteAllText(Path.Combine(Directory.CreateDirectory(Path.Combine(dir, "server", "support", "backupservice")).FullName, "1.json"), "{\"active\":true,\"auto\":true}");
+                Tick(support, "checkForServerBackup");
+
+                Assert.True(Until(() => Directory.Exists(uploaded) && Directory.GetFiles(uploaded).Length == 1 && !File.Exists(marker)));
+                using (var zip = Ionic.Zip.ZipFile.Read(Directory.GetFiles(uploaded).Single()))
+                {
+                    var dump = new MemoryStream();
+                    zip["Jalmetro.rar"].Extract(dump);
+                    Assert.Contains("INSERT INTO `accounts` VALUES", System.Text.Encoding.UTF8.GetString(dump.ToArray()));
+                    var sheet = new MemoryStream();
+                    zip["Accounts.xlsx"].Extract(sheet);
+                    using (var book = new ClosedXML.Excel.XLWorkbook(sheet))
+                        Assert.Equal(new[] { "101", "Cash", "70" }, Enumerable.Range(1, 3).Select(c => book.Worksheet(1).Cell(2, c).GetString()));
+                }
+                // The upload slot is free again and the local archive is gone.
+                Assert.False(File.Exists(Path.Combine(dir, "server", "support", "upqueue.txt")));
+                Assert.Empty(Directory.GetFiles(Path.Combine(dir, "program", "Resources", "backup")));
+            });
+        }
+    }
+
     // Runs an action in a fresh working folder and goes back to the previous one.
     static class Folder
     {

@@ -1,5 +1,5 @@
 // Stand-in for the web servers that the helper programs talk to and that can't be had here (012's sync
-// endpoint, 010's order service, 005's image server, ...): one small HTTP server on 127.0.0.1 that does their work on files in its folder. The programs
+// endpoint, 010's order service, 005's image server, 009's support server): one small HTTP server on 127.0.0.1 that does their work on files in its folder. The programs
 // reach it through the settings they already read.
 using System;
 using System.Collections.Generic;
@@ -47,6 +47,7 @@ namespace HelperServers
                     foreach (var field in Fields(body)) form[field.Key] = field.Value;
                     // 005_QRCodeGeneratorProject: the profile pictures are the files in Profil/.
                     bytes = path.StartsWith("/Profil/") ? File.ReadAllBytes(Path.Combine(Folder, "Profil", Path.GetFileName(path)))
+                        : path.EndsWith("/fun.php") ? Support(JObject.Parse(form["data"]))
                         : Encoding.UTF8.GetBytes(Answer(path, form));
                 }
                 catch (Exception ex)
@@ -122,6 +123,51 @@ namespace HelperServers
                     File.Move(file, Path.Combine(printed, Path.GetFileName(file)));
             }
             return new JObject { ["status"] = "success" }.ToString();
+        }
+
+        /// <summary>009_exp1 (the Support helper's server, fun.php?data=JSON): the build on offer is support/build.json
+        /// ({"version","status","changelog","releasedate","url"}) and its archive support/VERSION.zip; feedback is added to
+        /// support/feedback.json; one device at a time holds the upload slot (support/upqueue.txt, freed when it reports
+        /// its upload complete); a device's backup subscription is support/backupservice/ID.json ({"active","auto"}):
+        /// without that file it has none.</summary>
+        private byte[] Support(JObject call)
+        {
+            string dir = Directory.CreateDirectory(Path.Combine(Folder, "support")).FullName, slot = Path.Combine(dir, "upqueue.txt");
+            string id = (string)(call["id"] ?? call["deviceid"]), fun = (string)call["fun"];
+            var answer = new JObject { ["status"] = true };
+            switch (fun)
+            {
+                case "support.getbuild":
+                    string build = Path.Combine(dir, "build.json");
+                    answer["status"] = File.Exists(build);
+                    if (File.Exists(build)) answer["data"] = JObject.Parse(File.ReadAllText(build));
+                    break;
+                case "support.downapp":
+                    return File.ReadAllBytes(Path.Combine(dir, (string)call["version"] + ".zip"));
+                case "support.feedback":
+                    string feedback = Path.Combine(dir, "feedback.json");
+                    var all = File.Exists(feedback) ? JArray.Parse(File.ReadAllText(feedback)) : new JArray();
+                    all.Add(call);
+                    File.WriteAllText(feedback, all.ToString(Formatting.Indented));
+                    break;
+                case "support.backupservice":
+                    string service = Path.Combine(dir, "backupservice", id + ".json");
+                    answer["data"] = File.Exists(service) ? JObject.Parse(File.ReadAllText(service)) : new JObject { ["active"] = false, ["auto"] = false };
+                    break;
+                case "upqueue.insert":
+                    string holder = File.Exists(slot) ? File.ReadAllText(slot) : "";
+                    answer["granted"] = holder == "" || holder == id;
+                    if (holder == "") File.WriteAllText(slot, id);
+                    break;
+                case "upqueue.complete":
+                    if (File.Exists(slot) && File.ReadAllText(slot) == id) File.Delete(slot);
+                    break;
+                case "upqueue.poke":
+                    break;
+                default:
+                    throw new FileNotFoundException(fun);
+            }
+            return Encoding.UTF8.GetBytes(answer.ToString());
         }
 
         public void Dispose() => listener.Close();

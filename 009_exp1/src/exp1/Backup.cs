@@ -3,6 +3,7 @@ using Ionic.Zip;
 using draleRia;
 using Microsoft.Office.Interop.Excel;
 using MySql.Data.MySqlClient;
+using SelveLor.Classes.Database;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -70,7 +71,7 @@ namespace exp1
                 Directory.CreateDirectory(path: path1);
             }
             catch (Exception) { return null; }
-            path1 += "\\" + timenow;
+            path1 = Path.Combine(path1, timenow);
             string theDirectory2 = path1;
             try
             {
@@ -79,7 +80,7 @@ namespace exp1
             catch (Exception) { }
             // Despite the extension, mysqldump -r writes a plain SQL dump of the whole database
             // here.
-            string theFileName = theDirectory2 + "\\\\Jalmetro.rar";
+            string theFileName = Path.Combine(theDirectory2, "Jalmetro.rar");
             try
             {
 
@@ -132,7 +133,7 @@ namespace exp1
             try
             {
                 var tables = new ArrayList();
-                string Directory = theDirectory2 + "\\\\Jalmetro";
+                string Directory = Path.Combine(theDirectory2, "Jalmetro");
                 try
                 {
                     System.IO.Directory.CreateDirectory(path: Directory);
@@ -156,7 +157,7 @@ namespace exp1
                         {
                             // Each table goes to its own file named after the table, inside a
                             // temporary subfolder.
-                            string theFileName = Directory + "\\\\" + table;
+                            string theFileName = Path.Combine(Directory, table);
                             process.StartInfo.FileName = Support.getDirectory() + "\\SystemFiles\\C-Progs\\mysqldump.exe";
                             process.StartInfo.UseShellExecute = false;
                             process.StartInfo.Arguments =
@@ -478,7 +479,9 @@ namespace exp1
         {
             try
             {
-                Marshal.ReleaseComObject(obj);
+                // The Excel stand-in's objects are not COM objects: only COM objects are released.
+                if (Marshal.IsComObject(obj))
+                    Marshal.ReleaseComObject(obj);
                 obj = null;
             }
             catch (Exception ex)

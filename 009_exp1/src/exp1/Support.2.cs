@@ -63,7 +63,7 @@ namespace exp1
 
         private bool activeServerbackupOperation = false;
 
-        private static string serverURL = "http://10.0.2.101/updated/fun.php";
+        private static string serverURL = GarriZa.Properties.Settings.Default.ServerURL;
 
         private static string pendingUploadFileName;
 
@@ -176,7 +176,7 @@ namespace exp1
 
                             // The timer is a Windows Forms timer and this runs on a worker thread,
                             // so starting it is marshalled to the UI thread through Invoke.
-                            this.Invoke(new Action(() => uploadQueueTimer.Start()));
+                            this.Invoke(new System.Action(() => uploadQueueTimer.Start()));
 
 
                         }
@@ -254,7 +254,7 @@ namespace exp1
                     // cleared first so a fresh backup can start.
                     if (string.IsNullOrEmpty(pendingUploadFileName) || !System.IO.File.Exists(pendingUploadFileName)) {
 
-						this.Invoke(new Action(() => activeServerbackupOperation = false));
+						this.Invoke(new System.Action(() => activeServerbackupOperation = false));
 						doServerBackupNew();
                     }
 
@@ -281,7 +281,7 @@ namespace exp1
 
 				// Runs whether the upload succeeded or threw, so the busy flag is always released;
 				// the write happens on the UI thread.
-				this.Invoke(new Action(() => activeServerbackupOperation = false));
+				this.Invoke(new System.Action(() => activeServerbackupOperation = false));
 
             });
 

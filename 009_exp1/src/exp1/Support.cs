@@ -85,7 +85,7 @@ namespace exp1
                         {
 
                         }
-                        this.Invoke(new Action(() => activeUpdateCheckFlag = false));
+                        this.Invoke(new System.Action(() => activeUpdateCheckFlag = false));
                     });
                     thread.Start();
                 }
