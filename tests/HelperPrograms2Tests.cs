@@ -347,6 +347,8 @@ namespace Enterprise.Tests
             }
             finally
             {
+                // The helper's threads end by reporting back to its form.
+                Until(() => false, 10);
                 foreach (string timer in new[] { "checkTimer", "feedbackDelayTimer", "uploadQueueTimer" })
                     ((System.Windows.Forms.Timer)typeof(exp1.Support).GetField(timer, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(support)).Stop();
                 ftp.Kill();
