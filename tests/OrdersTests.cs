@@ -22,6 +22,11 @@ namespace Enterprise.Tests
 
         public OrdersTests(StartedProgram program)
         {
+            // The words of the kinds of invoices, which saving an invoice names its voucher by
+            // (the new database has no words).
+            TestDb.Exec(TestDb.Open(StartedProgram.Name), "REPLACE INTO words (WordId, LangId, WordString, type) VALUES " +
+                "('Sell', 'ar', 'بيع', ''), ('Buy', 'ar', 'شراء', ''), ('ReturnSell', 'ar', 'مرتجع بيع', ''), ('ReturnBuy', 'ar', 'مرتجع شراء', '')");
+            SelveLor.Classes.Words.fillLangTable("ar");
             if (UserParameter.CurrentUser != null) return;
             Control login = home.tabControl1.TabPages[0].Controls[0];
             login.Controls.OfType<TextBox>().Single().Text = "";
@@ -74,7 +79,10 @@ namespace Enterprise.Tests
             Invoices invoice = CoreDatabase.Invoice("Sell", customer, ("money-pen", 4, 5));
             TestDb.Exec(TestDb.Open(StartedProgram.Name), $"INSERT INTO moneydet (MoneyId, DetId, theAccountId, MoneyPos, MoneyNeg, MoneyDetType, theinvoiceid) VALUES (900, 1, '{customer}', 0, 15, 'dofaaAcc', {invoice.InvoiceId})");
             Control pp = Open("InvoicesMoney");
-            Assert.Equal(new[] { "20.0", "15.0", "5.0" }, new[] { "txt_val", "txt_dof", "txt_rem" }.Select(n => Find<TextBox>(pp, n).Text).ToArray());
+            DataGridView dgv = Find<DataGridView>(pp, "dgv");
+            DataGridViewRow row = dgv.Rows.Cast<DataGridViewRow>().Single(r => r.Cells[0].Value.ToString() == invoice.InvoiceId.ToString());
+            Assert.Equal(new[] { "20", "15", "5" }, new[] { "القيمة", "الدفعة", "المتبقي" }.Select(c => row.Cells[c].Value.ToString()).ToArray());
+            Assert.Equal(dgv.Rows.Cast<DataGridViewRow>().Sum(r => Convert.ToDouble(r.Cells["المتبقي"].Value)).ToString("0.0"), Find<TextBox>(pp, "txt_rem").Text);
         }
 
         // An invoice ticked as closed is saved as closed, and unticked again it is not.
@@ -123,6 +131,32 @@ namespace Enterprise.Tests
                 .Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.Left, 1, grid.Width - 5, grid.Height - 5, 0) });
             Assert.Equal(before + 1, preview.Controls.Count);
             Assert.Contains(preview.Controls.Cast<Control>(), c => c.Text.StartsWith("Button"));
+        }
+    
+        static T Field<T>(object o, string name) => (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(o);
+        static void Call(object o, string name, params object[] args) => o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).Invoke(o, args);
+
+        // A PlayStation station is opened, played for half an hour at 60 an hour, stopped and
+        // saved: its invoice bills the time.
+        [Fact]
+        public void APlayStationSessionIsTimedAndBilled()
+        {
+            CoreDatabase.NewItem("ps-time", "وقت اللعب");
+            SelveLor.Classes.Database.SystemOptions.StoreOneOption("Play-Station-Item-Id", "ps-time");
+            Assert.True(new Resources { ResourceString = "شاشة 1", ResourceType = "Room", ResourceF1 = "60", ResourceF7 = "شاشات" }.insert());
+            Control pp = Open("PlayStationNew");
+            Control tile = Find<Panel>(pp, "P_Tables").Controls.Cast<Control>().Single(c => c.Text == "شاشة 1");
+            typeof(Control).GetMethod("OnMouseClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tile, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0) });
+            Find<TextBox>(pp, "txt_cost").Text = "60";
+            Find<Button>(pp, "btn_AddTime").PerformClick();
+            DataGridView time = Find<DataGridView>(pp, "dgv_Time");
+            time.Rows[0].Cells["start"].Value = DateTime.Now.AddMinutes(-30).ToString("hh:mm:ss tt");
+            Find<Button>(pp, "btn_StopTime").PerformClick();
+            Assert.Equal(30, double.Parse(Find<TextBox>(pp, "txt_TotTime").Text), 0);
+            Click(Find<Control>(pp, "btn_Save"));
+            // A sell invoice of the station: its value and its line of the time item (sold
+            // quantities are negative).
+            Assert.Equal("30|-30", Scalar("SELECT CONCAT(ROUND(i.totValue), '|', ROUND(SUM(d.Quantity * d.Price))) FROM invoicesdet AS d JOIN invoices AS i ON i.InvoiceId = d.theInvoiceId JOIN resources AS r ON r.ResourceId = i.ResourceId WHERE r.ResourceString = 'شاشة 1' AND d.theItemId = 'ps-time' GROUP BY i.InvoiceId"));
         }
     }
 }

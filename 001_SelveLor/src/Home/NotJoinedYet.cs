@@ -485,10 +485,6 @@ namespace SelveLor.OrdersNew
 {
     public class OrdersNew : Home.NotJoinedYet { public OrdersNew(int a0, int a1, int a2, bool a3) { } }
 }
-namespace SelveLor.PlayStation
-{
-    public class PlayStationNew : Home.NotJoinedYet { }
-}
 namespace SelveLor.RentingCars
 {
     public class MoneyAllRent : Home.NotJoinedYet { }

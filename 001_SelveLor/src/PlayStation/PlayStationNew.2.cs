@@ -12,7 +12,6 @@ using SelveLor.Style;
 using SelveLor.Welcome;
 using SelveLor.Welcome.Globals;
 using System.Linq;
-using SelveLor.ESCPOS;
 namespace SelveLor.PlayStation
 {
     public partial class PlayStationNew : Form
@@ -22,7 +21,7 @@ namespace SelveLor.PlayStation
         /// "id\nname\nprice\nprop1", which the click handlers split by position, so the field order
         /// must not change. Category tiles keep only the id in the Tag.
         /// </summary>
-        private Label getLbl(Items item)
+        private Label getLbl(Classes.Items item)
         {
             var newLblItem = new Label();
             newLblItem.Size = lblItem.Size;

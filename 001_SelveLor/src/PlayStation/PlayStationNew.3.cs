@@ -9,6 +9,7 @@ using SelveLor.Classes.Database;
 using SelveLor.Global;
 using SelveLor.Style;
 using SelveLor.Welcome.Globals;
+using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
 
 namespace SelveLor.PlayStation
 {

@@ -1,17 +1,9 @@
-using CalsaNex.Purchases;
 using SelveLor.Classes;
 using SelveLor.Classes.Database;
-using SelveLor.Classes.Entities;
 using SelveLor.Global;
-using SelveLor.Global.ArabicLibrAAry;
-using SelveLor.Global.Warnings;
-using SelveLor.Reports;
-using SelveLor.Sales;
-using SelveLor.Store;
 using SelveLor.Style;
 using SelveLor.Welcome;
 using SelveLor.Welcome.Globals;
-using SelveLor.Welcome.Keyboards;
 using ExcelDataReader;
 using MySql.Data.MySqlClient;
 using Newtonsoft.Json;
@@ -23,6 +15,7 @@ using System.Drawing;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
+using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
 
 namespace SelveLor.PlayStation
 {

@@ -5,8 +5,9 @@ using SelveLor.Classes;
 namespace SelveLor.Tables.Resources
 {
     /// <summary>
-    /// A table of a hall (rooms false) or a room of the game rooms (rooms true): its name, prices
-    /// (F1, separated by commas), hall (F2), kind of device (F7) and the item that it bills.
+    /// A table of a hall (rooms false) or a station of the game rooms (rooms true): its name,
+    /// prices (F1, separated by commas), hall (F2), kind (F7: طاولات, شاشات, PS5, PC) and the item
+    /// that it bills.
     /// </summary>
     public class RoomControl : TableRow
     {
@@ -23,7 +24,7 @@ namespace SelveLor.Tables.Resources
             txt_F2 = Box("F2", 120, "");
             txt_F7 = Box("F7", 80, "");
             txt_Item = Search("ItemString", 180, "", lbl_ItemId, "Item", "");
-            Resource = resource ?? new Classes.Resources { ResourceType = Global.Enums.ResourcesType.Room.ToString() };
+            Resource = resource ?? new Classes.Resources { ResourceType = Global.Enums.ResourcesType.Room.ToString(), ResourceF7 = rooms ? "شاشات" : "طاولات" };
             loadResource(resource != null);
         }
 
