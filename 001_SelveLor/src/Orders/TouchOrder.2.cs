@@ -13,6 +13,7 @@ using System.Linq;
 using System.Net;
 using System.Threading;
 using System.Windows.Forms;
+using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
 
 namespace SelveLor.Orders
 {
@@ -84,7 +85,7 @@ namespace SelveLor.Orders
         #region Variables
 
         public string[] PointSheikl = { "1", "1" };
-        private List<Items> SelectedItems = null;
+        private List<Classes.Items> SelectedItems = null;
         public Invoices invoice = null;
         public List<Invoices> listInvoices = new List<Invoices>();
         public Dictionary<string, List<string>> DicInvoice = new Dictionary<string, List<string>>(), DicInvoiceRemote = new Dictionary<string, List<string>>();
@@ -407,7 +408,7 @@ namespace SelveLor.Orders
                 L_YR.BackColor = L_DR.BackColor = L_JD.BackColor = ControlsStyle.getColor(1, 0);
             }
 
-            new A_Searcher(this.PNote, this.PP, this.txt_AccString, this.lblAccId, this.lblAccId, this.LAccountName, this.txt_NoteStr, "AccountChildSell", 4, 4, 0, false, false, null, null, null, null);
+            new A_Searcher(this.PNote, this.PP, this.txt_AccString, this.lblAccId, this.lblAccId, this.LAccountName, this.txt_NoteStr, "AccountChildSell", 4, 4, 0, false, false, true, false, null, null, null, null);
 
             // Y-1 polls on the UI timer every 5 s. Y-4 polls on a background thread every 10 s,
             // which checks GlobalVars.StopThread only after each sleep, so it can run one more
@@ -463,7 +464,7 @@ namespace SelveLor.Orders
                         // This returns from the whole pass rather than skipping one button, so the
                         // first Label without a Tag stops the update for every category after it.
                         if (!Directory.Exists(Notepath) || control.Tag == null) return;
-                        Items S = (Items)control.Tag;
+                        Classes.Items S = (Classes.Items)control.Tag;
 
                         try
                         {

@@ -3,7 +3,6 @@ using SelveLor.Global;
 using SelveLor.Home;
 using SelveLor.Style;
 using SelveLor.Welcome.Globals;
-using SelveLor.Welcome.new_WorkArea;
 using MySql.Data.MySqlClient;
 using System;
 using System.Collections.Generic;

@@ -6,7 +6,6 @@ using SelveLor.Classes;
 using SelveLor.Style;
 using SelveLor.Classes.Database;
 using SelveLor.Welcome.Globals;
-using SelveLor.Dialogs;
 
 namespace SelveLor.Orders
 {
@@ -17,7 +16,7 @@ namespace SelveLor.Orders
         /// until something clears them.
         /// </summary>
         public static Dictionary<string, double> DicItemQnt = new Dictionary<string, double>();
-        public static Dictionary<string, List<Items>> DicItemGroup = new Dictionary<string, List<Items>>();
+        public static Dictionary<string, List<Classes.Items>> DicItemGroup = new Dictionary<string, List<Classes.Items>>();
         /// <summary>
         /// Static reader reference shared by all TouchOrder instances.
         /// </summary>

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 using SelveLor.Welcome.Globals;
 using SelveLor.Style;
-using SelveLor.Forms;
 using SelveLor.Global;
 using System;
 using System.IO;
@@ -12,9 +11,7 @@ using System.Net;
 using SelveLor.Welcome;
 using System.Data;
 using SelveLor.Classes.Database;
-using SystemSharp.Components;
 using System.Drawing;
-using Category = SelveLor.Classes.Category;
 using Global = SelveLor.Global;
 using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
 
@@ -497,7 +494,7 @@ namespace SelveLor.Orders
                 {
                     if (DicInvoiceReturned[dst.Key].Contains(ite.Key))
                     {
-                        dta.Rows.Add(Items.retreiveItemString(ite.Key), ite.Value ,"*");
+                        dta.Rows.Add(Classes.Items.retreiveItemString(ite.Key), ite.Value ,"*");
                     }
                 }
 
@@ -549,7 +546,7 @@ namespace SelveLor.Orders
                     try
                     {
                         string id = dgvItems.Rows[e.RowIndex].Cells[0].Value.ToString();
-                        string typeid = Items.retreiveItemType(id);
+                        string typeid = Classes.Items.retreiveItemType(id);
                         string invid = dgvItems.Rows[e.RowIndex].Cells[5].Value.ToString();
                         if (!typeid.ToLower().StartsWith("a_gathering") && SystemOptions.GetVal("Items-Collecting")=="Y")
                         {
@@ -557,7 +554,7 @@ namespace SelveLor.Orders
                             List<string> listids = new List<string>();
                             List<string> listitems = new List<string>();
                             list.ForEach(it => listids.Add(it.theItemId));
-                            list.ForEach(it => listitems.Add(Items.retreiveItemString(it.theItemId)));
+                            list.ForEach(it => listitems.Add(Classes.Items.retreiveItemString(it.theItemId)));
 
                             string txtr = dgvItems.Rows[e.RowIndex].Cells["ملاحظة"].Value.ToString();
                             string r = ListCheckBox.ShowTextBox(listitems, listids,ref txtr,false,false,"",true);
@@ -573,7 +570,7 @@ namespace SelveLor.Orders
                             for (int i = 0; i < listids.Count; i++)
                             {
                                 ItemsCollecting ic = list.Find(it => it.theItemId == listids[i]);
-                                Items item = Items.retreiveItem(listids[i]);
+                                Classes.Items item = Classes.Items.retreiveItem(listids[i]);
                                 RowIndexClick = e.RowIndex + i+1;
                                 addToDGV(item.ItemId, item.ItemString, ic.Price.ToString("0.0"), list.Find(it => it.theItemId == listids[i]).Quantity,invid,item.ItemParent,item.ItemType,"",item.prop3);
                             }

@@ -3,7 +3,6 @@ using SelveLor.Style;
 using Newtonsoft.Json;
 using Microsoft.Reporting.WinForms;
 using System.Management;
-using IPAddressControlLib;
 using System.Net.NetworkInformation;
 using SelveLor.Global;
 using SelveLor.Classes;
@@ -14,22 +13,14 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using SelveLor.Classes.Database;
-using SelveLor.Global.Reports;
-using SelveLor.Reports;
 using System.Text.Json;
 using System.Media;
 using System.ServiceProcess;
 using System.Timers;
-using SelveLor.Classes.Hospitalty;
 using Mono.Nat;
 using QRCodeGenerator;
 using System.Net.Mail;
 using System.Security.Cryptography;
-using SelveLor.Classes.Database.MySqlDB;
-using SelveLor.Classes.Database.MSSQLDB;
-using static SelveLor.Classes.Functions;
-using static SelveLor.Global.ResourceEnum;
-using SelveLor.Global.Database;
 
 namespace SelveLor.Orders
 {
@@ -267,8 +258,8 @@ namespace SelveLor.Orders
 
         public void prepareCurr()
         {
-            Money OriginalMoney = new Money();
-            Money TargetMoney = new Money();
+            Classes.Money OriginalMoney = new Classes.Money();
+            Classes.Money TargetMoney = new Classes.Money();
 
             OriginalMoney.MoneyType = Enums.MoneyType.Conversion.ToString();
             TargetMoney.MoneyType = Enums.MoneyType.Conversion.ToString();
@@ -523,7 +514,7 @@ namespace SelveLor.Orders
                     itemidd = dgvItems.Rows[x].Cells[0].Value.ToString();
                     // Only items present in SelectedItems count; prop3 is read as preparation
                     // minutes.
-                    Items item = SelectedItems.FirstOrDefault(it => it.ItemId == itemidd);
+                    Classes.Items item = SelectedItems.FirstOrDefault(it => it.ItemId == itemidd);
                     if (item != null)
                     {
                         if (item.prop3 != "")

@@ -1,14 +1,9 @@
 using SelveLor.Classes;
-using SelveLor.Invoices.filtered;
-using SelveLor.ITQAN_Service;
 using SelveLor.Welcome.Globals;
 using ExcelDataReader;
-using ITQAN.Clock;
 using Microsoft.Reporting.WinForms;
 using Newtonsoft.Json;
 using Suprema;
-using Suprema.DataExchange;
-using Suprema.Log;
 using System.Collections.Generic;
 using System.Data.OleDb;
 using System.Management;
@@ -126,7 +121,7 @@ namespace SelveLor.Orders
             // trailing comma is removed.
             string ids = "";
             // Requires fillDicItems to have run first; a null DicItems throws here.
-            foreach (List<Items> l in GlobalVars.DicItems.Values)
+            foreach (List<Classes.Items> l in GlobalVars.DicItems.Values)
             {
                 l.ForEach(it =>
                 {
@@ -137,7 +132,7 @@ namespace SelveLor.Orders
             if(!string.IsNullOrWhiteSpace( ids))
             {
                 ids = ids.Substring(0, ids.Length - 1);
-                DicItemQnt = Items.DicItemsQuantity(ids);
+                DicItemQnt = Classes.Items.DicItemsQuantity(ids);
             }
         }
         public void fillDicItems(string type = "")
@@ -149,17 +144,17 @@ namespace SelveLor.Orders
             // A null BARCODE counts as an empty string here, so items without a barcode pass both
             // conditions.
             filter += " AND (IFNULL(BARCODE,'') != 'A' OR IFNULL(BARCODE,'') = 'C') ";
-            GlobalVars.cats = Items.allCats(filter);
-            GlobalVars.DicItems = new Dictionary<string, List<Items>>();
+            GlobalVars.cats = Classes.Items.allCats(filter);
+            GlobalVars.DicItems = new Dictionary<string, List<Classes.Items>>();
             // With no categories, every item goes under a single empty-string key so the rest of
             // the form still finds one list to show.
-            if (GlobalVars.cats.Count == 0) GlobalVars.DicItems.Add("", Items.allItemsList("<>", false, 'Y', filter));
+            if (GlobalVars.cats.Count == 0) GlobalVars.DicItems.Add("", Classes.Items.allItemsList("<>", false, 'Y', filter));
             else
             {
                 // One entry per category, keyed by category ItemId; a repeated category id would
                 // make Add throw.
                 for (int i = 0; i < GlobalVars.cats.Count; i++)
-                    GlobalVars.DicItems.Add(GlobalVars.cats[i].ItemId, Items.allItemsCat(GlobalVars.cats[i].ItemId, "", 'Y', filter));
+                    GlobalVars.DicItems.Add(GlobalVars.cats[i].ItemId, Classes.Items.allItemsCat(GlobalVars.cats[i].ItemId, "", 'Y', filter));
             }
         }
     }

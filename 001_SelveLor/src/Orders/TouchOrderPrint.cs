@@ -120,7 +120,7 @@ namespace SelveLor.Orders
                                 // Without chosen options, the item's stored note is printed
                                 // instead. A "text|value" line is split into the name and value
                                 // columns.
-                                var itemDetails = Items.retreiveItemNote(itemId).Split('\n');
+                                var itemDetails = Classes.Items.retreiveItemNote(itemId).Split('\n');
                                 foreach (var detail in itemDetails)
                                 {
                                     if (string.IsNullOrWhiteSpace(detail))
@@ -177,7 +177,7 @@ namespace SelveLor.Orders
                             else
                             {
                                 var itemId = r.Cells[0].Value.ToString();
-                                var itemDetails = Items.retreiveItemNote(itemId).Split('\n');
+                                var itemDetails = Classes.Items.retreiveItemNote(itemId).Split('\n');
                                 foreach (var detail in itemDetails)
                                 {
                                     if (string.IsNullOrWhiteSpace(detail))
@@ -473,7 +473,7 @@ namespace SelveLor.Orders
                                 else
                                 {
                                     var itemId = r.Cells[0].Value.ToString();
-                                    var itemDetails = Items.retreiveItemNote(itemId).Split('\n');
+                                    var itemDetails = Classes.Items.retreiveItemNote(itemId).Split('\n');
                                     foreach (var detail in itemDetails)
                                     {
                                         if(detail != "")
@@ -508,7 +508,7 @@ namespace SelveLor.Orders
                                 else
                                 {
                                     var itemId = r.Cells[0].Value.ToString();
-                                    var itemDetails = Items.retreiveItemNote(itemId).Split('\n');
+                                    var itemDetails = Classes.Items.retreiveItemNote(itemId).Split('\n');
                                     foreach (var detail in itemDetails)
                                     {
                                         if (detail != "")
