@@ -70,7 +70,7 @@ namespace SelveLor.Style
         /// Gives a panel the palette colour idx; Deci Panel (4) also sets the fonts of its labels
         /// and buttons to the screen's size steps.
         /// </summary>
-        public static void PanelBackground(this Control P, int idx = 0, int Deci = (int)ControlType.Control)
+        public static void PanelBackground(Control P, int idx = 0, int Deci = (int)ControlType.Control)
         {
             P.BackColor = getColor(idx);
             if (Deci != (int)ControlType.Panel) return;
