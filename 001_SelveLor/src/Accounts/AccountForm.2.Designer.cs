@@ -250,7 +250,7 @@ namespace SelveLor.Accounts
                 IMG.Tag = "$";
                 if (IMG.Image == null)
                 {
-                    IMG.Image = Image.FromFile(@"SystemFiles\G-Imgs\NoP"
+                    IMG.Image = Image.FromFile("SystemFiles/G-Imgs/NoP"
                     + (textG.SelectedIndex == -1 ? 1 : textG.SelectedIndex) + ".png");
                     IMG.Tag = "noImage";
                 }

@@ -477,7 +477,7 @@ namespace SelveLor.Accounts
             posMoney -= negMoney;
             if (!insert)
             {
-                Money mm1 = Money.retreiveMoney(AccMdet1.MoneyId, MySQLClass.cmd1);
+                Classes.Money mm1 = Classes.Money.retreiveMoney(AccMdet1.MoneyId, MySQLClass.cmd1);
                 // An entry with more than two lines is shared with other accounts, so only this
                 // account's line and the capital line are adjusted.
                 if (mm1.MoneyDetailList.Count > 2)
@@ -523,8 +523,8 @@ namespace SelveLor.Accounts
             // still posts a zero entry.
             if (posMoney == 0 && negMoney == 0)
                 return;
-            Money m1; MoneyDet mdet;
-            m1 = new Money();
+            Classes.Money m1; MoneyDet mdet;
+            m1 = new Classes.Money();
             mdet = new MoneyDet();
             mdet.theAccountId = lbl_AccountId.Text;
             mdet.MoneyDetType = Enums.MoneyType.ImptMoney.ToString();
@@ -627,7 +627,7 @@ namespace SelveLor.Accounts
             }
             if (deleted)
             {
-                Money m4 = new Money();
+                Classes.Money m4 = new Classes.Money();
                 m4.retreiveMoney1(MdetAcc.MoneyId, MySQLClass.cmd1);
                 if (m4.MoneyDetailList.Count == 0)
                     m4.PermenantDeleteMoney();

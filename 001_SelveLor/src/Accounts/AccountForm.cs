@@ -14,67 +14,12 @@ namespace SelveLor.Accounts
 {
     public partial class AccountForm : Form
     {
-        private SelveLor.Orders.TabControl MyTabControl;
 
         #region Fields
         private bool participation;
-        public Panel PP;
-        private TextBox textName;
         Classes.Accounts account;
-        private ComboBox textG;
-        private PictureBox IMG;
-        private TextBox textFather;
-        private Label L_FatherId;
-        private TextBox lbl_AccountId;
-        private TextBox txt_tel1;
-        private Label L_Tel1;
-        private TextBox txt_tel3;
-        private TextBox txt_tel2;
-        private TextBox txt_tel4;
-        private TextBox txt_address2;
-        private PictureBox IMG_validTel1;
-        private TextBox txt_AccType;
-        private Label lbl_AccTypeId;
-        private Panel panel_addRelationEmpAcc;
         private int formType;//0:Add  1:Update
-        private Panel PP1;
-        private TextBox txt_project;
-        private TextBox txt_Currency;
-        private TextBox txt_PriceList;
-        private Label lbl_project;
-        private Label lbl_currency;
-        private Label lbl_pricelists;
-        private Panel panel2;
-        private Label lbl_currencyid;
-        private TextBox cmb_Projects;
-        private Label lbl_ProjectId;
-        private Label lbl_DefDisc;
-        private Label lbl_DefTax;
-        private TextBox txt_DefDiscount;
-        private TextBox txt_DefTax;
-        private Panel panel_Group;
-        private Label lbl_GroupID;
-        private TextBox txt_searchGroup;
-        private Panel panel1;
-        private Label lbl_placeId;
-        private TextBox txt_PosMoney;
-        private Label lbl_StoreId;
-        private TextBox txt_StoreStr;
-        private TextBox txt_tel1CR;
-        private Panel PP2;
-        private Panel PageContactInfo;
-        private Panel PageGroups;
-        private Panel PageEmployee;
-        private TextBox txtCarOwnerTel;
-        private Label lbl_particType;
-        private DateTimePicker txt_PartDate;
-        private Panel P_MazRa3a;
-        private Label lbl_PrjjjId;
-        private TextBox txt_Prjj;
-        private TextBox txt_Area;
-        private TextBox txt_Location;
         string DefType;
-        private ComboBox chk_ChickenActive;
         private bool isNotFirstTime = false;//if form is showing for the first time
         bool ToValidateNum;
         bool ChichenActive;
@@ -178,7 +123,7 @@ namespace SelveLor.Accounts
             {
                 // The file name comes from the selected index, so index 2 loads NoP2.png from the
                 // relative SystemFiles folder.
-                IMG.Image = Image.FromFile(@"SystemFiles\G-Imgs\NoP" + textG.SelectedIndex.ToString() + ".png");
+                IMG.Image = Image.FromFile("SystemFiles/G-Imgs/NoP" + textG.SelectedIndex.ToString() + ".png");
                 IMG.Tag = "noImage";
             }
         }
@@ -210,11 +155,11 @@ namespace SelveLor.Accounts
                 if (!finalTelNum.Equals(""))
                 {
                     txt_tel1.Text = finalTelNum;
-                    IMG_validTel1.Image = Image.FromFile(@"SystemFiles\V-Imgs\valid.png");
+                    IMG_validTel1.Image = Image.FromFile("SystemFiles/V-Imgs/valid.png");
                 }
                 else
                 {
-                    IMG_validTel1.Image = Image.FromFile(@"SystemFiles\V-Imgs\invalid.png");
+                    IMG_validTel1.Image = Image.FromFile("SystemFiles/V-Imgs/invalid.png");
                 }
             }
             // Whichever box raised the event, its text is copied to all three phone boxes so they

@@ -381,7 +381,7 @@ namespace SelveLor.Accounts
             GroupJoins GJ = new GroupJoins();
             Invoices I = new Invoices();
             ItemsLastPrices LP = new ItemsLastPrices();
-            Notes NO = new Notes();
+            Classes.Notes NO = new Classes.Notes();
             Classes.Orders Ord = new Classes.Orders();
             Resources R = new Resources();
             Users U = new Users(); Projects Prj = new Projects();

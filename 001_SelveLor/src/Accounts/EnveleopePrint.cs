@@ -5,12 +5,8 @@ using System.Drawing;
 using System.Windows.Forms;
 using Microsoft.Reporting.WinForms;
 using SelveLor.Style;
-using SelveLor.Classes.SearchClass;
 using SelveLor.Classes;
 using SelveLor.Classes.Database;
-using SelveLor.LicenseProgram.DBHandle;
-using SelveLor.Classes.Database.Settings;
-using SelveLor.Classes.Database.Model.Accounting;
 
 namespace SelveLor.Accounts
 {

@@ -43,6 +43,8 @@ namespace SelveLor.Classes
         public string ChecksSourceImageName { get; set; }
         public double LogCurrValue { get; set; }
         public string AccId { get; set; }
+        public System.Drawing.Image Image_Front { get; set; }
+        public System.Drawing.Image Image_Back { get; set; }
         public Check()
         {
             CheckDate = DateTime.Now;

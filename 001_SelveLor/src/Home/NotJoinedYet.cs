@@ -51,6 +51,11 @@ namespace SelveLor.Orders.OrderFunction
             return "update items set itemcost = '" + Classes.Items.getFIFOCost(itemid).ToString(round) + "'  where itemid = '" + MySql.Data.MySqlClient.MySqlHelper.EscapeString(itemid ?? "") + "' ;";
         }
     }
+    public class UsedFunction
+    {
+        public static void ExportMoney(Money.InOut form, ref string newName, ref bool LoadFromFile, bool silent = false, bool YMFolder = false) { }
+        public static void ImportMoney(Money.InOut form, string fname = "") { }
+    }
 }
 namespace SelveLor.Orders.Printing
 {
@@ -311,7 +316,6 @@ namespace SelveLor.Money
     public class CloseCashReport : Home.NotJoinedYet { }
     public class CurrencyConversion : Home.NotJoinedYet { public CurrencyConversion(string a0) { } }
     public class CurrencyMovement : Home.NotJoinedYet { }
-    public class InOut : Home.NotJoinedYet { public static bool secondTabe; public InOut(string a0, string a1, bool a2 = false, long a3 = 0, bool a4 = false) { } }
     public class IncomesOutcomes : Home.NotJoinedYet { public IncomesOutcomes(int a0, int a1) { } }
     public class Lessons : Home.NotJoinedYet { }
     public class MaintenanceAll : Home.NotJoinedYet { }

@@ -329,11 +329,11 @@ namespace SelveLor.HrAttendance
             {
                 // The date is written into the SQL text in GlobalVars.DateOnlyFormat, while the
                 // employee id is passed as a parameter.
-                MySQLClass.cmd1.CommandText = "SELECT * FROM  HrAttnotReady WHERE EmpID = @EmpID AND Date(TransInfo) = '" + T_Date.ToString(GlobalVars.DateOnlyFormat) + "' order by TransInfo;";
+                MySQLClass.cmd1.CommandText = "SELECT * FROM  HrAttnotReady WHERE EmpID = @EmpID AND Date(TransInfo) = '" + T_Date.ToString(SelveLor.Welcome.Globals.GlobalVars.DateOnlyFormat) + "' order by TransInfo;";
             }
             else
             {
-                MySQLClass.cmd1.CommandText = "SELECT * FROM  HrAttnotReady WHERE EmpID = @EmpID AND Date(TransInfo) = '" + T_Date.ToString(GlobalVars.DateOnlyFormat) + " AND Processed= N ' order by TransInfo;";
+                MySQLClass.cmd1.CommandText = "SELECT * FROM  HrAttnotReady WHERE EmpID = @EmpID AND Date(TransInfo) = '" + T_Date.ToString(SelveLor.Welcome.Globals.GlobalVars.DateOnlyFormat) + " AND Processed= N ' order by TransInfo;";
             }
             MySqlDataReader r = MySQLClass.cmd1.ExecuteReader();
 

@@ -6,21 +6,12 @@ using System.Data.SqlClient;
 using SelveLor.Classes.Database;
 using SelveLor.Classes;
 using Microsoft.Reporting;
-using SelveLor.Windows;
 using SelveLor.Global;
-using SelveLor.Controls;
-using SelveLor.Printing;
-using SelveLor.Addition;
 using System.Drawing.Printing;
-using SelveLor.Add_Classes;
-using SelveLor.Classes.Classes.Database;
-using SelveLor.Scales;
 using System.Data.OleDb;
 using System.Linq;
 using SelveLor.Style;
 using QRCodeGenerator;
-using SelveLor.Scaner;
-using SelveLor.Windows.Splash;
 using SelveLor.Properties;
 using SelveLor.Welcome;
 
@@ -56,7 +47,7 @@ namespace SelveLor.Items
 
             // Parent image only applies when the option is on and the type id starts with "c". The
             // c_cont branch below reads this flag to decide whether PTab stays visible.
-            ParentImg = Database.SystemOptions.GetVal("Item-Parent-Img") == "Y" && typesIds[cmb_ItemType.SelectedIndex].StartsWith("c");
+            ParentImg = Classes.Database.SystemOptions.GetVal("Item-Parent-Img") == "Y" && typesIds[cmb_ItemType.SelectedIndex].StartsWith("c");
 
             // The whole tab-switching block is skipped when the gathering tab is already present
             // for a gathering type, so reselecting a gathering type does not rebuild P8 or reload
@@ -163,10 +154,10 @@ namespace SelveLor.Items
 
                     List<ItemsShoesStages> lss = new List<ItemsShoesStages>();
                     // Each stage entry has the form "name,cost", and entries are split by
-                    // Globals.GlobalVars.SEP. For example "Cut,2.5" gives StageName "Cut" and Cost
+                    // Welcome.Globals.GlobalVars.SEP. For example "Cut,2.5" gives StageName "Cut" and Cost
                     // 2.5. An entry with no comma throws IndexOutOfRange, and a cost that is not a
                     // number throws FormatException.
-                    string[] st = Database.SystemOptions.GetVal("Order-Shoes-Stages").Split(Globals.GlobalVars.SEP);
+                    string[] st = Classes.Database.SystemOptions.GetVal("Order-Shoes-Stages").Split(Welcome.Globals.GlobalVars.SEP);
                     for (int i = 0; i < st.Length; i++)
                     {
                         ItemsShoesStages i2 = new ItemsShoesStages();
@@ -183,7 +174,7 @@ namespace SelveLor.Items
                     // visible when they are the only one.
                     P10.Visible = false;
                 }
-                else if (Functions.GetType24(typesIds[cmb_ItemType.SelectedIndex]).StartsWith("a_Gathering") || Database.SystemOptions.GetVal("Items-Collecting") == "Y")		//تجميع الأصناف
+                else if (Functions.GetType24(typesIds[cmb_ItemType.SelectedIndex]).StartsWith("a_Gathering") || Classes.Database.SystemOptions.GetVal("Items-Collecting") == "Y")		//تجميع الأصناف
                 {
                     if (PLIST.Contains(P9))        //أصناف تجميع
                     {
@@ -211,10 +202,10 @@ namespace SelveLor.Items
                     // The grid reads two context values. objects[0] is true when the rows come
                     // from collecting data, and objects[1] is the current item id.
                     ITEMGatherVScroll.objects = new object[2];
-                    ITEMGatherVScroll.objects[0] = !Functions.GetType24(typesIds[cmb_ItemType.SelectedIndex]).StartsWith("a_Gathering") && Database.SystemOptions.GetVal("Items-Collecting") == "Y";
+                    ITEMGatherVScroll.objects[0] = !Functions.GetType24(typesIds[cmb_ItemType.SelectedIndex]).StartsWith("a_Gathering") && Classes.Database.SystemOptions.GetVal("Items-Collecting") == "Y";
                     ITEMGatherVScroll.objects[1] = txt_ItemId.Text;
 
-                    if (!Functions.GetType24(typesIds[cmb_ItemType.SelectedIndex]).StartsWith("a_Gathering") && Database.SystemOptions.GetVal("Items-Collecting") == "Y")     // تجميع أصناف من معلومات الترشيد
+                    if (!Functions.GetType24(typesIds[cmb_ItemType.SelectedIndex]).StartsWith("a_Gathering") && Classes.Database.SystemOptions.GetVal("Items-Collecting") == "Y")     // تجميع أصناف من معلومات الترشيد
                         ITEMGatherVScroll.LoadData(Classes.ItemsCollecting.retreiveItemsCollecting(txt_ItemId.Text));
                     else        // يجب ان تضاف الأصناف يدويا من قبل
                         ITEMGatherVScroll.LoadData(Classes.ItemsGathering.retreiveitemsgathering(txt_ItemId.Text));
@@ -591,7 +582,7 @@ namespace SelveLor.Items
                     lblItemCost.Visible = txt_ItemCost.Visible = lblBarCode.Visible = txt_Height.Visible = lbl_Height.Visible = false;
                     lblCHRange.Location = lblItemCost.Location;
                     cbChRange.Location = txt_ItemCost.Location;
-                    Chk_ItemsMoneyAcc.Visible = Database.GlobalVars.STN;
+                    Chk_ItemsMoneyAcc.Visible = Classes.Database.GlobalVars.STN;
 
                     if (!ParentImg && !ItemWeb)
                         PTab.Visible = (false);
@@ -601,14 +592,14 @@ namespace SelveLor.Items
                     cmb_unit.Visible = label18.Visible = true;
                     Chk_ItemsMoneyAcc.Visible = false;
 
-                    if (Database.SystemOptions.GetVal("Item-Grouping") != "Y" && !ItemWeb)
+                    if (Classes.Database.SystemOptions.GetVal("Item-Grouping") != "Y" && !ItemWeb)
                         Pic_Image.Visible = false;
 
                     // The opening-balance tab is added only when it is not already in PTab and
                     // initial-quantity editing is enabled.
                     if (!PTab.Contains(P5))
                     {
-                        if (Database.SystemOptions.GetVal("Edit-Initial-Quantity") == "Y")
+                        if (Classes.Database.SystemOptions.GetVal("Edit-Initial-Quantity") == "Y")
                         {
                             P5.Visible = true;
                             PLIST.Add(P5);

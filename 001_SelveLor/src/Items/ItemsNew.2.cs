@@ -8,10 +8,7 @@ using System.Net.Http;
 using System.Windows.Forms;
 using SelveLor.Classes;
 using SelveLor.Global;
-using SelveLor.Main;
 using SelveLor.Orders;
-using SelveLor.Services.menus;
-using SelveLor.Sub_Forms;
 using SelveLor.Style;
 using SelveLor.Welcome.Globals;
 using Ionic.Zip;
@@ -28,8 +25,8 @@ namespace SelveLor.Items
         private bool pPricesFirstTime = true;
         private bool showbarcodes = false;
         private bool ifAdded = false;
-        private bool multibarcode = Database.SystemOptions.GetVal("Items-MultiBarcode") == "Y";
-        private bool ShoesMap = Database.SystemOptions.GetVal("Invoice-Shoes-Map-Barcode") == "Y";
+        private bool multibarcode = Classes.Database.SystemOptions.GetVal("Items-MultiBarcode") == "Y";
+        private bool ShoesMap = Classes.Database.SystemOptions.GetVal("Invoice-Shoes-Map-Barcode") == "Y";
 
         private Classes.Items item = null;
 
@@ -39,24 +36,24 @@ namespace SelveLor.Items
 
         bool NoRepeatBarcode = false;
         public string UserNegativeAmount = GlobalVars.PrivilegesTable["NegativeAmount"].ToString();
-        string NoRepeatBarcodeString = Database.SystemOptions.GetVal("NoRepeat-Barcode");
-        bool difflangs = Database.SystemOptions.GetVal("Report-Different-Lang") == "Y";
+        string NoRepeatBarcodeString = Classes.Database.SystemOptions.GetVal("NoRepeat-Barcode");
+        bool difflangs = Classes.Database.SystemOptions.GetVal("Report-Different-Lang") == "Y";
 
         bool Priv_Edit_Item = GlobalVars.PrivilegesTable["Edit-Item"] == null ? false : GlobalVars.PrivilegesTable["Edit-Item"].ToString() == "T";
 
 
         string InvId = Classes.Invoices.GetFirstBuyInvoiceToAdd();
-        string[] ImageDim = Database.SystemOptions.GetVal("Items-Img-W-H").Split('|')[0].Split(':');
+        string[] ImageDim = Classes.Database.SystemOptions.GetVal("Items-Img-W-H").Split('|')[0].Split(':');
         string NName = "";
-        bool loadStoreAsAlumn = Database.SystemOptions.GetVal("a_storePicture_AS_a_al") == "Y";
+        bool loadStoreAsAlumn = Classes.Database.SystemOptions.GetVal("a_storePicture_AS_a_al") == "Y";
 
-        bool ParentImg = Database.SystemOptions.GetVal("Item-Parent-Img") == "Y";
-        bool ItemWeb = Database.SystemOptions.GetVal("Item-Web") == "Y";
+        bool ParentImg = Classes.Database.SystemOptions.GetVal("Item-Parent-Img") == "Y";
+        bool ItemWeb = Classes.Database.SystemOptions.GetVal("Item-Web") == "Y";
 
-        bool PreparingTime = Database.SystemOptions.GetVal("TouchScreen-PreparingTime") == "Y";
-        bool ManualId2 = Database.SystemOptions.GetVal("Item-ManualId2") == "Y";
-        bool MultiUnitEquiv = Database.SystemOptions.GetVal("Multi-Unit-Equivalent") == "Y";
-        bool ItemOrdering = Database.SystemOptions.GetVal("Items-Ordering") == "Y";
+        bool PreparingTime = Classes.Database.SystemOptions.GetVal("TouchScreen-PreparingTime") == "Y";
+        bool ManualId2 = Classes.Database.SystemOptions.GetVal("Item-ManualId2") == "Y";
+        bool MultiUnitEquiv = Classes.Database.SystemOptions.GetVal("Multi-Unit-Equivalent") == "Y";
+        bool ItemOrdering = Classes.Database.SystemOptions.GetVal("Items-Ordering") == "Y";
 
         string prevItemType = "";
         bool firstTime = true;
@@ -289,7 +286,7 @@ namespace SelveLor.Items
 
                 btnColorsDefine.Visible = GlobalVars.PrivilegesTable["Open-Colors"].ToString() == "T" ? true : false;
 
-                if (Database.SystemOptions.GetVal("Simple-Items").Equals("Y"))
+                if (Classes.Database.SystemOptions.GetVal("Simple-Items").Equals("Y"))
                 {
                     SimpleItem = true;
 
@@ -477,7 +474,7 @@ namespace SelveLor.Items
                             tbQuantity.Text = item.prop5.Split(Welcome.Globals.GlobalVars.SEP)[0];
                     }
                     txt_Orderby.Text = item.prop7;
-                    if (Database.SystemOptions.GetVal("Item-Max") != "Y")
+                    if (Classes.Database.SystemOptions.GetVal("Item-Max") != "Y")
                     {
                         label10.Visible = tbItemMin2.Visible = false;
                     }
@@ -520,7 +517,7 @@ namespace SelveLor.Items
                     txt_ItemName.Text = item.ItemString;
                     tbNote.Text = item.ItemNote;
                     if (item.ItemType.StartsWith("a_al"))
-                        cbChRange.Enabled = Database.SystemOptions.GetVal("Enable-Chrange") == "Y";
+                        cbChRange.Enabled = Classes.Database.SystemOptions.GetVal("Enable-Chrange") == "Y";
                     else
                         cbChRange.Enabled = false;
                     // If the index is already the saved type, setting it would not raise
@@ -715,7 +712,7 @@ namespace SelveLor.Items
                 }
 
 
-                if (Database.GlobalVars.STN && item != null)
+                if (Classes.Database.GlobalVars.STN && item != null)
                 {
                     listStoreInv = SelveLor.Classes.Invoices.ListFirstInvoiceIdByStore();
                 }
@@ -786,8 +783,8 @@ namespace SelveLor.Items
                 // categories.
                 if (!typesIds[cmb_ItemType.SelectedIndex].StartsWith("b_al") & !typesIds[cmb_ItemType.SelectedIndex].StartsWith("c_cont"))
                 {
-                    EnableItemAccounts = Database.SystemOptions.GetVal("Item-Accounts").Equals("Y");
-                    EnableItemUnitEquivalent = Database.SystemOptions.GetVal("Items-Unit-Equivalent").Equals("Y");
+                    EnableItemAccounts = Classes.Database.SystemOptions.GetVal("Item-Accounts").Equals("Y");
+                    EnableItemUnitEquivalent = Classes.Database.SystemOptions.GetVal("Items-Unit-Equivalent").Equals("Y");
                 }
 
                 if (GlobalVars.newItemType != "")
@@ -804,7 +801,7 @@ namespace SelveLor.Items
                 // Unit equivalents and multiple barcodes require unique barcodes, unless
                 // Force-Repeat-Barcode overrides all of these.
                 NoRepeatBarcode = NoRepeatBarcode || EnableItemUnitEquivalent || multibarcode;
-                if (Database.SystemOptions.GetVal("Force-Repeat-Barcode") == "Y")
+                if (Classes.Database.SystemOptions.GetVal("Force-Repeat-Barcode") == "Y")
                     NoRepeatBarcode = false;
                 // With unit equivalents barcodes are entered per unit, so the main barcode box is
                 // disabled and its handlers detached.
@@ -823,7 +820,7 @@ namespace SelveLor.Items
                     cb_Lang.SelectedIndex = 0;
 
                 }
-                if (Database.SystemOptions.GetVal("Item-Grouping") == "Y" || ItemWeb)
+                if (Classes.Database.SystemOptions.GetVal("Item-Grouping") == "Y" || ItemWeb)
                 {
                     lbl_ItemGroup.Visible = txt_ItemGroupVal.Visible = !ItemWeb;
                     Pic_Image.Visible = true;

@@ -5,7 +5,6 @@ using SelveLor.Global;
 using SelveLor.Items.ItemControls;
 using SelveLor.Style;
 using SelveLor.Welcome.Globals;
-using ITQANCalendar;
 using Newtonsoft.Json.Linq;
 using System;
 using System.Collections.Generic;

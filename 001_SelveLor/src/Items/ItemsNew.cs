@@ -10,15 +10,11 @@ using System.Security.Cryptography;
 using System.Drawing.Imaging;
 
 using SelveLor.Classes;
-using SelveLor.Packages;
-using SelveLor.Reports.Permission;
-using SelveLor.Reports.Reports;
 using SelveLor.Style;
 
 using Microsoft.Reporting.WinForms;
 using MySql.Data.MySqlClient;
 using Zen.Barcode;
-using ESL_WebSocketCL;
 using Suprema;
 using Newtonsoft.Json.Linq;
 

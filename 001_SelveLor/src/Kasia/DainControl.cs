@@ -23,9 +23,9 @@ namespace SelveLor.Kasia
             lbl_Number.Text = (lbl + 1).ToString();
             if (P2.Controls.Count % 2 == 0) Style.ControlsStyle.PanelBackground(panel1, 0, 4); else Style.ControlsStyle.PanelBackground(panel1, 9, 4);
 
-            List<Classes.Items> lis = Items.allItemsDain();
+            List<Classes.Items> lis = Classes.Items.allItemsDain();
             // A blank entry goes first so that a row can have no item selected.
-            lis.Insert(0, new Items());
+            lis.Insert(0, new Classes.Items());
             lis[0].ItemId = "";
             lis[0].ItemString = "";
             cmb_Items.DataSource = lis;
@@ -40,7 +40,7 @@ namespace SelveLor.Kasia
         }
         void LoadData()
         {
-            if (money == null) money = new Money();
+            if (money == null) money = new Classes.Money();
             else
             {
                 lbl_Id.Text = money.MoneyId.ToString();
@@ -48,7 +48,7 @@ namespace SelveLor.Kasia
                 txt_AccountString.Text = Classes.Accounts.RetreiveAccountString(lbl_AccId.Text, null);
                 txt_Tot.Text = money.MoneyDetailList[0].MoneyPos.ToString("0.000");
                 string[] aRGS = money.MoneyNotes1.Split('-');
-                List<Items> ItemList = (List<Items>)cmb_Items.DataSource;
+                List<Classes.Items> ItemList = (List<Classes.Items>)cmb_Items.DataSource;
                 cmb_Items.SelectedItem = ItemList.Find(it => it.ItemId == aRGS[0]);
                 // This replaces the total just read from the detail line with the total saved in
                 // the notes.
@@ -61,10 +61,10 @@ namespace SelveLor.Kasia
             }
             ChangeCursorType();
         }
-        public Money getData()
+        public Classes.Money getData()
         {
             money.MoneyId = long.Parse("0" + lbl_Id.Text);
-            Items I = ((Classes.Items)cmb_Items.SelectedItem);
+            Classes.Items I = ((Classes.Items)cmb_Items.SelectedItem);
             // The text reads as quantity, " لتر ", item and then " x " with the price, with
             // RLString between each part. The barcode is used when it is present, and the item
             // name otherwise.

@@ -101,8 +101,8 @@ namespace SelveLor.Kasia
 
 
 
-            Scroll_U.Image = Image.FromFile(@"SystemFiles\V-Imgs\arrow_u.png");
-            Scroll_D.Image = Image.FromFile(@"SystemFiles\V-Imgs\arrow_d.png");
+            Scroll_U.Image = Image.FromFile("SystemFiles/V-Imgs/arrow_u.png");
+            Scroll_D.Image = Image.FromFile("SystemFiles/V-Imgs/arrow_d.png");
 
             cmb_prjstr.DataSource = Projects.AllProjects();
             cmb_prjstr.DisplayMember = "ProjectString";
@@ -124,7 +124,7 @@ namespace SelveLor.Kasia
 
         void LoadData()
         {
-            var li = Classes.Kasia.liKasia(MyDate.Value.ToString(GlobalVars.DateTimeFormat), cmb_prjstr.SelectedValue.ToString());
+            var li = Classes.Kasia.liKasia(MyDate.Value.ToString(SelveLor.Welcome.Globals.GlobalVars.DateTimeFormat), cmb_prjstr.SelectedValue.ToString());
 
             VsScroll.LoadData(li);
             
@@ -140,7 +140,7 @@ namespace SelveLor.Kasia
 
         void LoadDain()
         {
-            var li = Money.GetMoneyByTypeAndMDate(Global.Enums.MoneyType.KasiaDain.ToString(), MyDate.Value.ToString(GlobalVars.DateTimeFormat),
+            var li = Classes.Money.GetMoneyByTypeAndMDate(Global.Enums.MoneyType.KasiaDain.ToString(), MyDate.Value.ToString(SelveLor.Welcome.Globals.GlobalVars.DateTimeFormat),
                 MySQLClass.cmd1, cmb_prjstr.SelectedValue.ToString());            
 
             DsScroll.LoadData(li);
@@ -198,7 +198,7 @@ namespace SelveLor.Kasia
             if (acc != "0")
             {
                 txt_AccountString.Enabled = false;
-                txt_AccountString.Text = Accounts.RetreiveAccountString(acc);
+                txt_AccountString.Text = Classes.Accounts.RetreiveAccountString(acc);
                 lbl_AccId.Text = acc;
                 txt_AccountString.Enabled = true;
             }
@@ -334,7 +334,7 @@ namespace SelveLor.Kasia
             else if (PS2.Visible)
             {
                 DainControl vc = null;
-                Money rs = null;
+                Classes.Money rs = null;
                 for (int i = 0; i < DsScroll.rscindex; i++)
                 {
                     vc = (DainControl)(DsScroll.MyControl[i]);
@@ -395,8 +395,8 @@ namespace SelveLor.Kasia
             double tot = 0;
             double totd = 0;
 
-            d1 = date1.Value.Date.ToString(GlobalVars.DateOnlyFormat);
-            d2 = date2.Value.Date.ToString(GlobalVars.DateOnlyFormat);
+            d1 = date1.Value.Date.ToString(SelveLor.Welcome.Globals.GlobalVars.DateOnlyFormat);
+            d2 = date2.Value.Date.ToString(SelveLor.Welcome.Globals.GlobalVars.DateOnlyFormat);
 
             // Reversed dates are swapped so the query always gets from-before-to. The "date"
             // report parameter still shows the pickers in the order the user set them.
@@ -428,7 +428,7 @@ namespace SelveLor.Kasia
                 tot += double.Parse(data.Rows[i]["C7"].ToString());
             }
 
-            data1 = Money.ReportDainKasia(d1, d2, shft);
+            data1 = Classes.Money.ReportDainKasia(d1, d2, shft);
 
             for (int i = 0; i < data1.Rows.Count; i++)
             {
@@ -949,7 +949,7 @@ namespace SelveLor.Kasia
             this.btn_Save.BackColor = Color.FromArgb(0, 0, 0);
             this.btn_Save.color = 1;
             this.btn_Save.Enable = true;
-            this.btn_Save.Icon = Resources.FunSave;
+            this.btn_Save.Icon = Properties.Resources.FunSave;
             this.btn_Save.labelText = "حفظ";
             this.btn_Save.Location = new Point(810, 488);
             this.btn_Save.Name = "btn_Save";
@@ -962,7 +962,7 @@ namespace SelveLor.Kasia
             this.btn_Back.BackColor = Color.FromArgb(0, 0, 0);
             this.btn_Back.color = 1;
             this.btn_Back.Enable = true;
-            this.btn_Back.Icon = Resources.FunBack;
+            this.btn_Back.Icon = Properties.Resources.FunBack;
             this.btn_Back.labelText = "رجوع";
             this.btn_Back.Location = new Point(730, 488);
             this.btn_Back.Name = "btn_Back";

@@ -1,6 +1,5 @@
 using SelveLor.Classes;
 using SelveLor.Global;
-using SelveLor.Reports;
 using SelveLor.Style;
 using SelveLor.Welcome.Globals;
 using Microsoft.Reporting.WinForms;
@@ -76,7 +75,7 @@ namespace SelveLor.Money
             dt.Columns.Add("C2");
 
 
-            Classes.Accounts DefaultMoneyBox = new Accounts(Users.retriveDefMoneyBox(this.lbl_UserId.Text));
+            Classes.Accounts DefaultMoneyBox = new Classes.Accounts(Users.retriveDefMoneyBox(this.lbl_UserId.Text));
 
             var current_Money = SelveLor.Classes.MoneyDet.getPosAndNegMoney(DefaultMoneyBox.AccountId, FromDate, ToDate);
             // Math.Abs drops the sign of the box balance, so it always renders with "+" and always

@@ -1,5 +1,4 @@
 using SelveLor.Classes;
-using SelveLor.Classes.AutomationShift;
 using SelveLor.Classes.Database;
 using SelveLor.Global;
 using SelveLor.Style;
@@ -17,7 +16,7 @@ using System.Windows.Forms;
 
 namespace SelveLor.Money
 {
-    public class Account_Money : Form
+    public partial class Account_Money : Form
     {
         /// <summary>
         /// Builds and shows the statement for the current screen state. The path depends on the
@@ -100,7 +99,7 @@ namespace SelveLor.Money
                     }
                 }
             }
-            Accounts account = new Accounts(lbl_AccountId.Text);
+            Classes.Accounts account = new Classes.Accounts(lbl_AccountId.Text);
             string accId = lbl_AccountId.Text.Trim();
             string proId = "";
 
@@ -120,7 +119,7 @@ namespace SelveLor.Money
 
             if (thisReportType.Equals("General-OneAccount"))
             {
-                Accounts tempAccount = new Accounts(accId);
+                Classes.Accounts tempAccount = new Classes.Accounts(accId);
                 AccountTitle accountTitle = new AccountTitle();
                 accountTitle.retreiveAccountTitle(tempAccount.AccountTitle.ToString());
 
@@ -712,7 +711,7 @@ namespace SelveLor.Money
                 // Account id "0" means every account and becomes an empty filter.
                 if (accId.Equals("0")) accId = "";
                 string lateIds = "";
-                if (chk_late.Checked) lateIds = Accounts.getLateAcc(accId);
+                if (chk_late.Checked) lateIds = Classes.Accounts.getLateAcc(accId);
                 string sIds = "";
                 try
                 {
@@ -915,7 +914,7 @@ namespace SelveLor.Money
                 report.LocalReport.EnableExternalImages = true;
                 if (CommussionMainReport)
                 {
-                    parameters.Add(new ReportParameter("D_AccountString", Accounts.GetAccountByAccountId(lbl_AccountId.Text).AccountString));
+                    parameters.Add(new ReportParameter("D_AccountString", Classes.Accounts.GetAccountByAccountId(lbl_AccountId.Text).AccountString));
 
                     parameters.Add(new ReportParameter("W_ReportTitle", Functions.getLangStr("AccountMoney", langid)));
 
@@ -930,10 +929,10 @@ namespace SelveLor.Money
                             int jj = 0;
                             foreach (string id in counterId.Split(','))
                             {
-                                names[jj++] = Items.retreiveItemString(id.Trim());
+                                names[jj++] = Classes.Items.retreiveItemString(id.Trim());
                             }
                         }
-                        else names[0] = Items.retreiveItemString(counterId);
+                        else names[0] = Classes.Items.retreiveItemString(counterId);
                     }
                     string counters = "";
                     foreach (string name in names)

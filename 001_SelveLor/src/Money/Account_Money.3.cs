@@ -131,24 +131,24 @@ namespace SelveLor.Money
             List<Stores> st = Stores.AllStores();
             List<double> TotalInV = new List<double>();
             List<double> TotalOutV = new List<double>();
-            List<Accounts> TotalInAcc = new List<Accounts>();
-            List<Accounts> TotalInAcc1 = new List<Accounts>();
-            List<Accounts> TotalOutAcc = new List<Accounts>();
-            List<Accounts> TotalOutAcc1 = new List<Accounts>();
+            List<Classes.Accounts> TotalInAcc = new List<Classes.Accounts>();
+            List<Classes.Accounts> TotalInAcc1 = new List<Classes.Accounts>();
+            List<Classes.Accounts> TotalOutAcc = new List<Classes.Accounts>();
+            List<Classes.Accounts> TotalOutAcc1 = new List<Classes.Accounts>();
             // Each store contributes four accounts: SDefAccount and RSDefAccount go to dtIn,
             // DefAccount and RBDefAccount go to dtOut. Balances are taken with Math.Abs, so the
             // sign stored in the ledger is ignored. The second account of each pair is shown
             // negated and subtracted from the first.
             for (int i = 0; i < st.Count; i++)
             {
-                Accounts dtAcc;
-                dtAcc = new Accounts(st[i].SDefAccount);
+                Classes.Accounts dtAcc;
+                dtAcc = new Classes.Accounts(st[i].SDefAccount);
                 string[] Values = MoneyDet.getPosAndNegMoney(dtAcc.AccountId, fromToArr[0], fromToArr[1]);
                 double w1 = Math.Abs(double.Parse(Values[0]) - double.Parse(Values[1]));
                 dtIn.Rows.Add(dtAcc.AccountString, "", "", TotalFormat(w1));
                 TotalInV.Add(w1);
                 TotalInAcc.Add(dtAcc);
-                dtAcc = new Accounts(st[i].RSDefAccount);
+                dtAcc = new Classes.Accounts(st[i].RSDefAccount);
                 Values = MoneyDet.getPosAndNegMoney(dtAcc.AccountId, fromToArr[0], fromToArr[1]);
                 w1 = Math.Abs(double.Parse(Values[0]) - double.Parse(Values[1]));
                 dtIn.Rows.Add(dtAcc.AccountString, "", "", TotalFormat(-1 * w1));
@@ -159,13 +159,13 @@ namespace SelveLor.Money
                 // MainEgmalyWithoutZeros already carries it with the opposite sign.
                 total1 += w1;
                 TotalInAcc1.Add(dtAcc);
-                dtAcc = new Accounts(st[i].DefAccount);
+                dtAcc = new Classes.Accounts(st[i].DefAccount);
                 Values = MoneyDet.getPosAndNegMoney(dtAcc.AccountId, fromToArr[0], fromToArr[1]);
                 w1 = Math.Abs(double.Parse(Values[0]) - double.Parse(Values[1]));
                 dtOut.Rows.Add(dtAcc.AccountString, "", "", TotalFormat(w1));
                 TotalOutV.Add(w1);
                 TotalOutAcc.Add(dtAcc);
-                dtAcc = new Accounts(st[i].RBDefAccount);
+                dtAcc = new Classes.Accounts(st[i].RBDefAccount);
                 Values = MoneyDet.getPosAndNegMoney(dtAcc.AccountId, fromToArr[0], fromToArr[1]);
                 w1 = Math.Abs(double.Parse(Values[0]) - double.Parse(Values[1]));
                 dtOut.Rows.Add(dtAcc.AccountString, "", "", TotalFormat(-1 * w1));

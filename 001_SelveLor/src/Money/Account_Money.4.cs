@@ -1,5 +1,4 @@
 using SelveLor.Global;
-using SelveLor.Modules.Trading.Controls.ControlClasses;
 using SelveLor.Style;
 using SelveLor.Welcome.Globals;
 using Microsoft.Reporting.WinForms;
@@ -12,27 +11,11 @@ using System.Windows.Forms;
 using SelveLor.Classes;
 using System.Linq;
 using SelveLor.Classes.Database;
-using SelveLor.Personnel;
-using SelveLor.Modules.Hospital.Classes;
-using SelveLor.Modules.Trading.Controls;
-using SelveLor.Classes.Calculation;
-using SelveLor.Sales;
-using SelveLor.Modules.Hospital.Controls;
 using System.Speech.Synthesis;
-using SelveLor.Classes.Dossier;
-using SelveLor.Documentation;
 
 using System.Net.NetworkInformation;
-using SelveLor.Modules.MakingArrangements;
-using SelveLor.RealEstate;
-using SelveLor.Classes.ZatcaClasses;
 
 using System.Net.Mail;
-using SelveLor.PrintingSys.Tools;
-using SelveLor.Reports;
-using SelveLor.Modules.Accreditation.Controls;
-using SelveLor.Purchases;
-using SelveLor.Classes.US;
 using Ionic.Zip;
 using System.Data.SqlTypes;
 
@@ -100,7 +83,6 @@ namespace SelveLor.Money
         #endregion
 
         #region     /  ---------------------------------------------------- Settings & vars ---------------------------------------------------- /
-        static public string _Type0, Type;
         #endregion
 
         #region     /  ---------------------------------------------------- Events ---------------------------------------------------- /
@@ -122,8 +104,8 @@ namespace SelveLor.Money
                 // Both notice panels start fully off-screen to the left.
                 PRed.Left = -PRed.Width;
                 PGreen.Left = -PGreen.Width;
-                Pic_PrevInv.Image = Image.FromFile("SystemFiles\\V-Imgs\\win8DownArrowWhite.png");
-                Pic_NextInv.Image = Image.FromFile("SystemFiles\\V-Imgs\\win8DownArrowWhite.png");
+                Pic_PrevInv.Image = Image.FromFile("SystemFiles/V-Imgs/win8DownArrowWhite.png");
+                Pic_NextInv.Image = Image.FromFile("SystemFiles/V-Imgs/win8DownArrowWhite.png");
                 // One image file serves both arrows; the next arrow is the same image flipped.
                 Pic_NextInv.Image.RotateFlip(RotateFlipType.Rotate180FlipX);
                 // Focus goes to the account box when an account is already set or no account text
@@ -223,7 +205,7 @@ namespace SelveLor.Money
             Words w = Words.retreiveWord(lbl_AccountId.Text, langid, "Acc");
             paramarr.Add(new ReportParameter("D_AccountString", (!string.IsNullOrWhiteSpace(w?.WordString)) ? w.WordString : txt_AccountStr.Text));
 
-            var g1 = new Accounts(lbl_AccountId.Text);
+            var g1 = new Classes.Accounts(lbl_AccountId.Text);
             var g2 = new AccountTitle();
             g2.retreiveAccountTitle(g1.AccountTitle.ToString());
 
@@ -239,7 +221,7 @@ namespace SelveLor.Money
                 after = "0";
 
             // Total is the account's overall balance with no date filter, unlike prev and after.
-            var total = Accounts.TotalMoney(lbl_AccountId.Text);
+            var total = Classes.Accounts.TotalMoney(lbl_AccountId.Text);
 
             paramarr.Add(new ReportParameter("interval", interval.ToString(DecimalPlaces)));
             paramarr.Add(new ReportParameter("Prev", double.Parse(prev).ToString(DecimalPlaces)));
@@ -438,7 +420,7 @@ namespace SelveLor.Money
             cmb_Type.Items.Clear();
             #region optionBox filling
             //optionBox filling
-            Acc = new Accounts(lbl_AccountId.Text);
+            Acc = new Classes.Accounts(lbl_AccountId.Text);
 
             if (lbl_AccountId.Text != "" && Acc.IsActive != 'Y') ScreenMessages.GetPanel("تحذير", "هذا الحساب تم حذفه", true);
 

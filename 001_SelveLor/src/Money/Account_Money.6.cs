@@ -1,8 +1,6 @@
 using SelveLor.Classes;
 using SelveLor.Global;
-using SelveLor.Money.Reports;
 using SelveLor.Style;
-using ITQAN_Cal;
 using Microsoft.Reporting.WinForms;
 using System;
 using System.Collections.Generic;
@@ -18,14 +16,6 @@ namespace SelveLor.Money
 {
     public partial class Account_Money : Form
     {
-        public static string _Type0;
-
-        public static string accountId;
-
-        public static string accountName;
-
-        public static string Type;
-
         private void btn_SMSD_Click(object sender, EventArgs e)
         {
             if (string.IsNullOrWhiteSpace(lbl_AccountId.Text))
@@ -33,7 +23,7 @@ namespace SelveLor.Money
                 ControlsStyle.StatusBarStyle(PP, Functions.getLangStr("enterAccName", langid), error: true, 20, 850, 60, 488, 2000);
                 return;
             }
-            SMSText = Database.SystemOptions.GetVal("SMS-Text");
+            SMSText = Classes.Database.SystemOptions.GetVal("SMS-Text");
             if (MessageBox.Show(SMSText.Replace("Val", "999").Replace("\\n", "\n"), "تأكيد نص الإرسال", MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.No)
             {
                 SMSTimer.Enabled = true;
@@ -44,7 +34,7 @@ namespace SelveLor.Money
         {
             try
             {
-                string val = Database.SystemOptions.GetVal("SMS-Login");
+                string val = Classes.Database.SystemOptions.GetVal("SMS-Login");
                 string[] array = val.Split(new char[1]
                 {
                 Welcome.Globals.GlobalVars.SEP
@@ -248,7 +238,7 @@ namespace SelveLor.Money
             }
         }
 
-        private void LoadReport(int SelectedIndex, string Account, string from, string to, string str, string prjid, Accounts acc, AccountTitle acctitle, Currency Curr, List<ReportParameter> listparameter, DataTable dt, DataTable dt1, out double PrevSumIn, out double PrevSumOut, out double NextSumIn, out double NextSumOut, out double SumIn, out double SumOut, out double[] SumHolla, bool JustForThisCurr = false, bool JustHolla = false)
+        private void LoadReport(int SelectedIndex, string Account, string from, string to, string str, string prjid, Classes.Accounts acc, AccountTitle acctitle, Currency Curr, List<ReportParameter> listparameter, DataTable dt, DataTable dt1, out double PrevSumIn, out double PrevSumOut, out double NextSumIn, out double NextSumOut, out double SumIn, out double SumOut, out double[] SumHolla, bool JustForThisCurr = false, bool JustHolla = false)
         {
             SumOut = (SumIn = 0.0);
             double[] array = new Classes.Money().RetreivePrevOrNxtSumInOut(Account, from, "Prev", Curr.CurrVal.ToString(), Curr.CurrId.ToString(), prjid, "", JustForThisCurr);
@@ -490,7 +480,7 @@ namespace SelveLor.Money
                 ControlsStyle.StatusBarStyle(PP, Functions.getLangStr("enterAccName", langid), error: true, 20, 850, 60, 488, 2000);
                 return;
             }
-            string text = Accounts.RetreiveNXTPRVAccountId(Forward, lbl_AccountId.Text);
+            string text = Classes.Accounts.RetreiveNXTPRVAccountId(Forward, lbl_AccountId.Text);
             if (text.Trim() == "")
             {
                 ControlsStyle.StatusBarStyle(PP, "لا يوجد حساب تالي", error: true, 20, 850, 60, 488, 2000);
@@ -498,7 +488,7 @@ namespace SelveLor.Money
             }
             Type = _Type0;
             accountId = text;
-            accountName = Accounts.RetreiveAccountString(text);
+            accountName = Classes.Accounts.RetreiveAccountString(text);
             Welcome.StartForm.myHome.TabMethod("new", "AccountMoney", Functions.getLangStr("AccountMoney", langid) + " " + accountName);
         }
 

@@ -1,8 +1,5 @@
 using System;
 using System.Windows.Forms;
-using SelveLor.Services;
-using static SelveLor.Utility;
-using static SelveLor.UtilityRate;
 using static System.Windows.Forms.ListViewItem;
 
 #pragma warning disable S1450,S1066,S2737,S3776,S6961,S6966,S6970,S6960,S3358 // Controls/legacy: field needed across methods, merged ifs, async void events, one statement per line

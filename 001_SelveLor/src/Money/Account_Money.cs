@@ -14,9 +14,7 @@ namespace SelveLor.Money
 {
     public partial class Account_Money : Form
     {
-        public static string accountId, accountName, Type;
-        private static string[] spliter;
-        private Accounts Acc;
+        private Classes.Accounts Acc;
         private List<Places> listPlaces;
 
         private ReportViewer report;
@@ -117,7 +115,7 @@ namespace SelveLor.Money
             if (!string.IsNullOrWhiteSpace(AccId))
             {
                 accountId = AccId;
-                accountName = Accounts.RetreiveAccountString(AccId);
+                accountName = Classes.Accounts.RetreiveAccountString(AccId);
             }
 
             PP.Dock = DockStyle.Fill;
@@ -189,12 +187,12 @@ namespace SelveLor.Money
             if (DateTime.TryParse(SystemOptions.GetVal("Account-Money-Start-Date"), out Dat))
                 txt_DateFrom.Value = Dat;
             else
-                txt_DateFrom.Value = GlobalVars.NowDate.AddMonths(int.Parse(SystemOptions.GetVal("Account-Money-Start-Date")));
+                txt_DateFrom.Value = SelveLor.Welcome.Globals.GlobalVars.NowDate.AddMonths(int.Parse(SystemOptions.GetVal("Account-Money-Start-Date")));
             // The designer size and position of the place combo are remembered here, before
             // anything else moves it, so they can be restored later.
             ComPlaceWidth = cmb_Place.Width;
             ComPlaceLeft = cmb_Place.Left;
-            txt_DateTo.Value = GlobalVars.NowDate;
+            txt_DateTo.Value = SelveLor.Welcome.Globals.GlobalVars.NowDate;
             L_Red.BackColor = ControlsStyle.getColor(2);
             L_Green.BackColor = ControlsStyle.getColor(6);
             timer.Interval = 1;
@@ -271,7 +269,7 @@ namespace SelveLor.Money
 
             if (SimpleForm)
             {
-                txt_AccountStr.Text = Accounts.RetreiveAccountString(UserParameter.CurrentUser.DefMoneyBox.ToString());
+                txt_AccountStr.Text = Classes.Accounts.RetreiveAccountString(UserParameter.CurrentUser.DefMoneyBox.ToString());
                 lbl_AccountId.Text = UserParameter.CurrentUser.DefMoneyBox.ToString();
                 txt_DateFrom.Value = DateTime.Now;
                 txt_DateTo.Value = DateTime.Now;

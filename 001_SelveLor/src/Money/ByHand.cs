@@ -10,11 +10,7 @@ using SelveLor.Welcome.Globals;
 using SelveLor.Global;
 using SelveLor.Classes;
 using SelveLor.Classes.Database;
-using SelveLor.Classes.DataControls;
-using ITQANCalender;
 using Ionic.Zip;
-using System.Windows;
-using SelveLor.Controls;
 
 
 namespace SelveLor.Money
@@ -75,21 +71,21 @@ namespace SelveLor.Money
         {
             InitializeComponent();
             //------------
-            L01.Text = GlobalVars.langTable["QaidStatement"].ToString();
-            label25.Text = GlobalVars.langTable["QaidCurrency"].ToString();
-            label24.Text = GlobalVars.langTable["CurrencyValue"].ToString();
-            label22.Text = GlobalVars.langTable["ProjectName"].ToString();
-            label23.Text = GlobalVars.langTable["QaidDate"].ToString();
-            label17.Text = GlobalVars.langTable["AccountName"].ToString();
-            label18.Text = GlobalVars.langTable["Notes"].ToString();
-            label4.Text = GlobalVars.langTable["TotalCreditor"].ToString();
-            label5.Text = GlobalVars.langTable["TotalDebtor"].ToString();
+            L01.Text = SelveLor.Welcome.Globals.GlobalVars.langTable["QaidStatement"].ToString();
+            label25.Text = SelveLor.Welcome.Globals.GlobalVars.langTable["QaidCurrency"].ToString();
+            label24.Text = SelveLor.Welcome.Globals.GlobalVars.langTable["CurrencyValue"].ToString();
+            label22.Text = SelveLor.Welcome.Globals.GlobalVars.langTable["ProjectName"].ToString();
+            label23.Text = SelveLor.Welcome.Globals.GlobalVars.langTable["QaidDate"].ToString();
+            label17.Text = SelveLor.Welcome.Globals.GlobalVars.langTable["AccountName"].ToString();
+            label18.Text = SelveLor.Welcome.Globals.GlobalVars.langTable["Notes"].ToString();
+            label4.Text = SelveLor.Welcome.Globals.GlobalVars.langTable["TotalCreditor"].ToString();
+            label5.Text = SelveLor.Welcome.Globals.GlobalVars.langTable["TotalDebtor"].ToString();
 
-            LLL.Text = GlobalVars.langTable["QaidTransaction"].ToString();
-            label19.Text = GlobalVars.langTable["lang_In"] == null ? "عليه" : GlobalVars.langTable["lang_In"].ToString();
-            label20.Text = GlobalVars.langTable["lang_Out"] == null ? "له" : GlobalVars.langTable["lang_Out"].ToString();
+            LLL.Text = SelveLor.Welcome.Globals.GlobalVars.langTable["QaidTransaction"].ToString();
+            label19.Text = SelveLor.Welcome.Globals.GlobalVars.langTable["lang_In"] == null ? "عليه" : SelveLor.Welcome.Globals.GlobalVars.langTable["lang_In"].ToString();
+            label20.Text = SelveLor.Welcome.Globals.GlobalVars.langTable["lang_Out"] == null ? "له" : SelveLor.Welcome.Globals.GlobalVars.langTable["lang_Out"].ToString();
             //------------
-            string[] m = Str.Split(GlobalVars.SEP);
+            string[] m = Str.Split(SelveLor.Welcome.Globals.GlobalVars.SEP);
             MoneyByHandId = m[0];
             if (MoneyByHandId.Equals("0")) /* This is a new ByHand */
             {
@@ -135,8 +131,8 @@ namespace SelveLor.Money
                 ControlsStyle.HeaderLabelStyle(LLL, P2);
 
                 LineLabel.Width = 2;
-                Scroll_U.Image = Image.FromFile("SystemFiles\\V-Imgs\\arrow_u.png");
-                Scroll_D.Image = Image.FromFile("SystemFiles\\V-Imgs\\arrow_d.png");
+                Scroll_U.Image = Image.FromFile("SystemFiles/V-Imgs/arrow_u.png");
+                Scroll_D.Image = Image.FromFile("SystemFiles/V-Imgs/arrow_d.png");
                 // Searchers
                 A_Searcher searcher = new A_Searcher(P1, PP, txt_Curr1, txt_Curr2, lbl_Curr1, txt_Date1, "CurrValWithDef", 4, 4, 0, false, false);
                 A_Searcher searcher2 = new A_Searcher(P1, PP, txt_Project, lbl_Project, lbl_Project, txt_Date1, "ProjectWithDef", 4, 4, 0, false, false);

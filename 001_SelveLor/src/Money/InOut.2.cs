@@ -2,7 +2,6 @@ using SelveLor.Global;
 using SelveLor.Style;
 using System;
 using System.Windows.Forms;
-using Language = SelveLor.Global.Language;
 using System.Collections.Generic;
 
 namespace SelveLor.Money

@@ -1,6 +1,5 @@
 using SelveLor.Classes;
 using SelveLor.Classes.Database;
-using SelveLor.Classes.DataInterface;
 using SelveLor.Global;
 using static SelveLor.Global.Enums;
 using SelveLor.Style;
@@ -110,9 +109,9 @@ namespace SelveLor.Money
                 if (check != null)
                 {
                     txt_Curr1.ReadOnly = true;
-                    txt_Curr1.BackColor = Color.White;
+                    txt_Curr1.BackColor = System.Drawing.Color.White;
                     txt_Curr2.ReadOnly = true;
-                    txt_Curr2.BackColor = Color.White;
+                    txt_Curr2.BackColor = System.Drawing.Color.White;
                 }
 
                 lbl_Project.Text = money.MoneyPrjId.ToString();
@@ -253,7 +252,7 @@ namespace SelveLor.Money
                         md = money.MoneyDetailList.FirstOrDefault(item => item.MoneyDetType == MoneyDetailType.Checks.ToString() && item.MoneyPos != 0);
                         if (md != null)
                         {
-                            Accounts account = new Accounts(md.theAccountId.ToString());
+                            Classes.Accounts account = new Classes.Accounts(md.theAccountId.ToString());
                             if (account != null)
                             {
                                 if (!string.IsNullOrWhiteSpace(md.theAccountId))
@@ -267,7 +266,7 @@ namespace SelveLor.Money
                         md = money.MoneyDetailList.FirstOrDefault(item => item.MoneyDetType == MoneyDetailType.Checks.ToString() && item.MoneyNeg != 0);
                         if (md != null)
                         {
-                            Accounts account = new Accounts(md.theAccountId.ToString());
+                            Classes.Accounts account = new Classes.Accounts(md.theAccountId.ToString());
                             if (account != null)
                             {
                                 if (!string.IsNullOrWhiteSpace(md.theAccountId))
@@ -294,7 +293,7 @@ namespace SelveLor.Money
                         md = money.MoneyDetailList.FirstOrDefault(item => item.MoneyDetType == MoneyDetailType.ChecksP.ToString() && item.DetId == 8);
                         if (md != null)
                         {
-                            Accounts account = new Accounts(md.theAccountId.ToString());
+                            Classes.Accounts account = new Classes.Accounts(md.theAccountId.ToString());
                             if (account != null)
                             {
                                 if (!string.IsNullOrWhiteSpace(md.theAccountId))
@@ -311,7 +310,7 @@ namespace SelveLor.Money
                         md = money.MoneyDetailList.FirstOrDefault(item => item.MoneyDetType == MoneyDetailType.ChecksP.ToString() && item.DetId == 7);
                         if (md != null)
                         {
-                            Accounts account = new Accounts(md.theAccountId.ToString());
+                            Classes.Accounts account = new Classes.Accounts(md.theAccountId.ToString());
                             if (account != null)
                             {
                                 if (!string.IsNullOrWhiteSpace(md.theAccountId))
@@ -330,7 +329,7 @@ namespace SelveLor.Money
                     md = money.MoneyDetailList.FirstOrDefault(item => item.MoneyDetType == MoneyDetailType.DisCount.ToString() && item.MoneyPos != 0);
                     if (md != null)
                     {
-                        Accounts account = new Accounts(md.theAccountId.ToString());
+                        Classes.Accounts account = new Classes.Accounts(md.theAccountId.ToString());
                         if (account != null)
                         {
                             if (!string.IsNullOrWhiteSpace(md.theAccountId))
@@ -344,7 +343,7 @@ namespace SelveLor.Money
                     md = money.MoneyDetailList.FirstOrDefault(item => item.MoneyDetType == MoneyDetailType.DisCount.ToString() && item.MoneyNeg != 0);
                     if (md != null)
                     {
-                        Accounts account = new Accounts(md.theAccountId.ToString());
+                        Classes.Accounts account = new Classes.Accounts(md.theAccountId.ToString());
                         if (account != null)
                         {
                             if (!string.IsNullOrWhiteSpace(md.theAccountId))
@@ -492,7 +491,7 @@ namespace SelveLor.Money
                         // A BankId missing from the dictionary throws. The empty catch then leaves
                         // the grid as it was.
                         dataSource.Rows.Add(item.ChID, item.CheckString, item.AccountOwnerNo, (item.CheckValue / money.CurrVal).ToString("0.0"),
-                            item.LogCurrValue.ToString("0.00"), banks[item.BankId], item.BranchBank, item.CheckNote, item.CheckBack, item.CheckDate.ToString(GlobalVars.DateOnlyFormat));
+                            item.LogCurrValue.ToString("0.00"), banks[item.BankId], item.BranchBank, item.CheckNote, item.CheckBack, item.CheckDate.ToString(Welcome.Globals.GlobalVars.DateOnlyFormat));
                     }
                 }
 

@@ -2,12 +2,8 @@ namespace SelveLor.Money
 {
     using SelveLor.Classes;
     using SelveLor.Global;
-    using SelveLor.Information;
     using SelveLor.Properties;
-    using SelveLor.Reports;
-    using SelveLor.Security;
     using SelveLor.Style;
-    using ITQAN;
     using System;
     using System.Collections.Generic;
     using System.Data;

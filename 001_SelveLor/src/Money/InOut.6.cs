@@ -7,22 +7,13 @@ using System.Linq;
 using System.Windows.Forms;
 using SelveLor.Classes;
 using SelveLor.Classes.Database;
-using SelveLor.Classes.Report;
 using SelveLor.Global;
-using SelveLor.Global.Controllers;
 using static SelveLor.Global.Enums;
-using SelveLor.Lang;
-using SelveLor.Money.PopUp;
 using SelveLor.Style;
 using SelveLor.Welcome;
 using SelveLor.Welcome.Globals;
-using SelveLor.Welcome.PopUp;
-using IPAddressControlLib;
-using ITQAN_Cal;
-using Zentanix.Bank_Api;
 using Suprema;
 using Zen.Barcode;
-using RReports = Zentanix.Reports;
 
 namespace SelveLor.Money
 {
@@ -31,7 +22,7 @@ namespace SelveLor.Money
         public void performSave(string accountID, DateTime invdate, string accountString = "", long _invoiceID = 0)
         {
             btn_Save.Tag = "Inv";
-            if (accountString == "") accountString = Accounts.RetreiveAccountString(accountID);
+            if (accountString == "") accountString = Classes.Accounts.RetreiveAccountString(accountID);
             txt_AccountString.Enabled = false;
             txt_AccountString.Text = accountString;
             lbl_AccountID.Text = accountID;
@@ -237,7 +228,7 @@ namespace SelveLor.Money
                 Functions.setval(MySQLClass.cmd1, "fileid", money1.MoneyId.ToString(), "money", "moneyid", money.MoneyId.ToString(), true);
                 money.FileId = money1.MoneyId;
 
-                txt_Rassed.Text = Accounts.TotalMoney(lbl_AccountID.Text).ToString();
+                txt_Rassed.Text = Classes.Accounts.TotalMoney(lbl_AccountID.Text).ToString();
             }
             catch { }
         }
@@ -295,10 +286,10 @@ namespace SelveLor.Money
                             continue;
                         bitmap2 = MBitmap[money.CheckDetailList[i].DefCheckId][0];
                         if (bitmap2 != null)
-                            FunctionsClass.SendFile__(Functions.ImageToByte(bitmap2), @"UserFiles\Checks" + Vars.DirPrefix + "\\" + money.CheckDetailList[i].CheckId.ToString() + "_0.png");
+                            FunctionsClass.SendFile__(FunctionsClass.imageToByteArray(bitmap2), @"UserFiles\Checks" + Vars.DirPrefix + "\\" + money.CheckDetailList[i].CheckId.ToString() + "_0.png");
                         bitmap2 = MBitmap[money.CheckDetailList[i].DefCheckId][1];
                         if (bitmap2 != null)
-                            FunctionsClass.SendFile__(Functions.ImageToByte(bitmap2), @"UserFiles\Checks" + Vars.DirPrefix + "\\" + money.CheckDetailList[i].CheckId.ToString() + "_1.png");
+                            FunctionsClass.SendFile__(FunctionsClass.imageToByteArray(bitmap2), @"UserFiles\Checks" + Vars.DirPrefix + "\\" + money.CheckDetailList[i].CheckId.ToString() + "_1.png");
                     }
                     MBitmap = null;
                 }

@@ -191,7 +191,7 @@ namespace SelveLor.Money
                             lblBox4_TextChanged(null, null);
                         }
 
-                        ControlsStyle.StatusBarStyle(PP, "تم فتح سند جديد", false, panel2.Left, panel2.Width, width: 60, top: btn_Back.Top);
+                        ControlsStyle.StatusBarStyle(PP, "تم فتح سند جديد", false, panel2.Left, panel2.Width, 60, btn_Back.Top);
 
                     }
                     catch
@@ -211,7 +211,7 @@ namespace SelveLor.Money
 
                         string operation = "Add0";
                         bool done = false;
-                        OrderFunction.UsedFunction.ExportMoney(this, ref operation, ref done, false, false);
+                        Orders.OrderFunction.UsedFunction.ExportMoney(this, ref operation, ref done, false, false);
                     }
                     catch
                     {
@@ -224,7 +224,7 @@ namespace SelveLor.Money
                     {
                         if (!P3_Clicked)
                             P3_Paint(null, null);
-                        OrderFunction.UsedFunction.ImportMoney(this);
+                        Orders.OrderFunction.UsedFunction.ImportMoney(this);
                     }
                     catch { }
                     return;
@@ -318,7 +318,7 @@ namespace SelveLor.Money
             // SetFormType(0).
             if (formType == 0 || notsaved)
             {
-                ControlsStyle.StatusBarStyle(PP, Functions.getLangStr("PleaseConfirmSaving"), true, panel2.Left, panel2.Width, width: 60, top: btn_Back.Top);
+                ControlsStyle.StatusBarStyle(PP, Functions.getLangStr("PleaseConfirmSaving"), true, panel2.Left, panel2.Width, 60, btn_Back.Top);
 
             }
             else
@@ -432,12 +432,12 @@ namespace SelveLor.Money
 
             if (formType == 0 || notsaved)
             {
-                ControlsStyle.StatusBarStyle(PP, Functions.getLangStr("PleaseConfirmSaving"), true, panel2.Left, panel2.Width, width: 60, top: btn_Back.Top);
+                ControlsStyle.StatusBarStyle(PP, Functions.getLangStr("PleaseConfirmSaving"), true, panel2.Left, panel2.Width, 60, btn_Back.Top);
 
             }
             else if (notsaved && SystemOptions.GetVal("Print-Without-Save") == "N")
             {
-                ControlsStyle.StatusBarStyle(PP, Functions.getLangStr("PleaseConfirmSaving"), true, panel2.Left, panel2.Width, width: 60, top: btn_Back.Top);
+                ControlsStyle.StatusBarStyle(PP, Functions.getLangStr("PleaseConfirmSaving"), true, panel2.Left, panel2.Width, 60, btn_Back.Top);
 
             }
             else

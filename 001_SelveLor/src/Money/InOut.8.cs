@@ -5,21 +5,15 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using SelveLor.Classes;
-using SelveLor.Classes.Base;
 using SelveLor.Classes.Database;
-using SelveLor.Customers;
 using SelveLor.Global;
-using SelveLor.Lists;
 using SelveLor.Properties;
-using SelveLor.Setup.Accounts;
 using SelveLor.Style;
 using SelveLor.Welcome.Globals;
 using Microsoft.Reporting.WinForms;
 using MySql.Data.MySqlClient;
 using System.Speech.Synthesis;
 using System.ServiceProcess;
-using SelveLor.Setup.Get_and_put_account;
-using SelveLor.Classes.Printing;
 using DataTable = System.Data.DataTable;
 using System.Threading.Tasks;
 using System.Diagnostics;
@@ -106,9 +100,9 @@ namespace SelveLor.Money
                 Control TOBOXLoc, ToLLocation;
                 // The third header slot shows either the manual number or the project, depending
                 // on the system options, and its caption follows the same choice.
-                if (Database.SystemOptions.GetVal("isActive-Projects") != "Y")
+                if (Classes.Database.SystemOptions.GetVal("isActive-Projects") != "Y")
                 {
-                    if (Database.SystemOptions.GetVal("ManualId-ComboBox") == "Y")
+                    if (Classes.Database.SystemOptions.GetVal("ManualId-ComboBox") == "Y")
                         TOBOXLoc = cmb_ManualId;
                     else
                         TOBOXLoc = tbManualNumber;
@@ -121,7 +115,7 @@ namespace SelveLor.Money
                 }
                 // Only money-in screens with user names enabled get the extra user column. The
                 // weight arrays must stay the same length as the control arrays.
-                if (Type == Global.Enums.MoneyType.MoneyIn.ToString() && Database.SystemOptions.GetVal("isActive-UserName") == "Y")
+                if (Type == Global.Enums.MoneyType.MoneyIn.ToString() && Classes.Database.SystemOptions.GetVal("isActive-UserName") == "Y")
                 {
                     ControlsStyle.setBoxesBounds(50, 20, 5, null, 10, P1.Width - 10
                         , new double[] { 1.2, 0.8, 1, 0.6, 0.6, 1.5 }
@@ -205,7 +199,7 @@ namespace SelveLor.Money
                 // that are not yet saved.
                 if (formType == 0 || notsaved)
                 {
-                    PP.StatusBarStyle(Functions.getLangStr("PleaseConfirmSaving", ""), fail: true, left: panel2.Left, width: panel2.Width, yOffset: btn_Back.Top, testime: 2000);
+                    ControlsStyle.StatusBarStyle(PP, Functions.getLangStr("PleaseConfirmSaving", ""), true, panel2.Left, panel2.Width, 60, btn_Back.Top, 2000);
                     return;
                 }
                 bool isLessthanHelMil = false;
@@ -221,12 +215,12 @@ namespace SelveLor.Money
                     if (!isLessthanHelMil)
                     {
                         var NumberToTextString = new NumberToTextString(checkdata.CheckValue.ToString());
-                        printlines.Add(string.Format("{0}|{1}|{2}|{3}فقط لا غير|{4}|{5}", checkdata.CheckDate.ToString(GlobalVars.DateOnlyFormat), ownerstring, checkdata.CheckValue.ToString("0.0"), NumberToTextString.GetNumberAr(), seri++, txt_NoteReport.Text));
+                        printlines.Add(string.Format("{0}|{1}|{2}|{3}فقط لا غير|{4}|{5}", checkdata.CheckDate.ToString(Welcome.Globals.GlobalVars.DateOnlyFormat), ownerstring, checkdata.CheckValue.ToString("0.0"), NumberToTextString.GetNumberAr(), seri++, txt_NoteReport.Text));
                     }
                     else
                     {
                         var NumberToTextString = new NumberToTextString();
-                        printlines.Add(string.Format("{0}|{1}|{2}|{3}|{4}|{5}", checkdata.CheckDate.ToString(GlobalVars.DateOnlyFormat), ownerstring, checkdata.CheckValue.ToString("0.0"), NumberToTextString.IntegerToWords(checkdata.CheckValue), seri++, txt_NoteReport.Text));
+                        printlines.Add(string.Format("{0}|{1}|{2}|{3}|{4}|{5}", checkdata.CheckDate.ToString(Welcome.Globals.GlobalVars.DateOnlyFormat), ownerstring, checkdata.CheckValue.ToString("0.0"), NumberToTextString.IntegerToWords(checkdata.CheckValue), seri++, txt_NoteReport.Text));
                     }
                 }
                 // The file is overwritten on every print, so it holds only the latest voucher.

@@ -8,9 +8,6 @@ using System.Windows.Forms;
 using System.Linq;
 using SelveLor.Global;
 using SelveLor.Classes;
-using SelveLor.Orders.OrdersClasses;
-using SelveLor.Employees.NewChild;
-using ITQANLegder;
 using SelveLor.Itqan2024;
 using System.IO;
 using System.Drawing.Printing;
@@ -19,12 +16,102 @@ using SelveLor.Welcome.Globals;
 using SelveLor.Style;
 using SelveLor.Orders;
 using System.Net.Mail;
-using SelveLor.Employees;
 
 namespace SelveLor.Money
 {
     public partial class InOut : Form, IMessageFilter
     {
+        /// <summary>Set by the tab that opens the cheques first ("ChecksInsert"); read when the tabs are built.</summary>
+        public static bool secondTabe = false;
+
+        private System.ComponentModel.IContainer components = null;
+        public string Type;
+        private string TypeAR, MoneyByInOut = "0", DecimalPlaces = "0.0", chkerr = "", mytext = "";
+        private bool isFromInvoice, SimpleMode, NotAndroid = true, notsaved, isNotFirstTime, FirstTime = true, firstt = true;
+        private bool flag1, isEnterDgv, IsthereClosedCheck, P3_Clicked, P_Tab3_Paint_Cliced, isDone, SaveFlag, ReSaveMoney, NewTransaction;
+        private bool EnableCurr = true, EnableOnTextChange = true, PrivVisible = true, SaveOnExceedMax, CheckRepeatedChid, ShowVisa, ShowFratta;
+        private long invoiceID, logId, AndId;
+        private int formType, idx, NumofP2Records, NumOfP2Controls, MinShowindex, MaxShowindex;
+        private const int hitemctrl = CheckDetail.RowHeight;
+        private char IsActive = 'Y';
+        private double PrevMoney, Tot, mm, threshold = 0.5;
+        public Classes.Money money;
+        private Classes.Money money1 = new Classes.Money(), money2 = new Classes.Money();
+        private CheckDetail chkdet;
+        private string[] data = new string[2];
+        private Dictionary<string, double> DicChkIdVal = new Dictionary<string, double>();
+        private Dictionary<long, Bitmap[]> MBitmap;
+        private List<EventHandler<EventArgs>> listEventHandler = new List<EventHandler<EventArgs>>();
+        private List<double> doubles = new List<double>();
+        private System.Diagnostics.Stopwatch stopwatch = new System.Diagnostics.Stopwatch();
+        private System.Timers.Timer checktimer;
+        private Orders.OrderFunction.Image_Functions imageController;
+        private UsersLog userlog;
+        private TextBox MFCtr;
+        private Label MFLabel;
+        private Button mfilebtn;
+        private ComboBox cmb_ManualId;
+
+        private const int WM_MOUSEWHEEL = 0x20A;
+        [System.Runtime.InteropServices.DllImport("user32.dll")]
+        private static extern IntPtr WindowFromPoint(Point pt);
+        [System.Runtime.InteropServices.DllImport("user32.dll")]
+        private static extern IntPtr SendMessage(IntPtr hWnd, int msg, IntPtr wp, IntPtr lp);
+
+        public InOut(string type, string moneyId) : this(type, moneyId, false, 0, false)
+        {
+        }
+
+        /// <summary>
+        /// type is MoneyIn or MoneyOut; moneyId the voucher to open ("" or "0": a new one); logId a
+        /// copy of the voucher in the log tables, shown read-only; SimpleMode shows only the details tab.
+        /// </summary>
+        public InOut(string type, string moneyId, bool isFromInvoice, long logId, bool SimpleMode)
+        {
+            InitializeComponent();
+            Application.AddMessageFilter(this);
+            Type = type;
+            TypeAR = Type == Enums.MoneyType.MoneyIn.ToString() ? "سند قبض" : "سند صرف";
+            MoneyByInOut = string.IsNullOrWhiteSpace(moneyId) ? "0" : moneyId;
+            NewTransaction = MoneyByInOut == "0";
+            this.isFromInvoice = isFromInvoice;
+            this.logId = logId;
+            this.SimpleMode = SimpleMode;
+
+            if (GlobalVars.userlog != null)
+            {
+                userlog = (UsersLog)GlobalVars.userlog.Clone();
+                GlobalVars.userlog = null;
+            }
+            // A money file row that opened this voucher gets the saved total and id back.
+            MFCtr = GlobalVars.MoneyFileTextControl;
+            MFLabel = GlobalVars.MoneyFileLabelControl;
+            mfilebtn = GlobalVars.MoneyFileButton;
+            GlobalVars.MoneyFileTextControl = null;
+            GlobalVars.MoneyFileLabelControl = null;
+            GlobalVars.MoneyFileButton = null;
+
+            string SysDec = Classes.Database.SystemOptions.GetVal("Decimal-Places");
+            if (int.TryParse(SysDec, out int dec) && dec > 1) DecimalPlaces = "0." + new string('0', dec);
+            CheckRepeatedChid = Classes.Database.SystemOptions.GetVal("Check-Out-Repeat-Bank-Number") == "Y";
+            SaveOnExceedMax = GlobalVars.PrivilegesTable["Invoice-Save-OnExceedMaxValue"]?.ToString() == "T";
+
+            if (Classes.Database.SystemOptions.GetVal("isActive-Projects") != "Y")
+                tbManualNumber.Visible = LManualNumber.Visible = true;
+            if (Type == Enums.MoneyType.MoneyIn.ToString() && Classes.Database.SystemOptions.GetVal("isActive-UserName") == "Y")
+                txt_UserName.Visible = L_UserStr.Visible = true;
+
+            imageController = new Orders.OrderFunction.Image_Functions(lvImages, lv_files, btn_AddImage, btnDeleteSelectedImage);
+            LoadLang();
+            // The amounts start at zero, as a new voucher (Ctrl+N) has them.
+            txt_CashValue.Text = txt_Totalcheck.Text = txt_DiscountValue.Text = txt_PersonalAccount.Text = "0.0";
+            FormatBoxesinPanel();
+            // A voucher handed over in DnotUseThisMoney is loaded at the first paint.
+            if (!(MoneyByInOut == "0" && GlobalVars.DnotUseThisMoney != null))
+                LoadData();
+            notsaved = false;
+        }
+
         private void PP_Paint(object sender, PaintEventArgs e)
         {
             // The setup runs only once; Paint fires repeatedly and this guard stops duplicate
@@ -72,7 +159,7 @@ namespace SelveLor.Money
                 ControlsStyle.DateTimePicker_LangProblem(txt_Date1, "DateTime");
 
                 lvImages.BackColor = ControlsStyle.getColor(Clr, 20);
-                Pic_Image.Image = Image.FromFile("SystemFiles\\V-Imgs\\win8DownArrowWhite.png");
+                Pic_Image.Image = Image.FromFile("SystemFiles/V-Imgs/win8DownArrowWhite.png");
 
                 dgv_AvailableCheck.Tag = "";
 
@@ -91,8 +178,8 @@ namespace SelveLor.Money
                 ControlsStyle.HeaderLabelStyle(LLL, P1);
                 LineLabel.Width = 2;
 
-                Scroll_U.Image = Image.FromFile("SystemFiles\\V-Imgs\\arrow_u.png");
-                Scroll_D.Image = Image.FromFile("SystemFiles\\V-Imgs\\arrow_d.png");
+                Scroll_U.Image = Image.FromFile("SystemFiles/V-Imgs/arrow_u.png");
+                Scroll_D.Image = Image.FromFile("SystemFiles/V-Imgs/arrow_d.png");
 
                 // A money object handed over in DnotUseThisMoney is cloned and then cleared, so it
                 // is loaded only once.
@@ -316,6 +403,7 @@ namespace SelveLor.Money
                     eventHandler.Invoke(null, null);
                 }
             }
+            secondTabe = false;
         }
 
         private void SetFormType(int type)
@@ -617,7 +705,7 @@ namespace SelveLor.Money
             {
                 long ccId = long.Parse(Row.Cells["CheckId"].Value.ToString());
                 // The stored reference is the money id times 10 plus the Peric ref type, so money
-                // 57 with a Peric value of 3 looks up "573"; a match still in InClosed means the
+                // 57 with the Peric value 2 looks up "572"; a match still in InClosed means the
                 // check was passed on again and its endorsement must stay.
                 Check checkIn = Check.GetCheckByMoneyArefID(ccId.ToString(), (money.MoneyId * 10 + (long)SelveLor.Accountings.AccNoderefTypes.Peric).ToString());
                 if (checkIn != null)

@@ -81,11 +81,11 @@ namespace SelveLor.Money {
             // From here P1 holds three fixed controls (L1, L0, LEnd). The Count checks against 3,
             // 4 and 5 elsewhere count group-box rows on top of these.
             P1.Controls.Add(LEnd);
-            P2.BackgroundImage = Image.FromFile(@"SystemFiles\Win8\Bg\pink.jpg");
+            P2.BackgroundImage = Image.FromFile("SystemFiles/Win8/Bg/pink.jpg");
             P2.BackgroundImageLayout = ImageLayout.Stretch;
-            P1.BackgroundImage = Image.FromFile(@"SystemFiles\Win8\Bg\green.jpg");
+            P1.BackgroundImage = Image.FromFile("SystemFiles/Win8/Bg/green.jpg");
             P1.BackgroundImageLayout = ImageLayout.Stretch;
-            PTotal.BackgroundImage = Image.FromFile(@"SystemFiles\Win8\Bg\orange.jpg");
+            PTotal.BackgroundImage = Image.FromFile("SystemFiles/Win8/Bg/orange.jpg");
             PTotal.BackgroundImageLayout = ImageLayout.Stretch;
             EffectsClass.win8Panel(PP, new Panel(), "violet", "save", "إضافة القيد", 1, 3, 4, Save);
             EffectsClass.win8Panel(PP, new Panel(), "turquoise", "back", "رجوع للخلف", 1, 4, 4, null);
@@ -272,13 +272,13 @@ namespace SelveLor.Money {
             PictureBox Expander = new PictureBox();
             Expander.Bounds = new Rectangle(125, 42, 16, 16);
             Expander.Cursor = Cursors.Hand;
-            Expander.Image = Image.FromFile(@"SystemFiles\V-Imgs\down.png");
+            Expander.Image = Image.FromFile("SystemFiles/V-Imgs/down.png");
             Expander.Visible = false;
             GR.Controls.Add(Expander);
             CB.SelectedIndexChanged += delegate (Object sender, EventArgs e) {
                 // Changing the type collapses the row. Only the cheque option shows the expander.
                 GR.Tag = "No";
-                Expander.Image = Image.FromFile(@"SystemFiles\V-Imgs\down.png");
+                Expander.Image = Image.FromFile("SystemFiles/V-Imgs/down.png");
                 orderItems();
                 if (CB.SelectedIndex == 0) { //الصندوق
                     Expander.Visible = false;
@@ -305,11 +305,11 @@ namespace SelveLor.Money {
             Expander.Click += delegate (object sender, EventArgs e) {
                 if (GR.Tag.ToString().Equals("No")) {
                     GR.Tag = "Ex";
-                    Expander.Image = Image.FromFile(@"SystemFiles\V-Imgs\up.png");
+                    Expander.Image = Image.FromFile("SystemFiles/V-Imgs/up.png");
                 } 
                 else {
                     GR.Tag = "No";
-                    Expander.Image = Image.FromFile(@"SystemFiles\V-Imgs\down.png");
+                    Expander.Image = Image.FromFile("SystemFiles/V-Imgs/down.png");
                 }
                 orderItems();
             };

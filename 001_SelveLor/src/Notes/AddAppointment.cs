@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using SelveLor.Classes;
 using SelveLor.Welcome;
-using SelveLor.Welcome.ChangeLanguage;
 using SelveLor.Welcome.Globals;
 using System.Collections.Generic;
 using System.Windows.Forms.Calendar;
@@ -311,7 +310,7 @@ namespace SelveLor.Notes
                 time = Times.retreiveTime(id);
 
 
-                Accounts AC = new Accounts();
+                Classes.Accounts AC = new Classes.Accounts();
                 AC.retreiveAccount(time.NoteAccountId, "", null);
                 // The text box is disabled while its text is set, then enabled again.
                 AccountString.Enabled = false;
@@ -377,7 +376,7 @@ namespace SelveLor.Notes
             time = Times.retreiveTime(id);
 
 
-            Accounts AC = new Accounts();
+            Classes.Accounts AC = new Classes.Accounts();
             AC.retreiveAccount(time.NoteAccountId, "", null);
             AccountString.Enabled = false;
             AccountString.Text = AC.AccountString;

@@ -24,7 +24,7 @@ namespace SelveLor.Notes
             {
                 // A missing privilege key throws and is swallowed, so the delete, cancel and
                 // return buttons then stay visible.
-                if (GlobalVars.PrivilegesTable["Wedding-Money"].ToString().Equals("T") == false)
+                if (SelveLor.Welcome.Globals.GlobalVars.PrivilegesTable["Wedding-Money"].ToString().Equals("T") == false)
                 {
                     btn_Del.Visible = false;
                     // Buttons tagged "Remove" are meant to stay hidden whatever later layout code
@@ -38,7 +38,7 @@ namespace SelveLor.Notes
             }
             catch
             { }
-            if (AccSearcher && GlobalVars.PrivilegesTable["Wedding-Money-Add"].ToString() == "T")
+            if (AccSearcher && SelveLor.Welcome.Globals.GlobalVars.PrivilegesTable["Wedding-Money-Add"].ToString() == "T")
             {
                 firstPay.Enabled = secondPay.Enabled = thirdPay.Enabled = Date_SecPay.Enabled = Date_ThirdPay.Enabled = AccSearcher;
             }
@@ -88,7 +88,7 @@ namespace SelveLor.Notes
             }
             // Users without money rights lose every price, payment and date field, plus save and
             // print. DontPrint also blocks the report panel.
-            if (GlobalVars.PrivilegesTable["Wedding-Money-Add"].ToString().Equals("T") == false)
+            if (SelveLor.Welcome.Globals.GlobalVars.PrivilegesTable["Wedding-Money-Add"].ToString().Equals("T") == false)
             {
                 OutDate.Visible = label10.Visible = label20.Visible = ProfaDate.Visible = label5.Visible = label6.Visible = label9.Visible = label8.Visible = price.Visible = firstPay.Visible = secondPay.Visible = thirdPay.Visible = label1.Visible = label2.Visible = Date_SecPay.Visible = lblday3.Visible = lblday4.Visible = Date_ThirdPay.Visible = false;
                 btn_Del.Visible = false;
@@ -119,7 +119,7 @@ namespace SelveLor.Notes
                 }
             }
             // Read-only mode hides every button except Back and locks photo and payment edits.
-            if (islog || (!add && GlobalVars.PrivilegesTable["Wedding-Can-Edit"].ToString().Equals("F")))
+            if (islog || (!add && SelveLor.Welcome.Globals.GlobalVars.PrivilegesTable["Wedding-Can-Edit"].ToString().Equals("F")))
             {
                 foreach (Control cc in PP.Controls)
                 {
@@ -173,9 +173,9 @@ namespace SelveLor.Notes
 
                     // Several phones are joined with SEP. The first goes in the main box, and each
                     // later one fills the control named phoneNO1, phoneNO2 and so on.
-                    if (note.NoteF1.Contains(GlobalVars.SEP))
+                    if (note.NoteF1.Contains(SelveLor.Welcome.Globals.GlobalVars.SEP))
                     {
-                        string[] arr = note.NoteF1.Split(GlobalVars.SEP);
+                        string[] arr = note.NoteF1.Split(SelveLor.Welcome.Globals.GlobalVars.SEP);
                         txt_PhoneNO0.Text = arr[0];
                         for (int i = 1; i < arr.Length; i++)
                             P_Phones.Controls["phoneNO" + i.ToString()].Text = arr[i];
@@ -184,9 +184,9 @@ namespace SelveLor.Notes
                         txt_PhoneNO0.Text = note.NoteF1;
 
 
-                    if (note.NoteF6.Contains(GlobalVars.SEP))
+                    if (note.NoteF6.Contains(SelveLor.Welcome.Globals.GlobalVars.SEP))
                     {
-                        string[] arr = note.NoteF6.Split(GlobalVars.SEP);
+                        string[] arr = note.NoteF6.Split(SelveLor.Welcome.Globals.GlobalVars.SEP);
                         secondPay.Text = arr[0];
                         double v = 0;
                         // A zero instalment has no meaningful date, so today's date is shown.
@@ -201,9 +201,9 @@ namespace SelveLor.Notes
 
 
 
-                    if (note.NoteF7.Contains(GlobalVars.SEP))
+                    if (note.NoteF7.Contains(SelveLor.Welcome.Globals.GlobalVars.SEP))
                     {
-                        string[] arr = note.NoteF7.Split(GlobalVars.SEP);
+                        string[] arr = note.NoteF7.Split(SelveLor.Welcome.Globals.GlobalVars.SEP);
                         thirdPay.Text = arr[0];
                         double v = 0;
                         if (double.TryParse(thirdPay.Text, out v) && v == 0)
@@ -231,13 +231,13 @@ namespace SelveLor.Notes
                     checkBox2.Checked = Convert.ToBoolean(note.NoteF12);
                     // NoteF13 holds either a single insurance flag or the flag followed by five
                     // SEP-separated fields. Any parse error skips the rest of this block.
-                    if (note.NoteF13.Contains(GlobalVars.SEP) == false)
+                    if (note.NoteF13.Contains(SelveLor.Welcome.Globals.GlobalVars.SEP) == false)
                     {
                         checkBox3.Checked = Convert.ToBoolean(note.NoteF13);
                     }
                     else
                     {
-                        string[] insurance = note.NoteF13.Split(GlobalVars.SEP);
+                        string[] insurance = note.NoteF13.Split(SelveLor.Welcome.Globals.GlobalVars.SEP);
                         checkBox3.Checked = Convert.ToBoolean(insurance[0]);
                         txt_Other1.Text = insurance[1];
                         txt_Other2.Text = insurance[2];
@@ -300,7 +300,7 @@ namespace SelveLor.Notes
 
         bool CheckSellPrivilege()
         {
-            if (ItemSearcher && GlobalVars.PrivilegesTable["Sell-Price-Unlimited"].ToString().Equals("F"))
+            if (ItemSearcher && SelveLor.Welcome.Globals.GlobalVars.PrivilegesTable["Sell-Price-Unlimited"].ToString().Equals("F"))
             {
                 double price2 = 0;
                 // A price that does not parse counts as 0, so any positive minimum blocks it.
@@ -402,7 +402,7 @@ namespace SelveLor.Notes
 
                         // Without edit rights the form is cleared for the next booking. With edit
                         // rights it switches to edit mode for the saved note.
-                        if (GlobalVars.PrivilegesTable["Wedding-Can-Edit"].ToString() != "T")
+                        if (SelveLor.Welcome.Globals.GlobalVars.PrivilegesTable["Wedding-Can-Edit"].ToString() != "T")
                         {
                             clearFields();
                             note = null;

@@ -202,8 +202,8 @@ namespace SelveLor.Notes
 				try
 				{
 					long moneyid = long.Parse(dgv.Rows[0].Cells["moneyid"].Value.ToString());
-					Money money = Money.retreiveMoney(moneyid, null, "money", "moneydet", 0L);
-					string text = Accounts.RetreiveAccountString(money.MoneyDetailList[1].theAccountId, null);
+					Classes.Money money = Classes.Money.retreiveMoney(moneyid, null, "money", "moneydet", 0L);
+					string text = Classes.Accounts.RetreiveAccountString(money.MoneyDetailList[1].theAccountId, null);
 					// The box is disabled while its text is replaced.
 					txt_DefMoneyStr.Enabled = false;
 					txt_DefMoneyStr.Text = text;

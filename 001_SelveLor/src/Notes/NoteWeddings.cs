@@ -192,7 +192,7 @@ namespace SelveLor.Notes
         {
             if (!ItemSearcher || string.IsNullOrWhiteSpace(itemid))
                 return false;
-            string itemparent = Items.retreiveItemParent(itemid);
+            string itemparent = Classes.Items.retreiveItemParent(itemid);
             // Matching is on the trimmed entry and the parent followed by a colon, so a parent id
             // that is the prefix of another does not match it.
             string x = listItems.FirstOrDefault(it => it.Trim().StartsWith(itemparent + ":"));
@@ -236,14 +236,14 @@ namespace SelveLor.Notes
             // text; the exception is swallowed.
             try
             {
-                label4.Text = GlobalVars.langTable["FirstSuit"].ToString();
-                label13.Text = GlobalVars.langTable["SecondSuit"].ToString();
-                label7.Text = GlobalVars.langTable["WeddingDate"].ToString();
-                label10.Text = GlobalVars.langTable["GivingDate"].ToString();
-                label6.Text = GlobalVars.langTable["FirstPay"].ToString();
-                firstWear.Text = GlobalVars.langTable["VIP"].ToString();
+                label4.Text = SelveLor.Welcome.Globals.GlobalVars.langTable["FirstSuit"].ToString();
+                label13.Text = SelveLor.Welcome.Globals.GlobalVars.langTable["SecondSuit"].ToString();
+                label7.Text = SelveLor.Welcome.Globals.GlobalVars.langTable["WeddingDate"].ToString();
+                label10.Text = SelveLor.Welcome.Globals.GlobalVars.langTable["GivingDate"].ToString();
+                label6.Text = SelveLor.Welcome.Globals.GlobalVars.langTable["FirstPay"].ToString();
+                firstWear.Text = SelveLor.Welcome.Globals.GlobalVars.langTable["VIP"].ToString();
 
-                label19.Text = GlobalVars.langTable["ReturnDate"].ToString();
+                label19.Text = SelveLor.Welcome.Globals.GlobalVars.langTable["ReturnDate"].ToString();
             }
             catch { }
             string restriction = SystemOptions.GetVal("Wedding-Day-Restrection").Trim();
@@ -321,7 +321,7 @@ namespace SelveLor.Notes
             Style.ControlsStyle.DateTimePicker_LangProblem(ProfaDate, "Date");
             Style.ControlsStyle.DateTimePicker_LangProblem(Mdate, "DateTime");
 
-            Close1.Image = Close.Image = System.Drawing.Image.FromFile("SystemFiles\\V-Imgs\\win8DownArrowWhite.png");
+            Close1.Image = Close.Image = System.Drawing.Image.FromFile("SystemFiles/V-Imgs/win8DownArrowWhite.png");
 
             #region Colors
             label27.ForeColor = btn_CloseCam.ForeColor = btn_UploadPhotoCamera.ForeColor = btn_UploadPhotoComputer.ForeColor = btn_UploadPhotoOption.ForeColor = btn_DelPhoto.ForeColor = checkBox1.ForeColor = checkBox2.ForeColor = checkBox3.ForeColor = btn_Others.ForeColor = Color.White;
@@ -366,7 +366,7 @@ namespace SelveLor.Notes
             SuitPic1.Tag = "5";
             // A new booking: amounts start at "0.0", and the return, out and profa dates are set
             // from the wedding date.
-            if (moveId == -1 && GlobalVars._CopyNote == null)
+            if (moveId == -1 && SelveLor.Welcome.Globals.GlobalVars._CopyNote == null)
             {
                 price.Text = firstPay.Text = secondPay.Text = thirdPay.Text = "0.0";
                 add = true;
@@ -398,10 +398,10 @@ namespace SelveLor.Notes
                 // Copying a note loads it as data but keeps add set to true, so saving creates a
                 // new record rather than updating the source. The global is cleared so the copy is
                 // used once.
-                if (GlobalVars._CopyNote != null)
+                if (SelveLor.Welcome.Globals.GlobalVars._CopyNote != null)
                 {
-                    note = Global.Functions.CopyObject<Classes.Notes>(GlobalVars._CopyNote);
-                    GlobalVars._CopyNote = null;
+                    note = Global.Functions.CopyObject<Classes.Notes>(SelveLor.Welcome.Globals.GlobalVars._CopyNote);
+                    SelveLor.Welcome.Globals.GlobalVars._CopyNote = null;
                     add = true;
                 }
                 else
@@ -482,7 +482,7 @@ namespace SelveLor.Notes
                     // The body stores the note, the out date, the profa date and the second note,
                     // joined by GlobalVars.SEP. If a part is missing or a date is invalid, the
                     // fields after it keep their defaults.
-                    string[] parts = note.NoteBody.Split(GlobalVars.SEP);
+                    string[] parts = note.NoteBody.Split(SelveLor.Welcome.Globals.GlobalVars.SEP);
                     txt_note1.Text = parts[0];
                     OutDate.Value = DateTime.Parse(parts[1]);
                     ProfaDate.Value = DateTime.Parse(parts[2]);

@@ -1,13 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using SelveLor.Accounts.Model;
 using SelveLor.Classes;
 using SelveLor.Classes.Database;
-using SelveLor.Classes.Settings;
-using SelveLor.Forms;
 using SelveLor.Global;
-using SelveLor.Mine;
 using SelveLor.Style;
 using MySql.Data.MySqlClient;
 using System.Text;

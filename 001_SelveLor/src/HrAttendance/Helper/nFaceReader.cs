@@ -122,7 +122,7 @@ namespace SelveLor.HrAttendance.Helper
                 var HrAttSystemList = HrAttSystem.GetAvailableAttendanceSystemsDic();
                 var DicEmp = Employee.AllEmployees();
 
-                bool AutoEmployee = Database.SystemOptions.GetVal("Auto-Employee") == "Y";
+                bool AutoEmployee = Classes.Database.SystemOptions.GetVal("Auto-Employee") == "Y";
 
                 int theCNTR = 0;
                 foreach (LogTime record in listtime)

@@ -59,8 +59,8 @@ namespace SelveLor.Items.CashDelivery
             {
                 // Each scroller page shows 6 rows inside PALL.
                 VScroll = new VerticalScroller(PALL, Scroll_U, Scroll_D, "CashDelivery", 6, this);
-                Scroll_U.Image = Image.FromFile("SystemFiles\\V-Imgs\\arrow_u.png");
-                Scroll_D.Image = Image.FromFile("SystemFiles\\V-Imgs\\arrow_d.png");
+                Scroll_U.Image = Image.FromFile("SystemFiles/V-Imgs/arrow_u.png");
+                Scroll_D.Image = Image.FromFile("SystemFiles/V-Imgs/arrow_d.png");
                 ControlsStyle.HeaderLabelStyle(LLL, P1);
                 P_Dgv.BringToFront();
                 LLL.BringToFront();
@@ -171,7 +171,7 @@ namespace SelveLor.Items.CashDelivery
                     // txt_UserEditString is enabled, so this keeps the write from triggering a
                     // reload loop.
                     txt_CashString.Enabled = false;
-                    txt_CashString.Text = Accounts.RetreiveAccountString(lstcash[0].itemaccid);
+                    txt_CashString.Text = Classes.Accounts.RetreiveAccountString(lstcash[0].itemaccid);
                     lbl_CashAccId.Text = lstcash[0].itemaccid.ToString();
                     txt_CashString.Enabled = true;
                     txt_UserEditString.Enabled = false;
@@ -197,7 +197,7 @@ namespace SelveLor.Items.CashDelivery
                 {
                     List<Classes.CashDelivery> lstcash = Classes.CashDelivery.AllCashDelivery(userid, date);
                     txt_CashString.Enabled = false;
-                    txt_CashString.Text = Accounts.RetreiveAccountString(lstcash[0].itemaccid);
+                    txt_CashString.Text = Classes.Accounts.RetreiveAccountString(lstcash[0].itemaccid);
                     lbl_CashAccId.Text = lstcash[0].itemaccid.ToString();
                     txt_CashString.Enabled = true;
                     txt_UserEditString.Enabled = false;
@@ -440,7 +440,7 @@ namespace SelveLor.Items.CashDelivery
                 lstcash.Add(cash);
                 // ids collects account ids, each followed by "|".
                 ids += UserParameter.CurrentUser.DefMoneyBox + "|";
-                dt.Rows.Add(Accounts.RetreiveAccountString(UserParameter.CurrentUser.DefMoneyBox), "");
+                dt.Rows.Add(Classes.Accounts.RetreiveAccountString(UserParameter.CurrentUser.DefMoneyBox), "");
             }
             // The loop starts at 1 because allcash[0] is the user's cash-account row, which
             // FillData also treats as the header. The cash box above takes its place, and the
@@ -497,7 +497,7 @@ namespace SelveLor.Items.CashDelivery
             {
                 string bid = Classes.Users.retriveDefMoneyBox(lbl_UserEditId.Text);
                 txt_CashString.Enabled = false;
-                txt_CashString.Text = Accounts.RetreiveAccountString(bid);
+                txt_CashString.Text = Classes.Accounts.RetreiveAccountString(bid);
                 lbl_CashAccId.Text = bid;
                 txt_CashString.Enabled = false;
                 FillData(lbl_UserEditId.Text);

@@ -64,8 +64,8 @@ namespace SelveLor.Items.ItemAccountAllowed
             ControlsStyle.PanelBackground(PALL, 1, 4);
             ControlsStyle.FormatDgv(dgv, false, false, false, false, 1, false, RightToLeft.Yes);
 
-            Scroll_U.Image = Image.FromFile(@"SystemFiles\V-Imgs\arrow_u.png");
-            Scroll_D.Image = Image.FromFile(@"SystemFiles\V-Imgs\arrow_d.png");
+            Scroll_U.Image = Image.FromFile("SystemFiles/V-Imgs/arrow_u.png");
+            Scroll_D.Image = Image.FromFile("SystemFiles/V-Imgs/arrow_d.png");
             ControlsStyle.HeaderLabelStyle(LLL, P1);
 
             P_Dgv.BringToFront();

@@ -56,7 +56,7 @@ namespace SelveLor.Items.ItemAccountAllowed
                 txt_ItemString.Enabled = false;
                 lbl_ItemId.Enabled = false;
 
-                txt_ItemString.Text = Accounts.RetreiveAccountString(itemallowed.theaccountid);
+                txt_ItemString.Text = Classes.Accounts.RetreiveAccountString(itemallowed.theaccountid);
                 lbl_ItemId.Text = itemallowed.theaccountid;
 
                 txt_ItemString.Enabled = true;

@@ -49,7 +49,7 @@ namespace SelveLor.Items.ItemControls
                 txt_price.Text = itemaccount.ItemPrice.ToString();
             }
             lbl_AccId.Text = itemaccount.ItemAccountId;
-            txt_AccStr.Text = Accounts.RetreiveAccountString(itemaccount.ItemAccountId, null);
+            txt_AccStr.Text = Classes.Accounts.RetreiveAccountString(itemaccount.ItemAccountId, null);
             txt_note.Text = itemaccount.ItemNote;
             ChangeCursorType();
         }

@@ -34,7 +34,7 @@ namespace SelveLor.Items.ItemControls
             if (itemaccount == null) itemaccount = new ItemAccounts();
             else txt_price.Text = itemaccount.ItemPrice.ToString();
             lbl_AccId.Text = itemaccount.ItemAccountId;
-            txt_AccStr.Text = Accounts.RetreiveAccountString(itemaccount.ItemAccountId);
+            txt_AccStr.Text = Classes.Accounts.RetreiveAccountString(itemaccount.ItemAccountId);
             txt_note.Text = itemaccount.ItemNote;
             this.ChangeCursorType();
         }

@@ -11,14 +11,7 @@ using SelveLor.Welcome.Globals;
 using SelveLor.Welcome;
 using SelveLor;
 using SelveLor.Orders;
-using SelveLor.Welcome.Accounts;
 using SelveLor.Notes;
-using SelveLor.Repo;
-using SelveLor.Connect;
-using SelveLor.ConnectE;
-using SelveLor.TargetPayments;
-using SelveLor.Itqan2021;
-using MySqlX.XDevAPI.Relational;
 using Mysqlx.Crud;
 
 namespace SelveLor.Items.ItemControls
@@ -32,7 +25,7 @@ namespace SelveLor.Items.ItemControls
 
         private Panel P2;
         ItemsShoes itemshoes;
-        List<NotesTypes> listnotes;
+        List<Classes.NotesTypes> listnotes;
 
         #endregion
 
@@ -130,7 +123,7 @@ namespace SelveLor.Items.ItemControls
             // When the colour box is hidden, SColor keeps whatever value the record already held.
             if (cmb_Shoes_Color.Visible)
             {
-                NotesTypes item = (NotesTypes)cmb_Shoes_Color.SelectedItem;
+                Classes.NotesTypes item = (Classes.NotesTypes)cmb_Shoes_Color.SelectedItem;
                 if (item != null)
                 {
                     itemshoes.SColor = item.NotesTypesID.ToString();

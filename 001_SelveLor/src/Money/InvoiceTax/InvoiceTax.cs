@@ -532,10 +532,10 @@ namespace SelveLor.Money.InvoiceTax
                 nekoy = Nekoy.RetrieveNekoy(id);
 
                 txt_MoneyString.Text = nekoy.NString;
-                txt_AccountString.Text = Accounts.RetreiveAccountString(nekoy.AccId);
-                txt_Maktab.Text = Accounts.RetreiveAccountString(nekoy.MaktabId);
-                txt_Mandob.Text = Accounts.RetreiveAccountString(nekoy.MandobId);
-                txt_Company.Text = Accounts.RetreiveAccountString(nekoy.CompanyId);
+                txt_AccountString.Text = Classes.Accounts.RetreiveAccountString(nekoy.AccId);
+                txt_Maktab.Text = Classes.Accounts.RetreiveAccountString(nekoy.MaktabId);
+                txt_Mandob.Text = Classes.Accounts.RetreiveAccountString(nekoy.MandobId);
+                txt_Company.Text = Classes.Accounts.RetreiveAccountString(nekoy.CompanyId);
 
                 lbl_AccId.Text = nekoy.AccId;
                 lbl_MaktabId.Text = nekoy.MaktabId;

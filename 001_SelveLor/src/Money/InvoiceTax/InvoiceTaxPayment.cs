@@ -9,7 +9,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
-using static SelveLor.Classes.Encryption;
 using static SelveLor.Global.Functions;
 using static SelveLor.Style.ControlsStyle;
 using static SelveLor.Style.ScreenMessages;
@@ -411,11 +410,11 @@ namespace SelveLor.Money.InvoiceTax
             // Only ticking a row, not unticking it, looks up a related bank account for that row's
             // company. The first relation found fills the bank fields.
             if (string.IsNullOrWhiteSpace(cmpname)) return;
-            var related = AccountRelation.GetAccountRelationByAccountId(Accounts.RetreiveAccountID(cmpname));
+            var related = AccountRelation.GetAccountRelationByAccountId(Classes.Accounts.RetreiveAccountID(cmpname));
             if(related?.Count > 0)
             {
                 txt_BankStr.Enabled = false;
-                txt_BankStr.Text = Accounts.RetreiveAccountString(related[0].AccountId_Related);
+                txt_BankStr.Text = Classes.Accounts.RetreiveAccountString(related[0].AccountId_Related);
                 lbl_BankId.Text = related[0].AccountId_Related;
                 txt_BankStr.Enabled = true;
             }

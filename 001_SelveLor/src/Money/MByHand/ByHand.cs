@@ -185,8 +185,8 @@ namespace SelveLor.Money.MByHand
                 ControlsStyle.HeaderLabelStyle(LLL, P1);
                 lvImages.BackColor = ControlsStyle.getColor(1, 20);
                 LineLabel.Width = 2;
-                Scroll_U.Image = Image.FromFile(@"SystemFiles\V-Imgs\arrow_u.png");
-                Scroll_D.Image = Image.FromFile(@"SystemFiles\V-Imgs\arrow_d.png");
+                Scroll_U.Image = Image.FromFile("SystemFiles/V-Imgs/arrow_u.png");
+                Scroll_D.Image = Image.FromFile("SystemFiles/V-Imgs/arrow_d.png");
                 new SelveLor.Classes.A_Searcher(P1, PP, txt_Curr1, txt_Curr2, lbl_Curr1, txt_Curr1, "CurrVal", 4, 4, 0, false, false, true, false);
                 if (IsProject)
                     new Classes.A_Searcher(P1, PP, txt_Project, lbl_Project, lbl_Project, txt_Project, "Project", 4, 4, 0, false, false, true, false);

@@ -215,7 +215,7 @@ namespace SelveLor.Money.MFile
         {
             dr = DRAppointment.staticRetreiveDRAppointment(Id);
             txt_AccountStr.Enabled = false;
-            txt_AccountStr.Text = Accounts.RetreiveAccountString(dr.AccId);
+            txt_AccountStr.Text = Classes.Accounts.RetreiveAccountString(dr.AccId);
             lbl_AccountStr.Text = dr.AccId;
             txt_AccountStr.Enabled = true;
 
@@ -288,7 +288,7 @@ namespace SelveLor.Money.MFile
                     DialogResult dialogResult = MessageBox.Show(text: "لا يوجد ملف", caption: "هذا الزبون لا يوجد لديه ملف, هل تريد انشاء ملف جديد",MessageBoxButtons.YesNo);
                     if (dialogResult == DialogResult.Yes)
                     {
-                        Welcome.StartForm.myHome.TabMethod("new", "MoneyFileInAcc" + Accounts.GetAccountByAccountString(dgv.Rows[e.RowIndex].Cells[4].Value.ToString()).AccountId, "ملف مالي - إيراد");
+                        Welcome.StartForm.myHome.TabMethod("new", "MoneyFileInAcc" + Classes.Accounts.GetAccountByAccountString(dgv.Rows[e.RowIndex].Cells[4].Value.ToString()).AccountId, "ملف مالي - إيراد");
                     }
                     else
                     return;

@@ -7,7 +7,6 @@ using SelveLor.Classes;
 using SelveLor.Global;
 using SelveLor.Style;
 using SelveLor.Classes.Database;
-using SelveLor.Classes.RealTimeSynchronizer;
 using SelveLor.Welcome;
 using SelveLor.Welcome.Globals;
 using Microsoft.Reporting.WinForms;

@@ -61,8 +61,8 @@ namespace SelveLor.Money.MFile
 
         void Search()
         {
-            var date1 = txt_Date1.Value.Date.ToString(Globals.GlobalVars.DateOnlyFormat);
-            var date2 = txt_Date2.Value.Date.ToString(Globals.GlobalVars.DateOnlyFormat);
+            var date1 = txt_Date1.Value.Date.ToString(Welcome.Globals.GlobalVars.DateOnlyFormat);
+            var date2 = txt_Date2.Value.Date.ToString(Welcome.Globals.GlobalVars.DateOnlyFormat);
 
             // A reversed range is swapped rather than rejected, so picking the "to" date before
             // the "from" date still lists the notes between them.
@@ -73,7 +73,7 @@ namespace SelveLor.Money.MFile
                 date2 = tmp;
             }
 
-            dgv.DataSource = Notes.AllNotes(lbl_AccId.Text, txt_SearchStr.Text, date1, date2);
+            dgv.DataSource = Classes.Notes.AllNotes(lbl_AccId.Text, txt_SearchStr.Text, date1, date2);
 
             // Columns are addressed by position, so this assumes AllNotes returns at least five
             // columns in this order. FillWeight values are relative, e.g. 0.5 against 0.15 makes

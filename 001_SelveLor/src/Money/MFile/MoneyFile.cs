@@ -181,7 +181,7 @@ namespace SelveLor.Money.MFile
             {
                 formType = _Add;
                 lbl_AccId.Text = moneyFileId.Substring(3);
-              txt_AccountStr.Text = Accounts.RetreiveAccountString(lbl_AccId.Text);
+              txt_AccountStr.Text = Classes.Accounts.RetreiveAccountString(lbl_AccId.Text);
                 moneyFileId = "";
                 // A pending file in GlobalVars.PaintStrName is attached once. The finally clears
                 // it even if the upload throws, so the same file is not attached again the next
@@ -334,18 +334,18 @@ namespace SelveLor.Money.MFile
                 }
 
                 lbl_AccMoneyId.Text = UserParameter.CurrentUser.DefMoneyBox;
-                txt_AccMoney.Text = Accounts.RetreiveAccountString(UserParameter.CurrentUser.DefMoneyBox);
+                txt_AccMoney.Text = Classes.Accounts.RetreiveAccountString(UserParameter.CurrentUser.DefMoneyBox);
                 // Income files default to the sell account and every other kind to the buy
                 // account. In both cases the choice is shown in the income-account field.
                 if (this.MFileType == _FileIn)
                 {
                     lbl_MInAccId.Text = UserParameter.CurrentUser.DefSellBox;
-                    txt_MInStr.Text = Accounts.RetreiveAccountString(UserParameter.CurrentUser.DefSellBox);
+                    txt_MInStr.Text = Classes.Accounts.RetreiveAccountString(UserParameter.CurrentUser.DefSellBox);
                 }
                 else
                 {
                     lbl_MInAccId.Text = UserParameter.CurrentUser.DefBuyBox;
-                    txt_MInStr.Text = Accounts.RetreiveAccountString(UserParameter.CurrentUser.DefBuyBox);
+                    txt_MInStr.Text = Classes.Accounts.RetreiveAccountString(UserParameter.CurrentUser.DefBuyBox);
                 }
 
                 Cmb_NoteType.SelectedIndex = -1;
@@ -396,9 +396,9 @@ namespace SelveLor.Money.MFile
                 lbl_AccMoneyId.Text = moneyFile.Acc2;
                 lbl_MInAccId.Text = moneyFile.Acc3;
 
-                txt_AccountStr.Text = Accounts.RetreiveAccountString(lbl_AccId.Text);
-                txt_AccMoney.Text = Accounts.RetreiveAccountString(lbl_AccMoneyId.Text);
-                txt_MInStr.Text = Accounts.RetreiveAccountString(lbl_MInAccId.Text);
+                txt_AccountStr.Text = Classes.Accounts.RetreiveAccountString(lbl_AccId.Text);
+                txt_AccMoney.Text = Classes.Accounts.RetreiveAccountString(lbl_AccMoneyId.Text);
+                txt_MInStr.Text = Classes.Accounts.RetreiveAccountString(lbl_MInAccId.Text);
                 txt_FNumber.Text = moneyFile.FNumber;
                 // ONote is stored as "noteText|colorIndex". Only the text before the first '|' is
                 // shown.
@@ -574,8 +574,8 @@ namespace SelveLor.Money.MFile
 
                 LineLabel.Width = 2;
 
-                Scroll_U.Image = Image.FromFile(@"SystemFiles\V-Imgs\arrow_u.png");
-                Scroll_D.Image = Image.FromFile(@"SystemFiles\V-Imgs\arrow_d.png");
+                Scroll_U.Image = Image.FromFile("SystemFiles/V-Imgs/arrow_u.png");
+                Scroll_D.Image = Image.FromFile("SystemFiles/V-Imgs/arrow_d.png");
 
                 ArrangeGui();
                 // Must be read after all designer children exist and before any record row is
@@ -1031,7 +1031,7 @@ namespace SelveLor.Money.MFile
             putImagesOnServer();
 
             if (show_ph)
-                Accounts.UpdateAccTelNum(txt_PhoneNum.Text, lbl_AccId.Text);
+                Classes.Accounts.UpdateAccTelNum(txt_PhoneNum.Text, lbl_AccId.Text);
 
             SystemOptions.StoreOneOption("MFile-Appointment", startdate.Value.ToString(SelveLor.Welcome.Globals.GlobalVars.TimeOnlyFormat) + GlobalVars.SEP.ToString() + txt_Min.Text + GlobalVars.SEP.ToString() + txt_Hour.Text);
 
@@ -1151,7 +1151,7 @@ namespace SelveLor.Money.MFile
                 if (strs[i].Equals("")) return;
                 // Every document gets the same generic icon. The local path is the image key and
                 // is what a double-click opens.
-                _largeImageList.Images.Add("UserFiles\\MoneyFile" + Global.Vars.DirPrefix + "\\" + strs[i], Image.FromFile(@"SystemFiles\C-Icons\files-1.png"));
+                _largeImageList.Images.Add("UserFiles\\MoneyFile" + Global.Vars.DirPrefix + "\\" + strs[i], Image.FromFile("SystemFiles/C-Icons/files-1.png"));
                 listView2.Items.Add(strs[i], _largeImageList.Images.Count);
                 listView2.Items[listView2.Items.Count - 1].ImageKey = "UserFiles\\MoneyFile" + Global.Vars.DirPrefix + "\\" + strs[i];
             }
@@ -1299,7 +1299,7 @@ namespace SelveLor.Money.MFile
             try
             { count = _largeImageList.Images.Count; }
             catch { count = 0; }
-            _largeImageList.Images.Add(filePath, Image.FromFile(@"SystemFiles\C-Icons\files-1.png"));
+            _largeImageList.Images.Add(filePath, Image.FromFile("SystemFiles/C-Icons/files-1.png"));
             return count;
         }
 
@@ -1413,7 +1413,7 @@ namespace SelveLor.Money.MFile
             button2.Tag = lbl_AccId.Text;
             GlobalVars.MoneyFileStr = lbl_AccId.Text;
 
-            txt_PhoneNum.Text = Accounts.RetreiveAccTelNum(lbl_AccId.Text);
+            txt_PhoneNum.Text = Classes.Accounts.RetreiveAccTelNum(lbl_AccId.Text);
         }
 
         /// <summary>
@@ -1429,11 +1429,11 @@ namespace SelveLor.Money.MFile
             {
                 txt_PhoneNum.Text = x;
                 txt_PhoneNum.SelectionStart = txt_PhoneNum.Text.Length;
-                IMG_validTel1.Image = System.Drawing.Image.FromFile("SystemFiles\\V-Imgs\\valid.png");
+                IMG_validTel1.Image = System.Drawing.Image.FromFile("SystemFiles/V-Imgs/valid.png");
             }
             else
             {
-                IMG_validTel1.Image = System.Drawing.Image.FromFile("SystemFiles\\V-Imgs\\invalid.png");
+                IMG_validTel1.Image = System.Drawing.Image.FromFile("SystemFiles/V-Imgs/invalid.png");
             }
         }
 
@@ -1576,7 +1576,7 @@ namespace SelveLor.Money.MFile
             {
                 string val = BtnFillInvoiceAccount.Tag.ToString();
                 txt_AccountStr.Enabled = false;
-                txt_AccountStr.Text = Accounts.RetreiveAccountString(val);
+                txt_AccountStr.Text = Classes.Accounts.RetreiveAccountString(val);
                 lbl_AccId.Text = val;
             }
         }

@@ -20,7 +20,7 @@ namespace SelveLor.Money.MFile
         private string moneyinid = "";
         Panel P2;
         Classes.Money money;
-        Notes note = null;
+        Classes.Notes note = null;
         const int _FileIn = 1, _FileOut = 1;
         int MFileType;
         /// <summary>
@@ -70,7 +70,7 @@ namespace SelveLor.Money.MFile
             else
                 ControlsStyle.PanelBackground(panel1, 0, 4);
             //الربط مع حركة الصندوق
-            string[] v = moneyinid.Split(GlobalVars.SEPD2);
+            string[] v = moneyinid.Split(SelveLor.Welcome.Globals.GlobalVars.SEPD2);
             string[] b;
             var flag = false;
             for (int i = 0; i < v.Length; i++)
@@ -82,7 +82,7 @@ namespace SelveLor.Money.MFile
                     try
                     {
                         txt_NegVal.Text = Functions.GetVal1(MySQLClass.cmd1, "SUM(moneyneg)", "moneydet",
-                            "theaccountid = '" + MySqlHelper.EscapeString(GlobalVars.MoneyFileStr ?? "") + "' and moneyid = '" + MySqlHelper.EscapeString(b[1]) + "' ");
+                            "theaccountid = '" + MySqlHelper.EscapeString(SelveLor.Welcome.Globals.GlobalVars.MoneyFileStr ?? "") + "' and moneyid = '" + MySqlHelper.EscapeString(b[1]) + "' ");
                         // An empty sum means the linked entry has no debit lines. The box then
                         // stays editable at 0.0, and the row is not marked as linked.
                         if (txt_NegVal.Text.Equals(""))
@@ -171,7 +171,7 @@ namespace SelveLor.Money.MFile
                 }
 
                 //Privileges
-                if (GlobalVars.PrivilegesTable["Show-MFile-Details"].Equals("F"))
+                if (SelveLor.Welcome.Globals.GlobalVars.PrivilegesTable["Show-MFile-Details"].Equals("F"))
                 {
                     TextBox T1 = new TextBox();
                     T1.Size = txt_NegVal.Size;
@@ -202,9 +202,9 @@ namespace SelveLor.Money.MFile
                 money.MoneyHand = "";
 
             if (money.DumpVal != 0)
-                note = Notes.retreiveNote(money.DumpVal);
+                note = Classes.Notes.retreiveNote(money.DumpVal);
             else
-                note = new Notes('N');
+                note = new Classes.Notes('N');
 
             // An invoice-linked row shows the invoice's entry text with its items, its date and
             // its debit sum rounded to one decimal. The whole row is locked, and the invoice's
@@ -568,9 +568,9 @@ namespace SelveLor.Money.MFile
             // remove.
             if (money.DumpVal != 0)
             {
-                Notes.removeNote(money.DumpVal);
+                Classes.Notes.removeNote(money.DumpVal);
                 money.DumpVal = 0;
-                note = new Notes('N');
+                note = new Classes.Notes('N');
                 lbl_AddNote.BackColor = Color.Transparent;
             }
 
@@ -650,7 +650,7 @@ namespace SelveLor.Money.MFile
         {
             this.Tag = note;
             note.NoteAccountId = ((this.Parent.Parent.Controls["P1"]).Controls["lbl_AccId"] as Label).Text;
-            List<Notes> listnotes = new List<Notes>();
+            List<Classes.Notes> listnotes = new List<Classes.Notes>();
 
             for (int i = 0; i < this.Parent.Controls.Count; i++)
             {
@@ -658,7 +658,7 @@ namespace SelveLor.Money.MFile
                 // can offer them.
                 if (this.Parent.Controls[i].Tag != null && this.Parent.Controls[i].Tag != this.Tag && this.Parent.Controls[i].GetType().ToString().EndsWith("FileControl"))
                 {
-                    Notes n = (Notes)this.Parent.Controls[i].Tag;
+                    Classes.Notes n = (Classes.Notes)this.Parent.Controls[i].Tag;
                     if (n.NoteId == 0 && n.NoteF4.Equals("R"))
                         listnotes.Add(n);
                 }
@@ -685,7 +685,7 @@ namespace SelveLor.Money.MFile
                 return "";
             else if (note.NoteId != 0 && note.NoteF4.Trim().Equals(""))
             {
-                Notes.removeNote(note.NoteId);
+                Classes.Notes.removeNote(note.NoteId);
 
                 money.DumpVal = 0;
                 note.NoteId = 0;
@@ -768,8 +768,8 @@ namespace SelveLor.Money.MFile
         /// </summary>
         private void Label_In_Click(object sender, EventArgs e)
         {
-            GlobalVars.MoneyFileStr = ((P2.Parent.Controls["button2"]) as Button).Tag.ToString();
-            if (string.IsNullOrWhiteSpace(GlobalVars.MoneyFileStr))
+            SelveLor.Welcome.Globals.GlobalVars.MoneyFileStr = ((P2.Parent.Controls["button2"]) as Button).Tag.ToString();
+            if (string.IsNullOrWhiteSpace(SelveLor.Welcome.Globals.GlobalVars.MoneyFileStr))
             {
                 ControlsStyle.StatusBarStyle(P2.Parent as Panel, "أدخل اسم الحساب");
                 return;
@@ -779,9 +779,9 @@ namespace SelveLor.Money.MFile
                 ControlsStyle.StatusBarStyle(P2.Parent as Panel, "أدخل البيان");
                 return;
             }
-            GlobalVars.MoneyFileButton = (P2.Controls["button1"] as Button);
-            GlobalVars.MoneyFileTextControl = txt_NegVal;
-            GlobalVars.MoneyFileLabelControl = Label_In;
+            SelveLor.Welcome.Globals.GlobalVars.MoneyFileButton = (P2.Controls["button1"] as Button);
+            SelveLor.Welcome.Globals.GlobalVars.MoneyFileTextControl = txt_NegVal;
+            SelveLor.Welcome.Globals.GlobalVars.MoneyFileLabelControl = Label_In;
 
             // With no link yet a new receipt is opened. Otherwise the linked id is appended to the
             // tab key.
@@ -798,7 +798,7 @@ namespace SelveLor.Money.MFile
         }
         public string GetDate()
         {
-            return txt_Date.Value.ToString(GlobalVars.DateOnlyFormat);
+            return txt_Date.Value.ToString(SelveLor.Welcome.Globals.GlobalVars.DateOnlyFormat);
         }
         public string GetVal1()
         {

@@ -5,7 +5,6 @@ using SelveLor.Welcome;
 using SelveLor.Classes;
 using SelveLor.Classes.Database;
 using SelveLor.Welcome.Globals;
-using SelveLor.Business;
 using System.IO;
 using SelveLor.Style;
 
@@ -158,7 +157,7 @@ namespace SelveLor.Money.MLessons
         private void btn_SendSms_Click(object sender, EventArgs e)
         {
             string schoolSms = SystemOptions.GetVal("SMS-Login");
-            string[] SchData = schoolSms.Split(Globals.GlobalVars.SEP);
+            string[] SchData = schoolSms.Split(Welcome.Globals.GlobalVars.SEP);
             if (SchData.Length < 3)
                 return;
             if (string.IsNullOrWhiteSpace(lbl_StuId.Text))

@@ -27,7 +27,7 @@ namespace SelveLor.Money.MLessons {
                 lesson.retreiveLesson(Id);
 
                 lbl_StuId.Text = lesson.StudentId;
-                txt_Student.Text = Accounts.RetreiveAccountString(lesson.StudentId);
+                txt_Student.Text = Classes.Accounts.RetreiveAccountString(lesson.StudentId);
                 txt_Mark.Text = lesson.Mark.ToString("0.0");
                 cmb_Result.SelectedItem = lesson.Result;
                 txt_Date.Value = lesson.LDate;
@@ -96,7 +96,7 @@ namespace SelveLor.Money.MLessons {
 
         #region SMS
         private void btn_SendSms_Click(object sender, EventArgs e) {
-            string loga = Database.SystemOptions.GetVal("SMS-Login"); // اسم المستخدم في خدمة الرسال
+            string loga = Classes.Database.SystemOptions.GetVal("SMS-Login"); // اسم المستخدم في خدمة الرسال
             string[] lop = loga.Split(GlobalVars.SEP);
 
             if (lop.Length < 2)
@@ -107,7 +107,7 @@ namespace SelveLor.Money.MLessons {
                 return;
             }
 
-            string Tele    = Accounts.RetreiveAccTelNum(lbl_StuId.Text);
+            string Tele    = Classes.Accounts.RetreiveAccTelNum(lbl_StuId.Text);
             if (string.IsNullOrWhiteSpace(Tele)) {
                 ControlsStyle.StatusBarStyle(PP, "تأكد من رقم هاتف الطالب");
                 return;

@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using System.Data.SqlTypes;
-using System.Windows;
 using System.Windows.Forms;
 using System.Collections.Generic;
 using System.Linq;

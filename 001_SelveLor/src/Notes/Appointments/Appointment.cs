@@ -416,7 +416,7 @@ namespace SelveLor.Notes.Appointments
            
             if (_FormType == 1)
             {
-                Accounts accountObj = new Accounts();
+                Classes.Accounts accountObj = new Classes.Accounts();
                 accountObj.retreiveAccount(_Time.NoteAccountId);
                 Welcome.Globals.FunctionsClass.PopulateSercherValue(lbl_accId, txt_AccountString, accountObj.AccountString);
 

@@ -58,7 +58,7 @@ namespace SelveLor.Notes.Wedding
                 // The option value holds one "Y"/"N" flag per button, separated by '-', in the
                 // order the buttons sit in flowLayoutPanel1. For example, "Y-N-Y-Y-Y-Y" hides only
                 // the second button. Any entry other than "Y" hides its button.
-                string[] spltx = Database.SystemOptions.GetVal("Wedding-Report-Visibility").Split('-');
+                string[] spltx = Classes.Database.SystemOptions.GetVal("Wedding-Report-Visibility").Split('-');
                 // If the option is missing or has fewer entries than there are buttons, the
                 // exception is swallowed here. Buttons already processed keep the visibility they
                 // were given, and the rest keep their designer visibility.
@@ -271,7 +271,7 @@ namespace SelveLor.Notes.Wedding
         {
             string D1 = date1.Value.ToString(GlobalVars.DateOnlyFormat);
             // This report uses only the start date; date2 plays no part.
-            DataTable TDT = Accounts.WeddingAccDT(D1);
+            DataTable TDT = Classes.Accounts.WeddingAccDT(D1);
 
             if (TDT.Rows.Count == 0)
             {

@@ -1,0 +1,58 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using SelveLor.Money;
+
+namespace SelveLor.Welcome.Globals
+{
+    /// <summary>The members of FunctionsClass that the money screens call.</summary>
+    public static partial class FunctionsClass
+    {
+        /// <summary>
+        /// A line of the cheque reader ("&lt;number &lt;bank/branch owner-account&lt;", as the scanner
+        /// writes it) goes into the first cheque row without a number; addRow adds one when there is none.
+        /// </summary>
+        public static void FillCheckDataAsync(string line, Panel P2, Action addRow)
+        {
+            CheckDetail row = P2.Controls.OfType<CheckDetail>().FirstOrDefault(r => string.IsNullOrEmpty(r.GetCheckData1().ChID));
+            if (row == null)
+            {
+                addRow();
+                row = P2.Controls.OfType<CheckDetail>().Last();
+            }
+            string[] parts = line.Trim().Split(' ');
+            row.GetCheckData();
+            row.Check.ChID = parts[0].Substring(1);
+            row.Check.BankId = int.Parse(parts[1].Split('/')[0].Substring(1));
+            row.Check.AccountOwnerNo = parts[2].Substring(0, parts[2].Length - 1);
+            row.LoadData(false);
+        }
+
+        /// <summary>
+        /// F6: the last cheque row with a value is copied into the row after it (addRow adds one
+        /// when it is the last), with the next number and a due date a month later.
+        /// </summary>
+        public static void ChecksInOutF6(Panel P2, Action addRow)
+        {
+            var rows = P2.Controls.OfType<CheckDetail>().ToList();
+            int last = rows.FindLastIndex(r => r.GetCheckData1().CheckValue != 0);
+            if (last < 0) return;
+            if (last == rows.Count - 1)
+            {
+                addRow();
+                rows = P2.Controls.OfType<CheckDetail>().ToList();
+            }
+            var from = rows[last].GetCheckData();
+            var to = rows[last + 1].Check;
+            to.ChID = long.TryParse(from.ChID, out long no) ? (no + 1).ToString() : from.ChID;
+            to.BankId = from.BankId;
+            to.BranchBank = from.BranchBank;
+            to.AccountOwnerNo = from.AccountOwnerNo;
+            to.CheckString = from.CheckString;
+            to.CheckValue = from.CheckValue;
+            to.CheckDate = from.CheckDate.AddMonths(1);
+            rows[last + 1].LoadData(false);
+            rows[last + 1].setfocusto();
+        }
+    }
+}
