@@ -20,6 +20,11 @@ namespace Enterprise.Tests
                 Privileges.fillPrivilegesTable(UserParameter.CurrentUser.theCategoryId);
             if (SelveLor.Classes.Database.MySQLClass.CmdLog == null)
                 SelveLor.Classes.Database.MySQLClass.OpenLogConnection();
+            // The program's root form and main window, that the screens tell their title and their next tabs to.
+            if (SelveLor.Welcome.StartForm.myMain == null || SelveLor.Welcome.StartForm.myMain.IsDisposed)
+                new SelveLor.Welcome.StartForm();
+            if (SelveLor.Welcome.StartForm.myHome == null || SelveLor.Welcome.StartForm.myHome.IsDisposed)
+                new SelveLor.Home.MainForm();
             var window = new Form { Size = new Size(1366, 768) };
             window.Controls.Add(PP);
             window.Show();
@@ -38,6 +43,9 @@ namespace Enterprise.Tests
 
         public static T Find<T>(Control root, string name) where T : Control => (T)root.Controls.Find(name, true).FirstOrDefault() ?? throw new ArgumentException(name);
 
+        public static T Field<T>(object screen, string name) =>
+            (T)screen.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(screen);
+
         // A handler of the screen, as its button or key runs it.
         public static void Run(object screen, string handler) =>
             screen.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)
@@ -50,9 +58,10 @@ namespace Enterprise.Tests
         public MoneyTests(CoreDatabase db) { }
 
         // A receipt voucher: 100 in cash and a cheque of 50, from a customer; the cheque row's value
-        // is the voucher's cheque total, and the saved voucher balances.
+        // is the voucher's cheque total, the saved voucher balances, and the customer's statement
+        // shows it.
         [Fact]
-        public void ReceiptVoucherWithACheckIsSaved()
+        public void ReceiptVoucherWithACheckIsSavedAndShowsInTheStatement()
         {
             string customer = CoreDatabase.NewAccount("6", "زبون سند القبض");
             string checksBox = CoreDatabase.NewAccount("1", "صندوق الشيكات");
@@ -84,6 +93,33 @@ namespace Enterprise.Tests
                 Assert.Equal(-150, Accounts.TotalMoney(customer));
                 Assert.Equal("778899|50|In", TestDb.Scalar(CoreDatabase.Name, $"SELECT CONCAT(ChId, '|', CheckValue, '|', Status) FROM checksdet WHERE MoneyId = {id * 10 + 1}"));
             }
+
+            var statement = new SelveLor.Money.Account_Money(false, "", "", customer);
+            using (Form window = Screens.Show(statement.PP))
+            {
+                Screens.Run(statement, "btn_Show_Click");
+                var report = Screens.Field<Microsoft.Reporting.WinForms.ReportViewer>(statement, "report");
+                var rows = report.LocalReport.DataSources.Select(d => d.Value).OfType<System.Data.DataTable>().SelectMany(t => t.Rows.Cast<System.Data.DataRow>()).ToList();
+                // The cash line and the cheque line (its number), the balance growing to 150.
+                string lines = string.Join("\n", rows.Select(r => string.Join("|", r.ItemArray)));
+                Assert.Contains("|100.00|100.00", lines);
+                Assert.Matches("#\\(778899\\).*\\|50.00\\|150.00", lines);
+            }
+        }
+
+        // The screens open from the main window's tabs (MainForm.TabLoad), not as placeholders.
+        [Theory]
+        [InlineData("MoneyIn", "txt_CashValue")]
+        [InlineData("MoneyOut", "txt_CashValue")]
+        [InlineData("AccountMoney", "txt_AccountStr")]
+        public void ScreenOpensFromTheMainWindow(string name, string control)
+        {
+            Screens.Show(new Panel()).Dispose();
+            var home = SelveLor.Welcome.StartForm.myHome;
+            home.TabMethod("new", name, name);
+            Control screen = home.tabControl1.SelectedTab.Controls[0];
+            Assert.NotEmpty(screen.Controls.Find(control, true));
+            home.tabControl1.TabPages.Remove(home.tabControl1.SelectedTab);
         }
     }
 }

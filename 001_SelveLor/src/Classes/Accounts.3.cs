@@ -29,5 +29,33 @@ namespace SelveLor.Classes
             int.TryParse(Global.Functions.GetVal("DefPrj", "accounts", "AccountId", accountId, cmd), out int prj);
             return prj;
         }
+        /// <summary>
+        /// The accounts under accountId that are late to pay: their last payment (LastMoney) is
+        /// more days ago than they are allowed (Days), as a list "id1,id2".
+        /// </summary>
+        public static string getLateAcc(string accountId, MySqlCommand cmd = null)
+        {
+            cmd = cmd ?? MySQLClass.cmd1;
+            cmd.Parameters.Clear();
+            cmd.Parameters.AddWithValue("@AccountId", accountId ?? "");
+            cmd.CommandText = "SELECT IFNULL(GROUP_CONCAT(AccountId), '') FROM accounts WHERE AccountId LIKE CONCAT(@AccountId, '%') " +
+                "AND Days REGEXP '^[0-9]+$' AND Days > 0 AND DATEDIFF(CURDATE(), LastMoney) > Days;";
+            string ids = Convert.ToString(cmd.ExecuteScalar());
+            cmd.Parameters.Clear();
+            return ids;
+        }
+
+        /// <summary>The account after (forward) or before accountId under the same parent, "" when there is none.</summary>
+        public static string RetreiveNXTPRVAccountId(bool forward, string accountId, MySqlCommand cmd = null)
+        {
+            cmd = cmd ?? MySQLClass.cmd1;
+            cmd.Parameters.Clear();
+            cmd.Parameters.AddWithValue("@AccountId", accountId ?? "");
+            cmd.CommandText = "SELECT AccountId FROM accounts WHERE ParentId = (SELECT ParentId FROM accounts WHERE AccountId = @AccountId) AND AccountId " +
+                (forward ? "> @AccountId ORDER BY AccountId" : "< @AccountId ORDER BY AccountId DESC") + " LIMIT 1;";
+            string id = Convert.ToString(cmd.ExecuteScalar());
+            cmd.Parameters.Clear();
+            return id;
+        }
     }
 }

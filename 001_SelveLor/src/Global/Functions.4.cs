@@ -52,5 +52,16 @@ namespace SelveLor.Global
             }
             catch (Exception ex) { Style.ControlsStyle.StatusBarStyle(PP, ex.Message, true); }
         }
+
+        /// <summary>
+        /// Opens the 2024 invoice or order screen (MainForm's "...2024|id|extra" tab) on the
+        /// document id, a new one when id is "".
+        /// </summary>
+        public static void OpenInvoice(string id, Itqan2024.Global24.FormType formType, Itqan2024.Global24.OpType opType, string extra = "", string op = "new")
+        {
+            string kind = formType == Itqan2024.Global24.FormType.Invoice ? "Invoices" : formType == Itqan2024.Global24.FormType.Order ? "Orders" : "OrdersArchive";
+            string side = opType == Itqan2024.Global24.OpType.ReturnBuy ? "BuyReturn" : opType == Itqan2024.Global24.OpType.ReturnSell ? "SellReturn" : opType.ToString();
+            Welcome.StartForm.myHome.TabMethod(op, kind + side + "2024|" + id + "|" + extra, getLangStr(formType.ToString()) + " " + id);
+        }
     }
 }

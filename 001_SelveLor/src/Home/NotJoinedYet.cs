@@ -309,8 +309,6 @@ namespace SelveLor.LabReports
 }
 namespace SelveLor.Money
 {
-    public class AccountMoneySummary : Home.NotJoinedYet { }
-    public class Account_Money : Home.NotJoinedYet { public Account_Money(bool SimpleForm = false, string SearcherName = "", string langid = "", string AccId = "") { } }
     public class ByHandAll : Home.NotJoinedYet { public const string _Type1 = "1", _Type2 = "2", _Type3 = "3"; public ByHandAll(string a0, string a1) { } }
     public class CheckMoreDetail : Home.NotJoinedYet { public CheckMoreDetail(bool a0) { } }
     public class CloseCashReport : Home.NotJoinedYet { }

@@ -914,7 +914,7 @@ namespace SelveLor.Money
                 report.LocalReport.EnableExternalImages = true;
                 if (CommussionMainReport)
                 {
-                    parameters.Add(new ReportParameter("D_AccountString", Classes.Accounts.GetAccountByAccountId(lbl_AccountId.Text).AccountString));
+                    parameters.Add(new ReportParameter("D_AccountString", Classes.Accounts.staticRetreiveAccount(lbl_AccountId.Text).AccountString));
 
                     parameters.Add(new ReportParameter("W_ReportTitle", Functions.getLangStr("AccountMoney", langid)));
 

@@ -193,7 +193,7 @@ namespace SelveLor.Money
             report.LocalReport.DisplayName = Functions.getLangStr("AccountMoney", langid) + " - " + txt_AccountStr.Text;
             report.LocalReport.EnableExternalImages = true;
             List<ReportParameter> paramarr = new List<ReportParameter>();
-            if (txt_AccountStr.Text.IsHebrew())
+            if (Functions.IsHebrew(txt_AccountStr.Text))
                 paramarr.Add(new ReportParameter("P_FontName", "Arial"));
             else
                 paramarr.Add(new ReportParameter("P_FontName", ControlsStyle.coconFont[0].FontFamily.Name.ToString()));
@@ -387,7 +387,7 @@ namespace SelveLor.Money
 
                 List<ReportParameter> paramarr = new List<ReportParameter>();
                 paramarr.Add(new ReportParameter("W_ReportTitle", "رسم بياني للبيع والقبض"));
-                if (txt_AccountStr.Text.IsHebrew())
+                if (Functions.IsHebrew(txt_AccountStr.Text))
                     paramarr.Add(new ReportParameter("P_FontName", "Arial"));
                 else
                     paramarr.Add(new ReportParameter("P_FontName", ControlsStyle.coconFont[0].FontFamily.Name.ToString()));

@@ -20,7 +20,7 @@ namespace SelveLor.Money
         {
             if (string.IsNullOrWhiteSpace(lbl_AccountId.Text))
             {
-                ControlsStyle.StatusBarStyle(PP, Functions.getLangStr("enterAccName", langid), error: true, 20, 850, 60, 488, 2000);
+                ControlsStyle.StatusBarStyle(PP, Functions.getLangStr("enterAccName", langid), negative: true, 20, 850, 60, 488, 2000);
                 return;
             }
             SMSText = Classes.Database.SystemOptions.GetVal("SMS-Text");
@@ -42,7 +42,7 @@ namespace SelveLor.Money
                 if (array.Length < 2)
                 {
                     SMSTimer.Enabled = false;
-                    ControlsStyle.StatusBarStyle(PP, "تأكد من إعدادات الإرسال", error: true, 20, 850, 60, 488, 2000);
+                    ControlsStyle.StatusBarStyle(PP, "تأكد من إعدادات الإرسال", negative: true, 20, 850, 60, 488, 2000);
                     return;
                 }
                 List<string> list = MoneyDet.ListOfAccTot(lbl_AccountId.Text);
@@ -59,7 +59,7 @@ namespace SelveLor.Money
                         string text = streamReader.ReadToEnd();
                     });
                 }
-                ControlsStyle.StatusBarStyle(PP, "تم الإرسال", error: false, 20, 850, 60, 488, 2000);
+                ControlsStyle.StatusBarStyle(PP, "تم الإرسال", negative: false, 20, 850, 60, 488, 2000);
             }
             catch
             {
@@ -93,14 +93,14 @@ namespace SelveLor.Money
             string text = Welcome.Globals.FunctionsClass.User_Privilage("0");
             if (text.Equals("4") || text.Equals("3") || text.Equals("2") || text.Equals("1") || text.Equals("0"))
             {
-                ControlsStyle.StatusBarStyle(PP, "ليس لديك صلاحيات لعمل التقرير", error: true, 20, 850, 60, 488, 2000);
+                ControlsStyle.StatusBarStyle(PP, "ليس لديك صلاحيات لعمل التقرير", negative: true, 20, 850, 60, 488, 2000);
                 this.report.Visible = false;
                 P2.Visible = true;
                 return;
             }
             if (text.Equals("") && Category_Account.Count_Cat_User_Acc_Privilege(UserParameter.CurrentUser.UserId.ToString()) > 0)
             {
-                ControlsStyle.StatusBarStyle(PP, "ليس لديك صلاحيات لعمل كشف حساب", error: true, 20, 850, 60, 488, 2000);
+                ControlsStyle.StatusBarStyle(PP, "ليس لديك صلاحيات لعمل كشف حساب", negative: true, 20, 850, 60, 488, 2000);
                 this.report.Visible = false;
                 P2.Visible = true;
                 return;
@@ -477,13 +477,13 @@ namespace SelveLor.Money
         {
             if (lbl_AccountId.Text.Trim().Equals(""))
             {
-                ControlsStyle.StatusBarStyle(PP, Functions.getLangStr("enterAccName", langid), error: true, 20, 850, 60, 488, 2000);
+                ControlsStyle.StatusBarStyle(PP, Functions.getLangStr("enterAccName", langid), negative: true, 20, 850, 60, 488, 2000);
                 return;
             }
             string text = Classes.Accounts.RetreiveNXTPRVAccountId(Forward, lbl_AccountId.Text);
             if (text.Trim() == "")
             {
-                ControlsStyle.StatusBarStyle(PP, "لا يوجد حساب تالي", error: true, 20, 850, 60, 488, 2000);
+                ControlsStyle.StatusBarStyle(PP, "لا يوجد حساب تالي", negative: true, 20, 850, 60, 488, 2000);
                 return;
             }
             Type = _Type0;

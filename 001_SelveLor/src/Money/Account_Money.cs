@@ -263,7 +263,7 @@ namespace SelveLor.Money
             // The account searcher attaches itself to the controls it is given, so the instance
             // need not be kept. Without a SearcherName the plain account list is searched; the
             // last setting hides deleted accounts unless it is "Y".
-            new A_Searcher(P1, PP, txt_AccountStr, lbl_AccountId, lbl_AccountId, L_AccountName, txt_AccountStr, SearcherName == "" ? "Account" : "AccountChild" + SearcherName, 3, 3, 0, SystemOptions.GetVal("Account-Money-Show-Del-Acc") != "Y", false, HidRepMenuClick);
+            new A_Searcher(P1, PP, txt_AccountStr, lbl_AccountId, lbl_AccountId, L_AccountName, txt_AccountStr, SearcherName == "" ? "Account" : "AccountChild" + SearcherName, 3, 3, 0, SystemOptions.GetVal("Account-Money-Show-Del-Acc") != "Y", false);
             new A_Searcher(P_TotalInOut, P1, txt_TotalIn, lbl_AccIn, lbl_AccIn, txt_TotalOut, "AccountParent", 3, 3, 0, false, false, true);
             new A_Searcher(P_TotalInOut, P1, txt_TotalOut, lbl_AccOut, lbl_AccOut, txt_TotalOut, "AccountParent", 3, 3, 0, false, false, true);
 

@@ -9,6 +9,17 @@ namespace SelveLor.Welcome.Globals
     public static partial class FunctionsClass
     {
         /// <summary>
+        /// The current user's privilege level on the account (table category_account: "0" to
+        /// "5"), "" when the user has none set there or is the administrator.
+        /// </summary>
+        public static string User_Privilage(string accountId)
+        {
+            if (Global.UserParameter.CurrentUser == null || Global.Functions.IsAdmin()) return "";
+            if (Classes.Category_Account.AccUserPriv == null) Classes.Category_Account.PrepareCat_User_Acc_Privilege();
+            return Classes.Category_Account.AccUserPriv.TryGetValue(Global.UserParameter.CurrentUser.UserId + "_" + accountId, out string level) ? level : "";
+        }
+
+        /// <summary>
         /// A line of the cheque reader ("&lt;number &lt;bank/branch owner-account&lt;", as the scanner
         /// writes it) goes into the first cheque row without a number; addRow adds one when there is none.
         /// </summary>
