@@ -32,6 +32,14 @@ namespace Enterprise.Tests
             return window;
         }
 
+        public static void CloseMainWindow()
+        {
+            SelveLor.Welcome.StartForm.myHome?.Dispose();
+            SelveLor.Welcome.StartForm.myMain?.Dispose();
+            SelveLor.Welcome.StartForm.myHome = null;
+            SelveLor.Welcome.StartForm.myMain = null;
+        }
+
         public static void Pump()
         {
             for (int i = 0; i < 10; i++)
@@ -46,6 +54,34 @@ namespace Enterprise.Tests
         public static T Field<T>(object screen, string name) =>
             (T)screen.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(screen);
 
+        // Runs action; a message box or dialog that it shows meanwhile is answered with OK, as the user would.
+        public static void Answering(Action action)
+        {
+            var known = Application.OpenForms.Cast<Form>().ToList();
+            var timer = new System.Windows.Forms.Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => !known.Contains(f) && f.Modal).ToList())
+                    f.DialogResult = DialogResult.OK;
+            };
+            timer.Start();
+            try { action(); }
+            finally { timer.Dispose(); }
+        }
+
+        // A click of the user on the control.
+        public static void Click(Control control) =>
+            typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { EventArgs.Empty });
+
+        // The screen that the main window opens for name, in a new tab.
+        public static Control Open(string name)
+        {
+            Show(new Panel()).Dispose();
+            SelveLor.Welcome.StartForm.myHome.TabMethod("new", name, name);
+            Pump();
+            return SelveLor.Welcome.StartForm.myHome.tabControl1.SelectedTab.Controls[0];
+        }
+
         // A handler of the screen, as its button or key runs it.
         public static void Run(object screen, string handler) =>
             screen.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)
@@ -53,9 +89,12 @@ namespace Enterprise.Tests
     }
 
     [Collection("SelveLor database")]
-    public class MoneyTests
+    public class MoneyTests : IDisposable
     {
         public MoneyTests(CoreDatabase db) { }
+
+        // The main window that the screens used goes with the test, so that a program started later starts its own.
+        public void Dispose() => Screens.CloseMainWindow();
 
         // A receipt voucher: 100 in cash and a cheque of 50, from a customer; the cheque row's value
         // is the voucher's cheque total, the saved voucher balances, and the customer's statement
@@ -112,14 +151,42 @@ namespace Enterprise.Tests
         [InlineData("MoneyIn", "txt_CashValue")]
         [InlineData("MoneyOut", "txt_CashValue")]
         [InlineData("AccountMoney", "txt_AccountStr")]
+        [InlineData("AccountsTree", "tree_Accounts")]
+        [InlineData("Account_1001", "textName")]
+        [InlineData("AccountsDeleted", "dgv_Accounts")]
         public void ScreenOpensFromTheMainWindow(string name, string control)
         {
-            Screens.Show(new Panel()).Dispose();
-            var home = SelveLor.Welcome.StartForm.myHome;
-            home.TabMethod("new", name, name);
-            Control screen = home.tabControl1.SelectedTab.Controls[0];
+            Control screen = Screens.Open(name);
             Assert.NotEmpty(screen.Controls.Find(control, true));
-            home.tabControl1.TabPages.Remove(home.tabControl1.SelectedTab);
+            var tabs = SelveLor.Welcome.StartForm.myHome.tabControl1;
+            tabs.TabPages.Remove(tabs.SelectedTab);
+        }
+
+        // An account is added under the customers from the tree's account card, shows in the
+        // tree, and is moved to the suppliers: it takes the next number there.
+        [Fact]
+        public void AccountIsCreatedInTheTreeAndMoved()
+        {
+            var tree = new SelveLor.Accounts.AccountsTree();
+            using (Form window = Screens.Show(tree.PP))
+            {
+                Control card = Screens.Open("Account_0_6" + SelveLor.Welcome.Globals.GlobalVars.SEPD2 + "فرعي");
+                Screens.Find<TextBox>(card, "textName").Text = "زبون الشجرة";
+                string id = Screens.Find<TextBox>(card, "lbl_AccountId").Text;
+                Assert.StartsWith("6", id);
+                Screens.Click(Screens.Find<Control>(card, "btn_Save"));
+                Assert.Equal("زبون الشجرة", Accounts.RetreiveAccountString(id));
+                TreeNode node = SelveLor.Classes.Database.GlobalVars.AccountsTree.Nodes.Find(id, true).Single();
+
+                var view = Screens.Field<TreeView>(tree, "tree_Accounts");
+                view.SelectedNode = node;
+                Screens.Run(tree, "MoveAccount_Click");
+                tree.lbl_AccId.Text = "7";
+                Screens.Answering(() => Screens.Run(tree, "btnAdd_Click"));
+                string moved = Accounts.RetreiveAccountID("زبون الشجرة");
+                Assert.StartsWith("7", moved);
+                Assert.Equal("7", new Accounts(moved).ParentId);
+            }
         }
     }
 }

@@ -105,7 +105,7 @@ namespace Enterprise.Tests
             MainForm home = StartForm.myHome;
             Assert.Equal("Free", TheLicenceForm.ConfigStatus);
             home.TabMethod("new", "AccountsTree", "Accounts");
-            Assert.Null(home.tabControl1.SelectedTab.Controls[0].Tag);
+            Assert.NotEqual("Licence", home.tabControl1.SelectedTab.Controls[0].Tag);
             try
             {
                 TheLicenceForm.ConfigStatus = "Pending";

@@ -198,7 +198,7 @@ namespace SelveLor.Accounts
                             account.Tel4 = txt_PartDate.Value.ToString(Welcome.Globals.GlobalVars.DateOnlyFormat);
                         else
                             account.Tel4 = txt_tel4.Text.Trim();
-                        account.NameTels = txt_tels.Text.Trim();
+                        account.AccountTels = txt_tels.Text.Trim();
                         account.Email = txt_email.Text.Trim();
                         account.Gmail = txt_gmail.Text.Trim();
                         account.WorkTime = txt_workTime.Text.Trim();
@@ -210,8 +210,8 @@ namespace SelveLor.Accounts
                         account.NameLang1 = txt_Lang1Name.Text;
                         account.NameLang2 = txt_Lang2Name.Text;
                         account.Nickname = txt_Nickname.Text;
-                        account.DateS1 = txt_DateS1.Value;
-                        account.DateS2 = txt_DateS2.Value;
+                        account.dates1 = txt_DateS1.Value;
+                        account.dates2 = txt_DateS2.Value;
                         try
                         {
                             // A frozen account is stored as 'F'. Otherwise the first character of
@@ -409,7 +409,7 @@ namespace SelveLor.Accounts
                                 {
                                     // Without a linked employee form, only the employee name is
                                     // kept in step with the account name.
-                                    Functions.setval(MySQLClass.cmd1, "employeeString", account.AccountString, "employees", "employeeid", account.EmployeeId);
+                                    Functions.setval(MySQLClass.cmd1, "employeeString", account.AccountString, "employees", "employeeid", account.EmployeeId, true);
                                 }
                             }
                             if (account.update())

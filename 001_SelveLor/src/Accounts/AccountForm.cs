@@ -7,6 +7,7 @@ using MySql.Data.MySqlClient;
 using SelveLor.Style;
 using SelveLor.Global;
 using SelveLor.Classes;
+using SelveLor.Classes.Database;
 using SelveLor.Itqan2024;
 using SelveLor.Orders;
 
@@ -23,7 +24,189 @@ namespace SelveLor.Accounts
         private bool isNotFirstTime = false;//if form is showing for the first time
         bool ToValidateNum;
         bool ChichenActive;
+        bool First = true, Err, errorbysave, addRelEmpAcc, isNotFirstTime_ForRelations, isEmp;
+        string oldEmpId = "";
+        readonly bool CarRentingInfo = SystemOptions.GetVal("Car-Renting") != "N";
+        readonly bool AutoEmployee = SystemOptions.GetVal("Auto-Employee") == "Y";
+        /// <summary>Where the account pictures go on the file server, and their size there.</summary>
+        readonly string dir = "UserFiles\\Accounts" + Vars.DirPrefix + "\\";
+        readonly int[] ImageDim = { 300, 300 };
         #endregion
+
+        /// <summary>
+        /// The account card. accountId is the account to edit, or "0" for a new one, which may
+        /// carry its parent and type name ("0" + parent + SEPD2 + type); participationType 1 opens
+        /// a participation account; defType is the type whose accounts the type box offers.
+        /// </summary>
+        public AccountForm(string accountId, int participationType, string defType)
+        {
+            InitializeComponent();
+            participation = participationType == 1;
+            DefType = defType ?? "";
+            ToValidateNum = SystemOptions.GetVal("Phone-Validate-Add-Prefix") == "Y";
+            ChichenActive = SystemOptions.GetVal("Chicken-Accounts") == "Y";
+            ComboRange.Enabled = SystemOptions.GetVal("Enable-Chrange") == "Y";
+            LoadLang();
+
+            MyTabControl.AddItemToTab(PageContactInfo, Global.Functions.getLangStr("ContactData"));
+            MyTabControl.AddItemToTab(PagePersonalInfo, Global.Functions.getLangStr("PersonalData"));
+            MyTabControl.AddItemToTab(PageMoneyData, Global.Functions.getLangStr("MoneyData"));
+            MyTabControl.AddItemToTab(PageGroups, Global.Functions.getLangStr("Groups"));
+            MyTabControl.AddItemToTab(PageAlarms, Global.Functions.getLangStr("Reminders"));
+            MyTabControl.AddItemToTab(PageAppointment, Global.Functions.getLangStr("Appointments"));
+            MyTabControl.AddItemToTab(PageFiles, Global.Functions.getLangStr("Files"));
+            MyTabControl.AddItemToTab(PageRelatedAccounts, Global.Functions.getLangStr("RelatedAccounts"));
+            MyTabControl.AddItemToTab(PageEmployee, Global.Functions.getLangStr("Employee"));
+            if (CarRentingInfo)
+            {
+                MyTabControl.AddItemToTab(PageCarRent, Global.Functions.getLangStr("CarRent"));
+                MyTabControl.AddItemToTab(PageCarAccount, Global.Functions.getLangStr("CarData"));
+            }
+            cmb_attendanceSystem.DataSource = HrAttSystem.GetAvailableAttendanceSystems();
+            cmb_attendanceSystem.DisplayMember = "SysString";
+            cmb_attendanceSystem.ValueMember = "SysId";
+
+            if (accountId.StartsWith("0"))
+            {
+                account = new Classes.Accounts();
+                setFormType((int)Enums.FormType.New);
+                string[] parts = accountId.Substring(1).Split(Welcome.Globals.GlobalVars.SEPD2);
+                if (parts[0] != "")
+                {
+                    textFather.Text = Classes.Accounts.RetreiveAccountString(parts[0]);
+                    L_FatherId.Text = parts[0];
+                }
+                AccountTypes type = parts.Length > 1 ? null : AccountTypes.AllAccountType("", null).Find(t => t.AccountTypeString == DefType);
+                if (type != null && L_FatherId.Text == "")
+                {
+                    textFather.Text = Classes.Accounts.RetreiveAccountString(type.DefParent);
+                    L_FatherId.Text = type.DefParent;
+                }
+                txt_AccType.Text = type?.AccountTypeString ?? (parts.Length > 1 ? parts[1] : "");
+                lbl_AccTypeId.Text = type?.AccountTypeId.ToString() ?? ((int)Enums.AccountType.Minor).ToString();
+                txt_PosMoney.Text = txt_NegMoney.Text = "0";
+                chk_Freeze.Tag = "Y";
+                // The first title, with its picture till the user chooses one.
+                textG.SelectedIndex = 0;
+            }
+            else
+            {
+                account = new Classes.Accounts(accountId);
+                setFormType((int)Enums.FormType.Modify);
+                LoadAccount();
+            }
+            CheckTrainer();
+            CheckChicken();
+            timer1.Enabled = true;
+        }
+
+        /// <summary>Shows the saved account in the boxes.</summary>
+        private void LoadAccount()
+        {
+            accName = account.AccountString;
+            textName.Text = account.AccountString;
+            lbl_AccountId.Text = account.AccountId;
+            L_FatherId.Text = account.ParentId;
+            textFather.Text = Classes.Accounts.RetreiveAccountString(account.ParentId);
+            lbl_AccTypeId.Text = account.AccountType.ToString();
+            txt_AccType.Text = Global.Functions.GetVal("AccountTypeString", "accounttypes", "AccountTypeId", account.AccountType.ToString());
+            textG.SelectedIndex = account.AccountTitle - 1 < textG.Items.Count ? account.AccountTitle - 1 : -1;
+            ComboRange.SelectedItem = account.ChRange.ToString();
+            textFileId.Text = account.SpecialId;
+            txt_tel1.Text = account.Tel1;
+            txt_tel2.Text = account.Tel2;
+            txt_tel3.Text = account.Tel3;
+            txt_tel4.Text = account.Tel4;
+            txt_tels.Text = account.AccountTels;
+            txt_email.Text = account.Email;
+            txt_gmail.Text = account.Gmail;
+            txt_workTime.Text = account.WorkTime;
+            txt_address1.Text = account.AccountAddress;
+            lbl_placeId.Text = account.Address.ToString();
+            txt_address2.Text = Global.Functions.GetVal("AddressString", "places", "AddressId", account.Address.ToString());
+            BDateTimePicker.Value = account.BirthDate;
+            txt_IdentityNumber.Text = account.Identity;
+            txt_PassportId.Text = account.Passport;
+            txt_Lang1Name.Text = account.NameLang1;
+            txt_Lang2Name.Text = account.NameLang2;
+            txt_Nickname.Text = account.Nickname;
+            txt_DateS1.Value = account.dates1;
+            txt_DateS2.Value = account.dates2;
+            chk_Freeze.Checked = account.IsActive == 'F';
+            chk_Freeze.Tag = account.IsActive == 'F' ? "Y" : account.IsActive.ToString();
+            lbl_currencyid.Text = account.DefCurr.ToString();
+            txt_Currency.Text = Global.Functions.GetVal("CurrString", "currency", "CurrId", account.DefCurr.ToString());
+            lbl_pricelists.Text = account.DefPrc.ToString();
+            txt_PriceList.Text = Global.Functions.GetVal("PriceListString", "pricelists", "PriceListId", account.DefPrc.ToString());
+            lbl_project.Text = account.DefPrj.ToString();
+            txt_project.Text = Global.Functions.GetVal("ProjectString", "projects", "ProjectId", account.DefPrj.ToString());
+            lbl_DefTax.Text = account.DefTax.ToString();
+            txt_DefTax.Text = Global.Functions.GetVal("TaxString", "taxes", "TaxId", account.DefTax.ToString());
+            lbl_DefDisc.Text = account.DefMin.ToString();
+            txt_DefDiscount.Text = Global.Functions.GetVal("DiscountString", "discounts", "DiscountId", account.DefMin.ToString());
+            lbl_StoreId.Text = account.DefStore.ToString();
+            txt_StoreStr.Text = Global.Functions.GetVal("StoreString", "stores", "StoreId", account.DefStore.ToString());
+            txt_MaxMoney.Text = account.MaxMoney.ToString();
+            txt_Days.Text = account.Days;
+            txt_VerifyId.Text = account.VerifiedId;
+            txt_BankDet.Text = account.BankDetails;
+            txt_LastZero.Text = account.LastZeroPoint.ToString();
+            LastMoneyDateTime.Value = account.LastMoney;
+            oldEmpId = account.EmployeeId;
+            MoneyDet opening = MoneyDet.retreiveMoneyDet(account.AccountId);
+            txt_PosMoney.Text = opening == null ? "0" : opening.MoneyPos.ToString();
+            txt_NegMoney.Text = opening == null ? "0" : opening.MoneyNeg.ToString();
+            if (opening != null) txt_FMNote.Text = opening.MoneyDetString;
+            putAccountImage();
+        }
+
+        /// <summary>0 a new account (Add), 1 a saved one (Save changes it).</summary>
+        private void setFormType(int type)
+        {
+            formType = type;
+            btn_Save.labelText = Global.Functions.getLangStr(type == (int)Enums.FormType.New ? "Add" : "Save", "");
+            btn_Prev.Visible = btn_Next.Visible = type == (int)Enums.FormType.Modify;
+        }
+
+        /// <summary>An account of a type of employees (trainers) gets the employee tab's data.</summary>
+        private void CheckTrainer()
+        {
+            isEmp = int.TryParse(lbl_AccTypeId.Text, out int typeId) && AccountTypes.retreive(typeId)?.isEmp == "Y";
+        }
+
+        /// <summary>The poultry farms' data (Chicken-Accounts): an area, a location and a project for a main account, a state and a date for the others.</summary>
+        private void CheckChicken()
+        {
+            P_MazRa3a.Visible = ChichenActive && lbl_AccTypeId.Text == "2";
+            chk_ChickenActive.Visible = txt_PartDate.Visible = ChichenActive && lbl_AccTypeId.Text != "2";
+            if (P_MazRa3a.Visible) P_MazRa3a.BringToFront();
+        }
+
+        /// <summary>Links the employee number typed in txt_employeeid to the account: the employee's data are saved with it.</summary>
+        private void button1_Click(object sender, EventArgs e)
+        {
+            if (txt_employeeid.Text.Trim() == "" || txt_employeeid.Text.Trim() == "0" || Employee.CheckExistByEmpID(txt_employeeid.Text.Trim())) return;
+            label17.Visible = txt_employeeid.Visible = btn_linkEmpAcc.Visible = false;
+            panel_addRelationEmpAcc.Visible = true;
+            addRelEmpAcc = true;
+            txt_EmpNum.Text = txt_employeeid.Text.Trim();
+            if (txt_childNum.Text == "") txt_childNum.Text = "0";
+            if (txt_salary.Text == "") txt_salary.Text = "0";
+            if (Compo_Relation.SelectedIndex < 0) Compo_Relation.SelectedIndex = 0;
+        }
+
+        /// <summary>The account's appointments (notes of type Appointment).</summary>
+        private void PopulateAppointmentGrid()
+        {
+            dgv_Appointment.DataSource = account.Appointments();
+            lbl_NoAppointmentFound.Visible = dgv_Appointment.Rows.Count == 0;
+        }
+
+        /// <summary>The accounts related to this one and how.</summary>
+        private void PopulateUserRelations()
+        {
+            grd_ViewRelations.DataSource = AccountRelation.GetAccountRelations(account.AccountId);
+        }
 
         /// <summary>
         /// Runs its setup once, on the first paint, when the controls are laid out; isNotFirstTime

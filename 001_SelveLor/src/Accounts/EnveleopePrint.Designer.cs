@@ -415,7 +415,7 @@ namespace SelveLor.Accounts
             // btn_Print
             // 
             this.btn_Print.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))));
-            this.btn_Print.color = SelveLor.Style.CustomButton.colors.Blue;
+            this.btn_Print.color = SelveLor.Style.CustomButton.colorType.BBlue;
             this.btn_Print.Enable = true;
             this.btn_Print.Icon = global::SelveLor.Properties.Resources.FunPrint;
             this.btn_Print.labelText = "طباعة";
@@ -428,7 +428,7 @@ namespace SelveLor.Accounts
             // btn_back
             // 
             this.btn_back.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))));
-            this.btn_back.color = SelveLor.Style.CustomButton.colors.Blue;
+            this.btn_back.color = SelveLor.Style.CustomButton.colorType.BBlue;
             this.btn_back.Enable = true;
             this.btn_back.Icon = global::SelveLor.Properties.Resources.FunBack;
             this.btn_back.labelText = "رجوع";

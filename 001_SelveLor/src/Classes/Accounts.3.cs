@@ -1,4 +1,7 @@
 using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
 using MySql.Data.MySqlClient;
 using SelveLor.Classes.Database;
 
@@ -56,6 +59,138 @@ namespace SelveLor.Classes
             string id = Convert.ToString(cmd.ExecuteScalar());
             cmd.Parameters.Clear();
             return id;
+        }
+
+        /// <summary>The account's other phone numbers (column AccountTels) and its two dates (dates1, dates2).</summary>
+        public string AccountTels { get; set; } = "";
+        public DateTime dates1 { get; set; } = DateTime.Now;
+        public DateTime dates2 { get; set; } = DateTime.Now;
+
+        private static DataTable Table(string sql, params (string name, object value)[] parameters)
+        {
+            MySQLClass.cmd1.Parameters.Clear();
+            foreach (var p in parameters) MySQLClass.cmd1.Parameters.AddWithValue(p.name, p.value ?? "");
+            MySQLClass.cmd1.CommandText = sql;
+            var dt = new DataTable();
+            new MySqlDataAdapter(MySQLClass.cmd1).Fill(dt);
+            MySQLClass.cmd1.Parameters.Clear();
+            return dt;
+        }
+
+        private static int Execute(string sql, params (string name, object value)[] parameters)
+        {
+            MySQLClass.cmd1.Parameters.Clear();
+            foreach (var p in parameters) MySQLClass.cmd1.Parameters.AddWithValue(p.name, p.value ?? "");
+            MySQLClass.cmd1.CommandText = sql;
+            int n = MySQLClass.cmd1.ExecuteNonQuery();
+            MySQLClass.cmd1.Parameters.Clear();
+            return n;
+        }
+
+        /// <summary>Reads the account whose id, or else whose name, is idOrName and that meets condition (" AND ..."); false when there is none.</summary>
+        public bool retreiveAccount(string idOrName, string condition = "", MySqlCommand cmd = null)
+        {
+            DataTable dt = Table("SELECT AccountId FROM accounts WHERE (AccountId = @id OR AccountString = @id) " + condition + " ORDER BY AccountId = @id DESC LIMIT 1;", ("@id", idOrName));
+            return dt.Rows.Count > 0 && retreive(dt.Rows[0][0].ToString(), cmd);
+        }
+
+        /// <summary>
+        /// The tree of the active accounts as lines "parent id name type": first the root's line
+        /// ("name 2"), then each parent's accounts one after the other.
+        /// </summary>
+        public static List<string> allAccounts()
+        {
+            var lines = new List<string> { Global.Functions.getLangStr("Accounts") + " 2" };
+            foreach (DataRow r in Table("SELECT ParentId, AccountId, AccountString, AccountType FROM accounts WHERE IFNULL(IsActive, 'Y') <> 'N' ORDER BY ParentId, AccountId;").Rows)
+                lines.Add(r[0] + " " + r[1] + " " + r[2] + " " + r[3]);
+            return lines;
+        }
+
+        /// <summary>The accounts (id, name, special id) whose id, name, special id or phone holds search; isActive 'N' gives the deleted ones.</summary>
+        public static DataTable AccountSearcher(string search, bool mainOnly, bool subOnly, string type, char isActive)
+        {
+            return Table("SELECT AccountId AS 'رقم الحساب', AccountString AS 'اسم الحساب', SpecialId AS 'رقم خاص' FROM accounts WHERE " +
+                (isActive == 'N' ? "IsActive = 'N'" : "IFNULL(IsActive, 'Y') <> 'N'") +
+                (mainOnly ? " AND AccountType = " + (int)Global.Enums.AccountType.Main : "") + (subOnly ? " AND AccountType <> " + (int)Global.Enums.AccountType.Main : "") +
+                (type == "" ? "" : " AND AccountType = @type") +
+                " AND CONCAT_WS(' ', AccountId, AccountString, SpecialId, Tel1, Tel2, Tel3, Tel4) LIKE CONCAT('%', @search, '%') ORDER BY AccountId;",
+                ("@search", search), ("@type", type));
+        }
+
+        /// <summary>The phone book: the active accounts with their phones and address, whose name or phone holds search.</summary>
+        public static DataTable AccountSearcherPhoneBook(string search)
+        {
+            return Table("SELECT AccountId AS 'رقم الحساب', AccountString AS 'اسم الحساب', Tel1 AS 'هاتف', Tel2 AS 'هاتف 2', AccountAddress AS 'العنوان' FROM accounts " +
+                "WHERE IFNULL(IsActive, 'Y') <> 'N' AND CONCAT_WS(' ', AccountString, Tel1, Tel2, Tel3, Tel4, AccountTels) LIKE CONCAT('%', @search, '%') ORDER BY AccountString;", ("@search", search));
+        }
+
+        /// <summary>The accounts (id, name, phone) whose name holds name and whose phones hold tel.</summary>
+        public static DataTable FindNames(string name, string tel, string parentId)
+        {
+            return Table("SELECT AccountId, AccountString, Tel1 FROM accounts WHERE IFNULL(IsActive, 'Y') <> 'N' AND AccountString LIKE CONCAT('%', @name, '%') " +
+                "AND CONCAT_WS(' ', Tel1, Tel2, Tel3, Tel4, AccountTels) LIKE CONCAT('%', @tel, '%') AND ParentId LIKE CONCAT(@parent, '%') ORDER BY AccountString;",
+                ("@name", name), ("@tel", tel), ("@parent", parentId));
+        }
+
+        public static bool HasChild(string accountId)
+        {
+            return Table("SELECT 1 FROM accounts WHERE ParentId = @id LIMIT 1;", ("@id", accountId)).Rows.Count > 0;
+        }
+
+        /// <summary>The ids of all the accounts under accountId, at any depth.</summary>
+        public static List<string> allAccountsByParent(string accountId)
+        {
+            return Table("SELECT AccountId FROM accounts WHERE AccountId LIKE CONCAT(@id, '%') AND AccountId <> @id ORDER BY AccountId;", ("@id", accountId))
+                .Rows.Cast<DataRow>().Select(r => r[0].ToString()).ToList();
+        }
+
+        /// <summary>The account after (next) or before accountId under parentId, "" when there is none.</summary>
+        public static string getNextPrevAcc(string accountId, string parentId, bool next)
+        {
+            DataTable dt = Table("SELECT AccountId FROM accounts WHERE ParentId = @parent AND AccountId " +
+                (next ? "> @id ORDER BY AccountId" : "< @id ORDER BY AccountId DESC") + " LIMIT 1;", ("@id", accountId), ("@parent", parentId));
+            return dt.Rows.Count > 0 ? dt.Rows[0][0].ToString() : "";
+        }
+
+        /// <summary>Deletes the account for good.</summary>
+        public static bool Permenantdelete(string accountId)
+        {
+            return Execute("DELETE FROM accounts WHERE AccountId = @id;", ("@id", accountId)) > 0;
+        }
+
+        /// <summary>Marks the account deleted (IsActive 'N'), for an account that other rows still name.</summary>
+        public bool Temporarydelete()
+        {
+            return Execute("UPDATE accounts SET IsActive = 'N' WHERE AccountId = @id;", ("@id", AccountId)) > 0;
+        }
+
+        public static bool UpdateEmpId(string employeeId, string accountId)
+        {
+            return Execute("UPDATE accounts SET EmployeeId = @emp WHERE AccountId = @id;", ("@emp", employeeId), ("@id", accountId)) > 0;
+        }
+
+        /// <summary>The files attached to the account: id, description, date.</summary>
+        public DataTable Files()
+        {
+            return Table("SELECT FileId, FileDesc AS 'الملف', FileDate AS 'التاريخ' FROM files WHERE AccountId = @id ORDER BY FileDate DESC;", ("@id", AccountId));
+        }
+
+        /// <summary>The account's reminders: id, title, date, type.</summary>
+        public DataTable Notes()
+        {
+            return Table("SELECT NoteId, NoteTitle AS 'التذكير', NoteDate1 AS 'التاريخ', NoteType AS 'النوع' FROM notes WHERE NoteAccountId = @id ORDER BY NoteDate1 DESC;", ("@id", AccountId));
+        }
+
+        /// <summary>The account's appointments: id, title, date.</summary>
+        public DataTable Appointments()
+        {
+            return Table("SELECT NoteId, NoteTitle AS 'الموعد', NoteDate1 AS 'التاريخ' FROM notes WHERE NoteAccountId = @id AND NoteType = 'Appointment' ORDER BY NoteDate1 DESC;", ("@id", AccountId));
+        }
+
+        /// <summary>The groups the account is in: id, name, description.</summary>
+        public DataTable GetGroups()
+        {
+            return Table("SELECT g.GroupId, g.GroupString AS 'اسم المجموعة', g.GroupDescription AS 'وصف المجموعة' FROM groupjoins AS gj JOIN `groups` AS g ON g.GroupId = gj.GroupId WHERE gj.AccountId = @id;", ("@id", AccountId));
         }
     }
 }

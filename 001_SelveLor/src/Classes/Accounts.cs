@@ -58,7 +58,7 @@ namespace SelveLor.Classes
 
         private static readonly string Columns = "AccountId,AccountString,AccountType,ParentId,ChRange,AccountTitle,NameLang1,NameLang2,Identity,Passport,Nickname,SpecialId," +
             "BirthDate,Gmail,Tel1,Tel2,Tel3,Tel4,WorkTime,Email,Address,AccountAddress,LastMoney,LastZeroPoint,Days,DefCurr,DefStore,DefPrc,DefTax,DefMin,DefPrj,MaxMoney," +
-            "VerifiedId,BankDetails,EmployeeId,IsActive";
+            "VerifiedId,BankDetails,EmployeeId,IsActive,AccountTels,dates1,dates2";
 
         public Accounts()
         {

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Net;
 using System.Windows.Forms;
 using Microsoft.Reporting.WinForms;
@@ -62,6 +63,26 @@ namespace SelveLor.Global
             string kind = formType == Itqan2024.Global24.FormType.Invoice ? "Invoices" : formType == Itqan2024.Global24.FormType.Order ? "Orders" : "OrdersArchive";
             string side = opType == Itqan2024.Global24.OpType.ReturnBuy ? "BuyReturn" : opType == Itqan2024.Global24.OpType.ReturnSell ? "SellReturn" : opType.ToString();
             Welcome.StartForm.myHome.TabMethod(op, kind + side + "2024|" + id + "|" + extra, getLangStr(formType.ToString()) + " " + id);
+        }
+
+        /// <summary>A name may not hold the characters that the program uses as separators or that SQL quotes.</summary>
+        public static bool HasSpecialChars(string text)
+        {
+            return text.IndexOfAny(new[] { '\'', '"', '\\', ';', '|', '%', Welcome.Globals.GlobalVars.SEP, Welcome.Globals.GlobalVars.SEPD2 }) >= 0;
+        }
+
+        /// <summary>
+        /// The phone number as the program keeps it: its digits, a local mobile number (05...)
+        /// with the country prefix 972 when option Phone-Validate-Add-Prefix is "Y"; "" when it
+        /// is not a phone number (fewer than 9 or more than 13 digits).
+        /// </summary>
+        public static string validateTelNum(string tel)
+        {
+            string digits = new string((tel ?? "").Where(char.IsDigit).ToArray());
+            if (digits.Length < 9 || digits.Length > 13) return "";
+            if (digits.StartsWith("05") && digits.Length == 10 && SystemOptions.GetVal("Phone-Validate-Add-Prefix") == "Y")
+                digits = "972" + digits.Substring(1);
+            return digits;
         }
     }
 }

@@ -63,11 +63,6 @@ namespace SelveLor.Orders.Printing
 }
 namespace SelveLor.Accounts
 {
-    public class AccountForm : Home.NotJoinedYet { public AccountForm(string a0, int a1, string a2) { } }
-    public class AccountsDeleted : Home.NotJoinedYet { }
-    public class AccountsTree : Home.NotJoinedYet { }
-    public class EnveleopePrint : Home.NotJoinedYet { public EnveleopePrint(string parmsString) { } }
-    public class TelBook : Home.NotJoinedYet { public TelBook(string type) { } public static string accounts; public static string attachments; public static string notes; }
 }
 namespace SelveLor.Admin
 {
