@@ -8,18 +8,52 @@ using SelveLor.Classes;
 using SelveLor.Global;
 using Xunit;
 
+// Windows of two collections made at once on two threads upset Mono's WinForms (one message
+// driver for the process): the collections run one after the other.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Enterprise.Tests
 {
+    // A database of its own (made by createDataBase, as CoreDatabase makes its), that the tests of the
+    // money, accounts, items and notes screens share through the collection "SelveLor money".
+    public class MoneyDatabase
+    {
+        public const string Name = "selvelor_money_test";
+
+        public MoneyDatabase()
+        {
+            SelveLor.Classes.Database.GlobalVars.theDBHost = TestDb.Host;
+            SelveLor.Classes.Database.GlobalVars.theDBUser = TestDb.User;
+            SelveLor.Classes.Database.GlobalVars.theDBPassword = TestDb.Password;
+            SelveLor.Classes.Database.GlobalVars.theDBName = Name;
+            SelveLor.Classes.Database.GlobalVars.TheLogDbName = Name + "_log";
+            using (var con = TestDb.Open())
+                TestDb.Exec(con, $"DROP DATABASE IF EXISTS {Name}; DROP DATABASE IF EXISTS {Name}_log;");
+            string server = $"SERVER={TestDb.Host};UID={TestDb.User};PASSWORD='{TestDb.Password}'";
+            SelveLor.Classes.Database.MySQLClass.con1 = new MySql.Data.MySqlClient.MySqlConnection(server + SelveLor.Classes.Database.MySQLClass.ConnStringOpt);
+            SelveLor.Classes.Database.MySQLClass.cmd1 = SelveLor.Classes.Database.MySQLClass.con1.CreateCommand();
+            SelveLor.Classes.Database.MySQLClass.con1.Open();
+            SelveLor.Classes.Database.MySQLClass.createDataBase(Name);
+            SelveLor.Classes.Database.MySQLClass.ConLog = new MySql.Data.MySqlClient.MySqlConnection(server + SelveLor.Classes.Database.MySQLClass.ConnStringOpt);
+            SelveLor.Classes.Database.MySQLClass.CmdLog = SelveLor.Classes.Database.MySQLClass.ConLog.CreateCommand();
+            SelveLor.Classes.Database.MySQLClass.ConLog.Open();
+            SelveLor.Classes.Database.MySQLClass.CreateLogDataBase(Name + "_log");
+            SelveLor.Classes.Database.MySQLClass.openConnection();
+            SelveLor.Classes.Database.MySQLClass.OpenLogConnection();
+            UserParameter.CurrentUser = Users.AllUsers().Find(u => u.UserId == 1);
+            Privileges.fillPrivilegesTable(UserParameter.CurrentUser.theCategoryId);
+        }
+    }
+
+    [CollectionDefinition("SelveLor money")]
+    public class SelveLorMoneyCollection : ICollectionFixture<MoneyDatabase> { }
+
     // The screens of 001's money, accounts, items and notes folders, constructed as MainForm.TabLoad
     // constructs them and shown in a window, on the database of the collection.
     public static class Screens
     {
         public static Form Show(Panel PP)
         {
-            if (SelveLor.Welcome.Globals.GlobalVars.PrivilegesTable.Count == 0)
-                Privileges.fillPrivilegesTable(UserParameter.CurrentUser.theCategoryId);
-            if (SelveLor.Classes.Database.MySQLClass.CmdLog == null)
-                SelveLor.Classes.Database.MySQLClass.OpenLogConnection();
             // The program's root form and main window, that the screens tell their title and their next tabs to.
             if (SelveLor.Welcome.StartForm.myMain == null || SelveLor.Welcome.StartForm.myMain.IsDisposed)
                 new SelveLor.Welcome.StartForm();
@@ -32,8 +66,12 @@ namespace Enterprise.Tests
             return window;
         }
 
+        static readonly System.Collections.Generic.List<Form> opened = new System.Collections.Generic.List<Form>();
+
         public static void CloseMainWindow()
         {
+            opened.ForEach(f => f.Dispose());
+            opened.Clear();
             SelveLor.Welcome.StartForm.myHome?.Dispose();
             SelveLor.Welcome.StartForm.myMain?.Dispose();
             SelveLor.Welcome.StartForm.myHome = null;
@@ -78,8 +116,10 @@ namespace Enterprise.Tests
         {
             Show(new Panel()).Dispose();
             SelveLor.Welcome.StartForm.myHome.TabMethod("new", name, name);
-            Pump();
-            return SelveLor.Welcome.StartForm.myHome.tabControl1.SelectedTab.Controls[0];
+            Control screen = SelveLor.Welcome.StartForm.myHome.tabControl1.SelectedTab.Controls[0];
+            // Shown in a window of its own, as the main window's tab shows it.
+            opened.Add(Show((Panel)screen));
+            return screen;
         }
 
         // A handler of the screen, as its button or key runs it.
@@ -88,10 +128,10 @@ namespace Enterprise.Tests
                 .Invoke(screen, new object[] { null, null });
     }
 
-    [Collection("SelveLor database")]
+    [Collection("SelveLor money")]
     public class MoneyTests : IDisposable
     {
-        public MoneyTests(CoreDatabase db) { }
+        public MoneyTests(MoneyDatabase db) { }
 
         // The main window that the screens used goes with the test, so that a program started later starts its own.
         public void Dispose() => Screens.CloseMainWindow();
@@ -104,7 +144,7 @@ namespace Enterprise.Tests
         {
             string customer = CoreDatabase.NewAccount("6", "زبون سند القبض");
             string checksBox = CoreDatabase.NewAccount("1", "صندوق الشيكات");
-            using (var con = TestDb.Open(CoreDatabase.Name))
+            using (var con = TestDb.Open(MoneyDatabase.Name))
                 TestDb.Exec(con, "INSERT INTO banks (BankString) VALUES ('بنك السند')");
 
             var screen = new SelveLor.Money.InOut(Enums.MoneyType.MoneyIn.ToString(), "");
@@ -127,10 +167,10 @@ namespace Enterprise.Tests
 
                 long id = screen.money.MoneyId;
                 Assert.NotEqual(0, id);
-                Assert.Equal("MoneyIn", TestDb.Scalar(CoreDatabase.Name, $"SELECT MoneyType FROM money WHERE MoneyId = {id}"));
-                Assert.Equal(0.0, Convert.ToDouble(TestDb.Scalar(CoreDatabase.Name, $"SELECT SUM(MoneyPos - MoneyNeg) FROM moneydet WHERE MoneyId = {id}")));
+                Assert.Equal("MoneyIn", TestDb.Scalar(MoneyDatabase.Name, $"SELECT MoneyType FROM money WHERE MoneyId = {id}"));
+                Assert.Equal(0.0, Convert.ToDouble(TestDb.Scalar(MoneyDatabase.Name, $"SELECT SUM(MoneyPos - MoneyNeg) FROM moneydet WHERE MoneyId = {id}")));
                 Assert.Equal(-150, Accounts.TotalMoney(customer));
-                Assert.Equal("778899|50|In", TestDb.Scalar(CoreDatabase.Name, $"SELECT CONCAT(ChId, '|', CheckValue, '|', Status) FROM checksdet WHERE MoneyId = {id * 10 + 1}"));
+                Assert.Equal("778899|50|In", TestDb.Scalar(MoneyDatabase.Name, $"SELECT CONCAT(ChId, '|', CheckValue, '|', Status) FROM checksdet WHERE MoneyId = {id * 10 + 1}"));
             }
 
             var statement = new SelveLor.Money.Account_Money(false, "", "", customer);
@@ -154,12 +194,11 @@ namespace Enterprise.Tests
         [InlineData("AccountsTree", "tree_Accounts")]
         [InlineData("Account_1001", "textName")]
         [InlineData("AccountsDeleted", "dgv_Accounts")]
+        [InlineData("MoneyByHandNew", "TotalIn")]
         public void ScreenOpensFromTheMainWindow(string name, string control)
         {
             Control screen = Screens.Open(name);
             Assert.NotEmpty(screen.Controls.Find(control, true));
-            var tabs = SelveLor.Welcome.StartForm.myHome.tabControl1;
-            tabs.TabPages.Remove(tabs.SelectedTab);
         }
 
         // An account is added under the customers from the tree's account card, shows in the
@@ -187,6 +226,30 @@ namespace Enterprise.Tests
                 Assert.StartsWith("7", moved);
                 Assert.Equal("7", new Accounts(moved).ParentId);
             }
+        }
+
+        // A journal entry is kept only when it balances: 100 debit against 60 credit is refused,
+        // against 100 it is saved with its two lines.
+        [Fact]
+        public void JournalEntryIsSavedOnlyWhenItBalances()
+        {
+            string expense = CoreDatabase.NewAccount("5", "مصروف القيد");
+            long before = Convert.ToInt64(TestDb.Scalar(MoneyDatabase.Name, "SELECT COUNT(*) FROM money WHERE MoneyType = 'ByHand'"));
+            Control entry = Screens.Open("MoneyByHandNew");
+            Screens.Find<TextBox>(entry, "txt_MoneyString").Text = "قيد يدوي";
+            var rows = Screens.Find<Panel>(entry, "P3").Controls.OfType<SelveLor.Money.MByHand.ByHandControl>().ToList();
+            Screens.Find<Label>(rows[0], "lbl_AccountId").Text = expense;
+            Screens.Find<TextBox>(rows[0], "txt_Pos").Text = "100";
+            Screens.Find<Label>(rows[1], "lbl_AccountId").Text = "1001";
+            Screens.Find<TextBox>(rows[1], "txt_Neg").Text = "60";
+            Screens.Click(Screens.Find<Control>(entry, "btn_Save"));
+            Assert.Equal(before, Convert.ToInt64(TestDb.Scalar(MoneyDatabase.Name, "SELECT COUNT(*) FROM money WHERE MoneyType = 'ByHand'")));
+
+            Screens.Find<TextBox>(rows[1], "txt_Neg").Text = "100";
+            Screens.Click(Screens.Find<Control>(entry, "btn_Save"));
+            Assert.Equal("100.00|2|0.00", TestDb.Scalar(MoneyDatabase.Name, "SELECT CONCAT(ROUND(SUM(d.MoneyPos), 2), '|', COUNT(*), '|', ROUND(SUM(d.MoneyPos - d.MoneyNeg), 2)) FROM moneydet AS d " +
+                "WHERE d.MoneyId = (SELECT MAX(MoneyId) FROM money WHERE MoneyType = 'ByHand')"));
+            Assert.Equal(100, Accounts.TotalMoney(expense));
         }
     }
 }

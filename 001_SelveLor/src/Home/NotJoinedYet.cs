@@ -180,7 +180,6 @@ namespace SelveLor.Home
 }
 namespace SelveLor.HrAttendance
 {
-    public class FingerPrint : Home.NotJoinedYet { }
     public class HRAttendanceNew : Home.NotJoinedYet { }
     public class HrAttAddtional : Home.NotJoinedYet { }
     public class HrAttSystems : Home.NotJoinedYet { }
@@ -219,7 +218,6 @@ namespace SelveLor.Items.CashDelivery
 }
 namespace SelveLor.Items.ItemAccountAllowed
 {
-    public class ItemAccountAllowed : Home.NotJoinedYet { }
 }
 namespace SelveLor.Items.ItemHesba
 {
@@ -343,7 +341,6 @@ namespace SelveLor.Money.InvoiceTax
 }
 namespace SelveLor.Money.MByHand
 {
-    public class ByHand : Home.NotJoinedYet { public ByHand(int formType = 0, string moneyId1 = "") { } }
 }
 namespace SelveLor.Money.MFile
 {
@@ -355,19 +352,15 @@ namespace SelveLor.Money.MFile
 }
 namespace SelveLor.Money.MLessons
 {
-    public class AccMoney : Home.NotJoinedYet { }
     public class LessonAll : Home.NotJoinedYet { }
     public class LessonNew : Home.NotJoinedYet { public LessonNew(string Id = "") { } }
     public class LessonTaoria : Home.NotJoinedYet { public LessonTaoria(string Id = "") { } }
-    public class TaoriaAll : Home.NotJoinedYet { }
 }
 namespace SelveLor.Money.Maintenance
 {
-    public class MaintEmpReport : Home.NotJoinedYet { }
 }
 namespace SelveLor.Money.MaintenanceCar
 {
-    public class MaintenanceAllCar : Home.NotJoinedYet { }
     public class MaintenanceCar : Home.NotJoinedYet { public MaintenanceCar(string a0) { } }
 }
 namespace SelveLor.Money.MaintenanceNew
@@ -413,7 +406,6 @@ namespace SelveLor.Notes
 namespace SelveLor.Notes.Appointments
 {
     public class Appointment : Home.NotJoinedYet { public Appointment(string TimeId) { } }
-    public class AppointmentsAll : Home.NotJoinedYet { }
 }
 namespace SelveLor.Notes.Wedding
 {

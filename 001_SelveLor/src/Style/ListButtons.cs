@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -26,6 +27,15 @@ namespace SelveLor.Style
                 dialog.ShowDialog(owner);
             }
             return chosen;
+        }
+    }
+
+    /// <summary>A choice of options given as "text|value": the value of the one chosen, as ListButtons shows them.</summary>
+    public static class OptionsMessage
+    {
+        public static string GetOptionsMessage(List<string> options, string title, int width)
+        {
+            return ListButtons.Show(options.Select(o => o.Split('|')[0]).ToList(), options.Select(o => o.Split('|').Last()).ToList());
         }
     }
 }

@@ -831,10 +831,10 @@ namespace SelveLor.Money.MByHand
 
 
                 if (Index == -1 || Index >= vscroll.rscindex) return;
-                ByHandControl ctrl = (ByHandControl)vscroll.MyControl[Index];
+                ByHandControl target = (ByHandControl)vscroll.MyControl[Index];
 
-                ctrl.SetMoneyText(-neededValue);
-                ControlsStyle.ItemBackColor(ctrl, 2);
+                target.SetMoneyText(-neededValue);
+                ControlsStyle.ItemBackColor(target, 2);
             }
             catch
             {

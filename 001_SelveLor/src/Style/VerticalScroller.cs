@@ -1,0 +1,133 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+
+namespace SelveLor.Style
+{
+    /// <summary>
+    /// The rows of a list in a panel, NumofP2Records of them shown at a time, with an up and a down
+    /// arrow. Each row is the row control of the scroller's kind, made with its number, the panel,
+    /// its item (null for an empty row) and, when it takes them, the objects the screen set.
+    /// Scrolling down past the last row adds an empty one when the rows may grow (IsLabel).
+    /// </summary>
+    public class VerticalScroller
+    {
+        /// <summary>The row control of each kind of list.</summary>
+        static readonly Dictionary<string, string> RowTypes = new Dictionary<string, string>
+        {
+            { "ByHand", "SelveLor.Money.MByHand.ByHandControl" },
+            { "CashDelivery", "SelveLor.Items.CashDelivery.QCControl" },
+            { "ItemAccAllowed", "SelveLor.Items.ItemAccountAllowed.QCControl" },
+            { "Kasia", "SelveLor.Kasia.kasiaControl" },
+            { Global.Enums.MoneyType.KasiaDain.ToString(), "SelveLor.Kasia.DainControl" },
+            { "ItemAccounts", "SelveLor.Items.ItemControls.ItemAccsControl" },
+            { "ItemProp", "SelveLor.Items.ItemControls.ItemPropControl" },
+            { "ItemShoes", "SelveLor.Items.ItemControls.ItemShoesControl" },
+            { "ItemShoesNew", "SelveLor.Items.ItemControls.ItemShoesNewControl" },
+        };
+
+        readonly Control panel;
+        readonly PictureBox up, down;
+        readonly string kind;
+        readonly bool grows;
+        int first;
+
+        public List<Control> MyControl = new List<Control>();
+        /// <summary>How many rows there are.</summary>
+        public int rscindex;
+        public int NumofP2Records;
+        /// <summary>What the screen gives its rows beside their item (see the row controls' constructors).</summary>
+        public object[] objects = new object[0];
+
+        public VerticalScroller(Control panel, PictureBox ScrollUpButton, PictureBox ScrollDownButton, string Formname, int NumP2Rec, Form form, bool IsLabel = false, Label LineLabel = null)
+        {
+            this.panel = panel;
+            up = ScrollUpButton;
+            down = ScrollDownButton;
+            kind = Formname;
+            NumofP2Records = NumP2Rec;
+            grows = IsLabel;
+            if (up != null) up.Click += Scroll_U_Click;
+            if (down != null) down.Click += Scroll_D_Click;
+        }
+
+        /// <summary>A row for each item, and empty rows to fill the panel when the rows may grow.</summary>
+        public void LoadData<T>(List<T> items, object unused = null)
+        {
+            Clear();
+            foreach (T item in items) Add(item);
+            while (grows && rscindex < NumofP2Records) Add(null);
+            orderItems();
+        }
+
+        private Control Add(object item)
+        {
+            Type type = typeof(VerticalScroller).Assembly.GetType(RowTypes[kind]);
+            var args = new List<object> { rscindex, panel, item };
+            var ctor = type.GetConstructors().FirstOrDefault(c => c.GetParameters().Length == 3 + objects.Length)
+                ?? type.GetConstructors().First(c => c.GetParameters().Length == 3);
+            args.AddRange(objects.Take(ctor.GetParameters().Length - 3));
+            Control row = (Control)ctor.Invoke(args.ToArray());
+            row.Width = panel.Width;
+            panel.Controls.Add(row);
+            MyControl.Add(row);
+            rscindex++;
+            return row;
+        }
+
+        public void Clear()
+        {
+            foreach (Control row in MyControl)
+            {
+                panel.Controls.Remove(row);
+                row.Dispose();
+            }
+            MyControl.Clear();
+            rscindex = first = 0;
+        }
+
+        public void Scroll_D_Click(object sender, EventArgs e)
+        {
+            if (first + NumofP2Records >= rscindex)
+            {
+                if (!grows) return;
+                Add(null);
+            }
+            if (rscindex > NumofP2Records) first++;
+            orderItems();
+        }
+
+        public void Scroll_U_Click(object sender, EventArgs e)
+        {
+            if (first > 0) first--;
+            orderItems();
+        }
+
+        /// <summary>Shows the rows from the first one in view, one under the other.</summary>
+        public void orderItems()
+        {
+            int top = 0;
+            for (int i = 0; i < MyControl.Count; i++)
+            {
+                bool shown = i >= first && i < first + NumofP2Records;
+                MyControl[i].Visible = shown;
+                if (!shown) continue;
+                MyControl[i].Top = top;
+                MyControl[i].Left = 0;
+                top += MyControl[i].Height;
+            }
+        }
+
+        /// <summary>Shows NumofP2Records rows now.</summary>
+        public Task Refresh(int NumofP2Records)
+        {
+            this.NumofP2Records = NumofP2Records;
+            first = Math.Max(0, Math.Min(first, rscindex - NumofP2Records));
+            orderItems();
+            return Task.CompletedTask;
+        }
+    }
+}
