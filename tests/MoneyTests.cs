@@ -93,14 +93,17 @@ namespace Enterprise.Tests
             (T)screen.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(screen);
 
         // Runs action; a message box or dialog that it shows meanwhile is answered with OK, as the user would.
-        public static void Answering(Action action)
+        public static void Answering(Action action, Action<Form> fill = null)
         {
             var known = Application.OpenForms.Cast<Form>().ToList();
             var timer = new System.Windows.Forms.Timer { Interval = 200 };
             timer.Tick += (s, e) =>
             {
                 foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => !known.Contains(f) && f.Modal).ToList())
+                {
+                    fill?.Invoke(f);
                     f.DialogResult = DialogResult.OK;
+                }
             };
             timer.Start();
             try { action(); }
@@ -195,6 +198,7 @@ namespace Enterprise.Tests
         [InlineData("Account_1001", "textName")]
         [InlineData("AccountsDeleted", "dgv_Accounts")]
         [InlineData("MoneyByHandNew", "TotalIn")]
+        [InlineData("FingerPrint", "btn_Enroll")]
         public void ScreenOpensFromTheMainWindow(string name, string control)
         {
             Control screen = Screens.Open(name);
@@ -250,6 +254,37 @@ namespace Enterprise.Tests
             Assert.Equal("100.00|2|0.00", TestDb.Scalar(MoneyDatabase.Name, "SELECT CONCAT(ROUND(SUM(d.MoneyPos), 2), '|', COUNT(*), '|', ROUND(SUM(d.MoneyPos - d.MoneyNeg), 2)) FROM moneydet AS d " +
                 "WHERE d.MoneyId = (SELECT MAX(MoneyId) FROM money WHERE MoneyType = 'ByHand')"));
             Assert.Equal(100, Accounts.TotalMoney(expense));
+        }
+
+        // A fingerprint is enrolled for an employee through the scanner (the stand-in's finger
+        // picture), kept on the employee, and the same finger is identified as that employee (by name).
+        [Fact]
+        public void FingerprintIsEnrolledThroughTheScannerAndIdentified()
+        {
+            Assert.True(new Employee { EmployeeId = "77", EmployeeString = "موظف البصمة" }.insert());
+            string dir0 = Environment.CurrentDirectory, dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "selvelor_fingerprint_test");
+            System.IO.Directory.CreateDirectory(System.IO.Path.Combine(dir, "Fingerprint"));
+            System.IO.File.WriteAllText(System.IO.Path.Combine(dir, "Fingerprint", "scanner.txt"), "SFR300|S300|1");
+            using (var finger = new Bitmap(64, 64))
+            {
+                for (int x = 0; x < 64; x++)
+                    for (int y = 0; y < 64; y++) finger.SetPixel(x, y, (x / 8 + y / 8) % 2 == 0 ? Color.Black : Color.White);
+                finger.Save(System.IO.Path.Combine(dir, "Fingerprint", "finger1.png"));
+                Environment.CurrentDirectory = dir;
+                try
+                {
+                    Control screen = Screens.Open("FingerPrint");
+                    Screens.Answering(() => Screens.Find<Button>(screen, "btn_Enroll").PerformClick(),
+                        dialog => ((SelveLor.HrAttendance.Emp_Name)dialog).UserID = "77");
+                    Assert.Equal(256L, Convert.ToInt64(TestDb.Scalar(MoneyDatabase.Name, "SELECT fingersize FROM employees WHERE EmployeeId = '77'")));
+
+                    System.Threading.Thread.Sleep(1100);
+                    finger.Save(System.IO.Path.Combine(dir, "Fingerprint", "finger2.png"));
+                    Screens.Find<Button>(screen, "Identify").PerformClick();
+                    Assert.Equal("موظف البصمة", Screens.Find<Label>(screen, "lbl_EmpName").Text);
+                }
+                finally { Environment.CurrentDirectory = dir0; }
+            }
         }
     }
 }
