@@ -144,6 +144,8 @@ namespace Enterprise.Tests
             Assert.Equal("101", (string)entries["Money"][0]["theAccountId"]);
             Assert.Equal(new[] { "101", "201" }, entries["MoneyDet"].Select(d => (string)d["theAccountId"]));
             Assert.Equal("", TestDb.Scalar("SelveLor", "SELECT MonayHand FROM money WHERE MoneyId = 3"));
+            // The half-made database is not left for 001's start to open.
+            using (var con = TestDb.Open()) TestDb.Exec(con, "DROP DATABASE SelveLor");
         }
     }
 

@@ -3,6 +3,9 @@ using System.Diagnostics;
 using System.IO;
 using MySql.Data.MySqlClient;
 
+// The tests share the process's current folder, the program's static connection and MariaDB: one at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Enterprise.Tests
 {
     // The MariaDB account that the README's commands create, and small helpers that the tests share.
