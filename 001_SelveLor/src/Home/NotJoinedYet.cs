@@ -75,7 +75,6 @@ namespace SelveLor.Admin
     public class Language : Home.NotJoinedYet { }
     public class LogData : Home.NotJoinedYet { }
     public class LogOptions : Home.NotJoinedYet { }
-    public class MyDBs : Home.NotJoinedYet { public static readonly string MBSFile = @"ConfigFiles\MultiDB.txt"; }
     public class QueryExecution : Home.NotJoinedYet { }
     public class RegForm : Home.NotJoinedYet { }
     public class SMS_API : Home.NotJoinedYet { public SMS_API(string a0) { } }
@@ -176,7 +175,6 @@ namespace SelveLor.Home
     public class ImportOrdersFromLink : Home.NotJoinedYet { }
     public class SearchPanel : Home.NotJoinedYet { public SearchPanel(OptionPanel searchOptionPanel) { } }
     public class UpdateDetails : Home.NotJoinedYet { }
-    public class UpdateForm : Home.NotJoinedYet { }
 }
 namespace SelveLor.HrAttendance
 {

@@ -3,6 +3,7 @@ using SelveLor.Classes;
 using SelveLor.Classes.Database;
 using System.Windows.Forms;
 using SelveLor.Welcome;
+using Globals = SelveLor.Welcome.Globals;
 
 namespace SelveLor.Home
 {
@@ -42,6 +43,20 @@ namespace SelveLor.Home
                 Globals.GlobalVars.ForceClose = true;
                 Application.Restart();
             }
+        }
+
+        /// <summary>
+        /// The update past the last step button (B1195 up to MySQLClass.DB_Version): the tables of the
+        /// current schema that this database lacks are created (createDataBase keeps the rows and
+        /// options it finds), the connection is opened again and Version becomes DB_Version. Returns
+        /// true when another update is still required after it.
+        /// </summary>
+        private bool UpdateFunction()
+        {
+            MySQLClass.createDataBase(Classes.Database.GlobalVars.theDBName);
+            MySQLClass.openConnection();
+            Version = MySQLClass.DB_Version;
+            return false;
         }
 
         protected override void Dispose(bool disposing)

@@ -7,6 +7,7 @@ using System.Net.Sockets;
 using System.Management;
 using Ionic.Zip;
 using SelveLor.Welcome.Globals;
+using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
 using Microsoft.Win32;
 using SelveLor.Classes.Database;
 

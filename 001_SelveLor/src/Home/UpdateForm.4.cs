@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using SelveLor.Classes;
 using SelveLor.Classes.Database;
 using SelveLor.Welcome.Globals;
+using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
 
 namespace SelveLor.Home
 {
@@ -300,23 +301,23 @@ namespace SelveLor.Home
 
         private void B1053_Click(object sender, EventArgs e)
         {
-            var A = new Accounts();
+            var A = new Classes.Accounts();
             // The parent account is looked up by its Arabic name, so this works only if an account
             // with exactly that name exists.
-            A.ParentId = Accounts.RetreiveAccountID("المصروفات");
+            A.ParentId = Classes.Accounts.RetreiveAccountID("المصروفات");
             // The id is computed before the existence check, so when the account already exists
             // this computed id is dropped and the stored account is loaded in its place.
-            A.AccountId = Accounts.getNextIdOf(A.ParentId);
+            A.AccountId = Classes.Accounts.getNextIdOf(A.ParentId);
             A.AccountString = "حساب فرق العملات";
             A.AccountType = 1;
             A.AccountTitle = 3;
             A.ChRange = 1;
             // The check is by name, so running the step again does not insert a second account
             // with the same name.
-            if (!Accounts.CheckExist(A.AccountString))
+            if (!Classes.Accounts.CheckExist(A.AccountString))
                 A.insert();
             else
-                A = Accounts.staticRetreiveAccount("حساب فرق العملات");
+                A = Classes.Accounts.staticRetreiveAccount("حساب فرق العملات");
 
             MySQLClass.cmd1.CommandText = "update users set DefMExchAcc = @DefMExchAcc;";
             // Parameters are cleared before and after because cmd1 is shared by every step, and a
@@ -530,17 +531,17 @@ namespace SelveLor.Home
         {
             // This follows the same find-or-create pattern as step 1053, but the account that
             // results is not assigned to any user setting.
-            var A = new Accounts();
-            A.ParentId = Accounts.RetreiveAccountID("المصروفات");
-            A.AccountId = Accounts.getNextIdOf(A.ParentId);
+            var A = new Classes.Accounts();
+            A.ParentId = Classes.Accounts.RetreiveAccountID("المصروفات");
+            A.AccountId = Classes.Accounts.getNextIdOf(A.ParentId);
             A.AccountString = "مصاريف رواتب وأجور";
             A.AccountType = 1;
             A.AccountTitle = 3;
             A.ChRange = 1;
-            if (!Accounts.CheckExist(A.AccountString))
+            if (!Classes.Accounts.CheckExist(A.AccountString))
                 A.insert();
             else
-                A = Accounts.staticRetreiveAccount("مصاريف رواتب وأجور");
+                A = Classes.Accounts.staticRetreiveAccount("مصاريف رواتب وأجور");
 
             SystemOptions.StoreOneOption("SQL-Version", "1064");
             GlobalVars.ForceClose = true;

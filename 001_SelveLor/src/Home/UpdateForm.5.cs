@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using SelveLor.Welcome.Globals;
+using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
 using SelveLor.Classes.Database;
 using SelveLor.Classes;
 using System.IO.Compression;
@@ -9,8 +10,6 @@ namespace SelveLor.Home
 {
     public partial class UpdateForm : Form
     {
-        private long Version = 0;
-
 
         /// <summary>
         /// Steps 1066 to 1073 have no try/catch, so a failing statement throws out of the handler

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using SelveLor.Classes;
 using SelveLor.Welcome.Globals;
+using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
 using SelveLor.Classes.Database;
 
 namespace SelveLor.Home

@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using SelveLor.Welcome.Globals;
+using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
 using SelveLor.Classes;
 using SelveLor.Classes.Database;
 using System.Windows.Forms;

@@ -4,40 +4,18 @@ using System.Drawing;
 using System.Windows.Forms;
 using Ionic.Zip;
 using SelveLor.Welcome.Globals;
-using SelveLor.Gadgets;
-using SelveLor.Modules;
+using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
 using SelveLor.Classes;
 using MySql.Data.MySqlClient;
 using System.Security.Cryptography.X509Certificates;
 using SelveLor.Classes.Database;
 using Zen.Barcode;
 using SelveLor.Home;
-using SelveLor.Modules.Invoices;
-using SelveLor.Modules.Money;
-using SelveLor.Modules.Branches;
-using SelveLor.Modules.Prices;
-using SelveLor.Modules.Notices;
-using SelveLor.Modules.Banks;
-using SelveLor.Modules.Accounts;
-using SelveLor.Modules.Items;
-using SelveLor.Modules.Actions;
-using SelveLor.Modules.Inventory;
-using SelveLor.Modules.Addetions;
-using SelveLor.Modules.ItemsStore;
-using SelveLor.Modules.Users;
-using SelveLor.Modules.Companies;
-using SelveLor.Modules.RepPanel;
-using SelveLor.Modules.Proccesses;
-using SelveLor.Modules.RepMoneyAccount;
 
 namespace SelveLor.Home
 {
     public partial class UpdateForm : Form
     {
-        #region Variables
-        long Version;
-        #endregion
-
         #region Button Events
         /// <summary>
         /// Each step below follows the same order: run its changes, store its number as

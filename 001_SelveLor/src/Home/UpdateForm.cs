@@ -4,6 +4,7 @@ using SelveLor.Global;
 using SelveLor.Style;
 using SelveLor.Welcome;
 using SelveLor.Welcome.Globals;
+using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
 using System;
 using System.Windows.Forms;
 
