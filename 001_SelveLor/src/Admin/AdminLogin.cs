@@ -252,10 +252,10 @@ namespace SelveLor.Admin
             GlobalVars._Invoice = newinvoice;
             GlobalVars._Invoice.InvoiceId = newinvoice.InvoiceId;
 
-            var _Money = new Money();
+            var _Money = new Classes.Money();
             GlobalVars._Money = _Money;
 
-            Money.putMoneyData(_Money, newinvoice, MySQLClass.cmd1, 0, 0, 0, "", "", false, false, 0);
+            Classes.Money.putMoneyData(_Money, newinvoice, MySQLClass.cmd1, 0, 0, 0, "", "", false, false, 0);
 
             if (!string.IsNullOrWhiteSpace(Classes.Database.GlobalVars.DumString))
             {
@@ -505,7 +505,7 @@ namespace SelveLor.Admin
                 }
                 else
                 {
-                    targetMoney = new Money();
+                    targetMoney = new Classes.Money();
                     targetMoney.MoneyString = "بدل شيكات - واردة";
                     targetMoney.MoneyType = Global.Enums.MoneyType.ByHand.ToString();
                     targetMoney.MoneyDate = InChecksMoney.MoneyDate;
@@ -593,7 +593,7 @@ namespace SelveLor.Admin
                 }
                 else
                 {
-                    targetMoney = new Money();
+                    targetMoney = new Classes.Money();
                     targetMoney.MoneyString = "بدل شيكات - صادرة";
                     targetMoney.MoneyType = Global.Enums.MoneyType.ByHand.ToString();
                     targetMoney.MoneyDate = OutChecksMoney.MoneyDate;
@@ -686,7 +686,7 @@ namespace SelveLor.Admin
             DefValues.InsertDefaultsIFNOTEXIST();
             PrivilegesCategories.FixPrivilegeCat();
             if (UserParameter.CurrentUser != null)
-                Privileges.fillPrivilegesTable(UserParameter.CurrentUser.theCategoryId);
+                Classes.Privileges.fillPrivilegesTable(UserParameter.CurrentUser.theCategoryId);
             SelveLor.Style.ScreenMessages.GetPanel("", "تمت العملية بنجاح", true, false, true, "موافق", "إلغاء", false);
         }
 

@@ -20,7 +20,7 @@ namespace SelveLor.Admin
 
             ControlsStyle.PanelBackground(PP, 2, 4);
             LLL.Font = ControlsStyle.coconFont[10];
-            pictureBox1.Image = Image.FromFile(@"SystemFiles\Win8\Dashboard\loading.gif");
+            pictureBox1.Image = Image.FromFile(@"SystemFiles/Win8/Dashboard/loading.gif");
         }
         public async Task ImportDB(string dbname)
         {

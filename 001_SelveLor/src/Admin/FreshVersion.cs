@@ -7,6 +7,8 @@ using SelveLor.Welcome.Globals;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using Color = System.Drawing.Color;
+using Size = System.Drawing.Size;
 using System.Windows.Forms;
 using static SelveLor.Global.Functions;
 
@@ -75,7 +77,7 @@ namespace SelveLor.Admin
                 if (chk_Items.Checked == true)
                 {
                     // Delete Items And Prices
-                    await Items.DeleteAllAsync(!chk_CcontDel.Checked);
+                    await Classes.Items.DeleteAllAsync(!chk_CcontDel.Checked);
                     ItemUnitEquivalent.DeleteAll();
                     ItemsPrices.DeleteAll();
                     L_ItemStatus.Text = ("تم حذف الأصناف");
@@ -83,9 +85,9 @@ namespace SelveLor.Admin
                 if (chk_Accounts.Checked == true)
                 {
                     //delete all accounts under these parents
-                    await Accounts.PermenantdeleteAllChildsAsync("6");
-                    await Accounts.PermenantdeleteAllChildsAsync("7");
-                    await Accounts.PermenantdeleteAllChildsAsync("8");
+                    await Classes.Accounts.PermenantdeleteAllChildsAsync("6");
+                    await Classes.Accounts.PermenantdeleteAllChildsAsync("7");
+                    await Classes.Accounts.PermenantdeleteAllChildsAsync("8");
                     L_AccStatus.Text = ("تم حذف الحسابات");
                 }
 
@@ -172,7 +174,7 @@ namespace SelveLor.Admin
 
                 foreach (Stores CStore in ListStores)
                 {
-                    var itemdic = await Items.GetGroupedItemsQuantity(CStore.StoreId.ToString(), "", beforedate.Value.ToString(Welcome.Globals.GlobalVars.DateOnlyFormat), true);
+                    var itemdic = await Classes.Items.GetGroupedItemsQuantity(CStore.StoreId.ToString(), "", beforedate.Value.ToString(Welcome.Globals.GlobalVars.DateOnlyFormat), true);
                     try
                     {
                         foreach (var keyval in itemdic)
@@ -268,7 +270,7 @@ namespace SelveLor.Admin
                             // negative.
                             if (!Classes.Database.GlobalVars.STN)
                             {
-                                double price = Items.GetPriceOfItem(invoicedet.theItemId);
+                                double price = Classes.Items.GetPriceOfItem(invoicedet.theItemId);
                                 if (price <= 0)
                                     invoicedet.Price = keyval.Value[1];
                                 else
@@ -306,7 +308,7 @@ namespace SelveLor.Admin
                                 // belongs to it.
                                 if (string.IsNullOrWhiteSpace(lastalParent) || !keyval.Key.StartsWith(lastalParent))
                                 {
-                                    lastalParent = Items.retreiveItemParent(keyval.Key);
+                                    lastalParent = Classes.Items.retreiveItemParent(keyval.Key);
                                     Invoices inv = ListInvoices[ListInvoices.Count - 1];
                                     InvoicesDet idetal = new InvoicesDet();
                                     idetal.StoreId = (int)CStore.StoreId;
@@ -383,7 +385,7 @@ namespace SelveLor.Admin
                             {
                                 invoice.totValue -= detInv.Price * detInv.Quantity;
                                 detInv.Price = 0;
-                                MinusItems += Items.retreiveItemString(detInv.theItemId) + Environment.NewLine 
+                                MinusItems += Classes.Items.retreiveItemString(detInv.theItemId) + Environment.NewLine 
                                     + detInv.theItemId + Environment.NewLine + "***************************************" + Environment.NewLine;
                             }
                             detInv.Quantity = -detInv.Quantity;
@@ -604,7 +606,7 @@ namespace SelveLor.Admin
             // 
             btn_Save.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
             btn_Save.BackColor = Color.FromArgb(0, 0, 0);
-            btn_Save.color = Style.CustomButton.colortype.Color1;
+            btn_Save.color = Style.CustomButton.colorType.BBlue;
             btn_Save.Enable = true;
             btn_Save.Icon = Properties.Resources.FunSave;
             btn_Save.labelText = "حفظ";
@@ -619,7 +621,7 @@ namespace SelveLor.Admin
             // 
             btn_Back.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
             btn_Back.BackColor = Color.FromArgb(0, 0, 0);
-            btn_Back.color = Style.CustomButton.colortype.Color1;
+            btn_Back.color = Style.CustomButton.colorType.BBlue;
             btn_Back.Enable = true;
             btn_Back.Icon = Properties.Resources.FunBack;
             btn_Back.labelText = "رجوع";

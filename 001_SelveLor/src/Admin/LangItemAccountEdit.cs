@@ -13,6 +13,7 @@ using SelveLor.Classes.Database;
 
 using SelveLor.Style;
 using SelveLor.Welcome.Globals;
+using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
 using System.Linq;
 
 namespace SelveLor.Admin
@@ -51,7 +52,7 @@ namespace SelveLor.Admin
             PLoading.Size = P2.Size;
 
             // The path is relative, so it resolves against the current working directory.
-            pictureBox1.Image = Image.FromFile(@"SystemFiles\Win8\Dashboard\loading.gif");
+            pictureBox1.Image = Image.FromFile(@"SystemFiles/Win8/Dashboard/loading.gif");
             pictureBox1.Left = (PLoading.Width - pictureBox1.Width) / 2;
             pictureBox1.Top = (PLoading.Height - pictureBox1.Height) / 2;
             ControlsStyle.PanelBackground(PLoading, 1, 4);
@@ -497,7 +498,8 @@ namespace SelveLor.Admin
         {
             try
             {
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(obj);
+                if (System.Runtime.InteropServices.Marshal.IsComObject(obj))
+                    System.Runtime.InteropServices.Marshal.ReleaseComObject(obj);
                 obj = null;
             }
             catch (Exception ex)

@@ -10,6 +10,7 @@ using System.Windows.Forms;
 using SelveLor.Style;
 using SelveLor.Classes;
 using SelveLor.Welcome;
+using Globals = SelveLor.Welcome.Globals;
 
 namespace SelveLor.Admin
 {

@@ -174,7 +174,7 @@ namespace SelveLor.Admin
             this.btn_Back.BackColor = System.Drawing.Color.FromArgb(0, 0, 0);
             this.btn_Back.color = 1;
             this.btn_Back.Enable = true;
-            this.btn_Back.Icon = Resources.FunBack;
+            this.btn_Back.Icon = Properties.Resources.FunBack;
             this.btn_Back.labelText = "رحوع";
             this.btn_Back.Location = new System.Drawing.Point(810, 488);
             this.btn_Back.Name = "btn_Back";

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using SelveLor.Classes.Database;
 using SelveLor.Style;
-using SelveLor.Classes.Rentable;
 namespace SelveLor.Admin
 {
     public partial class LogOptions : Form

@@ -20,7 +20,7 @@ namespace SelveLor.Admin
     {
         // |Number | Name | Type | idPC| [IP | DBName | ConnectString] |
 
-        public static readonly string MBSFile =@"ConfigFiles\MultiDB.txt";
+        public static readonly string MBSFile ="ConfigFiles/MultiDB.txt";
         /// <summary>
         /// Dialog that hosts either the online panel or the local/client panel; it is built on
         /// first paint.
@@ -91,7 +91,7 @@ namespace SelveLor.Admin
             if (File.Exists(MBSFile) == false) { FileStream F = File.Create(MBSFile); F.Close(); }
 
             string ip = "", dbName="", userName = "", dbWord = ""; bool change = false;
-            if (File.Exists(@"ConfigFiles\ipaddress.txt"))
+            if (File.Exists("ConfigFiles/ipaddress.txt"))
             {
                 StreamReader sr2 = new StreamReader(@"ConfigFiles\ipaddress.txt");
                 ip = sr2.ReadToEnd().Trim(); 
@@ -99,7 +99,7 @@ namespace SelveLor.Admin
 
                 // A network IP becomes a Client entry only when there is no connect.txt. Otherwise
                 // the same IP is added below as an Online entry.
-                if (File.Exists(@"ConfigFiles\connect.txt") == false)
+                if (File.Exists("ConfigFiles/connect.txt") == false)
                 {
                     // Skips the append if the IP text already appears anywhere in the file, which
                     // avoids duplicates across repeated opens.
@@ -110,14 +110,14 @@ namespace SelveLor.Admin
                 }
             }
 
-            if (File.Exists(@"ConfigFiles\dbname.txt"))
+            if (File.Exists("ConfigFiles/dbname.txt"))
             {
                 StreamReader sr = new StreamReader(@"ConfigFiles\dbname.txt");
                 dbName = sr.ReadToEnd().Trim();
                 sr.Close();
             }
 
-            if (File.Exists(@"ConfigFiles\connect.txt"))
+            if (File.Exists("ConfigFiles/connect.txt"))
             {
                 StreamReader sr3 = new StreamReader(@"ConfigFiles\connect.txt");
                 string txt = sr3.ReadToEnd().Trim();
@@ -129,10 +129,10 @@ namespace SelveLor.Admin
                
                 if (File.ReadAllText(MBSFile).Contains(ip) == false)
                 {
-                    // The user and password are packed as "jj" + user + "j" + password, the same
-                    // layout btn_Ok_O_Click writes. A value that contains 'j' splits into
-                    // different fields.
-                    Functions.AppendTextToDBsFile("Online", ip + " | " + dbName +" | jj" + userName +"j" + dbWord + "j"); change = true;
+                    // The password and user are packed as "jj" + password + "j" + user, the layout
+                    // btn_Ok_O_Click writes and ConnectToDBs reads. A value that contains 'j' splits
+                    // into different fields.
+                    Functions.AppendTextToDBsFile("Online", ip + " | " + dbName +" | jj" + dbWord +"j" + userName + "j"); change = true;
                 }
             }
 
@@ -152,7 +152,7 @@ namespace SelveLor.Admin
 
                 if (File.ReadAllText(MBSFile).Contains(ip) == false)
                 {
-                    Functions.AppendTextToDBsFile("Online", ip + " | " + dbName + " | jj" + userName + "j" + dbWord + "j"); change = true;
+                    Functions.AppendTextToDBsFile("Online", ip + " | " + dbName + " | jj" + dbWord + "j" + userName + "j"); change = true;
                 }
             }
 

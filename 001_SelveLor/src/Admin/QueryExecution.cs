@@ -11,6 +11,7 @@ using SelveLor.Welcome;
 using SelveLor.Properties;
 using Microsoft.Reporting.WinForms;
 using SelveLor.Classes.Database;
+using GlobalVars = SelveLor.Classes.Database.GlobalVars;
 
 namespace SelveLor.Admin
 {
@@ -31,7 +32,7 @@ namespace SelveLor.Admin
             // PLoading is sized to the query panel before the gif is centred, because the centring
             // math uses PLoading's size.
             PLoading.Size = P_txt_Query.Size;
-            pictureBox1.Image = Image.FromFile("SystemFiles\\Win8\\Dashboard\\loading.gif");
+            pictureBox1.Image = Image.FromFile("SystemFiles/Win8/Dashboard/loading.gif");
             pictureBox1.Left = (PLoading.Width - pictureBox1.Width) / 2;
             pictureBox1.Top = (PLoading.Height - pictureBox1.Height) / 2;
             PLoading.Size = P_txt_Query.Size;
@@ -76,12 +77,12 @@ namespace SelveLor.Admin
             btn_Save.Focus();
             if (string.IsNullOrWhiteSpace(txt_QueryName.Text.Trim()))
             {
-                Style.ControlsStyle.StatusBarStyle(PP, "أدخل اسم الكويري", true, position: 20, sizeW: 850, sizeH: 60, location: 488, miliseconds: 2000);
+                Style.ControlsStyle.StatusBarStyle(PP, "أدخل اسم الكويري", true, position: 20, sizeW: 850, sizeH: 60, location: 488, duration: 2000);
                 txt_QueryName.Focus();
             }
             else if (string.IsNullOrWhiteSpace(txt_Query.Text.Trim()))
             {
-                Style.ControlsStyle.StatusBarStyle(PP, "أدخل الكويري", true, position: 20, sizeW: 850, sizeH: 60, location: 488, miliseconds: 2000);
+                Style.ControlsStyle.StatusBarStyle(PP, "أدخل الكويري", true, position: 20, sizeW: 850, sizeH: 60, location: 488, duration: 2000);
                 txt_Query.Focus();
             }
             else
@@ -115,7 +116,7 @@ namespace SelveLor.Admin
                 }
                 // The saved message shows even when insert or update threw, because the catch
                 // above is empty.
-                Style.ControlsStyle.StatusBarStyle(PP, "تم الحفظ", false, position: 20, sizeW: 850, sizeH: 60, location: 488, miliseconds: 2000);
+                Style.ControlsStyle.StatusBarStyle(PP, "تم الحفظ", false, position: 20, sizeW: 850, sizeH: 60, location: 488, duration: 2000);
             }
         }
         private void btn_Back_Click(object sender, EventArgs e)
@@ -352,7 +353,7 @@ namespace SelveLor.Admin
             if (dgvResult.RowCount == 0)
             {
                 this.report.Visible = false;
-                Style.ControlsStyle.StatusBarStyle(PP, "لا يوجد بيانات للطباعة", true, position: 20, sizeW: 850, sizeH: 60, location: 488, miliseconds: 2000);
+                Style.ControlsStyle.StatusBarStyle(PP, "لا يوجد بيانات للطباعة", true, position: 20, sizeW: 850, sizeH: 60, location: 488, duration: 2000);
                 return;
             }
             try

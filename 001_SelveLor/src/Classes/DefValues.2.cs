@@ -15,5 +15,17 @@ namespace SelveLor.Classes
                 "WHERE FORM <> '' AND FORM NOT IN (SELECT FormString FROM myforms) GROUP BY FORM;";
             MySQLClass.cmd1.ExecuteNonQuery();
         }
+
+        /// <summary>
+        /// Puts the grids back to their first layout: the saved column layouts (table dgvformat) of
+        /// every user, or of the current user only.
+        /// </summary>
+        public static void DGVFormatFunc(bool allUsers)
+        {
+            MySQLClass.cmd1.Parameters.Clear();
+            MySQLClass.cmd1.Parameters.AddWithValue("@UserId", Global.UserParameter.CurrentUser?.UserId ?? 0);
+            MySQLClass.cmd1.CommandText = "DELETE FROM dgvformat" + (allUsers ? ";" : " WHERE UserId = @UserId;");
+            MySQLClass.cmd1.ExecuteNonQuery();
+        }
     }
 }

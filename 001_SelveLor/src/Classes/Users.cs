@@ -11,7 +11,7 @@ using System.Text.RegularExpressions;
 using MySql.Data.Types;
 namespace SelveLor.Classes
 {
-    public class Users
+    public partial class Users
     {
 
         public int UserId { get; set; }

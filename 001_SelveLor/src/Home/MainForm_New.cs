@@ -80,34 +80,34 @@ namespace SelveLor.Home
         {
             #region [ Fixed Buttons ]
 
-            P01.Image = Image.FromFile(@"SystemFiles\S-Icons\Home0.png");
+            P01.Image = Image.FromFile(@"SystemFiles/S-Icons/Home0.png");
             P01.BackColor = ControlsStyle.getColor(1, 0);
 
-            P02.Image = Image.FromFile(@"SystemFiles\S-Icons\Logout0.png");
+            P02.Image = Image.FromFile(@"SystemFiles/S-Icons/Logout0.png");
             P02.BackColor = ControlsStyle.getColor(1, 0);
 
-            P03.Image = Image.FromFile(@"SystemFiles\S-Icons\Options0.png");
+            P03.Image = Image.FromFile(@"SystemFiles/S-Icons/Options0.png");
             P03.BackColor = ControlsStyle.getColor(1, 0);
 
-            P04.Image = Image.FromFile(@"SystemFiles\S-Icons\Upload0.png");
+            P04.Image = Image.FromFile(@"SystemFiles/S-Icons/Upload0.png");
             P04.BackColor = ControlsStyle.getColor(1, 0);
 
-            P05.Image = Image.FromFile(@"SystemFiles\S-Icons\Style0.png");
+            P05.Image = Image.FromFile(@"SystemFiles/S-Icons/Style0.png");
             P05.BackColor = ControlsStyle.getColor(1, 0);
 
-            P06.Image = Image.FromFile(@"SystemFiles\S-Icons\Key0.png");
+            P06.Image = Image.FromFile(@"SystemFiles/S-Icons/Key0.png");
             P06.BackColor = ControlsStyle.getColor(1, 0);
 
-            P07.Image = Image.FromFile(@"SystemFiles\S-Icons\Report0.png");
+            P07.Image = Image.FromFile(@"SystemFiles/S-Icons/Report0.png");
             P07.BackColor = ControlsStyle.getColor(1, 0);
 
-            P08.Image = Image.FromFile(@"SystemFiles\S-Icons\Backup0.png");
+            P08.Image = Image.FromFile(@"SystemFiles/S-Icons/Backup0.png");
             P08.BackColor = ControlsStyle.getColor(1, 0);
 
-            P09.Image = Image.FromFile(@"SystemFiles\S-Icons\Upload0.png");
+            P09.Image = Image.FromFile(@"SystemFiles/S-Icons/Upload0.png");
             P09.BackColor = ControlsStyle.getColor(1, 0);
 
-            P10.Image = Image.FromFile(@"SystemFiles\S-Icons\Download0.png");
+            P10.Image = Image.FromFile(@"SystemFiles/S-Icons/Download0.png");
             P10.BackColor = ControlsStyle.getColor(1, 0);
 
 

@@ -66,16 +66,9 @@ namespace SelveLor.Accounts
 }
 namespace SelveLor.Admin
 {
-    public class AdminLogin : Home.NotJoinedYet { }
-    public class Admin_UploadOptions : Home.NotJoinedYet { }
-    public class FreshVersion : Home.NotJoinedYet { }
-    public class LangAll : Home.NotJoinedYet { }
-    public class LangItemAccountEdit : Home.NotJoinedYet { public LangItemAccountEdit(string langId = "") { } }
-    public class LangNew : Home.NotJoinedYet { public LangNew(string langId = "") { } }
     public class Language : Home.NotJoinedYet { }
-    public class LogData : Home.NotJoinedYet { }
-    public class LogOptions : Home.NotJoinedYet { }
-    public class QueryExecution : Home.NotJoinedYet { }
+    public class Admin_UploadOptions : Home.NotJoinedYet { }
+    public class LangAll : Home.NotJoinedYet { }
     public class RegForm : Home.NotJoinedYet { }
     public class SMS_API : Home.NotJoinedYet { public SMS_API(string a0) { } }
     public class SMS_Options : Home.NotJoinedYet { }
@@ -88,7 +81,7 @@ namespace SelveLor.Admin
 namespace SelveLor.Android
 {
     public class AndroidScreen : Home.NotJoinedYet { public Panel P_Phone = new Panel(); }
-    public class DisplayDataIn : Home.NotJoinedYet { public DisplayDataIn(string a0, bool a1, bool a2) { } }
+    public class DisplayDataIn : Home.NotJoinedYet { public DisplayDataIn(string a0, bool a1, bool a2) { } public static bool olddata, olddata1; }
     public class SalesManAndroid : Home.NotJoinedYet { public SalesManAndroid(string a0) { } }
     public class WebBased : Home.NotJoinedYet { public void CloseConnection() { } }
 }

@@ -113,8 +113,8 @@ namespace SelveLor.Home
 			base.Location = new Point(workingArea.Left, workingArea.Bottom - base.Size.Height);
 			ControlsStyle.PanelBackground(this.PP, 0, 4);
 			this.PP.BackColor = ControlsStyle.getColor(0, 15);
-			this.Light.Image = Image.FromFile("SystemFiles\\V-Imgs\\BgMssg.png");
-			this.Close.Image = Image.FromFile("SystemFiles\\V-Imgs\\win8DownArrowWhite.png");
+			this.Light.Image = Image.FromFile("SystemFiles/V-Imgs/BgMssg.png");
+			this.Close.Image = Image.FromFile("SystemFiles/V-Imgs/win8DownArrowWhite.png");
 			this.btn_Ok.ForeColor = Color.White;
 			this.btn_Cancel.ForeColor = Color.White;
 			Label label = this.txt_UserString;

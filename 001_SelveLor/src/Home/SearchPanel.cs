@@ -91,10 +91,10 @@ namespace SelveLor.Home
             listView1.TileSize = new Size(listView1.Width - 17, 35);
             listView1.FullRowSelect = true;
             listView1.LargeImageList = new ImageList();
-            listView1.LargeImageList.Images.Add("noImage", Image.FromFile(@"SystemFiles\V-Imgs\noImage.png"));
+            listView1.LargeImageList.Images.Add("noImage", Image.FromFile(@"SystemFiles/V-Imgs/noImage.png"));
             listView1.LargeImageList.ImageSize = new Size(40, 40);
-            pbArrow.Image = Image.FromFile(@"SystemFiles\V-Imgs\win8DownArrowWhite.png");
-            pbBack.Image = Image.FromFile(@"SystemFiles\V-Imgs\win8BackWhite.png");
+            pbArrow.Image = Image.FromFile(@"SystemFiles/V-Imgs/win8DownArrowWhite.png");
+            pbBack.Image = Image.FromFile(@"SystemFiles/V-Imgs/win8BackWhite.png");
             // Index 0 is selected before the optional scopes are added, so Cars, when enabled,
             // takes index 4. The car section tests for that index.
             lbSearchWhere.SelectedIndex = 0;

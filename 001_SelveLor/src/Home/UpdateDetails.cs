@@ -29,7 +29,7 @@ namespace SelveLor.Home
             Style.ControlsStyle.PanelBackground(PP);
             Style.ControlsStyle.PanelBackground(P1, 1, 4);
             Style.ControlsStyle.PanelBackground(P_Status, 1, 4);
-            LoadPic.Image = Image.FromFile("SystemFiles\\Win8\\Dashboard\\loading.gif");
+            LoadPic.Image = Image.FromFile("SystemFiles/Win8/Dashboard/loading.gif");
             LLL.BackColor = System.Drawing.Color.White;
             LLL.ForeColor = System.Drawing.Color.Black;
             LBL_Empty.Font = Style.ControlsStyle.coconFont[8];

@@ -276,7 +276,7 @@ namespace SelveLor.Home
                 // The button is disabled only when the stored version is newer than
                 // MySQLClass.DB_Version and ConfigFiles\ipaddress.txt exists. Without that file
                 // the button stays enabled.
-                if (MySQLClass.DB_Version < Version && System.IO.File.Exists("ConfigFiles\\ipaddress.txt"))
+                if (MySQLClass.DB_Version < Version && System.IO.File.Exists("ConfigFiles/ipaddress.txt"))
                 {
                     b.Text = "إصدار قاعدة البيانات أحدث من النسخة الموجودة";
                     b.Enabled = false;

@@ -1,0 +1,191 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using SelveLor.Classes;
+using SelveLor.Classes.Database;
+using SelveLor.Global;
+using SelveLor.Home;
+using SelveLor.Welcome;
+using Xunit;
+
+namespace Enterprise.Tests
+{
+    // 001 started the way Main starts it, in its own folder whose ConfigFiles name the database
+    // selvelor_admin_test, and the administrator logged in (an empty password). The screens of the admin,
+    // import and report folders are opened from it as the user opens them: MainForm.TabMethod.
+    public class AdminProgram : IDisposable
+    {
+        public const string Name = "selvelor_admin_test";
+        public readonly string Dir = Path.Combine(Path.GetTempPath(), Name);
+        readonly string dir0 = Environment.CurrentDirectory;
+        readonly string[] saved = { GlobalVars.theDBHost, GlobalVars.theDBName, GlobalVars.theDBUser, GlobalVars.theDBPassword, GlobalVars.TheLogDbName };
+        readonly Users savedUser = UserParameter.CurrentUser;
+        readonly StartForm start;
+
+        public AdminProgram()
+        {
+            using (var con = TestDb.Open())
+                TestDb.Exec(con, $"DROP DATABASE IF EXISTS {Name}; DROP DATABASE IF EXISTS {Name}_log; DROP DATABASE IF EXISTS {Name}_copy;");
+            if (Directory.Exists(Dir)) Directory.Delete(Dir, true);
+            string bin = AppDomain.CurrentDomain.BaseDirectory;
+            foreach (string file in Directory.GetFiles(Path.Combine(bin, "SystemFiles"), "*", SearchOption.AllDirectories))
+            {
+                string to = Path.Combine(Dir, file.Substring(bin.Length).TrimStart('/'));
+                Directory.CreateDirectory(Path.GetDirectoryName(to));
+                File.Copy(file, to);
+            }
+            Directory.CreateDirectory(Path.Combine(Dir, "ConfigFiles"));
+            File.WriteAllText(Path.Combine(Dir, "ConfigFiles", "ipaddress.txt"), TestDb.Host);
+            File.WriteAllText(Path.Combine(Dir, "ConfigFiles", "dbname.txt"), Name);
+            File.WriteAllText(Path.Combine(Dir, "ConfigFiles", "connect.txt"), "jj" + TestDb.User + "j" + TestDb.Password + "j");
+            Environment.CurrentDirectory = Dir;
+            GlobalVars.TheLogDbName = Name + "_log";
+            UserParameter.CurrentUser = null;
+            start = new StartForm();
+            start.Show();
+            Pump(() => StartForm.myHome != null && StartForm.myHome.Visible);
+            LogIn();
+        }
+
+        public static MainForm Home => StartForm.myHome;
+
+        // The panel of the selected tab.
+        public static Control Screen => Home.tabControl1.SelectedTab.Controls[0];
+
+        // Logs the administrator in on the login tab.
+        public static void LogIn()
+        {
+            Control login = Home.tabControl1.TabPages[0].Controls[0];
+            login.Controls.OfType<TextBox>().Single().Text = "";
+            login.Controls.OfType<Button>().Single().PerformClick();
+            Assert.Equal(1, UserParameter.CurrentUser.UserId);
+        }
+
+        // Opens a screen as the program does and lets it paint.
+        public static Control Open(string name)
+        {
+            Home.TabMethod("new", name, name);
+            Pump(null, 300);
+            return Screen;
+        }
+
+        public static void Pump(Func<bool> until = null, int ms = 30000)
+        {
+            for (int i = 0; i < ms / 20 && (until == null || !until()); i++)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
+        public static T Find<T>(Control parent, string name) where T : Control => (T)parent.Controls.Find(name, true).Single();
+
+        // A click as the user gives it (CustomButton and PictureBox have no PerformClick).
+        public static void Click(Control c) =>
+            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { EventArgs.Empty });
+
+        // Runs act while the message panels it opens (ScreenMessages) are answered with OK.
+        public static void AnsweringOk(Action act)
+        {
+            using (var timer = new System.Windows.Forms.Timer { Interval = 200 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                        if (f.Modal && f.Controls["btn_Ok"] is Button ok) ok.PerformClick();
+                };
+                timer.Start();
+                act();
+            }
+        }
+
+        public void Dispose()
+        {
+            SelveLor.Welcome.Globals.GlobalVars.ForceClose = true;
+            StartForm.myHome?.Dispose();
+            start.Dispose();
+            GlobalVars.theDBHost = saved[0]; GlobalVars.theDBName = saved[1]; GlobalVars.theDBUser = saved[2];
+            GlobalVars.theDBPassword = saved[3]; GlobalVars.TheLogDbName = saved[4];
+            MySQLClass.openConnection();
+            MySQLClass.OpenLogConnection();
+            UserParameter.CurrentUser = savedUser;
+            Environment.CurrentDirectory = dir0;
+        }
+    }
+
+    [Collection("SelveLor database")]
+    public class AdminTests : IClassFixture<AdminProgram>
+    {
+        const string Name = AdminProgram.Name;
+
+        [Fact]
+        public void UpdateFormTakesAnOldDatabaseToTheCurrentVersionAndOpensTheLogin()
+        {
+            TestDb.Exec(TestDb.Open(Name), "UPDATE systemoptions SET OptionVal = '1194' WHERE OptionDesc = 'SQL-Version'; DROP TABLE queryexecution;");
+            // The start's connect sequence: an older SQL-Version replaces the login by the update.
+            MySQLClass.ConnectNewDB(StartForm.ReadSettings());
+            Control update = AdminProgram.Home.tabControl1.TabPages[0].Controls[0];
+            Button step = update.Controls.OfType<Button>().Single(b => b.Visible);
+            Assert.Equal("B1195", step.Name);
+            step.PerformClick();
+
+            Assert.Equal(MySQLClass.DB_Version.ToString(), TestDb.Scalar(Name, "SELECT OptionVal FROM systemoptions WHERE OptionDesc = 'SQL-Version'"));
+            Assert.Equal(0L, Convert.ToInt64(TestDb.Scalar(Name, "SELECT COUNT(*) FROM queryexecution")));
+            Assert.Equal("Login", AdminProgram.Home.tabControl1.TabPages[0].Controls[0].Tag);
+            AdminProgram.LogIn();
+        }
+
+        [Fact]
+        public void MyDBsAddsADatabaseAndConnectsToIt()
+        {
+            const string other = Name + "_2";
+            MySQLClass.createDataBase(other);
+            MySQLClass.openConnection();
+            try
+            {
+                Control dbs = AdminProgram.Open("MyDBs");
+                Panel list = AdminProgram.Find<Panel>(dbs, "P_DBs");
+                Assert.Single(list.Controls.OfType<Button>());
+                AdminProgram.Click(AdminProgram.Find<Control>(dbs, "btn_Add"));
+                AdminProgram.Find<Button>(dbs, "btn_Online").PerformClick();
+                Button added = list.Controls.OfType<Button>().Last();
+                Assert.Equal("2", added.Name);
+
+                // The right button opens the connection's settings.
+                var settings = new System.Windows.Forms.Timer { Interval = 200 };
+                settings.Tick += (s, e) =>
+                {
+                    Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f is SelveLor.Admin.MyDBs.dialog);
+                    if (dialog == null) return;
+                    settings.Stop();
+                    string[] values = { "Second", TestDb.Host, other, TestDb.User, TestDb.Password };
+                    for (int i = 0; i < 5; i++) AdminProgram.Find<TextBox>(dialog, "O" + (i + 1)).Text = values[i];
+                    AdminProgram.Find<Button>(dialog, "btn_Ok_O").PerformClick();
+                };
+                settings.Start();
+                typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(added, new object[] { new MouseEventArgs(MouseButtons.Right, 1, 0, 0, 0) });
+                settings.Dispose();
+                Assert.Equal("Second", added.Text);
+
+                AdminProgram.AnsweringOk(() => typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(added, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) }));
+                Assert.Equal(other, GlobalVars.theDBName);
+                string[] file = File.ReadAllLines(Path.Combine("ConfigFiles", "MultiDB.txt"));
+                Assert.Equal("2", file.Last());
+                Assert.Contains("2 | Second | Online | " + TestDb.Host + " | " + other + " | jj" + TestDb.Password + "j" + TestDb.User, file);
+                Assert.Equal("Login", AdminProgram.Home.tabControl1.TabPages[0].Controls[0].Tag);
+            }
+            finally
+            {
+                File.Delete(Path.Combine("ConfigFiles", "MultiDB.txt"));
+                MySQLClass.ConnectNewDB(StartForm.ReadSettings());
+                AdminProgram.LogIn();
+                using (var con = TestDb.Open()) TestDb.Exec(con, $"DROP DATABASE IF EXISTS {other};");
+            }
+        }
+    }
+}
