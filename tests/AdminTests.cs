@@ -62,6 +62,7 @@ namespace Enterprise.Tests
             login.Controls.OfType<TextBox>().Single().Text = "";
             login.Controls.OfType<Button>().Single().PerformClick();
             Assert.Equal(1, UserParameter.CurrentUser.UserId);
+            Pump(null, 300);
         }
 
         // Opens a screen as the program does and lets it paint.
@@ -186,6 +187,54 @@ namespace Enterprise.Tests
                 AdminProgram.LogIn();
                 using (var con = TestDb.Open()) TestDb.Exec(con, $"DROP DATABASE IF EXISTS {other};");
             }
+        }
+
+        [Fact]
+        public void TheAdministratorReachesTheAdminPanelAndResetsTheGridLayouts()
+        {
+            using (var con = TestDb.Open(Name))
+                TestDb.Exec(con, "REPLACE INTO dgvformat (UserId, DgvName, DgvString, DgvSize) VALUES (1, 'CheckOut', 'a,b', '10,20'), (2, 'CheckOut', 'a', '10');");
+            Control admin = AdminProgram.Open("adminpanel");
+            Assert.False(AdminProgram.Find<TextBox>(admin, "TXT2").Visible);
+            Button reset = AdminProgram.Find<Button>(admin, "B32");
+            Assert.True(reset.Visible);
+            reset.PerformClick();
+            Assert.Equal(0L, Convert.ToInt64(TestDb.Scalar(Name, "SELECT COUNT(*) FROM dgvformat")));
+            AdminProgram.Home.TabClose(false);
+        }
+
+        [Fact]
+        public void QueryExecutionSavesAQueryAndRunsItWithItsTotal()
+        {
+            Control screen = AdminProgram.Open("QueryExecution");
+            AdminProgram.Click(AdminProgram.Find<Control>(screen, "btn_New"));
+            AdminProgram.Find<TextBox>(screen, "txt_QueryName").Text = "Main accounts";
+            AdminProgram.Find<Control>(screen, "txt_Query").Text = "SELECT AccountId, AccountString FROM accounts WHERE ParentId = '0';Count:AccountId";
+            AdminProgram.Click(AdminProgram.Find<Control>(screen, "btn_Save"));
+            AdminProgram.Click(AdminProgram.Find<Control>(screen, "btn_Execute"));
+
+            DataGridView result = AdminProgram.Find<DataGridView>(screen, "dgvResult");
+            Assert.Equal(8, ((System.Data.DataTable)result.DataSource).Rows.Count);
+            Assert.EndsWith(":    8", AdminProgram.Find<Label>(screen, "L_Sum").Text);
+            Assert.Equal("Main accounts", TestDb.Scalar(Name, "SELECT QueryName FROM queryexecution"));
+            AdminProgram.Home.TabClose(false);
+        }
+
+        [Fact]
+        public void AWordIsTranslatedInTheWordsOfALanguage()
+        {
+            Assert.Equal("", new Words { WordId = "Greeting", LangId = "ar", WordString = "مرحبا" }.insert());
+            SelveLor.Welcome.Globals.GlobalVars.idParameter = "en";
+            Control screen = AdminProgram.Open("LangEdit");
+            DataGridView words = AdminProgram.Find<DataGridView>(screen, "gridviewWords");
+            DataGridViewRow row = words.Rows.Cast<DataGridViewRow>().Single(r => "Greeting".Equals(r.Cells[0].Value));
+            row.Cells[1].Value = "Hello";
+            AdminProgram.Click(screen.Controls.Cast<Control>().Single(c => c.Controls.OfType<Label>().Any(l => l.Text == Functions.getLangStr("Save"))));
+
+            Assert.Equal("Hello", TestDb.Scalar(Name, "SELECT WordString FROM words WHERE WordId = 'Greeting' AND LangId = 'en'"));
+            Words.fillLangTable("en");
+            Assert.Equal("Hello", Functions.getLangStr("Greeting", "en"));
+            AdminProgram.Home.TabClose(false);
         }
     }
 }

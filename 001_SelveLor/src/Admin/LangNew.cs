@@ -30,11 +30,11 @@ namespace SelveLor.Admin
             SelveLor.Welcome.Globals.GlobalVars.langTableHe.Clear();
 
             cbSearchBy.SelectedIndex = 0;
-            ControlsStyle.Win8Box60(PP, 220, 1, "FunBack", Globals.GlobalVars.langTable["Back"].ToString(), backFun);
+            ControlsStyle.Win8Box60(PP, 220, 1, "FunBack", Global.Functions.getLangStr("Back"), backFun);
             ControlsStyle.Win8Box60(PP, 320, 1, "FunExport", "تصدير الى ملف", exportFun);
             ControlsStyle.Win8Box60(PP, 420, 1, "FunDelete", "حذف اللغة", deleteFun);
             ControlsStyle.Win8Box60(PP, 520, 1, "FunSearch", "استيراد من ملف", importFun);
-            ControlsStyle.Win8Box60(PP, 620, 1, "FunSave", Globals.GlobalVars.langTable["Save"].ToString(), saveFun);
+            ControlsStyle.Win8Box60(PP, 620, 1, "FunSave", Global.Functions.getLangStr("Save"), saveFun);
 
             ControlsStyle.HeaderLabelStyle(LLL, P2);
             PP.BackColor = ControlsStyle.getColor(0, 0);
