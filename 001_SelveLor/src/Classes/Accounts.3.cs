@@ -1,6 +1,4 @@
-using System.Collections.Generic;
-using System.Data;
-using System.Threading.Tasks;
+using System;
 using MySql.Data.MySqlClient;
 using SelveLor.Classes.Database;
 
@@ -8,35 +6,28 @@ namespace SelveLor.Classes
 {
     public partial class Accounts
     {
-        /// <summary>Every account: id to name.</summary>
-        public static Dictionary<string, string> GetAccountsDic()
+        /// <summary>
+        /// The account's balance (what its vouchers put in less what they took out, as TotalMoney)
+        /// in a currency of rate currVal, leaving out the voucher exceptMoneyId.
+        /// </summary>
+        public static double TotalMoneyByCurrExcept(string accountId, string currId, string currVal, string exceptMoneyId, MySqlCommand cmd = null)
         {
-            var dic = new Dictionary<string, string>();
-            foreach (DataRow r in Find("SELECT AccountId, AccountString", "").Rows)
-                dic[r[0].ToString()] = r[1].ToString();
-            return dic;
+            cmd = cmd ?? MySQLClass.cmd1;
+            cmd.Parameters.Clear();
+            cmd.Parameters.AddWithValue("@AccountId", accountId ?? "");
+            cmd.Parameters.AddWithValue("@Except", long.TryParse(exceptMoneyId, out long except) ? except : 0);
+            cmd.CommandText = "SELECT IFNULL(SUM(mdet.MoneyPos - mdet.MoneyNeg), 0) FROM moneydet AS mdet JOIN money AS m ON m.MoneyId = mdet.MoneyId " +
+                "WHERE m.isActive = 'Y' AND mdet.theAccountId = @AccountId AND m.MoneyId <> @Except;";
+            double total = Convert.ToDouble(cmd.ExecuteScalar());
+            cmd.Parameters.Clear();
+            return double.TryParse(currVal, out double rate) && rate != 0 ? total / rate : total;
         }
 
-        /// <summary>Deletes for good the accounts under the parent, at every depth; the parent stays.</summary>
-        public static async Task PermenantdeleteAllChildsAsync(string parentId)
+        /// <summary>The account's default project (DefPrj), 0 when it has none.</summary>
+        public static int RetreiveDefPrj(string accountId, MySqlCommand cmd = null)
         {
-            MySqlCommand cmd = MySQLClass.cmd1;
-            var ids = new List<string>();
-            var level = new List<string> { parentId };
-            while (level.Count > 0)
-            {
-                cmd.Parameters.Clear();
-                cmd.Parameters.AddWithValue("@Parents", string.Join(",", level));
-                cmd.CommandText = "SELECT AccountId FROM accounts WHERE FIND_IN_SET(ParentId, @Parents) AND AccountId <> ParentId;";
-                level = new List<string>();
-                using (var dr = await cmd.ExecuteReaderAsync())
-                    while (dr.Read()) level.Add(dr.GetString(0));
-                ids.AddRange(level);
-            }
-            cmd.Parameters.Clear();
-            cmd.Parameters.AddWithValue("@Ids", string.Join(",", ids));
-            cmd.CommandText = "DELETE FROM accounts WHERE FIND_IN_SET(AccountId, @Ids);";
-            await cmd.ExecuteNonQueryAsync();
+            int.TryParse(Global.Functions.GetVal("DefPrj", "accounts", "AccountId", accountId, cmd), out int prj);
+            return prj;
         }
     }
 }
