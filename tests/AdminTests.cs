@@ -103,6 +103,29 @@ namespace Enterprise.Tests
             }
         }
 
+
+        // Runs act while the file dialog it opens is answered with the path (the name typed, then Open).
+        public static void ChoosingFile(string path, Action act)
+        {
+            using (var timer = new System.Windows.Forms.Timer { Interval = 200 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.GetType().FullName.Contains("CommonDialog"));
+                    if (dialog == null) return;
+                    timer.Stop();
+                    var all = Descendants(dialog).ToList();
+                    all.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+                    all.OfType<Button>().First(b => b.Text.Replace("&", "") == "Open").PerformClick();
+                };
+                timer.Start();
+                act();
+            }
+        }
+
+        static System.Collections.Generic.IEnumerable<Control> Descendants(Control c) =>
+            c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(Descendants(x)));
+
         public void Dispose()
         {
             SelveLor.Welcome.Globals.GlobalVars.ForceClose = true;
@@ -234,6 +257,39 @@ namespace Enterprise.Tests
             Assert.Equal("Hello", TestDb.Scalar(Name, "SELECT WordString FROM words WHERE WordId = 'Greeting' AND LangId = 'en'"));
             Words.fillLangTable("en");
             Assert.Equal("Hello", Functions.getLangStr("Greeting", "en"));
+            AdminProgram.Home.TabClose(false);
+        }
+
+        [Fact]
+        public void AccountsAreImportedFromAnExcelFileWithTheirOpeningBalances()
+        {
+            string file = Path.Combine(Environment.CurrentDirectory, "accounts.xlsx");
+            var excel = new Microsoft.Office.Interop.Excel.Application();
+            var book = excel.Workbooks.Add();
+            var sheet = book.Worksheets[1];
+            object[][] rows =
+            {
+                new object[] { "الحساب", "النوع", "الأب", "مدين", "دائن" },
+                new object[] { "Ahmad", "زبون", "6", 100.0, null },
+                new object[] { "Sami", "زبون", "6", null, 40.0 },
+                new object[] { "#", "", "" }
+            };
+            for (int r = 0; r < rows.Length; r++)
+                for (int c = 0; c < rows[r].Length; c++)
+                    if (rows[r][c] != null) sheet.Cells[r + 1, c + 1] = rows[r][c];
+            book.SaveAs(file);
+            book.Close();
+            excel.Quit();
+
+            Control screen = AdminProgram.Open("HomeExporting");
+            AdminProgram.Find<Button>(screen, "BTT2").PerformClick();
+            Assert.True(AdminProgram.Find<GroupBox>(screen, "groupBox2").Visible);
+            AdminProgram.ChoosingFile(file, () => AdminProgram.Find<Button>(screen, "BTImAcc").PerformClick());
+
+            Assert.Equal("Ahmad,Sami", TestDb.Scalar(Name, "SELECT GROUP_CONCAT(AccountString ORDER BY AccountId) FROM accounts WHERE ParentId = '6'"));
+            Assert.Equal("Ahmad:100/0,Sami:0/40,رأس المال:0/60", TestDb.Scalar(Name, "SELECT GROUP_CONCAT(CONCAT(a.AccountString, ':', d.MoneyPos, '/', d.MoneyNeg) ORDER BY d.DetId) " +
+                "FROM money AS m JOIN moneydet AS d ON d.MoneyId = m.MoneyId JOIN accounts AS a ON a.AccountId = d.theAccountId WHERE m.MoneyString = 'أرصدة افتتاحية'"));
+            Assert.Contains(screen.Controls.OfType<Label>(), l => l.Text == "تم إستيراد الحسابات بنجاح");
             AdminProgram.Home.TabClose(false);
         }
     }

@@ -3,6 +3,7 @@ using System.Data;
 using System.Threading.Tasks;
 using MySql.Data.MySqlClient;
 using SelveLor.Classes.Database;
+using SelveLor.Global;
 
 namespace SelveLor.Classes
 {
@@ -14,6 +15,48 @@ namespace SelveLor.Classes
             var dic = new Dictionary<string, string>();
             foreach (DataRow r in Find("SELECT AccountId, AccountString", "").Rows)
                 dic[r[0].ToString()] = r[1].ToString();
+            return dic;
+        }
+
+        /// <summary>
+        /// Fills this account from the one whose id (or else name) is idOrName; accountType, when given,
+        /// must be its type (AccountType as a number). AccountString stays empty when none is found.
+        /// </summary>
+        public void retreiveAccount(string idOrName, string accountType, MySqlCommand cmd = null)
+        {
+            if (retreive(idOrName, cmd) && !string.IsNullOrEmpty(accountType) && AccountType.ToString() != accountType)
+                AccountString = "";
+        }
+
+        /// <summary>Deletes the account for good.</summary>
+        public static bool Permenantdelete(string accountId, MySqlCommand cmd = null)
+        {
+            cmd = cmd ?? MySQLClass.cmd1;
+            cmd.Parameters.Clear();
+            cmd.Parameters.AddWithValue("@AccountId", accountId ?? "");
+            cmd.CommandText = "DELETE FROM accounts WHERE AccountId = @AccountId;";
+            return cmd.ExecuteNonQuery() > 0;
+        }
+
+        /// <summary>The account of the money file (moneyfile, its first account) whose id is fileId; "" when none.</summary>
+        public static string RetreiveAccIdByFileId(string fileId)
+        {
+            return Functions.GetVal("Acc1", "moneyfile", "MoneyFileId", fileId);
+        }
+
+        /// <summary>
+        /// The balances (as TotalMoney, over the active vouchers) of the accounts of an SQL list of quoted
+        /// ids, "'1001','1002'": id to balance, 0 for an account with no voucher.
+        /// </summary>
+        public static Dictionary<string, double> TotalMoneyAccounts(string inClause)
+        {
+            var dic = new Dictionary<string, double>();
+            MySQLClass.cmd1.Parameters.Clear();
+            MySQLClass.cmd1.CommandText = "SELECT a.AccountId, IFNULL(SUM(IF(m.isActive = 'Y', mdet.MoneyPos - mdet.MoneyNeg, 0)), 0) FROM accounts AS a " +
+                "LEFT JOIN moneydet AS mdet ON mdet.theAccountId = a.AccountId LEFT JOIN money AS m ON m.MoneyId = mdet.MoneyId " +
+                "WHERE a.AccountId IN (" + inClause + ") GROUP BY a.AccountId;";
+            using (var dr = MySQLClass.cmd1.ExecuteReader())
+                while (dr.Read()) dic[dr.GetString(0)] = dr.GetDouble(1);
             return dic;
         }
 

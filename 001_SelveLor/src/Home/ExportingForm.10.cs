@@ -7,12 +7,13 @@ using SelveLor.Classes;
 using SelveLor.Classes.Database;
 using static SelveLor.Global.Enums;
 using SelveLor.Welcome.Globals;
+using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
 
 namespace SelveLor.Home
 {
     public partial class ExportingForm : Form
     {
-        private async void btImport_Click(object sender, EventArgs e)
+        private async void BTT3_Click(object sender, EventArgs e)
         {
             OpenFileDialog ofd = new OpenFileDialog();
             ofd.Title = "Open Text File";
@@ -127,7 +128,7 @@ namespace SelveLor.Home
                 // The parent named in the first data row must be an existing category. Its type
                 // must be c_cont or a_al, or it must be the root tree item with an empty type.
                 ItemSelect = (range.Cells[3, dic["الأب"]] as Microsoft.Office.Interop.Excel.Range).Value2.ToString();
-                Items itParent = Items.retreiveItem(ItemSelect, MySQLClass.cmd1);
+                Classes.Items itParent = Classes.Items.retreiveItem(ItemSelect, MySQLClass.cmd1);
 
                 if (itParent == null)
                     ItemParentId = "";
@@ -157,7 +158,7 @@ namespace SelveLor.Home
                 string ItemName = "";
                 string ItemType = "";
                 int count1 = Int32.Parse(SystemOptions.GetVal("Import-Invoice-Det-Count"));
-                Items it = new Items();
+                Classes.Items it = new Classes.Items();
                 InvoicesDet det = new InvoicesDet();
                 InvoicesDet detFree = new InvoicesDet();
                 List<Invoices> lstInvBuy = new List<Invoices>();
@@ -236,7 +237,7 @@ namespace SelveLor.Home
                         if (itemCheck != null && (range.Cells[i3 + 1, dic["الاسم"]] as Microsoft.Office.Interop.Excel.Range).Value2.ToString().Equals("#"))
                         {
                             string accountCode = (range.Cells[i3, 2] as Microsoft.Office.Interop.Excel.Range).Value2.ToString();
-                            Accounts acc1 = new Accounts();
+                            Classes.Accounts acc1 = new Classes.Accounts();
                             acc1.retreiveAccount(accountCode, "", null);
 
                             if (lstInvBuyDet.Count > 0 && lstInvBuy.Count == 0)
@@ -278,12 +279,12 @@ namespace SelveLor.Home
                         ItemSelect = (range.Cells[i3, dic["الأب"]] as Microsoft.Office.Interop.Excel.Range).Value2.ToString();
                         // Each row's parent is looked up again because rows may belong to
                         // different categories.
-                        itParent = Items.retreiveItem(ItemSelect, MySQLClass.cmd1);
+                        itParent = Classes.Items.retreiveItem(ItemSelect, MySQLClass.cmd1);
 
                         // The add-or-update choice depends only on whether an item with this exact
                         // name exists. Any id read from the sheet earlier is replaced by the id
                         // found here, or by an empty string.
-                        it.ItemId = Items.retreiveItemId(ItemName, false);
+                        it.ItemId = Classes.Items.retreiveItemId(ItemName, false);
                         ItemID = it.ItemId;
                         bool isAdd = string.IsNullOrWhiteSpace(it.ItemId);
 
@@ -302,7 +303,7 @@ namespace SelveLor.Home
 
                         if (isAdd)
                         {
-                            string nextItemId = Items.getNextIdOf(itParent.ItemId, null);
+                            string nextItemId = Classes.Items.getNextIdOf(itParent.ItemId, null);
                             int count = nextItemId.Length;
                             string numberOfZeros = "";
                             for (int l = 0; l < count; l++)
@@ -331,7 +332,7 @@ namespace SelveLor.Home
                         {
                             // A category with no existing id whose name is already taken is
                             // skipped silently rather than reported.
-                            if (string.IsNullOrWhiteSpace(ItemID) && Items.CheckExist(it.ItemString))
+                            if (string.IsNullOrWhiteSpace(ItemID) && Classes.Items.CheckExist(it.ItemString))
                             {
                                 i3++;
                                 continue;
@@ -355,7 +356,7 @@ namespace SelveLor.Home
                             if ((range.Cells[i3, dic["الاسم بالإنجليزي"]] as Microsoft.Office.Interop.Excel.Range).Value2 != null)
                             {
                                 string englishName = (range.Cells[i3, dic["الاسم بالإنجليزي"]] as Microsoft.Office.Interop.Excel.Range).Value2.ToString();
-                                if (Items.CheckExist(englishName))
+                                if (Classes.Items.CheckExist(englishName))
                                 {
                                     isStopExport = true;
                                     MessageBox.Show("الاسم ( " + englishName + " ) موجود سابقاً", "خطا");
@@ -402,7 +403,7 @@ namespace SelveLor.Home
                             if (!isAllowDuplicateBarcode && barcode.ToString().Trim() != "")
                             {
 
-                                Items it1 = Items.retreiveItemByBarcode(barcode.ToString(), ItemName.Trim());
+                                Classes.Items it1 = Classes.Items.retreiveItemByBarcode(barcode.ToString(), ItemName.Trim());
                                 if (it1 != null && it1.ItemString.Trim() != ItemName.Trim())
                                 {
                                     isStopExport = true;
@@ -441,7 +442,7 @@ namespace SelveLor.Home
                             if ((range.Cells[i3, dic["الاسم بالإنجليزي"]] as Microsoft.Office.Interop.Excel.Range).Value2 != null)
                             {
                                 string englishName = (range.Cells[i3, dic["الاسم بالإنجليزي"]] as Microsoft.Office.Interop.Excel.Range).Value2.ToString();
-                                if (Items.CheckExist(englishName))
+                                if (Classes.Items.CheckExist(englishName))
                                 {
                                     isStopExport = true;
                                     errorText += "سطر" + i3 + " الاسم ( " + englishName + " ) موجود سابقاً" + Environment.NewLine;
@@ -734,11 +735,11 @@ namespace SelveLor.Home
                     {
                         for (int i = lstint.Count - 1; i >= 0; i--)
                         {
-                            Items.Permenantdelete(lstint[i]);
+                            Classes.Items.Permenantdelete(lstint[i]);
                         }
                         for (int i = lstintItems.Count - 1; i >= 0; i--)
                         {
-                            Items.Permenantdelete(lstintItems[i]);
+                            Classes.Items.Permenantdelete(lstintItems[i]);
                         }
                         for (int i = lstintItemsPrice.Count - 1; i >= 0; i--)
                         {
@@ -801,12 +802,12 @@ namespace SelveLor.Home
 
                     for (int i = lstint.Count - 1; i >= 0; i--)
                     {
-                        Items.Permenantdelete(lstint[i]);
+                        Classes.Items.Permenantdelete(lstint[i]);
                     }
 
                     for (int i = lstintItems.Count - 1; i >= 0; i--)
                     {
-                        Items.Permenantdelete(lstintItems[i]);
+                        Classes.Items.Permenantdelete(lstintItems[i]);
                     }
 
                     for (int i = lstintItemsPrice.Count - 1; i >= 0; i--)
@@ -829,8 +830,8 @@ namespace SelveLor.Home
 
                         // The newest EXCEL process is assumed to be the one started here, and it
                         // is killed to remove the instance that Quit may leave behind.
-                        var xlp = System.Diagnostics.Process.GetProcessesByName("EXCEL").OrderByDescending(p => p.StartTime).First();
-                        if (!xlp.HasExited)
+                        var xlp = System.Diagnostics.Process.GetProcessesByName("EXCEL").OrderByDescending(p => p.StartTime).FirstOrDefault();
+                        if (xlp != null && !xlp.HasExited)
                             xlp.Kill();
 
                         xlp = null;

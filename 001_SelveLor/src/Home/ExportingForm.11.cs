@@ -11,7 +11,7 @@ namespace SelveLor.Home
 {
     public partial class ExportingForm : Form
     {
-        private async void IbtnOpenDataFile_Click(object sender, EventArgs e)
+        private async void BTT5_Click(object sender, EventArgs e)
         {
             OpenFileDialog openFileDialog = new OpenFileDialog
             {
@@ -27,7 +27,7 @@ namespace SelveLor.Home
                 Microsoft.Office.Interop.Excel.Range range = null;
                 try
                 {
-                    excel = (Microsoft.Office.Interop.Excel.Application)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000-000000000046")));
+                    excel = new Microsoft.Office.Interop.Excel.Application();
                     workbook = excel.Workbooks.Open(openFileDialog.FileName ?? "", Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
                     worksheet = (Worksheet)workbook.Worksheets[1];
                     range = worksheet.UsedRange;
@@ -152,8 +152,8 @@ namespace SelveLor.Home
                         releaseObject(excel);
                         // Selects the EXCEL process with the latest start time and ends it if it
                         // is still running after Quit.
-                        Process process = Process.GetProcessesByName("EXCEL").OrderByDescending((Process p) => p.StartTime).First();
-                        if (!process.HasExited)
+                        Process process = Process.GetProcessesByName("EXCEL").OrderByDescending((Process p) => p.StartTime).FirstOrDefault();
+                        if (process != null && !process.HasExited)
                         {
                             process.Kill();
                         }

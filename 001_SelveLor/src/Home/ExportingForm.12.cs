@@ -4,6 +4,7 @@ using SelveLor.Global;
 using static SelveLor.Global.Enums;
 using SelveLor.Style;
 using SelveLor.Welcome.Globals;
+using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
 using Excel = Microsoft.Office.Interop.Excel;
 using System;
 using System.Data;
@@ -14,7 +15,7 @@ namespace SelveLor.Home
 {
     public partial class ExportingForm : Form
     {
-        private async void ImportPurchaseInvoiceFromExcel()
+        private async void BTT8_Click(object sender, EventArgs e)
         {
             OpenFileDialog fileDialog = new OpenFileDialog();
             fileDialog.Title = "Open Text File";
@@ -49,7 +50,7 @@ namespace SelveLor.Home
                 // Row 2 holds the header in columns A to F: two accounts, project, store, currency
                 // and rate. Item rows start at row 4.
                 string account_string = ((Excel.Range)(xlRange.Cells[2, 1])).Value2.ToString();
-                Accounts account = new Accounts();
+                Classes.Accounts account = new Classes.Accounts();
                 account.retreiveAccount(account_string, "");
                 if (string.IsNullOrWhiteSpace(account.AccountString))
                 {
@@ -64,7 +65,7 @@ namespace SelveLor.Home
                 }
                 account_string = "";
                 account_string = ((Excel.Range)(xlRange.Cells[2, 2])).Value2.ToString();
-                Accounts account1 = new Accounts();
+                Classes.Accounts account1 = new Classes.Accounts();
                 account1.retreiveAccount(account_string, "");
                 if (string.IsNullOrWhiteSpace(account1.AccountString))
                 {
@@ -172,11 +173,11 @@ namespace SelveLor.Home
                         ItemString = ((Excel.Range)xlRange.Cells[i, 1]).Value2.ToString();
                         // Items are looked up by the text in column 1. An unknown item is created
                         // under the category named in column 4.
-                        Items item = Items.retreiveItem(ItemString, MySQLClass.cmd1);
+                        Classes.Items item = Classes.Items.retreiveItem(ItemString, MySQLClass.cmd1);
 
                         if (item == null || string.IsNullOrWhiteSpace(item.ItemId))
                         {
-                            item = new Items();
+                            item = new Classes.Items();
                             object parentValue = ((Excel.Range)xlRange.Cells[i, 4]).Value2;
                             if (parentValue == null || string.IsNullOrWhiteSpace(parentValue.ToString()))
                             {
@@ -185,7 +186,7 @@ namespace SelveLor.Home
                                 return;
                             }
                             string ItemParentString = parentValue.ToString();
-                            Items ParentItem = Items.retreiveItem(ItemParentString, MySQLClass.cmd1);
+                            Classes.Items ParentItem = Classes.Items.retreiveItem(ItemParentString, MySQLClass.cmd1);
                             // A parent with an empty ItemType is accepted as well as "c_cont", so
                             // the tree root can receive new items.
                             if(!ParentItem.ItemType.Equals("c_cont") && !string.IsNullOrWhiteSpace(ParentItem.ItemType))
@@ -194,7 +195,7 @@ namespace SelveLor.Home
                                 this.EndProgressDialog(false, "تمت العملية بنجاح", "الحساب ( " + ItemParentString + " ) ليس من نوع فئة");
                                 break;
                             }
-                            string nextId = Items.getNextIdOf(ParentItem.ItemId);
+                            string nextId = Classes.Items.getNextIdOf(ParentItem.ItemId);
                             int lenOfChild = nextId.Length;
                             string strOfChildZeroes = "";
 
@@ -326,9 +327,9 @@ namespace SelveLor.Home
                     // is killed if it is still running.
                     System.Diagnostics.Process[] process =
                                         System.Diagnostics.Process.GetProcessesByName("EXCEL").OrderByDescending(p => p.StartTime).ToArray();
-                    var proc = process.First();
+                    var proc = process.FirstOrDefault();
 
-                    if (!proc.HasExited)
+                    if (proc != null && !proc.HasExited)
                         proc.Kill();
                     proc = null;
                 }

@@ -1,6 +1,7 @@
 #pragma warning disable
 using SelveLor.Style;
 using SelveLor.Welcome.Globals;
+using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
 using Ionic.Zip;
 using Microsoft.Office.Interop.Excel;
 using MySql.Data.MySqlClient;
@@ -9,11 +10,9 @@ using System.Data.SqlClient;
 using System.Management;
 using System.Windows.Forms;
 
-using SelveLor.Reports.Models;
 using SelveLor.Global;
 using SelveLor.Classes;
 using SelveLor.Classes.Database;
-using SelveLor.Global.WareHouseForms;
 
 namespace SelveLor.Home
 {
@@ -24,7 +23,7 @@ namespace SelveLor.Home
        /// two accounts, project, store, currency and rate in columns 1 to 6. Item rows start at row
        /// 4 and run until a "#" in column 1.
        /// </summary>
-       private async void ExcellSellBill_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+       private async void BTT9_Click(object sender, EventArgs e)
         {
 
             OpenFileDialog theDialog = new OpenFileDialog();
@@ -56,7 +55,7 @@ namespace SelveLor.Home
                 }
                 IntializeProgressBar("جار استيراد ملف اكسل ...");
                 var accId = (range.Cells[2, 1] as Range).Value2.ToString();
-                SelveLor.Classes.Accounts acc = new Accounts();
+                SelveLor.Classes.Accounts acc = new Classes.Accounts();
                 acc.retreiveAccount(accId, "", null);
                 if (string.IsNullOrWhiteSpace(acc.AccountString))
                 {
@@ -81,7 +80,7 @@ namespace SelveLor.Home
                 // The second account, in column 2, goes through the same existence and type checks
                 // as the first.
                 accId = (range.Cells[2, 2] as Range).Value2.ToString();
-                Accounts acc2 = new Accounts();
+                Classes.Accounts acc2 = new Classes.Accounts();
                 acc2.retreiveAccount(accId, "", null);
                 if (string.IsNullOrWhiteSpace(acc2.AccountString))
                 {
@@ -217,7 +216,7 @@ namespace SelveLor.Home
                             }
 
                             ItemBarcode = (range.Cells[x, 1] as Range).Value2.ToString();
-                            var TheItem = Items.retreiveItem(ItemBarcode, MySQLClass.cmd1);
+                            var TheItem = Classes.Items.retreiveItem(ItemBarcode, MySQLClass.cmd1);
                             if (string.IsNullOrWhiteSpace(TheItem.ItemId))
                             {
                                 ControlsStyle.StatusBarStyle(PP, "الصنف ( " + ItemBarcode + " ) غير موجود", true, 20, 850, 60, 488, 2000);

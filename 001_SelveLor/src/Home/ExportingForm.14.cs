@@ -20,7 +20,7 @@ namespace SelveLor.Home
         /// and stops the loop, so nothing is written to the database unless every row up to the end
         /// or a "#" marker passes.
         /// </summary>
-        private async void button1_Click(object sender, EventArgs e)
+        private async void CheckImport(bool DispOutPerson = false)
         {
             #region import checks out with excel
             object CurrObj = null;
@@ -63,7 +63,7 @@ namespace SelveLor.Home
 
                 double dVal = 0;
 
-                Money moneyObj = new Money();
+                Classes.Money moneyObj = new Classes.Money();
 
                 Currency currObj = new Currency();
 
@@ -83,7 +83,7 @@ namespace SelveLor.Home
                     }
 
                     string theFatherAccountString = range.Cells[2, 2].Value2.ToString();
-                    Accounts theFatherAccount = Accounts.staticRetreiveAccount(theFatherAccountString);
+                    Classes.Accounts theFatherAccount = Classes.Accounts.staticRetreiveAccount(theFatherAccountString);
                     if (string.IsNullOrWhiteSpace(theFatherAccount.AccountString))
                     {
                         EndProgressDialog(false, "تمت العملية بنجاح", "حساب الأب " + theFatherAccountString + " غير موجود");
@@ -100,7 +100,7 @@ namespace SelveLor.Home
                     // An empty A2 makes Value2 null and this line throws; the outer catch then
                     // reports a bad-data message with row 4.
                     string theChAccount = range.Cells[2, 1].Value2.ToString();
-                    Accounts theAccount = Accounts.staticRetreiveAccount(theChAccount);
+                    Classes.Accounts theAccount = Classes.Accounts.staticRetreiveAccount(theChAccount);
                     // An empty AccountString means no account was found. The new account is only
                     // prepared here and inserted after all rows pass, so a failed row leaves no
                     // orphan account.
@@ -109,11 +109,11 @@ namespace SelveLor.Home
                         insertAccount = true;
                         // The new id is taken from the parent's sequence, so the account sits
                         // under the parent in the tree.
-                        theAccount.AccountId = Accounts.getNextIdOf(theFatherAccount.AccountId);
+                        theAccount.AccountId = Classes.Accounts.getNextIdOf(theFatherAccount.AccountId);
                         theAccount.AccountString = theChAccount;
                         theAccount.ParentId = theFatherAccount.AccountId;
                         theAccount.ChRange = 1;
-                        theAccount.AccountTitle = (int)AccountTitle.Checks;
+                        theAccount.AccountTitle = (int)Enums.AccountTitle.Checks;
                         theAccount.AccountType = (int)AccountType.Minor;
                     }
                     else
@@ -127,7 +127,7 @@ namespace SelveLor.Home
 
                     // One voucher per currency name: each key collects the cheques in that
                     // currency.
-                    Dictionary<String, Money> moneyDic = new Dictionary<String, Money>();
+                    Dictionary<String, Classes.Money> moneyDic = new Dictionary<String, Classes.Money>();
 
                     // Running total of converted cheque values per currency. Keys are Currency
                     // objects, so later lookups search by CurrString rather than by key equality.
@@ -300,7 +300,7 @@ namespace SelveLor.Home
                         }
 
                         if (!moneyDic.ContainsKey(CurrObj.ToString()))
-                            moneyDic.Add(CurrObj.ToString(), new Money());
+                            moneyDic.Add(CurrObj.ToString(), new Classes.Money());
 
 
                         currObj = new Currency();

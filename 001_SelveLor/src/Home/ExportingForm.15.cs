@@ -95,7 +95,7 @@ namespace SelveLor.Home
                 // Row 2 must hold a parent id. It is checked up front so an unknown or non-main
                 // first parent is reported even if no rows get imported.
                 AccDirectAccId = (m_objRange.Cells[2, xDirectId] as Excel.Range).Value2.ToString();
-                Accounts newAcc = new Accounts();
+                Classes.Accounts newAcc = new Classes.Accounts();
                 newAcc.retreiveAccount(AccDirectAccId, "", null);
                 xAccId = newAcc.AccountId;
                 prevAccId = xAccId;
@@ -121,7 +121,7 @@ namespace SelveLor.Home
                 SelveLor.Classes.Money money = new SelveLor.Classes.Money();
                 MoneyDet mdet = new MoneyDet();
 
-                Accounts accc = new Accounts();
+                Classes.Accounts accc = new Classes.Accounts();
                 // The created ids go in three lists so a failure can remove them. createdListAccs
                 // holds sub-accounts, createdListAccs1 main accounts, createdListAccsType new
                 // account types.
@@ -181,10 +181,10 @@ namespace SelveLor.Home
 
 
                         AccDirectAccId = (m_objRange.Cells[i, xDirectId] as Excel.Range).Value2.ToString();
-                        newAcc = Accounts.staticRetreiveAccount(AccDirectAccId, null);
+                        newAcc = Classes.Accounts.staticRetreiveAccount(AccDirectAccId, null);
                         // The new id is the next free child id under the parent. It is taken
                         // before validation, so it is assigned even for rows that later fail.
-                        accc.AccountId = Accounts.getNextIdOf(newAcc.AccountId);
+                        accc.AccountId = Classes.Accounts.getNextIdOf(newAcc.AccountId);
 
                         if (string.IsNullOrWhiteSpace(newAcc.AccountString))
                         {
@@ -504,14 +504,14 @@ namespace SelveLor.Home
                         // 300 and 500 give a positive line of 200.
                         if (r_ange - negRange != 0)
                         {
-                            accc = new Accounts(UserParameter.CurrentUser.DefCapitalAcc);
+                            accc = new Classes.Accounts(UserParameter.CurrentUser.DefCapitalAcc);
                             // With no usable default capital account, one is created at the root
                             // ("0"). It uses the type keyed by the sub-account label, which must
                             // already be in dicAccType, or the lookup throws.
                             if (string.IsNullOrWhiteSpace(accc.AccountString))
                             {
-                                accc = new Accounts();
-                                accc.AccountId = Accounts.getNextIdOf("0");
+                                accc = new Classes.Accounts();
+                                accc.AccountId = Classes.Accounts.getNextIdOf("0");
                                 accc.AccountString = "رأس مال الشركة";
                                 accc.AccountType = dicAccType["فرعي"];
                                 accc.ParentId = "0";
@@ -603,10 +603,9 @@ namespace SelveLor.Home
 
 
                     // Takes the most recently started EXCEL process, assumed to be the one opened
-                    // above, and kills it if it is still running after Quit. First throws if no
-                    // such process exists.
-                    Process process = System.Diagnostics.Process.GetProcessesByName("EXCEL").OrderByDescending(p => p.StartTime).First();
-                    if (!process.HasExited) process.Kill();                     /* Killing it if its not exited */
+                    // above, and kills it if it is still running after Quit.
+                    Process process = System.Diagnostics.Process.GetProcessesByName("EXCEL").OrderByDescending(p => p.StartTime).FirstOrDefault();
+                    if (process != null && !process.HasExited) process.Kill();                     /* Killing it if its not exited */
 
 
                     // Success depends only on isFaild. An exception that did not set it still

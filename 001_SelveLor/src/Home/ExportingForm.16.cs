@@ -2,7 +2,6 @@ using SelveLor.Classes;
 using SelveLor.Classes.Database;
 using SelveLor.Global;
 using SelveLor.Style;
-using AxFP_CLOCKLib;
 using ExcelDataReader;
 using Newtonsoft.Json;
 using System;
@@ -22,14 +21,13 @@ using SelveLor.Home;
 using SelveLor;
 using Application = System.Windows.Forms.Application;
 
-using Microsoft.Win32;
 using System.Management;
 
 namespace SelveLor.Home
 {
     public partial class ExportingForm : Form
     {
-        private async void button5_Click(object sender, EventArgs e)
+        private async void btn_ExcelItems24_Click(object sender, EventArgs e)
         {
             // These imports run only when the ITQAN 24 system is selected.
             if (!Vars.ITQAN2024)
@@ -84,13 +82,13 @@ namespace SelveLor.Home
                     itColor = row["اللون"].ToString().Trim();
                     // The import stops at the first name not found. Nothing has been saved yet,
                     // because all inserts happen after the loop.
-                    itId = Items.retreiveItemId(itName);
+                    itId = Classes.Items.retreiveItemId(itName);
                     if (string.IsNullOrWhiteSpace(itId))
                     {
                         BeautifulDialog.ShowError("غير موجود", itName);
                         return;
                     }
-                    itemType = ItemsTypes24.retreiveItemsType(Items.retreiveItemType(itId));
+                    itemType = ItemsTypes24.retreiveItemsType(Classes.Items.retreiveItemType(itId));
                     // A colour in the sheet is accepted only for items whose type allows colours.
                     if (!string.IsNullOrWhiteSpace(itColor) && itemType?.Color == Enums.Color.None)
                     {
@@ -133,7 +131,7 @@ namespace SelveLor.Home
             }
         }
 
-        private async void button6_Click(object sender, EventArgs e)
+        private async void btn_ExcelShoes24_Click(object sender, EventArgs e)
         {
             if (!Vars.ITQAN2024)
             {
@@ -187,13 +185,13 @@ namespace SelveLor.Home
                     if (!string.IsNullOrWhiteSpace(row["الاسم"].ToString().Trim())) itName = row["الاسم"].ToString().Trim();
                     itPrice = row["السعر"].ToString().Trim();
                     itColor = row["اللون"].ToString().Trim();
-                    itId = Items.retreiveItemId(itName);
+                    itId = Classes.Items.retreiveItemId(itName);
                     if (string.IsNullOrWhiteSpace(itId))
                     {
                         BeautifulDialog.ShowError("غير موجود", itName);
                         return;
                     }
-                    itemType = ItemsTypes24.retreiveItemsType(Items.retreiveItemType(itId));
+                    itemType = ItemsTypes24.retreiveItemsType(Classes.Items.retreiveItemType(itId));
                     // This import accepts only items whose type carries serials.
                     if (itemType?.Serial == Enums.Serial.None)
                     {
@@ -249,7 +247,7 @@ namespace SelveLor.Home
                         {
                             // A copy is saved so the stored template in dictS keeps its original
                             // fields.
-                            ItemSerialNew takaX = item.CopyObject();
+                            ItemSerialNew takaX = Functions.CopyObject(item);
                             // InvoiceId is read only after InsertInvoiceAsync, so the serials
                             // attach to the invoice just saved.
                             takaX.InvId = inv2.InvoiceId;
@@ -257,7 +255,7 @@ namespace SelveLor.Home
                             // inside inv2, not inside the whole sheet.
                             takaX.DetId = detId2;
                             takaX.InvType = inv2.invoiceType;
-                            takaX.LDetId = takaX.LInvId = 0;
+                            takaX.LInvId = takaX.LDetId = 0;
 
                             if (takaX.SerialId == 0)
                                 await takaX.Insert();
@@ -268,212 +266,6 @@ namespace SelveLor.Home
                     if (i >= inv.InvoiceDetailList.Count) break;
                 }
                 BeautifulDialog.Show("رسالة", "تم استيراد السيريالات بنجاح", DialogType.Success);
-            }
-        }
-        private async void button7_Click(object sender, EventArgs e)
-        {
-            if (!Vars.ITQAN2024)
-            {
-                BeautifulDialog.ShowError("خطأ", "Change System to ITQAN 24");
-                return;
-            }
-            using (OpenFileDialog openFileDialog = new OpenFileDialog
-            {
-                Filter = "Excel Files|*.xlsx;*.xls|All Files|*.*",
-                Title = "اختر ملف الإكسل"
-            })
-            {
-                if (openFileDialog.ShowDialog() != DialogResult.OK)
-                    return;
-
-                Microsoft.Office.Interop.Excel.Application excelApp = null;
-                Microsoft.Office.Interop.Excel.Workbook workbook = null;
-                Microsoft.Office.Interop.Excel.Worksheet worksheet = null;
-                Microsoft.Office.Interop.Excel.Range usedRange = null;
-                try
-                {
-                    bool ui = false;
-
-                    string note = "";
-
-                    excelApp = new Microsoft.Office.Interop.Excel.Application();
-                    workbook = excelApp.Workbooks.Open(openFileDialog.FileName);
-                    worksheet = workbook.Sheets[1];  // Get the first worksheet
-                    usedRange = worksheet.UsedRange;
-
-                    string dbName = "";
-                    string accName = "";
-                    string currName = "";
-                    double cur_Val = 0;
-
-                    Money m = null;
-                    Currency currCurrency = null;
-                    Check theCheck = null;
-                    Bank theBank = null;
-
-                    int cnter = 0;
-
-                    object cell1 = null;
-                    object cell2 = null;
-                    object cell3 = null;
-                    object cell_0 = null;
-
-                    Dictionary<string, Money> dic = new Dictionary<string, Money>();
-
-                    MoneyDet detD = null, detC = null;
-                    string oo = "";
-                    Accounts acc = null;
-                    string b = "";
-                    Accounts a = null;
-
-                    Currency currX = null;
-
-                    for (int row = 1; row <= usedRange.Rows.Count; row++)
-                    {
-                        cell1 = (usedRange.Cells[row, 1] as Microsoft.Office.Interop.Excel.Range).Value;
-                        cell2 = (usedRange.Cells[row, 2] as Microsoft.Office.Interop.Excel.Range).Value;
-                        cell3 = (usedRange.Cells[row, 3] as Microsoft.Office.Interop.Excel.Range).Value;
-                        cell_0 = (usedRange.Cells[row, 0] as Microsoft.Office.Interop.Excel.Range).Value;
-
-                        // A header row with "حساب", "عملة" and "القيمة" starts an account block.
-                        // Column 1 holds the account id, which becomes the key. Every block with
-                        // the same id adds to one Money entry, so each account gets a single
-                        // balance document.
-                        if (cell_0?.ToString()?.Trim() == "حساب" && cell2?.ToString()?.Trim() == "عملة" && cell3?.ToString()?.Trim() == "القيمة")
-                        {
-                            dbName = cell1?.ToString()?.Trim();
-                            accName = cell_0?.ToString()?.Trim();
-                            if (!dic.ContainsKey(dbName))
-                                dic[dbName] = new Money() { State = Enums.FormType._ADD, Type = Enums.MoneyType.Payment, UserDate = DateTime.Now, AccTime = DateTime.Now, BalTimeDate = DateTime.Now };
-                            m = dic[dbName];
-                        }
-
-                        // "النقدي" in column 1 opens the cash section. Rows are read only while ui
-                        // is true, until a column-3 "الرصيد" row closes it.
-                        if (cell1?.ToString()?.Trim() == "النقدي")
-                        {
-                            ui = true;
-                            continue;
-                        }
-
-                        if (cell3?.ToString()?.Trim() == "الرصيد")
-                            ui = false;
-
-                        if (!ui) continue;
-
-                        currName = cell2.ToString().Trim();
-                        if (string.IsNullOrWhiteSpace(currName)) continue;
-                        // This lenient value is overwritten by the strict parse below. A bad
-                        // number stops the whole import before any balance is saved.
-                        cur_Val = System.Convert.ToDouble("0" + cell3.ToString().Trim());
-
-                        try
-                        {
-                            cur_Val = System.Convert.ToDouble(cell3.ToString().Trim());
-                        }
-                        catch (Exception e1)
-                        {
-                            BeautifulDialog.ShowError($"خطأ في سطر {row}", e1.Message + "\n" + cell3, RightToLeft.No);
-                            return;
-                        }
-
-                        currCurrency = Currency.selectData_Name(currName);
-                        if (currCurrency == null)
-                        {
-                            BeautifulDialog.ShowError("خطأ", "العملة (" + currName + ") غير مسجلة");
-                            // An unknown currency shows a message and skips only this row. The
-                            // rest of the sheet continues.
-                            continue;
-                        }
-
-                        detD = new MoneyDet();
-                        // DetId numbers detail lines 1, 2, 3 within each account's Money.
-                        detD.DetId = m.DetList.Count + 1;
-                        detD.State = Enums.FormType._ADD;
-                        detD.OppAccountType = 1;
-                        try
-                        {
-                            // The opposite account is taken from an existing debit detail at rate
-                            // 1 if one is present. Otherwise the capital account is used.
-                            detC = m.DetList.FirstOrDefault(it => it.CurrVal == 1 && it.Debit == 1);
-                        }
-                        catch (Exception ex)
-                        {
-                            BeautifulDialog.ShowError("خطأ", "استعلام لأكثر من صف");
-                            return;
-                        }
-
-                        detD.OppAccountId = detC != null ? detC.AccountId : UserParameter.CurrentUser.DefCapitalAcc;
-                        detD.AccountType = 1;
-                        detD.CurrId = int.Parse(currCurrency.CurrId);
-                        detD.CurrVal = currCurrency.CurrVal;
-                        detD.Val = cur_Val;
-                        detD.Debit = 1;
-                        oo = Accounts.retreiveParentAccountId(UserParameter.CurrentUser.DefCapitalAcc);
-                        acc = Accounts.selectData2(detD.OppAccountId, 1, detD.CurrId);
-                        // When the capital account's parent is 24, or the account is not indexed,
-                        // the capital account's indexed id is set as the opposite index.
-                        if (oo == $"{24}" || acc.IndexedAcc == 0)
-                            detD.OppIndexedAcc = Accounts.retreiveIndexedAccId(UserParameter.CurrentUser.DefCapitalAcc) ?? "";
-                        b = Accounts.retreiveParentAccountId(detD.OppAccountId);
-                        if (b == $"{25}" || acc.IndexedAcc == 0)
-                            detD.OppIndexedAcc2 = Accounts.retreiveIndexedAccId(UserParameter.CurrentUser.DefCapitalAcc) ?? "";
-
-                        detD.AccountId = dbName;
-                        a = Accounts.selectData2(detD.AccountId, 1, detD.CurrId);
-                        // An account that is not indexed gets its indexed id filled from dbName.
-                        if (a.IndexedAcc == 0)
-                            detD.IndexedAcc = Accounts.retreiveIndexedAccId(dbName);
-
-                        // Each detail adds two linking entries: one for the document itself and
-                        // one for this detail.
-                        LinkingQueryList lstD = new LinkingQueryList(m, null);
-                        m.listLinkingQuery.Add(lstD);
-
-                        LinkingQueryList lstC = new LinkingQueryList(m, detD);
-                        m.listLinkingQuery.Add(lstC);
-
-                        m.DetList.Add(detD);
-
-                        currX = Currency.selectData(UserParameter.CurrentUser.DefCurr);
-                        // The total is kept in the user's default currency. For example, Val 100
-                        // at CurrVal 1500 with a default CurrVal of 1 adds 150000.
-                        m.totValue += System.Convert.ToDouble(detD.Val * detD.CurrVal / currX.CurrVal);
-                    }
-                    foreach (var item in dic.Values)
-                    {
-                        cnter++;
-                        await item.InsertBalance(Enums.FormType._ADD);
-                        // After every second saved balance the loop waits one second, so with five
-                        // accounts it pauses twice.
-                        if (cnter % 2 == 0)
-                            await Task.Delay(1000);
-                    }
-
-                    BeautifulDialog.Show("رسالة", "تم الاستيراد بنجاح");
-                }
-                catch (Exception ex)
-                {
-                    BeautifulDialog.ShowError("خطأ", ex.Message + "\n" + ex.GetFilteredStackTrace());
-                }
-                finally
-                {
-                    // COM objects are released from innermost to outermost. The workbook is closed
-                    // and Excel quit, so no Excel process stays running after an error or a
-                    // return.
-                    if (usedRange != null) Marshal.ReleaseComObject(usedRange);
-                    if (worksheet != null) Marshal.ReleaseComObject(worksheet);
-                    if (workbook != null)
-                    {
-                        workbook.Close();
-                        Marshal.ReleaseComObject(workbook);
-                    }
-                    if (excelApp != null)
-                    {
-                        excelApp.Quit();
-                        Marshal.ReleaseComObject(excelApp);
-                    }
-                }
             }
         }
     }

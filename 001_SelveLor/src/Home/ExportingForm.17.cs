@@ -11,15 +11,12 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Windows.Forms;
-using SelveLor.Classes.Reports;
 using System.Xml.Serialization;
 using System.IO;
 using SelveLor.Global;
-using SelveLor.Global.SideBar;
 using SelveLor.Classes;
 using System.Data.OleDb;
 using SelveLor.Classes.Database;
-using InitPalLibrary;
 using Excel = Microsoft.Office.Interop.Excel;
 
 
@@ -34,7 +31,7 @@ namespace SelveLor.Home
         /// before anything is written, then one voucher and one cheque-substitute entry are saved
         /// per currency and account pair.
         /// </summary>
-        private async void btChecksImportevent(object sender, EventArgs e)
+        private async void btn_ImportChecks_Click(object sender, EventArgs e)
         {
             OpenFileDialog openFileDialog = new OpenFileDialog();
             openFileDialog.Title = "Open Text File";
@@ -46,7 +43,7 @@ namespace SelveLor.Home
 
                 Excel.Application xlApp = null; Excel.Workbook xlWorkbook = null; Excel.Worksheet xlWorksheet = null; Excel.Range xlRange = null; bool WithEvent = false;
                 string ChidString = "", ChDate = "", CheckStatus = "", ChCond = "", ChBank = "";
-                object ChIdValue, ChVal, ChCurrBookValue; Money aMoney = new Money(); Currency aCurrency = new Currency();
+                object ChIdValue, ChVal, ChCurrBookValue; Classes.Money aMoney = new Classes.Money(); Currency aCurrency = new Currency();
                 string cell1String;
                 try
                 {
@@ -70,14 +67,14 @@ namespace SelveLor.Home
                 int i = 2;
                 try
                 {
-                    Dictionary<String, Money> Bank = new Dictionary<string, Money>();
+                    Dictionary<String, Classes.Money> Bank = new Dictionary<string, Classes.Money>();
                     // Row 1 holds the headers, so reading starts at row 2.
                     for (i = 2; i <= xlRange.Rows.Count; i++)
                     {
                         ChBank = ChDate = ChidString = ChCond = "";
                         ChIdValue = ChVal = null;
                         cell1String = ((Excel.Range)xlRange.Cells[i, 1]).Value2.ToString();
-                        Accounts aAccount = Accounts.staticRetreiveAccount(cell1String, null);
+                        Classes.Accounts aAccount = Classes.Accounts.staticRetreiveAccount(cell1String, null);
                         // A "#" in the first column marks the end of the data. Rows after it are
                         // ignored even if the used range goes further.
                         if (cell1String == "#") { break; }
@@ -94,7 +91,7 @@ namespace SelveLor.Home
                             return;
                         }
                         var cell8String = ((Excel.Range)xlRange.Cells[i, 8]).Value2.ToString();
-                        Accounts aAccount2 = Accounts.staticRetreiveAccount(cell8String, null);
+                        Classes.Accounts aAccount2 = Classes.Accounts.staticRetreiveAccount(cell8String, null);
                         if (string.IsNullOrWhiteSpace(aAccount2.AccountString))
                         {
                             EndProgressDialog(false, "تمت العملية بنجاح", "الحساب (" + cell8String + ") غير موجود");
@@ -199,7 +196,7 @@ namespace SelveLor.Home
                         // Cheques are grouped by "currency|first account id|second account id",
                         // for example "شيكل|15|42". Rows with the same currency and account pair
                         // share one Money voucher.
-                        if (!Bank.ContainsKey(ChCurrBookValue.ToString() + "|" + aAccount.AccountId + "|" + aAccount2.AccountId)) Bank.Add(ChCurrBookValue.ToString() + "|" + aAccount.AccountId + "|" + aAccount2.AccountId, new Money());
+                        if (!Bank.ContainsKey(ChCurrBookValue.ToString() + "|" + aAccount.AccountId + "|" + aAccount2.AccountId)) Bank.Add(ChCurrBookValue.ToString() + "|" + aAccount.AccountId + "|" + aAccount2.AccountId, new Classes.Money());
                         aCurrency = new Currency();
                         aCurrency.retreiveCurrencyByCurrString(ChCurrBookValue.ToString());
                         if (aCurrency.CurrId == 0)
@@ -256,7 +253,7 @@ namespace SelveLor.Home
                         item.Value.MoneyDetailList.Add(aMoneyDetOut);
                         item.Value.Insert(MySQLClass.cmd1, "money", "moneydet");
                         #region add capital expenses entry
-                        Money aMoneycapexp = new Money();
+                        Classes.Money aMoneycapexp = new Classes.Money();
                         aMoneycapexp.MoneyString = "بدل شيكات";
                         aMoneycapexp.MoneyType = Global.Enums.MoneyType.ByHand.ToString();
                         aMoneycapexp.MoneyDate = item.Value.MoneyDate;

@@ -1,5 +1,4 @@
 using SelveLor.Classes;
-using SelveLor.Print;
 using SelveLor.Style;
 using System;
 using System.Collections.Generic;
@@ -49,7 +48,7 @@ namespace SelveLor.Home
             string AttendanceID = "";
             try
             {
-                Accounts Account1;
+                Classes.Accounts Account1;
                 // Data starts at row 4. Row 3 and the rows above are header rows.
                 for (int j = 4; j <= xlRange.Rows.Count; j++)
                 {
@@ -68,7 +67,7 @@ namespace SelveLor.Home
                     if ((xlRange.Cells[j, 3] as Range).Value2 == null)
                         continue;
 
-                    Account1 = new Accounts();
+                    Account1 = new Classes.Accounts();
                     EmpCode = (xlRange.Cells[j, 3] as Range).Value2.ToString();
                     AttendanceID = (xlRange.Cells[j, 7] as Range).Value2.ToString();
 
@@ -122,7 +121,7 @@ namespace SelveLor.Home
                     // Skips any row whose name already exists as an account, before the employee
                     // is created, so running the same file twice does not create duplicates. The
                     // match is on name only.
-                    if (Accounts.CheckExist(EmpName))
+                    if (Classes.Accounts.CheckExist(EmpName))
                         continue;
 
                     SelveLor.Classes.Employee Emp = new SelveLor.Classes.Employee();
@@ -142,7 +141,7 @@ namespace SelveLor.Home
                     // The account id is taken only after the employee is inserted, and it is
                     // derived from the parent chosen above. A section code that is not in the list
                     // leaves ParentId unset.
-                    Account1.AccountId = Accounts.getNextIdOf(Account1.ParentId);
+                    Account1.AccountId = Classes.Accounts.getNextIdOf(Account1.ParentId);
                     Account1.AccountString = EmpName;
                     Account1.EmployeeId = EmpCode;
                     Account1.ChRange = 3;
@@ -167,9 +166,9 @@ namespace SelveLor.Home
                 releaseObject(xlApp);
                 // Picks the Excel process with the latest start time and kills it if it is still
                 // running. This assumes that process is the one opened above, so it can end an
-                // Excel instance the user started later. First throws if no Excel process is left.
-                System.Diagnostics.Process ExcelProcess = System.Diagnostics.Process.GetProcessesByName("EXCEL").OrderByDescending(p => p.StartTime).First(); ;
-                if (!ExcelProcess.HasExited)
+                // Excel instance the user started later.
+                System.Diagnostics.Process ExcelProcess = System.Diagnostics.Process.GetProcessesByName("EXCEL").OrderByDescending(p => p.StartTime).FirstOrDefault(); ;
+                if (ExcelProcess != null && !ExcelProcess.HasExited)
                     ExcelProcess.Kill(); ;
             }
         }
@@ -278,8 +277,8 @@ namespace SelveLor.Home
                 releaseObject(xlWorkSheet);
                 releaseObject(xlWorkBook);
                 releaseObject(xlApp);
-                System.Diagnostics.Process ExcelProcess = System.Diagnostics.Process.GetProcessesByName("EXCEL").OrderByDescending(p => p.StartTime).First(); ;
-                if (!ExcelProcess.HasExited)
+                System.Diagnostics.Process ExcelProcess = System.Diagnostics.Process.GetProcessesByName("EXCEL").OrderByDescending(p => p.StartTime).FirstOrDefault(); ;
+                if (ExcelProcess != null && !ExcelProcess.HasExited)
                     ExcelProcess.Kill(); ;
             }
         }

@@ -14,10 +14,10 @@ using SelveLor.Classes.Database;
 using SelveLor.Global;
 using SelveLor.Home;
 
-using SelveLor.Global.Settings;
 using SelveLor.Style;
 using SelveLor.Welcome;
 using SelveLor.Welcome.Globals;
+using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
 using MySql.Data.MySqlClient;
 
 namespace SelveLor.Home
@@ -249,7 +249,7 @@ namespace SelveLor.Home
 							{
 								'.'
 							})[0]);
-							name = Items.retreiveItemIdByBarCode(name);
+							name = Classes.Items.retreiveItemIdByBarCode(name);
 							// Files whose name matches no barcode are skipped. Errors on a single
 							// file are caught, so the rest still import.
 							if (string.IsNullOrWhiteSpace(name))
@@ -259,7 +259,7 @@ namespace SelveLor.Home
 							Image img = Image.FromFile(item);
 							// The picture is saved under the item id with suffix "_0.png", resized
 							// to the configured width and height.
-							FunctionsClass.SendFile__(FunctionsClass.imageToByteArray(Functions.ResizeImage(img, ImageDim[0], ImageDim[1])), dir + name + "_0.png");
+							FunctionsClass.SendFile__(FunctionsClass.imageToByteArray(Functions.ResizeImage(img, int.Parse(ImageDim[0]), int.Parse(ImageDim[1]))), dir + name + "_0.png");
 						}
 						catch
 						{
@@ -292,13 +292,13 @@ namespace SelveLor.Home
 				}
 				else
 				{
-					List<Money> ListMoney = new List<Money>();
+					List<Classes.Money> ListMoney = new List<Classes.Money>();
 					if (Directory.Exists(MoneyPath))
 					{
 						string[] mfiles = Directory.GetFiles(MoneyPath);
 						foreach (string item in mfiles)
 						{
-							Money money = JsonConvert.DeserializeObject<Money>(File.ReadAllText(item));
+							Classes.Money money = JsonConvert.DeserializeObject<Classes.Money>(File.ReadAllText(item));
 							ListMoney.Add(money);
 						}
 					}
@@ -331,7 +331,7 @@ namespace SelveLor.Home
 								// would throw inside the catch.
 								int total = ListMoney.Count + ListInvoice.Count;
 								int idx = 1;
-								ListMoney.ForEach(delegate(Money it)
+								ListMoney.ForEach(delegate(Classes.Money it)
 								{
 									it.Insert(cmd, "money", "moneydet");
 									PrgDialog.lbl_Title.Text = string.Format("{0} - {1}", idx, total);

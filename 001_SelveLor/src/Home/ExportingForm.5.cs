@@ -12,7 +12,6 @@ using System.Net.Http;
 using System.Net.Http.Headers;
 using Newtonsoft.Json;
 using System.Security.Cryptography;
-using AxFP_CLOCKLib;
 using Mono.Nat;
 using System.Management;
 using System.ServiceProcess;
@@ -149,7 +148,7 @@ namespace SelveLor.Home
                     // Every account that reaches FileAmts is also in the IN list, so the indexer
                     // below expects TotalMoneyAccounts to return a key for each one. A missing key
                     // would throw KeyNotFoundException.
-                    Dictionary<string, double> AccAmts = Accounts.TotalMoneyAccounts(InClause);
+                    Dictionary<string, double> AccAmts = Classes.Accounts.TotalMoneyAccounts(InClause);
 
 
                     foreach (var item in FileAmts)

@@ -18,7 +18,7 @@ namespace SelveLor.Home
 {
     public partial class ExportingForm : Form
     {
-        private async void importItemsPrices_Click(object sender, EventArgs e)
+        private async void BTT12_Click(object sender, EventArgs e)
         {
             Microsoft.Office.Interop.Excel.Application xlApp;
             Microsoft.Office.Interop.Excel.Workbook xlWorkBook;
@@ -60,7 +60,7 @@ namespace SelveLor.Home
                 string itemCode = "";
                 // Rows 1 and 2 are headers, so item data starts at row 3.
                 int rowIndex = 3;
-                Items item;
+                Classes.Items item;
                 object itemid = null;
                 object ItemBarcode = null;
                 bool isBarcode = false;
@@ -111,9 +111,9 @@ namespace SelveLor.Home
                                     // In barcode mode the lookup uses column 1; otherwise it uses
                                     // the name from column 2.
                                     if (isBarcode)
-                                        item = Items.retreiveItemByBarcodeJust(itemCode);
+                                        item = Classes.Items.retreiveItemByBarcodeJust(itemCode);
                                     else
-                                        item = Items.retreiveItem(itemName);
+                                        item = Classes.Items.retreiveItem(itemName);
                                     // An unknown item stops the import. Rows already processed
                                     // stay saved.
                                     if (item == null || string.IsNullOrWhiteSpace(item.ItemId))
@@ -180,8 +180,8 @@ namespace SelveLor.Home
                     // Picks the most recently started EXCEL process, taken to be the one opened
                     // here, and kills it if Quit left it running. Any Excel instance started later
                     // by the user would be chosen instead.
-                    Process p1 = process1.OrderByDescending(proc => proc.StartTime).First();
-                    if (!p1.HasExited)
+                    Process p1 = process1.OrderByDescending(proc => proc.StartTime).FirstOrDefault();
+                    if (p1 != null && !p1.HasExited)
                         p1.Kill();
                     p1 = null;
                 }

@@ -12,10 +12,9 @@ using SelveLor.Classes;
 using SelveLor.Classes.Database;
 using SelveLor.Global;
 using static SelveLor.Global.Enums;
-using SelveLor.Initialization;
 using SelveLor.Style;
-using SelveLor.Style.TextBoxTypes;
 using SelveLor.Welcome.Globals;
+using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
 //الغرض من الكلاس هو تصدير نموذج بيانات صنف
 #endregion
 
@@ -31,7 +30,7 @@ namespace SelveLor.Home
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private async void BtnImportingFile_Click(object sender, EventArgs e)
+        private async void BTT13_Click(object sender, EventArgs e)
         {
             // Imports the first worksheet as stock: creates missing categories, items and colours,
             // writes prices, then books the quantities as Buy invoices of at most
@@ -117,11 +116,11 @@ namespace SelveLor.Home
                             // Categories and items are looked up by their name only, so two rows
                             // with the same item name share one item even if their categories
                             // differ.
-                            Items catg = Items.retreiveItem(valuesRow3);
+                            Classes.Items catg = Classes.Items.retreiveItem(valuesRow3);
                             if (catg == null)
                             {
-                                catg = new Items();
-                                catg.ItemId = Items.getNextIdOf("0");
+                                catg = new Classes.Items();
+                                catg.ItemId = Classes.Items.getNextIdOf("0");
                                 catg.ItemString = valuesRow3.Trim();
                                 catg.ChRange = 4;
                                 catg.Barcode = "";
@@ -135,11 +134,11 @@ namespace SelveLor.Home
                             // import goes on.
                             var IS_Update = true;
 
-                            Items mainItemShoes = Items.retreiveItem(valuesRow2);
+                            Classes.Items mainItemShoes = Classes.Items.retreiveItem(valuesRow2);
                             if (mainItemShoes == null)
                             {
-                                mainItemShoes = new Items();
-                                mainItemShoes.ItemId = Items.getNextIdOf(catg.ItemId);
+                                mainItemShoes = new Classes.Items();
+                                mainItemShoes.ItemId = Classes.Items.getNextIdOf(catg.ItemId);
                                 mainItemShoes.ItemString = valuesRow2;
                                 // A new item takes the row barcode, or its own id when the barcode
                                 // cell is blank.
@@ -375,11 +374,11 @@ namespace SelveLor.Home
                     releaseObject(xlApp);
 
                     // Kills the newest EXCEL process if it is still running, assumed to be the one
-                    // started here; First throws if no Excel process is left.
+                    // started here.
                     var proc = Process.GetProcessesByName("EXCEL")
                         .OrderByDescending(p => p.StartTime)
-                        .First();
-                    if (proc.HasExited == false) proc.Kill();
+                        .FirstOrDefault();
+                    if (proc != null && proc.HasExited == false) proc.Kill();
                     proc = null;
                 }
             }

@@ -5,19 +5,17 @@ using System.Diagnostics;
 using System.Linq;
 using System.Windows.Forms;
 using SelveLor.Classes;
-using SelveLor.Reports;
 using Microsoft.Office.Interop.Excel;
 using SelveLor.Style;
 using System.Data.OleDb;
 using System.IO;
-using SelveLor.Presentation;
 
 namespace SelveLor.Home
 {
     public partial class ExportingForm : Form
     {
        
-        private async void importEmpVacationsToolStripMenuItem_Click(object sender, EventArgs e)
+        private async void BTT14_Click(object sender, EventArgs e)
         {
             OpenFileDialog dlg1 = new OpenFileDialog();
 
@@ -186,9 +184,9 @@ namespace SelveLor.Home
                     // Picks the most recently started EXCEL process and kills it if it is still
                     // alive. This assumes the newest Excel is the one opened here, so an Excel the
                     // user started later would be closed instead.
-                    Process oProc = Process.GetProcessesByName("EXCEL").OrderByDescending(p => p.StartTime).First();
+                    Process oProc = Process.GetProcessesByName("EXCEL").OrderByDescending(p => p.StartTime).FirstOrDefault();
 
-                    if (!oProc.HasExited)
+                    if (oProc != null && !oProc.HasExited)
                         oProc.Kill();
 
                     oProc = null;

@@ -6,18 +6,15 @@ using System.Windows.Forms;
 using SelveLor.Classes;
 using SelveLor.Classes.Database;
 using SelveLor.Global;
-using SelveLor.ITQAN_Cal;
-using SelveLor.Reports.Balances;
 using SelveLor.Welcome;
 using System.Linq;
 using MySql.Data.MySqlClient;
-using SelveLor.Reports.Sales;
 
 namespace SelveLor.Home
 {
     public partial class ExportingForm : Form
     {
-        private async void استيرادالاصنافمعالسيرياتToolStripMenuItem_Click(object sender, EventArgs e)
+        private async void BTT3_1_Click(object sender, EventArgs e)
         {
             var file = new OpenFileDialog();
             file.Title = "Open EXCEL File";
@@ -96,7 +93,7 @@ namespace SelveLor.Home
                             if (_Link.Equals("الحساب"))
                             {
                                 string _VendorName = (myRange.Cells[index, 2] as Range).Value2.ToString();
-                                _VendorId = Accounts.RetreiveAccountID(_VendorName);
+                                _VendorId = Classes.Accounts.RetreiveAccountID(_VendorName);
                                 if (string.IsNullOrWhiteSpace(_VendorId))
                                 {
                                     EndProgressDialog(false,
@@ -187,11 +184,11 @@ namespace SelveLor.Home
                                 }
                                 else
                                 {
-                                    _Link = Items.retreiveItemId(_Link, false);
+                                    _Link = Classes.Items.retreiveItemId(_Link, false);
 
-                                    Items parentItem = Items.retreiveItem(_Link, MySQLClass.cmd1);
+                                    Classes.Items parentItem = Classes.Items.retreiveItem(_Link, MySQLClass.cmd1);
 
-                                    string nextItemIdOfGroup = Items.getNextIdOf(parentItem.ItemId);
+                                    string nextItemIdOfGroup = Classes.Items.getNextIdOf(parentItem.ItemId);
                                     int SL = nextItemIdOfGroup.Length;
                                     // SS is a run of zeros as long as the id returned for the
                                     // group, so ToString(SS) keeps leading zeros. For example,

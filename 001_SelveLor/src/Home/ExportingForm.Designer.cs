@@ -908,7 +908,6 @@ namespace SelveLor.Home
 
         #endregion
 
-        private System.Windows.Forms.Panel PP;
         private Style.CustomButton btn_Back;
         private System.Windows.Forms.Panel P1;
         private System.Windows.Forms.Button BTB2;
@@ -925,7 +924,6 @@ namespace SelveLor.Home
         private System.Windows.Forms.Label label4;
         private System.Windows.Forms.DateTimePicker ToDateTime;
         private System.Windows.Forms.Button BTT5;
-        private System.Windows.Forms.GroupBox groupBox2;
         private System.Windows.Forms.Panel P3;
         private System.Windows.Forms.Button BTImAcc;
         private System.Windows.Forms.RadioButton radio_Arabi;

@@ -167,7 +167,6 @@ namespace SelveLor.Groups
 }
 namespace SelveLor.Home
 {
-    public class ExportingForm : Home.NotJoinedYet { }
     public class ImportAccountsItemsWeb : Home.NotJoinedYet { public ImportAccountsItemsWeb(bool Export = false) { } }
     public class ImportDBServer : Home.NotJoinedYet { }
     public class ImportOrdersFromLink : Home.NotJoinedYet { }
