@@ -9,6 +9,27 @@ namespace SelveLor.Classes
 {
     public partial class Accounts
     {
+        /// <summary>Deletes every account (before the accounts of the web server are put in their place).</summary>
+        public static void DeleteAll()
+        {
+            MySQLClass.cmd1.Parameters.Clear();
+            MySQLClass.cmd1.CommandText = "DELETE FROM accounts;";
+            MySQLClass.cmd1.ExecuteNonQuery();
+        }
+
+        /// <summary>Every account as a JSON object of its columns, each followed by a comma (as Items.GetItemsJSON gives the items).</summary>
+        public static string GetAccountsJSON()
+        {
+            var json = new System.Text.StringBuilder();
+            foreach (DataRow r in Find("SELECT *", "ORDER BY AccountId").Rows)
+            {
+                var row = new Dictionary<string, object>();
+                foreach (DataColumn c in r.Table.Columns) row[c.ColumnName] = r[c] == System.DBNull.Value ? null : r[c];
+                json.Append(Newtonsoft.Json.JsonConvert.SerializeObject(row)).Append(',');
+            }
+            return json.ToString();
+        }
+
         /// <summary>Every account: id to name.</summary>
         public static Dictionary<string, string> GetAccountsDic()
         {

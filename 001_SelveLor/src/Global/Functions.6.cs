@@ -79,6 +79,20 @@ namespace SelveLor.Global
             MySQLClass.cmd1.ExecuteNonQuery();
         }
 
+        /// <summary>Starts the Windows service with the command as its argument (the helper service that installs an update).</summary>
+        public static void TriggerService(string serviceName, string command)
+        {
+            try
+            {
+                using (var service = new System.ServiceProcess.ServiceController(serviceName))
+                    service.Start(new[] { command });
+            }
+            catch (Exception ex)
+            {
+                ScreenMessages.GetPanel("خطأ", ex.Message, true, false, false);
+            }
+        }
+
         /// <summary>The first IPv4 address of this computer on its network (loopback when it has none).</summary>
         public static IPAddress GetIP4Address()
         {

@@ -4,6 +4,7 @@ using SelveLor.Global;
 using SelveLor.Style;
 using SelveLor.Welcome;
 using SelveLor.Welcome.Globals;
+using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -88,11 +89,11 @@ namespace SelveLor.Home
             var tmp1 = data.Split(GlobalVars.SEPRAMBR);
             var ItemLines = tmp1[0].Split(GlobalVars.SEPT1);
 
-            List<Classes.Items> li = new List<Items>();
+            List<Classes.Items> li = new List<Classes.Items>();
             for (int i = 0; i < ItemLines.Length; i++)
                 try
                 {
-                    Items d = new Items();
+                    Classes.Items d = new Classes.Items();
                     string[] x;
                     x = ItemLines[i].Split(':');
                     d.ItemId = x[0];
@@ -182,7 +183,7 @@ namespace SelveLor.Home
                 {
                 }
 
-            Items.DeleteAll();
+            Classes.Items.DeleteAll();
             for (int i = 0; i < li.Count; i++)
                 li[i].insert();
 
@@ -238,7 +239,7 @@ namespace SelveLor.Home
                     return;
                 }
 
-                Accounts.DeleteAll();
+                Classes.Accounts.DeleteAll();
                 MySQLClass.cmd1.CommandText = data;
                 MySQLClass.cmd1.ExecuteNonQuery();
 
@@ -302,9 +303,9 @@ namespace SelveLor.Home
                 return;
 
             #region Export_Items
-            #region Items
+            #region Classes.Items
 
-            string d = Items.GetItemsJSON().Trim();
+            string d = Classes.Items.GetItemsJSON().Trim();
             d += "{\"Prefix\":\"" + File.ReadAllText("ConfigFiles/prefix.txt").Trim() + "\"}";
             d = d.Replace("\n", "").Replace("\r", "");
             d = "[" + d + "]";

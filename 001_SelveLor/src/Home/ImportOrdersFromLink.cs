@@ -10,6 +10,7 @@ using SelveLor.Properties;
 using SelveLor.Style;
 using SelveLor.Welcome;
 using SelveLor.Welcome.Globals;
+using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
 
 namespace SelveLor.Home
 {
@@ -101,7 +102,7 @@ namespace SelveLor.Home
 
                 var aa = DataStr.Split(new string[] { "<br>" }, StringSplitOptions.None);
 
-                Dictionary<string, Orders> myOrders = new Dictionary<string, Orders>();   
+                Dictionary<string, Classes.Orders> myOrders = new Dictionary<string, Classes.Orders>();   
                 for (int I = 0; I < aa.Length; I++)
                 {
                     if (string.IsNullOrWhiteSpace(aa[I].Trim())) continue;
@@ -116,9 +117,9 @@ namespace SelveLor.Home
                     // Lines that share an order number are grouped into one Orders object. Each
                     // later line overwrites the header fields, so the last line of an order sets
                     // its date and account, while every line adds an item.
-                    if (!myOrders.ContainsKey(lt[5])) myOrders.Add(lt[5], new Orders());
+                    if (!myOrders.ContainsKey(lt[5])) myOrders.Add(lt[5], new Classes.Orders());
 
-                    Orders o = myOrders[lt[5]]; 
+                    Classes.Orders o = myOrders[lt[5]]; 
                     o.GetDate = DateTime.Parse(lt[0]);
                     o.OrderDate = o.GetDate;
                     o.theAccountId = toEnglishNumber(lt[1]);
@@ -139,7 +140,7 @@ namespace SelveLor.Home
 
                 int f = 0;
                 float j = 0;
-                foreach (Orders o in myOrders.Values)
+                foreach (Classes.Orders o in myOrders.Values)
                 {
                     o.insert("orders", false, MyCommand2);
        
@@ -304,7 +305,7 @@ namespace SelveLor.Home
             btn_Back.BackColor = Color.FromArgb(0, 0, 0);
             btn_Back.color = 1;
             btn_Back.Enable = true;
-            btn_Back.Icon = Resources.FunBack;
+            btn_Back.Icon = Properties.Resources.FunBack;
             btn_Back.labelText = "رجوع";
             btn_Back.Location = new Point(810, 488);
             btn_Back.Name = "btn_Back";
@@ -317,7 +318,7 @@ namespace SelveLor.Home
             btn_Refresh.BackColor = Color.FromArgb(0, 0, 0);
             btn_Refresh.color = 1;
             btn_Refresh.Enable = true;
-            btn_Refresh.Icon = Resources.Refresh;
+            btn_Refresh.Icon = Properties.Resources.Refresh;
             btn_Refresh.labelText = "اتصال";
             btn_Refresh.Location = new Point(810, 488);
             btn_Refresh.Name = "btn_Refresh";

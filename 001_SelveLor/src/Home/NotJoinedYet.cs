@@ -28,6 +28,7 @@ namespace SelveLor.Home
     public class OptionPanel : NotJoinedYet { }
     public class Privileges : NotJoinedYet { }
     public class ScreenCapture : NotJoinedYet { public PictureBox pictureBox1 = new PictureBox(); }
+    public class SearchPanel : Home.NotJoinedYet { public SearchPanel(OptionPanel searchOptionPanel) { } }
     public class UpdateForm25 : NotJoinedYet { }
 }
 namespace SelveLor.Welcome
@@ -167,11 +168,6 @@ namespace SelveLor.Groups
 }
 namespace SelveLor.Home
 {
-    public class ImportAccountsItemsWeb : Home.NotJoinedYet { public ImportAccountsItemsWeb(bool Export = false) { } }
-    public class ImportDBServer : Home.NotJoinedYet { }
-    public class ImportOrdersFromLink : Home.NotJoinedYet { }
-    public class SearchPanel : Home.NotJoinedYet { public SearchPanel(OptionPanel searchOptionPanel) { } }
-    public class UpdateDetails : Home.NotJoinedYet { }
 }
 namespace SelveLor.HrAttendance
 {

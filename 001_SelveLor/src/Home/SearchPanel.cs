@@ -9,6 +9,7 @@ using System.IO;
 using SelveLor.Classes;
 using SelveLor.Global;
 using SelveLor.Welcome.Globals;
+using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
 using SelveLor.Money;
 using SelveLor.Classes.Database;
 using SelveLor.Itqan2024;
@@ -179,12 +180,12 @@ namespace SelveLor.Home
                 count = 0;
                 // A leading "*" is removed before searching, but it is still seen in tbSearch.Text
                 // later. When an account is opened, it causes a visit to be inserted.
-                data1 = Accounts.AccountSearcher(tbSearch.Text.StartsWith("*") ? tbSearch.Text.Substring(1) : tbSearch.Text, true, false, "12", 'Y');
+                data1 = Classes.Accounts.AccountSearcher(tbSearch.Text.StartsWith("*") ? tbSearch.Text.Substring(1) : tbSearch.Text, true, false, "12", 'Y');
                 if (SystemOptions.GetVal("Search-Change-Lang") == "Y")
                 {
                     if (tbSearchLang.Length >= 3 && tbSearchLang != tbSearch.Text)
                     {
-                        var d1 = Accounts.AccountSearcher(tbSearchLang, true, false, "12", 'Y');
+                        var d1 = Classes.Accounts.AccountSearcher(tbSearchLang, true, false, "12", 'Y');
                         // Merging can bring in the same account twice. The GroupBy below keeps the
                         // first row per number column, whose name comes from the language table.
                         // If that fails, the swallowed exception leaves the merged table with its
@@ -579,7 +580,7 @@ namespace SelveLor.Home
                         string newId;
                         // IsFullTree also returns, through newId, the id that the new item will
                         // get. A full category stops here with a message.
-                        if (Items.IsFullTree(currItem, out newId))
+                        if (Classes.Items.IsFullTree(currItem, out newId))
                         {
                             Style.ScreenMessages.GetPanel("خطأ", "لا يمكن اضافة اصناف اضافية في هذه الفئة لانها ممتلئة", true, false, false, "موافق", "إلغاء");
                             return;
@@ -589,7 +590,7 @@ namespace SelveLor.Home
                         // the full "new item" tab instead.
                         if (addTheItem)
                         {
-                            Items item = new Items();
+                            Classes.Items item = new Classes.Items();
                             item.ItemId = newId;
                             item.ItemString = tbSearch.Text;
                             item.ItemDefStore = 1;
@@ -617,15 +618,15 @@ namespace SelveLor.Home
                     // Items of type "b_al" need a further name from the user. Only the matching
                     // child is opened. The loop repeats until a match is found, and an empty
                     // answer cancels the whole click.
-                    if (Items.retreiveItemType(id5) == "b_al")
+                    if (Classes.Items.retreiveItemType(id5) == "b_al")
                     {
-                        Items itemAlm = null;
+                        Classes.Items itemAlm = null;
                         string itemALmParent = "";
                         while (itemAlm == null)
                         {
                             itemALmParent = Style.ScreenMessages.GetPanelEditText(Global.Functions.getLangStr("AluminiumName", ""), true, true, Global.Functions.getLangStr("OK", ""), Global.Functions.getLangStr("Cancel", ""), "ItemAlm");
                             if (itemALmParent == "") return;
-                            itemAlm = Items.retreiveItemAlmByParent(itemALmParent, Items.retreiveItemString(id5));
+                            itemAlm = Classes.Items.retreiveItemAlmByParent(itemALmParent, Classes.Items.retreiveItemString(id5));
                             if (itemAlm == null)
                                 Style.ScreenMessages.GetPanel("", Global.Functions.getLangStr("Undefined", "") + " " + Global.Functions.getLangStr("Item", ""), true, false, true, Global.Functions.getLangStr("OK", ""), Global.Functions.getLangStr("Cancel", ""));
                         }
@@ -695,13 +696,13 @@ namespace SelveLor.Home
                     {//add new acc
                         if (addTheItem)
                         {
-                            Accounts account = new Accounts();
+                            Classes.Accounts account = new Classes.Accounts();
                             account.AccountString = tbSearch.Text;
                             AccountTypes accountType = AccountTypes.RetreiveAccountTypeByName(id5.Substring(3));
                             account.ParentId = accountType.DefParent;
                             // The new account is placed under the type's default parent and takes
                             // the next id there.
-                            account.AccountId = Accounts.getNextIdOf(account.ParentId);
+                            account.AccountId = Classes.Accounts.getNextIdOf(account.ParentId);
                             account.insert();
                             tbSearch.Text += " ";
                             tbSearch.Text = tbSearch.Text.Substring(0, tbSearch.Text.Length - 1);
