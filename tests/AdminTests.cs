@@ -292,5 +292,39 @@ namespace Enterprise.Tests
             Assert.Contains(screen.Controls.OfType<Label>(), l => l.Text == "تم إستيراد الحسابات بنجاح");
             AdminProgram.Home.TabClose(false);
         }
+
+        [Fact]
+        public void AUserDefinedReportListsTheRowsThatPassItsFilters()
+        {
+            using (var con = TestDb.Open(Name))
+            {
+                TestDb.Exec(con, "INSERT INTO reports (ReportName, DataSorce, Priority) VALUES ('الحسابات', 'SELECT AccountId, AccountString, ParentId FROM accounts', 1);");
+                long id = Convert.ToInt64(new MySql.Data.MySqlClient.MySqlCommand("SELECT LAST_INSERT_ID()", con).ExecuteScalar());
+                TestDb.Exec(con, "INSERT INTO reportsfields (ReportId, FieldName, Type, FilterBy, DefaultFilter, DefaultShow, DefaultTitle, OrderField, OrderFilter) VALUES " +
+                    $"({id}, 'AccountId', 'System_Int64', 'None', 'None', 1, 'الرقم', 1, 0), ({id}, 'AccountString', 'System_String', 'Text', 'Like', 1, 'الاسم', 2, 2), " +
+                    $"({id}, 'ParentId', 'System_Int64', 'Equal', 'None', 0, 'الأب', 3, 1);");
+                Control report = AdminProgram.Open("ReportSearcher" + id);
+                var parent = AdminProgram.Find<TextBox>(report, "txt_ParentId0");
+                DataGridView rows = AdminProgram.Find<DataGridView>(report, "dgv");
+
+                parent.Text = "4";
+                AdminProgram.Click(AdminProgram.Find<Control>(report, "btn_Show"));
+                var table = (System.Data.DataTable)rows.DataSource;
+                Assert.Equal(new[] { "الرقم", "الاسم" }, table.Columns.Cast<System.Data.DataColumn>().Select(c => c.ColumnName));
+                Assert.Equal(new[] { "4001", "4002" }, table.Rows.Cast<System.Data.DataRow>().Select(r => r[0].ToString()));
+
+                AdminProgram.Find<TextBox>(report, "txt_AccountString1").Text = "مبيع";
+                AdminProgram.Click(AdminProgram.Find<Control>(report, "btn_Show"));
+                Assert.Equal("4001", ((System.Data.DataTable)rows.DataSource).Rows.Cast<System.Data.DataRow>().Single()[0].ToString());
+
+                // A filter of numbers refuses text and lists nothing new.
+                parent.Text = "four";
+                rows.DataSource = null;
+                AdminProgram.Click(AdminProgram.Find<Control>(report, "btn_Show"));
+                Assert.Null(rows.DataSource);
+                Assert.Contains("الأب", AdminProgram.Find<Label>(report, "lbl_Error").Text);
+                AdminProgram.Home.TabClose(false);
+            }
+        }
     }
 }

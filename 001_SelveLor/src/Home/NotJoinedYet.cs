@@ -506,10 +506,6 @@ namespace SelveLor.Report.WordTemplate
 {
     public class WordTemplates : Home.NotJoinedYet { }
 }
-namespace SelveLor.ReportsEngine
-{
-    public class ReportSearcher : Home.NotJoinedYet { public ReportSearcher(string a0) { } }
-}
 namespace SelveLor.Style
 {
     public class IconSelectForm : Home.NotJoinedYet { public IconSelectForm(string a0) { } }

@@ -1,8 +1,7 @@
 using System.Collections.Generic;
 using System.Drawing;
 using static SelveLor.Global.Enums;
-using SelveLor.Global.Physical;
-using SelveLor.Global.UIClass;
+using Color = System.Drawing.Color;
 
 namespace SelveLor.ReportsEngine
 {

@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using static SelveLor.Global.Enums;
+using Color = System.Drawing.Color;
 using SelveLor.ReportsEngine.Helpers;
 
 namespace SelveLor.ReportsEngine.CustomControls

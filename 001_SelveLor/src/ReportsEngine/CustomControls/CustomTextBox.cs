@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using SelveLor.ReportsEngine.Helpers;
+using TextBoxType = SelveLor.Global.Enums.TextBoxType;
 
 namespace SelveLor.ReportsEngine.CustomControls
 {
