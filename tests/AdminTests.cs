@@ -326,5 +326,28 @@ namespace Enterprise.Tests
                 AdminProgram.Home.TabClose(false);
             }
         }
+
+        [Fact]
+        public void TheWordsTableSavesANewWordAndRefusesARepeatedIndex()
+        {
+            Control screen = AdminProgram.Open("LangNew");
+            var table = AdminProgram.Find<SelveLor.Tables.TableControl>(screen, "Language");
+            void Type(string id, string index, string text)
+            {
+                var boxes = table.Rows.Last().Controls.OfType<TextBox>().ToList();
+                boxes[0].Text = id; boxes[1].Text = index; boxes[2].Text = text;
+            }
+            Type("W1", "Hello", "مرحبا");
+            Type("W2", "Hello", "أهلا");
+            AdminProgram.Click(AdminProgram.Find<Control>(screen, "btn_Save"));
+            // The second row repeats the first's index: it is marked and only the first is saved.
+            Assert.Equal(System.Drawing.Color.Red, table.Rows[1].BackColor);
+            Assert.Equal("Hello:مرحبا", TestDb.Scalar(Name, "SELECT GROUP_CONCAT(CONCAT(WordIndex, ':', WordString)) FROM word WHERE LanguageId = 1"));
+
+            table.Rows[1].Controls.OfType<TextBox>().ElementAt(1).Text = "Welcome";
+            AdminProgram.Click(AdminProgram.Find<Control>(screen, "btn_Save"));
+            Assert.Equal("أهلا", SelveLor.Welcome.Globals.GlobalVars.LanguageTable["Welcome"]);
+            AdminProgram.Home.TabClose(false);
+        }
     }
 }

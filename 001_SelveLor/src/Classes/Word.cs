@@ -16,7 +16,7 @@ namespace SelveLor.Classes
         public string WordString { get; set; }
         public int LanguageID { get; set; }
 
-		private string columns = "`wordid`,`wordindex`,`wordstring`,`languageid`";
+		private string columns = "`wordid`,`wordindex`,`wordstring`,`languageid`,formid";
 
         public Word(string wordid)
         {
@@ -98,7 +98,7 @@ namespace SelveLor.Classes
                 (replace ? " replace" : " Insert ") + " into word (" +
                 columns +
                 ") Values ('" + Escape(WordId) + "','" + Escape(WordIndex) + "','" + Escape(WordString) + "','" + LanguageID.ToString() +
-                "');";
+                "','');";
             try
             {
                 MySQLClass.cmd1.ExecuteNonQuery();

@@ -72,7 +72,6 @@ namespace SelveLor.Accounts
 }
 namespace SelveLor.Admin
 {
-    public class Language : Home.NotJoinedYet { }
     public class Admin_UploadOptions : Home.NotJoinedYet { }
     public class LangAll : Home.NotJoinedYet { }
     public class RegForm : Home.NotJoinedYet { }
