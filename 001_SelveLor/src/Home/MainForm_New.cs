@@ -292,7 +292,7 @@ namespace SelveLor.Home
 
             if (name.StartsWith("Login"))
             {
-                TabControl.GetSelectedPanel().Controls.Add(new LoginForm("").PP);
+                TabControl.GetSelectedPanel().Controls.Add(new Welcome.LoginForm("").PP);
             }
 
             #endregion

@@ -24,7 +24,6 @@ namespace SelveLor.Home
     public class ClientImportForm : NotJoinedYet { public void Export(bool a0) { } }
     public class ExportToWeb : NotJoinedYet { }
     public class FingerPrintClass : NotJoinedYet { public static bool loopme; public static Thread th; public bool Init() { return false; } public void IdentifyFinger() { } }
-    public class MainForm_New : NotJoinedYet { public HomeForm home; }
     public class OptionPanel : NotJoinedYet { }
     public class Privileges : NotJoinedYet { }
     public class ScreenCapture : NotJoinedYet { public PictureBox pictureBox1 = new PictureBox(); }
