@@ -30,6 +30,26 @@ namespace SelveLor.Classes
             return json.ToString();
         }
 
+        /// <summary>
+        /// The accounts whose name or id (and, withPhones, phone) holds the text, for the search panel:
+        /// number (titled with the word "Number"), name, phone, parent and special id; mainOnly keeps
+        /// the main accounts, limit is the most rows and isActive the state of the accounts.
+        /// </summary>
+        public static DataTable AccountSearcher(string text, bool withPhones, bool mainOnly, string limit, char isActive)
+        {
+            MySqlCommand cmd = MySQLClass.cmd1;
+            cmd.Parameters.Clear();
+            cmd.Parameters.AddWithValue("@Text", "%" + text + "%");
+            cmd.Parameters.AddWithValue("@Active", isActive.ToString());
+            cmd.Parameters.AddWithValue("@Limit", int.TryParse(limit, out int n) ? n : 100);
+            cmd.CommandText = "SELECT AccountId AS `" + Functions.getLangStr("Number", "").Replace("`", "") + "`, AccountString, Tel1, ParentId, SpecialId FROM accounts " +
+                "WHERE IFNULL(IsActive, 'Y') = @Active AND (AccountString LIKE @Text OR AccountId LIKE @Text" + (withPhones ? " OR Tel1 LIKE @Text OR Tel2 LIKE @Text" : "") + ")" +
+                (mainOnly ? " AND AccountType = " + (int)Enums.AccountType.Main : "") + " ORDER BY AccountString LIMIT @Limit;";
+            DataTable dt = new DataTable();
+            new MySqlDataAdapter(cmd).Fill(dt);
+            return dt;
+        }
+
         /// <summary>Every account: id to name.</summary>
         public static Dictionary<string, string> GetAccountsDic()
         {

@@ -24,10 +24,9 @@ namespace SelveLor.Home
     public class ClientImportForm : NotJoinedYet { public void Export(bool a0) { } }
     public class ExportToWeb : NotJoinedYet { }
     public class FingerPrintClass : NotJoinedYet { public static bool loopme; public static Thread th; public bool Init() { return false; } public void IdentifyFinger() { } }
-    public class OptionPanel : NotJoinedYet { }
+    public class OptionPanel : NotJoinedYet { public void SetupShowOptionPanel(string a0, string a1, string a2, int a3, long a4) { } }
     public class Privileges : NotJoinedYet { }
     public class ScreenCapture : NotJoinedYet { public PictureBox pictureBox1 = new PictureBox(); }
-    public class SearchPanel : Home.NotJoinedYet { public SearchPanel(OptionPanel searchOptionPanel) { } }
     public class UpdateForm25 : NotJoinedYet { }
 }
 namespace SelveLor.Welcome
@@ -294,7 +293,7 @@ namespace SelveLor.LabReports
 namespace SelveLor.Money
 {
     public class AccountMoneySummary : Home.NotJoinedYet { }
-    public class Account_Money : Home.NotJoinedYet { public Account_Money(bool SimpleForm = false, string SearcherName = "", string langid = "", string AccId = "") { } }
+    public class Account_Money : Home.NotJoinedYet { public Account_Money(bool SimpleForm = false, string SearcherName = "", string langid = "", string AccId = "") { } public static string _Type0, Type, accountId, accountName; }
     public class ByHandAll : Home.NotJoinedYet { public const string _Type1 = "1", _Type2 = "2", _Type3 = "3"; public ByHandAll(string a0, string a1) { } }
     public class CheckMoreDetail : Home.NotJoinedYet { public CheckMoreDetail(bool a0) { } }
     public class CloseCashReport : Home.NotJoinedYet { }

@@ -743,7 +743,7 @@ namespace SelveLor.Home
                             // allowed visits minus the recorded visits. Example: 10 allowed and 12
                             // used gives -2, which means code 3.
                             if (count3 != 0)
-                                remain = (ParticipationType.retreivePMVisitstatic(p.PType.ToString()) - ParticipationVisit.getcount(p.PId.ToString())).ToString();
+                                remain = (ParticipationType.retreivePMVisitstatic(p.PType.ToString()) - ParticipationVisit.getcount(p.PId.ToString(), "", "")).ToString();
                             if (int.Parse(remain) < 0)
                                 Ispart = 3;
                             else
