@@ -349,5 +349,16 @@ namespace Enterprise.Tests
             Assert.Equal("أهلا", SelveLor.Welcome.Globals.GlobalVars.LanguageTable["Welcome"]);
             AdminProgram.Home.TabClose(false);
         }
+
+        [Fact]
+        public void TheSearchPanelOfTheHomeFindsAnAccountByItsName()
+        {
+            Control home = AdminProgram.Home.tabControl1.TabPages[0].Controls[0];
+            var search = AdminProgram.Find<TextBox>(home, "tbSearch");
+            search.Text = "الصندوق";
+            var found = AdminProgram.Find<ListView>(home, "listView1").Items.Cast<ListViewItem>().ToList();
+            Assert.Contains(found, i => i.Text == "الصندوق" && i.Tag.ToString().StartsWith("1001"));
+            search.Text = "";
+        }
     }
 }

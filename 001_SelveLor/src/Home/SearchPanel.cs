@@ -297,12 +297,12 @@ namespace SelveLor.Home
                                     // A tile matches when its language-table caption contains
                                     // either form of the query. The match is case-sensitive
                                     // because string.Contains is used.
-                                    if (GlobalVars.langTable[itm.styleString].ToString().Contains(tbSearch.Text) || GlobalVars.langTable[itm.styleString].ToString().Contains(tbSearchLang))
+                                    if (Functions.getLangStr(itm.styleString).Contains(tbSearch.Text) || Functions.getLangStr(itm.styleString).Contains(tbSearchLang))
                                     {
                                         // The tile image is stored in the shared image list under
                                         // styleIcon, which the new row then uses as its image key.
                                         listView1.LargeImageList.Images.Add(itm.styleIcon, itm.getTileImg());
-                                        ListViewItem item = new ListViewItem(GlobalVars.langTable[itm.styleString].ToString(), itm.styleIcon, g3);
+                                        ListViewItem item = new ListViewItem(Functions.getLangStr(itm.styleString), itm.styleIcon, g3);
                                         item.Tag = itm;
                                         item.ForeColor = Color.White;
                                         item.Font = Style.ControlsStyle.coconFont[5];
