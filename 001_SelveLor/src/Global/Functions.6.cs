@@ -156,17 +156,5 @@ namespace SelveLor.Global
             if (show) ScreenMessages.GetPanel("فحص البيانات", found == "" ? "لا يوجد اخطاء" : found, true, false, found == "");
             return found != "";
         }
-
-        /// <summary>
-        /// Opens an invoice or order of the 2024 screens (MainForm.TabLoad's "...2024" names): id, or a
-        /// new one when empty; extra is handed on as its last argument.
-        /// </summary>
-        public static void OpenInvoice(string id, Itqan2024.Global24.FormType formType, Itqan2024.Global24.OpType opType, string extra = "", string op = "new")
-        {
-            string name = (formType == Itqan2024.Global24.FormType.ArchiveOrder ? "OrdersArchive" : formType == Itqan2024.Global24.FormType.Order ? "Orders" : "Invoices")
-                + (opType == Itqan2024.Global24.OpType.Buy || opType == Itqan2024.Global24.OpType.ReturnBuy ? "Buy" : "Sell")
-                + (opType == Itqan2024.Global24.OpType.ReturnBuy || opType == Itqan2024.Global24.OpType.ReturnSell ? "Return" : "");
-            Welcome.StartForm.myHome.TabMethod(op, name + "2024|" + id + "|" + extra, getLangStr(name));
-        }
     }
 }
