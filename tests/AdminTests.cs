@@ -172,6 +172,8 @@ namespace Enterprise.Tests
             {
                 Control dbs = AdminProgram.Open("MyDBs");
                 Panel list = AdminProgram.Find<Panel>(dbs, "P_DBs");
+                // The list is built when the screen first paints.
+                AdminProgram.Pump(() => list.Controls.OfType<Button>().Any());
                 Assert.Single(list.Controls.OfType<Button>());
                 AdminProgram.Click(AdminProgram.Find<Control>(dbs, "btn_Add"));
                 AdminProgram.Find<Button>(dbs, "btn_Online").PerformClick();
