@@ -71,7 +71,7 @@ namespace SelveLor.Welcome
                     if (GlobalVars.theConnType == "online" && data.Length > 5)
                     {
                         string[] userpassArr = data[5].Split('j');
-                        db.DBHost = data[3]; db.DBName = data[4]; db.DBUser = userpassArr[2]; db.DBPassword = userpassArr[3];
+                        db.DBHost = data[3]; db.DBName = data[4]; db.DBPassword = userpassArr[2]; db.DBUser = userpassArr[3];
                     }
                     else if (GlobalVars.theConnType == "client") db.DBHost = data[3];
                     else if (GlobalVars.theConnType == "local") { db.DBHost = "127.0.0.1"; Vars.DBPath = data[3]; }
