@@ -8,10 +8,6 @@ using SelveLor.Classes;
 using SelveLor.Global;
 using Xunit;
 
-// Windows of two collections made at once on two threads upset Mono's WinForms (one message
-// driver for the process): the collections run one after the other.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 namespace Enterprise.Tests
 {
     // A database of its own (made by createDataBase, as CoreDatabase makes its), that the tests of the

@@ -83,7 +83,7 @@ namespace SelveLor.Accounts
                     if (L_FatherId.Text.Trim().Equals("0"))
                     {
                         Classes.Accounts AccTest = new Classes.Accounts();
-                        AccTest.retreiveAccount(L_FatherId.Text);
+                        AccTest.retreiveAccount(L_FatherId.Text, "");
                         // Math.Pow is cast to int before widening to long, so a ChRange of 10 or
                         // more overflows the int cast.
                         long w = (int)Math.Pow(10, AccTest.ChRange);
@@ -152,7 +152,7 @@ namespace SelveLor.Accounts
                         Classes.Accounts acc1 = new Classes.Accounts();
                         // Looks up an active account with the same name. An empty AccountString
                         // afterwards means the name is free.
-                        acc1.retreiveAccount(textName.Text, " AND isActive = 'Y' ");
+                        acc1.AccountString = Classes.Accounts.Find("SELECT AccountString", "WHERE AccountString = '" + MySql.Data.MySqlClient.MySqlHelper.EscapeString(textName.Text) + "' AND isActive = 'Y' LIMIT 1").Rows.Cast<System.Data.DataRow>().Select(r => r[0].ToString()).FirstOrDefault() ?? "";
                         if (formType.Equals((int)Enums.FormType.New))/////New IN account window
                         {
                             if (acc1.AccountString.Trim().Length != 0)

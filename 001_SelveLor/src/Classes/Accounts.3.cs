@@ -87,13 +87,6 @@ namespace SelveLor.Classes
             return n;
         }
 
-        /// <summary>Reads the account whose id, or else whose name, is idOrName and that meets condition (" AND ..."); false when there is none.</summary>
-        public bool retreiveAccount(string idOrName, string condition = "", MySqlCommand cmd = null)
-        {
-            DataTable dt = Table("SELECT AccountId FROM accounts WHERE (AccountId = @id OR AccountString = @id) " + condition + " ORDER BY AccountId = @id DESC LIMIT 1;", ("@id", idOrName));
-            return dt.Rows.Count > 0 && retreive(dt.Rows[0][0].ToString(), cmd);
-        }
-
         /// <summary>
         /// The tree of the active accounts as lines "parent id name type": first the root's line
         /// ("name 2"), then each parent's accounts one after the other.
@@ -106,21 +99,10 @@ namespace SelveLor.Classes
             return lines;
         }
 
-        /// <summary>The accounts (id, name, special id) whose id, name, special id or phone holds search; isActive 'N' gives the deleted ones.</summary>
-        public static DataTable AccountSearcher(string search, bool mainOnly, bool subOnly, string type, char isActive)
-        {
-            return Table("SELECT AccountId AS 'رقم الحساب', AccountString AS 'اسم الحساب', SpecialId AS 'رقم خاص' FROM accounts WHERE " +
-                (isActive == 'N' ? "IsActive = 'N'" : "IFNULL(IsActive, 'Y') <> 'N'") +
-                (mainOnly ? " AND AccountType = " + (int)Global.Enums.AccountType.Main : "") + (subOnly ? " AND AccountType <> " + (int)Global.Enums.AccountType.Main : "") +
-                (type == "" ? "" : " AND AccountType = @type") +
-                " AND CONCAT_WS(' ', AccountId, AccountString, SpecialId, Tel1, Tel2, Tel3, Tel4) LIKE CONCAT('%', @search, '%') ORDER BY AccountId;",
-                ("@search", search), ("@type", type));
-        }
-
-        /// <summary>The phone book: the active accounts with their phones and address, whose name or phone holds search.</summary>
+        /// <summary>The phone book: the active accounts with their phones (the first titled with the word "TelNum", as the accounts tree reads it) and address, whose name or phone holds search.</summary>
         public static DataTable AccountSearcherPhoneBook(string search)
         {
-            return Table("SELECT AccountId AS 'رقم الحساب', AccountString AS 'اسم الحساب', Tel1 AS 'هاتف', Tel2 AS 'هاتف 2', AccountAddress AS 'العنوان' FROM accounts " +
+            return Table("SELECT AccountId AS 'رقم الحساب', AccountString AS 'اسم الحساب', Tel1 AS `" + Global.Functions.getLangStr("TelNum", "").Replace("`", "") + "`, Tel2 AS 'هاتف 2', AccountAddress AS 'العنوان' FROM accounts " +
                 "WHERE IFNULL(IsActive, 'Y') <> 'N' AND CONCAT_WS(' ', AccountString, Tel1, Tel2, Tel3, Tel4, AccountTels) LIKE CONCAT('%', @search, '%') ORDER BY AccountString;", ("@search", search));
         }
 
@@ -150,12 +132,6 @@ namespace SelveLor.Classes
             DataTable dt = Table("SELECT AccountId FROM accounts WHERE ParentId = @parent AND AccountId " +
                 (next ? "> @id ORDER BY AccountId" : "< @id ORDER BY AccountId DESC") + " LIMIT 1;", ("@id", accountId), ("@parent", parentId));
             return dt.Rows.Count > 0 ? dt.Rows[0][0].ToString() : "";
-        }
-
-        /// <summary>Deletes the account for good.</summary>
-        public static bool Permenantdelete(string accountId)
-        {
-            return Execute("DELETE FROM accounts WHERE AccountId = @id;", ("@id", accountId)) > 0;
         }
 
         /// <summary>Marks the account deleted (IsActive 'N'), for an account that other rows still name.</summary>

@@ -24,8 +24,7 @@ namespace SelveLor.Home
     public class ClientImportForm : NotJoinedYet { public void Export(bool a0) { } }
     public class ExportToWeb : NotJoinedYet { }
     public class FingerPrintClass : NotJoinedYet { public static bool loopme; public static Thread th; public bool Init() { return false; } public void IdentifyFinger() { } }
-    public class MainForm_New : NotJoinedYet { public HomeForm home; }
-    public class OptionPanel : NotJoinedYet { }
+    public class OptionPanel : NotJoinedYet { public void SetupShowOptionPanel(string a0, string a1, string a2, int a3, long a4) { } }
     public class Privileges : NotJoinedYet { }
     public class ScreenCapture : NotJoinedYet { public PictureBox pictureBox1 = new PictureBox(); }
     public class UpdateForm25 : NotJoinedYet { }
@@ -66,17 +65,8 @@ namespace SelveLor.Accounts
 }
 namespace SelveLor.Admin
 {
-    public class AdminLogin : Home.NotJoinedYet { }
     public class Admin_UploadOptions : Home.NotJoinedYet { }
-    public class FreshVersion : Home.NotJoinedYet { }
     public class LangAll : Home.NotJoinedYet { }
-    public class LangItemAccountEdit : Home.NotJoinedYet { public LangItemAccountEdit(string langId = "") { } }
-    public class LangNew : Home.NotJoinedYet { public LangNew(string langId = "") { } }
-    public class Language : Home.NotJoinedYet { }
-    public class LogData : Home.NotJoinedYet { }
-    public class LogOptions : Home.NotJoinedYet { }
-    public class MyDBs : Home.NotJoinedYet { public static readonly string MBSFile = @"ConfigFiles\MultiDB.txt"; }
-    public class QueryExecution : Home.NotJoinedYet { }
     public class RegForm : Home.NotJoinedYet { }
     public class SMS_API : Home.NotJoinedYet { public SMS_API(string a0) { } }
     public class SMS_Options : Home.NotJoinedYet { }
@@ -89,7 +79,7 @@ namespace SelveLor.Admin
 namespace SelveLor.Android
 {
     public class AndroidScreen : Home.NotJoinedYet { public Panel P_Phone = new Panel(); }
-    public class DisplayDataIn : Home.NotJoinedYet { public DisplayDataIn(string a0, bool a1, bool a2) { } }
+    public class DisplayDataIn : Home.NotJoinedYet { public DisplayDataIn(string a0, bool a1, bool a2) { } public static bool olddata, olddata1; }
     public class SalesManAndroid : Home.NotJoinedYet { public SalesManAndroid(string a0) { } }
     public class WebBased : Home.NotJoinedYet { public void CloseConnection() { } }
 }
@@ -170,13 +160,6 @@ namespace SelveLor.Groups
 }
 namespace SelveLor.Home
 {
-    public class ExportingForm : Home.NotJoinedYet { }
-    public class ImportAccountsItemsWeb : Home.NotJoinedYet { public ImportAccountsItemsWeb(bool Export = false) { } }
-    public class ImportDBServer : Home.NotJoinedYet { }
-    public class ImportOrdersFromLink : Home.NotJoinedYet { }
-    public class SearchPanel : Home.NotJoinedYet { public SearchPanel(OptionPanel searchOptionPanel) { } }
-    public class UpdateDetails : Home.NotJoinedYet { }
-    public class UpdateForm : Home.NotJoinedYet { }
 }
 namespace SelveLor.HrAttendance
 {
@@ -504,10 +487,6 @@ namespace SelveLor.Report.ItemTemplate
 namespace SelveLor.Report.WordTemplate
 {
     public class WordTemplates : Home.NotJoinedYet { }
-}
-namespace SelveLor.ReportsEngine
-{
-    public class ReportSearcher : Home.NotJoinedYet { public ReportSearcher(string a0) { } }
 }
 namespace SelveLor.Style
 {

@@ -4,6 +4,7 @@ using SelveLor.Global;
 using SelveLor.Style;
 using SelveLor.Welcome;
 using SelveLor.Welcome.Globals;
+using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
 using System;
 using System.Windows.Forms;
 
@@ -275,7 +276,7 @@ namespace SelveLor.Home
                 // The button is disabled only when the stored version is newer than
                 // MySQLClass.DB_Version and ConfigFiles\ipaddress.txt exists. Without that file
                 // the button stays enabled.
-                if (MySQLClass.DB_Version < Version && System.IO.File.Exists("ConfigFiles\\ipaddress.txt"))
+                if (MySQLClass.DB_Version < Version && System.IO.File.Exists("ConfigFiles/ipaddress.txt"))
                 {
                     b.Text = "إصدار قاعدة البيانات أحدث من النسخة الموجودة";
                     b.Enabled = false;

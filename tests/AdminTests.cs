@@ -1,0 +1,366 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using SelveLor.Classes;
+using SelveLor.Classes.Database;
+using SelveLor.Global;
+using SelveLor.Home;
+using SelveLor.Welcome;
+using Xunit;
+
+namespace Enterprise.Tests
+{
+    // 001 started the way Main starts it, in its own folder whose ConfigFiles name the database
+    // selvelor_admin_test, and the administrator logged in (an empty password). The screens of the admin,
+    // import and report folders are opened from it as the user opens them: MainForm.TabMethod.
+    public class AdminProgram : IDisposable
+    {
+        public const string Name = "selvelor_admin_test";
+        public readonly string Dir = Path.Combine(Path.GetTempPath(), Name);
+        readonly string dir0 = Environment.CurrentDirectory;
+        readonly string[] saved = { GlobalVars.theDBHost, GlobalVars.theDBName, GlobalVars.theDBUser, GlobalVars.theDBPassword, GlobalVars.TheLogDbName };
+        readonly Users savedUser = UserParameter.CurrentUser;
+        readonly StartForm start;
+
+        public AdminProgram()
+        {
+            using (var con = TestDb.Open())
+                TestDb.Exec(con, $"DROP DATABASE IF EXISTS {Name}; DROP DATABASE IF EXISTS {Name}_log; DROP DATABASE IF EXISTS {Name}_copy;");
+            if (Directory.Exists(Dir)) Directory.Delete(Dir, true);
+            string bin = AppDomain.CurrentDomain.BaseDirectory;
+            foreach (string file in Directory.GetFiles(Path.Combine(bin, "SystemFiles"), "*", SearchOption.AllDirectories))
+            {
+                string to = Path.Combine(Dir, file.Substring(bin.Length).TrimStart('/'));
+                Directory.CreateDirectory(Path.GetDirectoryName(to));
+                File.Copy(file, to);
+            }
+            Directory.CreateDirectory(Path.Combine(Dir, "ConfigFiles"));
+            File.WriteAllText(Path.Combine(Dir, "ConfigFiles", "ipaddress.txt"), TestDb.Host);
+            File.WriteAllText(Path.Combine(Dir, "ConfigFiles", "dbname.txt"), Name);
+            File.WriteAllText(Path.Combine(Dir, "ConfigFiles", "connect.txt"), "jj" + TestDb.User + "j" + TestDb.Password + "j");
+            Environment.CurrentDirectory = Dir;
+            GlobalVars.TheLogDbName = Name + "_log";
+            UserParameter.CurrentUser = null;
+            start = new StartForm();
+            start.Show();
+            Pump(() => StartForm.myHome != null && StartForm.myHome.Visible);
+            LogIn();
+        }
+
+        public static MainForm Home => StartForm.myHome;
+
+        // The panel of the selected tab.
+        public static Control Screen => Home.tabControl1.SelectedTab.Controls[0];
+
+        // Logs the administrator in on the login tab.
+        public static void LogIn()
+        {
+            Control login = Home.tabControl1.TabPages[0].Controls[0];
+            login.Controls.OfType<TextBox>().Single().Text = "";
+            login.Controls.OfType<Button>().Single().PerformClick();
+            Assert.Equal(1, UserParameter.CurrentUser.UserId);
+            Pump(null, 300);
+        }
+
+        // Opens a screen as the program does and lets it paint.
+        public static Control Open(string name)
+        {
+            Home.TabMethod("new", name, name);
+            Pump(null, 300);
+            return Screen;
+        }
+
+        public static void Pump(Func<bool> until = null, int ms = 30000)
+        {
+            for (int i = 0; i < ms / 20 && (until == null || !until()); i++)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
+        public static T Find<T>(Control parent, string name) where T : Control => (T)parent.Controls.Find(name, true).Single();
+
+        // A click as the user gives it (CustomButton and PictureBox have no PerformClick).
+        public static void Click(Control c) =>
+            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { EventArgs.Empty });
+
+        // Runs act while the message panels it opens (ScreenMessages) are answered with OK.
+        public static void AnsweringOk(Action act)
+        {
+            using (var timer = new System.Windows.Forms.Timer { Interval = 200 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                        if (f.Modal && f.Controls["btn_Ok"] is Button ok) ok.PerformClick();
+                };
+                timer.Start();
+                act();
+            }
+        }
+
+
+        // Runs act while the file dialog it opens is answered with the path (the name typed, then Open).
+        public static void ChoosingFile(string path, Action act)
+        {
+            using (var timer = new System.Windows.Forms.Timer { Interval = 200 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.GetType().FullName.Contains("CommonDialog"));
+                    if (dialog == null) return;
+                    timer.Stop();
+                    var all = Descendants(dialog).ToList();
+                    all.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+                    all.OfType<Button>().First(b => b.Text.Replace("&", "") == "Open").PerformClick();
+                };
+                timer.Start();
+                act();
+            }
+        }
+
+        static System.Collections.Generic.IEnumerable<Control> Descendants(Control c) =>
+            c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(Descendants(x)));
+
+        public void Dispose()
+        {
+            SelveLor.Welcome.Globals.GlobalVars.ForceClose = true;
+            StartForm.myHome?.Dispose();
+            start.Dispose();
+            GlobalVars.theDBHost = saved[0]; GlobalVars.theDBName = saved[1]; GlobalVars.theDBUser = saved[2];
+            GlobalVars.theDBPassword = saved[3]; GlobalVars.TheLogDbName = saved[4];
+            MySQLClass.openConnection();
+            MySQLClass.OpenLogConnection();
+            UserParameter.CurrentUser = savedUser;
+            Environment.CurrentDirectory = dir0;
+        }
+    }
+
+    [Collection("SelveLor database")]
+    public class AdminTests : IClassFixture<AdminProgram>
+    {
+        const string Name = AdminProgram.Name;
+
+        [Fact]
+        public void UpdateFormTakesAnOldDatabaseToTheCurrentVersionAndOpensTheLogin()
+        {
+            TestDb.Exec(TestDb.Open(Name), "UPDATE systemoptions SET OptionVal = '1194' WHERE OptionDesc = 'SQL-Version'; DROP TABLE queryexecution;");
+            // The start's connect sequence: an older SQL-Version replaces the login by the update.
+            MySQLClass.ConnectNewDB(StartForm.ReadSettings());
+            Control update = AdminProgram.Home.tabControl1.TabPages[0].Controls[0];
+            Button step = update.Controls.OfType<Button>().Single(b => b.Visible);
+            Assert.Equal("B1195", step.Name);
+            step.PerformClick();
+
+            Assert.Equal(MySQLClass.DB_Version.ToString(), TestDb.Scalar(Name, "SELECT OptionVal FROM systemoptions WHERE OptionDesc = 'SQL-Version'"));
+            Assert.Equal(0L, Convert.ToInt64(TestDb.Scalar(Name, "SELECT COUNT(*) FROM queryexecution")));
+            Assert.Equal("Login", AdminProgram.Home.tabControl1.TabPages[0].Controls[0].Tag);
+            AdminProgram.LogIn();
+        }
+
+        [Fact]
+        public void MyDBsAddsADatabaseAndConnectsToIt()
+        {
+            const string other = Name + "_2";
+            MySQLClass.createDataBase(other);
+            MySQLClass.openConnection();
+            try
+            {
+                Control dbs = AdminProgram.Open("MyDBs");
+                Panel list = AdminProgram.Find<Panel>(dbs, "P_DBs");
+                // The list is built when the screen first paints.
+                AdminProgram.Pump(() => list.Controls.OfType<Button>().Any());
+                Assert.Single(list.Controls.OfType<Button>());
+                AdminProgram.Click(AdminProgram.Find<Control>(dbs, "btn_Add"));
+                AdminProgram.Find<Button>(dbs, "btn_Online").PerformClick();
+                Button added = list.Controls.OfType<Button>().Last();
+                Assert.Equal("2", added.Name);
+
+                // The right button opens the connection's settings.
+                var settings = new System.Windows.Forms.Timer { Interval = 200 };
+                settings.Tick += (s, e) =>
+                {
+                    Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f is SelveLor.Admin.MyDBs.dialog);
+                    if (dialog == null) return;
+                    settings.Stop();
+                    string[] values = { "Second", TestDb.Host, other, TestDb.User, TestDb.Password };
+                    for (int i = 0; i < 5; i++) AdminProgram.Find<TextBox>(dialog, "O" + (i + 1)).Text = values[i];
+                    AdminProgram.Find<Button>(dialog, "btn_Ok_O").PerformClick();
+                };
+                settings.Start();
+                typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(added, new object[] { new MouseEventArgs(MouseButtons.Right, 1, 0, 0, 0) });
+                settings.Dispose();
+                Assert.Equal("Second", added.Text);
+
+                AdminProgram.AnsweringOk(() => typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(added, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) }));
+                Assert.Equal(other, GlobalVars.theDBName);
+                string[] file = File.ReadAllLines(Path.Combine("ConfigFiles", "MultiDB.txt"));
+                Assert.Equal("2", file.Last());
+                Assert.Contains("2 | Second | Online | " + TestDb.Host + " | " + other + " | jj" + TestDb.Password + "j" + TestDb.User, file);
+                Assert.Equal("Login", AdminProgram.Home.tabControl1.TabPages[0].Controls[0].Tag);
+            }
+            finally
+            {
+                File.Delete(Path.Combine("ConfigFiles", "MultiDB.txt"));
+                MySQLClass.ConnectNewDB(StartForm.ReadSettings());
+                AdminProgram.LogIn();
+                using (var con = TestDb.Open()) TestDb.Exec(con, $"DROP DATABASE IF EXISTS {other};");
+            }
+        }
+
+        [Fact]
+        public void TheAdministratorReachesTheAdminPanelAndResetsTheGridLayouts()
+        {
+            using (var con = TestDb.Open(Name))
+                TestDb.Exec(con, "REPLACE INTO dgvformat (UserId, DgvName, DgvString, DgvSize) VALUES (1, 'CheckOut', 'a,b', '10,20'), (2, 'CheckOut', 'a', '10');");
+            Control admin = AdminProgram.Open("adminpanel");
+            Assert.False(AdminProgram.Find<TextBox>(admin, "TXT2").Visible);
+            Button reset = AdminProgram.Find<Button>(admin, "B32");
+            Assert.True(reset.Visible);
+            reset.PerformClick();
+            Assert.Equal(0L, Convert.ToInt64(TestDb.Scalar(Name, "SELECT COUNT(*) FROM dgvformat")));
+            AdminProgram.Home.TabClose(false);
+        }
+
+        [Fact]
+        public void QueryExecutionSavesAQueryAndRunsItWithItsTotal()
+        {
+            Control screen = AdminProgram.Open("QueryExecution");
+            AdminProgram.Click(AdminProgram.Find<Control>(screen, "btn_New"));
+            AdminProgram.Find<TextBox>(screen, "txt_QueryName").Text = "Main accounts";
+            AdminProgram.Find<Control>(screen, "txt_Query").Text = "SELECT AccountId, AccountString FROM accounts WHERE ParentId = '0';Count:AccountId";
+            AdminProgram.Click(AdminProgram.Find<Control>(screen, "btn_Save"));
+            AdminProgram.Click(AdminProgram.Find<Control>(screen, "btn_Execute"));
+
+            DataGridView result = AdminProgram.Find<DataGridView>(screen, "dgvResult");
+            Assert.Equal(8, ((System.Data.DataTable)result.DataSource).Rows.Count);
+            Assert.EndsWith(":    8", AdminProgram.Find<Label>(screen, "L_Sum").Text);
+            Assert.Equal("Main accounts", TestDb.Scalar(Name, "SELECT QueryName FROM queryexecution"));
+            AdminProgram.Home.TabClose(false);
+        }
+
+        [Fact]
+        public void AWordIsTranslatedInTheWordsOfALanguage()
+        {
+            Assert.Equal("", new Words { WordId = "Greeting", LangId = "ar", WordString = "مرحبا" }.insert());
+            SelveLor.Welcome.Globals.GlobalVars.idParameter = "en";
+            Control screen = AdminProgram.Open("LangEdit");
+            DataGridView words = AdminProgram.Find<DataGridView>(screen, "gridviewWords");
+            DataGridViewRow row = words.Rows.Cast<DataGridViewRow>().Single(r => "Greeting".Equals(r.Cells[0].Value));
+            row.Cells[1].Value = "Hello";
+            AdminProgram.Click(screen.Controls.Cast<Control>().Single(c => c.Controls.OfType<Label>().Any(l => l.Text == Functions.getLangStr("Save"))));
+
+            Assert.Equal("Hello", TestDb.Scalar(Name, "SELECT WordString FROM words WHERE WordId = 'Greeting' AND LangId = 'en'"));
+            Words.fillLangTable("en");
+            Assert.Equal("Hello", Functions.getLangStr("Greeting", "en"));
+            AdminProgram.Home.TabClose(false);
+        }
+
+        [Fact]
+        public void AccountsAreImportedFromAnExcelFileWithTheirOpeningBalances()
+        {
+            string file = Path.Combine(Environment.CurrentDirectory, "accounts.xlsx");
+            var excel = new Microsoft.Office.Interop.Excel.Application();
+            var book = excel.Workbooks.Add();
+            var sheet = book.Worksheets[1];
+            object[][] rows =
+            {
+                new object[] { "الحساب", "النوع", "الأب", "مدين", "دائن" },
+                new object[] { "Ahmad", "زبون", "6", 100.0, null },
+                new object[] { "Sami", "زبون", "6", null, 40.0 },
+                new object[] { "#", "", "" }
+            };
+            for (int r = 0; r < rows.Length; r++)
+                for (int c = 0; c < rows[r].Length; c++)
+                    if (rows[r][c] != null) sheet.Cells[r + 1, c + 1] = rows[r][c];
+            book.SaveAs(file);
+            book.Close();
+            excel.Quit();
+
+            Control screen = AdminProgram.Open("HomeExporting");
+            AdminProgram.Find<Button>(screen, "BTT2").PerformClick();
+            Assert.True(AdminProgram.Find<GroupBox>(screen, "groupBox2").Visible);
+            AdminProgram.ChoosingFile(file, () => AdminProgram.Find<Button>(screen, "BTImAcc").PerformClick());
+
+            Assert.Equal("Ahmad,Sami", TestDb.Scalar(Name, "SELECT GROUP_CONCAT(AccountString ORDER BY AccountId) FROM accounts WHERE ParentId = '6'"));
+            Assert.Equal("Ahmad:100/0,Sami:0/40,رأس المال:0/60", TestDb.Scalar(Name, "SELECT GROUP_CONCAT(CONCAT(a.AccountString, ':', d.MoneyPos, '/', d.MoneyNeg) ORDER BY d.DetId) " +
+                "FROM money AS m JOIN moneydet AS d ON d.MoneyId = m.MoneyId JOIN accounts AS a ON a.AccountId = d.theAccountId WHERE m.MoneyString = 'أرصدة افتتاحية'"));
+            Assert.Contains(screen.Controls.OfType<Label>(), l => l.Text == "تم إستيراد الحسابات بنجاح");
+            AdminProgram.Home.TabClose(false);
+        }
+
+        [Fact]
+        public void AUserDefinedReportListsTheRowsThatPassItsFilters()
+        {
+            using (var con = TestDb.Open(Name))
+            {
+                TestDb.Exec(con, "INSERT INTO reports (ReportName, DataSorce, Priority) VALUES ('الحسابات', 'SELECT AccountId, AccountString, ParentId FROM accounts', 1);");
+                long id = Convert.ToInt64(new MySql.Data.MySqlClient.MySqlCommand("SELECT LAST_INSERT_ID()", con).ExecuteScalar());
+                TestDb.Exec(con, "INSERT INTO reportsfields (ReportId, FieldName, Type, FilterBy, DefaultFilter, DefaultShow, DefaultTitle, OrderField, OrderFilter) VALUES " +
+                    $"({id}, 'AccountId', 'System_Int64', 'None', 'None', 1, 'الرقم', 1, 0), ({id}, 'AccountString', 'System_String', 'Text', 'Like', 1, 'الاسم', 2, 2), " +
+                    $"({id}, 'ParentId', 'System_Int64', 'Equal', 'None', 0, 'الأب', 3, 1);");
+                Control report = AdminProgram.Open("ReportSearcher" + id);
+                var parent = AdminProgram.Find<TextBox>(report, "txt_ParentId0");
+                DataGridView rows = AdminProgram.Find<DataGridView>(report, "dgv");
+
+                parent.Text = "4";
+                AdminProgram.Click(AdminProgram.Find<Control>(report, "btn_Show"));
+                var table = (System.Data.DataTable)rows.DataSource;
+                Assert.Equal(new[] { "الرقم", "الاسم" }, table.Columns.Cast<System.Data.DataColumn>().Select(c => c.ColumnName));
+                Assert.Equal(new[] { "4001", "4002" }, table.Rows.Cast<System.Data.DataRow>().Select(r => r[0].ToString()));
+
+                AdminProgram.Find<TextBox>(report, "txt_AccountString1").Text = "مبيع";
+                AdminProgram.Click(AdminProgram.Find<Control>(report, "btn_Show"));
+                Assert.Equal("4001", ((System.Data.DataTable)rows.DataSource).Rows.Cast<System.Data.DataRow>().Single()[0].ToString());
+
+                // A filter of numbers refuses text and lists nothing new.
+                parent.Text = "four";
+                rows.DataSource = null;
+                AdminProgram.Click(AdminProgram.Find<Control>(report, "btn_Show"));
+                Assert.Null(rows.DataSource);
+                Assert.Contains("الأب", AdminProgram.Find<Label>(report, "lbl_Error").Text);
+                AdminProgram.Home.TabClose(false);
+            }
+        }
+
+        [Fact]
+        public void TheWordsTableSavesANewWordAndRefusesARepeatedIndex()
+        {
+            Control screen = AdminProgram.Open("LangNew");
+            var table = AdminProgram.Find<SelveLor.Tables.TableControl>(screen, "Language");
+            void Type(string id, string index, string text)
+            {
+                var boxes = table.Rows.Last().Controls.OfType<TextBox>().ToList();
+                boxes[0].Text = id; boxes[1].Text = index; boxes[2].Text = text;
+            }
+            Type("W1", "Hello", "مرحبا");
+            Type("W2", "Hello", "أهلا");
+            AdminProgram.Click(AdminProgram.Find<Control>(screen, "btn_Save"));
+            // The second row repeats the first's index: it is marked and only the first is saved.
+            Assert.Equal(System.Drawing.Color.Red, table.Rows[1].BackColor);
+            Assert.Equal("Hello:مرحبا", TestDb.Scalar(Name, "SELECT GROUP_CONCAT(CONCAT(WordIndex, ':', WordString)) FROM word WHERE LanguageId = 1"));
+
+            table.Rows[1].Controls.OfType<TextBox>().ElementAt(1).Text = "Welcome";
+            AdminProgram.Click(AdminProgram.Find<Control>(screen, "btn_Save"));
+            Assert.Equal("أهلا", SelveLor.Welcome.Globals.GlobalVars.LanguageTable["Welcome"]);
+            AdminProgram.Home.TabClose(false);
+        }
+
+        [Fact]
+        public void TheSearchPanelOfTheHomeFindsAnAccountByItsName()
+        {
+            Control home = AdminProgram.Home.tabControl1.TabPages[0].Controls[0];
+            var search = AdminProgram.Find<TextBox>(home, "tbSearch");
+            search.Text = "الصندوق";
+            var found = AdminProgram.Find<ListView>(home, "listView1").Items.Cast<ListViewItem>().ToList();
+            Assert.Contains(found, i => i.Text == "الصندوق" && i.Tag.ToString().StartsWith("1001"));
+            search.Text = "";
+        }
+    }
+}
