@@ -24,8 +24,7 @@ namespace SelveLor.Home
     public class ClientImportForm : NotJoinedYet { public void Export(bool a0) { } }
     public class ExportToWeb : NotJoinedYet { }
     public class FingerPrintClass : NotJoinedYet { public static bool loopme; public static Thread th; public bool Init() { return false; } public void IdentifyFinger() { } }
-    public class MainForm_New : NotJoinedYet { public HomeForm home; }
-    public class OptionPanel : NotJoinedYet { }
+    public class OptionPanel : NotJoinedYet { public void SetupShowOptionPanel(string a0, string a1, string a2, int a3, long a4) { } }
     public class Privileges : NotJoinedYet { }
     public class ScreenCapture : NotJoinedYet { public PictureBox pictureBox1 = new PictureBox(); }
     public class UpdateForm25 : NotJoinedYet { }
@@ -51,6 +50,11 @@ namespace SelveLor.Orders.OrderFunction
             return "update items set itemcost = '" + Classes.Items.getFIFOCost(itemid).ToString(round) + "'  where itemid = '" + MySql.Data.MySqlClient.MySqlHelper.EscapeString(itemid ?? "") + "' ;";
         }
     }
+    public class UsedFunction
+    {
+        public static void ExportMoney(Money.InOut form, ref string newName, ref bool LoadFromFile, bool silent = false, bool YMFolder = false) { }
+        public static void ImportMoney(Money.InOut form, string fname = "") { }
+    }
 }
 namespace SelveLor.Orders.Printing
 {
@@ -58,25 +62,11 @@ namespace SelveLor.Orders.Printing
 }
 namespace SelveLor.Accounts
 {
-    public class AccountForm : Home.NotJoinedYet { public AccountForm(string a0, int a1, string a2) { } }
-    public class AccountsDeleted : Home.NotJoinedYet { }
-    public class AccountsTree : Home.NotJoinedYet { }
-    public class EnveleopePrint : Home.NotJoinedYet { public EnveleopePrint(string parmsString) { } }
-    public class TelBook : Home.NotJoinedYet { public TelBook(string type) { } public static string accounts; public static string attachments; public static string notes; }
 }
 namespace SelveLor.Admin
 {
-    public class AdminLogin : Home.NotJoinedYet { }
     public class Admin_UploadOptions : Home.NotJoinedYet { }
-    public class FreshVersion : Home.NotJoinedYet { }
     public class LangAll : Home.NotJoinedYet { }
-    public class LangItemAccountEdit : Home.NotJoinedYet { public LangItemAccountEdit(string langId = "") { } }
-    public class LangNew : Home.NotJoinedYet { public LangNew(string langId = "") { } }
-    public class Language : Home.NotJoinedYet { }
-    public class LogData : Home.NotJoinedYet { }
-    public class LogOptions : Home.NotJoinedYet { }
-    public class MyDBs : Home.NotJoinedYet { public static readonly string MBSFile = @"ConfigFiles\MultiDB.txt"; }
-    public class QueryExecution : Home.NotJoinedYet { }
     public class RegForm : Home.NotJoinedYet { }
     public class SMS_API : Home.NotJoinedYet { public SMS_API(string a0) { } }
     public class SMS_Options : Home.NotJoinedYet { }
@@ -89,7 +79,7 @@ namespace SelveLor.Admin
 namespace SelveLor.Android
 {
     public class AndroidScreen : Home.NotJoinedYet { public Panel P_Phone = new Panel(); }
-    public class DisplayDataIn : Home.NotJoinedYet { public DisplayDataIn(string a0, bool a1, bool a2) { } }
+    public class DisplayDataIn : Home.NotJoinedYet { public DisplayDataIn(string a0, bool a1, bool a2) { } public static bool olddata, olddata1; }
     public class SalesManAndroid : Home.NotJoinedYet { public SalesManAndroid(string a0) { } }
     public class WebBased : Home.NotJoinedYet { public void CloseConnection() { } }
 }
@@ -170,17 +160,9 @@ namespace SelveLor.Groups
 }
 namespace SelveLor.Home
 {
-    public class ExportingForm : Home.NotJoinedYet { }
-    public class ImportAccountsItemsWeb : Home.NotJoinedYet { public ImportAccountsItemsWeb(bool Export = false) { } }
-    public class ImportDBServer : Home.NotJoinedYet { }
-    public class ImportOrdersFromLink : Home.NotJoinedYet { }
-    public class SearchPanel : Home.NotJoinedYet { public SearchPanel(OptionPanel searchOptionPanel) { } }
-    public class UpdateDetails : Home.NotJoinedYet { }
-    public class UpdateForm : Home.NotJoinedYet { }
 }
 namespace SelveLor.HrAttendance
 {
-    public class FingerPrint : Home.NotJoinedYet { }
     public class HRAttendanceNew : Home.NotJoinedYet { }
     public class HrAttAddtional : Home.NotJoinedYet { }
     public class HrAttSystems : Home.NotJoinedYet { }
@@ -219,7 +201,6 @@ namespace SelveLor.Items.CashDelivery
 }
 namespace SelveLor.Items.ItemAccountAllowed
 {
-    public class ItemAccountAllowed : Home.NotJoinedYet { }
 }
 namespace SelveLor.Items.ItemHesba
 {
@@ -304,14 +285,11 @@ namespace SelveLor.LabReports
 }
 namespace SelveLor.Money
 {
-    public class AccountMoneySummary : Home.NotJoinedYet { }
-    public class Account_Money : Home.NotJoinedYet { public Account_Money(bool SimpleForm = false, string SearcherName = "", string langid = "", string AccId = "") { } }
     public class ByHandAll : Home.NotJoinedYet { public const string _Type1 = "1", _Type2 = "2", _Type3 = "3"; public ByHandAll(string a0, string a1) { } }
     public class CheckMoreDetail : Home.NotJoinedYet { public CheckMoreDetail(bool a0) { } }
     public class CloseCashReport : Home.NotJoinedYet { }
     public class CurrencyConversion : Home.NotJoinedYet { public CurrencyConversion(string a0) { } }
     public class CurrencyMovement : Home.NotJoinedYet { }
-    public class InOut : Home.NotJoinedYet { public static bool secondTabe; public InOut(string a0, string a1, bool a2 = false, long a3 = 0, bool a4 = false) { } }
     public class IncomesOutcomes : Home.NotJoinedYet { public IncomesOutcomes(int a0, int a1) { } }
     public class Lessons : Home.NotJoinedYet { }
     public class MaintenanceAll : Home.NotJoinedYet { }
@@ -346,7 +324,6 @@ namespace SelveLor.Money.InvoiceTax
 }
 namespace SelveLor.Money.MByHand
 {
-    public class ByHand : Home.NotJoinedYet { public ByHand(int formType = 0, string moneyId1 = "") { } }
 }
 namespace SelveLor.Money.MFile
 {
@@ -358,19 +335,15 @@ namespace SelveLor.Money.MFile
 }
 namespace SelveLor.Money.MLessons
 {
-    public class AccMoney : Home.NotJoinedYet { }
     public class LessonAll : Home.NotJoinedYet { }
     public class LessonNew : Home.NotJoinedYet { public LessonNew(string Id = "") { } }
     public class LessonTaoria : Home.NotJoinedYet { public LessonTaoria(string Id = "") { } }
-    public class TaoriaAll : Home.NotJoinedYet { }
 }
 namespace SelveLor.Money.Maintenance
 {
-    public class MaintEmpReport : Home.NotJoinedYet { }
 }
 namespace SelveLor.Money.MaintenanceCar
 {
-    public class MaintenanceAllCar : Home.NotJoinedYet { }
     public class MaintenanceCar : Home.NotJoinedYet { public MaintenanceCar(string a0) { } }
 }
 namespace SelveLor.Money.MaintenanceNew
@@ -416,7 +389,6 @@ namespace SelveLor.Notes
 namespace SelveLor.Notes.Appointments
 {
     public class Appointment : Home.NotJoinedYet { public Appointment(string TimeId) { } }
-    public class AppointmentsAll : Home.NotJoinedYet { }
 }
 namespace SelveLor.Notes.Wedding
 {
@@ -497,10 +469,6 @@ namespace SelveLor.Report.ItemTemplate
 namespace SelveLor.Report.WordTemplate
 {
     public class WordTemplates : Home.NotJoinedYet { }
-}
-namespace SelveLor.ReportsEngine
-{
-    public class ReportSearcher : Home.NotJoinedYet { public ReportSearcher(string a0) { } }
 }
 namespace SelveLor.Style
 {

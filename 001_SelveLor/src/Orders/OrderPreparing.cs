@@ -175,7 +175,7 @@ namespace SelveLor.Orders
         {
             // Only header clicks, row index -1, are passed to the shared column handler.
             if (e.RowIndex == -1)
-                DgvCellMouseDownClicked(e, dgv, dgvname, true, "", ListDic);
+                DgvCellMouseDownClicked(e, dgv, dgvname, true, "");
         }
 
         private void txt_Date1_ValueChanged(object sender, EventArgs e)

@@ -6,30 +6,9 @@ using System.Windows.Forms;
 
 namespace SelveLor.Style
 {
-    /// <summary>
-    /// A choice among buttons: one button a text; the value of the pressed button is the answer
-    /// ("" when the dialog is closed).
-    /// </summary>
-    public static class ListButtons
+    /// <summary>The plain dialog that the list dialogs below are shown in (ListButtons is in ListButtons.cs).</summary>
+    internal static class ListDialog
     {
-        public static string Show(List<string> texts, List<string> values, IWin32Window owner = null, bool topMost = true)
-        {
-            string answer = "";
-            using (Form F = Dialog(texts.Count * 46 + 20))
-            {
-                F.TopMost = topMost;
-                for (int i = 0; i < texts.Count; i++)
-                {
-                    Button b = new Button { Text = texts[i], Tag = values[i], Bounds = new Rectangle(10, 10 + i * 46, 280, 40), Font = ControlsStyle.coconFont[5],
-                        BackColor = ControlsStyle.getColor(0), ForeColor = Color.White, FlatStyle = FlatStyle.Flat };
-                    b.Click += (s, e) => { answer = ((Button)s).Tag.ToString(); F.DialogResult = DialogResult.OK; };
-                    F.Controls.Add(b);
-                }
-                F.ShowDialog(owner);
-            }
-            return answer;
-        }
-
         internal static Form Dialog(int height)
         {
             Form F = new Form { FormBorderStyle = FormBorderStyle.FixedToolWindow, StartPosition = FormStartPosition.CenterScreen, ShowInTaskbar = false,
@@ -44,7 +23,7 @@ namespace SelveLor.Style
     {
         public static void Show(List<string[]> rows, IWin32Window owner = null, bool topMost = true, bool modal = true)
         {
-            Form F = ListButtons.Dialog(400);
+            Form F = ListDialog.Dialog(400);
             F.TopMost = topMost;
             ListBox list = new ListBox { Dock = DockStyle.Fill, Font = ControlsStyle.coconFont[4], IntegralHeight = false };
             list.Items.AddRange(rows.Select(r => (object)string.Join("  ", r)).ToArray());
@@ -65,7 +44,7 @@ namespace SelveLor.Style
         {
             List<TextBox> boxes = new List<TextBox>();
             bool ok = false;
-            using (Form F = ListButtons.Dialog(values.Count * 56 + 60))
+            using (Form F = ListDialog.Dialog(values.Count * 56 + 60))
             {
                 F.TopMost = topMost;
                 F.Text = type;

@@ -1,0 +1,286 @@
+using System;
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using SelveLor.Classes;
+using SelveLor.Global;
+using Xunit;
+
+namespace Enterprise.Tests
+{
+    // A database of its own (made by createDataBase, as CoreDatabase makes its), that the tests of the
+    // money, accounts, items and notes screens share through the collection "SelveLor money".
+    public class MoneyDatabase
+    {
+        public const string Name = "selvelor_money_test";
+
+        public MoneyDatabase()
+        {
+            SelveLor.Classes.Database.GlobalVars.theDBHost = TestDb.Host;
+            SelveLor.Classes.Database.GlobalVars.theDBUser = TestDb.User;
+            SelveLor.Classes.Database.GlobalVars.theDBPassword = TestDb.Password;
+            SelveLor.Classes.Database.GlobalVars.theDBName = Name;
+            SelveLor.Classes.Database.GlobalVars.TheLogDbName = Name + "_log";
+            using (var con = TestDb.Open())
+                TestDb.Exec(con, $"DROP DATABASE IF EXISTS {Name}; DROP DATABASE IF EXISTS {Name}_log;");
+            string server = $"SERVER={TestDb.Host};UID={TestDb.User};PASSWORD='{TestDb.Password}'";
+            SelveLor.Classes.Database.MySQLClass.con1 = new MySql.Data.MySqlClient.MySqlConnection(server + SelveLor.Classes.Database.MySQLClass.ConnStringOpt);
+            SelveLor.Classes.Database.MySQLClass.cmd1 = SelveLor.Classes.Database.MySQLClass.con1.CreateCommand();
+            SelveLor.Classes.Database.MySQLClass.con1.Open();
+            SelveLor.Classes.Database.MySQLClass.createDataBase(Name);
+            SelveLor.Classes.Database.MySQLClass.ConLog = new MySql.Data.MySqlClient.MySqlConnection(server + SelveLor.Classes.Database.MySQLClass.ConnStringOpt);
+            SelveLor.Classes.Database.MySQLClass.CmdLog = SelveLor.Classes.Database.MySQLClass.ConLog.CreateCommand();
+            SelveLor.Classes.Database.MySQLClass.ConLog.Open();
+            SelveLor.Classes.Database.MySQLClass.CreateLogDataBase(Name + "_log");
+            SelveLor.Classes.Database.MySQLClass.openConnection();
+            SelveLor.Classes.Database.MySQLClass.OpenLogConnection();
+            UserParameter.CurrentUser = Users.AllUsers().Find(u => u.UserId == 1);
+            Privileges.fillPrivilegesTable(UserParameter.CurrentUser.theCategoryId);
+        }
+    }
+
+    [CollectionDefinition("SelveLor money")]
+    public class SelveLorMoneyCollection : ICollectionFixture<MoneyDatabase> { }
+
+    // The screens of 001's money, accounts, items and notes folders, constructed as MainForm.TabLoad
+    // constructs them and shown in a window, on the database of the collection.
+    public static class Screens
+    {
+        public static Form Show(Panel PP)
+        {
+            // The program's root form and main window, that the screens tell their title and their next tabs to.
+            if (SelveLor.Welcome.StartForm.myMain == null || SelveLor.Welcome.StartForm.myMain.IsDisposed)
+                new SelveLor.Welcome.StartForm();
+            if (SelveLor.Welcome.StartForm.myHome == null || SelveLor.Welcome.StartForm.myHome.IsDisposed)
+                new SelveLor.Home.MainForm();
+            var window = new Form { Size = new Size(1366, 768) };
+            window.Controls.Add(PP);
+            window.Show();
+            Pump();
+            return window;
+        }
+
+        static readonly System.Collections.Generic.List<Form> opened = new System.Collections.Generic.List<Form>();
+
+        public static void CloseMainWindow()
+        {
+            opened.ForEach(f => f.Dispose());
+            opened.Clear();
+            SelveLor.Welcome.StartForm.myHome?.Dispose();
+            SelveLor.Welcome.StartForm.myMain?.Dispose();
+            SelveLor.Welcome.StartForm.myHome = null;
+            SelveLor.Welcome.StartForm.myMain = null;
+        }
+
+        public static void Pump()
+        {
+            for (int i = 0; i < 10; i++)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
+        public static T Find<T>(Control root, string name) where T : Control => (T)root.Controls.Find(name, true).FirstOrDefault() ?? throw new ArgumentException(name);
+
+        public static T Field<T>(object screen, string name) =>
+            (T)screen.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(screen);
+
+        // Runs action; a message box or dialog that it shows meanwhile is answered with OK, as the user would.
+        public static void Answering(Action action, Action<Form> fill = null)
+        {
+            var known = Application.OpenForms.Cast<Form>().ToList();
+            var timer = new System.Windows.Forms.Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => !known.Contains(f) && f.Modal).ToList())
+                {
+                    fill?.Invoke(f);
+                    f.DialogResult = DialogResult.OK;
+                }
+            };
+            timer.Start();
+            try { action(); }
+            finally { timer.Dispose(); }
+        }
+
+        // A click of the user on the control.
+        public static void Click(Control control) =>
+            typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { EventArgs.Empty });
+
+        // The screen that the main window opens for name, in a new tab.
+        public static Control Open(string name)
+        {
+            Show(new Panel()).Dispose();
+            SelveLor.Welcome.StartForm.myHome.TabMethod("new", name, name);
+            Control screen = SelveLor.Welcome.StartForm.myHome.tabControl1.SelectedTab.Controls[0];
+            // Shown in a window of its own, as the main window's tab shows it.
+            opened.Add(Show((Panel)screen));
+            return screen;
+        }
+
+        // A handler of the screen, as its button or key runs it.
+        public static void Run(object screen, string handler) =>
+            screen.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)
+                .Invoke(screen, new object[] { null, null });
+    }
+
+    [Collection("SelveLor money")]
+    public class MoneyTests : IDisposable
+    {
+        public MoneyTests(MoneyDatabase db) { }
+
+        // The main window that the screens used goes with the test, so that a program started later starts its own.
+        public void Dispose() => Screens.CloseMainWindow();
+
+        // A receipt voucher: 100 in cash and a cheque of 50, from a customer; the cheque row's value
+        // is the voucher's cheque total, the saved voucher balances, and the customer's statement
+        // shows it.
+        [Fact]
+        public void ReceiptVoucherWithACheckIsSavedAndShowsInTheStatement()
+        {
+            string customer = CoreDatabase.NewAccount("6", "زبون سند القبض");
+            string checksBox = CoreDatabase.NewAccount("1", "صندوق الشيكات");
+            using (var con = TestDb.Open(MoneyDatabase.Name))
+                TestDb.Exec(con, "INSERT INTO banks (BankString) VALUES ('بنك السند')");
+
+            var screen = new SelveLor.Money.InOut(Enums.MoneyType.MoneyIn.ToString(), "");
+            using (Form window = Screens.Show(screen.PP))
+            {
+                Screens.Find<Label>(screen.PP, "lbl_AccountID").Text = customer;
+                Screens.Find<TextBox>(screen.PP, "txt_AccountString").Text = "زبون سند القبض";
+                Screens.Find<Label>(screen.PP, "lblBox1").Text = "1001";
+                Screens.Find<TextBox>(screen.PP, "txt_CashValue").Text = "100";
+                Screens.Find<Label>(screen.PP, "lblBox2").Text = checksBox;
+                // The cheques tab lays out its rows when it first shows.
+                Screens.Run(screen, "P3_Paint");
+                var row = screen.P2.Controls.OfType<SelveLor.Money.CheckDetail>().First();
+                Screens.Find<TextBox>(row, "txt_checkNo").Text = "778899";
+                Screens.Find<ComboBox>(row, "cmb_Bank").SelectedIndex = 0;
+                Screens.Find<TextBox>(row, "txt_CheckMoney").Text = "50";
+                Assert.Equal("50", Screens.Find<TextBox>(screen.PP, "txt_Totalcheck").Text);
+
+                Screens.Run(screen, "btn_Save_Click");
+
+                long id = screen.money.MoneyId;
+                Assert.NotEqual(0, id);
+                Assert.Equal("MoneyIn", TestDb.Scalar(MoneyDatabase.Name, $"SELECT MoneyType FROM money WHERE MoneyId = {id}"));
+                Assert.Equal(0.0, Convert.ToDouble(TestDb.Scalar(MoneyDatabase.Name, $"SELECT SUM(MoneyPos - MoneyNeg) FROM moneydet WHERE MoneyId = {id}")));
+                Assert.Equal(-150, Accounts.TotalMoney(customer));
+                Assert.Equal("778899|50|In", TestDb.Scalar(MoneyDatabase.Name, $"SELECT CONCAT(ChId, '|', CheckValue, '|', Status) FROM checksdet WHERE MoneyId = {id * 10 + 1}"));
+            }
+
+            var statement = new SelveLor.Money.Account_Money(false, "", "", customer);
+            using (Form window = Screens.Show(statement.PP))
+            {
+                Screens.Run(statement, "btn_Show_Click");
+                var report = Screens.Field<Microsoft.Reporting.WinForms.ReportViewer>(statement, "report");
+                var rows = report.LocalReport.DataSources.Select(d => d.Value).OfType<System.Data.DataTable>().SelectMany(t => t.Rows.Cast<System.Data.DataRow>()).ToList();
+                // The cash line and the cheque line (its number), the balance growing to 150.
+                string lines = string.Join("\n", rows.Select(r => string.Join("|", r.ItemArray)));
+                Assert.Contains("|100.00|100.00", lines);
+                Assert.Matches("#\\(778899\\).*\\|50.00\\|150.00", lines);
+            }
+        }
+
+        // The screens open from the main window's tabs (MainForm.TabLoad), not as placeholders.
+        [Theory]
+        [InlineData("MoneyIn", "txt_CashValue")]
+        [InlineData("MoneyOut", "txt_CashValue")]
+        [InlineData("AccountMoney", "txt_AccountStr")]
+        [InlineData("AccountsTree", "tree_Accounts")]
+        [InlineData("Account_1001", "textName")]
+        [InlineData("AccountsDeleted", "dgv_Accounts")]
+        [InlineData("MoneyByHandNew", "TotalIn")]
+        [InlineData("FingerPrint", "btn_Enroll")]
+        public void ScreenOpensFromTheMainWindow(string name, string control)
+        {
+            Control screen = Screens.Open(name);
+            Assert.NotEmpty(screen.Controls.Find(control, true));
+        }
+
+        // An account is added under the customers from the tree's account card, shows in the
+        // tree, and is moved to the suppliers: it takes the next number there.
+        [Fact]
+        public void AccountIsCreatedInTheTreeAndMoved()
+        {
+            var tree = new SelveLor.Accounts.AccountsTree();
+            using (Form window = Screens.Show(tree.PP))
+            {
+                Control card = Screens.Open("Account_0_6" + SelveLor.Welcome.Globals.GlobalVars.SEPD2 + "فرعي");
+                Screens.Find<TextBox>(card, "textName").Text = "زبون الشجرة";
+                string id = Screens.Find<TextBox>(card, "lbl_AccountId").Text;
+                Assert.StartsWith("6", id);
+                Screens.Click(Screens.Find<Control>(card, "btn_Save"));
+                Assert.Equal("زبون الشجرة", Accounts.RetreiveAccountString(id));
+                TreeNode node = SelveLor.Classes.Database.GlobalVars.AccountsTree.Nodes.Find(id, true).Single();
+
+                var view = Screens.Field<TreeView>(tree, "tree_Accounts");
+                view.SelectedNode = node;
+                Screens.Run(tree, "MoveAccount_Click");
+                tree.lbl_AccId.Text = "7";
+                Screens.Answering(() => Screens.Run(tree, "btnAdd_Click"));
+                string moved = Accounts.RetreiveAccountID("زبون الشجرة");
+                Assert.StartsWith("7", moved);
+                Assert.Equal("7", new Accounts(moved).ParentId);
+            }
+        }
+
+        // A journal entry is kept only when it balances: 100 debit against 60 credit is refused,
+        // against 100 it is saved with its two lines.
+        [Fact]
+        public void JournalEntryIsSavedOnlyWhenItBalances()
+        {
+            string expense = CoreDatabase.NewAccount("5", "مصروف القيد");
+            long before = Convert.ToInt64(TestDb.Scalar(MoneyDatabase.Name, "SELECT COUNT(*) FROM money WHERE MoneyType = 'ByHand'"));
+            Control entry = Screens.Open("MoneyByHandNew");
+            Screens.Find<TextBox>(entry, "txt_MoneyString").Text = "قيد يدوي";
+            var rows = Screens.Find<Panel>(entry, "P3").Controls.OfType<SelveLor.Money.MByHand.ByHandControl>().ToList();
+            Screens.Find<Label>(rows[0], "lbl_AccountId").Text = expense;
+            Screens.Find<TextBox>(rows[0], "txt_Pos").Text = "100";
+            Screens.Find<Label>(rows[1], "lbl_AccountId").Text = "1001";
+            Screens.Find<TextBox>(rows[1], "txt_Neg").Text = "60";
+            Screens.Click(Screens.Find<Control>(entry, "btn_Save"));
+            Assert.Equal(before, Convert.ToInt64(TestDb.Scalar(MoneyDatabase.Name, "SELECT COUNT(*) FROM money WHERE MoneyType = 'ByHand'")));
+
+            Screens.Find<TextBox>(rows[1], "txt_Neg").Text = "100";
+            Screens.Click(Screens.Find<Control>(entry, "btn_Save"));
+            Assert.Equal("100.00|2|0.00", TestDb.Scalar(MoneyDatabase.Name, "SELECT CONCAT(ROUND(SUM(d.MoneyPos), 2), '|', COUNT(*), '|', ROUND(SUM(d.MoneyPos - d.MoneyNeg), 2)) FROM moneydet AS d " +
+                "WHERE d.MoneyId = (SELECT MAX(MoneyId) FROM money WHERE MoneyType = 'ByHand')"));
+            Assert.Equal(100, Accounts.TotalMoney(expense));
+        }
+
+        // A fingerprint is enrolled for an employee through the scanner (the stand-in's finger
+        // picture), kept on the employee, and the same finger is identified as that employee (by name).
+        [Fact]
+        public void FingerprintIsEnrolledThroughTheScannerAndIdentified()
+        {
+            Assert.True(new Employee { EmployeeId = "77", EmployeeString = "موظف البصمة" }.insert());
+            string dir0 = Environment.CurrentDirectory, dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "selvelor_fingerprint_test");
+            System.IO.Directory.CreateDirectory(System.IO.Path.Combine(dir, "Fingerprint"));
+            System.IO.File.WriteAllText(System.IO.Path.Combine(dir, "Fingerprint", "scanner.txt"), "SFR300|S300|1");
+            using (var finger = new Bitmap(64, 64))
+            {
+                for (int x = 0; x < 64; x++)
+                    for (int y = 0; y < 64; y++) finger.SetPixel(x, y, (x / 8 + y / 8) % 2 == 0 ? Color.Black : Color.White);
+                finger.Save(System.IO.Path.Combine(dir, "Fingerprint", "finger1.png"));
+                Environment.CurrentDirectory = dir;
+                try
+                {
+                    Control screen = Screens.Open("FingerPrint");
+                    Screens.Answering(() => Screens.Find<Button>(screen, "btn_Enroll").PerformClick(),
+                        dialog => ((SelveLor.HrAttendance.Emp_Name)dialog).UserID = "77");
+                    Assert.Equal(256L, Convert.ToInt64(TestDb.Scalar(MoneyDatabase.Name, "SELECT fingersize FROM employees WHERE EmployeeId = '77'")));
+
+                    System.Threading.Thread.Sleep(1100);
+                    finger.Save(System.IO.Path.Combine(dir, "Fingerprint", "finger2.png"));
+                    Screens.Find<Button>(screen, "Identify").PerformClick();
+                    Assert.Equal("موظف البصمة", Screens.Find<Label>(screen, "lbl_EmpName").Text);
+                }
+                finally { Environment.CurrentDirectory = dir0; }
+            }
+        }
+    }
+}
