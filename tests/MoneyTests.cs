@@ -252,6 +252,34 @@ namespace Enterprise.Tests
             Assert.Equal(100, Accounts.TotalMoney(expense));
         }
 
+        // An item card opened from the main window (as the home search's "add item" opens it) is
+        // saved with its barcode and its price in a price list; the item is under its category.
+        [Fact]
+        public void ItemCardIsSavedWithItsPrice()
+        {
+            new ItemsTypes { ItemTypeId = "a_store", ItemTypeString = "مخزني" }.insert();
+            new SelveLor.Classes.Items { ItemId = "9", ItemString = "فئة البطاقة", ItemType = "c_cont", ItemParent = "", ItemDefStore = 1, Barcode = "", isActive = 'Y' }.insert();
+            var list = new PriceLists { PriceListString = "جمهور البطاقة", PriceListDesc = "", PriceListType = '1', isActive = 'Y' };
+            list.insert();
+            long listId = Convert.ToInt64(TestDb.Scalar(MoneyDatabase.Name, "SELECT MAX(PriceListId) FROM pricelists"));
+            SelveLor.Welcome.Globals.GlobalVars.parameter1 = 0;
+            SelveLor.Welcome.Globals.GlobalVars.parameter2 = "9";
+            SelveLor.Welcome.Globals.GlobalVars.idParameter = "9001";
+
+            Control card = Screens.Open("ItemsNew");
+            Screens.Find<TextBox>(card, "txt_ItemName").Text = "صنف البطاقة";
+            Screens.Find<TextBox>(card, "txt_BarcodeStr").Text = "7290000000017";
+            var prices = Screens.Find<Panel>(card, "PPrices");
+            Screens.Pump();
+            var row = prices.Controls.OfType<SelveLor.Items.PriceListInfo>().Single(r => r.getItemsPrices().PriceListId == listId);
+            row.txt_SellPrice.Text = "12.5";
+            Screens.Click(Screens.Find<Control>(card, "btn_Add"));
+
+            Assert.Equal("صنف البطاقة|9|a_store|7290000000017", TestDb.Scalar(MoneyDatabase.Name, "SELECT CONCAT(ItemString, '|', ItemParent, '|', ItemType, '|', Barcode) FROM items WHERE ItemId = '9001'"));
+            Assert.Equal(12.5, Convert.ToDouble(TestDb.Scalar(MoneyDatabase.Name, $"SELECT SellPrice FROM itemsprices WHERE ItemId = '9001' AND PriceListId = {listId}")));
+            Assert.True(Screens.Find<Control>(card, "btn_Save").Visible);
+        }
+
         // A fingerprint is enrolled for an employee through the scanner (the stand-in's finger
         // picture), kept on the employee, and the same finger is identified as that employee (by name).
         [Fact]

@@ -73,5 +73,16 @@ namespace SelveLor.Global
                 digits = "972" + digits.Substring(1);
             return digits;
         }
+
+        /// <summary>
+        /// The kind of item type typeId, which the item card's checks compare with the program's type
+        /// names ("a_store", "a_Gathering", ...): a type of ITQAN2024's types table has an id that
+        /// begins with the name of the kind it extends (StartsWith tests are made on it), so the id
+        /// itself is returned; "" for none.
+        /// </summary>
+        public static string GetType24(string typeId)
+        {
+            return typeId ?? "";
+        }
     }
 }

@@ -191,7 +191,6 @@ namespace SelveLor.Items
     public class ItemStores : Home.NotJoinedYet { public ItemStores(string a0, bool a1 = false) { } }
     public class ItemsDeleted : Home.NotJoinedYet { }
     public class ItemsForm : Home.NotJoinedYet { public ItemsForm(string a0) { } }
-    public class ItemsNew : Home.NotJoinedYet { public ItemsNew(string parentId, string itemId = "", bool add = true) { } }
     public class ItemsTree : Home.NotJoinedYet { }
     public class WarrantyReport : Home.NotJoinedYet { public WarrantyReport(string parmsString) { } }
 }

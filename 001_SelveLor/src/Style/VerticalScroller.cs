@@ -27,6 +27,7 @@ namespace SelveLor.Style
             { "ItemProp", "SelveLor.Items.ItemControls.ItemPropControl" },
             { "ItemShoes", "SelveLor.Items.ItemControls.ItemShoesControl" },
             { "ItemShoesNew", "SelveLor.Items.ItemControls.ItemShoesNewControl" },
+            { "ItemUnitEquivalent", "SelveLor.Items.ItemControls.ItemUnitEquivalentControl" },
         };
 
         readonly Control panel;
@@ -58,6 +59,9 @@ namespace SelveLor.Style
         public void LoadData<T>(List<T> items, object unused = null)
         {
             Clear();
+            // A kind whose row control the port has not got yet shows no rows.
+            if (!RowTypes.ContainsKey(kind))
+                return;
             foreach (T item in items) Add(item);
             while (grows && rscindex < NumofP2Records) Add(null);
             orderItems();
@@ -93,7 +97,7 @@ namespace SelveLor.Style
         {
             if (first + NumofP2Records >= rscindex)
             {
-                if (!grows) return;
+                if (!grows || !RowTypes.ContainsKey(kind)) return;
                 Add(null);
             }
             if (rscindex > NumofP2Records) first++;
