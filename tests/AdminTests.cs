@@ -19,16 +19,20 @@ namespace Enterprise.Tests
     public class AdminProgram : IDisposable
     {
         public const string Name = "selvelor_admin_test";
-        public readonly string Dir = Path.Combine(Path.GetTempPath(), Name);
+        public readonly string Dir;
         readonly string dir0 = Environment.CurrentDirectory;
         readonly string[] saved = { GlobalVars.theDBHost, GlobalVars.theDBName, GlobalVars.theDBUser, GlobalVars.theDBPassword, GlobalVars.TheLogDbName };
         readonly Users savedUser = UserParameter.CurrentUser;
         readonly StartForm start;
 
-        public AdminProgram()
+        public AdminProgram() : this(Name) { }
+
+        // The program with a database of its own: name.
+        protected AdminProgram(string name)
         {
+            Dir = Path.Combine(Path.GetTempPath(), name);
             using (var con = TestDb.Open())
-                TestDb.Exec(con, $"DROP DATABASE IF EXISTS {Name}; DROP DATABASE IF EXISTS {Name}_log; DROP DATABASE IF EXISTS {Name}_copy;");
+                TestDb.Exec(con, $"DROP DATABASE IF EXISTS {name}; DROP DATABASE IF EXISTS {name}_log; DROP DATABASE IF EXISTS {name}_copy;");
             if (Directory.Exists(Dir)) Directory.Delete(Dir, true);
             string bin = AppDomain.CurrentDomain.BaseDirectory;
             foreach (string file in Directory.GetFiles(Path.Combine(bin, "SystemFiles"), "*", SearchOption.AllDirectories))
@@ -39,10 +43,10 @@ namespace Enterprise.Tests
             }
             Directory.CreateDirectory(Path.Combine(Dir, "ConfigFiles"));
             File.WriteAllText(Path.Combine(Dir, "ConfigFiles", "ipaddress.txt"), TestDb.Host);
-            File.WriteAllText(Path.Combine(Dir, "ConfigFiles", "dbname.txt"), Name);
+            File.WriteAllText(Path.Combine(Dir, "ConfigFiles", "dbname.txt"), name);
             File.WriteAllText(Path.Combine(Dir, "ConfigFiles", "connect.txt"), "jj" + TestDb.User + "j" + TestDb.Password + "j");
             Environment.CurrentDirectory = Dir;
-            GlobalVars.TheLogDbName = Name + "_log";
+            GlobalVars.TheLogDbName = name + "_log";
             UserParameter.CurrentUser = null;
             start = new StartForm();
             start.Show();

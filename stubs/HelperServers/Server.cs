@@ -1,5 +1,6 @@
 // Stand-in for the web servers that the helper programs talk to and that can't be had here (012's sync
-// endpoint, 010's order service, 005's image server, 009's support server): one small HTTP server on 127.0.0.1 that does their work on files in its folder. The programs
+// endpoint, 010's order service, 005's image server, 009's support server, and 001's web import and export, orders link
+// and update server): one small HTTP server on 127.0.0.1 that does their work on files in its folder. The programs
 // reach it through the settings they already read.
 using System;
 using System.Collections.Generic;
@@ -48,7 +49,7 @@ namespace HelperServers
                     // 005_QRCodeGeneratorProject: the profile pictures are the files in Profil/.
                     bytes = path.StartsWith("/Profil/") ? File.ReadAllBytes(Path.Combine(Folder, "Profil", Path.GetFileName(path)))
                         : path.EndsWith("/fun.php") ? Support(JObject.Parse(form["data"]))
-                        : Encoding.UTF8.GetBytes(Answer(path, form));
+                        : Encoding.UTF8.GetBytes(Answer(path, form, body));
                 }
                 catch (Exception ex)
                 {
@@ -72,13 +73,102 @@ namespace HelperServers
             return fields;
         }
 
-        private string Answer(string path, Dictionary<string, string> form)
+        private string Answer(string path, Dictionary<string, string> form, string body)
         {
             if (path.EndsWith("/websync/entries.php"))
                 return WebSyncEntries(form["data"]);
             if (path.StartsWith("/orders/"))
                 return Orders(form);
+            if (path.StartsWith("/apps/itqan/server/"))
+                return AccountsItems(Path.GetFileName(path), form, body);
+            if (path == "/itqan.php")
+                return LinkOrders(DateTime.Parse(form["date1"]), DateTime.Parse(form["date2"]));
+            if (path == "/apps/accountingsys/version.php")
+                return (string)JObject.Parse(File.ReadAllText(Path.Combine(Folder, "support", "build.json")))["version"];
+            if (path == "/apps/accountingsys/suggest.php")
+                return Changes(int.Parse(form["v"]));
             throw new FileNotFoundException(path);
+        }
+
+        private static JToken Json(string text) =>
+            JToken.ReadFrom(new JsonTextReader(new StringReader(text)) { DateParseHandling = DateParseHandling.None });
+
+        /// <summary>A value of a kept row as the text that 001 reads (numbers and dates as they were sent).</summary>
+        private static string Text(JToken value) =>
+            value == null || value.Type == JTokenType.Null ? "" : value.Type == JTokenType.String ? (string)value : value.ToString(Formatting.None);
+
+        /// <summary>001's import and export of accounts, items and users by the web (ImportAccountsItemsWeb): what a copy
+        /// exports is kept by its prefix as websync/PREFIX.TABLE.json (Accounts, Items, ItemUnitEquivalent, ItemBarcodes,
+        /// Users), an array of rows that replaces the one before (users one at a time, by UserId); what a copy imports is
+        /// made from them: the accounts, or with Users=GetMe the users, as the SQL that inserts them (getAccounts.php), the
+        /// items as their lines (get.php: items, units with their prices, barcodes; '♥' between lines, '☂' between parts).</summary>
+        private string AccountsItems(string page, Dictionary<string, string> form, string body)
+        {
+            string dir = Directory.CreateDirectory(Path.Combine(Folder, "websync")).FullName;
+            string Kept(string prefix, string table) => Path.Combine(dir, prefix + "." + table + ".json");
+            JArray Rows(string prefix, string table) => File.Exists(Kept(prefix, table)) ? (JArray)Json(File.ReadAllText(Kept(prefix, table))) : new JArray();
+            switch (page)
+            {
+                case "InsertAccounts.php":
+                case "InsertItems.php":
+                    var parts = ((JArray)Json(body)).Cast<JObject>().ToList();
+                    string sender = (string)parts.Last()["Prefix"];
+                    parts.RemoveAt(parts.Count - 1);
+                    if (parts.Count == 0)
+                        return "emptydone";
+                    if (page == "InsertAccounts.php")
+                        parts = new List<JObject> { new JObject { ["Accounts"] = new JArray(parts) } };
+                    foreach (var table in parts.SelectMany(p => p.Properties()))
+                        File.WriteAllText(Kept(sender, table.Name), table.Value.ToString(Formatting.Indented));
+                    return "done";
+                case "SaveOneEntryNew.php":
+                    var entry = (JObject)Json(form["data"]);
+                    var users = Rows((string)entry["Prefix"], "Users");
+                    foreach (var same in users.Where(u => Text(u["UserId"]) == Text(entry["User"]["UserId"])).ToList())
+                        same.Remove();
+                    users.Add(entry["User"]);
+                    File.WriteAllText(Kept((string)entry["Prefix"], "Users"), users.ToString(Formatting.Indented));
+                    return "done";
+                case "getAccounts.php":
+                    string name = form.ContainsKey("Users") ? "Users" : "Accounts";
+                    var rows = Rows(form["prefix"], name).Cast<JObject>().ToList();
+                    if (rows.Count == 0)
+                        return "";
+                    var columns = rows[0].Properties().Select(p => p.Name).ToList();
+                    return "INSERT INTO " + name.ToLower() + " (" + string.Join(",", columns.Select(c => "`" + c + "`")) + ") VALUES " +
+                        string.Join(",", rows.Select(r => "(" + string.Join(",", columns.Select(c => r[c] == null || r[c].Type == JTokenType.Null ? "NULL"
+                            : "'" + Text(r[c]).Replace("\\", "\\\\").Replace("'", "\\'") + "'")) + ")")) + ";";
+                case "get.php":
+                    var items = Rows(form["prefix"], "Items");
+                    if (items.Count == 0)
+                        return "";
+                    // An item's line has the fields that 001 reads by their place; the sixth is one that it skips.
+                    string[] fields = { "ItemId", "ItemString", "Barcode", "ItemType", "ItemCost", "", "ItemUnit", "ItemParent", "ItemDefStore", "ItemMax",
+                        "ItemMin1", "ItemMin2", "ExpDays", "ItemNote", "ChRange", "prop1", "prop2", "prop3", "prop4", "prop5", "prop6", "isActive" };
+                    string Lines(JArray list, params string[] names) => string.Join("♥", list.Select(r => string.Join(":", names.Select(n => n == "" ? "" : Text(r[n])))));
+                    return Lines(items, fields) + "☂" + Lines(Rows(form["prefix"], "ItemUnitEquivalent"), "Id", "ItemUnit", "Quantity", "theItemId", "SellPrice", "BuyPrice", "PriceListId")
+                        + "☂" + Lines(Rows(form["prefix"], "ItemBarcodes"), "Id", "Barcode");
+            }
+            throw new FileNotFoundException(page);
+        }
+
+        /// <summary>001's orders from a link (itqan.php?date1=&amp;date2=): the orders are link/orders.txt, an order's line a
+        /// line, "date//account//item//quantity//price//order number"; the lines of the days from date1 to date2 are
+        /// the answer, "&lt;br&gt;" between them.</summary>
+        private string LinkOrders(DateTime from, DateTime to)
+        {
+            string file = Path.Combine(Folder, "link", "orders.txt");
+            return string.Join("<br>", (File.Exists(file) ? File.ReadAllLines(file) : new string[0]).Where(l => l.Trim() != "")
+                .Select(l => new { l, day = DateTime.Parse(l.Split(new[] { "//" }, StringSplitOptions.None)[0]).Date }).Where(o => o.day >= from && o.day <= to).Select(o => o.l));
+        }
+
+        /// <summary>001's update details (UpdateDetails): the changes are support/changes.txt, one a line,
+        /// "version*number*date*type*details"; suggest.php?updates&amp;v= answers those of the versions after v, "&lt;br&gt;"
+        /// between them, and version.php the version of the build on offer (support/build.json, as for 009).</summary>
+        private string Changes(int version)
+        {
+            string file = Path.Combine(Folder, "support", "changes.txt");
+            return string.Join("<br>", (File.Exists(file) ? File.ReadAllLines(file) : new string[0]).Where(l => l.Trim() != "" && int.Parse(l.Split('*')[0]) > version));
         }
 
         /// <summary>012_WebSyn: takes the posted vouchers, their lines and invoice lines and adds them to the

@@ -82,7 +82,7 @@ namespace SelveLor.Home
             // their values.
             if (txt_Date2.Value < txt_Date1.Value) { string g = d2; d2 = d1; d1 = g; }
 
-            string result = Functions.SendAndReceiveGET("https://orders.example/itqan.php?date1=" + d1 + "&date2=" + d2 + "&fbclid=IwAR0xppxmuoMLJpxfIkExAGVciIZhHSeIFCSc8q1Nb6T4pDhymTd8GHHKmbY");
+            string result = Functions.SendAndReceiveGET(SystemOptions.GetVal("Orders-Link-Server") + "/itqan.php?date1=" + d1 + "&date2=" + d2 + "&fbclid=IwAR0xppxmuoMLJpxfIkExAGVciIZhHSeIFCSc8q1Nb6T4pDhymTd8GHHKmbY");
 
             ImportFromWeb(result);
         }

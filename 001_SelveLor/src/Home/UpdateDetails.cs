@@ -54,7 +54,7 @@ namespace SelveLor.Home
             {
                 string res = string.Empty;
                 string SQLVersion = Classes.Database.SystemOptions.GetVal("SQL-Version");
-                string url = "http://updates.example/apps/accountingsys/suggest.php?updates&v=" + SQLVersion;
+                string url = Classes.Database.SystemOptions.GetVal("Update-Server") + "/apps/accountingsys/suggest.php?updates&v=" + SQLVersion;
                 System.Net.HttpWebRequest webRequest = (System.Net.HttpWebRequest)System.Net.WebRequest.Create(url);
                 try
                 {
@@ -117,7 +117,7 @@ namespace SelveLor.Home
             {
                 string res = string.Empty;
                 string SQLVersion = Classes.Database.SystemOptions.GetVal("SQL-Version");
-                string url = "http://updates.example/apps/accountingsys/version.php";
+                string url = Classes.Database.SystemOptions.GetVal("Update-Server") + "/apps/accountingsys/version.php";
                 System.Net.HttpWebRequest webRequest = (System.Net.HttpWebRequest)System.Net.WebRequest.Create(url);
                 try
                 {
