@@ -32,8 +32,10 @@ namespace SelveLor.Classes
 
         /// <summary>
         /// The accounts whose name or id (and, withPhones, phone) holds the text, for the search panel:
-        /// number (titled with the word "Number"), name, phone, parent and special id; mainOnly keeps
-        /// the main accounts, limit is the most rows and isActive the state of the accounts.
+        /// number (titled with the word "Number"), name, phone (titled with the word "TelNum", which the accounts
+        /// tree hides, shows and reads), parent and special id; mainOnly keeps the main accounts, limit is the most
+        /// rows (100 when it is not a number, every row when it is "", as the accounts tree asks) and isActive the
+        /// state of the accounts.
         /// </summary>
         public static DataTable AccountSearcher(string text, bool withPhones, bool mainOnly, string limit, char isActive)
         {
@@ -41,8 +43,8 @@ namespace SelveLor.Classes
             cmd.Parameters.Clear();
             cmd.Parameters.AddWithValue("@Text", "%" + text + "%");
             cmd.Parameters.AddWithValue("@Active", isActive.ToString());
-            cmd.Parameters.AddWithValue("@Limit", int.TryParse(limit, out int n) ? n : 100);
-            cmd.CommandText = "SELECT AccountId AS `" + Functions.getLangStr("Number", "").Replace("`", "") + "`, AccountString, Tel1, ParentId, SpecialId FROM accounts " +
+            cmd.Parameters.AddWithValue("@Limit", int.TryParse(limit, out int n) ? n : limit == "" ? int.MaxValue : 100);
+            cmd.CommandText = "SELECT AccountId AS `" + Functions.getLangStr("Number", "").Replace("`", "") + "`, AccountString, Tel1 AS `" + Functions.getLangStr("TelNum", "").Replace("`", "") + "`, ParentId, SpecialId FROM accounts " +
                 "WHERE IFNULL(IsActive, 'Y') = @Active AND (AccountString LIKE @Text OR AccountId LIKE @Text" + (withPhones ? " OR Tel1 LIKE @Text OR Tel2 LIKE @Text" : "") + ")" +
                 (mainOnly ? " AND AccountType = " + (int)Enums.AccountType.Main : "") + " ORDER BY AccountString LIMIT @Limit;";
             DataTable dt = new DataTable();

@@ -62,11 +62,6 @@ namespace SelveLor.Orders.Printing
 }
 namespace SelveLor.Accounts
 {
-    public class AccountForm : Home.NotJoinedYet { public AccountForm(string a0, int a1, string a2) { } }
-    public class AccountsDeleted : Home.NotJoinedYet { }
-    public class AccountsTree : Home.NotJoinedYet { }
-    public class EnveleopePrint : Home.NotJoinedYet { public EnveleopePrint(string parmsString) { } }
-    public class TelBook : Home.NotJoinedYet { public TelBook(string type) { } public static string accounts; public static string attachments; public static string notes; }
 }
 namespace SelveLor.Admin
 {
@@ -168,7 +163,6 @@ namespace SelveLor.Home
 }
 namespace SelveLor.HrAttendance
 {
-    public class FingerPrint : Home.NotJoinedYet { }
     public class HRAttendanceNew : Home.NotJoinedYet { }
     public class HrAttAddtional : Home.NotJoinedYet { }
     public class HrAttSystems : Home.NotJoinedYet { }
@@ -207,7 +201,6 @@ namespace SelveLor.Items.CashDelivery
 }
 namespace SelveLor.Items.ItemAccountAllowed
 {
-    public class ItemAccountAllowed : Home.NotJoinedYet { }
 }
 namespace SelveLor.Items.ItemHesba
 {
@@ -292,8 +285,6 @@ namespace SelveLor.LabReports
 }
 namespace SelveLor.Money
 {
-    public class AccountMoneySummary : Home.NotJoinedYet { }
-    public class Account_Money : Home.NotJoinedYet { public Account_Money(bool SimpleForm = false, string SearcherName = "", string langid = "", string AccId = "") { } public static string _Type0, Type, accountId, accountName; }
     public class ByHandAll : Home.NotJoinedYet { public const string _Type1 = "1", _Type2 = "2", _Type3 = "3"; public ByHandAll(string a0, string a1) { } }
     public class CheckMoreDetail : Home.NotJoinedYet { public CheckMoreDetail(bool a0) { } }
     public class CloseCashReport : Home.NotJoinedYet { }
@@ -333,7 +324,6 @@ namespace SelveLor.Money.InvoiceTax
 }
 namespace SelveLor.Money.MByHand
 {
-    public class ByHand : Home.NotJoinedYet { public ByHand(int formType = 0, string moneyId1 = "") { } }
 }
 namespace SelveLor.Money.MFile
 {
@@ -345,19 +335,15 @@ namespace SelveLor.Money.MFile
 }
 namespace SelveLor.Money.MLessons
 {
-    public class AccMoney : Home.NotJoinedYet { }
     public class LessonAll : Home.NotJoinedYet { }
     public class LessonNew : Home.NotJoinedYet { public LessonNew(string Id = "") { } }
     public class LessonTaoria : Home.NotJoinedYet { public LessonTaoria(string Id = "") { } }
-    public class TaoriaAll : Home.NotJoinedYet { }
 }
 namespace SelveLor.Money.Maintenance
 {
-    public class MaintEmpReport : Home.NotJoinedYet { }
 }
 namespace SelveLor.Money.MaintenanceCar
 {
-    public class MaintenanceAllCar : Home.NotJoinedYet { }
     public class MaintenanceCar : Home.NotJoinedYet { public MaintenanceCar(string a0) { } }
 }
 namespace SelveLor.Money.MaintenanceNew
@@ -403,7 +389,6 @@ namespace SelveLor.Notes
 namespace SelveLor.Notes.Appointments
 {
     public class Appointment : Home.NotJoinedYet { public Appointment(string TimeId) { } }
-    public class AppointmentsAll : Home.NotJoinedYet { }
 }
 namespace SelveLor.Notes.Wedding
 {
