@@ -40,6 +40,123 @@ namespace Enterprise.Tests
 
         public LabReportsTests(LabProgram program) => this.program = program;
 
+        // The rows of the list of a lab reports' screen, in their order (the list is loaded at the first paint).
+        static Control[] Rows(Control screen)
+        {
+            var list = AdminProgram.Find<Panel>(screen, "P2");
+            AdminProgram.Pump(() => list.Controls.Count > 0, 5000);
+            return list.Controls.Cast<Control>().ToArray();
+        }
+
+        static void Type(Control row, string name, string text) => AdminProgram.Find<Control>(row, name).Text = text;
+
+        // The patients' tree (main account 9) and a patient of 30 years, a man, of the patients' type that the lab
+        // screens make.
+        static void Patient()
+        {
+            using (var con = TestDb.Open(Name))
+                TestDb.Exec(con, "INSERT IGNORE INTO accounts (AccountId, AccountString, AccountType, ParentId, ChRange, IsActive) VALUES ('9', 'المرضى', 2, '0', 3, 'Y');" +
+                    "INSERT INTO accounttitles (AccountTitleString, AccountGender, isActive) VALUES ('السيد', 'M', 'Y');");
+            Control reports = AdminProgram.Open("TableReports");
+            AdminProgram.Home.TabClose(false);
+            using (var con = TestDb.Open(Name))
+                TestDb.Exec(con, "INSERT IGNORE INTO accounts (AccountId, AccountString, AccountType, ParentId, ChRange, AccountTitle, BirthDate, IsActive) " +
+                    "SELECT '9001', 'Sami', AccountTypeId, '9', 0, (SELECT MAX(AccountTitleId) FROM accounttitles), DATE_SUB(CURDATE(), INTERVAL 30 YEAR), 'Y' FROM accounttypes WHERE DefParent = '9';");
+        }
+
+        [Fact]
+        public void ALabReportIsMadeWithItsComponentsAndNormalRangesAndSavedAndPrinted()
+        {
+            Patient();
+            // The report's definition, its components, and the normal ranges of the first, each screen opened from the one before.
+            Control screen = AdminProgram.Open("TableReports");
+            Type(Rows(screen)[0], "txt_ReportString", "CBC");
+            Type(Rows(screen)[0], "txt_ReportDesc", "Blood count");
+            AdminProgram.Click(AdminProgram.Find<Control>(screen, "btn_Save"));
+            AdminProgram.Find<Button>(Rows(screen)[0], "btn_OpenComponent").PerformClick();
+            screen = AdminProgram.Screen;
+            Type(Rows(screen)[0], "txt_ComponentString", "Hemoglobin");
+            Type(Rows(screen)[1], "txt_ComponentString", "WBC");
+            AdminProgram.Click(AdminProgram.Find<Control>(screen, "btn_Save"));
+            AdminProgram.Find<Button>(Rows(screen)[0], "btn_NormalRange").PerformClick();
+            screen = AdminProgram.Screen;
+            string[][] ranges = { new[] { "M", "18", "100", "Y", "13.5 - 17.5" }, new[] { "F", "18", "100", "Y", "12 - 15.5" }, new[] { " ", "", "", "", "11 - 16" } };
+            for (int i = 0; i < ranges.Length; i++)
+            {
+                AdminProgram.Find<ComboBox>(Rows(screen)[i], "cmb_Gender").SelectedItem = ranges[i][0];
+                Type(Rows(screen)[i], "txt_From", ranges[i][1]);
+                Type(Rows(screen)[i], "txt_To", ranges[i][2]);
+                AdminProgram.Find<ComboBox>(Rows(screen)[i], "cmb_Unit").SelectedItem = ranges[i][3];
+                Type(Rows(screen)[i], "txt_Value", ranges[i][4]);
+            }
+            AdminProgram.Click(AdminProgram.Find<Control>(screen, "btn_Save"));
+            Assert.Equal("M:6570-36500:13.5 - 17.5,F:6570-36500:12 - 15.5, :-1--1:11 - 16", TestDb.Scalar(Name,
+                "SELECT GROUP_CONCAT(CONCAT(r.Gender, ':', r.fromAge, '-', r.toAge, ':', r.Value) ORDER BY r.Id) FROM tnormalrange AS r JOIN tcomponents AS c ON c.Id = r.ComponentID WHERE c.TComponentString = 'Hemoglobin'"));
+
+            // The patient's sheet: the report added from the side, the normal range of a man of 30, the values typed.
+            screen = AdminProgram.Open("LabReportsAdd");
+            var header = (SelveLor.LabReports.AccountsReportsController.AccountsReportsHeaderControl)AdminProgram.Find<Panel>(screen, "P_Header").Controls[0];
+            header.FillAcc("Sami", "9001");
+            AdminProgram.Find<Panel>(screen, "PCats").Controls.OfType<Button>().Single(b => b.Text == "CBC").PerformClick();
+            Control[] rows = Rows(screen);
+            Assert.Equal(new[] { "Hemoglobin", "WBC" }, rows.Select(r => AdminProgram.Find<Label>(r, "lbl_Component").Text));
+            Assert.Equal("13.5 - 17.5", AdminProgram.Find<Label>(rows[0], "lbl_Normal").Text);
+            Type(rows[0], "txt_Value", "14.2");
+            Type(rows[1], "txt_Value", "6.1");
+            AdminProgram.Click(AdminProgram.Find<Control>(screen, "btn_Save"));
+            Assert.Equal("9001:1:10950:Hemoglobin=14.2,WBC=6.1", TestDb.Scalar(Name, "SELECT CONCAT(r.AccId, ':', r.GID, ':', r.AgeatthisPoint, ':', " +
+                "GROUP_CONCAT(CONCAT(c.TComponentString, '=', r.ComponentValue) ORDER BY r.Id)) FROM accountsreports AS r JOIN tcomponents AS c ON c.Id = r.ComponentID GROUP BY r.GID"));
+
+            AdminProgram.Click(AdminProgram.Find<Control>(screen, "btn_Print"));
+            var viewer = AdminProgram.Find<Microsoft.Reporting.WinForms.ReportViewer>(screen, "report");
+            Assert.True(viewer.Visible);
+            string printed = System.Text.Encoding.UTF8.GetString(viewer.LocalReport.Render("PDF"));
+            Assert.Contains("Patient: Sami", printed);
+            Assert.Contains("CBC\tBlood count\tHemoglobin\t14.2\t13.5 - 17.5", printed);
+            AdminProgram.Home.TabClose(false);
+        }
+
+        [Fact]
+        public void ASheetReopenedFromTheListDeletesTheRowsTakenOffWhenSavedAgain()
+        {
+            Patient();
+            using (var con = TestDb.Open(Name))
+                TestDb.Exec(con, "INSERT INTO treports (TReportString, TReportDesc, isActive) VALUES ('Lipids', '', 'Y');" +
+                    "INSERT INTO tcomponents (ReportId, TComponentString, isActive) SELECT MAX(Id), 'LDL', 'Y' FROM treports;" +
+                    "INSERT INTO tcomponents (ReportId, TComponentString, isActive) SELECT MAX(Id), 'HDL', 'Y' FROM treports;" +
+                    "INSERT INTO tnormalrange (ComponentID, fromAge, toAge, Gender, Value) SELECT Id, -1, -1, ' ', '< 130' FROM tcomponents WHERE TComponentString = 'LDL';");
+            Control screen = AdminProgram.Open("LabReportsAdd");
+            ((SelveLor.LabReports.AccountsReportsController.AccountsReportsHeaderControl)AdminProgram.Find<Panel>(screen, "P_Header").Controls[0]).FillAcc("Sami", "9001");
+            AdminProgram.Find<Panel>(screen, "PCats").Controls.OfType<Button>().Single(b => b.Text == "Lipids").PerformClick();
+            Type(Rows(screen)[0], "txt_Value", "150");
+            Type(Rows(screen)[1], "txt_Value", "50");
+            AdminProgram.Click(AdminProgram.Find<Control>(screen, "btn_Save"));
+            long gid = Convert.ToInt64(TestDb.Scalar(Name, "SELECT MAX(GID) FROM accountsreports"));
+
+            // Back to the list of the day's sheets; the sheet opened again with its values and normal ranges.
+            AdminProgram.Click(AdminProgram.Find<Control>(screen, "btn_Back"));
+            DataGridView list = AdminProgram.Find<DataGridView>(screen, "dgv");
+            int at = list.Rows.Cast<DataGridViewRow>().Single(r => r.Cells[0].Value.ToString() == gid.ToString()).Index;
+            typeof(DataGridView).GetMethod("OnCellDoubleClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(list, new object[] { new DataGridViewCellEventArgs(0, at) });
+            Control[] rows = Rows(screen);
+            Assert.Equal(new[] { "150", "50" }, rows.Select(r => AdminProgram.Find<TextBox>(r, "txt_Value").Text));
+            Assert.Equal("< 130", AdminProgram.Find<Label>(rows[0], "lbl_Normal").Text);
+
+            // HDL taken off by its row's menu; LDL changed.
+            Label number = AdminProgram.Find<Label>(rows[1], "lbl_Number");
+            typeof(Control).GetMethod("OnMouseDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(number, new object[] { new MouseEventArgs(MouseButtons.Right, 1, 0, 0, 0) });
+            number.ContextMenuStrip.Items.Cast<ToolStripItem>().Single(i => i.Text == "حذف").PerformClick();
+            Assert.Single(Rows(screen));
+            Type(Rows(screen)[0], "txt_Value", "120");
+            AdminProgram.Click(AdminProgram.Find<Control>(screen, "btn_Save"));
+            Assert.Equal("LDL=120:Y:1,HDL=50:N:0", TestDb.Scalar(Name, "SELECT GROUP_CONCAT(CONCAT(c.TComponentString, '=', r.ComponentValue, ':', r.isActive, ':', r.NormalValue > 0) ORDER BY r.Id) " +
+                $"FROM accountsreports AS r JOIN tcomponents AS c ON c.Id = r.ComponentID WHERE r.GID = {gid}"));
+            Assert.Equal(gid, Convert.ToInt64(TestDb.Scalar(Name, "SELECT MAX(GID) FROM accountsreports")));
+            AdminProgram.Home.TabClose(false);
+        }
+
         [Fact]
         public void AccountsAndItemsExportedToTheWebServerAreImportedFromIt()
         {

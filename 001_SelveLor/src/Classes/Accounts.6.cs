@@ -52,6 +52,12 @@ namespace SelveLor.Classes
             return dt;
         }
 
+        /// <summary>The account's phone number (Tel1); "" when there is no such account.</summary>
+        public static string RetreiveAccTelNum(string accountId, MySqlCommand cmd = null)
+        {
+            return Functions.GetVal("Tel1", "accounts", "AccountId", accountId, cmd);
+        }
+
         /// <summary>Every account: id to name.</summary>
         public static Dictionary<string, string> GetAccountsDic()
         {

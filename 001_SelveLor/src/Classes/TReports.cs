@@ -99,7 +99,7 @@ namespace SelveLor.Classes
     /// <summary>
     /// One component (a measured value) of a lab report definition (table tcomponents).
     /// </summary>
-    public class TComponents
+    public partial class TComponents
     {
         public int Id { get; set; }
         public long ReportId { get; set; }

@@ -279,10 +279,6 @@ namespace SelveLor.Kasia
 {
     public class kasiaForm : Home.NotJoinedYet { }
 }
-namespace SelveLor.LabReports
-{
-    public class LabReports : Home.NotJoinedYet { public LabReports(int FormType, string id = "") { } }
-}
 namespace SelveLor.Money
 {
     public class ByHandAll : Home.NotJoinedYet { public const string _Type1 = "1", _Type2 = "2", _Type3 = "3"; public ByHandAll(string a0, string a1) { } }

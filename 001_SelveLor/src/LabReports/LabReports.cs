@@ -16,6 +16,7 @@ using System.IO;
 using System.Net;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
+using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
 
 namespace SelveLor.LabReports
 {
@@ -53,7 +54,7 @@ namespace SelveLor.LabReports
             if(long.TryParse(id, out n))
             {
                 txt_AccountString.Enabled = false;
-                txt_AccountString.Text = Accounts.RetreiveAccountString(id);
+                txt_AccountString.Text = Classes.Accounts.RetreiveAccountString(id);
                 lbl_AccId.Text = id;
                 txt_AccountString.Enabled = true;
                 id = "";
@@ -78,16 +79,16 @@ namespace SelveLor.LabReports
             switch (FormType)
             {
                 case _Reports:
-                    reports = new TReports(this);
+                    reports = new ReportsController.TReports(this);
                     break;
                 case _DropDownLists:
-                    dropdownlist = new TDropDownList(this);
+                    dropdownlist = new DropDownListController.TDropDownList(this);
                     break;
                 case _Components:
-                    component = new TComponent(this, id);
+                    component = new ComponentsController.TComponent(this, id);
                     break;
                 case _NormalRange:
-                    normalrange = new TNormalRange(this, id);
+                    normalrange = new NormalRangeController.TNormalRange(this, id);
                     break;
                 case _AccountReport:
                     accountreport = new AccountsReportsController.AccountsReports(this, id);
@@ -102,7 +103,7 @@ namespace SelveLor.LabReports
         private bool CheckParentExist()
         {
             //شجرة المرضى
-            if (!Accounts.CheckExist("9"))
+            if (Classes.Accounts.RetreiveAccountString("9") == "")
             {
                 ScreenMessages.GetPanel("تحذير", "الرجاء انشاء حساب رئيسي في شجرة الحسابات", true, false, true, "موافق", "إلغاء", false);
                 return false;
@@ -128,6 +129,29 @@ namespace SelveLor.LabReports
             }
             return true;
 
+        }
+
+        A_Searcher searcher;
+        /// <summary>
+        /// Shows the search box of what the list belongs to (type: its A_Searcher kind; the list stays hidden until one is
+        /// chosen); id "value|name" chooses one at once.
+        /// </summary>
+        public void SearchFor(string title, string type, string id)
+        {
+            if (type != null)
+            {
+                lbl_Search.Text = title;
+                lbl_hidetext.Text = "ادخل اسم " + title;
+                P_Search.Visible = true;
+                searcher = new A_Searcher(P_Search, PP, txt_Searcher, lbl_Id, lbl_Id, txt_Searcher, type, 4, 4, -180);
+            }
+            string[] parts = id.Split('|');
+            searcher.DisposeORInitCtrl(true);
+            txt_Searcher.Enabled = false;
+            txt_Searcher.Text = parts.Length > 1 ? parts[1] : "";
+            lbl_Id.Text = parts[0];
+            txt_Searcher.Enabled = true;
+            searcher.DisposeORInitCtrl(false);
         }
 
         private void btn_Back_Click(object sender, EventArgs e)
@@ -302,7 +326,7 @@ namespace SelveLor.LabReports
             {
                 try
                 {
-                    string url = "http://sms.example/api.php?u=" + SMSStrs[0] + "&p=" + SMSStrs[1] + "&n=" + Accounts.RetreiveAccTelNum(accountreport.header.lbl_accid.Text) + "&m=" + SMSText + "&s=" + SMSStrs[2];
+                    string url = "http://sms.example/api.php?u=" + SMSStrs[0] + "&p=" + SMSStrs[1] + "&n=" + Classes.Accounts.RetreiveAccTelNum(accountreport.header.lbl_accid.Text) + "&m=" + SMSText + "&s=" + SMSStrs[2];
 
                     HttpWebRequest request = (HttpWebRequest)HttpWebRequest.Create(url);
 

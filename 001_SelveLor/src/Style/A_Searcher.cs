@@ -156,7 +156,8 @@ namespace SelveLor.Classes
             if (t == "Account") return "SELECT AccountId, AccountString, Tel1 FROM accounts WHERE IFNULL(IsActive, 'Y') <> 'N'";
             if (t == "AccountParent") return "SELECT AccountId, AccountString, Tel1 FROM accounts WHERE IFNULL(IsActive, 'Y') <> 'N' AND ChRange > 0";
             if (t == "AccountPhone") return "SELECT AccountId, AccountString, Tel1 FROM accounts WHERE IFNULL(IsActive, 'Y') <> 'N' AND (ChRange = 0 OR ChRange IS NULL)";
-            if (t == "Employee" || t == "Doctor" || t.StartsWith("AccountChild"))
+            if (t == "Doctor") return "SELECT DoctorId, DoctorString, Mobile FROM doctors WHERE 1 = 1";
+            if (t == "Employee" || t.StartsWith("AccountChild"))
             {
                 string q = "SELECT AccountId, AccountString, Tel1 FROM accounts WHERE IFNULL(IsActive, 'Y') <> 'N' AND (ChRange = 0 OR ChRange IS NULL)";
                 if (t == "Employee")
@@ -182,6 +183,9 @@ namespace SelveLor.Classes
                 case "ParticipationType": return "SELECT id, PTString, PPirce FROM participationtype WHERE 1 = 1";
                 case "Order": return "SELECT OrderId, CONCAT(OrderId, ' ', IFNULL(ManualId, '')), theAccountId FROM orders WHERE 1 = 1";
                 case "myforms": return "SELECT FormString, Formtext, Id FROM myforms WHERE 1 = 1";
+                case "TReports": return "SELECT Id, TReportString, TReportDesc FROM treports WHERE isActive = 'Y'";
+                case "TComponents": return "SELECT Id, TComponentString, ReportId FROM tcomponents WHERE isActive = 'Y'";
+                case "TDropDownList": return "SELECT GroupID, tname, '' FROM tdropdownlist WHERE Id IN (SELECT MIN(Id) FROM tdropdownlist GROUP BY GroupID)";
                 case "words": return "SELECT WordId, WordString, type FROM words WHERE LangId = '" + MySqlHelper.EscapeString(Welcome.Globals.GlobalVars.lang) + "'";
             }
             return null;

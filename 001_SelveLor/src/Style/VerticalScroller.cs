@@ -27,6 +27,11 @@ namespace SelveLor.Style
             { "ItemProp", "SelveLor.Items.ItemControls.ItemPropControl" },
             { "ItemShoes", "SelveLor.Items.ItemControls.ItemShoesControl" },
             { "ItemShoesNew", "SelveLor.Items.ItemControls.ItemShoesNewControl" },
+            { "TReports", "SelveLor.LabReports.ReportsController.ReportsControl" },
+            { "TComponents", "SelveLor.LabReports.ComponentsController.ComponentsControl" },
+            { "TNormalRange", "SelveLor.LabReports.NormalRangeController.NormalRangeControl" },
+            { "TDropDownList", "SelveLor.LabReports.DropDownListController.DropDownListControl" },
+            { "AccountsReports", "SelveLor.LabReports.AccountsReportsController.AccountsReportsControl" },
         };
 
         readonly Control panel;
@@ -53,6 +58,14 @@ namespace SelveLor.Style
             if (up != null) up.Click += Scroll_U_Click;
             if (down != null) down.Click += Scroll_D_Click;
         }
+
+        /// <summary>The lists of the lab reports' screens (class_name their kind, index the rows shown), whose rows may grow.</summary>
+        public VerticalScroller(Control panel, PictureBox ScrollUpButton, PictureBox ScrollDownButton, int index, string class_name, Form form)
+            : this(panel, ScrollUpButton, ScrollDownButton, class_name, index, form, true)
+        {
+        }
+
+        public void LoadData(System.Collections.IList li) => LoadData(li.Cast<object>().ToList());
 
         /// <summary>A row for each item, and empty rows to fill the panel when the rows may grow.</summary>
         public void LoadData<T>(List<T> items, object unused = null)

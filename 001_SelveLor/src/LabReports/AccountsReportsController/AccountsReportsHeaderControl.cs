@@ -73,7 +73,7 @@ namespace SelveLor.LabReports.AccountsReportsController
             txt_AccString.Enabled = false;
             // The text box is disabled while set, around the A_Searcher wiring; the same pattern
             // guards each account and doctor text set.
-            txt_AccString.Text = Accounts.RetreiveAccountString(accid,null);
+            txt_AccString.Text = Classes.Accounts.RetreiveAccountString(accid,null);
             lbl_accid.Text = accid;
             txt_AccString.Enabled = true;
 
@@ -192,7 +192,7 @@ namespace SelveLor.LabReports.AccountsReportsController
             }
             else
             {
-                var acc = Accounts.staticRetreiveAccount(lbl_accid.Text,null);
+                var acc = Classes.Accounts.staticRetreiveAccount(lbl_accid.Text,null);
 
                 // Age comes from the birth date as whole days elapsed, then is shown in the
                 // largest fitting unit.
