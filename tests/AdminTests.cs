@@ -18,7 +18,7 @@ namespace Enterprise.Tests
     // import and report folders are opened from it as the user opens them: MainForm.TabMethod.
     public class AdminProgram : IDisposable
     {
-        public const string Name = "selvelor_admin_test";
+        public static readonly string Name = TestDb.Own("selvelor_admin_test");
         public readonly string Dir;
         readonly string dir0 = Environment.CurrentDirectory;
         readonly string[] saved = { GlobalVars.theDBHost, GlobalVars.theDBName, GlobalVars.theDBUser, GlobalVars.theDBPassword, GlobalVars.TheLogDbName };
@@ -147,7 +147,7 @@ namespace Enterprise.Tests
     [Collection("SelveLor database")]
     public class AdminTests : IClassFixture<AdminProgram>
     {
-        const string Name = AdminProgram.Name;
+        static readonly string Name = AdminProgram.Name;
 
         [Fact]
         public void UpdateFormTakesAnOldDatabaseToTheCurrentVersionAndOpensTheLogin()
@@ -169,7 +169,7 @@ namespace Enterprise.Tests
         [Fact]
         public void MyDBsAddsADatabaseAndConnectsToIt()
         {
-            const string other = Name + "_2";
+            string other = Name + "_2";
             MySQLClass.createDataBase(other);
             MySQLClass.openConnection();
             try

@@ -14,7 +14,7 @@ namespace Enterprise.Tests
     // MySQLClass connection share it through the collection "SelveLor database".
     public class CoreDatabase
     {
-        public const string Name = "selvelor_core_test";
+        public static readonly string Name = TestDb.Own("selvelor_core_test");
         public readonly string OpenResult;
 
         public CoreDatabase()

@@ -88,7 +88,7 @@ namespace Enterprise.Tests
         [Fact]
         public void FtpServerUploader_ExportsTheItemsAndDumpsEachTableIntoTheArchive()
         {
-            TestDb.Create("helpers_ftp_test",
+            TestDb.Create(TestDb.Own("helpers_ftp_test"),
                 "CREATE TABLE items (ItemId varchar(20) primary key, ItemString varchar(100), ItemNote varchar(100))",
                 "INSERT INTO items VALUES ('1','Pen',NULL),('2','O''Neil ink','x')",
                 "CREATE TABLE words (WordId varchar(20), WordString varchar(100))");
@@ -97,7 +97,7 @@ namespace Enterprise.Tests
             System.Diagnostics.Process.Start("ln", "-s /usr/bin/mysqldump " + Path.Combine(dir, "mysqldump.exe")).WaitForExit();
 
             // "localhost": for 127.0.0.1 the program looks for a Windows mysqld process first.
-            TestDb.RunProgram("FtpServerUploader.exe", dir, "localhost", "helpers_ftp_test", TestDb.User, TestDb.Password);
+            TestDb.RunProgram("FtpServerUploader.exe", dir, "localhost", TestDb.Own("helpers_ftp_test"), TestDb.User, TestDb.Password);
 
             Assert.Equal(new[] { "INSERT INTO items(ItemId,ItemString,ItemNote) VALUES ('1','Pen','');",
                 "INSERT INTO items(ItemId,ItemString,ItemNote) VALUES ('2','O\\'Neil ink','x');" },
@@ -164,7 +164,7 @@ namespace Enterprise.Tests
         [Fact]
         public void AlveTro_PrintsTheNewOrderOnTheReceiptAndKitchenPrintersAndMarksItPrinted()
         {
-            TestDb.Create("helpers_alvetro_test",
+            TestDb.Create(TestDb.Own("helpers_alvetro_test"),
                 "CREATE TABLE systemoptions (optiondesc varchar(50), optionval varchar(200))",
                 "CREATE TABLE words (WordId varchar(50), LangId varchar(5), WordString varchar(200), type varchar(20))",
                 "CREATE TABLE users (UserId int, UserString varchar(50))",
@@ -182,12 +182,12 @@ namespace Enterprise.Tests
                 "INSERT INTO invoicesdet2 VALUES (7,1,2,'B',0,0,0,0,'','','','','','','','','','0',3,1,'11',0),(7,2,3,'B',0,0,0,0,'','','','no ice','','','','','','0',1,1,'12',0)");
             string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "alvetro" + Guid.NewGuid().ToString("N"))).FullName;
             File.WriteAllLines(Path.Combine(Directory.CreateDirectory(Path.Combine(dir, "ConfigFiles")).FullName, "AlveTro.txt"),
-                new[] { "1", TestDb.Host, "helpers_alvetro_test", TestDb.User, TestDb.Password });
+                new[] { "1", TestDb.Host, TestDb.Own("helpers_alvetro_test"), TestDb.User, TestDb.Password });
             int receipts = Jobs("Printer1"), tickets = Jobs("Printer2");
 
             // The program sits two folders below ConfigFiles and polls until it is stopped.
             Assert.True(Folder.RunProgramUntil("AlveTro.exe", Directory.CreateDirectory(Path.Combine(dir, "SystemFiles", "AlveTro")).FullName,
-                () => TestDb.Scalar("helpers_alvetro_test", "SELECT GROUP_CONCAT(Status ORDER BY DetId) FROM invoicesdet2").ToString() == "P,P"));
+                () => TestDb.Scalar(TestDb.Own("helpers_alvetro_test"), "SELECT GROUP_CONCAT(Status ORDER BY DetId) FROM invoicesdet2").ToString() == "P,P"));
 
             Assert.True(Jobs("Printer1") > receipts);
             Assert.True(Jobs("Printer2") > tickets);
@@ -258,7 +258,7 @@ namespace Enterprise.Tests
         [Fact]
         public void POS2018_ReadsTheClocksPunchesAndPairsThemIntoWorkedHours()
         {
-            TestDb.Create("helpers_pos_test",
+            TestDb.Create(TestDb.Own("helpers_pos_test"),
                 "CREATE TABLE employees (employeeid varchar(20), employeestring varchar(100))",
                 "CREATE TABLE hrattnotready (empid varchar(20), transinfo datetime, machine int, source varchar(20), inouttype varchar(2), ready varchar(2), state int)",
                 "INSERT INTO employees VALUES ('7','Omar')");
@@ -268,14 +268,14 @@ namespace Enterprise.Tests
                 // The clock at 127.0.0.1 (the zkemkeeper stand-in): in at 08:00, out at 16:30.
                 Directory.CreateDirectory(Path.Combine(dir, "zkem"));
                 File.WriteAllLines(Path.Combine(dir, "zkem", "127.0.0.1.txt"), new[] { "7|2024-03-04 08:00:00|0", "7|2024-03-04 16:30:00|1" });
-                var cmd = Command("helpers_pos_test");
+                var cmd = Command(TestDb.Own("helpers_pos_test"));
                 using (var main = new POS2018.MDIParent1(cmd))
                 {
                     main.Show();
                     var attendance = new POS2018.Attendance01(cmd) { MdiParent = main };
                     attendance.Show();
                     // Its timer reads the clock every other 5 seconds.
-                    for (int i = 0; i < 60 && Convert.ToInt64(TestDb.Scalar("helpers_pos_test", "SELECT COUNT(*) FROM hrattnotready")) < 2; i++) Thread.Sleep(500);
+                    for (int i = 0; i < 60 && Convert.ToInt64(TestDb.Scalar(TestDb.Own("helpers_pos_test"), "SELECT COUNT(*) FROM hrattnotready")) < 2; i++) Thread.Sleep(500);
                     Assert.Equal("تمت قراءة (2) سجلات بنجاح", main.toolStripStatusLabel.Text);
 
                     Field<ComboBox>(attendance, "comboBox1").SelectedIndex = 0;
@@ -291,7 +291,7 @@ namespace Enterprise.Tests
         [Fact]
         public void POS2018_ShortListAddsTheItemWhoseShortCodeIsTyped()
         {
-            TestDb.Create("helpers_posshort_test",
+            TestDb.Create(TestDb.Own("helpers_posshort_test"),
                 "CREATE TABLE items (itemid varchar(20), itemstring varchar(100))",
                 "CREATE TABLE itemunitequivalent (barcode varchar(50), theitemid varchar(20), itemunit varchar(20), quantity double)",
                 "CREATE TABLE itemsprices (itemid varchar(20), itemunit varchar(20), sellprice double)",
@@ -299,7 +299,7 @@ namespace Enterprise.Tests
                 "INSERT INTO items VALUES ('5','Bread'),('6','Milk'),('8','Rice')",
                 "INSERT INTO itemunitequivalent VALUES ('*2█P','5','Piece',1),('*10█B','6','Box',12),('123','8','Bag',1)",
                 "INSERT INTO itemsprices VALUES ('5','Piece',0.5),('6','Box',9),('8','Bag',4)");
-            var cmd = Command("helpers_posshort_test");
+            var cmd = Command(TestDb.Own("helpers_posshort_test"));
             using (var sale = new POS2018.SellByBarcode(cmd))
             using (var list = new POS2018.ShortList(cmd, sale))
             {
@@ -320,7 +320,7 @@ namespace Enterprise.Tests
         // the support server stand-in and an FTP server (pyftpdlib) on this machine; the helper's timers are stopped after.
         static void Run(Action<exp1.Support, string> test)
         {
-            TestDb.Create("helpers_support_test",
+            TestDb.Create(TestDb.Own("helpers_support_test"),
                 "CREATE TABLE systemoptions (optionid int, optiondesc varchar(50), optionval varchar(200))",
                 "INSERT INTO systemoptions VALUES (1,'SQL-Version','2071'),(2,'Excel-BackUP','Y')",
                 "CREATE TABLE accounts (AccountId varchar(20), AccountString varchar(100))",
@@ -337,7 +337,7 @@ namespace Enterprise.Tests
                 { UseShellExecute = false, RedirectStandardError = true });
             ftp.BeginErrorReadLine();
             Assert.True(Until(() => { try { new System.Net.Sockets.TcpClient("127.0.0.1", ftpPort).Close(); return true; } catch { return false; } }));
-            exp1.Support.db_name = "helpers_support_test";
+            exp1.Support.db_name = TestDb.Own("helpers_support_test");
             exp1.Support.myDirectory = Path.Combine(dir, "program");
             typeof(exp1.Support).GetField("serverURL", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, $"http://127.0.0.1:{port}/updated/fun.php");
             typeof(exp1.Support).GetField("ftpServerURL", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, $"ftp://127.0.0.1:{ftpPort}/");

@@ -34,7 +34,7 @@ namespace Enterprise.Tests
         [Fact]
         public void CopyImages_AutoCopiesTheCategoryRowsWordsAndImages()
         {
-            TestDb.Create("copyimages_test",
+            TestDb.Create(TestDb.Own("copyimages_test"),
                 "CREATE TABLE items (ItemId varchar(50) primary key, ItemString varchar(200), Barcode varchar(50), ItemType varchar(20), ItemCost double, ItemUnit varchar(20), ItemParent varchar(50), ItemDefStore varchar(20), ItemMax double, ItemMin1 double, ItemMin2 double, prop3 varchar(50), ExpDays int, ItemNote varchar(200), ChRange varchar(20), prop1 varchar(50), prop2 varchar(50), prop4 varchar(50), prop5 varchar(50), prop6 varchar(50), isActive int)",
                 "CREATE TABLE words (WordId varchar(50), LangId varchar(5), WordString varchar(200), type varchar(20), primary key (WordId, LangId))",
                 "INSERT INTO items VALUES ('100','Cat','',0,0,'','0','1',0,0,0,'',0,'','','','','','','',1)," +
@@ -50,12 +50,12 @@ namespace Enterprise.Tests
             File.Copy("/usr/share/fonts/truetype/dejavu/DejaVuSans.ttf", Path.Combine(above, "copyimages_font.ttf"), true);
 
             TestDb.RunProgram("CopyImages.exe", AppDomain.CurrentDomain.BaseDirectory, "/copyimages_img/", "100", "200", "Cat", "Cat2", "/copyimages_font.ttf",
-                TestDb.Host, "copyimages_test", TestDb.User, TestDb.Password, "Auto", "true", "true", "false", "false");
+                TestDb.Host, TestDb.Own("copyimages_test"), TestDb.User, TestDb.Password, "Auto", "true", "true", "false", "false");
 
-            Assert.Equal(2L, TestDb.Scalar("copyimages_test", "SELECT COUNT(*) FROM items WHERE ItemParent = '200'"));
-            Assert.Equal("Pen", TestDb.Scalar("copyimages_test", "SELECT ItemString FROM items WHERE ItemId = '200001'"));
-            Assert.Equal(0.0, TestDb.Scalar("copyimages_test", "SELECT ItemMax FROM items WHERE ItemId = '200001'"));
-            Assert.Equal("حبر", TestDb.Scalar("copyimages_test", "SELECT WordString FROM words WHERE WordId = '200002'"));
+            Assert.Equal(2L, TestDb.Scalar(TestDb.Own("copyimages_test"), "SELECT COUNT(*) FROM items WHERE ItemParent = '200'"));
+            Assert.Equal("Pen", TestDb.Scalar(TestDb.Own("copyimages_test"), "SELECT ItemString FROM items WHERE ItemId = '200001'"));
+            Assert.Equal(0.0, TestDb.Scalar(TestDb.Own("copyimages_test"), "SELECT ItemMax FROM items WHERE ItemId = '200001'"));
+            Assert.Equal("حبر", TestDb.Scalar(TestDb.Own("copyimages_test"), "SELECT WordString FROM words WHERE WordId = '200002'"));
             Assert.True(File.Exists(Path.Combine(images, "200_0.png")));
             Assert.Equal("b", File.ReadAllText(Path.Combine(images, "200001_0.png")));
         }

@@ -11,7 +11,7 @@ namespace Enterprise.Tests
     // options Web-Server-IP, Orders-Link-Server and Update-Server, as the start loads them).
     public class LabProgram : AdminProgram, IDisposable
     {
-        public new const string Name = "selvelor_lab_test";
+        public new static readonly string Name = TestDb.Own("selvelor_lab_test");
         public readonly string ServerDir = Path.Combine(Path.GetTempPath(), Name + "_server");
         public readonly HelperServers.Server Server;
 
@@ -35,7 +35,7 @@ namespace Enterprise.Tests
     [Collection("SelveLor database")]
     public class LabReportsTests : IClassFixture<LabProgram>
     {
-        const string Name = LabProgram.Name;
+        static readonly string Name = LabProgram.Name;
         readonly LabProgram program;
 
         public LabReportsTests(LabProgram program) => this.program = program;

@@ -14,7 +14,7 @@ namespace Enterprise.Tests
     // money, accounts, items and notes screens share through the collection "SelveLor money".
     public class MoneyDatabase
     {
-        public const string Name = "selvelor_money_test";
+        public static readonly string Name = TestDb.Own("selvelor_money_test");
 
         public MoneyDatabase()
         {
@@ -286,7 +286,7 @@ namespace Enterprise.Tests
         public void FingerprintIsEnrolledThroughTheScannerAndIdentified()
         {
             Assert.True(new Employee { EmployeeId = "77", EmployeeString = "موظف البصمة" }.insert());
-            string dir0 = Environment.CurrentDirectory, dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "selvelor_fingerprint_test");
+            string dir0 = Environment.CurrentDirectory, dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), TestDb.Own("selvelor_fingerprint_test"));
             System.IO.Directory.CreateDirectory(System.IO.Path.Combine(dir, "Fingerprint"));
             System.IO.File.WriteAllText(System.IO.Path.Combine(dir, "Fingerprint", "scanner.txt"), "SFR300|S300|1");
             using (var finger = new Bitmap(64, 64))

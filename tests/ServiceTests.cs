@@ -19,7 +19,7 @@ namespace Enterprise.Tests
     // its own process, so its statics (MySQLClass, GlobalVars) are not those of the tests of 001.
     public class ServiceFixture : IDisposable
     {
-        public const string Database = "selvelor_service_test";
+        public static readonly string Database = TestDb.Own("selvelor_service_test");
         public readonly Relay Relay;
         readonly AppDomain domain = AppDomain.CreateDomain("ClientHttpServer", null, AppDomain.CurrentDomain.SetupInformation);
         readonly ServiceDomain service;

@@ -17,7 +17,7 @@ namespace Enterprise.Tests
     // gives that connection back when its tests end.
     public class StartedProgram : IDisposable
     {
-        public const string Name = "selvelor_start_test";
+        public static readonly string Name = TestDb.Own("selvelor_start_test");
         public readonly StartForm Start;
         readonly string dir0 = Environment.CurrentDirectory;
         readonly string[] saved = { GlobalVars.theDBHost, GlobalVars.theDBName, GlobalVars.theDBUser, GlobalVars.theDBPassword, GlobalVars.TheLogDbName };

@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using MySql.Data.MySqlClient;
 
 // The tests share the process's current folder, the program's static connection and MariaDB: one at a time.
@@ -12,6 +13,12 @@ namespace Enterprise.Tests
     public static class TestDb
     {
         public const string Host = "127.0.0.1", User = "selvelor", Password = "selvelor";
+
+        // Several clones of the project run their tests at once on this machine: a test's own databases and folders end
+        // with the mark of the folder that the tests are built in, so that one clone's run drops none of another's.
+        public static readonly string Mark = "_" + ((uint)AppDomain.CurrentDomain.BaseDirectory.Aggregate(17, (h, c) => h * 31 + c)).ToString("x");
+
+        public static string Own(string name) => name + Mark;
 
         public static MySqlConnection Open(string database = "")
         {
