@@ -131,21 +131,27 @@ namespace Enterprise.Tests
                 "(2,'2','Sent','2024-03-02 10:00:00','2024-03-02 10:00:00',1,1,1,0,'','','$$$',0,0,'1'),(3,'1','Old','2019-03-02 10:00:00','2019-03-02 10:00:00',1,1,1,0,'','','',0,0,'1')",
                 "INSERT INTO moneydet VALUES (1,1,'101','cash','1',50,0,0,0),(1,2,'201','sales','2',0,50,0,0),(2,1,'102','x','1',5,0,0,0),(3,1,'103','y','1',5,0,0,0)");
             string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "websyn" + Guid.NewGuid().ToString("N"))).FullName, held = Path.Combine(dir, "websync", "T1.json");
-            using (var server = new HelperServers.Server(port, dir))
+            try
             {
-                // The program sits two folders below the one that holds ConfigFiles and syncs every period until it is stopped.
-                File.WriteAllLines(Path.Combine(Directory.CreateDirectory(Path.Combine(dir, "ConfigFiles")).FullName, "WebSync.txt"), new[] { "1", "2020-01-01 00:00:00", "T1", "keep" });
-                Assert.True(Folder.RunProgramUntil("WebSyn.exe", Directory.CreateDirectory(Path.Combine(dir, "SystemFiles", "WebSyn")).FullName,
-                    () => File.Exists(held) && Convert.ToInt64(TestDb.Scalar("SelveLor", "SELECT COUNT(*) FROM money WHERE MonayHand = '$$$'")) == 2));
-            }
+                using (var server = new HelperServers.Server(port, dir))
+                {
+                    // The program sits two folders below the one that holds ConfigFiles and syncs every period until it is stopped.
+                    File.WriteAllLines(Path.Combine(Directory.CreateDirectory(Path.Combine(dir, "ConfigFiles")).FullName, "WebSync.txt"), new[] { "1", "2020-01-01 00:00:00", "T1", "keep" });
+                    Assert.True(Folder.RunProgramUntil("WebSyn.exe", Directory.CreateDirectory(Path.Combine(dir, "SystemFiles", "WebSyn")).FullName,
+                        () => File.Exists(held) && Convert.ToInt64(TestDb.Scalar("SelveLor", "SELECT COUNT(*) FROM money WHERE MonayHand = '$$$'")) == 2));
+                }
 
-            var entries = Newtonsoft.Json.Linq.JObject.Parse(File.ReadAllText(held));
-            Assert.Equal(new[] { 1 }, entries["Money"].Select(m => (int)m["MoneyId"]));
-            Assert.Equal("101", (string)entries["Money"][0]["theAccountId"]);
-            Assert.Equal(new[] { "101", "201" }, entries["MoneyDet"].Select(d => (string)d["theAccountId"]));
-            Assert.Equal("", TestDb.Scalar("SelveLor", "SELECT MonayHand FROM money WHERE MoneyId = 3"));
-            // The half-made database is not left for 001's start to open.
-            using (var con = TestDb.Open()) TestDb.Exec(con, "DROP DATABASE SelveLor");
+                var entries = Newtonsoft.Json.Linq.JObject.Parse(File.ReadAllText(held));
+                Assert.Equal(new[] { 1 }, entries["Money"].Select(m => (int)m["MoneyId"]));
+                Assert.Equal("101", (string)entries["Money"][0]["theAccountId"]);
+                Assert.Equal(new[] { "101", "201" }, entries["MoneyDet"].Select(d => (string)d["theAccountId"]));
+                Assert.Equal("", TestDb.Scalar("SelveLor", "SELECT MonayHand FROM money WHERE MoneyId = 3"));
+            }
+            finally
+            {
+                // The half-made database is not left for 001's start to open, whatever the test found.
+                using (var con = TestDb.Open()) TestDb.Exec(con, "DROP DATABASE IF EXISTS SelveLor");
+            }
         }
     }
 
@@ -274,8 +280,8 @@ namespace Enterprise.Tests
                     main.Show();
                     var attendance = new POS2018.Attendance01(cmd) { MdiParent = main };
                     attendance.Show();
-                    // Its timer reads the clock every other 5 seconds.
-                    for (int i = 0; i < 60 && Convert.ToInt64(TestDb.Scalar(TestDb.Own("helpers_pos_test"), "SELECT COUNT(*) FROM hrattnotready")) < 2; i++) Thread.Sleep(500);
+                    // Its timer reads the clock every other 5 seconds, on a thread of its own: the rows first, the status last.
+                    for (int i = 0; i < 60 && (Convert.ToInt64(TestDb.Scalar(TestDb.Own("helpers_pos_test"), "SELECT COUNT(*) FROM hrattnotready")) < 2 || main.toolStripStatusLabel.Text == ""); i++) Thread.Sleep(500);
                     Assert.Equal("تمت قراءة (2) سجلات بنجاح", main.toolStripStatusLabel.Text);
 
                     Field<ComboBox>(attendance, "comboBox1").SelectedIndex = 0;
@@ -421,6 +427,7 @@ namespace Enterprise.Tests
             Run((support, dir) =>
             {
                 string uploaded = Path.Combine(dir, "ftp", "1", "db", "auto"), marker = Path.Combine(dir, "program", "Resources", "up.ongoing");
+                string slot = Path.Combine(dir, "server", "support", "upqueue.txt");
                 // Without the paid service nothing is backed up.
                 Tick(support, "checkForServerBackup");
                 Assert.False(Until(() => Directory.Exists(Path.Combine(dir, "program", "Resources", "backup")), 30));
@@ -429,7 +436,8 @@ namespace Enterprise.Tests
                 File.WriteAllText(Path.Combine(Directory.CreateDirectory(Path.Combine(dir, "server", "support", "backupservice")).FullName, "1.json"), "{\"active\":true,\"auto\":true}");
                 Tick(support, "checkForServerBackup");
 
-                Assert.True(Until(() => Directory.Exists(uploaded) && Directory.GetFiles(uploaded).Length == 1 && !File.Exists(marker)));
+                // The upload is over once the device has told the server (after its marker and archive are gone).
+                Assert.True(Until(() => Directory.Exists(uploaded) && Directory.GetFiles(uploaded).Length == 1 && !File.Exists(marker) && !File.Exists(slot)));
                 using (var zip = Ionic.Zip.ZipFile.Read(Directory.GetFiles(uploaded).Single()))
                 {
                     var dump = new MemoryStream();
@@ -441,7 +449,7 @@ namespace Enterprise.Tests
                         Assert.Equal(new[] { "101", "Cash", "70" }, Enumerable.Range(1, 3).Select(c => book.Worksheet(1).Cell(2, c).GetString()));
                 }
                 // The upload slot is free again and the local archive is gone.
-                Assert.False(File.Exists(Path.Combine(dir, "server", "support", "upqueue.txt")));
+                Assert.False(File.Exists(slot));
                 Assert.Empty(Directory.GetFiles(Path.Combine(dir, "program", "Resources", "backup")));
             });
         }

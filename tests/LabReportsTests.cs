@@ -200,11 +200,12 @@ namespace Enterprise.Tests
             Control screen = AdminProgram.Open("ImportOrdersFromLink");
             AdminProgram.Find<DateTimePicker>(screen, "txt_Date1").Value = new DateTime(2024, 5, 2);
             AdminProgram.Find<DateTimePicker>(screen, "txt_Date2").Value = new DateTime(2024, 5, 1);
-            AdminProgram.AnsweringOk(() =>
-            {
-                AdminProgram.Find<Button>(screen, "btn_ImportData").PerformClick();
-                AdminProgram.Pump(() => AdminProgram.Find<Label>(screen, "label1").Text.EndsWith("Out of 2"));
-            });
+            AdminProgram.Find<Button>(screen, "btn_ImportData").PerformClick();
+            // The import's thread ends with its message, answered here with OK: no window of it is left open after the test.
+            Button ok = null;
+            AdminProgram.Pump(() => (ok = Application.OpenForms.Cast<Form>().ToList().Where(f => f.Modal).Select(f => f.Controls["btn_Ok"] as Button).FirstOrDefault(b => b != null)) != null);
+            ok.PerformClick();
+            AdminProgram.Pump(() => AdminProgram.Find<Label>(screen, "label1").Text.EndsWith("Out of 2"));
             AdminProgram.Home.TabClose(false);
 
             Assert.Equal("W7:4001:2024-05-01:501x2@3.5,502x1@10;W8:4002:2024-05-02:501x4@3", TestDb.Scalar(Name,

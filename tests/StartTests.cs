@@ -105,7 +105,8 @@ namespace Enterprise.Tests
             MainForm home = StartForm.myHome;
             Assert.Equal("Free", TheLicenceForm.ConfigStatus);
             home.TabMethod("new", "AccountsTree", "Accounts");
-            Assert.NotEqual("Licence", home.tabControl1.SelectedTab.Controls[0].Tag);
+            Control accounts = home.tabControl1.SelectedTab.Controls[0];
+            Assert.NotEqual("Licence", accounts.Tag);
             try
             {
                 TheLicenceForm.ConfigStatus = "Pending";
@@ -120,6 +121,9 @@ namespace Enterprise.Tests
                 program.Start.showConnect = false;
                 home.tabControl1.SelectedIndex = 0;
                 home.tabControl1.TabPages.RemoveAt(1);
+                // The licence screen took the accounts' place in their tab: unpainted, they would first paint in a later
+                // test, their database gone.
+                accounts.Dispose();
             }
         }
     }
