@@ -26,6 +26,15 @@ namespace Enterprise.Tests
             // (the new database has no words).
             TestDb.Exec(TestDb.Open(StartedProgram.Name), "REPLACE INTO words (WordId, LangId, WordString, type) VALUES " +
                 "('Sell', 'ar', 'بيع', ''), ('Buy', 'ar', 'شراء', ''), ('ReturnSell', 'ar', 'مرتجع بيع', ''), ('ReturnBuy', 'ar', 'مرتجع شراء', '')");
+            // The words that the invoice/order screen reads straight from the table (a missing
+            // one would stop it), each standing for itself.
+            string[] screenWords = { "AccountName", "ActualWeight", "ActualWeightTotal", "Address", "Amount", "ApproxWeight", "ApproxWeightTotal",
+                "BeforeTaxAndDiscount", "BuyOrderEdit", "BuyOrderNew", "GetDate", "GiverSign", "InvoiceBuy", "InvoiceDate", "InvoiceEdit", "InvoiceMachine",
+                "InvoiceSell", "InvoiceType", "Length", "MWeight", "ManualId", "Notes", "OrderDate", "OrderEdit", "OrderNumber", "OrderReportTitle", "OrderType",
+                "OtherAccount", "ParentBarcode", "PiecesCount", "Project", "ReceiverSign", "SellOrderEdit", "SellOrderNew", "Shelf", "Store", "Tel1", "Tel2",
+                "TelNum", "TotalMoney", "TotalWeight" };
+            TestDb.Exec(TestDb.Open(StartedProgram.Name), "INSERT IGNORE INTO words (WordId, LangId, WordString, type) VALUES " +
+                string.Join(", ", screenWords.Select(w => $"('{w}', 'ar', '{w}', '')")));
             SelveLor.Classes.Words.fillLangTable("ar");
             if (UserParameter.CurrentUser != null) return;
             Control login = home.tabControl1.TabPages[0].Controls[0];
@@ -157,6 +166,29 @@ namespace Enterprise.Tests
             // A sell invoice of the station: its value and its line of the time item (sold
             // quantities are negative).
             Assert.Equal("30|-30", Scalar("SELECT CONCAT(ROUND(i.totValue), '|', ROUND(SUM(d.Quantity * d.Price))) FROM invoicesdet AS d JOIN invoices AS i ON i.InvoiceId = d.theInvoiceId JOIN resources AS r ON r.ResourceId = i.ResourceId WHERE r.ResourceString = 'شاشة 1' AND d.theItemId = 'ps-time' GROUP BY i.InvoiceId"));
+        }
+            // A sale typed by hand in the invoice screen: a customer, one line of 3 at 2.5; the
+        // total follows the line, and the save stores the invoice and posts its voucher (the
+        // customer owes the total, the sales account takes it).
+        [Fact]
+        public void ASellInvoiceEnteredByHandIsSavedAndItsVoucherPosted()
+        {
+            string customer = CoreDatabase.NewAccount("6", "زبون الفاتورة");
+            CoreDatabase.NewItem("inv-pen", "قلم الفاتورة");
+            Control pp = Open("InvoicesSellNew");
+            Find<Label>(pp, "lbl_AccountId").Text = customer;
+            Panel line = Find<Panel>(pp, "PAll").Controls.OfType<Panel>().First();
+            Find<TextBox>(line, "itemType").Text = "قلم الفاتورة";
+            Find<Label>(line, "itemId").Text = "inv-pen";
+            Find<TextBox>(line, "T1").Text = "3";
+            Find<TextBox>(line, "T3").Text = "2.5";
+            Assert.Equal("7.5", Find<TextBox>(pp, "txt_totalAmount").Text);
+            Click(Find<Control>(pp, "btn_Save"));
+            Pump();
+            string invoiceId = Scalar($"SELECT MAX(InvoiceId) FROM invoices WHERE theAccountId = '{customer}' AND InvoiceType = 'Sell'");
+            Assert.Equal("7.5|-3.000000|2.5", Scalar($"SELECT CONCAT(i.totValue, '|', d.Quantity, '|', d.Price) FROM invoices AS i JOIN invoicesdet AS d ON d.theInvoiceId = i.InvoiceId WHERE i.InvoiceId = {invoiceId}"));
+            Assert.Equal("7.5", Scalar($"SELECT SUM(MoneyPos) FROM moneydet WHERE theInvoiceId = {invoiceId} AND theAccountId = '{customer}'"));
+            Assert.Equal("7.5", Scalar($"SELECT SUM(MoneyNeg) FROM moneydet WHERE theInvoiceId = {invoiceId} AND theAccountId = '4001'"));
         }
     }
 }

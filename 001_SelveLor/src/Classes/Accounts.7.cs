@@ -55,5 +55,62 @@ namespace SelveLor.Classes
         {
             return staticRetreiveAccount(AccountId);
         }
+            /// <summary>
+        /// The account's limit would be passed by amount more: its balance (TotalMoney, what it
+        /// owes) plus amount is above its MaxMoney. An account with no limit (MaxMoney 0) never is.
+        /// </summary>
+        public static bool ExceedMaxValue(string accountId, string amount, MySqlCommand cmd = null)
+        {
+            Accounts acc = staticRetreiveAccount(accountId, cmd);
+            if (acc == null || acc.MaxMoney <= 0) return false;
+            double more;
+            double.TryParse(amount, out more);
+            return TotalMoney(accountId, cmd) + more > acc.MaxMoney;
+        }
+
+        /// <summary>The account's phone number (Tel1); "" when there is no such account.</summary>
+        public static string RetreiveAccTelNum(string accountId, MySqlCommand cmd = null)
+        {
+            return Global.Functions.GetVal("Tel1", "accounts", "AccountId", accountId, cmd);
+        }
+
+        /// <summary>
+        /// The number of the customer's file (the money file, moneyfile, whose first account is the
+        /// account), "" when it has none: the number that the customer's card carries.
+        /// </summary>
+        public static string RetreiveFileId(string accountId, MySqlCommand cmd = null)
+        {
+            cmd = cmd ?? MySQLClass.cmd1;
+            cmd.Parameters.Clear();
+            cmd.Parameters.AddWithValue("@acc", accountId ?? "");
+            cmd.CommandText = "SELECT IFNULL(MIN(MoneyFileId), '') FROM moneyfile WHERE Acc1 = @acc AND IFNULL(isActive, 'Y') <> 'N';";
+            string id = System.Convert.ToString(cmd.ExecuteScalar());
+            cmd.Parameters.Clear();
+            return id;
+        }
+
+        /// <summary>
+        /// The account of a customer's card: by its file number (a leading "$" dropped) or else by
+        /// its account id, as { account id, name, file number, points }; the points are kept in
+        /// the account's WorkTime as the loyalty screens write them. The name is "" when none is found.
+        /// </summary>
+        public static string[] RetrieveByFileIdOrAccIdStringArr(string fileOrAccId, MySqlCommand cmd = null)
+        {
+            string key = (fileOrAccId ?? "").Trim().TrimStart('$');
+            string accId = key == "" ? "" : Global.Functions.GetVal("Acc1", "moneyfile", "MoneyFileId", key, cmd);
+            if (accId == "") accId = key;
+            Accounts acc = accId == "" ? null : staticRetreiveAccount(accId, cmd);
+            if (acc == null || acc.AccountId != accId) return new[] { "", "", "", "0" };
+            return new[] { acc.AccountId, acc.AccountString, RetreiveFileId(acc.AccountId, cmd),
+                Global.Functions.GetVal("WorkTime", "accounts", "AccountId", acc.AccountId, cmd) };
+        }
+
+        /// <summary>Fills this account from the one of a customer's card (its file number); AccountString stays "" when there is none.</summary>
+        public void retreiveAccountByFileId(string fileId, MySqlCommand cmd = null)
+        {
+            string[] found = RetrieveByFileIdOrAccIdStringArr(fileId, cmd);
+            if (found[0] == "" || !retreive(found[0], cmd))
+                AccountString = "";
+        }
     }
 }

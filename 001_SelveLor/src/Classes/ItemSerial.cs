@@ -23,6 +23,8 @@ namespace SelveLor.Classes
         public DateTime EndDate { get; set; }
         public long UsedInvoice { get; set; }
         public int UsedInvoiceDetId { get; set; }
+        /// <summary>The store of the line the serial is typed on (kept in memory only, to check that a serial is not typed twice in one store).</summary>
+        public long StoreId { get; set; }
 
         public ItemSerial()
         {

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
+using System.Threading.Tasks;
 using MySql.Data.MySqlClient;
 using SelveLor.Classes.Database;
 
@@ -27,6 +29,102 @@ namespace SelveLor.Classes
                 while (reader.Read()) list.Add(reader.GetValue<string>(0));
             MySQLClass.cmd1.Parameters.Clear();
             return list;
+        }
+            /// <summary>The item's quantity in every store, over all the invoices.</summary>
+        public double getItemCountWithout()
+        {
+            return getItemCountWithout(0);
+        }
+
+        private static DataTable Table(string sql, params (string name, object value)[] parameters)
+        {
+            MySQLClass.cmd1.Parameters.Clear();
+            foreach (var p in parameters) MySQLClass.cmd1.Parameters.AddWithValue(p.name, p.value ?? "");
+            MySQLClass.cmd1.CommandText = sql;
+            var dt = new DataTable();
+            new MySqlDataAdapter(MySQLClass.cmd1).Fill(dt);
+            MySQLClass.cmd1.Parameters.Clear();
+            return dt;
+        }
+
+        /// <summary>
+        /// The quantity of each item of quotedIds (an SQL list of quoted ids, "'1','2'") in each store:
+        /// item id, item name and store id (which the screens hide), then the store's name and the free
+        /// quantity there (InvoicesDet.FreeQuantityItem).
+        /// </summary>
+        public static DataTable ItemsParentStores(string quotedIds)
+        {
+            var dt = new DataTable();
+            dt.Columns.Add("ItemId");
+            dt.Columns.Add("ItemString");
+            dt.Columns.Add("StoreId");
+            dt.Columns.Add("المخزن");
+            dt.Columns.Add("الكمية", typeof(double));
+            foreach (DataRow r in Table("SELECT i.ItemId, i.ItemString, s.StoreId, s.StoreString FROM items AS i CROSS JOIN stores AS s WHERE i.ItemId IN (" +
+                quotedIds + ") ORDER BY i.ItemId, s.StoreId;").Rows)
+                dt.Rows.Add(r[0], r[1], r[2], r[3], InvoicesDet.FreeQuantityItem(r[0].ToString(), Convert.ToInt64(r[2])));
+            return dt;
+        }
+
+        /// <summary>
+        /// The item's prices in every price list and unit: rows { price list id, unit, price list
+        /// name, price } where price is the column priceColumn ("buyprice" or "sellprice").
+        /// </summary>
+        public static DataTable GetItemPrices(string itemId, string priceColumn)
+        {
+            string column = priceColumn.ToLower() == "buyprice" ? "ip.BuyPrice" : "ip.SellPrice";
+            return Table("SELECT ip.PriceListId, IFNULL(ip.ItemUnit, ''), pl.PriceListString, " + column + " FROM itemsprices AS ip " +
+                "JOIN pricelists AS pl ON pl.PriceListId = ip.PriceListId WHERE ip.ItemId = @item ORDER BY ip.ItemUnit, ip.PriceListId;", ("@item", itemId));
+        }
+
+        /// <summary>
+        /// The item's price in each active price list ("buy" or "sell" prices; unit: only that unit
+        /// when given): the list's id (hidden by the screens), its name, the unit and the price.
+        /// </summary>
+        public static DataTable ItemsPriceLists(string itemId, string buyOrSell, string unit)
+        {
+            string column = buyOrSell == "buy" ? "BuyPrice" : "SellPrice";
+            return Table("SELECT pl.PriceListId, pl.PriceListString AS 'قائمة الأسعار', IFNULL(ip.ItemUnit, '') AS 'الوحدة', IFNULL(ip." + column + ", 0) AS 'السعر' " +
+                "FROM pricelists AS pl LEFT JOIN itemsprices AS ip ON ip.PriceListId = pl.PriceListId AND ip.ItemId = @item " +
+                "WHERE IFNULL(pl.isActive, 'Y') <> 'N' AND (@unit = '' OR ip.ItemUnit = @unit) ORDER BY pl.PriceListId;", ("@item", itemId), ("@unit", unit ?? ""));
+        }
+
+        /// <summary>
+        /// Where the item's quantity stands: what the invoices of each kind moved, and what the open
+        /// orders still hold (ordered, not yet turned into invoices), as rows { kind, quantity }.
+        /// </summary>
+        public static DataTable ItemQuantityOrderInvoice(string itemId)
+        {
+            DataTable dt = Table("SELECT i.InvoiceType AS 'النوع', SUM(d.Quantity) AS 'الكمية' FROM invoicesdet AS d JOIN invoices AS i ON i.InvoiceId = d.theInvoiceId " +
+                "WHERE d.theItemId = @item GROUP BY i.InvoiceType ORDER BY i.InvoiceType;", ("@item", itemId));
+            foreach (DataRow r in Table("SELECT CONCAT('Order', o.OrderType), SUM(d.Quantity) FROM ordersdet AS d JOIN orders AS o ON o.OrderId = d.theOrderId " +
+                "WHERE d.theItemId = @item GROUP BY o.OrderType;", ("@item", itemId)).Rows)
+                dt.Rows.Add(r[0], r[1]);
+            dt.Rows.Add("المجموع", InvoicesDet.FreeQuantityItem(itemId));
+            return dt;
+        }
+
+        /// <summary>
+        /// Sets each item's cost (ItemCost) to its last buy price, itemCosts[i] for itemIds[i]
+        /// (the "L" way of the option 2024-Item-Cost); false when the update failed.
+        /// </summary>
+        public static async Task<bool> UpdateCostLast(List<string> itemIds, List<double> itemCosts, MySqlCommand cmd = null)
+        {
+            cmd = cmd ?? MySQLClass.cmd1;
+            try
+            {
+                for (int i = 0; i < itemIds.Count && i < itemCosts.Count; i++)
+                {
+                    cmd.Parameters.Clear();
+                    cmd.Parameters.AddWithValue("@id", itemIds[i]);
+                    cmd.Parameters.AddWithValue("@cost", itemCosts[i]);
+                    cmd.CommandText = "UPDATE items SET ItemCost = @cost WHERE ItemId = @id;";
+                    await cmd.ExecuteNonQueryAsync();
+                }
+                cmd.Parameters.Clear();
+                return true;
+            }
+            catch (MySqlException) { return false; }
         }
     }
 }

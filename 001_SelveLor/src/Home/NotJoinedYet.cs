@@ -41,21 +41,6 @@ namespace SelveLor.Connections.ChatNew
     public class MultiUsersAND : Home.NotJoinedYet { }
     public class ServerClass : Home.NotJoinedYet { public ServerClass(object a0, int a1) { } public bool isConnected; }
 }
-namespace SelveLor.Orders.OrderFunction
-{
-    public class NonControlFun
-    {
-        public static string QueryCostFIFO(string itemid, string round)
-        {
-            return "update items set itemcost = '" + Classes.Items.getFIFOCost(itemid).ToString(round) + "'  where itemid = '" + MySql.Data.MySqlClient.MySqlHelper.EscapeString(itemid ?? "") + "' ;";
-        }
-    }
-    public class UsedFunction
-    {
-        public static void ExportMoney(Money.InOut form, ref string newName, ref bool LoadFromFile, bool silent = false, bool YMFolder = false) { }
-        public static void ImportMoney(Money.InOut form, string fname = "") { }
-    }
-}
 namespace SelveLor.Orders.Printing
 {
     public class PrintInvoiceHelper : Home.NotJoinedYet { public bool PrintInvoice(Classes.Invoices invoice) { return false; } }
@@ -231,7 +216,7 @@ namespace SelveLor.Items.ItemPartition
 namespace SelveLor.Items.ItemProduction
 {
     public class ItemProductionAll : Home.NotJoinedYet { }
-    public class ItemProductionForm : Home.NotJoinedYet { public ItemProductionForm(string a0, char a1) { } }
+    public class ItemProductionForm : Home.NotJoinedYet { public ItemProductionForm(string a0, char a1) { } public static Classes.Production dumpProduction; }
 }
 namespace SelveLor.Items.ItemQuantityComparator
 {
@@ -398,7 +383,6 @@ namespace SelveLor.Orders
 {
     public class InvoicesEmployee : Home.NotJoinedYet { }
     public class OrdersAll : Home.NotJoinedYet { public static double DiscountSum; public OrdersAll(bool a0, bool a1, bool a2, string a3 = "") { } }
-    public class OrdersByHandExperiment : Home.NotJoinedYet { public OrdersByHandExperiment(int a0, bool a1, int a2, string a3 = "", bool a4 = false, bool a5 = false, bool a6 = false, string a7 = "", long a8 = 0, bool a9 = false, bool a10 = false, bool a11 = false, bool a12 = false, bool a13 = false) { } }
     public class PointOfSale : Home.NotJoinedYet { public PointOfSale(int a0) { } }
     public class Recovery : Home.NotJoinedYet { }
     public class SalesEarnings : Home.NotJoinedYet { public SalesEarnings(int a0) { } }

@@ -403,7 +403,7 @@ namespace SelveLor.Orders
                 if (ctrl.Name == "itemId") parentItemId = ctrl.Text;
 
             asearch = new A_Searcher(this, this.Parent, itemType, LItemId, lblBarCode, LItemId, itemType,
-                "ItemParent" + parentItemId, 4, 4, 0, false, false, null, null, null);
+                "ItemParent" + parentItemId, 4, 4, 0, false, false);
             itemType.KeyDown += new KeyEventHandler(itemType_KeyDown);
         }
         /// <summary>
@@ -549,7 +549,7 @@ namespace SelveLor.Orders
                             this.Controls["PP"].BackColor = Color.Red;
                             if (Not == true)
                             {
-                                ControlsStyle.StatusBarStyle(PP, Functions.getLangStr("OrderCauseZero"), theTimer: 2000);
+                                ControlsStyle.StatusBarStyle(PP, Functions.getLangStr("OrderCauseZero"), duration: 2000);
                             }
                         }
                         else if (Not == false)

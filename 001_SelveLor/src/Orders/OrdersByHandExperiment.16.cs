@@ -16,7 +16,6 @@ using System.Xml.Schema;
 using ITQAN_Cal;
 using System.Diagnostics;
 using static SelveLor.Style.ControlsStyle;
-using static SelveLor.Classes.OrdersBarcode;
 using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
 
 namespace SelveLor.Orders

@@ -46,7 +46,7 @@ namespace SelveLor.Orders
                 money.MoneyDetailList.Add(listmdets[i]);
             }
             mdetCost = new MoneyDet();
-            if (Database.GlobalVars.STN)
+            if (Classes.Database.GlobalVars.STN)
                 mdetCost.theAccountId = lbl_BuyAccountId.Text;
             else
                 mdetCost.theAccountId = lbl_OtherAccountId.Text;
@@ -142,7 +142,7 @@ namespace SelveLor.Orders
                 mdetTC.theAccountId = lbl_AccountId.Text;             //Account's id
                 mdetTC.MoneyDetType = "1";               //Detail Account's type
                 money.MoneyDetailList.Add(mdetTC);
-                if (Database.GlobalVars.STN)
+                if (Classes.Database.GlobalVars.STN)
                 {
                     if (lbl_BuyAccountId.Text == "")
                         mdetTD.theAccountId = UserParameter.CurrentUser.DefBuyBox;
@@ -194,7 +194,7 @@ namespace SelveLor.Orders
                     }
 
                 }
-                else if (Database.GlobalVars.FIFO && !MStores)
+                else if (Classes.Database.GlobalVars.FIFO && !MStores)
                 {
                     mdetTD.theAccountId = lbl_OtherAccountId.Text;
                     mdetTD.MoneyDetType = "2";               //Detail Account's type
@@ -236,7 +236,7 @@ namespace SelveLor.Orders
                     mdetDiscount.MoneyPos = Math.Round(totalDiscount, 2, MidpointRounding.AwayFromZero) * Crr.CurrVal;
 
 
-                if (Database.GlobalVars.FIFO && !MStores)
+                if (Classes.Database.GlobalVars.FIFO && !MStores)
                 {
                     mdetTC.theAccountId = lbl_OtherAccountId.Text;
                     mdetTC.MoneyDetType = "2";
@@ -258,7 +258,7 @@ namespace SelveLor.Orders
                 mdetTDS.MoneyNeg += Math.Round(totalDiscount - totalTax, 2, MidpointRounding.AwayFromZero) * Crr.CurrVal;
                 money.MoneyDetailList.Add(mdetTDS);
 
-                if (Database.GlobalVars.STN)
+                if (Classes.Database.GlobalVars.STN)
                 {
                     String itemParentId = "";
                     int accountCount = 0;
@@ -291,7 +291,7 @@ namespace SelveLor.Orders
                     mdetTCS.theAccountId = lbl_BuyAccountId.Text;
                 // The cost-of-goods line has type "4", and the FIFO routines below find and adjust
                 // it by that type.
-                if (Database.GlobalVars.FIFO)
+                if (Classes.Database.GlobalVars.FIFO)
                 {
                     mdetTCS.MoneyPos = totalCost * Crr.CurrVal;
                     mdetTCS.MoneyDetType = "4";
@@ -309,7 +309,7 @@ namespace SelveLor.Orders
             // With several stores there is one stock line per store, typed "2" plus the store id.
             // This is the key the FIFO routines use to find that store's cost line. The second
             // value of the tuple wins whenever it is non-zero.
-            if (Database.GlobalVars.FIFO && MStores)
+            if (Classes.Database.GlobalVars.FIFO && MStores)
             {
                 MoneyDet objMf;
                 int iMSt = 1;

@@ -153,7 +153,7 @@ namespace SelveLor.Orders
                 // The status column stays empty when orderstatus is zero or negative, because only
                 // positive ids are looked up.
                 d2.Rows.Add(String.Format($"تعديل #{i+1}"), Users.retriveUserString(l.UserId.ToString()), l.TDate.ToString(GlobalVars.DateTimeFormat), L[i].orderstatus > 0 ?
-                    OrderStatus.Retrieveorderstatus(L[i].orderstatus.ToString()).StatusStr
+                    Classes.OrderStatus.Retrieveorderstatus(L[i].orderstatus.ToString()).StatusStr
                    : "" );
             }
             LLL.Visible = false;
@@ -220,10 +220,10 @@ namespace SelveLor.Orders
             ControlsStyle.PanelBackground(P_Status, 1, 4);
 
             LLL.BringToFront();
-            Pic_Close.Image = Close.Image = Image.FromFile("SystemFiles\\V-Imgs\\win8DownArrowWhite.png");
+            Pic_Close.Image = Close.Image = Image.FromFile("SystemFiles/V-Imgs/win8DownArrowWhite.png");
             Pic_Shoes_CLose_New.Image = Pic_Shoes_Close.Image = Pic_Close_CONShoes.Image = Pic_Close.Image;
-            P_ScrollUP.Image = Scroll_U.Image = Image.FromFile("SystemFiles\\V-Imgs\\arrow_u.png");
-            P_ScrollDown.Image = Scroll_D.Image = Image.FromFile("SystemFiles\\V-Imgs\\arrow_d.png");
+            P_ScrollUP.Image = Scroll_U.Image = Image.FromFile("SystemFiles/V-Imgs/arrow_u.png");
+            P_ScrollDown.Image = Scroll_D.Image = Image.FromFile("SystemFiles/V-Imgs/arrow_d.png");
 
             LineLabel.Width = 2;
             LLL.BackColor = Color.White;

@@ -243,7 +243,7 @@ namespace SelveLor.Orders
                     cntMenu.MenuItems[cntMenu.MenuItems.Count - 1].Click += new EventHandler((send, evn) => {
                         int row = int.Parse(((MenuItem)send).Tag.ToString());
                         ischanged = true;
-                        dgv_Stores.DataSource = Classes.Items.ItemsParentStores(dgv.Rows[row].Cells[6].Value.ToString());
+                        dgv_Stores.DataSource = Classes.Items.ItemsParentStores("'" + MySqlHelper.EscapeString(dgv.Rows[row].Cells[6].Value.ToString()) + "'");
                         dgv_Stores.Columns[0].Visible = false;
                         LoadP_ItemStore(400, 500, Functions.getLangStr("OrderStoreReport"));
                     });

@@ -173,9 +173,9 @@ namespace SelveLor.Orders
                     double totalmoney = 0;
                     foreach (Control masi in obuycost.PALL.Controls)
                     {
-                        if (masi is OrderBuyCostControl)
+                        if (masi is OrderControls.OrderBuyCostControl)
                         {
-                            var buyc = ((OrderBuyCostControl)masi).GetItemsBuyCost();
+                            var buyc = ((OrderControls.OrderBuyCostControl)masi).GetItemsBuyCost();
                             if (buyc.theItemId == "" || buyc.Cost == 0)
                                 continue;
                             ItemsBuyCost buycc = buyc;

@@ -32,6 +32,23 @@ namespace SelveLor.Orders
             if (select || tabs.Count == 1) Show(item); else item.Visible = false;
         }
 
+        /// <summary>
+        /// As AddItemToTab(item, title, select), for the callers that also name a place, an image
+        /// and whether the tab can be closed: the tabs stand in the order they are added and
+        /// none closes, so place and closable change nothing; the image, when given, stands before
+        /// the title.
+        /// </summary>
+        public void AddItemToTab(Control item, string title, bool select, int place, Image image, bool closable)
+        {
+            AddItemToTab(item, title, select);
+            if (image != null)
+            {
+                Label label = tabs[tabs.Count - 1].Key;
+                label.Image = image;
+                label.ImageAlign = ContentAlignment.MiddleRight;
+            }
+        }
+
         public void SelectTab(string title)
         {
             var tab = tabs.FirstOrDefault(t => t.Key.Text == title);

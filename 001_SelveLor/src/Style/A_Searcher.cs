@@ -16,7 +16,7 @@ namespace SelveLor.Classes
     /// rate, phone) in lbl2 when that is another control, its name in lblName, and moves the focus
     /// to next. The screens react to the id through lblId's TextChanged.
     /// </summary>
-    public class A_Searcher
+    public partial class A_Searcher
     {
         public string theType;
         /// <summary>More SQL conditions, each starting with " and ".</summary>

@@ -538,6 +538,8 @@ namespace SelveLor.Classes.Database
             save += "CREATE TABLE IF NOT EXISTS AndroidProfiles (ProfileID BIGINT(20) NOT NULL AUTO_INCREMENT,ProfileString VARCHAR(255) NOT NULL,users VARCHAR(150) ,PRIMARY KEY(ProfileID,ProfileString)) ENGINE=MyISAM DEFAULT CHARSET=utf8;";
             save += "CREATE TABLE IF NOT EXISTS AndroidSystemOptions (ProfileID BIGINT(20) NOT NULL,OptionID BIGINT(20) NOT NULL,OptionVal VARCHAR(1000),OptionDesc VARCHAR(100),OptionHint VARCHAR(1000) DEFAULT '' ,PRIMARY KEY(ProfileID, OptionID)) ENGINE=MyISAM DEFAULT CHARSET=utf8;";
             save += " CREATE TABLE IF NOT EXISTS taxcalculations (type char(3),id BIGINT,year INT, month INT, PRIMARY KEY(type,id)) ENGINE=MyISAM DEFAULT CHARSET=utf8;";
+            save += "CREATE TABLE IF NOT EXISTS OrderEmployees (Id BIGINT AUTO_INCREMENT,InvoiceId BIGINT,NoteId VARCHAR(30),EmpId VARCHAR(30),Quantity DOUBLE,PRIMARY KEY(Id)) ENGINE=MyISAM DEFAULT CHARSET=utf8;";
+            save += "CREATE TABLE IF NOT EXISTS OrderConnect (OrderId BIGINT,ConnectedOrderId BIGINT,PRIMARY KEY(OrderId,ConnectedOrderId)) ENGINE=MyISAM DEFAULT CHARSET=utf8;";
 
             save += AddReportTables();
 

@@ -72,6 +72,33 @@ namespace SelveLor.Orders.OrderFunction
                 FunctionsClass.SendFile__(FunctionsClass.imageToByteArray((Image)item.Tag), "UserFiles\\" + ServerName(money, folder, n++).Replace('/', '\\'));
         }
 
+        /// <summary>
+        /// Sends the pictures of an invoice (isInvoice) or an order to the file server, under
+        /// Invoices or Orders and the document's id; nothing when it has none.
+        /// </summary>
+        public void putImagesOnServer(bool isInvoice, Classes.Invoices invoice, Classes.Orders order)
+        {
+            long id = isInvoice ? (invoice?.InvoiceId ?? 0) : (order?.OrderId ?? 0);
+            if (id == 0 || lvImages.Items.Count == 0) return;
+            int n = 0;
+            string folder = isInvoice ? "Invoices" : "Orders";
+            foreach (ListViewItem item in lvImages.Items)
+                FunctionsClass.SendFile__(FunctionsClass.imageToByteArray((Image)item.Tag), "UserFiles\\" + folder + Vars.DirPrefix + "\\" + id + "_" + n++ + ".png");
+        }
+
+        /// <summary>Shows the pictures kept on the file server for the invoice (isInvoice) or the order of that id.</summary>
+        public void getImagesFromServer(bool isInvoice, long id, int count)
+        {
+            string folder = isInvoice ? "Invoices" : "Orders";
+            for (int n = 0; n < count; n++)
+            {
+                string name = folder + Vars.DirPrefix + "/" + id + "_" + n + ".png";
+                Image image = ImageFromServer("http://" + Classes.Database.GlobalVars.filesHost + ":" + Vars.HTTPPORT + "/" + name);
+                if (image == null) return;
+                Add(image, name);
+            }
+        }
+
         /// <summary>The picture at url, or null when there is none.</summary>
         public static Image ImageFromServer(string url)
         {

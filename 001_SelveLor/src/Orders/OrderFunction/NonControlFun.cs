@@ -13,9 +13,9 @@ namespace SelveLor.Orders.OrderFunction
 {
     public class NonControlFun
     {
-        public static void UpdateOrderStatus(long OrderId, long statusid)
+        public static void UpdateOrderStatus(long orderId, long StatusId)
         {
-            Functions.setval("orderstatus", statusid.ToString(), "orders", "orderid = '" + OrderId.ToString() + "' ");
+            Functions.setval("orderstatus", StatusId.ToString(), "orders", "orderid = '" + orderId.ToString() + "' ");
         }
 
 
@@ -36,7 +36,7 @@ namespace SelveLor.Orders.OrderFunction
 
                     if (log != null)
                     {
-                        var status = OrderStatus.Retrieveorderstatus(log.StatusId.ToString());
+                        var status = Classes.OrderStatus.Retrieveorderstatus(log.StatusId.ToString());
                         if (status.ColumnsName.Trim() != "")
                         {
                             List<string> cl = status.ColumnsName.Split(',').ToList();

@@ -1076,7 +1076,7 @@ namespace SelveLor.Orders.OrderFunction
                 List<Classes.Offers> offers = null;
                 for (int i = 0; i < offerString.Count; i++)
                 {
-                    IsOffer = Offers.IsOffer(offerString[i]);
+                    IsOffer = (int)Offers.IsOffer(offerString[i]);
                     if (IsOffer != 0)
                     {
 
