@@ -121,6 +121,14 @@ namespace Enterprise.Tests
             return screen;
         }
 
+        // The screen of the main window's selected tab (that a screen opened), shown in a window of its own.
+        public static Control Current()
+        {
+            Control screen = SelveLor.Welcome.StartForm.myHome.tabControl1.SelectedTab.Controls[0];
+            opened.Add(Show((Panel)screen));
+            return screen;
+        }
+
         // A handler of the screen, as its button or key runs it.
         public static void Run(object screen, string handler) =>
             screen.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)
@@ -201,15 +209,20 @@ namespace Enterprise.Tests
             Assert.NotEmpty(screen.Controls.Find(control, true));
         }
 
-        // An account is added under the customers from the tree's account card, shows in the
-        // tree, and is moved to the suppliers: it takes the next number there.
+        // An account is added from the tree (Add, then the button of its type, customer, whose
+        // parent is the customers), shows in the tree, and is moved to the suppliers: it takes the
+        // next number there.
         [Fact]
         public void AccountIsCreatedInTheTreeAndMoved()
         {
+            Assert.True(new AccountTypes { AccountTypeString = "زبون الشجرة", DefParent = "6", canEdit = "Y", isEmp = "N", isCash = "N", isLastPrice = "N", OrderNum = 1, isActive = "Y" }.insert());
             var tree = new SelveLor.Accounts.AccountsTree();
             using (Form window = Screens.Show(tree.PP))
             {
-                Control card = Screens.Open("Account_0_6" + SelveLor.Welcome.Globals.GlobalVars.SEPD2 + "فرعي");
+                Screens.Run(tree, "btnAdd_Click");
+                var typeButton = Screens.Field<SelveLor.Style.CustomButton[]>(tree, "CB").First(b => b.labelText == "زبون الشجرة");
+                Screens.Click(typeButton.GetPic);
+                Control card = Screens.Current();
                 Screens.Find<TextBox>(card, "textName").Text = "زبون الشجرة";
                 string id = Screens.Find<TextBox>(card, "lbl_AccountId").Text;
                 Assert.StartsWith("6", id);

@@ -550,6 +550,9 @@ namespace SelveLor.Accounts
             this.SuspendLayout();
             foreach (System.Windows.Forms.Panel page in new[] { this.PageContactInfo, this.PagePersonalInfo, this.PageMoneyData, this.PageAlarms, this.PageAppointment, this.PageFiles, this.PageRelatedAccounts, this.PageGroups, this.PageEmployee, this.PageCarRent, this.PageCarAccount })
                 page.Size = new System.Drawing.Size(1000, 430);
+            // PP has the form's size before its children are placed, so that their anchors keep
+            // their distances from its edges when the tab resizes it.
+            this.PP.Size = new System.Drawing.Size(1020, 710);
             this.PP.Dock = System.Windows.Forms.DockStyle.Fill;
             this.PP.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
             this.PP.BackColor = System.Drawing.Color.White;
@@ -602,10 +605,11 @@ namespace SelveLor.Accounts
             Row(PP1, L_AccountId, lbl_AccountId, 74);
             Row(PP1, L_TextT, txt_AccType, 106);
             Hidden(PP1, lbl_AccTypeId);
-            Row(PP1, L_TextG, textG, 138);
-            Row(PP1, lbl_range, ComboRange, 170);
-            Row(PP1, L_AccountFileId, textFileId, 202);
-            Row(PP1, null, chk_Freeze, 234);
+            // The header's other four rows make a second column, left of the first.
+            Row(PP1, L_TextG, textG, 10, 440);
+            Row(PP1, lbl_range, ComboRange, 42, 440);
+            Row(PP1, L_AccountFileId, textFileId, 74, 440);
+            Row(PP1, null, chk_Freeze, 106, 440);
             Row(PageContactInfo, L_Tel1, txt_tel1, 10);
             Beside(PageContactInfo, IMG_validTel1, txt_tel1);
             Row(PageContactInfo, label5, txt_tel2, 42);
@@ -791,16 +795,16 @@ namespace SelveLor.Accounts
             this.ResumeLayout(false);
         }
 
-        /// <summary>A row of a page: the label on the right, its box beside it.</summary>
-        private static void Row(System.Windows.Forms.Control page, System.Windows.Forms.Control label, System.Windows.Forms.Control box, int top)
+        /// <summary>A row of a page: the label on the right (fromRight pixels from the page's right edge), its box beside it.</summary>
+        private static void Row(System.Windows.Forms.Control page, System.Windows.Forms.Control label, System.Windows.Forms.Control box, int top, int fromRight = 0)
         {
             if (label != null)
             {
-                label.Bounds = new System.Drawing.Rectangle(page.Width - 150, top + 3, 140, 24);
+                label.Bounds = new System.Drawing.Rectangle(page.Width - fromRight - 150, top + 3, 140, 24);
                 label.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
                 page.Controls.Add(label);
             }
-            box.Bounds = new System.Drawing.Rectangle(page.Width - 420, top, 260, 26);
+            box.Bounds = new System.Drawing.Rectangle(page.Width - fromRight - 420, top, 260, 26);
             box.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
             page.Controls.Add(box);
         }

@@ -700,10 +700,11 @@ namespace SelveLor.Accounts
                         BeautifulDialog.ShowError("خطأ", "ليس لديك صلاحية إضافة حسابات جديدة", RightToLeft.Yes, "", "");
                         return;
                     }
-                    if (sender1.GetType().ToString().Contains("PictureBox"))
-                        StartForm.myHome.TabMethod("new", "Account__" + ((CustomButton)(sender1 as PictureBox).Parent).labelText, Functions.getLangStr("AddAccount", ""));
-                    else if (sender1.GetType().ToString().Contains("Label"))
-                        StartForm.myHome.TabMethod("new", "Account__" + ((CustomButton)(sender1 as Label).Parent).labelText, Functions.getLangStr("AddAccount", ""));
+                    // The click comes from the button (CustomButton raises its own Click for a click on
+                    // its picture or label) or from its picture or label.
+                    CustomButton typeButton = sender1 as CustomButton ?? (sender1 as Control)?.Parent as CustomButton;
+                    if (typeButton != null)
+                        StartForm.myHome.TabMethod("new", "Account__" + typeButton.labelText, Functions.getLangStr("AddAccount", ""));
                 };
 
                 CB[index].Click += new EventHandler(e.Invoke);

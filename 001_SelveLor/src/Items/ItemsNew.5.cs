@@ -262,12 +262,15 @@ namespace SelveLor.Items
         #endregion
 
         #region Small helpers
-        /// <summary>Hides the barcode's label and box (in Pup, under PP) when barcodes are not used (Vars.BarcodeVisible off).</summary>
+        /// <summary>
+        /// Hides the barcode labels' printing (its panel on PP, Barcode_Panel, until Print shows it;
+        /// and the Print button when the option Barcode-Print-Visible, Vars.BarcodeVisible, is off).
+        /// </summary>
         private void hideParCode(Control PP)
         {
-            if (Vars.BarcodeVisible)
-                return;
-            lblBarCode.Visible = txt_BarcodeStr.Visible = false;
+            Barcode_Panel.Visible = false;
+            if (!Vars.BarcodeVisible)
+                btn_Print.Visible = false;
         }
 
         /// <summary>True when text is a number.</summary>

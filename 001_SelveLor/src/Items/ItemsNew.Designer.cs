@@ -633,6 +633,9 @@ namespace SelveLor.Items
             this.label68.Name = "label68";
             this.label68.AutoSize = false;
             this.SuspendLayout();
+            // PP has the form's size before its children are placed, so that their anchors keep their
+            // distances from its edges when the tab resizes it.
+            this.PP.Size = new System.Drawing.Size(1100, 700);
             this.PP.Dock = System.Windows.Forms.DockStyle.Fill;
             this.PP.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
             this.LLL.Bounds = new System.Drawing.Rectangle(10, 5, 1080, 30);
