@@ -589,6 +589,12 @@ namespace SelveLor.Accounts
             this.btn_Add.Location = new System.Drawing.Point(150, 640);
             this.btn_Prev.Location = new System.Drawing.Point(220, 640);
             this.btn_Next.Location = new System.Drawing.Point(290, 640);
+            // The buttons keep to the bottom of the tab, and a page that is longer than its tab scrolls.
+            foreach (System.Windows.Forms.Control button in new System.Windows.Forms.Control[] { this.btn_Save, this.btn_Back, this.btn_Add, this.btn_Prev, this.btn_Next })
+                button.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
+            foreach (System.Windows.Forms.Panel page in new[] { this.PageContactInfo, this.PagePersonalInfo, this.PageMoneyData, this.PageAlarms, this.PageAppointment, this.PageFiles,
+                this.PageRelatedAccounts, this.PageGroups, this.PageEmployee, this.PageCarRent, this.PageCarAccount })
+                page.AutoScroll = true;
             this.SAVECLK.Size = new System.Drawing.Size(0, 0);
             this.btn_Save.color = this.btn_Back.color = this.btn_Add.color = SelveLor.Style.CustomButton.colorType.Green;
             this.ComboRange.Items.AddRange(new object[] { "1", "2", "3", "4", "5", "6" });

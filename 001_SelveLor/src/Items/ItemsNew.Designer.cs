@@ -644,7 +644,7 @@ namespace SelveLor.Items
             this.Pup.Bounds = new System.Drawing.Rectangle(10, 40, 1080, 180);
             this.PP.Controls.Add(this.Pup);
             this.PTab.Bounds = new System.Drawing.Rectangle(10, 225, 1080, 400);
-            this.PTab.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+            this.PTab.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
             this.PP.Controls.Add(this.PTab);
             this.L_TextName.Bounds = new System.Drawing.Rectangle(930, 13, 140, 24);
             this.L_TextName.TextAlign = System.Drawing.ContentAlignment.MiddleRight;

@@ -154,11 +154,11 @@ namespace SelveLor.Classes
                 return q;
             }
             if (t == "Account") return "SELECT AccountId, AccountString, Tel1 FROM accounts WHERE IFNULL(IsActive, 'Y') <> 'N'";
-            if (t == "AccountParent") return "SELECT AccountId, AccountString, Tel1 FROM accounts WHERE IFNULL(IsActive, 'Y') <> 'N' AND ChRange > 0";
-            if (t == "AccountPhone") return "SELECT AccountId, AccountString, Tel1 FROM accounts WHERE IFNULL(IsActive, 'Y') <> 'N' AND (ChRange = 0 OR ChRange IS NULL)";
+            if (t == "AccountParent") return "SELECT AccountId, AccountString, Tel1 FROM accounts WHERE IFNULL(IsActive, 'Y') <> 'N' AND AccountType = 2";
+            if (t == "AccountPhone") return "SELECT AccountId, AccountString, Tel1 FROM accounts WHERE IFNULL(IsActive, 'Y') <> 'N' AND IFNULL(AccountType, 1) <> 2";
             if (t == "Employee" || t == "Doctor" || t.StartsWith("AccountChild"))
             {
-                string q = "SELECT AccountId, AccountString, Tel1 FROM accounts WHERE IFNULL(IsActive, 'Y') <> 'N' AND (ChRange = 0 OR ChRange IS NULL)";
+                string q = "SELECT AccountId, AccountString, Tel1 FROM accounts WHERE IFNULL(IsActive, 'Y') <> 'N' AND IFNULL(AccountType, 1) <> 2";
                 if (t == "Employee")
                     return q + " AND AccountType IN (SELECT AccountTypeId FROM accounttypes WHERE isEmp = 'Y')";
                 string searcher = t.StartsWith("AccountChild") ? t.Substring("AccountChild".Length) : t;

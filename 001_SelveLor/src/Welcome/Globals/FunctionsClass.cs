@@ -321,8 +321,10 @@ namespace SelveLor.Welcome.Globals
 
         public static void playClickSound()
         {
-            // The path is relative, so it resolves against the process's current directory.
-            SoundPlayer p = new SoundPlayer("SystemFiles\\Sounds\\click.wav");
+            // The path is relative, so it resolves against the process's current directory. It is
+            // joined with the system's separator: under Mono a path with '\\' is not found, and the
+            // player then takes it for an address and fails on its own thread, ending the program.
+            SoundPlayer p = new SoundPlayer(System.IO.Path.Combine("SystemFiles", "Sounds", "click.wav"));
             p.Play();
         }
 
