@@ -158,6 +158,31 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void ANewDropDownListIsNamedAndItsEntriesSaved()
+        {
+            Patient();
+            Control screen = AdminProgram.Open("TableDropDownList");
+            using (var timer = new System.Windows.Forms.Timer { Interval = 200 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Controls.Find("txt_ItemStr", true).Any());
+                    if (dialog == null) return;
+                    dialog.Controls.Find("txt_ItemStr", true)[0].Text = "Urine color";
+                    ((Button)dialog.Controls["btn_Ok"]).PerformClick();
+                };
+                timer.Start();
+                AdminProgram.Click(AdminProgram.Find<Control>(screen, "btn_New"));
+            }
+            Type(Rows(screen)[0], "txt_String", "Yellow");
+            Type(Rows(screen)[1], "txt_String", "Red");
+            AdminProgram.Click(AdminProgram.Find<Control>(screen, "btn_Save"));
+            Assert.Equal("Urine color:Yellow,Urine color:Red", TestDb.Scalar(Name, "SELECT GROUP_CONCAT(CONCAT(tname, ':', TDropDownListString) ORDER BY Id) FROM tdropdownlist " +
+                "WHERE GroupID = (SELECT MAX(GroupID) FROM tdropdownlist)"));
+            AdminProgram.Home.TabClose(false);
+        }
+
+        [Fact]
         public void AccountsAndItemsExportedToTheWebServerAreImportedFromIt()
         {
             File.WriteAllText(Path.Combine("ConfigFiles", "prefix.txt"), "T1");
@@ -213,7 +238,7 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public void TheUpdateDetailsListTheChangesOfTheNewerBuildOnOffer()
+        public void TheUpdateDetailsListTheInstalledChangesAndOfferTheNewerBuild()
         {
             string support = Directory.CreateDirectory(Path.Combine(program.ServerDir, "support")).FullName;
             int version = int.Parse(SystemOptions.GetVal("SQL-Version"));
@@ -224,7 +249,7 @@ namespace Enterprise.Tests
             var status = AdminProgram.Find<Label>(screen, "L_Status");
             var list = AdminProgram.Find<DataGridView>(screen, "dgv");
             AdminProgram.Pump(() => list.DataSource != null && status.Text != "");
-            Assert.Equal("2|2024-02-01|إصلاح|new", string.Join("|", ((System.Data.DataTable)list.DataSource).Rows.Cast<System.Data.DataRow>().Single().ItemArray));
+            Assert.Equal("1|2024-01-01|إضافة|old", string.Join("|", ((System.Data.DataTable)list.DataSource).Rows.Cast<System.Data.DataRow>().Single().ItemArray));
             Assert.Equal("يوجد تحديث . اضغط لتثبيته", status.Text);
             AdminProgram.Home.TabClose(false);
         }

@@ -163,12 +163,13 @@ namespace HelperServers
         }
 
         /// <summary>001's update details (UpdateDetails): the changes are support/changes.txt, one a line,
-        /// "version*number*date*type*details"; suggest.php?updates&amp;v= answers those of the versions after v, "&lt;br&gt;"
-        /// between them, and version.php the version of the build on offer (support/build.json, as for 009).</summary>
+        /// "version*number*date*type*details"; suggest.php?updates&amp;v= answers those of the versions up to v (the
+        /// installed ones), "&lt;br&gt;" between them, and version.php the version of the build on offer (support/build.json,
+        /// as for 009).</summary>
         private string Changes(int version)
         {
             string file = Path.Combine(Folder, "support", "changes.txt");
-            return string.Join("<br>", (File.Exists(file) ? File.ReadAllLines(file) : new string[0]).Where(l => l.Trim() != "" && int.Parse(l.Split('*')[0]) > version));
+            return string.Join("<br>", (File.Exists(file) ? File.ReadAllLines(file) : new string[0]).Where(l => l.Trim() != "" && int.Parse(l.Split('*')[0]) <= version));
         }
 
         /// <summary>012_WebSyn: takes the posted vouchers, their lines and invoice lines and adds them to the

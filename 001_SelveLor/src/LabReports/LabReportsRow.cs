@@ -19,15 +19,19 @@ namespace SelveLor.LabReports
         /// <summary>The items of the row's menu and what each does.</summary>
         protected readonly Dictionary<string, Action> menu = new Dictionary<string, Action>();
 
+        readonly int color;
+
+        /// <summary>The row's fields follow, then Laid.</summary>
         public LabReportsRow(int lbl, Panel P2)
         {
+            SuspendLayout();
             Size = panel1.Size;
             BackColor = Color.Transparent;
             lbl_Number.Text = (lbl + 1).ToString();
             panel1.Controls.Add(lbl_Number);
             Controls.Add(panel1);
             // The row is styled before it is added to P2, so the current count alternates the background by position.
-            ControlsStyle.PanelBackground(panel1, P2.Controls.Count % 2 == 0 ? 9 : 0, 4);
+            color = P2.Controls.Count % 2 == 0 ? 9 : 0;
             lbl_Number.MouseDown += (s, e) =>
             {
                 if (!Saved) return;
@@ -39,6 +43,15 @@ namespace SelveLor.LabReports
         }
 
         protected virtual bool Saved => true;
+
+        /// <summary>The fields are laid: the row is scaled to the screen's font, as a designed row is, and coloured.</summary>
+        protected void Laid()
+        {
+            AutoScaleDimensions = new SizeF(6F, 13F);
+            AutoScaleMode = AutoScaleMode.Font;
+            ResumeLayout(false);
+            ControlsStyle.PanelBackground(panel1, color, 4);
+        }
 
         /// <summary>Puts a field on the row at its column.</summary>
         protected T Field<T>(T field, int left, int width) where T : Control

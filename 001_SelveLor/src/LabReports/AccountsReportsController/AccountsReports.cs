@@ -40,10 +40,7 @@ namespace SelveLor.LabReports.AccountsReportsController
             VScroll = new VerticalScroller(form.P2, form.Scroll_U, form.Scroll_D, "AccountsReports", 10, form) { objects = new object[] { this } };
             header = new AccountsReportsHeaderControl(form, (s, e) => RefreshNormalRanges());
             form.P_Header.Controls.Add(header);
-            form.P_Header.Width = form.P2.Width = header.Width;
-            form.PItemsAll.SetBounds(form.P2.Right + 5, form.P_Header.Top, form.P1.Width - form.P2.Right - 25, form.P2.Bottom - form.P_Header.Top);
-            form.PCats.SetBounds(0, 0, form.PItemsAll.Width, form.PItemsAll.Height / 2 - 2);
-            form.PItems.SetBounds(0, form.PItemsAll.Height / 2, form.PItemsAll.Width, form.PItemsAll.Height / 2);
+            form.PP.Paint += (s, e) => Arrange();
             form.PCats.AutoScroll = form.PItems.AutoScroll = true;
             form.PItemsAll.Visible = true;
             foreach (Classes.TReports definition in definitions.Values.Where(r => r.isActive == 'Y'))
@@ -51,7 +48,6 @@ namespace SelveLor.LabReports.AccountsReportsController
 
             form.btn_Upload.Visible = form.btn_SMS.Visible = true;
             form.chk_reportheader.Visible = form.chk_group.Visible = form.chk_reportheader1.Visible = true;
-            ControlsStyle.ArrangeButtons(810, 488, 20, new Control[] { form.btn_Save, form.btn_New, form.btn_SMS, form.btn_Upload, form.btn_Print, form.btn_Back });
 
             ControlsStyle.FormatDgv(form.dgv);
             new A_Searcher(form.P_dgv, form.PP, form.txt_AccountString, form.lbl_AccId, form.lbl_AccId, form.txt_AccountString, "AccountChildPatient");
@@ -72,12 +68,32 @@ namespace SelveLor.LabReports.AccountsReportsController
             }
         }
 
+        bool arranged;
+        /// <summary>
+        /// At the first paint, once the screen is scaled to its font and shown: the list as wide as the header, the report
+        /// definitions and the sheet's reports beside it, the buttons in a row.
+        /// </summary>
+        void Arrange()
+        {
+            if (arranged)
+                return;
+            arranged = true;
+            form.P_Header.Width = form.P2.Width = header.Width + 2;
+            form.PItemsAll.SetBounds(form.P2.Right + 5, form.P_Header.Top, form.P1.Width - form.P2.Right - 25, form.P2.Bottom - form.P_Header.Top);
+            form.PCats.SetBounds(0, 0, form.PItemsAll.Width, form.PItemsAll.Height / 2 - 2);
+            form.PItems.SetBounds(0, form.PItemsAll.Height / 2, form.PItemsAll.Width, form.PItemsAll.Height / 2);
+            ControlsStyle.ArrangeButtons(form.btn_Save.Right, form.btn_Save.Top, form.btn_Save.Left - form.btn_Print.Right,
+                new Control[] { form.btn_Save, form.btn_New, form.btn_SMS, form.btn_Upload, form.btn_Print, form.btn_Back });
+        }
+
+        /// <summary>A button under those of the panel.</summary>
         void AddButton(Panel panel, string text, Action click)
         {
-            var button = new Button { Text = text, FlatStyle = FlatStyle.Flat, ForeColor = Color.White, Cursor = Cursors.Hand,
-                Bounds = new Rectangle(2, 2 + panel.Controls.Count * 30, panel.Width - 24, 28), BackColor = ControlsStyle.getColor(1) };
+            var button = new Button { Text = text, FlatStyle = FlatStyle.Flat, ForeColor = Color.White, Cursor = Cursors.Hand, Height = 28,
+                Dock = DockStyle.Top, BackColor = ControlsStyle.getColor(1) };
             button.Click += (s, e) => click();
             panel.Controls.Add(button);
+            button.BringToFront();
         }
 
         /// <summary>The saved sheets of the dates (the whole of the last day), the patient and the report chosen.</summary>

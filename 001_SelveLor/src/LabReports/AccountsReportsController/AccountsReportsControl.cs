@@ -29,6 +29,7 @@ namespace SelveLor.LabReports.AccountsReportsController
                     sheet.form.btn.PerformClick();
                 };
             }
+            Laid();
         }
 
         public Classes.AccountsReports getReport()

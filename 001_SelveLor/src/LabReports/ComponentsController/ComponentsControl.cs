@@ -24,6 +24,7 @@ namespace SelveLor.LabReports.ComponentsController
                 "المعدلات الطبيعية " + txt_ComponentString.Text);
             // A deleted component stays on screen, disabled and marked inactive.
             menu["حذف"] = () => { if (SureToDelete() && this.component.delete()) panel1.Enabled = false; };
+            Laid();
         }
 
         protected override bool Saved => component.Id != 0;

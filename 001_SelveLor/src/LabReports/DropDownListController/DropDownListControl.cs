@@ -15,6 +15,7 @@ namespace SelveLor.LabReports.DropDownListController
             this.entry = entry ?? new Classes.TDropDownList();
             txt_String = Field(new TextBox { Name = "txt_String", Text = this.entry.TDropDownListString, MaxLength = 50 }, 93, 446);
             menu["حذف"] = () => { if (SureToDelete() && this.entry.delete()) panel1.Enabled = false; };
+            Laid();
         }
 
         protected override bool Saved => entry.Id != 0;

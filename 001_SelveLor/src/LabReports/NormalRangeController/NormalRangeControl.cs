@@ -36,6 +36,7 @@ namespace SelveLor.LabReports.NormalRangeController
                 txt_To.Text = (this.range.toAge / Days[unit - 1]).ToString();
             }
             menu["حذف"] = () => { if (SureToDelete() && this.range.delete()) panel1.Enabled = false; };
+            Laid();
         }
 
         protected override bool Saved => range.Id != 0;

@@ -16,11 +16,17 @@ namespace SelveLor.LabReports.ReportsController
 
         public ReportsHeaderControl(string[] titles, int[] lefts, int[] widths)
         {
+            SuspendLayout();
             Size = new Size(583, 32);
             BackColor = Color.Transparent;
             for (int i = 0; i < titles.Length; i++)
                 Controls.Add(new Label { Text = titles[i], Location = new Point(lefts[i], 8), Size = new Size(widths[i], 20),
-                    TextAlign = ContentAlignment.MiddleCenter, Font = ControlsStyle.coconFont[3] });
+                    TextAlign = ContentAlignment.MiddleCenter });
+            AutoScaleDimensions = new SizeF(6F, 13F);
+            AutoScaleMode = AutoScaleMode.Font;
+            ResumeLayout(false);
+            foreach (Control title in Controls)
+                title.Font = ControlsStyle.coconFont[3];
         }
     }
 }
