@@ -16,7 +16,7 @@ namespace SelveLor.Classes
     /// rate, phone) in lbl2 when that is another control, its name in lblName, and moves the focus
     /// to next. The screens react to the id through lblId's TextChanged.
     /// </summary>
-    public class A_Searcher
+    public partial class A_Searcher
     {
         public string theType;
         /// <summary>More SQL conditions, each starting with " and ".</summary>
@@ -154,12 +154,12 @@ namespace SelveLor.Classes
                 return q;
             }
             if (t == "Account") return "SELECT AccountId, AccountString, Tel1 FROM accounts WHERE IFNULL(IsActive, 'Y') <> 'N'";
-            if (t == "AccountParent") return "SELECT AccountId, AccountString, Tel1 FROM accounts WHERE IFNULL(IsActive, 'Y') <> 'N' AND ChRange > 0";
-            if (t == "AccountPhone") return "SELECT AccountId, AccountString, Tel1 FROM accounts WHERE IFNULL(IsActive, 'Y') <> 'N' AND (ChRange = 0 OR ChRange IS NULL)";
+            if (t == "AccountParent") return "SELECT AccountId, AccountString, Tel1 FROM accounts WHERE IFNULL(IsActive, 'Y') <> 'N' AND AccountType = 2";
+            if (t == "AccountPhone") return "SELECT AccountId, AccountString, Tel1 FROM accounts WHERE IFNULL(IsActive, 'Y') <> 'N' AND IFNULL(AccountType, 1) <> 2";
             if (t == "Doctor") return "SELECT DoctorId, DoctorString, Mobile FROM doctors WHERE 1 = 1";
             if (t == "Employee" || t.StartsWith("AccountChild"))
             {
-                string q = "SELECT AccountId, AccountString, Tel1 FROM accounts WHERE IFNULL(IsActive, 'Y') <> 'N' AND (ChRange = 0 OR ChRange IS NULL)";
+                string q = "SELECT AccountId, AccountString, Tel1 FROM accounts WHERE IFNULL(IsActive, 'Y') <> 'N' AND IFNULL(AccountType, 1) <> 2";
                 if (t == "Employee")
                     return q + " AND AccountType IN (SELECT AccountTypeId FROM accounttypes WHERE isEmp = 'Y')";
                 string searcher = t.StartsWith("AccountChild") ? t.Substring("AccountChild".Length) : t;
