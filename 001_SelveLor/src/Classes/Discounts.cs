@@ -392,6 +392,7 @@ namespace SelveLor.Classes
         public enum Type
         {
             accDiscountsExclusive,
+            accDiscountsInclusive,
             ItemCostExclusive
         };
     }

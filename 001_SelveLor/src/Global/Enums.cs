@@ -342,8 +342,8 @@ namespace SelveLor.Global
             None,
             Serial,
             SerialWQ,
-            No,
-            NoSerial,
+            No = None,
+            NoSerial = None,
         }
 
         public enum Size

@@ -51,6 +51,15 @@ namespace SelveLor.Orders.OrderFunction
             return "update items set itemcost = '" + Classes.Items.getFIFOCost(itemid).ToString(round) + "'  where itemid = '" + MySql.Data.MySqlClient.MySqlHelper.EscapeString(itemid ?? "") + "' ;";
         }
     }
+    public class UsedFunction
+    {
+        public static void SwapControls(System.Windows.Forms.Control Fctrl, System.Windows.Forms.Control Tctrl) { }
+    }
+    public class Image_Functions
+    {
+        public Image_Functions(System.Windows.Forms.ListView lvImages, System.Windows.Forms.ListView lv_files, System.Windows.Forms.Control btn_AddImage, System.Windows.Forms.Control btnDeleteSelectedImage) { }
+        public void putImagesOnServer(bool isInvoice, Classes.Invoices invoice, Classes.Orders order) { }
+    }
 }
 namespace SelveLor.Orders.Printing
 {
@@ -284,13 +293,8 @@ namespace SelveLor.Items.TransferOfItems
     public class TransferItemsAll : Home.NotJoinedYet { }
     public class TransferItemsNew : Home.NotJoinedYet { public TransferItemsNew(string a0, bool a1 = false, bool a2 = false) { } }
 }
-namespace SelveLor.Itqan2024
-{
-    public class Orders24 : Home.NotJoinedYet { public Orders24(string a0, object a1, object a2, object a3, bool a4, string a5) { } }
-}
 namespace SelveLor.Itqan2024.SubItem
 {
-    public class ProfilReport : Home.NotJoinedYet { public ProfilReport(string ParentId) { } }
     public class SubItemCustom : Home.NotJoinedYet { public SubItemCustom(string a0) { } }
     public class SubItemTree : Home.NotJoinedYet { public SubItemTree(string ParentId) { } }
 }
@@ -445,6 +449,13 @@ namespace SelveLor.Orders
     public class Touch_Order_Sell : Home.NotJoinedYet { }
     public class commission : Home.NotJoinedYet { }
     public class testSlider : Home.NotJoinedYet { }
+    public class TabControl : System.Windows.Forms.Panel
+    {
+        public void AddItemToTab(System.Windows.Forms.Panel panel, string title, bool select = false) { }
+        public void AddItemsToTab(System.Collections.Generic.List<System.Windows.Forms.Panel> panels, System.Collections.Generic.List<string> titles) { }
+        public void SelectTab(string title) { }
+        public void SelectFirstTab() { }
+    }
 }
 namespace SelveLor.Orders.CarDayLocation
 {

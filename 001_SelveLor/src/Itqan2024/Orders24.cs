@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Linq;
+using System.Runtime.InteropServices;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 
@@ -8,23 +9,20 @@ using SelveLor.Itqan2024.Production;
 
 using Microsoft.Reporting.WinForms;
 
-using SelveLor.EF.ItqanContext;
-using SelveLor.Itqan2024.Emp.Attendance.AttendanceClasses;
 using SelveLor.Itqan2024.Global24;
 using SelveLor.Welcome;
 using SelveLor.Itqan2024.Helper24.Helpers;
 using SelveLor.Itqan2024.Helper24;
 using SelveLor.Style;
+using SelveLor.Classes;
+using SelveLor.Welcome.Globals;
+using SelveLor.Itqan2024.Controls;
 
 using GlobalStatic = SelveLor.Global;
 using TempClasses = SelveLor.Classes;
 using SelveLor.Itqan2024.Scroller;
-using SelveLor.Global.Text.Local;
 using SelveLor.Orders.OrderFunction;
-using SelveLor.Itqan2024.OrderSales.Update;
-using SelveLor.Itqan2024.OrderSales.Update.Update_Tab;
 using SelveLor.Orders;
-using Global25 = SelveLor.Itqan2024.Global25;
 
 namespace SelveLor.Itqan2024 {
     public partial class Orders24 : Form, IMessageFilter {
@@ -33,7 +31,133 @@ namespace SelveLor.Itqan2024 {
 
         public bool IsLastPrice { get; set; }
 
+        public Global24.FormType formType;
+        public Global24.OpType opType;
+        public Global24.ProcessType ProcessType;
+        public Classes.Orders order;
+        public Classes.Invoices invoice, oldInvoice;
+        public Classes.Money money;
+        public Classes.Currency Crr = new Classes.Currency();
+        public DBHelper24 DB24 = new DBHelper24();
+        public VerticalNewScroller ItemVScroll;
+        public VerticalScroller CostItemVScroll;
+        public SelveLor.Orders.TabControl PTab = new SelveLor.Orders.TabControl();
+        public A_Searcher AddByBarCodeSearcher;
+        public StartProduction production;
+        public InvoiceCloseFun invoiceCloseFun;
+        public System.Timers.Timer DBackUpTimer;
+        public string SerializerFileName = "";
+        /// <summary>
+        /// isError: a check of the save failed; isWarning: there are changes that are not saved;
+        /// StopEditingInProduction: the order is in production, so only its stages are saved.
+        /// </summary>
+        public bool isError, isWarning, OperationRunning, StopEditingInProduction;
+        public double taxValue, discountValue, totalCost;
+        Panel PrintPanel;
+        Image_Functions imageController;
+        readonly string id;
+        readonly bool SelectProduction;
+        bool FTime = true;
+
+        [DllImport("user32.dll")]
+        private static extern IntPtr WindowFromPoint(Point pt);
+
+        [DllImport("user32.dll")]
+        private static extern IntPtr SendMessage(IntPtr hWnd, int msg, IntPtr wp, IntPtr lp);
+
         #endregion Properties
+
+        /// <summary>
+        /// The 2024 order or invoice screen: an empty one (Add) or the document id (Edit). The
+        /// data is read on the first paint, when the panels have their sizes.
+        /// </summary>
+        public Orders24(string id, Global24.FormType formType, Global24.OpType opType, Global24.ProcessType processType, bool SelectProduction, string extraParameter) {
+            InitializeComponent();
+            this.id = id;
+            DB24.OpenConnection();
+            imageController = new Image_Functions(lvImages, lv_files, btn_AddImage, btnDeleteSelectedImage);
+            StyleAndDefault.PaintPanels(this);
+            LWait.Text = GlobalStatic.Functions.getLangStr("Loading");
+            PLoading.BringToFront();
+            lbl_AccId.TextChanged += async (s, e) => { if (!PLoading.Visible) await LoadGetData.onlblAccIdChange(this); };
+            lbl_StoreId.TextChanged += async (s, e) => { if (!PLoading.Visible) await LoadGetData.onlblStoreIdTextChanged(this); };
+            lblBarCodeItemId.TextChanged += async (s, e) => await BarcodeSearcher.lblBarCodeItemId_TextChanged(this);
+            cmb_Status.SelectedValueChanged += async (s, e) => { if (!PLoading.Visible) await OrderStatusHelper.cmb_Status_SelectedValueChanged(this); };
+            cmb_OutDate.SelectedValueChanged += async (s, e) => { if (!PLoading.Visible) await OrderOutDateHelper.cmb_OutDate_SelectedValueChanged(this); };
+            L_DateStatus.Click += async (s, e) => await OrderOutDateHelper.L_DateStatus_Click(this);
+            cmb_TaxType.SelectedValueChanged += async (s, e) => await TaxDiscClass.CalculateTaxDiscount(this);
+            cmb_DiscType.SelectedValueChanged += async (s, e) => await TaxDiscClass.CalculateTaxDiscount(this);
+            Pic_Switch.Click += async (s, e) => { if (P_SubItemsAll_Alm.Tag != null) await ItemVScroll.SwitchGUISubItem((int)P_SubItemsAll_Alm.Tag); };
+            StyleAndDefault.SetFormType(this, formType, opType, processType == Global24.ProcessType.Edit && !string.IsNullOrWhiteSpace(id) ? Global24.ProcessType.Edit : Global24.ProcessType.Add);
+            this.SelectProduction = SelectProduction;
+        }
+
+        /// <summary>
+        /// On the first paint: the rows, the document (or the order handed over in
+        /// GlobalVars._OrderSplited), the searchers, the tabs and the header.
+        /// </summary>
+        private async void PP_Paint(object sender, PaintEventArgs e) {
+            if (!FTime) return;
+            FTime = false;
+            try {
+                ItemVScroll = new VerticalNewScroller(this, Scroll_U, Scroll_D, "Item", this);
+                if (ProcessType == Global24.ProcessType.Edit)
+                    await LoadGetData.GetData(this, id);
+                else if (GlobalVars._OrderSplited != null)
+                    order = GlobalStatic.Functions.CopyObject(GlobalVars._OrderSplited);
+                await ItemVScroll.LoadData(order);
+                StyleAndDefault.Searchers(this);
+                await LoadGetData.LoadOthers(this);
+                await TaxDiscClass.LoadTaxesAndDiscDataSource(this);
+                if (ProcessType == Global24.ProcessType.Edit) {
+                    await TaxDiscClass.LoadTaxesAndDiscountsData(this);
+                    await LoadGetData.LoadData(this);
+                }
+                StopEditingInProduction = production != null;
+                StyleAndDefault.AddTabs(this);
+                if (SelectProduction && production != null) production.ShowTab(true);
+                StyleAndDefault.SetTitle(this);
+                StyleAndDefault.ArrangeHeader(this);
+                await StyleAndDefault.InvoiceClosedStyle(this);
+                await Helper24.Cost.CostFunctions.InitCostScroller(this);
+                UpdateTAmount();
+            } finally {
+                PLoading.Visible = false;
+                GlobalVars.InvoiceLoaded = true;
+                await Serializer.AutoSaveRunning(this);
+            }
+        }
+
+        private async void btn_Save_Click(object sender, EventArgs e) {
+            await PerformSave();
+        }
+
+        /// <summary>
+        /// The header must name an account and a store, and the rows must hold an item; a sale
+        /// that takes more than the stock is refused unless the user may sell below zero
+        /// (privilege NegativeAmount T or F1).
+        /// </summary>
+        async Task<bool> PreSaveChecking() {
+            if (string.IsNullOrWhiteSpace(lbl_AccId.Text)) {
+                Messages.ShowError(this, GlobalStatic.Functions.getLangStr("AccountNotFound"));
+                return false;
+            }
+            if (string.IsNullOrWhiteSpace(lbl_StoreId.Text)) {
+                Messages.ShowError(this, GlobalStatic.Functions.getLangStr("StoreNotFound"));
+                return false;
+            }
+            await ItemVScroll.getCurrent();
+            string key = ItemVScroll.MyControl[0].lbl_ItemId.Name;
+            if (!ItemVScroll.listCtrls.Any(dic => !string.IsNullOrWhiteSpace(dic[key]?.ToString()))) {
+                Messages.ShowError(this, GlobalStatic.Functions.getLangStr("NoItems"));
+                return false;
+            }
+            if (await Helper.CheckNegativeQuantity(this) && StaticVars.UserNegativeAmount != "T" && StaticVars.UserNegativeAmount != "F1") {
+                Messages.ShowError(this, GlobalStatic.Functions.getLangStr("OrderCauseZero"));
+                return false;
+            }
+            return true;
+        }
 
         #region Saving And Deleting
 
@@ -266,7 +390,7 @@ namespace SelveLor.Itqan2024 {
 
         #region Update Header of Total Amounts
 
-        public async void UpdateTAmount(object sender, EventArgs e) {
+        public async void UpdateTAmount(object sender = null, EventArgs e = null) {
             txt_TAmount.Text = (await ItemVScroll.getTotal()).ToString();
             // The tax and discount total starts out as the plain total, and then
             // CalculateTaxDiscount adjusts it.

@@ -16,7 +16,7 @@ namespace SelveLor.Classes
     /// rate, phone) in lbl2 when that is another control, its name in lblName, and moves the focus
     /// to next. The screens react to the id through lblId's TextChanged.
     /// </summary>
-    public class A_Searcher
+    public partial class A_Searcher
     {
         public string theType;
         /// <summary>More SQL conditions, each starting with " and ".</summary>
@@ -126,6 +126,7 @@ namespace SelveLor.Classes
             choosing = true;
             try
             {
+                LastString = txt.Text;
                 txt.Text = row[1];
                 if (lbl2 != null && lbl2 != lblId && lbl2 != txt) lbl2.Text = row[2];
                 if (lblName != null) lblName.Text = row[1];

@@ -78,7 +78,7 @@ namespace SelveLor.Itqan2024.Controls
                     itemControl.txt_TotPrice.Text = (Math.Abs(itemControl.OrderDet.Quantity) * itemControl.OrderDet.Price).ToString("0.0");
                 }
                 else
-                    itemControl.txt_TotWeight.Text = itemControl.odetAlm.Sum(it => Math.Abs(it.Quantity) * it.Height * SubItem.retreiveWeight(it.SubItemId, itemControl.form.DB24.cmd24)).ToString("0.0");
+                    itemControl.txt_TotWeight.Text = itemControl.odetAlm.Sum(it => Math.Abs(it.Quantity) * it.Height * Classes.SubItem.retreiveWeight(it.SubItemId, itemControl.form.DB24.cmd24)).ToString("0.0");
 
                 await OFunctions.isRoundAluminum(itemControl);
             }
@@ -178,9 +178,9 @@ namespace SelveLor.Itqan2024.Controls
             string DgPrc = "", DgQnt = "";
             // Digit formats are built from the enum name minus its first character, prefixed with
             // "N". ZeroOne leaves the format empty, so the default ToString is used.
-            if (StaticVars.ItemIdType[itemControl.lbl_ItemId.Text].Price != DigitsNum.ZeroOne)
+            if (StaticVars.ItemIdType[itemControl.lbl_ItemId.Text].Price != Digits.None)
                 DgPrc = "N" + StaticVars.ItemIdType[itemControl.lbl_ItemId.Text].Price.ToString().Substring(1);
-            if (StaticVars.ItemIdType[itemControl.lbl_ItemId.Text].Quantity != DigitsNum.ZeroOne)
+            if (StaticVars.ItemIdType[itemControl.lbl_ItemId.Text].Quantity != Digits.None)
                 DgQnt = "N" + StaticVars.ItemIdType[itemControl.lbl_ItemId.Text].Quantity.ToString().Substring(1);
             // A null SelectedUnit, meaning no unit with quantity 1 exists, throws here. The catch
             // leaves the price and quantity text unchanged.
@@ -378,7 +378,7 @@ namespace SelveLor.Itqan2024.Controls
             if (StaticVars.ItemIdType[itemControl.item.ItemId].IDate == SelveLor.Global.Enums.IDate.Date)
             {
 
-                if (itemControl.form.formType == FormType.Invoice)
+                if (itemControl.form.formType == Global24.FormType.Invoice)
                     listInvSerials = ItemSerialNew.GetItemserialAsListStringDate(id, itemControl.OrderDet.DetId.ToString(), itemControl.lbl_ItemId.Text, itemControl.form.DB24.cmd24);
                 else
                     listOrderSerials = OrderItemSerial.GetItemserialAsListStringDate(id, itemControl.OrderDet.DetId.ToString(), itemControl.lbl_ItemId.Text, itemControl.form.DB24.cmd24);
@@ -388,19 +388,19 @@ namespace SelveLor.Itqan2024.Controls
             }
             else
             {
-                if (itemControl.form.formType == FormType.Invoice)
+                if (itemControl.form.formType == Global24.FormType.Invoice)
                     listInvSerials = ItemSerialNew.GetListSerialInvDetItemId(id, itemControl.OrderDet.DetId.ToString(), itemControl.lbl_ItemId.Text, itemControl.form.DB24.cmd24);
                 else
                     listOrderSerials = OrderItemSerial.GetListSerialInvDetItemId(id, itemControl.OrderDet.DetId.ToString(), itemControl.lbl_ItemId.Text, itemControl.form.DB24.cmd24);
             }
 
-            if (itemControl.form.formType == FormType.Order)
+            if (itemControl.form.formType == Global24.FormType.Order)
             {
                 itemControl.OrderItemSerialList = listOrderSerials;
                 itemControl.OrderRemovedItemSerialList = new List<OrderItemSerial>();
                 itemControl.txt_Serial.Text = listOrderSerials.FirstOrDefault()?.SerialString;
             }
-            else if (itemControl.form.formType == FormType.Invoice)
+            else if (itemControl.form.formType == Global24.FormType.Invoice)
             {
                 if (listInvSerials != null && listInvSerials.Count > 0)
                 {
@@ -476,7 +476,7 @@ namespace SelveLor.Itqan2024.Controls
             // for later loads. Not thread-safe: concurrent misses would both Add.
             if (!StaticVars.ItemIdType.ContainsKey(ItemId))
             {
-                string itemtypeId = Items.retreiveItemType(ItemId, cmd1);
+                string itemtypeId = Classes.Items.retreiveItemType(ItemId, cmd1);
                 itemtype = ItemsTypes24.retreiveItemsType(itemtypeId, cmd1);
                 StaticVars.ItemIdType.Add(ItemId, itemtype);
             }

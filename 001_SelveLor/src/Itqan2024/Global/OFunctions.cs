@@ -11,7 +11,6 @@ using SelveLor.Global;
 using System.Drawing;
 using SelveLor.Welcome.Globals;
 using static SelveLor.Global.Enums;
-using SelveLor.Itqan2024.Classes;
 using SelveLor.Classes.Database;
 using MySql.Data.MySqlClient;
 using Color = System.Drawing.Color;
@@ -58,7 +57,7 @@ namespace SelveLor.Itqan2024.Global
             {
                 // Only sales by users without the unlimited-price privilege are checked against
                 // the user's minimum price list.
-                if ((itemControl.form.opType == OpType.Sell && GlobalVars.PrivilegesTable["Sell-Price-Unlimited"].ToString() != "T") && !string.IsNullOrWhiteSpace(itemControl.lbl_ItemId.Text))
+                if ((itemControl.form.opType == OpType.Sell && Welcome.Globals.GlobalVars.PrivilegesTable["Sell-Price-Unlimited"].ToString() != "T") && !string.IsNullOrWhiteSpace(itemControl.lbl_ItemId.Text))
                 {
                     string ItemId = itemControl.lbl_ItemId.Text;
                     string MinList = UserParameter.CurrentUser.MinPriceList;
@@ -83,7 +82,7 @@ namespace SelveLor.Itqan2024.Global
                             itemControl.L_Price.BackColor = Color.DarkSlateGray;
                             // Only "F1" blocks with a message and clears the price of a loaded
                             // line. Other values only highlight the label, but still return false.
-                            if (GlobalVars.PrivilegesTable["Sell-Price-Unlimited"].ToString() == "F1")
+                            if (Welcome.Globals.GlobalVars.PrivilegesTable["Sell-Price-Unlimited"].ToString() == "F1")
                             {
                                 Messages.ShowError(itemControl.form, "لا يمكن ان يكون سعر الصنف " + itemControl.txt_ItemString.Text + " اقل من " + MinVal.ToString());
                                 if (itemControl.Loaded == true)
@@ -111,7 +110,7 @@ namespace SelveLor.Itqan2024.Global
 
                 // Gathering and aluminium items are never stock-coloured. Aluminium lines get
                 // their colour from the rounding check instead.
-                if (!string.IsNullOrWhiteSpace(itemControl.lbl_ItemId.Text) && (StaticVars.ItemIdType[itemControl.lbl_ItemId.Text].SubItem == SubItem.Gathering || StaticVars.ItemIdType[itemControl.lbl_ItemId.Text].SubItem == SubItem.Aluminium))
+                if (!string.IsNullOrWhiteSpace(itemControl.lbl_ItemId.Text) && (StaticVars.ItemIdType[itemControl.lbl_ItemId.Text].SubItem == SelveLor.Global.Enums.SubItem.Gathering || StaticVars.ItemIdType[itemControl.lbl_ItemId.Text].SubItem == SelveLor.Global.Enums.SubItem.Aluminium))
                     return true;
                 string ColorString = "";
                 if (StaticVars.ItemIdType[itemControl.lbl_ItemId.Text].Color == SelveLor.Global.Enums.Color.Color)
@@ -162,7 +161,7 @@ namespace SelveLor.Itqan2024.Global
                 string StoreId = form.lbl_StoreId.Text;
                 // Only an invoice being edited passes its own id; new invoices and orders pass
                 // "0".
-                string InvoiceId = form.formType == FormType.Invoice && form.ProcessType == ProcessType.Edit ? form.invoice.InvoiceId.ToString() : "0";
+                string InvoiceId = form.formType == Global24.FormType.Invoice && form.ProcessType == ProcessType.Edit ? form.invoice.InvoiceId.ToString() : "0";
 
                 // Zero means the caller supplied no quantity, so the total for this item, colour
                 // and size is read from the form's line list.
@@ -173,9 +172,9 @@ namespace SelveLor.Itqan2024.Global
                 // For orders the store filter is empty and the current order's id is passed. The
                 // same query runs twice, once for reserved and once for non-reserved order
                 // quantity.
-                double ReservedOrder = OrdersDet.GetOrderQuantity24(ItemId, form.formType == FormType.Order ? "" : StoreId, ColorString, SizeString, "", form.formType == FormType.Order && form.order != null ? form.order.OrderId.ToString() : "", EnableOrderStatus, true, form.DB24.cmd24);
+                double ReservedOrder = OrdersDet.GetOrderQuantity24(ItemId, form.formType == Global24.FormType.Order ? "" : StoreId, ColorString, SizeString, "", form.formType == Global24.FormType.Order && form.order != null ? form.order.OrderId.ToString() : "", EnableOrderStatus, true, form.DB24.cmd24);
 
-                double NonReservedOrder = OrdersDet.GetOrderQuantity24(ItemId, form.formType == FormType.Order ? "" : StoreId, ColorString, SizeString, "", form.formType == FormType.Order && form.order != null ? form.order.OrderId.ToString() : "", EnableOrderStatus, false, form.DB24.cmd24);
+                double NonReservedOrder = OrdersDet.GetOrderQuantity24(ItemId, form.formType == Global24.FormType.Order ? "" : StoreId, ColorString, SizeString, "", form.formType == Global24.FormType.Order && form.order != null ? form.order.OrderId.ToString() : "", EnableOrderStatus, false, form.DB24.cmd24);
 
                 if (form.opType == OpType.Sell || form.opType == OpType.Machine || form.opType == OpType.ReturnBuy)
                 {
@@ -192,7 +191,7 @@ namespace SelveLor.Itqan2024.Global
 
                     return new Tuple<bool, Color?>(true, null);
                 }
-                else if ((form.opType == OpType.Buy || form.opType == OpType.ReturnSell) && form.formType == FormType.Invoice && form.invoice != null && form.invoice.InvoiceId > 0)
+                else if ((form.opType == OpType.Buy || form.opType == OpType.ReturnSell) && form.formType == Global24.FormType.Invoice && form.invoice != null && form.invoice.InvoiceId > 0)
                 {
                     double FreeQuantity = InvoicesDet.FreeQuantityItem24(ItemId, StoreId, ColorString, SizeString, "", "", form.DB24.cmd24);
 
@@ -225,7 +224,7 @@ namespace SelveLor.Itqan2024.Global
         private static async Task ColorRedControl(ItemControl itemControl, string ColorStr = "", string SizeStr = "")
         {
             itemControl.PP.BackColor = Color.Red;
-            if (itemControl.form.formType == FormType.Invoice)
+            if (itemControl.form.formType == Global24.FormType.Invoice)
             {
                 Messages.Show(itemControl.form, "كمية صنف (" + itemControl.txt_ItemString.Text + (!string.IsNullOrWhiteSpace(ColorStr) ? " - " + ColorStr : "") + (!string.IsNullOrWhiteSpace(SizeStr) ? " - " + SizeStr : "") + ") تؤدي قيم سالبة");
                 // Unless the setting is "F1", a loaded line's quantity is put back to the stored
@@ -239,7 +238,7 @@ namespace SelveLor.Itqan2024.Global
         }
         public static async Task isRoundAluminum(ItemControl itemControl)
         {
-            if (StaticVars.ItemIdType[itemControl.item.ItemId].SubItem != SubItem.Aluminium)
+            if (StaticVars.ItemIdType[itemControl.item.ItemId].SubItem != SelveLor.Global.Enums.SubItem.Aluminium)
                 return;
             try
             {

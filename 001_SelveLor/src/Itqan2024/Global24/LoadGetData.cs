@@ -283,7 +283,7 @@ namespace SelveLor.Itqan2024.Global24
                 {
                     form.lbl_Barcode.Visible = false;
                     form.L_BarcodeSearch.Visible = form.txt_Barcode.Visible = true;
-                    Accounts defBox = Accounts.staticRetreiveAccount(UserParameter.CurrentUser.DefMoneyBox, null);
+                    Classes.Accounts defBox = Classes.Accounts.staticRetreiveAccount(UserParameter.CurrentUser.DefMoneyBox, null);
 
                     // The default money box is applied only when no account has been entered yet.
                     if (string.IsNullOrWhiteSpace(form.txt_AccountString.Text))
@@ -347,16 +347,16 @@ namespace SelveLor.Itqan2024.Global24
                     form.invoiceCloseFun = new InvoiceCloseFun(form);
                     await form.invoiceCloseFun.LoadInvoiceClosed();
                     await TaxDiscClass.LoadTaxesAndDiscountsData(form);
-                    form.money = Money.getMoneyFromInvoiceId(form.invoice.InvoiceId, form.DB24.cmd24, "money", "moneydet", 0, true);
+                    form.money = Classes.Money.getMoneyFromInvoiceId(form.invoice.InvoiceId, form.DB24.cmd24, "money", "moneydet", 0, true);
                     // For invoices, form.order is built from the invoice, so LoadData can treat
                     // both form types alike.
-                    form.order = Orders.orderFromInvoice(form.invoice, true);
+                    form.order = Classes.Orders.orderFromInvoice(form.invoice, true);
                     // A copy of the invoice as loaded, kept in oldInvoice alongside the editable
                     // invoice.
                     form.oldInvoice = Invoices.CopyInvoice(form.invoice, true);
                     break;
                 case FormType.Order:
-                    form.order = Orders.retreiveOrder(long.Parse(id), true, 0, form.DB24.cmd24);
+                    form.order = Classes.Orders.retreiveOrder(long.Parse(id), true, 0, form.DB24.cmd24);
                     Production24 prod24 = Production24.RetrieveProdByOrder24(form.order.OrderId.ToString(), "invoices", "invoicesdet", form.DB24.cmd24);
                     // form.production is set only when a production record exists for the order.
                     if (prod24 != null) form.production = new StartProduction(form, prod24, false);
@@ -364,7 +364,7 @@ namespace SelveLor.Itqan2024.Global24
                 case FormType.ArchiveOrder:
                     // Archive orders are retrieved with false in place of the true used for live
                     // orders.
-                    form.order = Orders.retreiveOrder(long.Parse(id), false, 0, form.DB24.cmd24);
+                    form.order = Classes.Orders.retreiveOrder(long.Parse(id), false, 0, form.DB24.cmd24);
                     break;
             }
         }

@@ -15,7 +15,7 @@ namespace SelveLor.Itqan2024.Global24
         /// </summary>
         public static void Show(Orders24 form, string Message, bool Error = false, bool ShowIfExist = true, bool SeeF1 = false, Color? clr = null)
         {
-            Style.StatusBarStyle(form.PP, Message, Error, form.P_SubItemsAll_Alm.Left, form.P_SubItemsAll_Alm.Width, 60, form.btn_Back.Top, 2000, SeeF1, clr, ShowIfExist);
+            SelveLor.Style.ControlsStyle.StatusBarStyle(form.PP, Message, Error, form.P_SubItemsAll_Alm.Left, form.P_SubItemsAll_Alm.Width, 60, form.btn_Back.Top, 2000, SeeF1, clr, ShowIfExist);
         }
         /// <summary>
         /// Same as Show with the error flag set.

@@ -11,17 +11,14 @@ using SelveLor.Orders;
 using SelveLor.Style;
 using MySql.Data.MySqlClient;
 using SelveLor;
-using SelveLor.Supply.Classes;
 using SelveLor.Itqan2024.Global24;
 using SelveLor.Welcome;
 
 using SelveLor.Orders.OrderFunction;
 
-using SelveLor.Orders.Classes;
 using SelveLor.Itqan2024.Helper24.Helpers;
 using SelveLor.Classes.Database;
 
-using SelveLor.Classes.Network;
 
 
 
@@ -67,11 +64,11 @@ namespace SelveLor.Itqan2024.Global24
             ControlsStyle.DateTimePicker_LangProblem(form.txt_GetDate);
             form.LWait.Font = ControlsStyle.coconFont[7];
             form.LineLabelSubItemAlm.Width = form.LineLabelSubItem.Width = form.LineLabel.Width = form.LineLabel1.Width =  2;
-            form.pictureBox1.Image = Image.FromFile(@"SystemFiles\Win8\Dashboard\loading.gif");
+            form.pictureBox1.Image = Image.FromFile("SystemFiles/Win8/Dashboard/loading.gif");
 
-            form.Pic_Switch.Image = Image.FromFile(@"SystemFiles\S-Icons\Update.png");
-            form.Scroll_U_1.Image = form.Scroll_U.Image = Image.FromFile(@"SystemFiles\V-Imgs\arrow_u.png");
-            form.Scroll_D_1.Image = form.Scroll_D.Image = Image.FromFile(@"SystemFiles\V-Imgs\arrow_d.png");
+            form.Pic_Switch.Image = Image.FromFile("SystemFiles/S-Icons/Update.png");
+            form.Scroll_U_1.Image = form.Scroll_U.Image = Image.FromFile("SystemFiles/V-Imgs/arrow_u.png");
+            form.Scroll_D_1.Image = form.Scroll_D.Image = Image.FromFile("SystemFiles/V-Imgs/arrow_d.png");
         }
 
         static public void FooterPanels(Orders24 form)
@@ -281,11 +278,11 @@ namespace SelveLor.Itqan2024.Global24
                 case ProcessType.Add:
                     // Add always starts a fresh order, and invoices also get a fresh invoice and
                     // money record before the defaults load.
-                    form.order = new Orders();
+                    form.order = new Classes.Orders();
                     if (formType == FormType.Invoice)
                     {
                         form.invoice = new Invoices();
-                        form.money = new Money();
+                        form.money = new Classes.Money();
                     }
                     if(LoadDef)
                         LoadGetData.LoadDefaults(form);
@@ -453,9 +450,9 @@ namespace SelveLor.Itqan2024.Global24
             {
                 if (form.txt_StoreStr.Parent != form.P1)
                 {
-                    form.txt_StoreStr.SwapControls(form.txt_Project);
-                    form.lbl_StoreId.SwapControls(form.lbl_Project);
-                    form.L_Store.SwapControls(form.L_Project);
+                    UsedFunction.SwapControls(form.txt_StoreStr, form.txt_Project);
+                    UsedFunction.SwapControls(form.lbl_StoreId, form.lbl_Project);
+                    UsedFunction.SwapControls(form.L_Store, form.L_Project);
 
                 }
             }

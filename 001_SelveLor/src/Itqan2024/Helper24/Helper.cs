@@ -97,7 +97,7 @@ namespace SelveLor.Itqan2024.Helper24
                     // A partly ready line has a status of the form "M" + SEP + ready quantity. If
                     // the number fails to parse, readyQnt stays 0 and the split-off line gets a
                     // quantity of 0.
-                    double.TryParse(partDet.Status.Split(GlobalVars.SEP)[1], out double readyQnt);
+                    double.TryParse(partDet.Status.Split(Welcome.Globals.GlobalVars.SEP)[1], out double readyQnt);
                     // Sell and ReturnBuy lines hold negative quantities, so the ready amount takes
                     // that sign. For example, a sell line with status "M"+SEP+"4" gets Quantity
                     // -4.
@@ -188,7 +188,7 @@ namespace SelveLor.Itqan2024.Helper24
             }
             if (OpenAnotherScreen.UserClickedYes.Value)
             {
-                List<Orders> OpenOrder = new List<Orders>();
+                List<Classes.Orders> OpenOrder = new List<Classes.Orders>();
 
                 if (WithdrawItem)
                 {
@@ -238,54 +238,54 @@ namespace SelveLor.Itqan2024.Helper24
                 {
                     // Each non-empty group becomes a copy of the order header with OrderId 0, so
                     // it is saved as a new order, and it holds only that group's lines.
-                    GlobalVars._OrderSplited = Orders.orderFromorder(form.order);
+                    Welcome.Globals.GlobalVars._OrderSplited = Classes.Orders.orderFromorder(form.order);
 
-                    GlobalVars._OrderSplited.OrderId = 0;
-                    GlobalVars._OrderSplited.OrderDetailList.Clear();
-                    GlobalVars._OrderSplited.OrderDetailList = OrdersDet.getFromListOrderDet(ListReady);
+                    Welcome.Globals.GlobalVars._OrderSplited.OrderId = 0;
+                    Welcome.Globals.GlobalVars._OrderSplited.OrderDetailList.Clear();
+                    Welcome.Globals.GlobalVars._OrderSplited.OrderDetailList = OrdersDet.getFromListOrderDet(ListReady);
 
-                    OpenOrder.Add(GlobalVars._OrderSplited);
+                    OpenOrder.Add(Welcome.Globals.GlobalVars._OrderSplited);
                 }
 
                 if (ListNotReady != null && ListNotReady.Count > 0)
                 {
-                    GlobalVars._OrderSplited = Orders.orderFromorder(form.order);
+                    Welcome.Globals.GlobalVars._OrderSplited = Classes.Orders.orderFromorder(form.order);
 
-                    GlobalVars._OrderSplited.OrderId = 0;
-                    GlobalVars._OrderSplited.OrderDetailList.Clear();
-                    GlobalVars._OrderSplited.OrderDetailList = OrdersDet.getFromListOrderDet(ListNotReady);
+                    Welcome.Globals.GlobalVars._OrderSplited.OrderId = 0;
+                    Welcome.Globals.GlobalVars._OrderSplited.OrderDetailList.Clear();
+                    Welcome.Globals.GlobalVars._OrderSplited.OrderDetailList = OrdersDet.getFromListOrderDet(ListNotReady);
 
-                    OpenOrder.Add(GlobalVars._OrderSplited);
+                    OpenOrder.Add(Welcome.Globals.GlobalVars._OrderSplited);
 
                 }
 
                 if (ListUndefinded != null && ListUndefinded.Count > 0)
                 {
-                    GlobalVars._OrderSplited = Orders.orderFromorder(form.order);
+                    Welcome.Globals.GlobalVars._OrderSplited = Classes.Orders.orderFromorder(form.order);
 
-                    GlobalVars._OrderSplited.OrderId = 0;
-                    GlobalVars._OrderSplited.OrderDetailList.Clear();
-                    GlobalVars._OrderSplited.OrderDetailList = OrdersDet.getFromListOrderDet(ListUndefinded);
+                    Welcome.Globals.GlobalVars._OrderSplited.OrderId = 0;
+                    Welcome.Globals.GlobalVars._OrderSplited.OrderDetailList.Clear();
+                    Welcome.Globals.GlobalVars._OrderSplited.OrderDetailList = OrdersDet.getFromListOrderDet(ListUndefinded);
 
-                    OpenOrder.Add(GlobalVars._OrderSplited);
+                    OpenOrder.Add(Welcome.Globals.GlobalVars._OrderSplited);
 
                 }
 
                 if (ListPartialReady != null && ListPartialReady.Count > 0)
                 {
-                    GlobalVars._OrderSplited = Orders.orderFromorder(form.order);
+                    Welcome.Globals.GlobalVars._OrderSplited = Classes.Orders.orderFromorder(form.order);
 
-                    GlobalVars._OrderSplited.OrderId = 0;
-                    GlobalVars._OrderSplited.OrderDetailList.Clear();
-                    GlobalVars._OrderSplited.OrderDetailList = OrdersDet.getFromListOrderDet(ListPartialReady);
+                    Welcome.Globals.GlobalVars._OrderSplited.OrderId = 0;
+                    Welcome.Globals.GlobalVars._OrderSplited.OrderDetailList.Clear();
+                    Welcome.Globals.GlobalVars._OrderSplited.OrderDetailList = OrdersDet.getFromListOrderDet(ListPartialReady);
 
-                    OpenOrder.Add(GlobalVars._OrderSplited);
+                    OpenOrder.Add(Welcome.Globals.GlobalVars._OrderSplited);
 
                 }
 
                 // Cleared so that the first timer tick removes nothing from the queue and opens
                 // the first order.
-                GlobalVars._OrderSplited = null;
+                Welcome.Globals.GlobalVars._OrderSplited = null;
 
 
                 // Opens the queued orders one screen at a time. Every 500 ms it checks whether the
@@ -297,14 +297,14 @@ namespace SelveLor.Itqan2024.Helper24
                 {
                     // The first order opens only if InvoiceLoaded is already true when the timer
                     // starts.
-                    if (GlobalVars.InvoiceLoaded)
+                    if (Welcome.Globals.GlobalVars.InvoiceLoaded)
                     {
-                        if (GlobalVars._OrderSplited != null)
-                            OpenOrder.Remove(GlobalVars._OrderSplited);
+                        if (Welcome.Globals.GlobalVars._OrderSplited != null)
+                            OpenOrder.Remove(Welcome.Globals.GlobalVars._OrderSplited);
 
                         if (OpenOrder.Count == 0)
                         {
-                            GlobalVars._OrderSplited = null;
+                            Welcome.Globals.GlobalVars._OrderSplited = null;
                             opentimer.Enabled = false;
                         }
                         else
@@ -312,16 +312,16 @@ namespace SelveLor.Itqan2024.Helper24
 
                             // Reset before opening, so later ticks wait until the new screen
                             // reports it has loaded.
-                            GlobalVars.InvoiceLoaded = false;
+                            Welcome.Globals.GlobalVars.InvoiceLoaded = false;
                             // Elapsed runs on a thread-pool thread, so the screen is opened on the
                             // UI thread through the home form.
                             StartForm.myHome.BeginInvoke(new Action(() =>
                             {
-                                GlobalVars._OrderSplited = OpenOrder.First();
+                                Welcome.Globals.GlobalVars._OrderSplited = OpenOrder.First();
                                 // New buy orders hold positive quantities. For sell orders, the
                                 // negative quantities from the source are kept.
                                 if (BuyOrSell)
-                                    GlobalVars._OrderSplited.OrderDetailList.ForEach((item) =>
+                                    Welcome.Globals.GlobalVars._OrderSplited.OrderDetailList.ForEach((item) =>
                                     {
                                         item.Quantity = Math.Abs(item.Quantity);
                                     });
@@ -370,7 +370,7 @@ namespace SelveLor.Itqan2024.Helper24
             // A deep copy of the order is taken before the form is switched to invoice mode. It is
             // used to restore the order if saving fails, and to delete the order after a
             // successful save.
-            Orders OrdertobeDeteted = SelveLor.Global.Functions.CopyObject(form.order);
+            Classes.Orders OrdertobeDeteted = SelveLor.Global.Functions.CopyObject(form.order);
 
             bool done = await DataItemControl.LoadSerialsFromOrdertoInvoice(form);
             if (!done)
@@ -558,7 +558,7 @@ namespace SelveLor.Itqan2024.Helper24
                     if (form.opType == OpType.ReturnSell ? (accquant > 0) || (-Quantty < accquant) : ((accquant < 0) || (-Quantty > accquant)) || -Quantty > InvoicesDet.GetItemQuantity(idet.theItemId, "",
                          idet.StoreId, "", "", "", "", form.invoice.InvoiceId.ToString()))
                     {
-                        Messages.ShowError(form, "الكمية من ( " + Items.retreiveItemString(idet.theItemId) + " ) أكبر من " + ((form.opType == OpType.ReturnSell) ? "المباع" : "المتوفر") + " لديك", true, true);
+                        Messages.ShowError(form, "الكمية من ( " + Classes.Items.retreiveItemString(idet.theItemId) + " ) أكبر من " + ((form.opType == OpType.ReturnSell) ? "المباع" : "المتوفر") + " لديك", true, true);
                     }
                 }
             }
@@ -574,26 +574,26 @@ namespace SelveLor.Itqan2024.Helper24
             {
                 // Only one of _Invoice and _Order is ever set after a copy, so paste knows which
                 // kind of source it holds.
-                GlobalVars._Invoice = null;
-                GlobalVars._Order = null;
-                GlobalVars.serials.Clear();
+                Welcome.Globals.GlobalVars._Invoice = null;
+                Welcome.Globals.GlobalVars._Order = null;
+                Welcome.Globals.GlobalVars.serials.Clear();
 
                 if (form.formType == FormType.Order)
                 {
                     // The form's current values are read into the model before it is copied.
                     await SaveOrder.GetData(form);
 
-                    GlobalVars._Order = SelveLor.Global.Functions.CopyObject(form.order);
+                    Welcome.Globals.GlobalVars._Order = SelveLor.Global.Functions.CopyObject(form.order);
                     // The Id is zeroed, so a paste creates a new document rather than pointing at
                     // the copied one.
-                    GlobalVars._Order.OrderId = 0;
+                    Welcome.Globals.GlobalVars._Order.OrderId = 0;
                 }
                 else if (form.formType == FormType.Invoice)
                 {
                     await SaveInvoice.GetData(form);
 
-                    GlobalVars._Invoice = SelveLor.Global.Functions.CopyObject(form.invoice);
-                    GlobalVars._Invoice.InvoiceId = 0;
+                    Welcome.Globals.GlobalVars._Invoice = SelveLor.Global.Functions.CopyObject(form.invoice);
+                    Welcome.Globals.GlobalVars._Invoice.InvoiceId = 0;
                 }
 
                 Messages.Show(form, "تم النسخ بنجاح");
@@ -607,7 +607,7 @@ namespace SelveLor.Itqan2024.Helper24
             try
             {
                 // Does nothing when nothing has been copied.
-                if (GlobalVars._Invoice == null && GlobalVars._Order == null)
+                if (Welcome.Globals.GlobalVars._Invoice == null && Welcome.Globals.GlobalVars._Order == null)
                     return;
 
                 bool? accept = BeautifulDialog.Show("رسالة", "هل تود لصق البيانات؟", DialogType.Info, true, RightToLeft.Yes,
@@ -631,56 +631,56 @@ namespace SelveLor.Itqan2024.Helper24
                     await SaveInvoice.GetData(form);
                     // On an invoice form, the order model is rebuilt from the invoice, because the
                     // grid is always reloaded from form.order.
-                    form.order = Orders.orderFromInvoice(form.invoice);
+                    form.order = Classes.Orders.orderFromInvoice(form.invoice);
                 }
 
                 switch (res)
                 {
                     case "1":
-                        if (GlobalVars._Invoice != null)
+                        if (Welcome.Globals.GlobalVars._Invoice != null)
                         {
                             // The copied lines are deep copied again, so the same clipboard can be
                             // pasted more than once without sharing line objects.
-                            List<InvoicesDet> newList = SelveLor.Global.Functions.CopyObject(GlobalVars._Invoice.InvoiceDetailList);
+                            List<InvoicesDet> newList = SelveLor.Global.Functions.CopyObject(Welcome.Globals.GlobalVars._Invoice.InvoiceDetailList);
                             form.invoice.InvoiceDetailList.InsertRange(0, newList);
-                            form.order = Orders.orderFromInvoice(form.invoice);
+                            form.order = Classes.Orders.orderFromInvoice(form.invoice);
                             form.order.OrderDetailList = OrdersDet.getFromListInvoiceDet(form.invoice.InvoiceDetailList);
                             await form.ItemVScroll.ReLoadData(form.order);
                         }
-                        else if (GlobalVars._Order != null)
+                        else if (Welcome.Globals.GlobalVars._Order != null)
                         {
-                            List<OrdersDet> newList = SelveLor.Global.Functions.CopyObject(GlobalVars._Order.OrderDetailList);
+                            List<OrdersDet> newList = SelveLor.Global.Functions.CopyObject(Welcome.Globals.GlobalVars._Order.OrderDetailList);
                             form.order.OrderDetailList.InsertRange(0, newList);
                             await form.ItemVScroll.ReLoadData(form.order);
                         }
                         break;
                     case "2":
-                        if (GlobalVars._Invoice != null)
+                        if (Welcome.Globals.GlobalVars._Invoice != null)
                         {
-                            List<InvoicesDet> newList = SelveLor.Global.Functions.CopyObject(GlobalVars._Invoice.InvoiceDetailList);
+                            List<InvoicesDet> newList = SelveLor.Global.Functions.CopyObject(Welcome.Globals.GlobalVars._Invoice.InvoiceDetailList);
                             form.invoice.InvoiceDetailList.AddRange(newList);
-                            form.order = Orders.orderFromInvoice(form.invoice);
+                            form.order = Classes.Orders.orderFromInvoice(form.invoice);
                             form.order.OrderDetailList = OrdersDet.getFromListInvoiceDet(form.invoice.InvoiceDetailList);
                             await form.ItemVScroll.ReLoadData(form.order);
                         }
-                        else if (GlobalVars._Order != null)
+                        else if (Welcome.Globals.GlobalVars._Order != null)
                         {
-                            List<OrdersDet> newList = SelveLor.Global.Functions.CopyObject(GlobalVars._Order.OrderDetailList);
+                            List<OrdersDet> newList = SelveLor.Global.Functions.CopyObject(Welcome.Globals.GlobalVars._Order.OrderDetailList);
                             form.order.OrderDetailList.AddRange(newList);
                             await form.ItemVScroll.ReLoadData(form.order);
                         }
                         break;
                     case "3":
-                        if (GlobalVars._Invoice != null)
+                        if (Welcome.Globals.GlobalVars._Invoice != null)
                         {
-                            form.invoice = SelveLor.Global.Functions.CopyObject(GlobalVars._Invoice);
-                            form.order = Orders.orderFromInvoice(form.invoice);
+                            form.invoice = SelveLor.Global.Functions.CopyObject(Welcome.Globals.GlobalVars._Invoice);
+                            form.order = Classes.Orders.orderFromInvoice(form.invoice);
                             form.order.OrderDetailList = OrdersDet.getFromListInvoiceDet(form.invoice.InvoiceDetailList);
                             await form.ItemVScroll.ReLoadData(form.order);
                         }
-                        else if (GlobalVars._Order != null)
+                        else if (Welcome.Globals.GlobalVars._Order != null)
                         {
-                            form.order = SelveLor.Global.Functions.CopyObject(GlobalVars._Order);
+                            form.order = SelveLor.Global.Functions.CopyObject(Welcome.Globals.GlobalVars._Order);
                             await form.ItemVScroll.ReLoadData(form.order);
                         }
                         break;

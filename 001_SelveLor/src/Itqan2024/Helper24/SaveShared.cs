@@ -43,7 +43,7 @@ namespace SelveLor.Itqan2024.Helper24
         }
         public static async Task<bool> UpdateLastPrice(Orders24 form)
         {
-            Orders order = form.formType == FormType.Order ? Orders.orderFromorder(form.order, true) : Orders.orderFromInvoice(form.invoice, true);
+            Classes.Orders order = form.formType == Global24.FormType.Order ? Classes.Orders.orderFromorder(form.order, true) : Classes.Orders.orderFromInvoice(form.invoice, true);
 
             // The async lambda passed to ForEach becomes async void: ForEach does not wait for it,
             // so this method returns true before the per-line price writes finish, and every line
@@ -58,7 +58,7 @@ namespace SelveLor.Itqan2024.Helper24
                 StaticVars.LogStage(form, "End ", nameof(UpdateLastPriceItem));
 
                 StaticVars.LogStage(form, "Start ", nameof(AddToPriceList));
-                if (Global.Vars.addPriceToPriceList)
+                if (SelveLor.Global.Vars.addPriceToPriceList)
                     await AddToPriceList(form, form.DB24.cmd24, odet.theItemId, odet.Price, odet.UnitId);
                 StaticVars.LogStage(form, "End ", nameof(AddToPriceList));
             });

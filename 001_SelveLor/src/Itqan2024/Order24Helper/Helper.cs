@@ -2,7 +2,6 @@ using SelveLor.Classes;
 using SelveLor.Global;
 using SelveLor.Itqan2024.Global24;
 using SelveLor.Itqan2024.Order24Helper.Helpers;
-using SelveLor.Settings;
 using SelveLor.Style;
 using SelveLor.Welcome;
 using System;

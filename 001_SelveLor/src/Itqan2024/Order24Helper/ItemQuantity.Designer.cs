@@ -1,4 +1,4 @@
-namespace SelveLor.Itqan2024.Order24Helper
+namespace SelveLor.Itqan2024.Helper24
 {
     partial class ItemQuantity
     {

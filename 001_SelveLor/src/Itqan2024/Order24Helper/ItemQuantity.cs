@@ -1,6 +1,5 @@
 using SelveLor.Classes;
 using SelveLor.Classes.Database;
-using SelveLor.Controls;
 using SelveLor.Global;
 using static SelveLor.Global.Enums;
 using SelveLor.Itqan2024.Controls;
@@ -9,7 +8,7 @@ using SelveLor.Style;
 using System;
 using System.Windows.Forms;
 
-namespace SelveLor.Itqan2024.Order24Helper
+namespace SelveLor.Itqan2024.Helper24
 {
     public partial class ItemQuantity : Form
     {
@@ -90,7 +89,7 @@ namespace SelveLor.Itqan2024.Order24Helper
                     = txt_Buy0.Right - txt_BuyTotal.Left;
             }
             // Order forms pass no store, so their order quantities cover every store.
-            var dicOdets = OrdersDet.GetQuantity24(itemControl.lbl_ItemId.Text, itemControl.form.formType == FormType.Order ? "" : itemControl.form.lbl_StoreId.Text,
+            var dicOdets = OrdersDet.GetQuantity24(itemControl.lbl_ItemId.Text, itemControl.form.formType == Global24.FormType.Order ? "" : itemControl.form.lbl_StoreId.Text,
                 ColorStr, SizeStr, "", "", EnableOrderStatus, itemControl.form.DB24.cmd24);
             // Each key must match a control named "txt_" + key inside P_DetOrder. Values are shown
             // without their sign. Writing into a Buy or Sell box fires txt_Buy1_TextChanged, which

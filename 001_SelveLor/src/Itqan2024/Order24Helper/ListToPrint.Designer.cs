@@ -2,7 +2,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-namespace SelveLor.Itqan2024.Order24Helper
+namespace SelveLor.Itqan2024.Helper24
 {
     partial class ListToPrint
     {

@@ -1,15 +1,11 @@
 using SelveLor.Classes;
 using SelveLor.Classes.Database;
-using SelveLor.Classes.Order;
 using SelveLor.Global;
 using SelveLor.Itqan2024.Global24;
-using SelveLor.Items.Item20;
 using SelveLor.Style;
-using SelveLor.systems.Clients;
+using SelveLor.Itqan2024.Helper24.Printing;
 using Ionic.Zip;
 using Ionic.Zlib;
-using ITQAN_Help;
-using ITQAN_Item;
 using MySql.Data.MySqlClient;
 using Newtonsoft.Json;
 using System;
@@ -18,7 +14,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 
-namespace SelveLor.Itqan2024.Order24Helper
+namespace SelveLor.Itqan2024.Helper24
 {
     public partial class ListToPrint : Form
     {

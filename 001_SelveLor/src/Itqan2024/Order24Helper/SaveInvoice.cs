@@ -7,10 +7,10 @@ using SelveLor.Classes;
 using SelveLor.Global;
 using SelveLor.Itqan2024.Global24;
 
-using SelveLor.Itqan2024.Order24Helper.Helpers;
+using SelveLor.Itqan2024.Helper24.Helpers;
 using SelveLor.Itqan2024.Scroller;
 
-namespace SelveLor.Itqan2024.Order24Helper
+namespace SelveLor.Itqan2024.Helper24
 {
     /// <summary>
     /// Save Invoice
@@ -27,42 +27,10 @@ namespace SelveLor.Itqan2024.Order24Helper
 
             StaticVars.LogStage(form, "Start ", "SaveInvoice Save");
 
-            // Throws when the store label is empty or not a number, before anything is written.
-            int StoreId = int.Parse(form.lbl_StoreId.Text);
-
-            form.invoice.invoiceType = form.opType.ToString();
-            form.invoice.theAccountId = form.lbl_AccId.Text;
-            // The get date is stamped only on add, so an edit keeps the first save time.
-            if (form.ProcessType == ProcessType.Add)
-                form.invoice.GetDate = DateTime.Now;
-            form.invoice.InvoiceNote = form.txt_Note.Text;
-            form.invoice.InvoiceDate = form.txt_Date.Value;
-            form.invoice.ManualId = form.txt_ManualId.Text;
-            var tax = (Taxes)form.cmb_TaxType.SelectedValue;
-            form.invoice.TaxId = tax != null && tax.TaxId > 0 ? tax.TaxId : 0;
-            var disc = (Discounts)form.cmb_DiscType.SelectedValue;
-            // With no discount chosen, the previous DiscountId and DiscountValue stay on the
-            // invoice.
-            if (disc != null && disc.DiscountId > 0)
-            {
-                form.invoice.DiscountId = disc.DiscountId > 0 ? disc.DiscountId : 0;
-                form.invoice.DiscountValue = form.txt_DiscValue.Text;
-            }
-            form.invoice.theProjectId = int.Parse(form.lbl_Project.Text);
-
-            // The detail list is rebuilt from the grid on every save, so removed rows do not
-            // survive an edit.
-            form.invoice.InvoiceDetailList.Clear();
-
             // Filled by getOrdersDets as a side effect and used later by SaveDate and SaveSerial.
             List<ItemDate> listitemDates = new List<ItemDate>();
             List<ItemSerial> listItemSerial = new List<ItemSerial>();
-
-            (await GetItemControl.getOrdersDets(form.ItemVScroll, listitemDates, listItemSerial)).ForEach(it =>
-            {
-                it.StoreId = StoreId;
-                form.invoice.InvoiceDetailList.Add(InvoicesDet.invoiceDetFromOrderDet(it, true));
-            });
+            await GetData(form, listitemDates);
 
             // Abs keeps the total positive for return invoices, whose quantities can be negative.
             // Example: quantity -2 at price 5 gives 10.
@@ -75,7 +43,7 @@ namespace SelveLor.Itqan2024.Order24Helper
 
             // Sets form.isError when serial, quantity or date checks fail, which the next block
             // checks.
-            Helpers.SerialFunctions.CheckSerialQuantityDate(form);
+            Helpers.SerialFunctions.CheckSerialDateQuantity(form);
 
             if (form.isError)
             {
@@ -131,7 +99,7 @@ namespace SelveLor.Itqan2024.Order24Helper
             // The journal is built only after the invoice is written, so it can take the saved
             // InvoiceId.
             if (form.money == null)
-                form.money = new Money();
+                form.money = new Classes.Money();
             form.money.CurrVal = form.Crr.CurrVal;
             form.money.CurrId = (int)form.Crr.CurrId;
 
@@ -150,7 +118,7 @@ namespace SelveLor.Itqan2024.Order24Helper
             // Money.getTypeCount for this journal type.
             if (string.IsNullOrWhiteSpace(form.money.MoneyString))
                 form.money.MoneyString = Functions.getLangStr(form.formType.ToString(), "") + " " + Functions.getLangStr(form.opType.ToString(), "") + " " +
-                                                          Functions.getLangStr("Number", "") + " " + Money.getTypeCount(form.money.MoneyType, form.DB24.cmd24);
+                                                          Functions.getLangStr("Number", "") + " " + Classes.Money.getTypeCount(form.money.MoneyType, form.DB24.cmd24);
 
             // A journal with no lines is not written. A MoneyId of 0 means it has never been
             // saved.
@@ -174,11 +142,51 @@ namespace SelveLor.Itqan2024.Order24Helper
             // the next edit.
             form.oldInvoice = Invoices.CopyInvoice(form.invoice, true);
 
-            form.order = Orders.orderFromInvoice(form.invoice, true);
+            form.order = Classes.Orders.orderFromInvoice(form.invoice, true);
 
             StaticVars.LogStage(form, "End ", "SaveInvoice Save");
 
             return true;
+        }
+
+        /// <summary>
+        /// Reads the header and the rows of the screen into form.invoice; the rows' expiry dates
+        /// go to listitemDates.
+        /// </summary>
+        public static async Task GetData(Orders24 form, List<ItemDate> listitemDates = null)
+        {
+            // Throws when the store label is empty or not a number, before anything is written.
+            int StoreId = int.Parse(form.lbl_StoreId.Text);
+
+            form.invoice.invoiceType = form.opType.ToString();
+            form.invoice.theAccountId = form.lbl_AccId.Text;
+            // The get date is stamped only on add, so an edit keeps the first save time.
+            if (form.ProcessType == ProcessType.Add)
+                form.invoice.GetDate = DateTime.Now;
+            form.invoice.InvoiceNote = form.txt_Note.Text;
+            form.invoice.InvoiceDate = form.txt_Date.Value;
+            form.invoice.ManualId = form.txt_ManualId.Text;
+            var tax = (Taxes)form.cmb_TaxType.SelectedValue;
+            form.invoice.TaxId = tax != null && tax.TaxId > 0 ? tax.TaxId : 0;
+            var disc = (Discounts)form.cmb_DiscType.SelectedValue;
+            // With no discount chosen, the previous DiscountId and DiscountValue stay on the
+            // invoice.
+            if (disc != null && disc.DiscountId > 0)
+            {
+                form.invoice.DiscountId = disc.DiscountId > 0 ? disc.DiscountId : 0;
+                form.invoice.DiscountValue = form.txt_DiscValue.Text;
+            }
+            form.invoice.theProjectId = int.Parse(form.lbl_Project.Text);
+
+            // The detail list is rebuilt from the grid on every save, so removed rows do not
+            // survive an edit.
+            form.invoice.InvoiceDetailList.Clear();
+
+            (await GetItemControl.getOrdersDets(form.ItemVScroll, listitemDates)).ForEach(it =>
+            {
+                it.StoreId = StoreId;
+                form.invoice.InvoiceDetailList.Add(InvoicesDet.invoiceDetFromOrderDet(it, true));
+            });
         }
 
         /// <summary>
@@ -258,7 +266,7 @@ namespace SelveLor.Itqan2024.Order24Helper
                 {
                     // Only items tracked by date are reversed. An item id missing from ItemIdType
                     // throws.
-                    if (StaticVars.ItemIdType[det.theItemId].IDate == Global.Enums.IDate.Date)
+                    if (StaticVars.ItemIdType[det.theItemId].IDate == SelveLor.Global.Enums.IDate.Date)
                     {
                         var iDate = ItemDate.retreiveItemDate(det.theItemId, det.SPCol7, form.DB24.cmd24);
                         if (iDate == null)
@@ -426,10 +434,10 @@ namespace SelveLor.Itqan2024.Order24Helper
                 {
                     //stores as item caterogy
 
-                    if (form.lbl_BuyId.Text == "")
+                    if (form.lbl_BuyAccId.Text == "")
                         moneydet1.theAccountId = UserParameter.CurrentUser.DefBuyBox;
                     else
-                        moneydet1.theAccountId = form.lbl_BuyId.Text;
+                        moneydet1.theAccountId = form.lbl_BuyAccId.Text;
 
                     moneydet1.MoneyDetType = "2";
                     // Debit is total plus discount minus tax, so the journal balances against the
@@ -444,7 +452,7 @@ namespace SelveLor.Itqan2024.Order24Helper
 
                     for (int i = 0; i < form.invoice.InvoiceDetailList.Count; i++)
                     {
-                        parentid = Items.retreiveItemParent(form.invoice.InvoiceDetailList[i].theItemId, null);
+                        parentid = Classes.Items.retreiveItemParent(form.invoice.InvoiceDetailList[i].theItemId, null);
                         if (ItemMAcc.ContainsKey(parentid))
                         {
                             idx++;
@@ -534,10 +542,10 @@ namespace SelveLor.Itqan2024.Order24Helper
                     money.MoneyDetailList.Add(moneydet2);
                 }
 
-                if (form.lbl_SellId.Text == "")
+                if (form.lbl_SellAccId.Text == "")
                     moneydet3.theAccountId = UserParameter.CurrentUser.DefSellBox;
                 else
-                    moneydet3.theAccountId = form.lbl_SellId.Text;
+                    moneydet3.theAccountId = form.lbl_SellAccId.Text;
 
                 moneydet3.MoneyNeg = double.Parse(form.txt_TAmount.Text) * form.Crr.CurrVal;
                 moneydet3.MoneyDetType = "3";
@@ -555,7 +563,7 @@ namespace SelveLor.Itqan2024.Order24Helper
 
                     for (int i = 0; i < form.invoice.InvoiceDetailList.Count; i++)
                     {
-                        parentid = Items.retreiveItemParent(form.invoice.InvoiceDetailList[i].theItemId, null);
+                        parentid = Classes.Items.retreiveItemParent(form.invoice.InvoiceDetailList[i].theItemId, null);
                         if (ItemMAcc.ContainsKey(parentid))
                         {
                             idx++;
@@ -582,10 +590,10 @@ namespace SelveLor.Itqan2024.Order24Helper
                 }
 
 
-                if (form.lbl_BuyId.Text == "")
+                if (form.lbl_BuyAccId.Text == "")
                     moneydet4.theAccountId = UserParameter.CurrentUser.DefBuyBox;
                 else
-                    moneydet4.theAccountId = form.lbl_BuyId.Text;
+                    moneydet4.theAccountId = form.lbl_BuyAccId.Text;
 
                 if (Classes.Database.GlobalVars.FIFO)
                 {

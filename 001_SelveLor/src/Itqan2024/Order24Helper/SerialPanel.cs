@@ -1,10 +1,8 @@
 using SelveLor.Style;
 using SelveLor.Classes;
-using SelveLor.Freeware;
 using SelveLor.Global;
 using SelveLor.Itqan2024.Global24;
-using SelveLor.Itqan2024.Order24Helper.Helpers;
-using SelveLor.Itqan2024.Win24;
+using SelveLor.Itqan2024.Helper24.Helpers;
 using SelveLor.Properties;
 using System;
 using System.Windows.Forms;
@@ -14,7 +12,7 @@ using SelveLor.Itqan2024.Controls;
 using static SelveLor.Global.Enums;
 using System.Threading.Tasks;
 
-namespace SelveLor.Itqan2024.Order24Helper
+namespace SelveLor.Itqan2024.Helper24
 {
     public partial class SerialPanel : Form
     {
@@ -41,8 +39,8 @@ namespace SelveLor.Itqan2024.Order24Helper
             L_CounterFile.Font = L_Counter.Font = ControlsStyle.coconFont[9];
             L_CounterFile.Visible = L_Counter.Visible= false;
 
-            if (this.itemControl.form.formType == FormType.Invoice) { LoadSerialInvoices(); }
-            else if (this.itemControl.form.formType == FormType.Order) { LoadSerialOrder(); }
+            if (this.itemControl.form.formType == Global24.FormType.Invoice) { LoadSerialInvoices(); }
+            else if (this.itemControl.form.formType == Global24.FormType.Order) { LoadSerialOrder(); }
             P_ListSerial.Visible = false;
             P1.Visible = true;
             // Cancel is the default result, and only confirming in btn_Save_Click sets OK.
@@ -69,7 +67,7 @@ namespace SelveLor.Itqan2024.Order24Helper
                 L_Counter.Visible = true;
             }
             // Archive orders get no save button, so their serials cannot be confirmed.
-            ControlsStyle.ArrangeButtonsNew(PP, P1.Right, P1.Bottom + 20, 20, itemControl.form.formType== FormType.ArchiveOrder? null: btn_Save, btn_txtStr, btn_Back);
+            ControlsStyle.ArrangeButtonsNew(PP, P1.Right, P1.Bottom + 20, 20, itemControl.form.formType== Global24.FormType.ArchiveOrder? null: btn_Save, btn_txtStr, btn_Back);
         }
 
         private async void LoadSerialInvoices()
@@ -149,7 +147,7 @@ namespace SelveLor.Itqan2024.Order24Helper
                     L_Counter.Visible = true;
                 }
             }
-            ControlsStyle.ArrangeButtonsNew(PP, P1.Right, P1.Bottom + 20, 20, itemControl.form.formType == FormType.ArchiveOrder ? null : btn_Save, btn_txtStr, btn_Back);
+            ControlsStyle.ArrangeButtonsNew(PP, P1.Right, P1.Bottom + 20, 20, itemControl.form.formType == Global24.FormType.ArchiveOrder ? null : btn_Save, btn_txtStr, btn_Back);
         }
 
         private async void txt_SearchStr_KeyDown(object sender, KeyEventArgs e)
@@ -158,7 +156,7 @@ namespace SelveLor.Itqan2024.Order24Helper
             {
                 if (e.KeyCode != Keys.Return)
                     return;
-                if (itemControl.form.formType == FormType.Order || itemControl.form.opType == 0)
+                if (itemControl.form.formType == Global24.FormType.Order || itemControl.form.opType == 0)
                 //عند التوريد او المشتريات 
                 {
                     itemControl.form.isWarning = true;
@@ -271,13 +269,13 @@ namespace SelveLor.Itqan2024.Order24Helper
                 txt_SearchStr.Enabled = true;
                 try
                 {
-                    if (itemControl.form.formType == FormType.Order || (itemControl.form.formType != FormType.Order && itemControl.form.opType == OpType.Buy))
+                    if (itemControl.form.formType == Global24.FormType.Order || (itemControl.form.formType != Global24.FormType.Order && itemControl.form.opType == OpType.Buy))
                     {
                         string[] seralLines = txt_SerialsLines.Lines.Distinct().ToArray();
                         // Every locked serial captured when the list was opened must still be in
                         // the pasted text. Otherwise the first missing one is reported and nothing
                         // is applied.
-                        if(itemControl.form.formType != FormType.Order && itemControl.form.opType == 0 && DontRemoveSerialBuy.Count>0)
+                        if(itemControl.form.formType != Global24.FormType.Order && itemControl.form.opType == 0 && DontRemoveSerialBuy.Count>0)
                         {
                             List<string> list = DontRemoveSerialBuy.Where((string it) => !seralLines.Contains(it)).ToList<string>();
                             if (list.Count > 0)
@@ -332,7 +330,7 @@ namespace SelveLor.Itqan2024.Order24Helper
                 {
 
                 }
-                ControlsStyle.ArrangeButtonsNew(PP, P1.Right, P1.Bottom + 20, 20, itemControl.form.formType == FormType.ArchiveOrder ? null : btn_Save, btn_txtStr, btn_Back);
+                ControlsStyle.ArrangeButtonsNew(PP, P1.Right, P1.Bottom + 20, 20, itemControl.form.formType == Global24.FormType.ArchiveOrder ? null : btn_Save, btn_txtStr, btn_Back);
                 P_ListSerial.Visible = false;
                 P1.Visible = true;
                 txt_SearchStr.Focus();
@@ -351,7 +349,7 @@ namespace SelveLor.Itqan2024.Order24Helper
                 {
                     // On sales invoices only ticked rows are written back. On orders and purchases
                     // every row is.
-                    if (itemControl.form.formType != FormType.Order && itemControl.form.opType != 0 && !Convert.ToBoolean(dgv.Rows[i].Cells["اختر"].Value))
+                    if (itemControl.form.formType != Global24.FormType.Order && itemControl.form.opType != 0 && !Convert.ToBoolean(dgv.Rows[i].Cells["اختر"].Value))
                     {  
                         continue;
                     }
@@ -383,7 +381,7 @@ namespace SelveLor.Itqan2024.Order24Helper
                 itemControl.txt_Serial.Tag = StrSer;
                 // The quantity follows the counter, which CountRows sets to all rows for purchases
                 // and to ticked rows otherwise. Orders keep their own quantity.
-                if(itemControl.form.formType != FormType.Order)
+                if(itemControl.form.formType != Global24.FormType.Order)
                     itemControl.txt_Quantity.Text = L_Counter.Text;
 
                 DialogResult = DialogResult.OK;
@@ -400,7 +398,7 @@ namespace SelveLor.Itqan2024.Order24Helper
 
                 P_ListSerial.Visible = false;
                 P1.Visible = true;
-                ControlsStyle.ArrangeButtonsNew(PP, P1.Right, P1.Bottom + 20, 20, itemControl.form.formType == FormType.ArchiveOrder ? null : btn_Save, btn_txtStr, btn_Back);
+                ControlsStyle.ArrangeButtonsNew(PP, P1.Right, P1.Bottom + 20, 20, itemControl.form.formType == Global24.FormType.ArchiveOrder ? null : btn_Save, btn_txtStr, btn_Back);
                 txt_SearchStr.Focus();
             }
             else
@@ -412,7 +410,7 @@ namespace SelveLor.Itqan2024.Order24Helper
 
         private void txt_SearchStr_TextChanged(object sender, EventArgs e)
         {
-            if (!txt_SearchStr.Enabled || itemControl.form.opType == 0 || itemControl.form.formType==FormType.Order)
+            if (!txt_SearchStr.Enabled || itemControl.form.opType == 0 || itemControl.form.formType==Global24.FormType.Order)
                 return;
             string str = txt_SearchStr.Text;
             for (int i = 0; i < dgv.Rows.Count; i++)
@@ -473,7 +471,7 @@ namespace SelveLor.Itqan2024.Order24Helper
 
         private void btn_txtStr_Click(object sender, EventArgs e)
         {
-            if (itemControl.form.formType != FormType.Order && itemControl.form.opType == OpType.Buy)
+            if (itemControl.form.formType != Global24.FormType.Order && itemControl.form.opType == OpType.Buy)
             {
                 // On purchase invoices the locked list is rebuilt from the red rows each time the
                 // list opens, and btn_Save_Click checks the pasted text against it. Other modes
@@ -498,7 +496,7 @@ namespace SelveLor.Itqan2024.Order24Helper
             }
             P_ListSerial.Visible = true;
             P1.Visible = false;
-            ControlsStyle.ArrangeButtonsNew(PP,P1.Right, P1.Bottom+20, 20, itemControl.form.formType == FormType.ArchiveOrder ? null : btn_Save, btn_Back);
+            ControlsStyle.ArrangeButtonsNew(PP,P1.Right, P1.Bottom+20, 20, itemControl.form.formType == Global24.FormType.ArchiveOrder ? null : btn_Save, btn_Back);
             txt_SerialsLines.Focus();
             txt_SerialsLines.SelectAll();
         }

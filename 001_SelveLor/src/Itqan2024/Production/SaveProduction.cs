@@ -1,11 +1,7 @@
 using SelveLor.Classes;
 using SelveLor.Global;
 using static SelveLor.Global.Enums;
-using SelveLor.Itqan2024.Accounts.AccControl;
 using SelveLor.Itqan2024.Global24;
-using SelveLor.Itqan2024.Invoices.InvControl;
-using SelveLor.Itqan2024.Items.ItmControl;
-using SelveLor.Itqan2024.Money.MonControl;
 using SelveLor.Itqan2024.Production.Stage2;
 using SelveLor.Itqan2024.Production.Stage3;
 using SelveLor.Properties;
@@ -16,7 +12,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using VBRichTextBox;
 using static System.Windows.Forms.VisualStyles.VisualStyleElement.TrackBar;
 using static System.Windows.Forms.VisualStyles.VisualStyleElement.Window;
 
@@ -49,7 +44,7 @@ namespace SelveLor.Itqan2024.Production
             await startProduction.SaveLeftPro();
             // Works on a copy, so production24 only gets the new order after the insert or update
             // succeeds.
-            Orders order2 = Functions.CopyObject(startProduction.production24.Order2);
+            Classes.Orders order2 = Functions.CopyObject(startProduction.production24.Order2);
             order2.orderType = "Sell";
             order2.theAccountId = startProduction.form.lbl_AccProId.Text;
 
@@ -100,7 +95,7 @@ namespace SelveLor.Itqan2024.Production
         {
             try
             {
-                Money money = Functions.CopyObject(startProduction.production24.CostMoney);
+                Classes.Money money = Functions.CopyObject(startProduction.production24.CostMoney);
                 money.MoneyType = MoneyType.Prods24.ToString();
                 money.MoneyString = "مصروفات انتاج";
                 money.MoneyDate = startProduction.form.txt_Date.Value;
@@ -185,8 +180,8 @@ namespace SelveLor.Itqan2024.Production
                 it.idetProfList.ForEach(prof => prof.Quantity = -Math.Abs(prof.Quantity));
             });
             invoice.totValue = invoice.InvoiceDetailList.Sum(it => it.Price * Math.Abs(it.Quantity));
-            if (invoice.InvoiceId == 0) invoice.InsertInvoice(FormType._ADD, "", startProduction.form.DB24.cmd24);
-            else invoice.InsertInvoice(FormType._EDIT, "", startProduction.form.DB24.cmd24);
+            if (invoice.InvoiceId == 0) invoice.InsertInvoice(Enums.FormType._ADD, "", startProduction.form.DB24.cmd24);
+            else invoice.InsertInvoice(Enums.FormType._EDIT, "", startProduction.form.DB24.cmd24);
 
             // Once the consumption invoice is saved, the stage 2 order it replaces is deleted so
             // the stock is not counted twice.
@@ -210,7 +205,7 @@ namespace SelveLor.Itqan2024.Production
             //save order-> new invoiceold (SCOPE_IDENTITY) if i use invoiceold.invoice.InvoiceId =0 -> save invoiceold (SCOPE_IDENTITY)new
             //then order delete
             //newInvoiceRow->invoiceid =0 -> insert  (SCOPE_IDENTITY)new
-            startProduction.production24.Order1 = Orders.orderFromorder(startProduction.form.order, true);
+            startProduction.production24.Order1 = Classes.Orders.orderFromorder(startProduction.form.order, true);
             Invoices invoiceBuy = Invoices.invoiceFromOrder(startProduction.production24.Order1);
             // Reusing the stored buy invoice id turns a repeat save into an edit instead of a new
             // invoice.
@@ -267,8 +262,8 @@ namespace SelveLor.Itqan2024.Production
                 it.DetId = 0;
                 it.theInvoiceId = startProduction.production24.InvoiceBuy.InvoiceId;
             });
-            if (invoiceBuy.InvoiceId == 0) invoiceBuy.InsertInvoice(FormType._ADD, "", startProduction.form.DB24.cmd24);
-            else invoiceBuy.InsertInvoice(FormType._EDIT, "", startProduction.form.DB24.cmd24);
+            if (invoiceBuy.InvoiceId == 0) invoiceBuy.InsertInvoice(Enums.FormType._ADD, "", startProduction.form.DB24.cmd24);
+            else invoiceBuy.InsertInvoice(Enums.FormType._EDIT, "", startProduction.form.DB24.cmd24);
 
             startProduction.production24.InvoiceBuy = invoiceBuy;
             if ((int)startProduction.production24.ProdStatus < 4) startProduction.production24.ProdStatus = ProductionStages.Stage4;
@@ -294,8 +289,8 @@ namespace SelveLor.Itqan2024.Production
                 it.idetProfList.ForEach(prof => prof.Quantity = -Math.Abs(prof.Quantity));
             });
             invoice2.totValue = invoice2.InvoiceDetailList.Sum(it => it.Price * Math.Abs(it.Quantity));
-            if (invoice2.InvoiceId == 0) invoice2.InsertInvoice(FormType._ADD, "", startProduction.form.DB24.cmd24);
-            else invoice2.InsertInvoice(FormType._EDIT, "", startProduction.form.DB24.cmd24);
+            if (invoice2.InvoiceId == 0) invoice2.InsertInvoice(Enums.FormType._ADD, "", startProduction.form.DB24.cmd24);
+            else invoice2.InsertInvoice(Enums.FormType._EDIT, "", startProduction.form.DB24.cmd24);
             // Order1 is deleted after invoicing so it no longer affects stock.
             startProduction.production24.Order1.delete("",true, startProduction.form.DB24.cmd24,true);
 

@@ -1,7 +1,5 @@
 using SelveLor.Classes;
 using SelveLor.Global;
-using SelveLor.Global.ExceptionHandling;
-using SelveLor.Global.Services;
 using SelveLor.Itqan2024.Global24;
 using SelveLor.Itqan2024.Production.Stage2;
 using SelveLor.Itqan2024.Scroller;
@@ -113,9 +111,9 @@ namespace SelveLor.Itqan2024.Production
         public static string getCostPrice(Orders24 form, string ItemId)
         {
             if (Global24.StaticVars.ItemCost24 == "A" || Global24.StaticVars.ItemCost24 == "L") //  average
-                return Items.retreiveItemCost24(ItemId, form.DB24.cmd24);
+                return Classes.Items.retreiveItemCost24(ItemId, form.DB24.cmd24);
             else if (SelveLor.Classes.Database.GlobalVars.STN)
-                return Items.retreiveItemCost(ItemId);
+                return Classes.Items.retreiveItemCost(ItemId);
             else
                 return "0";
         }
@@ -163,7 +161,7 @@ namespace SelveLor.Itqan2024.Production
                 List<OrdersDet> listsubitem = new List<OrdersDet>();
                 if (i < listOdets.Count)
                 {
-                    listsubitem = DicodetSubItem.ContainsKey((int)listOdets[i].Col4) ? Global.Functions.CopyObject(DicodetSubItem[(int)listOdets[i].Col4]) : null;
+                    listsubitem = DicodetSubItem.ContainsKey((int)listOdets[i].Col4) ? SelveLor.Global.Functions.CopyObject(DicodetSubItem[(int)listOdets[i].Col4]) : null;
                     if (listOdets[i].Col4 != (double)0)
                         ((Stage2LeftControl)startProduction.LeftStage2VScroller.MyControl[(int)listOdets[i].Col4 - 1]).odetSubItem = listsubitem;
                 }
@@ -190,7 +188,7 @@ namespace SelveLor.Itqan2024.Production
                 // The account box is disabled while its text is set from the saved order and
                 // enabled again afterwards.
                 startProduction.form.txt_AccountPro.Enabled = false;
-                startProduction.form.txt_AccountPro.Text = Accounts.RetreiveAccountString(startProduction.production24.Order2.theAccountId);
+                startProduction.form.txt_AccountPro.Text = Classes.Accounts.RetreiveAccountString(startProduction.production24.Order2.theAccountId);
                 startProduction.form.lbl_AccProId.Text = startProduction.production24.Order2.theAccountId;
                 startProduction.form.txt_AccountPro.Enabled = true;
             }
@@ -538,7 +536,7 @@ namespace SelveLor.Itqan2024.Production
                     if (subItemProControl.startProduction.form.formType == FormType.Invoice)
                     {
                         // On invoices a Red shortage shows a message.
-                        Global24.Messages.Show(subItemProControl.startProduction.form, Global.Functions.getLangStr("OrderCauseZero"));
+                        Global24.Messages.Show(subItemProControl.startProduction.form, SelveLor.Global.Functions.getLangStr("OrderCauseZero"));
                         // Unless the negative-amount setting is "F1", a loaded row reverts to its
                         // saved quantity. Abs is applied because saved quantities may be negative.
                         if (Global24.StaticVars.UserNegativeAmount != "F1" && subItemProControl.Loaded && subItemProControl.odetprof != null)

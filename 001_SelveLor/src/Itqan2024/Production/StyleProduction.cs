@@ -3,6 +3,7 @@ using static SelveLor.Global.Enums;
 using SelveLor.Itqan2024.Controls;
 using SelveLor.Orders;
 using SelveLor.Style;
+using SelveLor.Itqan2024.Global24;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Threading.Tasks;
@@ -27,18 +28,17 @@ namespace SelveLor.Itqan2024.Production
             // Each picture box loads its own copy, so rotating one does not affect the others. The
             // quarter turn clockwise makes the down arrow point left. The path is relative to the
             // working directory.
-            form.Pic_Stage1.Image = Image.FromFile(@"SystemFiles\V-Imgs\win8DownArrowWhite.png");
+            form.Pic_Stage1.Image = Image.FromFile("SystemFiles/V-Imgs/win8DownArrowWhite.png");
             form.Pic_Stage1.Image.RotateFlip(RotateFlipType.Rotate90FlipNone);
-            form.Pic_Stage2.Image = Image.FromFile(@"SystemFiles\V-Imgs\win8DownArrowWhite.png");
+            form.Pic_Stage2.Image = Image.FromFile("SystemFiles/V-Imgs/win8DownArrowWhite.png");
             form.Pic_Stage2.Image.RotateFlip(RotateFlipType.Rotate90FlipNone);
-            form.Pic_Stage3.Image = Image.FromFile(@"SystemFiles\V-Imgs\win8DownArrowWhite.png");
+            form.Pic_Stage3.Image = Image.FromFile("SystemFiles/V-Imgs/win8DownArrowWhite.png");
             form.Pic_Stage3.Image.RotateFlip(RotateFlipType.Rotate90FlipNone);
-            form.Pic_Stage4.Image = Image.FromFile(@"SystemFiles\V-Imgs\win8DownArrowWhite.png");
+            form.Pic_Stage4.Image = Image.FromFile("SystemFiles/V-Imgs/win8DownArrowWhite.png");
             form.Pic_Stage4.Image.RotateFlip(RotateFlipType.Rotate90FlipNone);
-            form.Pic_Stage5.Image = Image.FromFile(@"SystemFiles\V-Imgs\win8DownArrowWhite.png");
+            form.Pic_Stage5.Image = Image.FromFile("SystemFiles/V-Imgs/win8DownArrowWhite.png");
             form.Pic_Stage5.Image.RotateFlip(RotateFlipType.Rotate90FlipNone);
-            new A_Searcher(form.txt_AccountPro.Parent, form.txt_AccountPro.Parent.Parent, form.txt_AccountPro, form.lbl_AccProId, form.lbl_AccProId, form.txt_AccountPro, "AccountChild", 4, 4,
-                Searcher.SearchCondition.Begin, ShowAdds: false, AllowAddNew: true);
+            new A_Searcher(form.txt_AccountPro.Parent, form.txt_AccountPro.Parent.Parent, form.txt_AccountPro, form.lbl_AccProId, form.lbl_AccProId, form.txt_AccountPro, "AccountChild", 4, 4);
         }
         /// <summary>
         /// Lays out a stage-2 row's boxes by item type. Unit, quantity, price and total always
@@ -58,7 +58,7 @@ namespace SelveLor.Itqan2024.Production
                 listtext.Add(productionControl.cmb_Color); listparts.Add(1);
             }
             else productionControl.cmb_Color.Visible = false;
-            if (itemtype != null && itemtype.SubItem == SubItem.Aluminium)
+            if (itemtype != null && itemtype.SubItem == SelveLor.Global.Enums.SubItem.Aluminium)
             { listtext.Add(productionControl.txt_TotWeight); listparts.Add(1); }
             else productionControl.txt_TotWeight.Visible = false;
             listtext.Add(productionControl.txt_Quantity); listparts.Add(1);
@@ -66,8 +66,8 @@ namespace SelveLor.Itqan2024.Production
             listtext.Add(productionControl.txt_TotalPrice); listparts.Add(1);
             // A missing item type is treated like NoSub, so boxes start at 2 instead of after
             // Pic_Open.
-            int StartLeft = itemtype == null || itemtype.SubItem == SubItem.NoSub ? 2 : productionControl.Pic_Open.Right;
-            if (itemtype != null && itemtype.SubItem != SubItem.NoSub)
+            int StartLeft = itemtype == null || itemtype.SubItem == SelveLor.Global.Enums.SubItem.NoSub ? 2 : productionControl.Pic_Open.Right;
+            if (itemtype != null && itemtype.SubItem != SelveLor.Global.Enums.SubItem.NoSub)
                 productionControl.Pic_Open.Visible = true;
             else productionControl.Pic_Open.Visible = false;
             // Both lists are reversed together so each control stays paired with its part.
@@ -92,7 +92,7 @@ namespace SelveLor.Itqan2024.Production
             // value of 3 whitens the first three.
             for (int i = 0; i < 5; i++)
                 if (i < (int)startProduction.production24.ProdStatus)
-                    STAGES[i].ForeColor = Color.White;
+                    STAGES[i].ForeColor = System.Drawing.Color.White;
                 else STAGES[i].ForeColor = ControlsStyle.getColor(2);
             startProduction.form.btn_closeProd.Visible = startProduction.production24.ProdStatus == ProductionStages.Stage4;
         }

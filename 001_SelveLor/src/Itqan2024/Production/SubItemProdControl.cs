@@ -57,7 +57,7 @@ namespace SelveLor.Itqan2024.Production
                 return;
             }
             txt_ItemStr.Enabled = false;
-            txt_ItemStr.Text = Items.retreiveItemString(odet.theItemId, startProduction.form.DB24.cmd24);
+            txt_ItemStr.Text = Classes.Items.retreiveItemString(odet.theItemId, startProduction.form.DB24.cmd24);
             lbl_ItemId.Text = odet.theItemId;
             txt_ItemStr.Enabled = true;
             // Shown as a magnitude because GetSubItem stores the quantity negated for most
@@ -84,7 +84,7 @@ namespace SelveLor.Itqan2024.Production
             odet.Col1 = double.Parse("0" + txt_PriceVal.Text);
             // Only sales and sale returns keep a positive quantity. Every other operation type
             // stores it negated.
-            if (startProduction.form.opType != OpType.ealSal && startProduction.form.opType != OpType.ReturnSell)
+            if (startProduction.form.opType != OpType.Sell && startProduction.form.opType != OpType.ReturnSell)
                 odet.Quantity *= -1;
             return odet;
         }

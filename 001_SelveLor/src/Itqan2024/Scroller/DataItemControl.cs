@@ -1,7 +1,5 @@
 using SelveLor.Classes;
 using SelveLor.Global;
-using SelveLor.Global.CrossForms;
-using SelveLor.Global.Language;
 using SelveLor.Itqan2024.Controls;
 using SelveLor.Itqan2024.Global;
 using SelveLor.Itqan2024.Global24;
@@ -309,7 +307,7 @@ namespace SelveLor.Itqan2024.Scroller
             // An empty item id means a blank row. The item is reset and the row menu is removed.
             if (string.IsNullOrWhiteSpace(itemControl.lbl_ItemId.Text))
             {
-                itemControl.item = new Items();
+                itemControl.item = new Classes.Items();
                 await itemControl.itemControlStyle.InitTypes();
                 itemControl.LNumMenu.RemoveMenu();
             }
@@ -322,11 +320,11 @@ namespace SelveLor.Itqan2024.Scroller
                     // If it doesn't exists, retrieve it from DB and keep it in the DIC
                     if (!StaticVars.ItemIds.ContainsKey(itemControl.lbl_ItemId.Text))
                     {
-                        itemControl.item = Items.retreiveItem(itemControl.lbl_ItemId.Text, itemControl.form.DB24.cmd24);
+                        itemControl.item = Classes.Items.retreiveItem(itemControl.lbl_ItemId.Text, itemControl.form.DB24.cmd24);
                         if (itemControl.item == null)
                         {
                             Global24.Messages.ShowError(itemControl.form, $"أرقام بعض الأصناف غير موجودة ({itemControl.lbl_ItemId.Text})");
-                            itemControl.item = new Items();
+                            itemControl.item = new Classes.Items();
                             // An unknown item id blanks the row and skips restoring serials,
                             // profiles and sub-items.
                             ClearAll(itemControl, int.Parse(itemControl.L_Number.Text));
@@ -383,7 +381,7 @@ namespace SelveLor.Itqan2024.Scroller
                 // Total weight is filled only when the box reads exactly 0. It is the sum of
                 // quantity × height × unit weight; for example, 2 × 6 × 0.5 + 1 × 3 × 1.2 = 9.6.
                 if (double.TryParse(itemControl.txt_TotWeight.Text, out double res) && res == 0)
-                    itemControl.txt_TotWeight.Text = itemControl.odetAlm.Sum(it => it.Quantity * it.Height * SubItem.retreiveWeight(it.SubItemId, itemControl.form.DB24.cmd24)).ToString("0.0");
+                    itemControl.txt_TotWeight.Text = itemControl.odetAlm.Sum(it => it.Quantity * it.Height * Classes.SubItem.retreiveWeight(it.SubItemId, itemControl.form.DB24.cmd24)).ToString("0.0");
 
                 await OFunctions.isRoundAluminum(itemControl);
             }

@@ -1,8 +1,6 @@
 using SelveLor.Classes;
 using SelveLor.Global;
 using static SelveLor.Global.Enums;
-using SelveLor.Helper24.Helpers;
-using SelveLor.Helpers;
 using SelveLor.Itqan2024.Global;
 using SelveLor.Itqan2024.Global24;
 using SelveLor.Itqan2024.Helper24.Helpers;
@@ -299,7 +297,7 @@ namespace SelveLor.Itqan2024.Scroller
             }
 
 
-            if (scroller.form.formType == FormType.Order)
+            if (scroller.form.formType == Global24.FormType.Order)
             {
                 // When no serial dictionary is passed, order serials are not collected at all.
                 if (ODicInvSerial == null) return;
@@ -318,7 +316,7 @@ namespace SelveLor.Itqan2024.Scroller
                     }
                 }
             }
-            else if (scroller.form.formType == FormType.Invoice)
+            else if (scroller.form.formType == Global24.FormType.Invoice)
             {
                 if (DicInvSerial == null) return;
                 if (SerialsInDic.Count > 0)

@@ -7,9 +7,7 @@ using SelveLor.Itqan2024.Controls.SubItemFolder;
 using SelveLor.Itqan2024.Global;
 using SelveLor.Itqan2024.Global24;
 using SelveLor.Itqan2024.Helper24.Helpers;
-using SelveLor.Permissions.Classes;
 using SelveLor.Style;
-using SelveLor.Welcome.Forms;
 using SelveLor.Welcome.Globals;
 using System;
 using System.Collections.Generic;
@@ -33,7 +31,7 @@ namespace SelveLor.Itqan2024.Scroller
         private int ItemHeight = 58;
         public bool PauseChanges = false, OneStep = true;
         public int ScrollLastIdx = -1;
-        Orders OrginalOrders = null;
+        Classes.Orders OrginalOrders = null;
         public List<Dictionary<string, object>> listCtrls = new List<Dictionary<string, object>>();
         bool scroll = false;
         public List<string> choices = new List<string> { "B1" };
@@ -42,8 +40,8 @@ namespace SelveLor.Itqan2024.Scroller
             this.form = form;
             if (Scroll_U != null)
             {
-                Scroll_U.Image = Image.FromFile(@"SystemFiles\V-Imgs\arrow_u.png");
-                Scroll_D.Image = Image.FromFile(@"SystemFiles\V-Imgs\arrow_d.png");
+                Scroll_U.Image = Image.FromFile("SystemFiles/V-Imgs/arrow_u.png");
+                Scroll_D.Image = Image.FromFile("SystemFiles/V-Imgs/arrow_d.png");
                 this.Scroll_D = Scroll_D;
                 this.Scroll_U = Scroll_U;
                 this.Scroll_D.MouseDown += this.Scroll_D_Click;
@@ -175,7 +173,7 @@ namespace SelveLor.Itqan2024.Scroller
             await orderItems();
         }
 
-        public async Task LoadData(Orders order)
+        public async Task LoadData(Classes.Orders order)
         {
             listCtrls.Clear();
             CalNumOfRecord();
@@ -198,7 +196,7 @@ namespace SelveLor.Itqan2024.Scroller
             await orderItems();
         }
 
-        public async Task ReLoadData(Orders order)
+        public async Task ReLoadData(Classes.Orders order)
         {
             // ReLoadData reuses the existing rows instead of creating them, so the page size must
             // not have changed since LoadData. PauseChanges stops row events from writing
@@ -284,19 +282,19 @@ namespace SelveLor.Itqan2024.Scroller
                     if (!string.IsNullOrWhiteSpace(odet.SPCol7) &&
                         !Global24.StaticVars.ItemIdType.ContainsKey(odet.SPCol7))
                     {
-                        if (string.IsNullOrWhiteSpace(Items.retreiveItemString(odet.SPCol7, form.DB24.cmd24)))
+                        if (string.IsNullOrWhiteSpace(Classes.Items.retreiveItemString(odet.SPCol7, form.DB24.cmd24)))
                             continue;
                         await LoadItemData.AddItemsTypes24RunTime(odet.SPCol7, form.DB24.cmd24);
                     }
 
                     if (!Global24.StaticVars.ItemIdType.ContainsKey(odet.SPCol7) ||
-                        Global24.StaticVars.ItemIdType[odet.SPCol7].SubItem != SubItem.Gathering)
+                        Global24.StaticVars.ItemIdType[odet.SPCol7].SubItem != SelveLor.Global.Enums.SubItem.Gathering)
                         continue;
 
                     // Col4 of the run becomes the key for the group. A group is closed when a line
                     // breaks the run, and the last open group is closed after the loop.
                     lastcol4 = (int)odet.Col4;
-                    copythem.Insert(0, OrdersDet.orderDetFromOrderDet(odet, newQId: true));
+                    copythem.Insert(0, OrdersDet.orderDetFromOrderDet(odet));
                     ListOrderDets.RemoveAt(i);
                 }
                 else if (copythem.Count > 0)
@@ -407,7 +405,7 @@ namespace SelveLor.Itqan2024.Scroller
             ScrollLastIdx = -1;
             if (!Global24.StaticVars.ItemIdType.ContainsKey(ItemId))
             {
-                ItemsTypes24 itemtype = ItemsTypes24.retreiveItemsType(Items.retreiveItemType(ItemId, form.DB24.cmd24), form.DB24.cmd24);
+                ItemsTypes24 itemtype = ItemsTypes24.retreiveItemsType(Classes.Items.retreiveItemType(ItemId, form.DB24.cmd24), form.DB24.cmd24);
                 Global24.StaticVars.ItemIdType[ItemId] = itemtype;
             }
             // -999 means the serial is already on a line for an item that takes one unit per
@@ -425,7 +423,7 @@ namespace SelveLor.Itqan2024.Scroller
             {
                 if (!Global24.StaticVars.ItemIdType.ContainsKey(ItemId))
                 {
-                    ItemsTypes24 itemtype = ItemsTypes24.retreiveItemsType(Items.retreiveItemType(ItemId, form.DB24.cmd24), form.DB24.cmd24);
+                    ItemsTypes24 itemtype = ItemsTypes24.retreiveItemsType(Classes.Items.retreiveItemType(ItemId, form.DB24.cmd24), form.DB24.cmd24);
                     Global24.StaticVars.ItemIdType[ItemId] = itemtype;
                 }
                 // With unit equivalents on, the search always uses the item's unit "1" and ignores
@@ -530,7 +528,7 @@ namespace SelveLor.Itqan2024.Scroller
                                 {
                                     if (dic[keyInvSerials] == null)
                                         continue;
-                                    if (form.formType == FormType.Invoice)
+                                    if (form.formType == Global24.FormType.Invoice)
                                     {
                                         List<ItemSerialNew> serials = (List<ItemSerialNew>)dic[keyInvSerials];
                                         ItemSerialNew itemSerialNew = serials.FirstOrDefault(it => it.SerialString.Trim() == Serial.Trim());
@@ -637,7 +635,7 @@ namespace SelveLor.Itqan2024.Scroller
                     List<OrderItemSerial> OItemSerials = new List<OrderItemSerial>();
                     if (Global24.StaticVars.ItemIdType[itemid].Serial != SelveLor.Global.Enums.Serial.No)
                     {
-                        if (form.formType == FormType.Invoice)
+                        if (form.formType == Global24.FormType.Invoice)
                         {
                             // Without a serial, a serial-tracked item starts with quantity 0 until
                             // serials are added.
@@ -667,7 +665,7 @@ namespace SelveLor.Itqan2024.Scroller
                                 dic[KeyInvSerial] = ItemSerials;
                             }
                         }
-                        else if (form.formType == FormType.Order)
+                        else if (form.formType == Global24.FormType.Order)
                         {
                             if (string.IsNullOrWhiteSpace(Serial))
                                 odet.Quantity = 0;
@@ -705,7 +703,7 @@ namespace SelveLor.Itqan2024.Scroller
                     onecontrol.RemovedItemSerialList = new List<ItemSerialNew>();
                     onecontrol.OrderItemSerialList = OItemSerials;
                     onecontrol.OrderRemovedItemSerialList = new List<OrderItemSerial>();
-                    if (form.formType == FormType.Invoice)
+                    if (form.formType == Global24.FormType.Invoice)
                     {
                         onecontrol.txt_Serial.Text = ItemSerials.Count > 0 ? ItemSerials[0].SerialString : "";
                         onecontrol.txt_PriceVal.Text = (await Global.OFunctions.GetLastPriceControl(onecontrol)).ToString();
@@ -741,7 +739,7 @@ namespace SelveLor.Itqan2024.Scroller
                         dic[KeyQuantity] = double.Parse(dic[KeyQuantity].ToString()) + Quant;
                     if (Global24.StaticVars.ItemIdType[itemid].Serial != SelveLor.Global.Enums.Serial.No && !string.IsNullOrWhiteSpace(Serial))
                     {
-                        if (form.formType == FormType.Invoice)
+                        if (form.formType == Global24.FormType.Invoice)
                         {
                             List<ItemSerialNew> ItemSerials = (List<ItemSerialNew>)dic[KeyInvSerial];
                             ItemSerialNew itemSerialNew = ItemSerials.FirstOrDefault(it => it.SerialString.Trim() == Serial.Trim());
@@ -775,7 +773,7 @@ namespace SelveLor.Itqan2024.Scroller
                             dic[MyControl[0].txt_Serial.Name] = ItemSerials[0].SerialString;
                             dic[KeyQuantity] = quantity;
                         }
-                        else if (form.formType == FormType.Order)
+                        else if (form.formType == Global24.FormType.Order)
                         {
                             List<OrderItemSerial> OItemSerials = (List<OrderItemSerial>)dic[KeyOrdSerial];
                             OrderItemSerial oserial = OItemSerials.FirstOrDefault(it => it.SerialString.Trim() == Serial.Trim());

@@ -11,10 +11,10 @@ namespace SelveLor.Itqan2024.SubItem
 {
     public partial class QCCustomControl : System.Windows.Forms.UserControl
     {
-        private SubItemCustom subItemCustom;
+        private Classes.SubItemCustom subItemCustom;
         private Panel P2;
 
-        public QCCustomControl(int i, Panel P2, SubItemCustom subItemCustom)
+        public QCCustomControl(int i, Panel P2, Classes.SubItemCustom subItemCustom)
         {
             InitializeComponent();
 
@@ -60,7 +60,7 @@ namespace SelveLor.Itqan2024.SubItem
             // A null item means a new, empty row. A fresh object is created so GetsubItemCustom
             // has something to fill, and no image is fetched.
             if (subItemCustom == null)
-                subItemCustom = new SubItemCustom();
+                subItemCustom = new Classes.SubItemCustom();
             else
             {
                 var theSubItem = Classes.SubItem.retreiveSubItem(subItemCustom.theId);
@@ -80,7 +80,7 @@ namespace SelveLor.Itqan2024.SubItem
             }
         }
 
-        public SubItemCustom GetsubItemCustom()
+        public Classes.SubItemCustom GetsubItemCustom()
         {
             subItemCustom.theId = lbl_itemid.Text;
             // The "0" prefix makes empty text parse as 0: "" becomes "0" (0) and "12" becomes

@@ -12,7 +12,6 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using System.Linq;
 using System.Drawing;
-using SelveLor.Itqan2024.DBTable;
 
 
 
@@ -49,8 +48,8 @@ namespace SelveLor.Itqan2024.SubItem
             ControlsStyle.PanelBackground(panel1, 1, 4);
             ControlsStyle.PanelBackground(P_Tree, 1, 4);
             ControlsStyle.PanelBackground(PALL, 1, 4);
-            Scroll_U.Image = Image.FromFile(@"SystemFiles\V-Imgs\arrow_u.png");
-            Scroll_D.Image = Image.FromFile(@"SystemFiles\V-Imgs\arrow_d.png");
+            Scroll_U.Image = Image.FromFile("SystemFiles/V-Imgs/arrow_u.png");
+            Scroll_D.Image = Image.FromFile("SystemFiles/V-Imgs/arrow_d.png");
 
             ControlsStyle.HeaderLabelStyle(LLL, P_Tree);
             P_Tree.BringToFront();

@@ -1,9 +1,6 @@
 using SelveLor.Classes;
 using SelveLor.Global;
 using SelveLor.Itqan2024.Global24;
-using SelveLor.Itqan2024.Invoices24;
-using SelveLor.Itqan2024.Orders;
-using SelveLor.Itqan2024.Orders24;
 using SelveLor.Style;
 using System;
 using System.Collections.Generic;
@@ -22,7 +19,7 @@ namespace SelveLor.Itqan2024.Controls.SubItemAlmFolder
         /// code such as "B3" takes the third field of the barcode split on SEP. An error
         /// (unparsable code, duplicate key) stops the loop and returns the entries added so far.
         /// </summary>
-        public static Dictionary<string, string> getExtraData(Orders24 form, SubItem subitem, SubItemCustom subItemCustom)
+        public static Dictionary<string, string> getExtraData(Orders24 form, Classes.SubItem subitem, SubItemCustom subItemCustom)
         {
             Dictionary<string, string> extraData = new Dictionary<string, string>();
             try
@@ -204,7 +201,7 @@ namespace SelveLor.Itqan2024.Controls.SubItemAlmFolder
                     {
                         if (string.IsNullOrWhiteSpace(itemControl.odetAlm[i].theItemId))
                             continue;
-                        SubItem subitem = SubItem.retreiveSubItem(itemControl.odetAlm[i].SubItemId, itemControl.form.DB24.cmd24);
+                        Classes.SubItem subitem = Classes.SubItem.retreiveSubItem(itemControl.odetAlm[i].SubItemId, itemControl.form.DB24.cmd24);
                         sumTotals += itemControl.odetAlm[i].Height * itemControl.odetAlm[i].Quantity * subitem.weight * itemControl.odetAlm[i].Price;
                     }
                     sumTotals = Math.Abs(sumTotals);

@@ -11,14 +11,11 @@ using static SelveLor.Welcome.Globals.GlobalVars;
 using static SelveLor.Style.ControlsStyle;
 using static SelveLor.Classes.Styling;
 using SelveLor.Classes;
+using SelveLor.Itqan2024.Global24;
 using SelveLor.Itqan2024.Controls;
 using SelveLor.Itqan2024.Helper24;
 using SelveLor.Global;
-using SelveLor.Config;
 using static SelveLor.Itqan2024.Global24.Messages;
-using static SelveLor.Itqan2024.Calc24;
-using SelveLor.Controls;
-using System.Windows.Forms.Calendar;
 using SelveLor.Style;
 
 namespace SelveLor.Itqan2024.Controls.SubItemFolder
@@ -42,7 +39,7 @@ namespace SelveLor.Itqan2024.Controls.SubItemFolder
                 // The SubItemVScroller null check lets a line whose panel was never opened keep an
                 // empty list rather than throw.
                 if (itemControl.SubItemVScroller != null && itemControl.item.ItemId != ""
-                   && ItemIdType[itemControl.item.ItemId].SubItem == Global.Enums.SubItem.Gathering && itemControl.item.ItemId != "")
+                   && ItemIdType[itemControl.item.ItemId].SubItem == SelveLor.Global.Enums.SubItem.Gathering && itemControl.item.ItemId != "")
                 {
                     for (int i = 0; i < itemControl.SubItemVScroller.rscindex; i++)
                     {
@@ -71,7 +68,7 @@ namespace SelveLor.Itqan2024.Controls.SubItemFolder
             itemControl.odetSubItem.Clear();
             itemControl.odetSubItem = odetSubItemNew;
             if (itemControl.SubItemVScroller != null && itemControl.item.ItemId != ""
-                && ItemIdType[itemControl.item.ItemId].SubItem == Global.Enums.SubItem.Gathering && itemControl.item.ItemId != "")
+                && ItemIdType[itemControl.item.ItemId].SubItem == SelveLor.Global.Enums.SubItem.Gathering && itemControl.item.ItemId != "")
             {
                 for (int i = 0; i < itemControl.SubItemVScroller.rscindex && i < itemControl.odetSubItem.Count; i++)
                 {
@@ -325,7 +322,7 @@ namespace SelveLor.Itqan2024.Controls.SubItemFolder
             try
             {
                 if (!string.IsNullOrWhiteSpace(itemcontrol.lbl_ItemId.Text)
-                    && ItemIdType[itemcontrol.lbl_ItemId.Text].SubItem == Global.Enums.SubItem.Gathering)
+                    && ItemIdType[itemcontrol.lbl_ItemId.Text].SubItem == SelveLor.Global.Enums.SubItem.Gathering)
                 {
                     bool ToColorGray = true;
                     if (flag)

@@ -57,7 +57,7 @@ namespace SelveLor.Itqan2024.Controls.SubItemFolder
                             { "Buy1", "شراء م." }, { "Buy0", "شراء غ." }, { "Sell1", "بيع م." }, { "Sell0", "بيع غ." } };
             string ColorSelected = "";
             // Color filtering applies only when the parent item is colour-tracked.
-            if (ItemIdType[subItemControl.ParentItemId].Color == Global.Enums.Color.Color)
+            if (ItemIdType[subItemControl.ParentItemId].Color == SelveLor.Global.Enums.Color.Color)
                 ColorSelected = subItemControl.itemControl.cmb_Color.SelectedValue == null ? "" : subItemControl.itemControl.cmb_Color.SelectedValue.ToString();
             var QuantityItemsString = InvoicesDetProfiles.GetQuantityColor(subItemControl.ParentItemId, ColorSelected, subItemControl.itemControl.form.DB24.cmd24);
             var ReservedItemsString = OrdersDetProfiles.GetQuantityColor(subItemControl.ParentItemId, ColorSelected, subItemControl.itemControl.form.DB24.cmd24);

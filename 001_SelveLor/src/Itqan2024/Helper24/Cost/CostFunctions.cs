@@ -1,13 +1,9 @@
 using System;
 using System.Linq;
 using System.Threading.Tasks;
-using SelveLor.PrjConstant ; 
-using SelveLor.HelperClasses ; 
 using SelveLor.Classes ; 
-using SelveLor.DataLayer ;
 using SelveLor.Itqan2024.Global24;
 using SelveLor.Style;
-using SelveLor.HelperClasses;
 using System.Windows.Forms ; 
 
 namespace SelveLor.Itqan2024.Helper24.Cost
@@ -46,9 +42,9 @@ namespace SelveLor.Itqan2024.Helper24.Cost
             form.CostItemVScroll.NumofP2Records = NumP2Rec;
             // Accounting screens read the invoice from the money tables; every other screen type
             // reads the order from the money24 tables.
-            var TblMoney = form.formType == AppType.Accounting ? "money" : "money24";
-            var TblMoneyDet = form.formType == AppType.Accounting ? "moneydet" : "moneydet24";
-            form.CostItemVScroll.LoadData(Cost24.RetrieveCost24((form.formType == AppType.Accounting ? form.invoice.InvoiceId.ToString() : form.order.OrderId.ToString()),
+            var TblMoney = form.formType == FormType.Invoice ? "money" : "money24";
+            var TblMoneyDet = form.formType == FormType.Invoice ? "moneydet" : "moneydet24";
+            form.CostItemVScroll.LoadData(Cost24.RetrieveCost24((form.formType == FormType.Invoice ? form.invoice.InvoiceId.ToString() : form.order.OrderId.ToString()),
                                                 form.formType, TblMoney, TblMoneyDet));
             form.P_ItemCost.Visible = false;
 

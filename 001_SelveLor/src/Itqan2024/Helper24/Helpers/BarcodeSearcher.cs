@@ -1,7 +1,6 @@
 using SelveLor.Classes;
 using SelveLor.Itqan2024.Global24;
 using SelveLor.Itqan2024.Helper24;
-using SelveLor.Itqan2024.Main;
 using SelveLor.Style;
 using System;
 using System.Collections.Generic;
@@ -90,7 +89,7 @@ namespace SelveLor.Itqan2024.Helper24.Helpers
                         {
 
                             // With no tag, the unit falls back to the localized "Segment" string.
-                            unit = Global.Functions.getLangStr("Segment");
+                            unit = SelveLor.Global.Functions.getLangStr("Segment");
                         }
                     }
 
@@ -101,7 +100,7 @@ namespace SelveLor.Itqan2024.Helper24.Helpers
                         var itemtype = Classes.ItemsTypes24.retreiveItemsType(Classes.Items.retreiveItemType(ItemId, form.DB24.cmd24), form.DB24.cmd24);
                         StaticVars.ItemIdType[ItemId] = itemtype;
                    }
-                    if (StaticVars.ItemIdType[ItemId].Size == Global.Enums.Size.Size || StaticVars.ItemIdType[ItemId].Color == Global.Enums.Color.Color)
+                    if (StaticVars.ItemIdType[ItemId].Size == SelveLor.Global.Enums.Size.Size || StaticVars.ItemIdType[ItemId].Color == SelveLor.Global.Enums.Color.Color)
                     {
 
                         if (StaticVars.ShoesMap)
@@ -115,7 +114,7 @@ namespace SelveLor.Itqan2024.Helper24.Helpers
                             }
 
                         }
-                        else if (StaticVars.ItemIdType[ItemId].Size == Global.Enums.Size.Size && StaticVars.ItemIdType[ItemId].Color == Global.Enums.Color.Color)
+                        else if (StaticVars.ItemIdType[ItemId].Size == SelveLor.Global.Enums.Size.Size && StaticVars.ItemIdType[ItemId].Color == SelveLor.Global.Enums.Color.Color)
                         {
                             // Takes the last Spec_Shoes_Barcode_digit characters of the scanned
                             // text. The first two are the size and the rest are the colour. With 5
@@ -153,7 +152,7 @@ namespace SelveLor.Itqan2024.Helper24.Helpers
         public static async Task OpenSearchPanel(Orders24 form)
         {
            
-                if (form.formType == OrderFormType.Orders)
+                if (form.formType == Global24.FormType.Order)
                 {
                     try
                     {

@@ -27,7 +27,7 @@ namespace SelveLor.Itqan2024.Helper24.Helpers
                     throw new ArgumentNullException("invoice", "Invoice cannot be null");
 
                 // The voucher header comes from the form and is refilled here, not created.
-                Money money = form.money ?? throw new ArgumentNullException("money");
+                Classes.Money money = form.money ?? throw new ArgumentNullException("money");
 
                 // This clears the detail list, so every call rebuilds the voucher's lines from
                 // scratch and repeated calls do not pile up lines.
@@ -88,7 +88,7 @@ namespace SelveLor.Itqan2024.Helper24.Helpers
             }
         }
 
-        private static void SetupMoneyHeader(Orders24 form, Money money, int userid)
+        private static void SetupMoneyHeader(Orders24 form, Classes.Money money, int userid)
         {
             // A zero user id means the current user.
             money.MoneyUserId = userid == 0 ? UserParameter.CurrentUser.UserId : userid;
@@ -106,7 +106,7 @@ namespace SelveLor.Itqan2024.Helper24.Helpers
                 det.invoiceId = invoiceId;
         }
 
-        private static void AddTaxAndDiscountDetails(Orders24 form, Money money)
+        private static void AddTaxAndDiscountDetails(Orders24 form, Classes.Money money)
         {
             // The discount sits on the opposite side from the tax. Sell, machine and return-buy
             // post the discount as positive and the tax as negative, and buy and return-sell do
@@ -148,7 +148,7 @@ namespace SelveLor.Itqan2024.Helper24.Helpers
             }
         }
 
-        private static void Buy(Orders24 form, Money money, MoneyDet moneydet1, MoneyDet moneydet2, MoneyDet dofaaAccDet, MoneyDet dofaaBoxDet)
+        private static void Buy(Orders24 form, Classes.Money money, MoneyDet moneydet1, MoneyDet moneydet2, MoneyDet dofaaAccDet, MoneyDet dofaaBoxDet)
         {
             money.MoneyType = Enums.MoneyType.Invoice_B.ToString();
             moneydet2.theAccountId = form.lbl_AccId.Text;
@@ -181,7 +181,7 @@ namespace SelveLor.Itqan2024.Helper24.Helpers
             }
         }
 
-        private static void ReturnSell(Orders24 form, Money money, MoneyDet moneydet1, MoneyDet moneydet2, MoneyDet moneydet3, MoneyDet moneydet4, MoneyDet dofaaAccDet, MoneyDet dofaaBoxDet)
+        private static void ReturnSell(Orders24 form, Classes.Money money, MoneyDet moneydet1, MoneyDet moneydet2, MoneyDet moneydet3, MoneyDet moneydet4, MoneyDet dofaaAccDet, MoneyDet dofaaBoxDet)
         {
             money.MoneyType = Enums.MoneyType.Invoice_RS.ToString();
             moneydet2.theAccountId = form.lbl_AccId.Text;
@@ -230,7 +230,7 @@ namespace SelveLor.Itqan2024.Helper24.Helpers
             }
         }
 
-        private static void SellOrMachine(Orders24 form, Money money, MoneyDet moneydet1, MoneyDet moneydet2, MoneyDet moneydet3, MoneyDet moneydet4, MoneyDet dofaaAccDet, MoneyDet dofaaBoxDet)
+        private static void SellOrMachine(Orders24 form, Classes.Money money, MoneyDet moneydet1, MoneyDet moneydet2, MoneyDet moneydet3, MoneyDet moneydet4, MoneyDet dofaaAccDet, MoneyDet dofaaBoxDet)
         {
             var isClosed = InvoiceCloseFun.IsInvoiceClosed(form);
             // Sell and machine share the same postings and differ only in the voucher type.
@@ -280,7 +280,7 @@ namespace SelveLor.Itqan2024.Helper24.Helpers
             }
         }
 
-        private static void ReturnBuy(Orders24 form, Money money, MoneyDet moneydet1, MoneyDet moneydet2, MoneyDet dofaaAccDet, MoneyDet dofaaBoxDet)
+        private static void ReturnBuy(Orders24 form, Classes.Money money, MoneyDet moneydet1, MoneyDet moneydet2, MoneyDet dofaaAccDet, MoneyDet dofaaBoxDet)
         {
             var isClosed = InvoiceCloseFun.IsInvoiceClosed(form);
             money.MoneyType = Enums.MoneyType.Invoice_RB.ToString();

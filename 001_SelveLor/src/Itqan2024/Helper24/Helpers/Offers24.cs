@@ -1,19 +1,13 @@
 using SelveLor.Itqan2024.Scroller;
 using SelveLor.Classes;
 using SelveLor.Itqan2024.Controls;
-using SelveLor.Itqan2024.ControlsBinder;
-using SelveLor.Itqan2024.ControlsPlus;
 using SelveLor.Global;
-using SelveLor.License;
-using SelveLor.Manager;
 using ExcelDataReader;
 using System;
 using System.Collections.Generic;
 using static SelveLor.Itqan2024.Global24.OpType;
 using SelveLor.Itqan2024.Global24;
-using SelveLor.Itqan2024.Global24.Arduino;
 using static SelveLor.Itqan2024.Global24.StaticVars;
-using SelveLor.Itqan2024.Data;
 
 namespace SelveLor.Itqan2024.Helper24.Helpers
 {

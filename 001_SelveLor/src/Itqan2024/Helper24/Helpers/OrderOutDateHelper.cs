@@ -1,11 +1,7 @@
 using SelveLor.Itqan2024.Scroller;
 using SelveLor.Classes;
 using SelveLor.Itqan2024.Controls;
-using SelveLor.Itqan2024.ControlsBinder;
-using SelveLor.Itqan2024.ControlsPlus;
 using SelveLor.Global;
-using SelveLor.License;
-using SelveLor.Manager;
 using ExcelDataReader;
 using System;
 using System.Collections.Generic;
@@ -13,14 +9,8 @@ using System.Drawing;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using static SelveLor.Itqan2024.Global24.StaticVars;
-using SelveLor.Itqan2024.Repository;
-using SelveLor.Library;
 using static SelveLor.Itqan2024.Global24.OpType;
 using SelveLor.Itqan2024.Global24;
-using SelveLor.Global.Data;
-using SelveLor.Itqan2024.Global24.Arduino;
-using SelveLor.Itqan2024.Data;
-using ListExtended = SelveLor.Itqan2024.Global24.ListExtended;
 
 namespace SelveLor.Itqan2024.Helper24.Helpers
 {

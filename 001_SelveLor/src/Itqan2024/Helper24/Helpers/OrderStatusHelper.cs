@@ -27,7 +27,7 @@ namespace SelveLor.Itqan2024.Helper24.Helpers
         /// Writes a log row only when the order carries a status; a status of zero or less logs
         /// nothing.
         /// </summary>
-        public static async Task LogStatus(Orders order, MySqlCommand cmd1)
+        public static async Task LogStatus(Classes.Orders order, MySqlCommand cmd1)
         {
             if (order.orderstatus > 0)
             {

@@ -21,7 +21,7 @@ namespace SelveLor.Itqan2024.Helper24.Helpers
         /// </summary>
         public static async Task<string> CheckSerialQuantity(Orders24 form, string ItemId, string ItemString, string SerialStr, List<string> listItemSerial, string count)
         {
-            if (form.formType != Orders24.OperationType.Invoice || string.IsNullOrWhiteSpace(SerialStr))
+            if (form.formType != Global24.FormType.Invoice || string.IsNullOrWhiteSpace(SerialStr))
                 return "";
             // Buying and sell returns bring serials in, so the serial must not be used elsewhere.
             // Selling and buy returns take serials out, so the serial must be available.
@@ -63,8 +63,8 @@ namespace SelveLor.Itqan2024.Helper24.Helpers
             // Returns early when the new invoice has no date-tracked lines and the old invoice
             // exists with none either. Because && binds tighter than ||, a null invoice always
             // returns.
-            if (form.invoice == null || form.invoice.InvoiceDetailList.FirstOrDefault(it => StaticVars.ItemIdType[it.theItemId].IDate == Global.Enums.IDate.Date) == null
-                && form.oldInvoice != null && form.oldInvoice.InvoiceDetailList.FirstOrDefault(it => StaticVars.ItemIdType[it.theItemId].IDate == Global.Enums.IDate.Date) == null)
+            if (form.invoice == null || form.invoice.InvoiceDetailList.FirstOrDefault(it => StaticVars.ItemIdType[it.theItemId].IDate == SelveLor.Global.Enums.IDate.Date) == null
+                && form.oldInvoice != null && form.oldInvoice.InvoiceDetailList.FirstOrDefault(it => StaticVars.ItemIdType[it.theItemId].IDate == SelveLor.Global.Enums.IDate.Date) == null)
                 return;
             StaticVars.LogStage(form, "Start ", "CheckSerialQuantityDate");
             try
@@ -72,7 +72,7 @@ namespace SelveLor.Itqan2024.Helper24.Helpers
 
                 // Quantities are summed per item and date (SPCol7), using absolute values so
                 // negative line quantities still count toward the total.
-                var Dates = form.invoice.InvoiceDetailList.Where(h => StaticVars.ItemIdType[h.theItemId].IDate == Global.Enums.IDate.Date)
+                var Dates = form.invoice.InvoiceDetailList.Where(h => StaticVars.ItemIdType[h.theItemId].IDate == SelveLor.Global.Enums.IDate.Date)
                     .GroupBy(s => new
                     {
                         s.theItemId,
@@ -101,7 +101,7 @@ namespace SelveLor.Itqan2024.Helper24.Helpers
                         // For example, needing 5 when 3 is available for that date fails.
                         if (retmdt < chkqty)
                         {
-                            Messages.Show(form, "لا توجد كميات كافية من الصنف بتاريخ (" + Items.retreiveItemString(dt.itemid) + " " + dt.date + ")", true, true);
+                            Messages.Show(form, "لا توجد كميات كافية من الصنف بتاريخ (" + Classes.Items.retreiveItemString(dt.itemid) + " " + dt.date + ")", true, true);
                             form.isError = true;
                             return;
                         }
@@ -115,7 +115,7 @@ namespace SelveLor.Itqan2024.Helper24.Helpers
                     // Incoming stock: when an edit lowers a quantity, the drop must not exceed
                     // what has already been used. For example, old 10, new 4 and used 5 gives a
                     // drop of 6, which is more than 5, so it is an error.
-                    var oldDates = form.oldInvoice.InvoiceDetailList.Where(h => StaticVars.ItemIdType[h.theItemId].IDate == Global.Enums.IDate.Date)
+                    var oldDates = form.oldInvoice.InvoiceDetailList.Where(h => StaticVars.ItemIdType[h.theItemId].IDate == SelveLor.Global.Enums.IDate.Date)
                     .GroupBy(s => new
                     {
                         s.theItemId,
@@ -133,7 +133,7 @@ namespace SelveLor.Itqan2024.Helper24.Helpers
                         double newqnt = Dates.FirstOrDefault(it => it.itemid == olditm.itemid && it.date == olditm.date)?.totqnt ?? 0;
                         if ((olditm.totqnt - newqnt) > itmdt)
                         {
-                            Messages.ShowError(form, "قد تصبح الكمية سالبة للصنف بتاريخ ( " + Items.retreiveItemString(olditm.itemid) + " " + olditm.date + ")", true);
+                            Messages.ShowError(form, "قد تصبح الكمية سالبة للصنف بتاريخ ( " + Classes.Items.retreiveItemString(olditm.itemid) + " " + olditm.date + ")", true);
                             form.isError = true;
                             return;
                         }

@@ -18,7 +18,7 @@ namespace SelveLor.Itqan2024.Helper24.Helpers
     {
         public static async Task ExportAsk(Orders24 form)
         {
-            if (form.ProcessType == Global24.ProcessType.NEW || form.order == null)
+            if (form.ProcessType == Global24.ProcessType.Add || form.order == null)
             {
                 Global24.Messages.Show(form, "الرجاء تأكيد الحفظ");
                 return;
@@ -61,7 +61,7 @@ namespace SelveLor.Itqan2024.Helper24.Helpers
             return null;
         }
 
-        public static async Task SerializeData(Orders24 form,bool FromStart,bool ASKWhere = false)
+        public static async Task SerializeData(Orders24 form,bool FromStart = true,bool ASKWhere = false)
         {
             try
             {
@@ -96,10 +96,10 @@ namespace SelveLor.Itqan2024.Helper24.Helpers
 
                 if (FromStart)
                     Id = "Start";
-                else if ((form.formType == Global24.FormType.Buy ? form.invoice.InvoiceId : form.order.OrderId) == 0)
+                else if ((form.formType == Global24.FormType.Invoice ? form.invoice.InvoiceId : form.order.OrderId) == 0)
                     Id = "Closed";
                 else
-                    Id = (form.formType == Global24.FormType.Buy ? form.invoice.InvoiceId : form.order.OrderId).ToString();
+                    Id = (form.formType == Global24.FormType.Invoice ? form.invoice.InvoiceId : form.order.OrderId).ToString();
 
                 if (FromStart)
                 {

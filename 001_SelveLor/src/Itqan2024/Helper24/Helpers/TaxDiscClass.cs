@@ -15,7 +15,7 @@ namespace SelveLor.Itqan2024.Helper24.Helpers
         {
             try
             {
-                if (form.formType != Global24.FormType.Buy)
+                if (form.formType != Global24.FormType.Invoice)
                     return;
                 await LoadTaxesDataSource(form);
                 await LoadDiscountsDataSource(form);
@@ -31,7 +31,7 @@ namespace SelveLor.Itqan2024.Helper24.Helpers
         {
             try
             {
-                if (form.formType != Global24.FormType.Buy)
+                if (form.formType != Global24.FormType.Invoice)
                     return;
                 if (form.ProcessType == Global24.ProcessType.Edit)
                 {
@@ -67,7 +67,7 @@ namespace SelveLor.Itqan2024.Helper24.Helpers
         static async Task LoadTaxAndDiscountFromInvoice(Orders24 form)
         {
             //--من اجل حساب المجاميع بعد معرفة الخصم والضريبة
-            if (form.formType != Global24.FormType.Buy) return;
+            if (form.formType != Global24.FormType.Invoice) return;
             form.txt_TaxValue.Text = form.txt_TaxValue.Text == "" ? "0.0" : form.txt_TaxValue.Text;
             form.txt_DiscValue.Text = form.txt_DiscValue.Text == "" ? "0.0" : form.txt_DiscValue.Text;
             Discounts disc = (Discounts)form.cmb_DiscType.SelectedValue;
@@ -164,7 +164,7 @@ namespace SelveLor.Itqan2024.Helper24.Helpers
         {
             Discounts disc = (Discounts)form.cmb_DiscType.SelectedValue;
 
-            if (form.opType == Global24.OpType.NormalSell || form.opType == Global24.OpType.ReturnSell)
+            if (form.opType == Global24.OpType.Sell || form.opType == Global24.OpType.ReturnSell)
                 form.lbl_AccDisc.Text = disc.SellAccountId;
             else
                 form.lbl_AccDisc.Text = disc.BuyAccountId;
@@ -189,7 +189,7 @@ namespace SelveLor.Itqan2024.Helper24.Helpers
 
         public static async Task CalculateTaxDiscount(Orders24 form)
         {
-            if (form.formType != Global24.FormType.Buy)
+            if (form.formType != Global24.FormType.Invoice)
                 return;
 
             if (form.cmb_TaxType.SelectedValue == null && form.cmb_DiscType.SelectedValue == null)

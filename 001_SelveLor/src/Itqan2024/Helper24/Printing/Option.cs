@@ -1,6 +1,3 @@
-using SelveLor.Itqan2024.Main;
-using InjazDLL.Forms;
-using itQan;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Windows.Forms;
@@ -32,4 +29,6 @@ namespace SelveLor.Itqan2024.Helper24.Printing
 
 
     }
+
+    public enum OptionType { Bool }
 }

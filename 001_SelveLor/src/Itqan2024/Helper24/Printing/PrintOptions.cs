@@ -88,7 +88,7 @@ public class PrintOptions
             listTextBoxVal.Add(null);
             listTextBoxVal.Add("2");
             listTextBoxVal.Add("10");
-            var title = $"{form.opType}{form.formType}".getLangStr();
+            var title = Functions.getLangStr($"{form.opType}{form.formType}");
             listTextBoxVal.Add(title);
             listTextBoxVal.Add(null);
             listTextBoxVal.Add(null);

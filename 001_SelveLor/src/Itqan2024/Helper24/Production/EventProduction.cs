@@ -1,8 +1,9 @@
 using System;
 using System.Windows.Forms;
 using SelveLor.Classes;
+using SelveLor.Itqan2024.Global24;
 
-namespace SelveLor.Itqan2024.Helper24.Production
+namespace SelveLor.Itqan2024.Production
 {
 	/// <summary>
 	/// Wires the five stage labels and their pictures to one handler each and drives the stage
@@ -59,12 +60,12 @@ namespace SelveLor.Itqan2024.Helper24.Production
 
 		private async void LoadStage2()
 		{
-			startProduction.LoadStageRight();
-			// The left list is built only while VScroller is null, so a later call rebuilds only
-			// the right side. Only Order2 items with Col1 equal to 0 are listed.
-			if (startProduction.VScroller == null)
+			Stage2Fun.LoadStage2Right(startProduction);
+			// The left list is built only while its scroller is null, so a later call rebuilds
+			// only the right side. Only Order2 items with Col1 equal to 0 are listed.
+			if (startProduction.LeftStage2VScroller == null)
 			{
-				startProduction.LoadStageLeft(startProduction.production24.Order2.OrderDetailList.FindAll((OrdersDet it) => it.Col1 == 0.0), 0);
+				Stage2Fun.LoadStage2Left(startProduction, startProduction.production24.Order2.OrderDetailList.FindAll((OrdersDet it) => it.Col1 == 0.0), 0);
 			}
 		}
 
@@ -99,11 +100,10 @@ namespace SelveLor.Itqan2024.Helper24.Production
 				Itqan2024.Global24.Messages.ShowError(startProduction.form, "لا يمكن الرجوع للخلف");
 				return;
 			}
-			await SaveProduction.SaveStage3(startProduction);
-			// An InvoiceId of 0 means no invoice was made, so a no-data text is shown instead.
-			string Stage1 = ((startProduction.production24.InvoiceSell1.InvoiceId == 0L) ? "لا يوجد بيانات" : "تم الإرسال للإنتاج");
-			startProduction.form.LStage1Data.Text = Stage1;
-			ShowOne(startProduction.form.P_Stage1);
+			// The expenses of the products; saving the screen sends them with the materials to
+			// production (SaveCostStage3, SaveStage3).
+			ShowOne(startProduction.form.P_Stage3);
+			Stage3.Stage3Fun.LoadStage3Right(startProduction);
 		}
 
 		private async void L_Stage4_Click(object sender, EventArgs e)

@@ -1,7 +1,6 @@
 using SelveLor.Classes;
 using SelveLor.Global;
 using SelveLor.Itqan2024.Global24;
-using SelveLor.Itqan2024.Global24.Helper.Production;
 using SelveLor.Style;
 using MySql.Data.MySqlClient;
 using System;
@@ -9,9 +8,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using System.Threading.Tasks;
-using SelveLor.Itqan2024.Helper24.Item24;
 using SelveLor.Welcome.Globals;
-using SelveLor.CustomControl;
 
 namespace SelveLor.Itqan2024.Helper24.Production
 {

@@ -56,7 +56,7 @@ namespace SelveLor.Itqan2024.Helper24.Production
                             where it.Col1 == int.Parse(lbl_Number.Text) - 1
                             select it).ToList();
 
-            Pic_Open.Image = Image.FromFile("SystemFiles\\C-Icons\\upload-1.png");
+            Pic_Open.Image = Image.FromFile("SystemFiles/C-Icons/upload-1.png");
             Pic_Open.Image.RotateFlip(RotateFlipType.Rotate270FlipNone);
 
         }

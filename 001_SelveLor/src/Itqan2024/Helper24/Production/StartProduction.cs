@@ -8,17 +8,20 @@ using SelveLor.Itqan2024.Controls;
 using SelveLor.Style;
 using SelveLor.Welcome;
 
-namespace SelveLor.Itqan2024.Helper24.Production
+namespace SelveLor.Itqan2024.Production
 {
     /// <summary>
-    /// Holds the form, the production record and the two scrollers shared by all stage helpers.
+    /// Holds the form, the production record and the scrollers of the stages shared by all stage
+    /// helpers: stage 2 lists the products (right) and the materials of the product opened
+    /// (left), with the parts or profiles of the material opened; stage 3 the products and the
+    /// expenses of the one opened.
     /// </summary>
     public class StartProduction
     {
         public Orders24 form;
         public Production24 production24;
-        public VerticalScroller VScroller = null, RightVScroller = null;
-        public int OpenedIdx = 0;
+        public VerticalScroller LeftStage2VScroller, RightStage2VScroller, LeftStage3VScroller, RightStage3VScroller, LeftSubItemVScroller, LeftSubItemAlmVScroller;
+        public int LeftStage2OpenedIdx = -1, RightStage2OpenedIdx = 0, LeftStage3OpenedIdx = -1, RightStage3OpenedIdx = 0;
         public StartProduction(Orders24 form, Production24 production24, bool SelectTab = false)
         {
             this.form = form;
@@ -51,77 +54,43 @@ namespace SelveLor.Itqan2024.Helper24.Production
             StyleProduction.StageColor(this);
         }
 
-        public async void LoadStageLeft(List<OrdersDet> listOdets, int idx)
-        {
-            if (VScroller == null)
-            {
-                // Row count is how many 35-pixel rows fit below the list's top; e.g. 400 pixels
-                // give 11 rows and the panel is trimmed to 385.
-                int PAllHeight = form.P_Stage2.Height - form.P_Stage2_PAll.Top;
-                int NumofP2Records = PAllHeight / 35;
-                form.P_Stage2_PAll.Height = NumofP2Records * 35;
-                VScroller = new VerticalScroller(form.P_Stage2_PAll, form.Scroll_U_Stage2, form.Scroll_D_Stage2, "Stage2", NumofP2Records, form, true, form.LineStage2);
-                VScroller.objects = new object[] { this };
-            }
-            else VScroller.Clear();
-            VScroller.LoadData(listOdets);
-            // The right list is set to the left list's height so both panes line up.
-            form.P_Stage2_Right.Height = form.P_Stage2_PAll.Height;
-
-            OpenedIdx = idx;
-            // Requires LoadStageRight to have run first, since RightVScroller is used here without
-            // a null check.
-            for (int i = 0; i < RightVScroller.rscindex; i++)
-            {
-                ((RightControl)RightVScroller.MyControl[i]).ColorSelected(OpenedIdx);
-            }
-
-
-        }
-
-        public async void LoadStageRight()
-        {
-            // The product list is built only once; later calls keep the existing rows and
-            // selection.
-            if (RightVScroller == null)
-            {
-                OpenedIdx = 0;
-                int PAllHeight = form.P_Stage2.Height - form.P_Stage2_Right.Top;
-                int NumofP2Records = PAllHeight / 35;
-                form.P_Stage2_Right.Height = NumofP2Records * 35;
-                RightVScroller = new VerticalScroller(form.P_Stage2_Right, null, null, "Stage2Right", NumofP2Records, form, true, null);
-                RightVScroller.objects = new object[] { this };
-                RightVScroller.LoadData(production24.Order1.OrderDetailList);
-            }
-        }
         /// <summary>
-        /// Collects the material rows shown for product idx, stores them on that product's control,
-        /// then saves stage 2.
+        /// Keeps the materials shown on the left as the materials of the product opened on the
+        /// right (Col1 its index, Col3 its position).
         /// </summary>
-        public async Task BeforeClose(int idx)
+        public async Task SaveLeftPro()
         {
+            if (LeftStage2VScroller == null || RightStage2VScroller == null || RightStage2OpenedIdx < 0 || RightStage2OpenedIdx >= RightStage2VScroller.rscindex)
+                return;
             List<OrdersDet> leftodetList = new List<OrdersDet>();
-            for (int i = 0; i < VScroller.rscindex; i++)
+            for (int i = 0; i < LeftStage2VScroller.rscindex; i++)
             {
-                OrdersDet odet = ((ProductionControl)VScroller.MyControl[i]).GetOrdersDet();
-                // Rows without an item are empty lines and are not saved.
-                if (string.IsNullOrWhiteSpace(odet.theItemId))
-                {
+                OrdersDet odet = ((Stage2.Stage2LeftControl)LeftStage2VScroller.MyControl[i]).GetOrdersDet();
+                // Rows without an item are empty lines and are not kept.
+                if (odet == null || string.IsNullOrWhiteSpace(odet.theItemId))
                     continue;
-                }
-
-                odet.Col1 = idx;
-                if (Global24.StaticVars.EnableItemUnitEquivalent)
-                {
-                    var unitid = ItemUnitEquivalent.ItemUnitEquivId(odet.theItemId, "1", form.DB24.cmd24);
-                    odet.UnitId = int.Parse(unitid);
-                }
+                odet.Col1 = RightStage2OpenedIdx;
+                odet.Col3 = RightStage2OpenedIdx + 1;
                 leftodetList.Add(odet);
             }
-            ((RightControl)RightVScroller.MyControl[idx]).leftodetList = leftodetList;
+            ((Stage2.Stage2RightControl)RightStage2VScroller.MyControl[RightStage2OpenedIdx]).leftodetList = leftodetList;
+        }
 
-            await SaveProduction.SaveStage2(this);
-
+        /// <summary>
+        /// Keeps the parts shown as the parts of the material opened on the left.
+        /// </summary>
+        public async Task SaveLeftSubItemProd(int LNumber)
+        {
+            if (LeftSubItemVScroller == null || LeftStage2VScroller == null || LeftStage2OpenedIdx < 0)
+                return;
+            List<OrdersDet> parts = new List<OrdersDet>();
+            for (int i = 0; i < LeftSubItemVScroller.rscindex; i++)
+            {
+                OrdersDet part = ((SubItemProdControl)LeftSubItemVScroller.MyControl[i]).GetSubItem();
+                if (part != null && !string.IsNullOrWhiteSpace(part.theItemId))
+                    parts.Add(part);
+            }
+            ((Stage2.Stage2LeftControl)LeftStage2VScroller.MyControl[LeftStage2OpenedIdx]).odetSubItem = parts;
         }
     }
 }

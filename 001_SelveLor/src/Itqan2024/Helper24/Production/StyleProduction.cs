@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Threading.Tasks;
-using System.Windows;
 using System.Windows.Forms;
 
 namespace SelveLor.Itqan2024.Helper24.Production
@@ -29,16 +28,16 @@ namespace SelveLor.Itqan2024.Helper24.Production
 
             form.LStage1Data.Font = ControlsStyle.coconFont[6];
             form.LStage3Data.Font = ControlsStyle.coconFont[6];
-            form.Pic_Stage1.Image = Image.FromFile("SystemFiles\\V-Imgs\\win8DownArrowWhite.png");
+            form.Pic_Stage1.Image = Image.FromFile("SystemFiles/V-Imgs/win8DownArrowWhite.png");
             // The down arrow is turned 90 degrees so it points sideways between stages.
             form.Pic_Stage1.Image.RotateFlip(RotateFlipType.Rotate90FlipNone);
-            form.Pic_Stage2.Image = Image.FromFile("SystemFiles\\V-Imgs\\win8DownArrowWhite.png");
+            form.Pic_Stage2.Image = Image.FromFile("SystemFiles/V-Imgs/win8DownArrowWhite.png");
             form.Pic_Stage2.Image.RotateFlip(RotateFlipType.Rotate90FlipNone);
-            form.Pic_Stage3.Image = Image.FromFile("SystemFiles\\V-Imgs\\win8DownArrowWhite.png");
+            form.Pic_Stage3.Image = Image.FromFile("SystemFiles/V-Imgs/win8DownArrowWhite.png");
             form.Pic_Stage3.Image.RotateFlip(RotateFlipType.Rotate90FlipNone);
-            form.Pic_Stage4.Image = Image.FromFile("SystemFiles\\V-Imgs\\win8DownArrowWhite.png");
+            form.Pic_Stage4.Image = Image.FromFile("SystemFiles/V-Imgs/win8DownArrowWhite.png");
             form.Pic_Stage4.Image.RotateFlip(RotateFlipType.Rotate90FlipNone);
-            form.Pic_Stage5.Image = Image.FromFile("SystemFiles\\V-Imgs\\win8DownArrowWhite.png");
+            form.Pic_Stage5.Image = Image.FromFile("SystemFiles/V-Imgs/win8DownArrowWhite.png");
             form.Pic_Stage5.Image.RotateFlip(RotateFlipType.Rotate90FlipNone);
         }
         public static async Task InitTypes(string ItemId, ProductionControl productionControl)

@@ -1,4 +1,4 @@
-namespace SelveLor.Itqan2024.Order24Helper.Cost
+namespace SelveLor.Itqan2024.Helper24.Cost
 {
     partial class Cost24Control
     {

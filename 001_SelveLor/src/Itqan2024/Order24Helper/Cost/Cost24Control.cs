@@ -9,7 +9,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 
-namespace SelveLor.Itqan2024.Order24Helper.Cost
+namespace SelveLor.Itqan2024.Helper24.Cost
 {
     public partial class Cost24Control : UserControl
     {
@@ -59,7 +59,7 @@ namespace SelveLor.Itqan2024.Order24Helper.Cost
             if (cost24 == null)
             {
                 cost24 = new Cost24();
-                Crr = Global.Functions.CopyObject(form.Crr);
+                Crr = SelveLor.Global.Functions.CopyObject(form.Crr);
             }
             else
             {
@@ -70,9 +70,9 @@ namespace SelveLor.Itqan2024.Order24Helper.Cost
                     // order GetCost24 writes them in.
                     var stockNegative = cost24.money.MoneyDetailList[0];
                     var stockPositive = cost24.money.MoneyDetailList[1];
-                    txt_AccountString1.Text = Accounts.RetreiveAccountString(stockNegative.theAccountId);
+                    txt_AccountString1.Text = Classes.Accounts.RetreiveAccountString(stockNegative.theAccountId);
                     lbl_accid1.Text = stockNegative.theAccountId;
-                    txt_AccountString2.Text = Accounts.RetreiveAccountString(stockPositive.theAccountId);
+                    txt_AccountString2.Text = Classes.Accounts.RetreiveAccountString(stockPositive.theAccountId);
                     lbl_accid2.Text = stockPositive.theAccountId;
                 }
                 // The combo item order must match the Enums.CostType values, because the index is

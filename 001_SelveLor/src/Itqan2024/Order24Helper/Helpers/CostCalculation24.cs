@@ -1,12 +1,12 @@
 using SelveLor.Classes;
 using SelveLor.Itqan2024.Global24;
-using SelveLor.Itqan2024.Order24Helper.Cost;
+using SelveLor.Itqan2024.Helper24.Cost;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 
-namespace SelveLor.Itqan2024.Order24Helper.Helpers
+namespace SelveLor.Itqan2024.Helper24.Helpers
 {
     /// <summary>
     /// Helpers for purchase invoices and purchase returns that spread extra costs over line prices,
@@ -23,7 +23,7 @@ namespace SelveLor.Itqan2024.Order24Helper.Helpers
             if (!(form.formType == FormType.Invoice && form.invoice != null && !form.isError))
                 return null;
 
-            if (form.opType != OpType.PurchaseInvoice
+            if (form.opType != OpType.Buy
                 && form.opType != OpType.ReturnBuy)
                 return null;
 
@@ -85,7 +85,7 @@ namespace SelveLor.Itqan2024.Order24Helper.Helpers
             if (form.isError)
                 return true;
             
-            if (form.opType != OpType.PurchaseInvoice
+            if (form.opType != OpType.Buy
                 && form.opType != OpType.ReturnBuy)
                 return false;
 
@@ -134,7 +134,7 @@ namespace SelveLor.Itqan2024.Order24Helper.Helpers
             if (!(form.formType == FormType.Invoice && form.invoice != null && form.invoice.InvoiceId != 0 && !form.isError && listcost != null))
                 return true;
 
-            if (form.opType != OpType.PurchaseInvoice
+            if (form.opType != OpType.Buy
                 && form.opType != OpType.ReturnBuy)
                 return false;
 
@@ -152,7 +152,7 @@ namespace SelveLor.Itqan2024.Order24Helper.Helpers
                 else
                     cost24.money.Update(form.DB24.cmd24);
 
-                cost24.InvoiceId = form.invoice.InvoiceId;
+                cost24.InvOrdId = form.invoice.InvoiceId;
                 if (cost24.Id == 0)
                     cost24.INSERT(form.DB24.cmd24);
                 else
@@ -182,7 +182,7 @@ namespace SelveLor.Itqan2024.Order24Helper.Helpers
             if (!(form.formType == FormType.Invoice && form.invoice != null && form.invoice.InvoiceId != 0) || form.isError)
                 return true;
 
-            if (form.opType != OpType.PurchaseInvoice
+            if (form.opType != OpType.Buy
                 && form.opType != OpType.ReturnBuy)
                 return true;
 

@@ -7,7 +7,6 @@ using SelveLor.Itqan2024.Helper24;
 using SelveLor.Orders;
 using SelveLor.Style;
 using SelveLor.Welcome.Globals;
-using IconHandler2015;
 
 namespace SelveLor.Itqan2024.Production.Stage2
 {

@@ -12,7 +12,6 @@ using SelveLor.Itqan2024.Helper24;
 using SelveLor.Orders;
 using SelveLor.Style;
 using SelveLor.Welcome.Globals;
-using IconHandler2015;
 using MySql.Data.MySqlClient;
 
 namespace SelveLor.Itqan2024.Production.Stage2
@@ -49,7 +48,7 @@ namespace SelveLor.Itqan2024.Production.Stage2
                 lbl_Number.BackColor = ControlsStyle.getColor(9, 0);
             }
             A_Searcher search = new A_Searcher(PP, PP.Parent, txt_Item, lbl_ItemId, lbl_ItemId, lbl_Number, txt_Item, "ItemBarCode24", 4, 4);
-            Pic_Open.Image = Image.FromFile("SystemFiles\\C-Icons\\upload-1.png");
+            Pic_Open.Image = Image.FromFile("SystemFiles/C-Icons/upload-1.png");
             Pic_Open.Image.RotateFlip(RotateFlipType.Rotate270FlipNone);
             loaded = true;
         }
@@ -62,7 +61,7 @@ namespace SelveLor.Itqan2024.Production.Stage2
             else
             {
                 await LoadItemData.AddItemsTypes24RunTime(odet.theItemId, startProduction.form.DB24.cmd24);
-                txt_Item.Text = Items.retreiveItemString(odet.theItemId);
+                txt_Item.Text = Classes.Items.retreiveItemString(odet.theItemId);
                 lbl_ItemId.Text = odet.theItemId;
                 // The quantity is shown without its sign.
                 txt_Quantity.Text = Math.Abs(odet.Quantity).ToString();
@@ -252,7 +251,7 @@ namespace SelveLor.Itqan2024.Production.Stage2
         {
             // Only colour-type items fill the colour list.
             if (StaticVars.ItemIdType[ItemId].Color != Enums.Color.Color) return;
-            var item = Items.retreiveItem(ItemId, startProduction.form.DB24.cmd24);
+            var item = Classes.Items.retreiveItem(ItemId, startProduction.form.DB24.cmd24);
             // prop2 is split on '|'. Part 1 filters the colour list and part 0 holds the default
             // colour id.
             var spliter = item?.prop2.Split('|');

@@ -4,7 +4,6 @@ using SelveLor.Global;
 using SelveLor.Itqan2024.Global24;
 using SelveLor.Itqan2024.Helper24;
 using SelveLor.Style;
-using IconHandler2015;
 
 namespace SelveLor.Itqan2024.Production.Stage2
 {

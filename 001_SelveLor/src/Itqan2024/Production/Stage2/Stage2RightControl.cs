@@ -34,7 +34,7 @@ namespace SelveLor.Itqan2024.Production.Stage2
             // Left rows linked to this row are those whose Col1 equals this row's 0-based index.
             leftodetList = startProduction.production24.Order2.OrderDetailList.FindAll(it =>
                 it.Col1 == int.Parse(lbl_Number.Text) - 1);
-            Pic_Open.Image = Image.FromFile("SystemFiles\\C-Icons\\upload-1.png");
+            Pic_Open.Image = Image.FromFile("SystemFiles/C-Icons/upload-1.png");
             Pic_Open.Image.RotateFlip(RotateFlipType.Rotate270FlipNone);
         }
 

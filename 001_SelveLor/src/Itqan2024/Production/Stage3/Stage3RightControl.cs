@@ -48,7 +48,7 @@ namespace SelveLor.Itqan2024.Production.Stage3
             leftmdetList = startProduction.production24.CostMoney.MoneyDetailList.FindAll(it => it.MoneyDetType == (int.Parse(lbl_Number.Text) - 1).ToString());
             // The path is relative to the working directory, so the file must exist there or the
             // constructor throws.
-            Pic_Open.Image = Image.FromFile(@"SystemFiles\C-Icons\upload-1.png");
+            Pic_Open.Image = Image.FromFile("SystemFiles/C-Icons/upload-1.png");
             Pic_Open.Image.RotateFlip(RotateFlipType.Rotate270FlipNone);
         }
 

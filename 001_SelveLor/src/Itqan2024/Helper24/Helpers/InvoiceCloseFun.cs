@@ -1,0 +1,59 @@
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using SelveLor.Classes;
+using SelveLor.Itqan2024.Global24;
+using SelveLor.Style;
+
+namespace SelveLor.Itqan2024.Helper24.Helpers
+{
+    /// <summary>
+    /// Closing of a 2024 invoice (table InvoiceClosed): a closed invoice takes no more changes
+    /// (its save button and account boxes go), and its screen shows it closed.
+    /// </summary>
+    public class InvoiceCloseFun
+    {
+        readonly Orders24 form;
+        public InvoiceClosed invoiceClosed;
+
+        public InvoiceCloseFun(Orders24 form)
+        {
+            this.form = form;
+        }
+
+        public static bool IsInvoiceClosed(Orders24 form)
+        {
+            return form.formType == FormType.Invoice && form.invoiceCloseFun?.invoiceClosed != null && form.invoiceCloseFun.invoiceClosed.IsClosed;
+        }
+
+        public async Task LoadInvoiceClosed()
+        {
+            invoiceClosed = form.invoice == null || form.invoice.InvoiceId == 0 ? null
+                : await InvoiceClosed.RetrieveInvoiceClosedAsync(form.invoice.InvoiceId.ToString(), form.DB24.cmd24);
+        }
+
+        /// <summary>
+        /// Asks, then marks the saved invoice closed. Returns whether it is closed.
+        /// </summary>
+        public async Task<bool> CloseInvoice()
+        {
+            if (form.formType != FormType.Invoice || form.invoice == null || form.invoice.InvoiceId == 0)
+                return false;
+            if (BeautifulDialog.Show("تأكيد !", "إغلاق الفاتورة؟", DialogType.Warning, true, RightToLeft.Yes) != true)
+                return false;
+            await LoadInvoiceClosed();
+            if (invoiceClosed == null)
+                invoiceClosed = new InvoiceClosed { InvoiceType = form.opType.ToString(), theInvoiceId = form.invoice.InvoiceId };
+            invoiceClosed.IsClosed = true;
+            invoiceClosed.DateOfClosed = System.DateTime.Now;
+            bool saved = invoiceClosed.Id == 0 ? await invoiceClosed.Insert(form.DB24.cmd24) : await invoiceClosed.Update(form.DB24.cmd24);
+            if (!saved)
+            {
+                invoiceClosed.IsClosed = false;
+                Messages.ShowError(form, "أعد المحاولة");
+                return false;
+            }
+            await StyleAndDefault.InvoiceClosedStyle(form);
+            return true;
+        }
+    }
+}

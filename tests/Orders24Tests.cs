@@ -1,0 +1,184 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using SelveLor.Classes;
+using SelveLor.Classes.Database;
+using SelveLor.Global;
+using SelveLor.Home;
+using SelveLor.Itqan2024;
+using SelveLor.Itqan2024.Controls;
+using SelveLor.Style;
+using SelveLor.Welcome;
+using Xunit;
+
+namespace Enterprise.Tests
+{
+    // 001 started as its user starts it (ConfigFiles pointing at a new database), the administrator
+    // logged in, and the 2024 screens opened from the main window's TabMethod as the menus open them.
+    public class Itqan2024Program : IDisposable
+    {
+        public const string Name = "selvelor_itqan_test";
+        public readonly StartForm Start;
+        readonly string dir0 = Environment.CurrentDirectory;
+        readonly string[] saved = { GlobalVars.theDBHost, GlobalVars.theDBName, GlobalVars.theDBUser, GlobalVars.theDBPassword, GlobalVars.TheLogDbName };
+        readonly Users savedUser = UserParameter.CurrentUser;
+        public readonly string Customer, Supplier, Item1, Item2;
+
+        public Itqan2024Program()
+        {
+            using (var con = TestDb.Open())
+                TestDb.Exec(con, $"DROP DATABASE IF EXISTS {Name}; DROP DATABASE IF EXISTS {Name}_log;");
+            string dir = Path.Combine(Path.GetTempPath(), Name);
+            if (Directory.Exists(dir)) Directory.Delete(dir, true);
+            Directory.CreateDirectory(Path.Combine(dir, "ConfigFiles"));
+            foreach (string file in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SystemFiles"), "*", SearchOption.AllDirectories))
+            {
+                string to = Path.Combine(dir, file.Substring(AppDomain.CurrentDomain.BaseDirectory.Length).TrimStart('/'));
+                Directory.CreateDirectory(Path.GetDirectoryName(to));
+                File.Copy(file, to);
+            }
+            File.WriteAllText(Path.Combine(dir, "ConfigFiles", "ipaddress.txt"), TestDb.Host);
+            File.WriteAllText(Path.Combine(dir, "ConfigFiles", "dbname.txt"), Name);
+            File.WriteAllText(Path.Combine(dir, "ConfigFiles", "connect.txt"), "jj" + TestDb.User + "j" + TestDb.Password + "j");
+            Environment.CurrentDirectory = dir;
+            GlobalVars.TheLogDbName = Name + "_log";
+            UserParameter.CurrentUser = null;
+            StartForm.myHome = null;
+            Start = new StartForm();
+            Start.Show();
+            Pump(() => StartForm.myHome != null && StartForm.myHome.Visible && StartForm.myHome.tabControl1.TabCount > 0);
+            Control login = StartForm.myHome.tabControl1.TabPages[0].Controls[0];
+            login.Controls.OfType<Button>().Single().PerformClick();
+            Pump(() => UserParameter.CurrentUser != null);
+
+            // The kind of the items (table ItemsTypes24): whole units with no colour, size, serial or date.
+            Assert.True(new ItemsTypes24 { ItemTypeId = "a_store", ItemTypeString = "مخزن" }.insert());
+            Customer = CoreDatabase.NewAccount("0", "زبون");
+            Supplier = CoreDatabase.NewAccount("0", "مورد");
+            Item1 = CoreDatabase.NewItem("101", "صنف أول");
+            Item2 = CoreDatabase.NewItem("102", "صنف ثان");
+            // The 2024 screens count items by their units (option Items-Unit-Equivalent): one piece each.
+            foreach (string item in new[] { Item1, Item2 })
+                Assert.True(new ItemUnitEquivalent { theItemId = item, ItemUnit = "حبة", Quantity = 1, Barcode = item }.insert());
+        }
+
+        // Runs the window's messages until the condition holds (the screens load and save in async handlers).
+        public static void Pump(Func<bool> until, int seconds = 30)
+        {
+            for (int i = 0; i < seconds * 20 && !until(); i++)
+            {
+                Application.DoEvents();
+                Thread.Sleep(50);
+            }
+            Application.DoEvents();
+        }
+
+        // Opens the screen of the name as the menus do and gives the Orders24 behind its panel,
+        // once it has read its data.
+        public Orders24 Open(string name)
+        {
+            MainForm home = StartForm.myHome;
+            // A database that costs by another system asks once to take the 2024 costing (FIFO24).
+            if (!GlobalVars.FIFO24) AnswerYes(2);
+            home.TabMethod("new", name, name);
+            Control pp = home.tabControl1.SelectedTab.Controls[0];
+            Orders24 form = null;
+            Pump(() => (form = FindForm(pp)) != null && !form.PLoading.Visible);
+            Assert.NotNull(form);
+            return form;
+        }
+
+        static Orders24 FindForm(Control pp)
+        {
+            if (pp is ItemControl row) return row.form;
+            foreach (Control child in pp.Controls)
+            {
+                Orders24 form = FindForm(child);
+                if (form != null) return form;
+            }
+            return null;
+        }
+
+        // What the user does on a line: chooses the item in its searcher, then types the quantity and price.
+        public static void FillLine(Orders24 form, int line, string itemId, string quantity, string price)
+        {
+            ItemControl row = form.ItemVScroll.MyControl[line];
+            row.txt_ItemString.Text = Items.retreiveItemString(itemId);
+            row.lbl_ItemId.Text = itemId;
+            Pump(() => row.Loaded && row.txt_Quantity.Text != "");
+            row.txt_Quantity.Text = quantity;
+            row.txt_PriceVal.Text = price;
+            Pump(() => row.txt_TotPrice.Text != "");
+        }
+
+        public static void Click(Control button)
+        {
+            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(button, new object[] { EventArgs.Empty });
+        }
+
+        // Answers the next message boxes that the screen shows (their first button, "yes").
+        public static void AnswerYes(int count = 1)
+        {
+            var timer = new System.Windows.Forms.Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                var dialog = Application.OpenForms.OfType<BeautifulDialog>().FirstOrDefault(d => d.Visible && d.DialogResult == DialogResult.None);
+                if (dialog == null) return;
+                if (--count == 0) timer.Stop();
+                dialog.UserClickedYes = true;
+                dialog.DialogResult = DialogResult.Yes;
+            };
+            timer.Start();
+        }
+
+        public void Dispose()
+        {
+            SelveLor.Welcome.Globals.GlobalVars.ForceClose = true;
+            StartForm.myHome?.Dispose();
+            Start.Dispose();
+            GlobalVars.theDBHost = saved[0]; GlobalVars.theDBName = saved[1]; GlobalVars.theDBUser = saved[2];
+            GlobalVars.theDBPassword = saved[3]; GlobalVars.TheLogDbName = saved[4];
+            MySQLClass.openConnection();
+            MySQLClass.OpenLogConnection();
+            UserParameter.CurrentUser = savedUser;
+            Environment.CurrentDirectory = dir0;
+        }
+    }
+
+    [Collection("SelveLor database")]
+    public class Orders24Tests : IClassFixture<Itqan2024Program>
+    {
+        readonly Itqan2024Program program;
+        public Orders24Tests(Itqan2024Program program) { this.program = program; }
+
+        static object Scalar(string sql) => TestDb.Scalar(Itqan2024Program.Name, sql);
+
+        [Fact]
+        public void ASellInvoiceOfTwoLinesIsSavedWithItsVoucher()
+        {
+            Orders24 form = program.Open("InvoicesSell2024");
+            form.txt_AccountString.Text = "زبون";
+            form.lbl_AccId.Text = program.Customer;
+            Itqan2024Program.FillLine(form, 0, program.Item1, "2", "5");
+            Itqan2024Program.FillLine(form, 1, program.Item2, "3", "10");
+            Itqan2024Program.Pump(() => form.txt_TAmount.Text == "40");
+            Assert.Equal("40", form.txt_TAmount.Text);
+
+            Itqan2024Program.Click(form.btn_Save);
+            Itqan2024Program.Pump(() => form.ProcessType == SelveLor.Itqan2024.Global24.ProcessType.Edit);
+
+            long id = form.invoice.InvoiceId;
+            Assert.NotEqual(0, id);
+            Assert.Equal("Sell", Scalar($"SELECT invoiceType FROM invoices WHERE InvoiceId = {id}"));
+            Assert.Equal(2L, Convert.ToInt64(Scalar($"SELECT COUNT(*) FROM invoicesdet WHERE theInvoiceId = {id}")));
+            Assert.Equal(-5.0, Convert.ToDouble(Scalar($"SELECT SUM(Quantity) FROM invoicesdet WHERE theInvoiceId = {id}")));
+            // The voucher of the invoice: the customer owes the total, and the voucher balances.
+            Assert.Equal("Invoice_S", Scalar($"SELECT MoneyType FROM money WHERE MoneyId IN (SELECT MoneyId FROM moneydet WHERE theInvoiceId = {id})"));
+            Assert.Equal(40.0, Convert.ToDouble(Scalar($"SELECT SUM(MoneyPos) FROM moneydet WHERE theInvoiceId = {id} AND theAccountId = '{program.Customer}'")));
+            Assert.Equal(0.0, Convert.ToDouble(Scalar($"SELECT SUM(MoneyPos - MoneyNeg) FROM moneydet WHERE theInvoiceId = {id}")));
+        }
+    }
+}
