@@ -180,5 +180,32 @@ namespace Enterprise.Tests
             Assert.Equal(40.0, Convert.ToDouble(Scalar($"SELECT SUM(MoneyPos) FROM moneydet WHERE theInvoiceId = {id} AND theAccountId = '{program.Customer}'")));
             Assert.Equal(0.0, Convert.ToDouble(Scalar($"SELECT SUM(MoneyPos - MoneyNeg) FROM moneydet WHERE theInvoiceId = {id}")));
         }
+
+        [Fact]
+        public void AnOrderIsConvertedToAnInvoice()
+        {
+            Orders24 form = program.Open("OrdersSell2024");
+            form.txt_AccountString.Text = "زبون";
+            form.lbl_AccId.Text = program.Customer;
+            Itqan2024Program.FillLine(form, 0, program.Item1, "4", "2.5");
+            Itqan2024Program.Click(form.btn_Save);
+            Itqan2024Program.Pump(() => form.ProcessType == SelveLor.Itqan2024.Global24.ProcessType.Edit);
+            long orderId = form.order.OrderId;
+            Assert.NotEqual(0, orderId);
+            Assert.Equal(1L, Convert.ToInt64(Scalar($"SELECT COUNT(*) FROM ordersdet WHERE theOrderId = {orderId}")));
+
+            Itqan2024Program.AnswerYes();
+            Itqan2024Program.Click(form.btn_ConvertOrder);
+            Itqan2024Program.Pump(() => form.formType == SelveLor.Itqan2024.Global24.FormType.Invoice && form.ProcessType == SelveLor.Itqan2024.Global24.ProcessType.Edit
+                && Convert.ToInt64(Scalar($"SELECT COUNT(*) FROM orders WHERE OrderId = {orderId}")) == 0);
+
+            long invoiceId = form.invoice.InvoiceId;
+            Assert.NotEqual(0, invoiceId);
+            Assert.Equal("Sell", Scalar($"SELECT invoiceType FROM invoices WHERE InvoiceId = {invoiceId}"));
+            Assert.Equal(-4.0, Convert.ToDouble(Scalar($"SELECT SUM(Quantity) FROM invoicesdet WHERE theInvoiceId = {invoiceId}")));
+            Assert.Equal(10.0, Convert.ToDouble(Scalar($"SELECT SUM(MoneyPos) FROM moneydet WHERE theInvoiceId = {invoiceId} AND theAccountId = '{program.Customer}'")));
+            // The order is gone from the open orders once it is invoiced.
+            Assert.Equal(0L, Convert.ToInt64(Scalar($"SELECT COUNT(*) FROM orders WHERE OrderId = {orderId}")));
+        }
     }
 }
