@@ -10,6 +10,8 @@ using SelveLor.Global;
 using SelveLor.Home;
 using SelveLor.Itqan2024;
 using SelveLor.Itqan2024.Controls;
+using SelveLor.Itqan2024.Production;
+using SelveLor.Itqan2024.Production.Stage2;
 using SelveLor.Style;
 using SelveLor.Welcome;
 using Xunit;
@@ -54,6 +56,10 @@ namespace Enterprise.Tests
             login.Controls.OfType<Button>().Single().PerformClick();
             Pump(() => UserParameter.CurrentUser != null);
 
+            // The words of the documents' captions, as the language files install them.
+            using (var con = TestDb.Open(Name))
+                TestDb.Exec(con, "INSERT INTO words (WordId, LangId, WordString, type) VALUES ('Sell', 'ar', 'مبيعات', ''), ('Buy', 'ar', 'مشتريات', '');");
+            Words.fillLangTable("ar");
             // The kind of the items (table ItemsTypes24): whole units with no colour, size, serial or date.
             Assert.True(new ItemsTypes24 { ItemTypeId = "a_store", ItemTypeString = "مخزن" }.insert());
             Customer = CoreDatabase.NewAccount("0", "زبون");
@@ -119,17 +125,22 @@ namespace Enterprise.Tests
             typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(button, new object[] { EventArgs.Empty });
         }
 
-        // Answers the next message boxes that the screen shows (their first button, "yes").
+        // Answers the next message boxes that the screen shows with their first button (yes, OK).
         public static void AnswerYes(int count = 1)
         {
             var timer = new System.Windows.Forms.Timer { Interval = 200 };
             timer.Tick += (s, e) =>
             {
-                var dialog = Application.OpenForms.OfType<BeautifulDialog>().FirstOrDefault(d => d.Visible && d.DialogResult == DialogResult.None);
+                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(d => d.Visible && d.Modal && d.DialogResult == DialogResult.None);
                 if (dialog == null) return;
                 if (--count == 0) timer.Stop();
-                dialog.UserClickedYes = true;
-                dialog.DialogResult = DialogResult.Yes;
+                if (dialog is BeautifulDialog beautiful)
+                {
+                    beautiful.UserClickedYes = true;
+                    beautiful.DialogResult = DialogResult.Yes;
+                }
+                else
+                    ((Button)dialog.Controls["btn_Ok"]).PerformClick();
             };
             timer.Start();
         }
@@ -206,6 +217,67 @@ namespace Enterprise.Tests
             Assert.Equal(10.0, Convert.ToDouble(Scalar($"SELECT SUM(MoneyPos) FROM moneydet WHERE theInvoiceId = {invoiceId} AND theAccountId = '{program.Customer}'")));
             // The order is gone from the open orders once it is invoiced.
             Assert.Equal(0L, Convert.ToInt64(Scalar($"SELECT COUNT(*) FROM orders WHERE OrderId = {orderId}")));
+        }
+    
+        [Fact]
+        public void AProductionRunGoesThroughItsStagesAndPostsItsInvoices()
+        {
+            // An order of 2 of the product, in production (its production24 row).
+            Orders24 form = program.Open("OrdersSell2024");
+            form.txt_AccountString.Text = "زبون";
+            form.lbl_AccId.Text = program.Customer;
+            Itqan2024Program.FillLine(form, 0, program.Item1, "2", "20");
+            Itqan2024Program.Click(form.btn_Save);
+            Itqan2024Program.Pump(() => form.ProcessType == SelveLor.Itqan2024.Global24.ProcessType.Edit);
+            long orderId = form.order.OrderId;
+            // The material is in the store (bought before).
+            CoreDatabase.Invoice("Buy", program.Supplier, (program.Item2, 10, 4));
+            Assert.True(new Production24 { Order1 = form.order, ProdString = "انتاج", ProdType = "Production" }.INSERT());
+            string productionAccount = CoreDatabase.NewAccount("0", "الانتاج");
+
+            form = program.Open("OrdersSell2024|" + orderId + "|");
+            StartProduction production = form.production;
+            Assert.NotNull(production);
+            form.P_ProductionAll.Visible = true;
+            Itqan2024Program.Click(form.Stage2);
+
+            // Stage 2: the materials of the product (3 of the second item at 4) and the production account.
+            var product = (Stage2RightControl)production.RightStage2VScroller.MyControl[0];
+            typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(typeof(Stage2RightControl).GetField("Pic_Open", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(product), new object[] { new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
+            var material = (Stage2LeftControl)production.LeftStage2VScroller.MyControl[0];
+            material.txt_Item.Text = Items.retreiveItemString(program.Item2);
+            material.lbl_ItemId.Text = program.Item2;
+            material.txt_Quantity.Text = "3";
+            material.txt_Price.Text = "4";
+            form.txt_AccountPro.Text = "الانتاج";
+            form.lbl_AccProId.Text = productionAccount;
+            Itqan2024Program.Click(form.btn_Save);
+            Itqan2024Program.Pump(() => production.production24.ProdStatus == Enums.ProductionStages.Stage2);
+            Assert.Equal(-3.0, Convert.ToDouble(Scalar($"SELECT SUM(Quantity) FROM ordersdet WHERE theOrderId = {production.production24.Order2.OrderId}")));
+
+            // Stage 3: no expenses; saving sends the materials to production (their sell invoice).
+            Itqan2024Program.Click(form.Stage3);
+            Itqan2024Program.Click(form.btn_Save);
+            Itqan2024Program.Pump(() => production.production24.ProdStatus == Enums.ProductionStages.Stage3);
+            long consumed = production.production24.InvoiceSell1.InvoiceId;
+            Assert.Equal(-3.0, Convert.ToDouble(Scalar($"SELECT SUM(Quantity) FROM invoicesdet WHERE theInvoiceId = {consumed} AND theItemId = '{program.Item2}'")));
+
+            // Stage 4: the products come in at the cost of their materials (12 for 2, 6 each).
+            Itqan2024Program.Click(form.Stage4);
+            Itqan2024Program.Pump(() => production.production24.ProdStatus == Enums.ProductionStages.Stage4);
+            long bought = production.production24.InvoiceBuy.InvoiceId;
+            Assert.Equal("Buy", Scalar($"SELECT invoiceType FROM invoices WHERE InvoiceId = {bought}"));
+            Assert.Equal(6.0, Convert.ToDouble(Scalar($"SELECT Price FROM invoicesdet WHERE theInvoiceId = {bought} AND theItemId = '{program.Item1}'")));
+
+            // Stage 5: the final sale to the customer closes the run and its tab.
+            Itqan2024Program.AnswerYes(2);
+            Itqan2024Program.Click(form.Stage5);
+            Itqan2024Program.Pump(() => production.production24.ProdStatus == Enums.ProductionStages.Stage5);
+            long sold = production.production24.InvoiceSell2.InvoiceId;
+            Assert.Equal(program.Customer, Scalar($"SELECT theAccountId FROM invoices WHERE InvoiceId = {sold}"));
+            Assert.Equal(-2.0, Convert.ToDouble(Scalar($"SELECT SUM(Quantity) FROM invoicesdet WHERE theInvoiceId = {sold}")));
+            Assert.Equal("Stage5", Scalar($"SELECT ProdStatus FROM production24 WHERE OrderId1 = {orderId}").ToString(), ignoreCase: true);
         }
     }
 }

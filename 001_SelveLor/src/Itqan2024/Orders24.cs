@@ -79,6 +79,7 @@ namespace SelveLor.Itqan2024 {
             StyleAndDefault.PaintPanels(this);
             LWait.Text = GlobalStatic.Functions.getLangStr("Loading");
             PLoading.BringToFront();
+            PLoading.Visible = true;
             lbl_AccId.TextChanged += async (s, e) => { if (!PLoading.Visible) await LoadGetData.onlblAccIdChange(this); };
             lbl_StoreId.TextChanged += async (s, e) => { if (!PLoading.Visible) await LoadGetData.onlblStoreIdTextChanged(this); };
             lblBarCodeItemId.TextChanged += async (s, e) => await BarcodeSearcher.lblBarCodeItemId_TextChanged(this);
