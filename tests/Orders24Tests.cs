@@ -12,9 +12,14 @@ using SelveLor.Itqan2024;
 using SelveLor.Itqan2024.Controls;
 using SelveLor.Itqan2024.Production;
 using SelveLor.Itqan2024.Production.Stage2;
+using SelveLor.Itqan2024.SubItem;
 using SelveLor.Style;
 using SelveLor.Welcome;
 using Xunit;
+
+// The programs that the tests start read their settings from the working folder, which is one for the
+// whole process: the collections run one after the other.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Enterprise.Tests
 {
@@ -278,6 +283,44 @@ namespace Enterprise.Tests
             Assert.Equal(program.Customer, Scalar($"SELECT theAccountId FROM invoices WHERE InvoiceId = {sold}"));
             Assert.Equal(-2.0, Convert.ToDouble(Scalar($"SELECT SUM(Quantity) FROM invoicesdet WHERE theInvoiceId = {sold}")));
             Assert.Equal("Stage5", Scalar($"SELECT ProdStatus FROM production24 WHERE OrderId1 = {orderId}").ToString(), ignoreCase: true);
+        }
+    
+        [Fact]
+        public void AProfileIsAddedToAGroupOfTheProfileTree()
+        {
+            var group = new SelveLor.Classes.SubItem("0") { SType = 0, ParentId = "0" };
+            Assert.True(group.insert());
+            foreach (string lang in new[] { "ar", "en", "he" })
+                new SubItemWords { theId = group.Id, LangId = lang, WordString = "مقاطع" }.REPLACE();
+
+            MainForm home = StartForm.myHome;
+            home.TabMethod("new", "SubItemTree" + group.Id, "بروفيلات الألمنيوم");
+            Control pp = home.tabControl1.SelectedTab.Controls[0];
+            QCControl row = null;
+            Itqan2024Program.Pump(() => (row = Find<QCControl>(pp)) != null);
+            row.txt_Name.Text = "زاوية";
+            row.txt_Barcode.Text = "Z-40";
+            row.txt_Height.Text = "6";
+            row.txt_Weight.Text = "0.8";
+            Itqan2024Program.Click(pp.Controls.Find("btn_Save", true).Single());
+            Itqan2024Program.Pump(() => Convert.ToInt64(Scalar($"SELECT COUNT(*) FROM subitem WHERE ParentId = '{group.Id}'")) == 1);
+
+            string id = Scalar($"SELECT Id FROM subitem WHERE ParentId = '{group.Id}'").ToString();
+            Assert.Equal("Z-40", Scalar($"SELECT Barcode FROM subitem WHERE Id = '{id}'"));
+            Assert.Equal(1, Convert.ToInt32(Scalar($"SELECT SType FROM subitem WHERE Id = '{id}'")));
+            Assert.Equal(0.8, Convert.ToDouble(Scalar($"SELECT weight FROM subitem WHERE Id = '{id}'")));
+            Assert.Equal("زاوية", SubItemWords.retreiveSubItemString(id));
+        }
+
+        static T Find<T>(Control parent) where T : Control
+        {
+            foreach (Control child in parent.Controls)
+            {
+                if (child is T found) return found;
+                T inner = Find<T>(child);
+                if (inner != null) return inner;
+            }
+            return null;
         }
     }
 }

@@ -296,7 +296,6 @@ namespace SelveLor.Items.TransferOfItems
 namespace SelveLor.Itqan2024.SubItem
 {
     public class SubItemCustom : Home.NotJoinedYet { public SubItemCustom(string a0) { } }
-    public class SubItemTree : Home.NotJoinedYet { public SubItemTree(string ParentId) { } }
 }
 namespace SelveLor.Kasia
 {
