@@ -310,6 +310,15 @@ namespace Enterprise.Tests
             Assert.Equal(1, Convert.ToInt32(Scalar($"SELECT SType FROM subitem WHERE Id = '{id}'")));
             Assert.Equal(0.8, Convert.ToDouble(Scalar($"SELECT weight FROM subitem WHERE Id = '{id}'")));
             Assert.Equal("زاوية", SubItemWords.retreiveSubItemString(id));
+
+            // Its own values for the group (the customising screen of the group).
+            home.TabMethod("new", "SubItemCustom" + group.Id, "تخصيص البروفيلات");
+            pp = home.tabControl1.SelectedTab.Controls[0];
+            QCCustomControl custom = null;
+            Itqan2024Program.Pump(() => (custom = Find<QCCustomControl>(pp)) != null);
+            ((TextBox)typeof(QCCustomControl).GetField("txt_Raf", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(custom)).Text = "A3";
+            Itqan2024Program.Click(pp.Controls.Find("btn_Save", true).Single());
+            Assert.Equal("A3", Scalar($"SELECT raf FROM subitemcustom WHERE theId = '{id}' AND theItemId = '{group.Id}'"));
         }
 
         static T Find<T>(Control parent) where T : Control

@@ -293,10 +293,6 @@ namespace SelveLor.Items.TransferOfItems
     public class TransferItemsAll : Home.NotJoinedYet { }
     public class TransferItemsNew : Home.NotJoinedYet { public TransferItemsNew(string a0, bool a1 = false, bool a2 = false) { } }
 }
-namespace SelveLor.Itqan2024.SubItem
-{
-    public class SubItemCustom : Home.NotJoinedYet { public SubItemCustom(string a0) { } }
-}
 namespace SelveLor.Kasia
 {
     public class kasiaForm : Home.NotJoinedYet { }
