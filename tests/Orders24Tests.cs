@@ -321,6 +321,25 @@ namespace Enterprise.Tests
             Assert.Equal("A3", Scalar($"SELECT raf FROM subitemcustom WHERE theId = '{id}' AND theItemId = '{group.Id}'"));
         }
 
+        [Fact]
+        public void AnItemCostsTheAverageOfItsPurchaseInvoices()
+        {
+            // Option 2024-Item-Cost "A": a buy invoice sets its items' cost to their average.
+            string item = CoreDatabase.NewItem("103", "صنف ثالث");
+            Assert.True(new ItemUnitEquivalent { theItemId = item, ItemUnit = "حبة", Quantity = 1, Barcode = item }.insert());
+            foreach (var (quantity, price) in new[] { ("10", "4"), ("30", "8") })
+            {
+                Orders24 form = program.Open("InvoicesBuy2024");
+                form.txt_AccountString.Text = "مورد";
+                form.lbl_AccId.Text = program.Supplier;
+                Itqan2024Program.FillLine(form, 0, item, quantity, price);
+                Itqan2024Program.Click(form.btn_Save);
+                Itqan2024Program.Pump(() => form.ProcessType == SelveLor.Itqan2024.Global24.ProcessType.Edit);
+                Assert.NotEqual(0, form.invoice.InvoiceId);
+            }
+            Assert.Equal(7.0, double.Parse(Items.retreiveItemCost24(item)));
+        }
+
         static T Find<T>(Control parent) where T : Control
         {
             foreach (Control child in parent.Controls)
