@@ -17,10 +17,6 @@ using SelveLor.Style;
 using SelveLor.Welcome;
 using Xunit;
 
-// The programs that the tests start read their settings from the working folder, which is one for the
-// whole process: the collections run one after the other.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 namespace Enterprise.Tests
 {
     // 001 started as its user starts it (ConfigFiles pointing at a new database), the administrator

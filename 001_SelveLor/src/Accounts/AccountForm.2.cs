@@ -83,7 +83,7 @@ namespace SelveLor.Accounts
                     if (L_FatherId.Text.Trim().Equals("0"))
                     {
                         Classes.Accounts AccTest = new Classes.Accounts();
-                        AccTest.retreiveAccount(L_FatherId.Text);
+                        AccTest.retreiveAccount(L_FatherId.Text, "");
                         // Math.Pow is cast to int before widening to long, so a ChRange of 10 or
                         // more overflows the int cast.
                         long w = (int)Math.Pow(10, AccTest.ChRange);
@@ -152,7 +152,7 @@ namespace SelveLor.Accounts
                         Classes.Accounts acc1 = new Classes.Accounts();
                         // Looks up an active account with the same name. An empty AccountString
                         // afterwards means the name is free.
-                        acc1.retreiveAccount(textName.Text, " AND isActive = 'Y' ");
+                        acc1.AccountString = Classes.Accounts.Find("SELECT AccountString", "WHERE AccountString = '" + MySql.Data.MySqlClient.MySqlHelper.EscapeString(textName.Text) + "' AND isActive = 'Y' LIMIT 1").Rows.Cast<System.Data.DataRow>().Select(r => r[0].ToString()).FirstOrDefault() ?? "";
                         if (formType.Equals((int)Enums.FormType.New))/////New IN account window
                         {
                             if (acc1.AccountString.Trim().Length != 0)
@@ -198,7 +198,7 @@ namespace SelveLor.Accounts
                             account.Tel4 = txt_PartDate.Value.ToString(Welcome.Globals.GlobalVars.DateOnlyFormat);
                         else
                             account.Tel4 = txt_tel4.Text.Trim();
-                        account.NameTels = txt_tels.Text.Trim();
+                        account.AccountTels = txt_tels.Text.Trim();
                         account.Email = txt_email.Text.Trim();
                         account.Gmail = txt_gmail.Text.Trim();
                         account.WorkTime = txt_workTime.Text.Trim();
@@ -210,8 +210,8 @@ namespace SelveLor.Accounts
                         account.NameLang1 = txt_Lang1Name.Text;
                         account.NameLang2 = txt_Lang2Name.Text;
                         account.Nickname = txt_Nickname.Text;
-                        account.DateS1 = txt_DateS1.Value;
-                        account.DateS2 = txt_DateS2.Value;
+                        account.dates1 = txt_DateS1.Value;
+                        account.dates2 = txt_DateS2.Value;
                         try
                         {
                             // A frozen account is stored as 'F'. Otherwise the first character of
@@ -409,7 +409,7 @@ namespace SelveLor.Accounts
                                 {
                                     // Without a linked employee form, only the employee name is
                                     // kept in step with the account name.
-                                    Functions.setval(MySQLClass.cmd1, "employeeString", account.AccountString, "employees", "employeeid", account.EmployeeId);
+                                    Functions.setval(MySQLClass.cmd1, "employeeString", account.AccountString, "employees", "employeeid", account.EmployeeId, true);
                                 }
                             }
                             if (account.update())
@@ -477,7 +477,7 @@ namespace SelveLor.Accounts
             posMoney -= negMoney;
             if (!insert)
             {
-                Money mm1 = Money.retreiveMoney(AccMdet1.MoneyId, MySQLClass.cmd1);
+                Classes.Money mm1 = Classes.Money.retreiveMoney(AccMdet1.MoneyId, MySQLClass.cmd1);
                 // An entry with more than two lines is shared with other accounts, so only this
                 // account's line and the capital line are adjusted.
                 if (mm1.MoneyDetailList.Count > 2)
@@ -523,8 +523,8 @@ namespace SelveLor.Accounts
             // still posts a zero entry.
             if (posMoney == 0 && negMoney == 0)
                 return;
-            Money m1; MoneyDet mdet;
-            m1 = new Money();
+            Classes.Money m1; MoneyDet mdet;
+            m1 = new Classes.Money();
             mdet = new MoneyDet();
             mdet.theAccountId = lbl_AccountId.Text;
             mdet.MoneyDetType = Enums.MoneyType.ImptMoney.ToString();
@@ -627,7 +627,7 @@ namespace SelveLor.Accounts
             }
             if (deleted)
             {
-                Money m4 = new Money();
+                Classes.Money m4 = new Classes.Money();
                 m4.retreiveMoney1(MdetAcc.MoneyId, MySQLClass.cmd1);
                 if (m4.MoneyDetailList.Count == 0)
                     m4.PermenantDeleteMoney();

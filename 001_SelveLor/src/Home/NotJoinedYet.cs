@@ -24,8 +24,7 @@ namespace SelveLor.Home
     public class ClientImportForm : NotJoinedYet { public void Export(bool a0) { } }
     public class ExportToWeb : NotJoinedYet { }
     public class FingerPrintClass : NotJoinedYet { public static bool loopme; public static Thread th; public bool Init() { return false; } public void IdentifyFinger() { } }
-    public class MainForm_New : NotJoinedYet { public HomeForm home; }
-    public class OptionPanel : NotJoinedYet { }
+    public class OptionPanel : NotJoinedYet { public void SetupShowOptionPanel(string a0, string a1, string a2, int a3, long a4) { } }
     public class Privileges : NotJoinedYet { }
     public class ScreenCapture : NotJoinedYet { public PictureBox pictureBox1 = new PictureBox(); }
     public class UpdateForm25 : NotJoinedYet { }
@@ -54,11 +53,8 @@ namespace SelveLor.Orders.OrderFunction
     public class UsedFunction
     {
         public static void SwapControls(System.Windows.Forms.Control Fctrl, System.Windows.Forms.Control Tctrl) { }
-    }
-    public class Image_Functions
-    {
-        public Image_Functions(System.Windows.Forms.ListView lvImages, System.Windows.Forms.ListView lv_files, System.Windows.Forms.Control btn_AddImage, System.Windows.Forms.Control btnDeleteSelectedImage) { }
-        public void putImagesOnServer(bool isInvoice, Classes.Invoices invoice, Classes.Orders order) { }
+        public static void ExportMoney(Money.InOut form, ref string newName, ref bool LoadFromFile, bool silent = false, bool YMFolder = false) { }
+        public static void ImportMoney(Money.InOut form, string fname = "") { }
     }
 }
 namespace SelveLor.Orders.Printing
@@ -67,25 +63,11 @@ namespace SelveLor.Orders.Printing
 }
 namespace SelveLor.Accounts
 {
-    public class AccountForm : Home.NotJoinedYet { public AccountForm(string a0, int a1, string a2) { } }
-    public class AccountsDeleted : Home.NotJoinedYet { }
-    public class AccountsTree : Home.NotJoinedYet { }
-    public class EnveleopePrint : Home.NotJoinedYet { public EnveleopePrint(string parmsString) { } }
-    public class TelBook : Home.NotJoinedYet { public TelBook(string type) { } public static string accounts; public static string attachments; public static string notes; }
 }
 namespace SelveLor.Admin
 {
-    public class AdminLogin : Home.NotJoinedYet { }
     public class Admin_UploadOptions : Home.NotJoinedYet { }
-    public class FreshVersion : Home.NotJoinedYet { }
     public class LangAll : Home.NotJoinedYet { }
-    public class LangItemAccountEdit : Home.NotJoinedYet { public LangItemAccountEdit(string langId = "") { } }
-    public class LangNew : Home.NotJoinedYet { public LangNew(string langId = "") { } }
-    public class Language : Home.NotJoinedYet { }
-    public class LogData : Home.NotJoinedYet { }
-    public class LogOptions : Home.NotJoinedYet { }
-    public class MyDBs : Home.NotJoinedYet { public static readonly string MBSFile = @"ConfigFiles\MultiDB.txt"; }
-    public class QueryExecution : Home.NotJoinedYet { }
     public class RegForm : Home.NotJoinedYet { }
     public class SMS_API : Home.NotJoinedYet { public SMS_API(string a0) { } }
     public class SMS_Options : Home.NotJoinedYet { }
@@ -98,7 +80,7 @@ namespace SelveLor.Admin
 namespace SelveLor.Android
 {
     public class AndroidScreen : Home.NotJoinedYet { public Panel P_Phone = new Panel(); }
-    public class DisplayDataIn : Home.NotJoinedYet { public DisplayDataIn(string a0, bool a1, bool a2) { } }
+    public class DisplayDataIn : Home.NotJoinedYet { public DisplayDataIn(string a0, bool a1, bool a2) { } public static bool olddata, olddata1; }
     public class SalesManAndroid : Home.NotJoinedYet { public SalesManAndroid(string a0) { } }
     public class WebBased : Home.NotJoinedYet { public void CloseConnection() { } }
 }
@@ -179,17 +161,9 @@ namespace SelveLor.Groups
 }
 namespace SelveLor.Home
 {
-    public class ExportingForm : Home.NotJoinedYet { }
-    public class ImportAccountsItemsWeb : Home.NotJoinedYet { public ImportAccountsItemsWeb(bool Export = false) { } }
-    public class ImportDBServer : Home.NotJoinedYet { }
-    public class ImportOrdersFromLink : Home.NotJoinedYet { }
-    public class SearchPanel : Home.NotJoinedYet { public SearchPanel(OptionPanel searchOptionPanel) { } }
-    public class UpdateDetails : Home.NotJoinedYet { }
-    public class UpdateForm : Home.NotJoinedYet { }
 }
 namespace SelveLor.HrAttendance
 {
-    public class FingerPrint : Home.NotJoinedYet { }
     public class HRAttendanceNew : Home.NotJoinedYet { }
     public class HrAttAddtional : Home.NotJoinedYet { }
     public class HrAttSystems : Home.NotJoinedYet { }
@@ -218,7 +192,6 @@ namespace SelveLor.Items
     public class ItemStores : Home.NotJoinedYet { public ItemStores(string a0, bool a1 = false) { } }
     public class ItemsDeleted : Home.NotJoinedYet { }
     public class ItemsForm : Home.NotJoinedYet { public ItemsForm(string a0) { } }
-    public class ItemsNew : Home.NotJoinedYet { public ItemsNew(string parentId, string itemId = "", bool add = true) { } }
     public class ItemsTree : Home.NotJoinedYet { }
     public class WarrantyReport : Home.NotJoinedYet { public WarrantyReport(string parmsString) { } }
 }
@@ -228,7 +201,6 @@ namespace SelveLor.Items.CashDelivery
 }
 namespace SelveLor.Items.ItemAccountAllowed
 {
-    public class ItemAccountAllowed : Home.NotJoinedYet { }
 }
 namespace SelveLor.Items.ItemHesba
 {
@@ -297,20 +269,13 @@ namespace SelveLor.Kasia
 {
     public class kasiaForm : Home.NotJoinedYet { }
 }
-namespace SelveLor.LabReports
-{
-    public class LabReports : Home.NotJoinedYet { public LabReports(int FormType, string id = "") { } }
-}
 namespace SelveLor.Money
 {
-    public class AccountMoneySummary : Home.NotJoinedYet { }
-    public class Account_Money : Home.NotJoinedYet { public Account_Money(bool SimpleForm = false, string SearcherName = "", string langid = "", string AccId = "") { } }
     public class ByHandAll : Home.NotJoinedYet { public const string _Type1 = "1", _Type2 = "2", _Type3 = "3"; public ByHandAll(string a0, string a1) { } }
     public class CheckMoreDetail : Home.NotJoinedYet { public CheckMoreDetail(bool a0) { } }
     public class CloseCashReport : Home.NotJoinedYet { }
     public class CurrencyConversion : Home.NotJoinedYet { public CurrencyConversion(string a0) { } }
     public class CurrencyMovement : Home.NotJoinedYet { }
-    public class InOut : Home.NotJoinedYet { public static bool secondTabe; public InOut(string a0, string a1, bool a2 = false, long a3 = 0, bool a4 = false) { } }
     public class IncomesOutcomes : Home.NotJoinedYet { public IncomesOutcomes(int a0, int a1) { } }
     public class Lessons : Home.NotJoinedYet { }
     public class MaintenanceAll : Home.NotJoinedYet { }
@@ -345,7 +310,6 @@ namespace SelveLor.Money.InvoiceTax
 }
 namespace SelveLor.Money.MByHand
 {
-    public class ByHand : Home.NotJoinedYet { public ByHand(int formType = 0, string moneyId1 = "") { } }
 }
 namespace SelveLor.Money.MFile
 {
@@ -357,19 +321,15 @@ namespace SelveLor.Money.MFile
 }
 namespace SelveLor.Money.MLessons
 {
-    public class AccMoney : Home.NotJoinedYet { }
     public class LessonAll : Home.NotJoinedYet { }
     public class LessonNew : Home.NotJoinedYet { public LessonNew(string Id = "") { } }
     public class LessonTaoria : Home.NotJoinedYet { public LessonTaoria(string Id = "") { } }
-    public class TaoriaAll : Home.NotJoinedYet { }
 }
 namespace SelveLor.Money.Maintenance
 {
-    public class MaintEmpReport : Home.NotJoinedYet { }
 }
 namespace SelveLor.Money.MaintenanceCar
 {
-    public class MaintenanceAllCar : Home.NotJoinedYet { }
     public class MaintenanceCar : Home.NotJoinedYet { public MaintenanceCar(string a0) { } }
 }
 namespace SelveLor.Money.MaintenanceNew
@@ -415,7 +375,6 @@ namespace SelveLor.Notes
 namespace SelveLor.Notes.Appointments
 {
     public class Appointment : Home.NotJoinedYet { public Appointment(string TimeId) { } }
-    public class AppointmentsAll : Home.NotJoinedYet { }
 }
 namespace SelveLor.Notes.Wedding
 {
@@ -423,19 +382,9 @@ namespace SelveLor.Notes.Wedding
 }
 namespace SelveLor.Orders
 {
-    public class CloseInvoices : Home.NotJoinedYet { }
-    public class CollectingConsignment : Home.NotJoinedYet { }
-    public class DeliveryOrders : Home.NotJoinedYet { }
-    public class ExportTouchOrderData : Home.NotJoinedYet { }
     public class InvoicesEmployee : Home.NotJoinedYet { }
-    public class InvoicesMoney : Home.NotJoinedYet { }
-    public class OrderForm : Home.NotJoinedYet { public OrderForm(long OrderID = 0) { } }
-    public class OrderPreparing : Home.NotJoinedYet { }
     public class OrdersAll : Home.NotJoinedYet { public static double DiscountSum; public OrdersAll(bool a0, bool a1, bool a2, string a3 = "") { } }
     public class OrdersByHandExperiment : Home.NotJoinedYet { public OrdersByHandExperiment(int a0, bool a1, int a2, string a3 = "", bool a4 = false, bool a5 = false, bool a6 = false, string a7 = "", long a8 = 0, bool a9 = false, bool a10 = false, bool a11 = false, bool a12 = false, bool a13 = false) { } }
-    public class OrdersGPS : Home.NotJoinedYet { }
-    public class OrdersMinimum : Home.NotJoinedYet { }
-    public class OrdersReady : Home.NotJoinedYet { }
     public class PointOfSale : Home.NotJoinedYet { public PointOfSale(int a0) { } }
     public class Recovery : Home.NotJoinedYet { }
     public class SalesEarnings : Home.NotJoinedYet { public SalesEarnings(int a0) { } }
@@ -444,13 +393,6 @@ namespace SelveLor.Orders
     public class Touch_Order_Sell : Home.NotJoinedYet { }
     public class commission : Home.NotJoinedYet { }
     public class testSlider : Home.NotJoinedYet { }
-    public class TabControl : System.Windows.Forms.Panel
-    {
-        public void AddItemToTab(System.Windows.Forms.Panel panel, string title, bool select = false) { }
-        public void AddItemsToTab(System.Collections.Generic.List<System.Windows.Forms.Panel> panels, System.Collections.Generic.List<string> titles) { }
-        public void SelectTab(string title) { }
-        public void SelectFirstTab() { }
-    }
 }
 namespace SelveLor.Orders.CarDayLocation
 {
@@ -501,14 +443,6 @@ namespace SelveLor.OrdersNew
 {
     public class OrdersNew : Home.NotJoinedYet { public OrdersNew(int a0, int a1, int a2, bool a3) { } }
 }
-namespace SelveLor.POS
-{
-    public class PosDesignerDemo : Home.NotJoinedYet { public System.Windows.Forms.SplitContainer _split; }
-}
-namespace SelveLor.PlayStation
-{
-    public class PlayStationNew : Home.NotJoinedYet { }
-}
 namespace SelveLor.RentingCars
 {
     public class MoneyAllRent : Home.NotJoinedYet { }
@@ -522,18 +456,10 @@ namespace SelveLor.Report.WordTemplate
 {
     public class WordTemplates : Home.NotJoinedYet { }
 }
-namespace SelveLor.ReportsEngine
-{
-    public class ReportSearcher : Home.NotJoinedYet { public ReportSearcher(string a0) { } }
-}
 namespace SelveLor.Style
 {
     public class IconSelectForm : Home.NotJoinedYet { public IconSelectForm(string a0) { } }
     public class ShortcutsModernPopup : Home.NotJoinedYet { public ShortcutsModernPopup(string a0) { } }
-}
-namespace SelveLor.Tables
-{
-    public class All : Home.NotJoinedYet { public All(int Type) { } }
 }
 namespace SelveLor.Tables.Police
 {

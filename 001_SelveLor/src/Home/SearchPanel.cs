@@ -9,6 +9,7 @@ using System.IO;
 using SelveLor.Classes;
 using SelveLor.Global;
 using SelveLor.Welcome.Globals;
+using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
 using SelveLor.Money;
 using SelveLor.Classes.Database;
 using SelveLor.Itqan2024;
@@ -91,10 +92,10 @@ namespace SelveLor.Home
             listView1.TileSize = new Size(listView1.Width - 17, 35);
             listView1.FullRowSelect = true;
             listView1.LargeImageList = new ImageList();
-            listView1.LargeImageList.Images.Add("noImage", Image.FromFile(@"SystemFiles\V-Imgs\noImage.png"));
+            listView1.LargeImageList.Images.Add("noImage", Image.FromFile(@"SystemFiles/V-Imgs/noImage.png"));
             listView1.LargeImageList.ImageSize = new Size(40, 40);
-            pbArrow.Image = Image.FromFile(@"SystemFiles\V-Imgs\win8DownArrowWhite.png");
-            pbBack.Image = Image.FromFile(@"SystemFiles\V-Imgs\win8BackWhite.png");
+            pbArrow.Image = Image.FromFile(@"SystemFiles/V-Imgs/win8DownArrowWhite.png");
+            pbBack.Image = Image.FromFile(@"SystemFiles/V-Imgs/win8BackWhite.png");
             // Index 0 is selected before the optional scopes are added, so Cars, when enabled,
             // takes index 4. The car section tests for that index.
             lbSearchWhere.SelectedIndex = 0;
@@ -179,12 +180,12 @@ namespace SelveLor.Home
                 count = 0;
                 // A leading "*" is removed before searching, but it is still seen in tbSearch.Text
                 // later. When an account is opened, it causes a visit to be inserted.
-                data1 = Accounts.AccountSearcher(tbSearch.Text.StartsWith("*") ? tbSearch.Text.Substring(1) : tbSearch.Text, true, false, "12", 'Y');
+                data1 = Classes.Accounts.AccountSearcher(tbSearch.Text.StartsWith("*") ? tbSearch.Text.Substring(1) : tbSearch.Text, true, false, "12", 'Y');
                 if (SystemOptions.GetVal("Search-Change-Lang") == "Y")
                 {
                     if (tbSearchLang.Length >= 3 && tbSearchLang != tbSearch.Text)
                     {
-                        var d1 = Accounts.AccountSearcher(tbSearchLang, true, false, "12", 'Y');
+                        var d1 = Classes.Accounts.AccountSearcher(tbSearchLang, true, false, "12", 'Y');
                         // Merging can bring in the same account twice. The GroupBy below keeps the
                         // first row per number column, whose name comes from the language table.
                         // If that fails, the swallowed exception leaves the merged table with its
@@ -296,12 +297,12 @@ namespace SelveLor.Home
                                     // A tile matches when its language-table caption contains
                                     // either form of the query. The match is case-sensitive
                                     // because string.Contains is used.
-                                    if (GlobalVars.langTable[itm.styleString].ToString().Contains(tbSearch.Text) || GlobalVars.langTable[itm.styleString].ToString().Contains(tbSearchLang))
+                                    if (Functions.getLangStr(itm.styleString).Contains(tbSearch.Text) || Functions.getLangStr(itm.styleString).Contains(tbSearchLang))
                                     {
                                         // The tile image is stored in the shared image list under
                                         // styleIcon, which the new row then uses as its image key.
                                         listView1.LargeImageList.Images.Add(itm.styleIcon, itm.getTileImg());
-                                        ListViewItem item = new ListViewItem(GlobalVars.langTable[itm.styleString].ToString(), itm.styleIcon, g3);
+                                        ListViewItem item = new ListViewItem(Functions.getLangStr(itm.styleString), itm.styleIcon, g3);
                                         item.Tag = itm;
                                         item.ForeColor = Color.White;
                                         item.Font = Style.ControlsStyle.coconFont[5];
@@ -579,7 +580,7 @@ namespace SelveLor.Home
                         string newId;
                         // IsFullTree also returns, through newId, the id that the new item will
                         // get. A full category stops here with a message.
-                        if (Items.IsFullTree(currItem, out newId))
+                        if (Classes.Items.IsFullTree(currItem, out newId))
                         {
                             Style.ScreenMessages.GetPanel("خطأ", "لا يمكن اضافة اصناف اضافية في هذه الفئة لانها ممتلئة", true, false, false, "موافق", "إلغاء");
                             return;
@@ -589,7 +590,7 @@ namespace SelveLor.Home
                         // the full "new item" tab instead.
                         if (addTheItem)
                         {
-                            Items item = new Items();
+                            Classes.Items item = new Classes.Items();
                             item.ItemId = newId;
                             item.ItemString = tbSearch.Text;
                             item.ItemDefStore = 1;
@@ -617,15 +618,15 @@ namespace SelveLor.Home
                     // Items of type "b_al" need a further name from the user. Only the matching
                     // child is opened. The loop repeats until a match is found, and an empty
                     // answer cancels the whole click.
-                    if (Items.retreiveItemType(id5) == "b_al")
+                    if (Classes.Items.retreiveItemType(id5) == "b_al")
                     {
-                        Items itemAlm = null;
+                        Classes.Items itemAlm = null;
                         string itemALmParent = "";
                         while (itemAlm == null)
                         {
                             itemALmParent = Style.ScreenMessages.GetPanelEditText(Global.Functions.getLangStr("AluminiumName", ""), true, true, Global.Functions.getLangStr("OK", ""), Global.Functions.getLangStr("Cancel", ""), "ItemAlm");
                             if (itemALmParent == "") return;
-                            itemAlm = Items.retreiveItemAlmByParent(itemALmParent, Items.retreiveItemString(id5));
+                            itemAlm = Classes.Items.retreiveItemAlmByParent(itemALmParent, Classes.Items.retreiveItemString(id5));
                             if (itemAlm == null)
                                 Style.ScreenMessages.GetPanel("", Global.Functions.getLangStr("Undefined", "") + " " + Global.Functions.getLangStr("Item", ""), true, false, true, Global.Functions.getLangStr("OK", ""), Global.Functions.getLangStr("Cancel", ""));
                         }
@@ -695,13 +696,13 @@ namespace SelveLor.Home
                     {//add new acc
                         if (addTheItem)
                         {
-                            Accounts account = new Accounts();
+                            Classes.Accounts account = new Classes.Accounts();
                             account.AccountString = tbSearch.Text;
                             AccountTypes accountType = AccountTypes.RetreiveAccountTypeByName(id5.Substring(3));
                             account.ParentId = accountType.DefParent;
                             // The new account is placed under the type's default parent and takes
                             // the next id there.
-                            account.AccountId = Accounts.getNextIdOf(account.ParentId);
+                            account.AccountId = Classes.Accounts.getNextIdOf(account.ParentId);
                             account.insert();
                             tbSearch.Text += " ";
                             tbSearch.Text = tbSearch.Text.Substring(0, tbSearch.Text.Length - 1);
@@ -742,7 +743,7 @@ namespace SelveLor.Home
                             // allowed visits minus the recorded visits. Example: 10 allowed and 12
                             // used gives -2, which means code 3.
                             if (count3 != 0)
-                                remain = (ParticipationType.retreivePMVisitstatic(p.PType.ToString()) - ParticipationVisit.getcount(p.PId.ToString())).ToString();
+                                remain = (ParticipationType.retreivePMVisitstatic(p.PType.ToString()) - ParticipationVisit.getcount(p.PId.ToString(), "", "")).ToString();
                             if (int.Parse(remain) < 0)
                                 Ispart = 3;
                             else

@@ -238,7 +238,8 @@ namespace SelveLor.Itqan2024 {
 
                 if (Saved) {
                     StaticVars.LogStage(this, "Start ", "General Func putImagesOnServer");
-                    imageController.putImagesOnServer(formType == Global24.FormType.Invoice, invoice, order);
+                    // The pictures are kept by the invoice's voucher.
+                    if (formType == Global24.FormType.Invoice) imageController.putImagesOnServer(money, "Invoices24");
                     StaticVars.LogStage(this, "End ", "General Func putImagesOnServer");
                     await SaveShared.CheckItemDateQuantities(this);
                     StaticVars.LogStage(this, "Start ", "General Func");
@@ -331,7 +332,7 @@ namespace SelveLor.Itqan2024 {
                 P_SubItemsProAll.Visible = false;
                 return;
             }
-            if (!PAll.Visible) { PTab.SelectFirstTab(); return; }
+            if (!PAll.Visible) { PTab.SelectTab("الاصناف"); return; }
             StartForm.myHome.TabClose(isWarning, async (s, ee) => {
                 await Serializer.EndDBackUpTimer(this);
             });

@@ -1,8 +1,6 @@
 using SelveLor.Classes;
 using SelveLor.Global;
-using SelveLor.Money.Reports;
 using SelveLor.Style;
-using ITQAN_Cal;
 using Microsoft.Reporting.WinForms;
 using System;
 using System.Collections.Generic;
@@ -18,22 +16,14 @@ namespace SelveLor.Money
 {
     public partial class Account_Money : Form
     {
-        public static string _Type0;
-
-        public static string accountId;
-
-        public static string accountName;
-
-        public static string Type;
-
         private void btn_SMSD_Click(object sender, EventArgs e)
         {
             if (string.IsNullOrWhiteSpace(lbl_AccountId.Text))
             {
-                ControlsStyle.StatusBarStyle(PP, Functions.getLangStr("enterAccName", langid), error: true, 20, 850, 60, 488, 2000);
+                ControlsStyle.StatusBarStyle(PP, Functions.getLangStr("enterAccName", langid), negative: true, 20, 850, 60, 488, 2000);
                 return;
             }
-            SMSText = Database.SystemOptions.GetVal("SMS-Text");
+            SMSText = Classes.Database.SystemOptions.GetVal("SMS-Text");
             if (MessageBox.Show(SMSText.Replace("Val", "999").Replace("\\n", "\n"), "تأكيد نص الإرسال", MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.No)
             {
                 SMSTimer.Enabled = true;
@@ -44,7 +34,7 @@ namespace SelveLor.Money
         {
             try
             {
-                string val = Database.SystemOptions.GetVal("SMS-Login");
+                string val = Classes.Database.SystemOptions.GetVal("SMS-Login");
                 string[] array = val.Split(new char[1]
                 {
                 Welcome.Globals.GlobalVars.SEP
@@ -52,7 +42,7 @@ namespace SelveLor.Money
                 if (array.Length < 2)
                 {
                     SMSTimer.Enabled = false;
-                    ControlsStyle.StatusBarStyle(PP, "تأكد من إعدادات الإرسال", error: true, 20, 850, 60, 488, 2000);
+                    ControlsStyle.StatusBarStyle(PP, "تأكد من إعدادات الإرسال", negative: true, 20, 850, 60, 488, 2000);
                     return;
                 }
                 List<string> list = MoneyDet.ListOfAccTot(lbl_AccountId.Text);
@@ -69,7 +59,7 @@ namespace SelveLor.Money
                         string text = streamReader.ReadToEnd();
                     });
                 }
-                ControlsStyle.StatusBarStyle(PP, "تم الإرسال", error: false, 20, 850, 60, 488, 2000);
+                ControlsStyle.StatusBarStyle(PP, "تم الإرسال", negative: false, 20, 850, 60, 488, 2000);
             }
             catch
             {
@@ -103,14 +93,14 @@ namespace SelveLor.Money
             string text = Welcome.Globals.FunctionsClass.User_Privilage("0");
             if (text.Equals("4") || text.Equals("3") || text.Equals("2") || text.Equals("1") || text.Equals("0"))
             {
-                ControlsStyle.StatusBarStyle(PP, "ليس لديك صلاحيات لعمل التقرير", error: true, 20, 850, 60, 488, 2000);
+                ControlsStyle.StatusBarStyle(PP, "ليس لديك صلاحيات لعمل التقرير", negative: true, 20, 850, 60, 488, 2000);
                 this.report.Visible = false;
                 P2.Visible = true;
                 return;
             }
             if (text.Equals("") && Category_Account.Count_Cat_User_Acc_Privilege(UserParameter.CurrentUser.UserId.ToString()) > 0)
             {
-                ControlsStyle.StatusBarStyle(PP, "ليس لديك صلاحيات لعمل كشف حساب", error: true, 20, 850, 60, 488, 2000);
+                ControlsStyle.StatusBarStyle(PP, "ليس لديك صلاحيات لعمل كشف حساب", negative: true, 20, 850, 60, 488, 2000);
                 this.report.Visible = false;
                 P2.Visible = true;
                 return;
@@ -248,7 +238,7 @@ namespace SelveLor.Money
             }
         }
 
-        private void LoadReport(int SelectedIndex, string Account, string from, string to, string str, string prjid, Accounts acc, AccountTitle acctitle, Currency Curr, List<ReportParameter> listparameter, DataTable dt, DataTable dt1, out double PrevSumIn, out double PrevSumOut, out double NextSumIn, out double NextSumOut, out double SumIn, out double SumOut, out double[] SumHolla, bool JustForThisCurr = false, bool JustHolla = false)
+        private void LoadReport(int SelectedIndex, string Account, string from, string to, string str, string prjid, Classes.Accounts acc, AccountTitle acctitle, Currency Curr, List<ReportParameter> listparameter, DataTable dt, DataTable dt1, out double PrevSumIn, out double PrevSumOut, out double NextSumIn, out double NextSumOut, out double SumIn, out double SumOut, out double[] SumHolla, bool JustForThisCurr = false, bool JustHolla = false)
         {
             SumOut = (SumIn = 0.0);
             double[] array = new Classes.Money().RetreivePrevOrNxtSumInOut(Account, from, "Prev", Curr.CurrVal.ToString(), Curr.CurrId.ToString(), prjid, "", JustForThisCurr);
@@ -487,18 +477,18 @@ namespace SelveLor.Money
         {
             if (lbl_AccountId.Text.Trim().Equals(""))
             {
-                ControlsStyle.StatusBarStyle(PP, Functions.getLangStr("enterAccName", langid), error: true, 20, 850, 60, 488, 2000);
+                ControlsStyle.StatusBarStyle(PP, Functions.getLangStr("enterAccName", langid), negative: true, 20, 850, 60, 488, 2000);
                 return;
             }
-            string text = Accounts.RetreiveNXTPRVAccountId(Forward, lbl_AccountId.Text);
+            string text = Classes.Accounts.RetreiveNXTPRVAccountId(Forward, lbl_AccountId.Text);
             if (text.Trim() == "")
             {
-                ControlsStyle.StatusBarStyle(PP, "لا يوجد حساب تالي", error: true, 20, 850, 60, 488, 2000);
+                ControlsStyle.StatusBarStyle(PP, "لا يوجد حساب تالي", negative: true, 20, 850, 60, 488, 2000);
                 return;
             }
             Type = _Type0;
             accountId = text;
-            accountName = Accounts.RetreiveAccountString(text);
+            accountName = Classes.Accounts.RetreiveAccountString(text);
             Welcome.StartForm.myHome.TabMethod("new", "AccountMoney", Functions.getLangStr("AccountMoney", langid) + " " + accountName);
         }
 

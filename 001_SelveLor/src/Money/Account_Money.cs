@@ -14,9 +14,7 @@ namespace SelveLor.Money
 {
     public partial class Account_Money : Form
     {
-        public static string accountId, accountName, Type;
-        private static string[] spliter;
-        private Accounts Acc;
+        private Classes.Accounts Acc;
         private List<Places> listPlaces;
 
         private ReportViewer report;
@@ -117,7 +115,7 @@ namespace SelveLor.Money
             if (!string.IsNullOrWhiteSpace(AccId))
             {
                 accountId = AccId;
-                accountName = Accounts.RetreiveAccountString(AccId);
+                accountName = Classes.Accounts.RetreiveAccountString(AccId);
             }
 
             PP.Dock = DockStyle.Fill;
@@ -189,12 +187,12 @@ namespace SelveLor.Money
             if (DateTime.TryParse(SystemOptions.GetVal("Account-Money-Start-Date"), out Dat))
                 txt_DateFrom.Value = Dat;
             else
-                txt_DateFrom.Value = GlobalVars.NowDate.AddMonths(int.Parse(SystemOptions.GetVal("Account-Money-Start-Date")));
+                txt_DateFrom.Value = SelveLor.Welcome.Globals.GlobalVars.NowDate.AddMonths(int.Parse(SystemOptions.GetVal("Account-Money-Start-Date")));
             // The designer size and position of the place combo are remembered here, before
             // anything else moves it, so they can be restored later.
             ComPlaceWidth = cmb_Place.Width;
             ComPlaceLeft = cmb_Place.Left;
-            txt_DateTo.Value = GlobalVars.NowDate;
+            txt_DateTo.Value = SelveLor.Welcome.Globals.GlobalVars.NowDate;
             L_Red.BackColor = ControlsStyle.getColor(2);
             L_Green.BackColor = ControlsStyle.getColor(6);
             timer.Interval = 1;
@@ -265,13 +263,13 @@ namespace SelveLor.Money
             // The account searcher attaches itself to the controls it is given, so the instance
             // need not be kept. Without a SearcherName the plain account list is searched; the
             // last setting hides deleted accounts unless it is "Y".
-            new A_Searcher(P1, PP, txt_AccountStr, lbl_AccountId, lbl_AccountId, L_AccountName, txt_AccountStr, SearcherName == "" ? "Account" : "AccountChild" + SearcherName, 3, 3, 0, SystemOptions.GetVal("Account-Money-Show-Del-Acc") != "Y", false, HidRepMenuClick);
+            new A_Searcher(P1, PP, txt_AccountStr, lbl_AccountId, lbl_AccountId, L_AccountName, txt_AccountStr, SearcherName == "" ? "Account" : "AccountChild" + SearcherName, 3, 3, 0, SystemOptions.GetVal("Account-Money-Show-Del-Acc") != "Y", false);
             new A_Searcher(P_TotalInOut, P1, txt_TotalIn, lbl_AccIn, lbl_AccIn, txt_TotalOut, "AccountParent", 3, 3, 0, false, false, true);
             new A_Searcher(P_TotalInOut, P1, txt_TotalOut, lbl_AccOut, lbl_AccOut, txt_TotalOut, "AccountParent", 3, 3, 0, false, false, true);
 
             if (SimpleForm)
             {
-                txt_AccountStr.Text = Accounts.RetreiveAccountString(UserParameter.CurrentUser.DefMoneyBox.ToString());
+                txt_AccountStr.Text = Classes.Accounts.RetreiveAccountString(UserParameter.CurrentUser.DefMoneyBox.ToString());
                 lbl_AccountId.Text = UserParameter.CurrentUser.DefMoneyBox.ToString();
                 txt_DateFrom.Value = DateTime.Now;
                 txt_DateTo.Value = DateTime.Now;

@@ -2,24 +2,37 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
-using System.Reflection;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 
 namespace SelveLor.Style
 {
     /// <summary>
-    /// A list of row controls on a panel, one a record and a page of empty rows after them for new
-    /// records, stacked from the top and scrolled a row at a time by the up and down pictures.
-    /// The type string names the rows' class (RowTypes); a row's constructor takes, in its own
-    /// order, the row's index, the panel, the record (null for an empty row) and the objects
-    /// handed to the scroller, each matched by its type.
+    /// The rows of a list in a panel, NumofP2Records of them shown at a time, with an up and a down
+    /// arrow. Each row is the row control of the scroller's kind, made with its number, the panel,
+    /// its item (null for an empty row) and, when it takes them, the objects the screen set.
+    /// Scrolling down past the last row adds an empty one when the rows may grow (IsLabel).
     /// </summary>
     public class VerticalScroller
     {
-        /// <summary>The row class of each type string.</summary>
-        public static readonly Dictionary<string, string> RowTypes = new Dictionary<string, string>
+        /// <summary>The row control of each kind of list.</summary>
+        static readonly Dictionary<string, string> RowTypes = new Dictionary<string, string>
         {
+            { "ByHand", "SelveLor.Money.MByHand.ByHandControl" },
+            { "CashDelivery", "SelveLor.Items.CashDelivery.QCControl" },
+            { "ItemAccAllowed", "SelveLor.Items.ItemAccountAllowed.QCControl" },
+            { "Kasia", "SelveLor.Kasia.kasiaControl" },
+            { Global.Enums.MoneyType.KasiaDain.ToString(), "SelveLor.Kasia.DainControl" },
+            { "ItemAccounts", "SelveLor.Items.ItemControls.ItemAccsControl" },
+            { "ItemProp", "SelveLor.Items.ItemControls.ItemPropControl" },
+            { "ItemShoes", "SelveLor.Items.ItemControls.ItemShoesControl" },
+            { "ItemShoesNew", "SelveLor.Items.ItemControls.ItemShoesNewControl" },
+            { "ItemUnitEquivalent", "SelveLor.Items.ItemControls.ItemUnitEquivalentControl" },
+            { "TReports", "SelveLor.LabReports.ReportsController.ReportsControl" },
+            { "TComponents", "SelveLor.LabReports.ComponentsController.ComponentsControl" },
+            { "TNormalRange", "SelveLor.LabReports.NormalRangeController.NormalRangeControl" },
+            { "TDropDownList", "SelveLor.LabReports.DropDownListController.DropDownListControl" },
+            { "AccountsReports", "SelveLor.LabReports.AccountsReportsController.AccountsReportsControl" },
             { "Stage2", "SelveLor.Itqan2024.Production.Stage2.Stage2LeftControl" },
             { "Stage2Right", "SelveLor.Itqan2024.Production.Stage2.Stage2RightControl" },
             { "Stage3", "SelveLor.Itqan2024.Production.Stage3.Stage3LeftControl" },
@@ -33,64 +46,73 @@ namespace SelveLor.Style
             { "SubItemCustom", "SelveLor.Itqan2024.SubItem.QCCustomControl" },
         };
 
-        public List<Control> MyControl = new List<Control>();
-        /// <summary>What the rows take besides their index, panel and record (the screen, the parent row...).</summary>
-        public object[] objects = new object[0];
-        /// <summary>The number of rows.</summary>
-        public int rscindex;
-        /// <summary>The rows that a page shows.</summary>
-        public int NumofP2Records;
-        int idx;
         readonly Control panel;
-        readonly PictureBox Scroll_U, Scroll_D;
-        readonly string Formname;
-        readonly Label LineLabel;
+        readonly PictureBox up, down;
+        readonly string kind;
+        readonly bool grows;
+        int first;
+
+        public List<Control> MyControl = new List<Control>();
+        /// <summary>How many rows there are.</summary>
+        public int rscindex;
+        public int NumofP2Records;
+        /// <summary>What the screen gives its rows beside their item (see the row controls' constructors).</summary>
+        public object[] objects = new object[0];
 
         public VerticalScroller(Control panel, PictureBox ScrollUpButton, PictureBox ScrollDownButton, string Formname, int NumP2Rec, Form form, bool IsLabel = false, Label LineLabel = null)
         {
             this.panel = panel;
-            this.Formname = Formname;
+            up = ScrollUpButton;
+            down = ScrollDownButton;
+            kind = Formname;
             NumofP2Records = NumP2Rec;
-            this.LineLabel = IsLabel ? LineLabel : null;
-            Scroll_U = ScrollUpButton;
-            Scroll_D = ScrollDownButton;
-            if (Scroll_U != null) Scroll_U.MouseDown += (s, e) => Scroll(-1);
-            if (Scroll_D != null) Scroll_D.MouseDown += (s, e) => Scroll(1);
-            panel.MouseWheel += (s, e) => Scroll(e.Delta > 0 ? -1 : 1);
+            grows = IsLabel;
+            if (up != null) up.Click += Scroll_U_Click;
+            if (down != null) down.Click += Scroll_D_Click;
         }
 
-        /// <summary>Makes a row for each record, then a page of empty rows.</summary>
-        public void LoadData<T>(List<T> records, object unused = null)
+        /// <summary>The lists of the lab reports' screens (class_name their kind, index the rows shown), whose rows may grow.</summary>
+        public VerticalScroller(Control panel, PictureBox ScrollUpButton, PictureBox ScrollDownButton, int index, string class_name, Form form)
+            : this(panel, ScrollUpButton, ScrollDownButton, class_name, index, form, true)
+        {
+        }
+
+        public void LoadData(System.Collections.IList li) => LoadData(li.Cast<object>().ToList());
+
+        /// <summary>A row for each item, and empty rows to fill the panel when the rows may grow.</summary>
+        public void LoadData<T>(List<T> items, object unused = null)
         {
             Clear();
-            Type rowType = Type.GetType(RowTypes[Formname] + ", " + typeof(VerticalScroller).Assembly.FullName, true);
-            foreach (T record in records ?? new List<T>())
-                AddRow(rowType, record, typeof(T));
-            for (int i = 0; i < Math.Max(NumofP2Records, 1); i++)
-                AddRow(rowType, null, typeof(T));
+            // A kind whose row control the port has not got yet shows no rows.
+            if (!RowTypes.ContainsKey(kind))
+                return;
+            foreach (T item in items) Add(item);
+            while (grows && rscindex < NumofP2Records) Add(null);
             orderItems();
         }
 
-        void AddRow(Type rowType, object record, Type recordType)
+        private Control Add(object item)
         {
-            ConstructorInfo ctor = rowType.GetConstructors().OrderByDescending(c => c.GetParameters().Length).First();
-            var extra = new List<object>(objects ?? new object[0]);
-            bool indexGiven = false, panelGiven = false, recordGiven = false;
-            object[] args = ctor.GetParameters().Select(p =>
+            Type type = typeof(VerticalScroller).Assembly.GetType(RowTypes[kind]);
+            var args = new List<object> { rscindex, panel, item };
+            var ctor = type.GetConstructors().FirstOrDefault(c => c.GetParameters().Length == 3 + objects.Length)
+                ?? type.GetConstructors().First(c => c.GetParameters().Length == 3);
+            args.AddRange(objects.Take(ctor.GetParameters().Length - 3));
+            // Each parameter takes the first of these of its type (a row that takes the screen
+            // before the panel, as Cost24Control does), else the empty item.
+            var left = new List<object>(args);
+            object[] ordered = ctor.GetParameters().Select(p =>
             {
-                if (!indexGiven && p.ParameterType == typeof(int)) { indexGiven = true; return (object)rscindex; }
-                if (!panelGiven && p.ParameterType.IsAssignableFrom(typeof(Panel)) && p.ParameterType != typeof(object)) { panelGiven = true; return panel; }
-                if (!recordGiven && p.ParameterType.IsAssignableFrom(recordType) && p.ParameterType != typeof(object)) { recordGiven = true; return record; }
-                object given = extra.FirstOrDefault(o => o != null && p.ParameterType.IsInstanceOfType(o));
-                if (given != null) { extra.Remove(given); return given; }
-                return p.HasDefaultValue ? p.DefaultValue : null;
+                object a = left.FirstOrDefault(o => o != null && p.ParameterType.IsInstanceOfType(o)) ?? left.FirstOrDefault(o => o == null);
+                left.Remove(a);
+                return a;
             }).ToArray();
-            Control row = (Control)ctor.Invoke(args);
+            Control row = (Control)ctor.Invoke(ordered);
             row.Width = panel.Width;
-            row.Anchor = AnchorStyles.Left | AnchorStyles.Right | AnchorStyles.Top;
-            MyControl.Add(row);
             panel.Controls.Add(row);
+            MyControl.Add(row);
             rscindex++;
+            return row;
         }
 
         public void Clear()
@@ -101,36 +123,48 @@ namespace SelveLor.Style
                 row.Dispose();
             }
             MyControl.Clear();
-            rscindex = 0;
-            idx = 0;
+            rscindex = first = 0;
         }
 
-        /// <summary>Stacks the rows from the row at the top of the page.</summary>
-        public async Task orderItems()
+        public void Scroll_D_Click(object sender, EventArgs e)
+        {
+            if (first + NumofP2Records >= rscindex)
+            {
+                if (!grows || !RowTypes.ContainsKey(kind)) return;
+                Add(null);
+            }
+            if (rscindex > NumofP2Records) first++;
+            orderItems();
+        }
+
+        public void Scroll_U_Click(object sender, EventArgs e)
+        {
+            if (first > 0) first--;
+            orderItems();
+        }
+
+        /// <summary>Shows the rows from the first one in view, one under the other.</summary>
+        public void orderItems()
         {
             int top = 0;
             for (int i = 0; i < MyControl.Count; i++)
             {
-                MyControl[i].Visible = i >= idx;
-                if (i < idx) continue;
+                bool shown = i >= first && i < first + NumofP2Records;
+                MyControl[i].Visible = shown;
+                if (!shown) continue;
                 MyControl[i].Top = top;
-                MyControl[i].Width = panel.Width;
+                MyControl[i].Left = 0;
                 top += MyControl[i].Height;
-            }
-            if (LineLabel != null && Scroll_U != null && Scroll_D != null)
-            {
-                LineLabel.Top = Scroll_U.Bottom + 2;
-                LineLabel.Height = Math.Max(0, Scroll_D.Top - Scroll_U.Bottom - 4);
             }
         }
 
-        void Scroll(int step)
+        /// <summary>Shows NumofP2Records rows now.</summary>
+        public Task Refresh(int NumofP2Records)
         {
-            int next = idx + step;
-            if (next < 0 || next > Math.Max(0, rscindex - NumofP2Records))
-                return;
-            idx = next;
+            this.NumofP2Records = NumofP2Records;
+            first = Math.Max(0, Math.Min(first, rscindex - NumofP2Records));
             orderItems();
+            return Task.CompletedTask;
         }
     }
 }

@@ -423,7 +423,8 @@ namespace SelveLor.Itqan2024.Global24
             form.PTab.Size = form.P2.Size;
             form.P2.Controls.Add(form.PTab);
             form.PTab.Location = new Point(0, 0);
-            form.PTab.AddItemsToTab(PLIST,STRLIST);
+            for (int i = 0; i < PLIST.Count; i++)
+                form.PTab.AddItemToTab(PLIST[i], STRLIST[i]);
 
         }
 
