@@ -249,16 +249,6 @@ namespace SelveLor.Items.TransferOfItems
     public class TransferItemsAll : Home.NotJoinedYet { }
     public class TransferItemsNew : Home.NotJoinedYet { public TransferItemsNew(string a0, bool a1 = false, bool a2 = false) { } }
 }
-namespace SelveLor.Itqan2024
-{
-    public class Orders24 : Home.NotJoinedYet { public Orders24(string a0, object a1, object a2, object a3, bool a4, string a5) { } }
-}
-namespace SelveLor.Itqan2024.SubItem
-{
-    public class ProfilReport : Home.NotJoinedYet { public ProfilReport(string ParentId) { } }
-    public class SubItemCustom : Home.NotJoinedYet { public SubItemCustom(string a0) { } }
-    public class SubItemTree : Home.NotJoinedYet { public SubItemTree(string ParentId) { } }
-}
 namespace SelveLor.Kasia
 {
     public class kasiaForm : Home.NotJoinedYet { }

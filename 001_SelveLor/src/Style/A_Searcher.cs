@@ -126,6 +126,7 @@ namespace SelveLor.Classes
             choosing = true;
             try
             {
+                LastString = txt.Text;
                 txt.Text = row[1];
                 if (lbl2 != null && lbl2 != lblId && lbl2 != txt) lbl2.Text = row[2];
                 if (lblName != null) lblName.Text = row[1];
