@@ -93,11 +93,11 @@ namespace QRCodeGeneratorProject
                 string imgPath = "2";
                 if (imgVis == "0")
                 {
-                    imgPath = Application.StartupPath + $"\\RIGHT.jpg";
+                    imgPath = Application.StartupPath + $"/RIGHT.jpg";
                 }
                 else if (imgVis == "1")
                 {
-                    imgPath = Application.StartupPath + $"\\LEFT.jpg";
+                    imgPath = Application.StartupPath + $"/LEFT.jpg";
                 }
                 if (imgPath != "2") parameters.Add(new ReportParameter("image3", new Uri(imgPath).AbsoluteUri));
                 parameters.Add(new ReportParameter("ImgVis", imgVis));

@@ -27,7 +27,7 @@ namespace FtpServerUploader
         public string DBPassword = "";
         public string DBHost = "";
         public string DBName = "";
-        private string ParentPath = "..\\..\\..\\";
+        private string ParentPath = "../../../";
 
         public MYSQLDB()
         {
@@ -35,8 +35,8 @@ namespace FtpServerUploader
         }
         public string GetDBLocation()
         {
-            string MysqlFile = ParentPath + "UserFiles\\MYSQL\\";
-            string path = ParentPath+"ConfigFiles\\MultiDB.txt";
+            string MysqlFile = ParentPath + "UserFiles/MYSQL/";
+            string path = ParentPath+"ConfigFiles/MultiDB.txt";
             if (File.Exists(path))
             {
 
@@ -117,7 +117,7 @@ namespace FtpServerUploader
                             {
                                 string MysqlFile = GetDBLocation();
 
-                                Process.Start(MysqlFile + "\\start.exe");
+                                Process.Start(MysqlFile + "/start.exe");
                                 Thread.Sleep(5000);
                             }
                         }
@@ -292,7 +292,7 @@ namespace FtpServerUploader
                             if (File.Exists("mysqldump.exe"))
                                 mySqlDump.StartInfo.FileName = "mysqldump.exe";
                             else
-                                mySqlDump.StartInfo.FileName = ParentPath + "\\SystemFiles\\C-Progs\\mysqldump.exe";
+                                mySqlDump.StartInfo.FileName = ParentPath + "/SystemFiles/C-Progs/mysqldump.exe";
 
                             mySqlDump.StartInfo.UseShellExecute = false;
 

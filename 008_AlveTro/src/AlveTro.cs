@@ -59,7 +59,7 @@ namespace AlveTro
             try
             {
                 string[] lines = null;
-                if (File.Exists(path + "ConfigFiles\\AlveTro.txt")) lines = File.ReadAllLines(path + "ConfigFiles\\AlveTro.txt");
+                if (File.Exists(path + "ConfigFiles/AlveTro.txt")) lines = File.ReadAllLines(path + "ConfigFiles/AlveTro.txt");
 
                 // The first config line is the poll interval in seconds, so "5" gives 5000 ms. If
                 // the file is absent, lines stays null and this line throws. The catch below logs
@@ -85,7 +85,7 @@ namespace AlveTro
             }
             catch (Exception ex)
             {
-                File.AppendAllText(path + "ConfigFiles\\AlveTroErr.txt", ex.Message + Environment.NewLine + ex.StackTrace);
+                File.AppendAllText(path + "ConfigFiles/AlveTroErr.txt", ex.Message + Environment.NewLine + ex.StackTrace);
             }
         }
 
@@ -131,23 +131,23 @@ namespace AlveTro
                 {
                     // WriteAllText truncates the log, so after each tick it holds only that tick's
                     // entries.
-                    File.WriteAllText(path + "ConfigFiles\\AlveTroErr.txt", "No Connection to DB" + Environment.NewLine);
+                    File.WriteAllText(path + "ConfigFiles/AlveTroErr.txt", "No Connection to DB" + Environment.NewLine);
                     return;
                 }
                 else
                 {
-                    File.WriteAllText(path + "ConfigFiles\\AlveTroErr.txt", "Connected DB" + Environment.NewLine);
+                    File.WriteAllText(path + "ConfigFiles/AlveTroErr.txt", "Connected DB" + Environment.NewLine);
                 }
                 // All options are read again on every tick, so changes take effect without a
                 // restart.
                 ReportNewStyle = (SystemOptions.getsystemoption("TouchOrder-NewStyle").ToLower().Contains("printer"));
                 SmallReport = SystemOptions.getsystemoption("Touch-Order-Small-Report").Equals("Y");
                 headerText = SystemOptions.getsystemoption("Touch-Order-Header");
-                isCasher = File.Exists(path + "ConfigFiles\\casher.txt");
+                isCasher = File.Exists(path + "ConfigFiles/casher.txt");
                 invoiceNumberZero = SystemOptions.getsystemoption("Touch-Orders-Zero-Number") == "Y";
                 Orders_Unified_Number = SystemOptions.getsystemoption("Orders-Unified-Number").Equals("Y");
-                isQuantity = File.Exists(path + "ConfigFiles\\printquantity.txt");
-                DONTPrintSafari = File.Exists(path + "ConfigFiles\\dontprintsafari.txt");
+                isQuantity = File.Exists(path + "ConfigFiles/printquantity.txt");
+                DONTPrintSafari = File.Exists(path + "ConfigFiles/dontprintsafari.txt");
                 try
                 {
                     // A value such as "15%" becomes 15. Anything above 100 resets it to 0. A parse
@@ -162,22 +162,22 @@ namespace AlveTro
                 string Multi = SystemOptions.getsystemoption("TouchScreen-MultiPrinters");
                 // Printer settings take precedence in this order: printer.txt, then
                 // AlveTroConfiguration.txt, then the TouchScreen-MultiPrinters option.
-                if (File.Exists(path + "ConfigFiles\\AlveTroConfiguration.txt"))
+                if (File.Exists(path + "ConfigFiles/AlveTroConfiguration.txt"))
                 {
-                    Multi = File.ReadAllText(path + "ConfigFiles\\AlveTroConfiguration.txt");
+                    Multi = File.ReadAllText(path + "ConfigFiles/AlveTroConfiguration.txt");
                 }
-                if (File.Exists(path + "ConfigFiles\\printer.txt"))
+                if (File.Exists(path + "ConfigFiles/printer.txt"))
                 {
-                    StreamReader I = new StreamReader(path + "ConfigFiles\\printer.txt");
+                    StreamReader I = new StreamReader(path + "ConfigFiles/printer.txt");
                     Multi = I.ReadToEnd().Trim();
                     I.Close();
                 }
                 // Nothing here sets paperType back to 0, so once a value starting with "1" is seen
                 // it stays 1 for the life of the process.
                 if (Multi.StartsWith("1")) paperType = 1;
-                File.AppendAllText(path + "ConfigFiles\\AlveTroErr.txt", "GetData" + Environment.NewLine);
+                File.AppendAllText(path + "ConfigFiles/AlveTroErr.txt", "GetData" + Environment.NewLine);
                 getData();
-                File.AppendAllText(path + "ConfigFiles\\AlveTroErr.txt", "Data is : " + (invoice == null ? "No Data" : ("InvoiceId : " + invoice.InvoiceId)) + Environment.NewLine);
+                File.AppendAllText(path + "ConfigFiles/AlveTroErr.txt", "Data is : " + (invoice == null ? "No Data" : ("InvoiceId : " + invoice.InvoiceId)) + Environment.NewLine);
                 theId = 0;
                 if (invoice != null)
                     theId = invoice.InvoiceId;
@@ -210,7 +210,7 @@ namespace AlveTro
             }
             catch (Exception ex)
             {
-                File.AppendAllText(path + "ConfigFiles\\AlveTroErr.txt", ex.Message + Environment.NewLine + ex.StackTrace + Environment.NewLine);
+                File.AppendAllText(path + "ConfigFiles/AlveTroErr.txt", ex.Message + Environment.NewLine + ex.StackTrace + Environment.NewLine);
             }
             finally
             {
@@ -245,7 +245,7 @@ namespace AlveTro
                         else DicInvoice[it].Add(item.theItemId);
                     }
                 }
-                catch { File.AppendAllText(path + "ConfigFiles\\AlveTroErr.txt", "Item May Be Null : " + item.theItemId + Environment.NewLine); }
+                catch { File.AppendAllText(path + "ConfigFiles/AlveTroErr.txt", "Item May Be Null : " + item.theItemId + Environment.NewLine); }
 
             }
 
@@ -276,7 +276,7 @@ namespace AlveTro
             if (invoice == null)
                 return false;
 
-            File.AppendAllText(path + "ConfigFiles\\AlveTroErr.txt", "Kitchen: Start Printing" + Environment.NewLine);
+            File.AppendAllText(path + "ConfigFiles/AlveTroErr.txt", "Kitchen: Start Printing" + Environment.NewLine);
             bool rt = false;
             try
             {
@@ -406,7 +406,7 @@ namespace AlveTro
                     report.EnableExternalImages = true;
                     report.SetParameters(p1);
 
-                    File.AppendAllText(path + "ConfigFiles\\AlveTroErr.txt", "Kitchen: Send to Printer" + Environment.NewLine);
+                    File.AppendAllText(path + "ConfigFiles/AlveTroErr.txt", "Kitchen: Send to Printer" + Environment.NewLine);
                     // A "NoPrint" key and the presence of dontprintsafari.txt both suppress
                     // kitchen output, but the ticket is still built.
                     if (!item.Equals("NoPrint"))
@@ -523,7 +523,7 @@ namespace AlveTro
             }
             catch (Exception ex2)
             {
-                File.AppendAllText(path + "ConfigFiles\\AlveTroErr.txt", "Kitchen: " + ex2.Message + Environment.NewLine + ex2.StackTrace);
+                File.AppendAllText(path + "ConfigFiles/AlveTroErr.txt", "Kitchen: " + ex2.Message + Environment.NewLine + ex2.StackTrace);
             }
             return rt;
         }
@@ -539,7 +539,7 @@ namespace AlveTro
                 return false;
             bool rt = false;
             // generalPrinter is true on the main pass or when dontsepprinter1.txt exists.
-            bool generalPrinter = PrintOnMain || File.Exists(path + "ConfigFiles\\dontsepprinter1.txt");
+            bool generalPrinter = PrintOnMain || File.Exists(path + "ConfigFiles/dontsepprinter1.txt");
             bool isFirstPrint = true;
             string discValue = invoice.DiscountValue;
             int currentCounter = 0;
@@ -550,12 +550,12 @@ namespace AlveTro
             Hashtable langTable2 = langTable;
             // When he.txt exists, labels and item names come from the "he" tables. langItems must
             // then hold an entry for every printed item id, or the ToString call throws.
-            if (File.Exists(path + "ConfigFiles\\he.txt"))
+            if (File.Exists(path + "ConfigFiles/he.txt"))
             {
                 langTable2 = Words.getLangWords(cmdtemp, "he");
                 langItems = Words.getLangWords(cmdtemp, "he", "Item");
             }
-            File.AppendAllText(path + "ConfigFiles\\AlveTroErr.txt", "Printing InvoiceId : " + invoice.InvoiceId + Environment.NewLine);
+            File.AppendAllText(path + "ConfigFiles/AlveTroErr.txt", "Printing InvoiceId : " + invoice.InvoiceId + Environment.NewLine);
             bool hasDetailsForNote = SystemOptions.getsystemoption("TouchOrder-Print-Details") == "Y";
             int mainCounter = 1;
             double totalSellPriceForPoints = 0;
@@ -573,7 +573,7 @@ namespace AlveTro
                 dt.Columns.Add("C3");
                 dt.Columns.Add("C4");
                 mainCounter = 1;
-                File.AppendAllText(path + "ConfigFiles\\AlveTroErr.txt", string.Format("Step {0} ", mainCounter++) + Environment.NewLine);
+                File.AppendAllText(path + "ConfigFiles/AlveTroErr.txt", string.Format("Step {0} ", mainCounter++) + Environment.NewLine);
                 double total = 0;
                 foreach (Classes.InvoicesDet I in invoice.InvoiceDetailList)
                 {
@@ -698,9 +698,9 @@ namespace AlveTro
                     string myqrcode = "";
                     myqrcode = "https://vendor.example/";
                     var qrcode = qr.Encoding(myqrcode, 3, 7, "M");
-                    if (!Directory.Exists(path + "UserFiles\\TempFiles"))
-                        Directory.CreateDirectory(path + "UserFiles\\TempFiles");
-                    qrcode.Save(path + "UserFiles\\TempFiles\\QRCODE.png");
+                    if (!Directory.Exists(path + "UserFiles/TempFiles"))
+                        Directory.CreateDirectory(path + "UserFiles/TempFiles");
+                    qrcode.Save(path + "UserFiles/TempFiles/QRCODE.png");
                 }
                 catch { }
                 Users U = new Users();
@@ -765,7 +765,7 @@ namespace AlveTro
 
                                 report.DataSources.Clear();
                                 report.DataSources.Add(new ReportDataSource("DS", dt1));
-                                File.AppendAllText(path + "ConfigFiles\\AlveTroErr.txt", string.Format("Step {0} ", mainCounter++) + Environment.NewLine);
+                                File.AppendAllText(path + "ConfigFiles/AlveTroErr.txt", string.Format("Step {0} ", mainCounter++) + Environment.NewLine);
                                 rt |= ps.Print(report, PrinterName);
                             }
                         }
@@ -795,7 +795,7 @@ namespace AlveTro
                     isFirstPrint = false;
                 }
             }
-            File.AppendAllText(path + "ConfigFiles\\AlveTroErr.txt", "Final " + Environment.NewLine);
+            File.AppendAllText(path + "ConfigFiles/AlveTroErr.txt", "Final " + Environment.NewLine);
             if (!PointAccount.Equals("N") && DicInvoice.Keys.Count == 0)
                 DicInvoice.Clear();
             return rt;
@@ -809,9 +809,9 @@ namespace AlveTro
         {
             if (invoice == null)
                 return false;
-            File.AppendAllText(path + "ConfigFiles\\AlveTroErr.txt", "Start Printing" + Environment.NewLine);
-            bool printOnServer = File.Exists(path + "ConfigFiles\\printonserver.txt");
-            bool printOnServer2 = File.Exists(path + "ConfigFiles\\printonserver2.txt");
+            File.AppendAllText(path + "ConfigFiles/AlveTroErr.txt", "Start Printing" + Environment.NewLine);
+            bool printOnServer = File.Exists(path + "ConfigFiles/printonserver.txt");
+            bool printOnServer2 = File.Exists(path + "ConfigFiles/printonserver2.txt");
             bool rt = false;
             if (printOnServer || printOnServer2)
             {
@@ -872,7 +872,7 @@ namespace AlveTro
                 // lines were found and nothing was sent. The caller then marks every line "P".
                 return true;
             }
-            bool generalPrinter = PrintOnMain || File.Exists(path + "ConfigFiles\\dontsepprinter1.txt");
+            bool generalPrinter = PrintOnMain || File.Exists(path + "ConfigFiles/dontsepprinter1.txt");
             bool isFirstPrint = true;
             string discValue = invoice.DiscountValue;
             int currentCounter = 0;
@@ -881,13 +881,13 @@ namespace AlveTro
                 DicInvoice.Add("", new List<string>() { "" });
             Hashtable langItems = null;
             Hashtable langTable2 = langTable;
-            if (File.Exists(path + "ConfigFiles\\he.txt"))
+            if (File.Exists(path + "ConfigFiles/he.txt"))
             {
                 langTable2 = Words.getLangWords(cmdtemp, "he");
                 langItems = Words.getLangWords(cmdtemp, "he", "Item");
             }
             bool hasDetailsForNote = SystemOptions.getsystemoption("TouchOrder-Print-Details") == "Y";
-            File.AppendAllText(path + "ConfigFiles\\AlveTroErr.txt", "Printing InvoiceId : " + invoice.InvoiceId + Environment.NewLine);
+            File.AppendAllText(path + "ConfigFiles/AlveTroErr.txt", "Printing InvoiceId : " + invoice.InvoiceId + Environment.NewLine);
             int mainCounter = 1;
             double totalSellPriceForPoints = 0;
             string part = "";
@@ -897,7 +897,7 @@ namespace AlveTro
                 if (currentCounter > 1 & generalPrinter) break;
                 part = "";
                 mainCounter = 1;
-                File.AppendAllText(path + "ConfigFiles\\AlveTroErr.txt", string.Format("Step {0} ", mainCounter++) + Environment.NewLine);
+                File.AppendAllText(path + "ConfigFiles/AlveTroErr.txt", string.Format("Step {0} ", mainCounter++) + Environment.NewLine);
                 part = "";
                 LocalReport report = new LocalReport();
                 // paperType 1 selects the TouchOrder layouts and any other value the TouchWOrder
@@ -910,7 +910,7 @@ namespace AlveTro
                 dt.Columns.Add("C4");
                 dt.Columns.Add("C5");
                 dt.Columns.Add("C6");
-                File.AppendAllText(path + "ConfigFiles\\AlveTroErr.txt", string.Format("Step {0} ", mainCounter++) + Environment.NewLine);
+                File.AppendAllText(path + "ConfigFiles/AlveTroErr.txt", string.Format("Step {0} ", mainCounter++) + Environment.NewLine);
                 double total = 0;
                 foreach (Classes.InvoicesDet I in invoice.InvoiceDetailList)
                 {
@@ -960,12 +960,12 @@ namespace AlveTro
                         dt.Rows[dt.Rows.Count - 1]["C6"] = "Solid";
                     }
                 }
-                File.AppendAllText(path + "ConfigFiles\\AlveTroErr.txt", string.Format("Step {0} ", mainCounter++) + Environment.NewLine);
+                File.AppendAllText(path + "ConfigFiles/AlveTroErr.txt", string.Format("Step {0} ", mainCounter++) + Environment.NewLine);
                 ReportDataSource reportDataSource = new ReportDataSource("DS", dt);
                 report.DataSources.Clear();
                 report.DataSources.Add(reportDataSource);
                 string title = "";
-                File.AppendAllText(path + "ConfigFiles\\AlveTroErr.txt", string.Format("Step {0} ", mainCounter++) + Environment.NewLine);
+                File.AppendAllText(path + "ConfigFiles/AlveTroErr.txt", string.Format("Step {0} ", mainCounter++) + Environment.NewLine);
 
                 if (paperType != 1)
                     if (!OptionType.Equals("") && !SmallReport)
@@ -1023,7 +1023,7 @@ namespace AlveTro
                     p1.Add(new ReportParameter("additional", ""));
                 }
                 p1.Add(new ReportParameter("CashPhoneNumber", SystemOptions.getsystemoption("CashPhoneNumber")));
-                File.AppendAllText(path + "ConfigFiles\\AlveTroErr.txt", string.Format("Step {0} ", mainCounter++) + Environment.NewLine);
+                File.AppendAllText(path + "ConfigFiles/AlveTroErr.txt", string.Format("Step {0} ", mainCounter++) + Environment.NewLine);
                 double jj = 0;
                 jj = invoice.totValue;
 
@@ -1075,15 +1075,15 @@ namespace AlveTro
 
                 }
 
-                File.AppendAllText(path + "ConfigFiles\\AlveTroErr.txt", string.Format("Step {0} ", mainCounter++) + Environment.NewLine);
+                File.AppendAllText(path + "ConfigFiles/AlveTroErr.txt", string.Format("Step {0} ", mainCounter++) + Environment.NewLine);
                 report.EnableExternalImages = true;
                 report.SetParameters(p1);
-                File.AppendAllText(path + "ConfigFiles\\AlveTroErr.txt", string.Format("Step {0} ", mainCounter++) + Environment.NewLine);
+                File.AppendAllText(path + "ConfigFiles/AlveTroErr.txt", string.Format("Step {0} ", mainCounter++) + Environment.NewLine);
                 if (!isCasher)
                 {
                     try
                     {
-                        File.AppendAllText(path + "ConfigFiles\\AlveTroErr.txt", string.Format("Step {0} ", mainCounter++) + Environment.NewLine);
+                        File.AppendAllText(path + "ConfigFiles/AlveTroErr.txt", string.Format("Step {0} ", mainCounter++) + Environment.NewLine);
                         Printer ps = new Printer();
                         if (PrinterName == "Printer2" && SystemOptions.getsystemoption("Print-Stickers") == "Y")
                         {
@@ -1104,13 +1104,13 @@ namespace AlveTro
 
                                 report.DataSources.Clear();
                                 report.DataSources.Add(new ReportDataSource("DS", dt1));
-                                File.AppendAllText(path + "ConfigFiles\\AlveTroErr.txt", string.Format("Step {0} ", mainCounter++) + Environment.NewLine);
+                                File.AppendAllText(path + "ConfigFiles/AlveTroErr.txt", string.Format("Step {0} ", mainCounter++) + Environment.NewLine);
                                 rt |= ps.Print(report, PrinterName);
                             }
                         }
                         else
                         {
-                            File.AppendAllText(path + "ConfigFiles\\AlveTroErr.txt", string.Format("Step {0} ", mainCounter++) + Environment.NewLine);
+                            File.AppendAllText(path + "ConfigFiles/AlveTroErr.txt", string.Format("Step {0} ", mainCounter++) + Environment.NewLine);
                             if (PrintOnMain && PrinterName.Contains(','))
                             {
                                 foreach (string printname in PrinterName.Split(','))
@@ -1133,7 +1133,7 @@ namespace AlveTro
                     discValue = "0.0";
                 }
             }
-            File.AppendAllText(path + "ConfigFiles\\AlveTroErr.txt", "Final " + Environment.NewLine);
+            File.AppendAllText(path + "ConfigFiles/AlveTroErr.txt", "Final " + Environment.NewLine);
             if (!PointAccount.Equals("N") && DicInvoice.Keys.Count == 0)
                 DicInvoice.Clear();
             return rt;

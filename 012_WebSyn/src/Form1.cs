@@ -173,8 +173,8 @@ namespace WebSyn
         /// </summary>
         private void Import()
         {
-            if (!Directory.Exists(@"..\\..\\UserFiles\\TempFiles"))
-                Directory.CreateDirectory(@"..\\..\\UserFiles\\TempFiles");
+            if (!Directory.Exists(@"..//..//UserFiles//TempFiles"))
+                Directory.CreateDirectory(@"..//..//UserFiles//TempFiles");
 
             string result = "";
 
@@ -199,8 +199,8 @@ namespace WebSyn
 
             if (type2 && string.IsNullOrWhiteSpace(json))
             {
-                if (!Directory.Exists(@"..\\..\\UserFiles\\TempFiles"))
-                    Directory.CreateDirectory(@"..\\..\\UserFiles\\TempFiles");
+                if (!Directory.Exists(@"..//..//UserFiles//TempFiles"))
+                    Directory.CreateDirectory(@"..//..//UserFiles//TempFiles");
                 File.WriteAllText(@"..\\..\\UserFiles\\TempFiles\\WebSyncExport.txt", "Done");
                 killme();
             }
@@ -259,8 +259,8 @@ namespace WebSyn
 
                     if (type2)
                     {
-                        if (!Directory.Exists(@"..\\..\\UserFiles\\TempFiles"))
-                            Directory.CreateDirectory(@"..\\..\\UserFiles\\TempFiles");
+                        if (!Directory.Exists(@"..//..//UserFiles//TempFiles"))
+                            Directory.CreateDirectory(@"..//..//UserFiles//TempFiles");
 
                         File.WriteAllText(@"..\\..\\UserFiles\\TempFiles\\WebSyncExport.txt", "Done");
                         killme();
@@ -270,8 +270,8 @@ namespace WebSyn
                 {
                     if (type2)
                     {
-                        if (!Directory.Exists(@"..\\..\\UserFiles\\TempFiles"))
-                            Directory.CreateDirectory(@"..\\..\\UserFiles\\TempFiles");
+                        if (!Directory.Exists(@"..//..//UserFiles//TempFiles"))
+                            Directory.CreateDirectory(@"..//..//UserFiles//TempFiles");
                         File.WriteAllText(@"..\\..\\UserFiles\\TempFiles\\WebSyncExport.txt", result);
                         killme();
                     }

@@ -1583,7 +1583,7 @@ namespace SelveLor.Admin
         {
             SelveLor.Style.ScreenMessages.GetPanel("", 
                 "1) Put Images in (UserFiles\\Touch)" + Environment.NewLine + " Folder As *.png " + Environment.NewLine +
-                Environment.NewLine + "2) Create ConfigFiles\\Capture.txt" +Environment.NewLine, true, false, true, "موافق", "إلغاء", false);
+                Environment.NewLine + "2) Create ConfigFiles/Capture.txt" +Environment.NewLine, true, false, true, "موافق", "إلغاء", false);
         }
 
         private void B50_Click(object sender, EventArgs e)

@@ -379,7 +379,7 @@ namespace SelveLor.Admin
             OpenFileDialog od = new OpenFileDialog();
             od.Title = "استيراد " + cb_type.SelectedItem.ToString();
             od.Filter = "XLSX files|*.xlsx";
-            od.InitialDirectory = Path.Combine(Application.StartupPath, @"SystemFiles\C-Files");
+            od.InitialDirectory = Path.Combine(Application.StartupPath, @"SystemFiles/C-Files");
             if (od.ShowDialog() != DialogResult.OK)
                 return;
             // This is stored in a field because the worker reads the path after this handler

@@ -93,7 +93,7 @@ namespace SelveLor.Admin
             string ip = "", dbName="", userName = "", dbWord = ""; bool change = false;
             if (File.Exists("ConfigFiles/ipaddress.txt"))
             {
-                StreamReader sr2 = new StreamReader(@"ConfigFiles\ipaddress.txt");
+                StreamReader sr2 = new StreamReader(@"ConfigFiles/ipaddress.txt");
                 ip = sr2.ReadToEnd().Trim(); 
                 sr2.Close();
 
@@ -119,7 +119,7 @@ namespace SelveLor.Admin
 
             if (File.Exists("ConfigFiles/connect.txt"))
             {
-                StreamReader sr3 = new StreamReader(@"ConfigFiles\connect.txt");
+                StreamReader sr3 = new StreamReader(@"ConfigFiles/connect.txt");
                 string txt = sr3.ReadToEnd().Trim();
                 // connect.txt is split on 'j', and parts 2 and 3 are read. It needs at least four
                 // parts, or indexing throws.
@@ -781,17 +781,17 @@ namespace SelveLor.Admin
 
                 // Only local entries open a folder picker. When the box is empty it starts at
                 // UserFiles\MYSQL under the startup path.
-                string defaultPath = ((TextBox)sender).Text; if (string.IsNullOrWhiteSpace(defaultPath)) defaultPath = @"UserFiles\MYSQL";
+                string defaultPath = ((TextBox)sender).Text; if (string.IsNullOrWhiteSpace(defaultPath)) defaultPath = @"UserFiles/MYSQL";
                 using (var dlg = new FolderBrowserDialog())
                 {
-                    dlg.SelectedPath = Application.StartupPath + "\\" + defaultPath;
+                    dlg.SelectedPath = Application.StartupPath + "/" + defaultPath;
                     DialogResult result = FolderBrowserLauncher.ShowFolderBrowser(dlg);
                     if (result == DialogResult.OK && !string.IsNullOrWhiteSpace(dlg.SelectedPath))
                     {
                         // Paths inside the application folder are stored relative to it, with a
                         // trailing backslash added so that start.exe can be appended directly.
                         if (dlg.SelectedPath.StartsWith(Application.StartupPath)) dlg.SelectedPath = dlg.SelectedPath.Replace(Application.StartupPath + "\\", "");
-                        ((TextBox)sender).Text = dlg.SelectedPath + "\\";
+                        ((TextBox)sender).Text = dlg.SelectedPath + "/";
                     }
                 }
                 // Saves right after the pick.

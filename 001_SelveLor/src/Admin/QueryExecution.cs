@@ -360,7 +360,7 @@ namespace SelveLor.Admin
             {
                 System.Data.DataTable dt = new System.Data.DataTable();
                 report.Reset();
-                ReportMethods report_method = new ReportMethods(@"SystemFiles\Reports\QueryExecution.rdlc");
+                ReportMethods report_method = new ReportMethods(@"SystemFiles/Reports/QueryExecution.rdlc");
                 List<object> Tit = new List<object>();
                 int indx = 1;
                 // Only visible grid columns are copied. They are renamed C1, C2, … to match the
@@ -377,7 +377,7 @@ namespace SelveLor.Admin
                     Tit.Add(dgvResult.Columns[i].Width);
                 }
                 report_method.SetColumns(Tit.ToArray());
-                this.report.LocalReport.ReportPath = @"SystemFiles\Reports\QueryExecution.rdlc";
+                this.report.LocalReport.ReportPath = @"SystemFiles/Reports/QueryExecution.rdlc";
                 this.report.Size = P_dgvResult.Size;
 
                 for (int x = 0; x < dgvResult.RowCount; x++)

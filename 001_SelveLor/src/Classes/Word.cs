@@ -212,7 +212,7 @@ namespace SelveLor.Classes
             sfd.Title = "حفظ ملف اللغة " + (langid == 1 ? "العربية" : "الانجليزية");
             sfd.Filter = "WRD files|*.WRD";
             sfd.FileName = langid == 1 ? "arabic" : "english";
-            sfd.InitialDirectory = "UserFiles\\";
+            sfd.InitialDirectory = "UserFiles/";
             if (sfd.ShowDialog() == DialogResult.OK)
             {
                 if (sfd.FileName != null && !string.IsNullOrEmpty(sfd.FileName))
@@ -268,7 +268,7 @@ namespace SelveLor.Classes
                 OpenFileDialog ofd1 = new OpenFileDialog();
                 ofd1.Title = "تحديد ملف اللغة";
                 ofd1.Filter = "WRD files|*.WRD";
-                ofd1.InitialDirectory = "SystemFiles\\C-Files\\";
+                ofd1.InitialDirectory = "SystemFiles/C-Files/";
                 if (ofd1.ShowDialog() == DialogResult.OK)
                 {
                     if (ofd1.FileName != null && !string.IsNullOrEmpty(ofd1.FileName))

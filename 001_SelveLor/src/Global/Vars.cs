@@ -40,7 +40,7 @@ namespace SelveLor.Global
         public static string MacAddress = "";
         public static long TotalRecords = 0;
         public static bool PORTSSTATUS = true;
-        public static string DBPath = @"UserFiles\MYSQL\";
+        public static string DBPath = @"UserFiles/MYSQL/";
         public static string DBPath2 = @"D:\MYSQL\";
         public static string WebServerIP = "https://webserver.example";
 

@@ -18,7 +18,7 @@ namespace SelveLor.Home
             OpenFileDialog ofd = new OpenFileDialog();
             ofd.Title = "Open Text File";
             ofd.Filter = "XLSX files|*.xlsx";
-            ofd.InitialDirectory = Application.StartupPath + "SystemFiles\\C-Files";
+            ofd.InitialDirectory = Application.StartupPath + "SystemFiles/C-Files";
 
 
             if (ofd.ShowDialog() == DialogResult.OK)

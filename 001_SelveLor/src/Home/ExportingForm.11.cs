@@ -17,7 +17,7 @@ namespace SelveLor.Home
             {
                 Title = "Open Text File",
                 Filter = "XLSX files|*.xlsx",
-                InitialDirectory = System.Windows.Forms.Application.StartupPath + "SystemFiles\\C-Files"
+                InitialDirectory = System.Windows.Forms.Application.StartupPath + "SystemFiles/C-Files"
             };
             if (openFileDialog.ShowDialog() == DialogResult.OK)
             {

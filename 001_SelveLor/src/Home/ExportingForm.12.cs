@@ -20,7 +20,7 @@ namespace SelveLor.Home
             OpenFileDialog fileDialog = new OpenFileDialog();
             fileDialog.Title = "Open Text File";
             fileDialog.Filter = "XLSX files|*.xlsx";
-            fileDialog.InitialDirectory = Application.StartupPath + "SystemFiles\\C-Files";
+            fileDialog.InitialDirectory = Application.StartupPath + "SystemFiles/C-Files";
             if (fileDialog.ShowDialog() == DialogResult.OK)
             {
                 Excel.Application xlApp = null;

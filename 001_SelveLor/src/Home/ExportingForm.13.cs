@@ -29,7 +29,7 @@ namespace SelveLor.Home
             OpenFileDialog theDialog = new OpenFileDialog();
             theDialog.Title = "Open Text File";
             theDialog.Filter = "XLSX files|*.xlsx";
-            theDialog.InitialDirectory = System.Windows.Forms.Application.StartupPath + "\\SystemFiles\\C-Files";
+            theDialog.InitialDirectory = System.Windows.Forms.Application.StartupPath + "/SystemFiles/C-Files";
             if (theDialog.ShowDialog() == DialogResult.OK)
             {
                 Microsoft.Office.Interop.Excel.Application application = null;

@@ -29,7 +29,7 @@ namespace SelveLor.Home
             {
                 Title = "Open Text File",
                 Filter = "XLSX files|*.xlsx",
-                InitialDirectory = Application.StartupPath + "SystemFiles\\C-Files"
+                InitialDirectory = Application.StartupPath + "SystemFiles/C-Files"
             };
 
             if (myDialog.ShowDialog() == DialogResult.OK)

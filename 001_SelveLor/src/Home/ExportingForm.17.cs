@@ -36,7 +36,7 @@ namespace SelveLor.Home
             OpenFileDialog openFileDialog = new OpenFileDialog();
             openFileDialog.Title = "Open Text File";
             openFileDialog.Filter = "XLSX files|*.xlsx";
-            openFileDialog.InitialDirectory = Path.Combine(Application.StartupPath, @"SystemFiles\C-Files");
+            openFileDialog.InitialDirectory = Path.Combine(Application.StartupPath, @"SystemFiles/C-Files");
             if (openFileDialog.ShowDialog() == DialogResult.OK)
             {
 

@@ -17,7 +17,7 @@ namespace SelveLor.Home
             OpenFileDialog OP = new OpenFileDialog();
             OP.Title = "Open Text File";
             OP.Filter = "XLSX files|*.xlsx";
-            OP.InitialDirectory = Path.Combine(System.Windows.Forms.Application.StartupPath, @"SystemFiles\C-Files");
+            OP.InitialDirectory = Path.Combine(System.Windows.Forms.Application.StartupPath, @"SystemFiles/C-Files");
             if (OP.ShowDialog() != DialogResult.OK) return;
 
             // Missing.Value stands in for each optional Interop argument that is left at its
@@ -178,7 +178,7 @@ namespace SelveLor.Home
             OpenFileDialog OP = new OpenFileDialog();
             OP.Title = "Open Text File";
             OP.Filter = "XLSX files|*.xlsx";
-            OP.InitialDirectory = Path.Combine(System.Windows.Forms.Application.StartupPath, @"SystemFiles\C-Files");
+            OP.InitialDirectory = Path.Combine(System.Windows.Forms.Application.StartupPath, @"SystemFiles/C-Files");
             if (OP.ShowDialog() != DialogResult.OK) return;
 
             System.Object misValue = System.Reflection.Missing.Value;

@@ -228,7 +228,7 @@ namespace SelveLor.Home
 				{
 					':'
 				});
-				string dir = "UserFiles\\Items" + Vars.DirPrefix + "\\";
+				string dir = "UserFiles/Items" + Vars.DirPrefix + "/";
 				try
 				{
 					string[] filespng = Directory.GetFiles(fbd.SelectedPath, "*.png", SearchOption.TopDirectoryOnly);

@@ -47,7 +47,7 @@ namespace SelveLor.Home
 
                 ofd.Title = "Open Text File";
                 ofd.Filter = "XLSX files|*.xlsx";
-                ofd.InitialDirectory = Application.StartupPath + @"SystemFiles\C-Files";
+                ofd.InitialDirectory = Application.StartupPath + @"SystemFiles/C-Files";
                 // Cancelling the dialog leaves without starting Excel.
                 if (ofd.ShowDialog() != DialogResult.OK) return;
 

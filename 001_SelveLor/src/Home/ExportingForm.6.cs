@@ -27,7 +27,7 @@ namespace SelveLor.Home
             OpenFileDialog op = new OpenFileDialog();
             op.Title = "Open Text File";
             op.Filter = "XLSX files|*.xlsx";
-            op.InitialDirectory = Application.StartupPath + "SystemFiles\\C-Files";
+            op.InitialDirectory = Application.StartupPath + "SystemFiles/C-Files";
             if (op.ShowDialog() == DialogResult.OK)
             {
                 xlApp = null;

@@ -38,7 +38,7 @@ namespace SelveLor.Home
             var op = new OpenFileDialog();
             op.Title = "Open Text File";
             op.Filter = "XLSX files|*.xlsx";
-            op.InitialDirectory = Path.Combine(Application.StartupPath, @"SystemFiles\C-Files");
+            op.InitialDirectory = Path.Combine(Application.StartupPath, @"SystemFiles/C-Files");
             if (op.ShowDialog() == DialogResult.OK)
             {
                 Microsoft.Office.Interop.Excel.Application xlApp = null;

@@ -21,7 +21,7 @@ namespace SelveLor.Home
 
             dlg1.Title = "Open Text File";
             dlg1.Filter = "XLSX files|*.xlsx";
-            dlg1.InitialDirectory = Path.Combine(System.Windows.Forms.Application.StartupPath, @"SystemFiles\C-Files");
+            dlg1.InitialDirectory = Path.Combine(System.Windows.Forms.Application.StartupPath, @"SystemFiles/C-Files");
 
             if (dlg1.ShowDialog() == DialogResult.OK)
             {

@@ -19,7 +19,7 @@ namespace SelveLor.Home
             var file = new OpenFileDialog();
             file.Title = "Open EXCEL File";
             file.Filter = "XLSX files|*.xlsx";
-            file.InitialDirectory = System.Windows.Forms.Application.StartupPath + "SystemFiles\\C-Files";
+            file.InitialDirectory = System.Windows.Forms.Application.StartupPath + "SystemFiles/C-Files";
             if (file.ShowDialog() == DialogResult.OK)
             {
                 Microsoft.Office.Interop.Excel.Application app = null;

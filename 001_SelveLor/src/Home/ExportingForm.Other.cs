@@ -78,7 +78,7 @@ namespace SelveLor.Home
             var OpenFileDialog1 = new OpenFileDialog();
             OpenFileDialog1.Title = "Open Text File";
             OpenFileDialog1.Filter = "XLSX files|*.xlsx";
-            OpenFileDialog1.InitialDirectory = Application.StartupPath + @"SystemFiles\C-Files";
+            OpenFileDialog1.InitialDirectory = Application.StartupPath + @"SystemFiles/C-Files";
 
             if (OpenFileDialog1.ShowDialog() != DialogResult.OK)
                 return;
@@ -397,7 +397,7 @@ namespace SelveLor.Home
             var OpenFileDialog1 = new OpenFileDialog();
             OpenFileDialog1.Title = "Open Text File";
             OpenFileDialog1.Filter = "XLSX files|*.xlsx";
-            OpenFileDialog1.InitialDirectory = Application.StartupPath + @"SystemFiles\C-Files";
+            OpenFileDialog1.InitialDirectory = Application.StartupPath + @"SystemFiles/C-Files";
 
             if (OpenFileDialog1.ShowDialog() != DialogResult.OK)
                 return;

@@ -65,7 +65,7 @@ namespace SelveLor.Home
                 try
                 {
                     Process p = new Process();
-                    p.StartInfo.FileName = "UserFiles\\nginx-1.7.7\\nginxStarter.exe";
+                    p.StartInfo.FileName = "UserFiles/nginx-1.7.7/nginxStarter.exe";
                     p.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
                     bool exists = Encryptor.isFileExist() || File.Exists("ConfigFiles//DontClose.txt");
                     if (exists)
@@ -134,7 +134,7 @@ namespace SelveLor.Home
                     }
                     catch(Exception)
                     {
-                        if(!File.Exists("ConfigFiles\\multiopen.txt"))
+                        if(!File.Exists("ConfigFiles/multiopen.txt"))
                         {
                             MessageBox.Show("Faild To Start Socket! in H.F.!");
                         }
@@ -453,7 +453,7 @@ namespace SelveLor.Home
                 }
             }
 
-            if (File.Exists("UserFiles\\usbwebserver\\usbwebserver.exe"))
+            if (File.Exists("UserFiles/usbwebserver/usbwebserver.exe"))
             {
                 bool Start_usbwebserver = true;
                 try
@@ -478,7 +478,7 @@ namespace SelveLor.Home
                     if (Start_usbwebserver)
                     {
                         ProcessStartInfo si = new ProcessStartInfo();
-                        si.WorkingDirectory = "UserFiles\\\\usbwebserver\\\\";
+                        si.WorkingDirectory = "UserFiles//usbwebserver//";
                         si.FileName = "usbwebserver.exe";
                         Process.Start(si);
                     }
@@ -504,12 +504,12 @@ namespace SelveLor.Home
 
         private void ConfigFileExistance()
         {
-            if (File.Exists("ConfigFiles\\loadlang.txt"))
-                Words.importLangFromFile(@"SystemFiles\C-Files\ar.lang", "ar");
-            if (File.Exists("ConfigFiles\\home.txt"))
+            if (File.Exists("ConfigFiles/loadlang.txt"))
+                Words.importLangFromFile(@"SystemFiles/C-Files/ar.lang", "ar");
+            if (File.Exists("ConfigFiles/home.txt"))
                 ControlsStyle.putVerticalBoxesImage(this.PP);
 
-            if (File.Exists("ConfigFiles\\logo.txt"))
+            if (File.Exists("ConfigFiles/logo.txt"))
                 ControlsStyle.putLogo(this.PP);
         }
 

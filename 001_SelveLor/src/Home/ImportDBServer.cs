@@ -105,7 +105,7 @@ namespace SelveLor.Home
                             procInfo.CreateNoWindow = true;
                             procInfo.UseShellExecute = false;
                             procInfo.RedirectStandardInput = true;
-                            procInfo.FileName = System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "UserFiles\\MYSQL\\bin\\mysql.exe");
+                            procInfo.FileName = System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "UserFiles/MYSQL/bin/mysql.exe");
                             procInfo.Arguments = "\"" + Classes.Database.GlobalVars.theDBName + "\" -u root";
                             procInfo.EnvironmentVariables["MYSQL_PWD"] = Classes.Database.GlobalVars.theDBPassword ?? string.Empty;
                             proc.StartInfo = procInfo;

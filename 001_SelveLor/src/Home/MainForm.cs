@@ -159,11 +159,11 @@ namespace SelveLor.Home
                 && Classes.Database.SystemOptions.GetVal("C#-ID-Sync-Web").Trim() != "";
             // The second-screen slideshow is set up once per process, because the timer is static
             // and is checked for null.
-            if (File.Exists("ConfigFiles\\Capture.txt") && ScreenShot == null)
+            if (File.Exists("ConfigFiles/Capture.txt") && ScreenShot == null)
             {
-                if (Directory.Exists("UserFiles\\Touch"))
+                if (Directory.Exists("UserFiles/Touch"))
                 {
-                    DirectoryInfo dir = new DirectoryInfo("UserFiles\\Touch");
+                    DirectoryInfo dir = new DirectoryInfo("UserFiles/Touch");
                     Images = dir.GetFiles("*.png");
                     // An image folder with no PNG files ends the constructor right here, so the
                     // idle logout and the log archiving below are skipped as well.
@@ -291,11 +291,11 @@ namespace SelveLor.Home
         {
             try
             {
-                if (File.Exists("ConfigFiles\\ProgInfo.txt"))
+                if (File.Exists("ConfigFiles/ProgInfo.txt"))
                 {
                     // The title is the text after the first '=' on the first line of ProgInfo.txt.
                     // A missing '=' throws, which falls back to the language title.
-                    this.Text = File.ReadAllLines("ConfigFiles\\ProgInfo.txt")[0].Split('=')[1];
+                    this.Text = File.ReadAllLines("ConfigFiles/ProgInfo.txt")[0].Split('=')[1];
                     home.PP.BackColor = Color.FromArgb(250, 250, 250);
                 }
                 else

@@ -81,22 +81,22 @@ namespace SelveLor.Home
             {
                 try
                 {
-                    if (!System.IO.File.Exists(@"UserFiles\\HeidiSQL_8.3\\heidisql.exe"))
+                    if (!System.IO.File.Exists(@"UserFiles//HeidiSQL_8.3//heidisql.exe"))
                     {
-                        ZipFile zip = ZipFile.Read(@"UserFiles\\HeidiSQL_8.3.zip");
+                        ZipFile zip = ZipFile.Read(@"UserFiles//HeidiSQL_8.3.zip");
                         zip.ParallelDeflateThreshold = -1;
 
-                        System.IO.Directory.CreateDirectory(@"UserFiles\\HeidiSQL_8.3");
+                        System.IO.Directory.CreateDirectory(@"UserFiles//HeidiSQL_8.3");
 
                         foreach (ZipEntry entry in zip)
                         {
-                            entry.Extract(@"UserFiles\\HeidiSQL_8.3", ExtractExistingFileAction.OverwriteSilently);
+                            entry.Extract(@"UserFiles//HeidiSQL_8.3", ExtractExistingFileAction.OverwriteSilently);
                         }
                     }
-                    if (System.IO.File.Exists(@"UserFiles\\HeidiSQL_8.3\\heidisql.exe"))
+                    if (System.IO.File.Exists(@"UserFiles//HeidiSQL_8.3//heidisql.exe"))
                     {
                         System.Diagnostics.ProcessStartInfo StartInfo = new System.Diagnostics.ProcessStartInfo();
-                        StartInfo.WorkingDirectory = @"UserFiles\HeidiSQL_8.3\";
+                        StartInfo.WorkingDirectory = @"UserFiles/HeidiSQL_8.3/";
                         StartInfo.FileName = "heidisql.exe";
                         System.Diagnostics.Process.Start(StartInfo);
                     }

@@ -62,7 +62,7 @@ namespace SelveLor.Home
 			}
 			try
 			{
-				SoundPlayer soundPlayer = new SoundPlayer("SystemFiles\\Sounds\\AndroidSound.wav");
+				SoundPlayer soundPlayer = new SoundPlayer("SystemFiles/Sounds/AndroidSound.wav");
 				soundPlayer.Play();
 			}
 			catch

@@ -355,8 +355,8 @@ namespace SelveLor.Home
                         // Item pictures are files named "<itemId>_*_default.png" in the per-prefix
                         // folder. Every match is added under the key "Item<itemId>", and the row
                         // uses that key only if some file loaded.
-                        if (Directory.Exists(@"UserFiles\Items" + Vars.DirPrefix + @"\"))
-                            foreach (string currentFile in Directory.GetFiles(@"UserFiles\Items" + Vars.DirPrefix + @"\", row[0].ToString() + "_*_default.png"))
+                        if (Directory.Exists(@"UserFiles/Items" + Vars.DirPrefix + @"/"))
+                            foreach (string currentFile in Directory.GetFiles(@"UserFiles/Items" + Vars.DirPrefix + @"/", row[0].ToString() + "_*_default.png"))
                             {
                                 image = Image.FromFile(currentFile);
                                 listView1.LargeImageList.Images.Add("Item" + row[0].ToString(), image);

@@ -339,8 +339,8 @@ namespace SelveLor.Home
             {
                 // The target folder has to exist before File.Move is called, because Move does not
                 // create directories.
-                if (!System.IO.Directory.Exists("UserFiles\\TempFiles"))
-                    System.IO.Directory.CreateDirectory("UserFiles\\TempFiles");
+                if (!System.IO.Directory.Exists("UserFiles/TempFiles"))
+                    System.IO.Directory.CreateDirectory("UserFiles/TempFiles");
                 // Paths are relative to the current working directory, and only .png files
                 // directly inside UserFiles are taken.
                 string[] filenames = Directory.GetFiles("UserFiles", "*.png").Select(path => Path.GetFileName(path)).ToArray();
@@ -354,7 +354,7 @@ namespace SelveLor.Home
                     }
                     // File.Move throws if a file with the same name is already in TempFiles. That
                     // ends the loop, and the remaining files are not moved.
-                    System.IO.File.Move(@"UserFiles\" + f, @"UserFiles\TempFiles\" + f);
+                    System.IO.File.Move(@"UserFiles/" + f, @"UserFiles/TempFiles/" + f);
                 }
             }
             catch

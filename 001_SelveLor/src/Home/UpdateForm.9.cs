@@ -415,7 +415,7 @@ namespace SelveLor.Home
                 }
                 // The relative path resolves against the current working directory. Writing the
                 // file comes before the money UPDATE, so a file error skips that UPDATE.
-                File.AppendAllText("SystemFiles\\C-Files\\ar.lang", text);
+                File.AppendAllText("SystemFiles/C-Files/ar.lang", text);
 
                 // Conversion rows take their own moneyid as fileid. Running this again gives the
                 // same result.

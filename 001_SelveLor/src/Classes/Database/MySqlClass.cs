@@ -248,9 +248,9 @@ namespace SelveLor.Classes.Database
             String MyConString = "SERVER= " + GlobalVars.theDBHost +
                 ";DATABASE=" + GlobalVars.theDBName + ";" + "UID=" + GlobalVars.theDBUser + ";" + "PASSWORD='" + GlobalVars.theDBPassword + "';" + ConnStringOpt;
 
-            if (File.Exists(@"ConfigFiles\UX.txt"))
+            if (File.Exists(@"ConfigFiles/UX.txt"))
             {
-                USBName = File.ReadAllText(@"ConfigFiles\UX.txt");
+                USBName = File.ReadAllText(@"ConfigFiles/UX.txt");
                 var f = DriveInfo.GetDrives().FirstOrDefault(d => d.DriveType == DriveType.Removable && d.VolumeLabel == USBName);
 
                 if (f != null)

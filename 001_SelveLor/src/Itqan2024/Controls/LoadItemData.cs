@@ -147,12 +147,12 @@ namespace SelveLor.Itqan2024.Controls
             {
                 try
                 {
-                    string BuyOrSellPath = $"UserFiles\\TempFiles\\{itemControl.lbl_ItemId.Text}" +
+                    string BuyOrSellPath = $"UserFiles/TempFiles/{itemControl.lbl_ItemId.Text}" +
                        $"{(itemControl.form.opType == OpType.Buy || itemControl.form.opType == OpType.ReturnSell ? "Buy" : "Sell")}" +
                        "DefEquivalent.txt";
 
                     if (!System.IO.File.Exists(BuyOrSellPath))
-                        BuyOrSellPath = $"UserFiles\\TempFiles\\{itemControl.lbl_ItemId.Text}" + "DefEquivalent.txt";
+                        BuyOrSellPath = $"UserFiles/TempFiles/{itemControl.lbl_ItemId.Text}" + "DefEquivalent.txt";
 
                     if (System.IO.File.Exists(BuyOrSellPath))
                     {

@@ -44,9 +44,9 @@ namespace SelveLor.Itqan2024.Production
                 {
                     // Looks for a remembered default unit, first in a file for the buy side (Buy
                     // and ReturnSell) or sell side, then in a per-item file shared by both.
-                    string path = "UserFiles\\TempFiles\\" + itemControl.lbl_ItemId.Text + (form.opType == Global24.OpType.Buy || form.opType == Global24.OpType.ReturnSell ? "Buy" : "Sell") + "DefEquivalent.txt";
+                    string path = "UserFiles/TempFiles/" + itemControl.lbl_ItemId.Text + (form.opType == Global24.OpType.Buy || form.opType == Global24.OpType.ReturnSell ? "Buy" : "Sell") + "DefEquivalent.txt";
                     if (!File.Exists(path))
-                        path = "UserFiles\\TempFiles\\" + itemControl.lbl_ItemId.Text + "DefEquivalent.txt";
+                        path = "UserFiles/TempFiles/" + itemControl.lbl_ItemId.Text + "DefEquivalent.txt";
 
                     // Any read or selection failure is ignored, so the combo keeps whatever the
                     // new data source selected.

@@ -39,7 +39,7 @@ namespace SelveLor.Itqan2024.Helper24.Helpers
         {
             OpenFileDialog openFileDialog1 = new OpenFileDialog();
             openFileDialog1.Filter = "Invoice or Order (*.*Invoice*,*.*Order*) | *.Invoice;*.Order";
-            openFileDialog1.InitialDirectory = Application.ExecutablePath + @"\UserFiles\Inv_AutoSave\";
+            openFileDialog1.InitialDirectory = Application.ExecutablePath + @"/UserFiles/Inv_AutoSave/";
 
             if (openFileDialog1.ShowDialog() == DialogResult.OK)
             {

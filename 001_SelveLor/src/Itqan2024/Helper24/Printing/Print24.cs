@@ -71,7 +71,7 @@ namespace SelveLor.Itqan2024.Helper24.Printing
 
         static void Show(Orders24 form, string report, DataTable data, string title)
         {
-            form.report.LocalReport.ReportPath = @"SystemFiles\Reports\" + report + ".rdlc";
+            form.report.LocalReport.ReportPath = @"SystemFiles/Reports/" + report + ".rdlc";
             form.report.LocalReport.DisplayName = report;
             form.report.LocalReport.DataSources.Clear();
             form.report.LocalReport.DataSources.Add(new ReportDataSource("DataSet1", data));

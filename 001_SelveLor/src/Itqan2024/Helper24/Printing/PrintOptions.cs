@@ -82,8 +82,8 @@ public class PrintOptions
             // same flags as the option list below, so each slot lines up with its option's row in
             // the dialog.
             listTextBoxVal.Add(null);
-            if (System.IO.File.Exists("ConfigFiles\\Image.txt"))
-                listTextBoxVal.Add(System.IO.File.ReadAllText("ConfigFiles\\Image.txt").Trim());
+            if (System.IO.File.Exists("ConfigFiles/Image.txt"))
+                listTextBoxVal.Add(System.IO.File.ReadAllText("ConfigFiles/Image.txt").Trim());
             else listTextBoxVal.Add("2cm,2cm");
             listTextBoxVal.Add(null);
             listTextBoxVal.Add("2");
