@@ -33,6 +33,17 @@ namespace SelveLor.Style
             { "TNormalRange", "SelveLor.LabReports.NormalRangeController.NormalRangeControl" },
             { "TDropDownList", "SelveLor.LabReports.DropDownListController.DropDownListControl" },
             { "AccountsReports", "SelveLor.LabReports.AccountsReportsController.AccountsReportsControl" },
+            { "Stage2", "SelveLor.Itqan2024.Production.Stage2.Stage2LeftControl" },
+            { "Stage2Right", "SelveLor.Itqan2024.Production.Stage2.Stage2RightControl" },
+            { "Stage3", "SelveLor.Itqan2024.Production.Stage3.Stage3LeftControl" },
+            { "Stage3Right", "SelveLor.Itqan2024.Production.Stage3.Stage3RightControl" },
+            { "SubItemGatheringPro", "SelveLor.Itqan2024.Production.SubItemProdControl" },
+            { "SubItemAlmPro", "SelveLor.Itqan2024.Production.SubItemAlmProdControl" },
+            { "SubItemGathering", "SelveLor.Itqan2024.Controls.SubItemFolder.SubItemControl" },
+            { "SubItemAlm", "SelveLor.Itqan2024.Controls.SubItemAlmFolder.SubItemAlmControl" },
+            { "InvoiceCost24", "SelveLor.Itqan2024.Helper24.Cost.Cost24Control" },
+            { "SubItem", "SelveLor.Itqan2024.SubItem.QCControl" },
+            { "SubItemCustom", "SelveLor.Itqan2024.SubItem.QCCustomControl" },
         };
 
         readonly Control panel;
@@ -87,7 +98,16 @@ namespace SelveLor.Style
             var ctor = type.GetConstructors().FirstOrDefault(c => c.GetParameters().Length == 3 + objects.Length)
                 ?? type.GetConstructors().First(c => c.GetParameters().Length == 3);
             args.AddRange(objects.Take(ctor.GetParameters().Length - 3));
-            Control row = (Control)ctor.Invoke(args.ToArray());
+            // Each parameter takes the first of these of its type (a row that takes the screen
+            // before the panel, as Cost24Control does), else the empty item.
+            var left = new List<object>(args);
+            object[] ordered = ctor.GetParameters().Select(p =>
+            {
+                object a = left.FirstOrDefault(o => o != null && p.ParameterType.IsInstanceOfType(o)) ?? left.FirstOrDefault(o => o == null);
+                left.Remove(a);
+                return a;
+            }).ToArray();
+            Control row = (Control)ctor.Invoke(ordered);
             row.Width = panel.Width;
             panel.Controls.Add(row);
             MyControl.Add(row);

@@ -1,0 +1,350 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using SelveLor.Classes;
+using SelveLor.Classes.Database;
+using SelveLor.Global;
+using SelveLor.Home;
+using SelveLor.Itqan2024;
+using SelveLor.Itqan2024.Controls;
+using SelveLor.Itqan2024.Production;
+using SelveLor.Itqan2024.Production.Stage2;
+using SelveLor.Itqan2024.SubItem;
+using SelveLor.Style;
+using SelveLor.Welcome;
+using Xunit;
+
+namespace Enterprise.Tests
+{
+    // 001 started as its user starts it (ConfigFiles pointing at a new database), the administrator
+    // logged in, and the 2024 screens opened from the main window's TabMethod as the menus open them.
+    public class Itqan2024Program : IDisposable
+    {
+        public const string Name = "selvelor_itqan_test";
+        public readonly StartForm Start;
+        readonly string dir0 = Environment.CurrentDirectory;
+        readonly string[] saved = { GlobalVars.theDBHost, GlobalVars.theDBName, GlobalVars.theDBUser, GlobalVars.theDBPassword, GlobalVars.TheLogDbName };
+        readonly Users savedUser = UserParameter.CurrentUser;
+        public readonly string Customer, Supplier, Item1, Item2;
+
+        public Itqan2024Program()
+        {
+            using (var con = TestDb.Open())
+                TestDb.Exec(con, $"DROP DATABASE IF EXISTS {Name}; DROP DATABASE IF EXISTS {Name}_log;");
+            string dir = Path.Combine(Path.GetTempPath(), Name);
+            if (Directory.Exists(dir)) Directory.Delete(dir, true);
+            Directory.CreateDirectory(Path.Combine(dir, "ConfigFiles"));
+            foreach (string file in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SystemFiles"), "*", SearchOption.AllDirectories))
+            {
+                string to = Path.Combine(dir, file.Substring(AppDomain.CurrentDomain.BaseDirectory.Length).TrimStart('/'));
+                Directory.CreateDirectory(Path.GetDirectoryName(to));
+                File.Copy(file, to);
+            }
+            File.WriteAllText(Path.Combine(dir, "ConfigFiles", "ipaddress.txt"), TestDb.Host);
+            File.WriteAllText(Path.Combine(dir, "ConfigFiles", "dbname.txt"), Name);
+            File.WriteAllText(Path.Combine(dir, "ConfigFiles", "connect.txt"), "jj" + TestDb.User + "j" + TestDb.Password + "j");
+            Environment.CurrentDirectory = dir;
+            GlobalVars.TheLogDbName = Name + "_log";
+            UserParameter.CurrentUser = null;
+            StartForm.myHome = null;
+            Start = new StartForm();
+            Start.Show();
+            Pump(() => StartForm.myHome != null && StartForm.myHome.Visible && StartForm.myHome.tabControl1.TabCount > 0);
+            Control login = StartForm.myHome.tabControl1.TabPages[0].Controls[0];
+            login.Controls.OfType<Button>().Single().PerformClick();
+            Pump(() => UserParameter.CurrentUser != null);
+
+            // The words of the documents' captions, as the language files install them.
+            using (var con = TestDb.Open(Name))
+                TestDb.Exec(con, "INSERT INTO words (WordId, LangId, WordString, type) VALUES ('Sell', 'ar', 'مبيعات', ''), ('Buy', 'ar', 'مشتريات', '');");
+            Words.fillLangTable("ar");
+            // The kind of the items (table ItemsTypes24): whole units with no colour, size, serial or date.
+            Assert.True(new ItemsTypes24 { ItemTypeId = "a_store", ItemTypeString = "مخزن" }.insert());
+            Customer = CoreDatabase.NewAccount("0", "زبون");
+            Supplier = CoreDatabase.NewAccount("0", "مورد");
+            Item1 = CoreDatabase.NewItem("101", "صنف أول");
+            Item2 = CoreDatabase.NewItem("102", "صنف ثان");
+            // The 2024 screens count items by their units (option Items-Unit-Equivalent): one piece each.
+            foreach (string item in new[] { Item1, Item2 })
+                Assert.True(new ItemUnitEquivalent { theItemId = item, ItemUnit = "حبة", Quantity = 1, Barcode = item }.insert());
+        }
+
+        // Runs the window's messages until the condition holds (the screens load and save in async handlers).
+        public static void Pump(Func<bool> until, int seconds = 30)
+        {
+            for (int i = 0; i < seconds * 20 && !until(); i++)
+            {
+                Application.DoEvents();
+                Thread.Sleep(50);
+            }
+            Application.DoEvents();
+        }
+
+        // Opens the screen of the name as the menus do and gives the Orders24 behind its panel,
+        // once it has read its data.
+        public Orders24 Open(string name)
+        {
+            MainForm home = StartForm.myHome;
+            // A database that costs by another system asks once to take the 2024 costing (FIFO24).
+            if (!GlobalVars.FIFO24) AnswerYes(2);
+            home.TabMethod("new", name, name);
+            Control pp = home.tabControl1.SelectedTab.Controls[0];
+            Orders24 form = null;
+            Pump(() => (form = FindForm(pp)) != null && !form.PLoading.Visible);
+            Assert.NotNull(form);
+            return form;
+        }
+
+        static Orders24 FindForm(Control pp)
+        {
+            if (pp is ItemControl row) return row.form;
+            foreach (Control child in pp.Controls)
+            {
+                Orders24 form = FindForm(child);
+                if (form != null) return form;
+            }
+            return null;
+        }
+
+        // What the user does on a line: chooses the item in its searcher, then types the quantity and price.
+        public static void FillLine(Orders24 form, int line, string itemId, string quantity, string price)
+        {
+            ItemControl row = form.ItemVScroll.MyControl[line];
+            row.txt_ItemString.Text = Items.retreiveItemString(itemId);
+            row.lbl_ItemId.Text = itemId;
+            Pump(() => row.Loaded && row.txt_Quantity.Text != "");
+            row.txt_Quantity.Text = quantity;
+            row.txt_PriceVal.Text = price;
+            Pump(() => row.txt_TotPrice.Text != "");
+        }
+
+        public static void Click(Control button)
+        {
+            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(button, new object[] { EventArgs.Empty });
+        }
+
+        // Answers the next message boxes that the screen shows with their first button (yes, OK).
+        public static void AnswerYes(int count = 1)
+        {
+            var timer = new System.Windows.Forms.Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(d => d.Visible && d.Modal && d.DialogResult == DialogResult.None);
+                if (dialog == null) return;
+                if (--count == 0) timer.Stop();
+                if (dialog is BeautifulDialog beautiful)
+                {
+                    beautiful.UserClickedYes = true;
+                    beautiful.DialogResult = DialogResult.Yes;
+                }
+                else
+                    ((Button)dialog.Controls["btn_Ok"]).PerformClick();
+            };
+            timer.Start();
+        }
+
+        public void Dispose()
+        {
+            SelveLor.Welcome.Globals.GlobalVars.ForceClose = true;
+            StartForm.myHome?.Dispose();
+            Start.Dispose();
+            GlobalVars.theDBHost = saved[0]; GlobalVars.theDBName = saved[1]; GlobalVars.theDBUser = saved[2];
+            GlobalVars.theDBPassword = saved[3]; GlobalVars.TheLogDbName = saved[4];
+            MySQLClass.openConnection();
+            MySQLClass.OpenLogConnection();
+            UserParameter.CurrentUser = savedUser;
+            Environment.CurrentDirectory = dir0;
+        }
+    }
+
+    [Collection("SelveLor database")]
+    public class Orders24Tests : IClassFixture<Itqan2024Program>
+    {
+        readonly Itqan2024Program program;
+        public Orders24Tests(Itqan2024Program program) { this.program = program; }
+
+        static object Scalar(string sql) => TestDb.Scalar(Itqan2024Program.Name, sql);
+
+        [Fact]
+        public void ASellInvoiceOfTwoLinesIsSavedWithItsVoucher()
+        {
+            Orders24 form = program.Open("InvoicesSell2024");
+            form.txt_AccountString.Text = "زبون";
+            form.lbl_AccId.Text = program.Customer;
+            Itqan2024Program.FillLine(form, 0, program.Item1, "2", "5");
+            Itqan2024Program.FillLine(form, 1, program.Item2, "3", "10");
+            Itqan2024Program.Pump(() => form.txt_TAmount.Text == "40");
+            Assert.Equal("40", form.txt_TAmount.Text);
+
+            Itqan2024Program.Click(form.btn_Save);
+            Itqan2024Program.Pump(() => form.ProcessType == SelveLor.Itqan2024.Global24.ProcessType.Edit);
+
+            long id = form.invoice.InvoiceId;
+            Assert.NotEqual(0, id);
+            Assert.Equal("Sell", Scalar($"SELECT invoiceType FROM invoices WHERE InvoiceId = {id}"));
+            Assert.Equal(2L, Convert.ToInt64(Scalar($"SELECT COUNT(*) FROM invoicesdet WHERE theInvoiceId = {id}")));
+            Assert.Equal(-5.0, Convert.ToDouble(Scalar($"SELECT SUM(Quantity) FROM invoicesdet WHERE theInvoiceId = {id}")));
+            // The voucher of the invoice: the customer owes the total, and the voucher balances.
+            Assert.Equal("Invoice_S", Scalar($"SELECT MoneyType FROM money WHERE MoneyId IN (SELECT MoneyId FROM moneydet WHERE theInvoiceId = {id})"));
+            Assert.Equal(40.0, Convert.ToDouble(Scalar($"SELECT SUM(MoneyPos) FROM moneydet WHERE theInvoiceId = {id} AND theAccountId = '{program.Customer}'")));
+            Assert.Equal(0.0, Convert.ToDouble(Scalar($"SELECT SUM(MoneyPos - MoneyNeg) FROM moneydet WHERE theInvoiceId = {id}")));
+        }
+
+        [Fact]
+        public void AnOrderIsConvertedToAnInvoice()
+        {
+            Orders24 form = program.Open("OrdersSell2024");
+            form.txt_AccountString.Text = "زبون";
+            form.lbl_AccId.Text = program.Customer;
+            Itqan2024Program.FillLine(form, 0, program.Item1, "4", "2.5");
+            Itqan2024Program.Click(form.btn_Save);
+            Itqan2024Program.Pump(() => form.ProcessType == SelveLor.Itqan2024.Global24.ProcessType.Edit);
+            long orderId = form.order.OrderId;
+            Assert.NotEqual(0, orderId);
+            Assert.Equal(1L, Convert.ToInt64(Scalar($"SELECT COUNT(*) FROM ordersdet WHERE theOrderId = {orderId}")));
+
+            Itqan2024Program.AnswerYes();
+            Itqan2024Program.Click(form.btn_ConvertOrder);
+            Itqan2024Program.Pump(() => form.formType == SelveLor.Itqan2024.Global24.FormType.Invoice && form.ProcessType == SelveLor.Itqan2024.Global24.ProcessType.Edit
+                && Convert.ToInt64(Scalar($"SELECT COUNT(*) FROM orders WHERE OrderId = {orderId}")) == 0);
+
+            long invoiceId = form.invoice.InvoiceId;
+            Assert.NotEqual(0, invoiceId);
+            Assert.Equal("Sell", Scalar($"SELECT invoiceType FROM invoices WHERE InvoiceId = {invoiceId}"));
+            Assert.Equal(-4.0, Convert.ToDouble(Scalar($"SELECT SUM(Quantity) FROM invoicesdet WHERE theInvoiceId = {invoiceId}")));
+            Assert.Equal(10.0, Convert.ToDouble(Scalar($"SELECT SUM(MoneyPos) FROM moneydet WHERE theInvoiceId = {invoiceId} AND theAccountId = '{program.Customer}'")));
+            // The order is gone from the open orders once it is invoiced.
+            Assert.Equal(0L, Convert.ToInt64(Scalar($"SELECT COUNT(*) FROM orders WHERE OrderId = {orderId}")));
+        }
+    
+        [Fact]
+        public void AProductionRunGoesThroughItsStagesAndPostsItsInvoices()
+        {
+            // An order of 2 of the product, in production (its production24 row).
+            Orders24 form = program.Open("OrdersSell2024");
+            form.txt_AccountString.Text = "زبون";
+            form.lbl_AccId.Text = program.Customer;
+            Itqan2024Program.FillLine(form, 0, program.Item1, "2", "20");
+            Itqan2024Program.Click(form.btn_Save);
+            Itqan2024Program.Pump(() => form.ProcessType == SelveLor.Itqan2024.Global24.ProcessType.Edit);
+            long orderId = form.order.OrderId;
+            // The material is in the store (bought before).
+            CoreDatabase.Invoice("Buy", program.Supplier, (program.Item2, 10, 4));
+            Assert.True(new Production24 { Order1 = form.order, ProdString = "انتاج", ProdType = "Production" }.INSERT());
+            string productionAccount = CoreDatabase.NewAccount("0", "الانتاج");
+
+            form = program.Open("OrdersSell2024|" + orderId + "|");
+            StartProduction production = form.production;
+            Assert.NotNull(production);
+            form.P_ProductionAll.Visible = true;
+            Itqan2024Program.Click(form.Stage2);
+
+            // Stage 2: the materials of the product (3 of the second item at 4) and the production account.
+            var product = (Stage2RightControl)production.RightStage2VScroller.MyControl[0];
+            typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(typeof(Stage2RightControl).GetField("Pic_Open", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(product), new object[] { new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
+            var material = (Stage2LeftControl)production.LeftStage2VScroller.MyControl[0];
+            material.txt_Item.Text = Items.retreiveItemString(program.Item2);
+            material.lbl_ItemId.Text = program.Item2;
+            material.txt_Quantity.Text = "3";
+            material.txt_Price.Text = "4";
+            form.txt_AccountPro.Text = "الانتاج";
+            form.lbl_AccProId.Text = productionAccount;
+            Itqan2024Program.Click(form.btn_Save);
+            Itqan2024Program.Pump(() => production.production24.ProdStatus == Enums.ProductionStages.Stage2);
+            Assert.Equal(-3.0, Convert.ToDouble(Scalar($"SELECT SUM(Quantity) FROM ordersdet WHERE theOrderId = {production.production24.Order2.OrderId}")));
+
+            // Stage 3: no expenses; saving sends the materials to production (their sell invoice).
+            Itqan2024Program.Click(form.Stage3);
+            Itqan2024Program.Click(form.btn_Save);
+            Itqan2024Program.Pump(() => production.production24.ProdStatus == Enums.ProductionStages.Stage3);
+            long consumed = production.production24.InvoiceSell1.InvoiceId;
+            Assert.Equal(-3.0, Convert.ToDouble(Scalar($"SELECT SUM(Quantity) FROM invoicesdet WHERE theInvoiceId = {consumed} AND theItemId = '{program.Item2}'")));
+
+            // Stage 4: the products come in at the cost of their materials (12 for 2, 6 each).
+            Itqan2024Program.Click(form.Stage4);
+            Itqan2024Program.Pump(() => production.production24.ProdStatus == Enums.ProductionStages.Stage4);
+            long bought = production.production24.InvoiceBuy.InvoiceId;
+            Assert.Equal("Buy", Scalar($"SELECT invoiceType FROM invoices WHERE InvoiceId = {bought}"));
+            Assert.Equal(6.0, Convert.ToDouble(Scalar($"SELECT Price FROM invoicesdet WHERE theInvoiceId = {bought} AND theItemId = '{program.Item1}'")));
+
+            // Stage 5: the final sale to the customer closes the run and its tab.
+            Itqan2024Program.AnswerYes(2);
+            Itqan2024Program.Click(form.Stage5);
+            Itqan2024Program.Pump(() => production.production24.ProdStatus == Enums.ProductionStages.Stage5);
+            long sold = production.production24.InvoiceSell2.InvoiceId;
+            Assert.Equal(program.Customer, Scalar($"SELECT theAccountId FROM invoices WHERE InvoiceId = {sold}"));
+            Assert.Equal(-2.0, Convert.ToDouble(Scalar($"SELECT SUM(Quantity) FROM invoicesdet WHERE theInvoiceId = {sold}")));
+            Assert.Equal("Stage5", Scalar($"SELECT ProdStatus FROM production24 WHERE OrderId1 = {orderId}").ToString(), ignoreCase: true);
+        }
+    
+        [Fact]
+        public void AProfileIsAddedToAGroupOfTheProfileTree()
+        {
+            var group = new SelveLor.Classes.SubItem("0") { SType = 0, ParentId = "0" };
+            Assert.True(group.insert());
+            foreach (string lang in new[] { "ar", "en", "he" })
+                new SubItemWords { theId = group.Id, LangId = lang, WordString = "مقاطع" }.REPLACE();
+
+            MainForm home = StartForm.myHome;
+            home.TabMethod("new", "SubItemTree" + group.Id, "بروفيلات الألمنيوم");
+            Control pp = home.tabControl1.SelectedTab.Controls[0];
+            QCControl row = null;
+            Itqan2024Program.Pump(() => (row = Find<QCControl>(pp)) != null);
+            row.txt_Name.Text = "زاوية";
+            row.txt_Barcode.Text = "Z-40";
+            row.txt_Height.Text = "6";
+            row.txt_Weight.Text = "0.8";
+            Itqan2024Program.Click(pp.Controls.Find("btn_Save", true).Single());
+            Itqan2024Program.Pump(() => Convert.ToInt64(Scalar($"SELECT COUNT(*) FROM subitem WHERE ParentId = '{group.Id}'")) == 1);
+
+            string id = Scalar($"SELECT Id FROM subitem WHERE ParentId = '{group.Id}'").ToString();
+            Assert.Equal("Z-40", Scalar($"SELECT Barcode FROM subitem WHERE Id = '{id}'"));
+            Assert.Equal(1, Convert.ToInt32(Scalar($"SELECT SType FROM subitem WHERE Id = '{id}'")));
+            Assert.Equal(0.8, Convert.ToDouble(Scalar($"SELECT weight FROM subitem WHERE Id = '{id}'")));
+            Assert.Equal("زاوية", SubItemWords.retreiveSubItemString(id));
+
+            // Its own values for the group (the customising screen of the group).
+            home.TabMethod("new", "SubItemCustom" + group.Id, "تخصيص البروفيلات");
+            pp = home.tabControl1.SelectedTab.Controls[0];
+            QCCustomControl custom = null;
+            Itqan2024Program.Pump(() => (custom = Find<QCCustomControl>(pp)) != null);
+            ((TextBox)typeof(QCCustomControl).GetField("txt_Raf", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(custom)).Text = "A3";
+            Itqan2024Program.Click(pp.Controls.Find("btn_Save", true).Single());
+            Assert.Equal("A3", Scalar($"SELECT raf FROM subitemcustom WHERE theId = '{id}' AND theItemId = '{group.Id}'"));
+        }
+
+        [Fact]
+        public void AnItemCostsTheAverageOfItsPurchaseInvoices()
+        {
+            // Option 2024-Item-Cost "A": a buy invoice sets its items' cost to their average.
+            string item = CoreDatabase.NewItem("103", "صنف ثالث");
+            Assert.True(new ItemUnitEquivalent { theItemId = item, ItemUnit = "حبة", Quantity = 1, Barcode = item }.insert());
+            foreach (var (quantity, price) in new[] { ("10", "4"), ("30", "8") })
+            {
+                Orders24 form = program.Open("InvoicesBuy2024");
+                form.txt_AccountString.Text = "مورد";
+                form.lbl_AccId.Text = program.Supplier;
+                Itqan2024Program.FillLine(form, 0, item, quantity, price);
+                Itqan2024Program.Click(form.btn_Save);
+                Itqan2024Program.Pump(() => form.ProcessType == SelveLor.Itqan2024.Global24.ProcessType.Edit);
+                Assert.NotEqual(0, form.invoice.InvoiceId);
+            }
+            Assert.Equal(7.0, double.Parse(Items.retreiveItemCost24(item)));
+        }
+
+        static T Find<T>(Control parent) where T : Control
+        {
+            foreach (Control child in parent.Controls)
+            {
+                if (child is T found) return found;
+                T inner = Find<T>(child);
+                if (inner != null) return inner;
+            }
+            return null;
+        }
+    }
+}
