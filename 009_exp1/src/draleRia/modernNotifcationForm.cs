@@ -255,7 +255,7 @@ namespace draleRia
             slideIn.Start();
             try
             {
-                System.Media.SoundPlayer player = new System.Media.SoundPlayer(Support.myDirectory + "\\Sounds\\notification.wav");
+                System.Media.SoundPlayer player = new System.Media.SoundPlayer(Support.myDirectory + "/Sounds/notification.wav");
                 player.Play();
             }
             catch (Exception ex)
@@ -341,7 +341,7 @@ namespace draleRia
             {
                 // Relative path, resolved against the current directory, unlike the notification
                 // sound, which uses Support.myDirectory. A missing file only loses the sound.
-                System.Media.SoundPlayer player = new System.Media.SoundPlayer("Sounds\\click.wav");
+                System.Media.SoundPlayer player = new System.Media.SoundPlayer("Sounds/click.wav");
                 player.Play();
             }
             catch { }
@@ -354,7 +354,7 @@ namespace draleRia
             DialogResult dr=DialogResult.Cancel;
             try
             {
-                System.Media.SoundPlayer player = new System.Media.SoundPlayer("Sounds\\click.wav");
+                System.Media.SoundPlayer player = new System.Media.SoundPlayer("Sounds/click.wav");
                 player.Play();
             }
             catch { }
@@ -523,13 +523,13 @@ namespace draleRia
                                     // failure and stored for resending.
                                     if (!result.Contains(date))
                                     {
-                                        if (!Directory.Exists(Support.myDirectory + "\\Resources"))
-                                            Directory.CreateDirectory(Support.myDirectory + "\\Resources");
+                                        if (!Directory.Exists(Support.myDirectory + "/Resources"))
+                                            Directory.CreateDirectory(Support.myDirectory + "/Resources");
                                         // The stored text is the original feedback with "1*"
                                         // prepended. WriteAllText replaces any earlier stored
                                         // request rather than appending to it.
                                         feedback = "1*" + feedback;
-                                        File.WriteAllText(Support.myDirectory + "\\Resources" + @"\\feedback.txt", feedback, Encoding.UTF8);
+                                        File.WriteAllText(Support.myDirectory + "/Resources" + @"/feedback.txt", feedback, Encoding.UTF8);
                                         Invoke(new Action(() => setText("فشل إرسال الطلب حالياً، سيتم إرسال الطلب فور توفر الأنترنت")));
                                     }
                                     else
@@ -538,10 +538,10 @@ namespace draleRia
                             }
                             catch (Exception ex)
                             {
-                                if (!Directory.Exists(Support.myDirectory + "\\Resources"))
-                                    Directory.CreateDirectory(Support.myDirectory + "\\Resources");
+                                if (!Directory.Exists(Support.myDirectory + "/Resources"))
+                                    Directory.CreateDirectory(Support.myDirectory + "/Resources");
                                 feedback = "1*" + feedback;
-                                File.WriteAllText(Support.myDirectory + "\\Resources" + @"\\feedback.txt", feedback, Encoding.UTF8);
+                                File.WriteAllText(Support.myDirectory + "/Resources" + @"/feedback.txt", feedback, Encoding.UTF8);
                                 // Invoke is wrapped because the form may already be closed when
                                 // the request finishes, and Invoke on a disposed form throws.
                                 try
@@ -566,7 +566,7 @@ namespace draleRia
             DialogResult dr = DialogResult.Cancel;
             try
             {
-                System.Media.SoundPlayer player = new System.Media.SoundPlayer("Sounds\\click.wav");
+                System.Media.SoundPlayer player = new System.Media.SoundPlayer("Sounds/click.wav");
                 player.Play();
             }
             catch { }
@@ -583,7 +583,7 @@ namespace draleRia
         {
             try
             {
-                System.Media.SoundPlayer player = new System.Media.SoundPlayer("Sounds\\click.wav");
+                System.Media.SoundPlayer player = new System.Media.SoundPlayer("Sounds/click.wav");
                 player.Play();
             }
             catch { }

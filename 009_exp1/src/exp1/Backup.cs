@@ -47,7 +47,7 @@ namespace exp1
                     // launched.
                     bool mysqlProcess = Support.getProcess("mysqld") == null;
                     if (mysqlProcess)
-                        Process.Start(Support.getDirectory() + "\\UserFiles\\MYSQL\\start.exe");
+                        Process.Start(Support.getDirectory() + "/UserFiles/MYSQL/start.exe");
                     // The five-second wait runs even when the server was already up. It gives a
                     // freshly started server time to accept connections before the repair and dump
                     // steps.
@@ -86,7 +86,7 @@ namespace exp1
 
                 using (Process process = new Process())
                 {
-                    process.StartInfo.FileName = Support.getDirectory() + "\\SystemFiles\\C-Progs\\mysqldump.exe";
+                    process.StartInfo.FileName = Support.getDirectory() + "/SystemFiles/C-Progs/mysqldump.exe";
                     process.StartInfo.UseShellExecute = false;
                     process.StartInfo.Arguments =
                         "-u" + QuoteArgument(theDBUser) + " -p" + QuoteArgument(theDBPassword) + " -h" + QuoteArgument(theDBHost) +
@@ -158,7 +158,7 @@ namespace exp1
                             // Each table goes to its own file named after the table, inside a
                             // temporary subfolder.
                             string theFileName = Path.Combine(Directory, table);
-                            process.StartInfo.FileName = Support.getDirectory() + "\\SystemFiles\\C-Progs\\mysqldump.exe";
+                            process.StartInfo.FileName = Support.getDirectory() + "/SystemFiles/C-Progs/mysqldump.exe";
                             process.StartInfo.UseShellExecute = false;
                             process.StartInfo.Arguments =
                                 "-u" + QuoteArgument(theDBUser) + " -p" + QuoteArgument(theDBPassword) + " -h" + QuoteArgument(theDBHost) +
@@ -182,7 +182,7 @@ namespace exp1
                 {
                     // An empty entry path puts the table files at the root of the archive.
                     zip.AddDirectory(Directory, "");
-                    zip.Save(theDirectory2 + "\\\\Jalmetro.backup");
+                    zip.Save(theDirectory2 + "/Jalmetro.backup");
 
                 }
                 // The temporary folder is removed so only Jalmetro.backup remains beside the full
@@ -345,7 +345,7 @@ namespace exp1
                             if (File.Exists(theFileName)) File.Delete(theFileName);
                             using (Process process = new Process())
                             {
-                                process.StartInfo.FileName = Support.getDirectory() + "\\SystemFiles\\C-Progs\\mysqldump.exe";
+                                process.StartInfo.FileName = Support.getDirectory() + "/SystemFiles/C-Progs/mysqldump.exe";
                                 process.StartInfo.UseShellExecute = false;
                                 process.StartInfo.Arguments =
                                     "-u" + QuoteArgument(Support.db_username) + " -p" + QuoteArgument(Support.db_password) + " -h" + QuoteArgument(ipaddress) +
@@ -419,14 +419,14 @@ namespace exp1
                 {
                     // The workbook is saved under both extensions. Each save is tried separately,
                     // so one failing does not block the other.
-                    workbook.SaveAs(Directory + "\\Accounts.xls");
+                    workbook.SaveAs(Directory + "/Accounts.xls");
                 }
                 catch
                 {
                 }
                 try
                 {
-                    workbook.SaveAs(Directory + "\\Accounts.xlsx");
+                    workbook.SaveAs(Directory + "/Accounts.xlsx");
                 }
                 catch
                 {

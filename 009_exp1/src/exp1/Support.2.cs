@@ -270,7 +270,7 @@ namespace exp1
 
 					// The in-progress marker is removed only after the upload call returns without
 					// throwing.
-					deleteFile(myDirectory + "\\" + "Resources\\" + "up.ongoing");
+					deleteFile(myDirectory + "/" + "Resources/" + "up.ongoing");
 
 					deleteFile(pendingUploadFileName);
 

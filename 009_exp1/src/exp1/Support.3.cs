@@ -18,11 +18,11 @@ namespace exp1
                 return;
 
             //check if file exists
-            if (File.Exists(myDirectory + @"\Resources\feedback.txt"))
+            if (File.Exists(myDirectory + @"/Resources/feedback.txt"))
             {
                 Console.WriteLine("checkForUnsentFeedback**********");
 
-                string data = File.ReadAllText(myDirectory + @"\Resources\feedback.txt");
+                string data = File.ReadAllText(myDirectory + @"/Resources/feedback.txt");
                 try
                 {
                     // Drops the last '\r' and everything after it. If the text has no '\r',
@@ -36,7 +36,7 @@ namespace exp1
                 {
                     // The record is deleted before it is re-sent. A failed attempt writes a fresh
                     // feedback.txt, so one record never builds up across retries.
-                    File.Delete(myDirectory + @"\Resources\feedback.txt");
+                    File.Delete(myDirectory + @"/Resources/feedback.txt");
                 }
                 catch (Exception)
                 {
@@ -102,8 +102,8 @@ namespace exp1
                                 bool status = rr.status;
                                 if (!status)
                                 {
-                                    if (!Directory.Exists(myDirectory + @"\Resources"))
-                                        Directory.CreateDirectory(myDirectory + @"\Resources");
+                                    if (!Directory.Exists(myDirectory + @"/Resources"))
+                                        Directory.CreateDirectory(myDirectory + @"/Resources");
                                     // byClient is always false in this thread, so a failed re-send
                                     // is stored with prefix 2.
                                     if (byClient)
@@ -113,7 +113,7 @@ namespace exp1
 
                                     // A rejected send writes the record back with its prefix, so
                                     // checkForUnsentFeedback can pick it up again.
-                                    File.WriteAllText(myDirectory + @"\Resources\" + @"\feedback.txt", fd, Encoding.UTF8);
+                                    File.WriteAllText(myDirectory + @"/Resources/" + @"/feedback.txt", fd, Encoding.UTF8);
                                 }
                                 else
                                     flag = true;
@@ -122,14 +122,14 @@ namespace exp1
                             {
                                 // A network or parse failure is stored the same way as a rejected
                                 // send.
-                                if (!Directory.Exists(myDirectory + @"\Resources"))
-                                    Directory.CreateDirectory(myDirectory + @"\Resources");
+                                if (!Directory.Exists(myDirectory + @"/Resources"))
+                                    Directory.CreateDirectory(myDirectory + @"/Resources");
                                 if (byClient)
                                     fd = "1*" + fd;
                                 else
                                     fd = "2*" + fd;
 
-                                File.WriteAllText(myDirectory + @"\Resources\" + @"\feedback.txt", fd, Encoding.UTF8);
+                                File.WriteAllText(myDirectory + @"/Resources/" + @"/feedback.txt", fd, Encoding.UTF8);
                             }
                         }
                     });
@@ -149,9 +149,9 @@ namespace exp1
 
             Thread third = new Thread(() =>
             {
-                if (Directory.Exists(myDirectory + @"\Resources"))
+                if (Directory.Exists(myDirectory + @"/Resources"))
                 {
-                    string[] files = Directory.GetFiles(myDirectory + @"\Resources");
+                    string[] files = Directory.GetFiles(myDirectory + @"/Resources");
                     foreach (string x in files)
                     {
                         FileInfo file = new System.IO.FileInfo(x);
@@ -257,8 +257,8 @@ namespace exp1
                                 bool status = rr.status;
                                 if (!status)
                                 {
-                                    if (!Directory.Exists(myDirectory + @"\Resources"))
-                                        Directory.CreateDirectory(myDirectory + @"\Resources");
+                                    if (!Directory.Exists(myDirectory + @"/Resources"))
+                                        Directory.CreateDirectory(myDirectory + @"/Resources");
                                     // The prefix records whether the user asked or the send was
                                     // automatic, so a later retry keeps the same type.
                                     if (byClient)
@@ -266,21 +266,21 @@ namespace exp1
                                     else
                                         iFeedBack = "2*" + iFeedBack;
 
-                                    File.WriteAllText(myDirectory + @"\Resources\" + @"\feedback.txt", iFeedBack, Encoding.UTF8);
+                                    File.WriteAllText(myDirectory + @"/Resources/" + @"/feedback.txt", iFeedBack, Encoding.UTF8);
                                 }
                                 else
                                     sendFeedBackDone = true;
                             }
                             catch (Exception)
                             {
-                                if (!Directory.Exists(myDirectory + @"\Resources"))
-                                    Directory.CreateDirectory(myDirectory + @"\Resources");
+                                if (!Directory.Exists(myDirectory + @"/Resources"))
+                                    Directory.CreateDirectory(myDirectory + @"/Resources");
                                 if (byClient)
                                     iFeedBack = "1*" + iFeedBack;
                                 else
                                     iFeedBack = "2*" + iFeedBack;
 
-                                File.WriteAllText(myDirectory + @"\Resources\" + @"\feedback.txt", iFeedBack, Encoding.UTF8);
+                                File.WriteAllText(myDirectory + @"/Resources/" + @"/feedback.txt", iFeedBack, Encoding.UTF8);
                             }
                         }
                         else
@@ -302,9 +302,9 @@ namespace exp1
                     // minute, as "yyyy-MM-dd-HH-mm".
                     if (type == "automatic" & sendFeedBackDone)
                     {
-                        if (!Directory.Exists(myDirectory + @"\Resources"))
-                            Directory.CreateDirectory(myDirectory + @"\Resources");
-                        File.WriteAllText(myDirectory + @"\Resources" + @"\last.feedback", DateTime.Now.ToString("yyyy-MM-dd-HH-mm"));
+                        if (!Directory.Exists(myDirectory + @"/Resources"))
+                            Directory.CreateDirectory(myDirectory + @"/Resources");
+                        File.WriteAllText(myDirectory + @"/Resources" + @"/last.feedback", DateTime.Now.ToString("yyyy-MM-dd-HH-mm"));
 
                     }
 

@@ -54,7 +54,7 @@ namespace exp1
                     if (!server.StartsWith("http"))
                         server = "http://" + server;
 
-                    string downloading_result = draleRia.popup.showDownloadFileAsyncDialog(server, myDirectory + "\\update.zip", "جاري تنزيل النسخة الجديدة من برنامج إتقان", true, forced);
+                    string downloading_result = draleRia.popup.showDownloadFileAsyncDialog(server, myDirectory + "/update.zip", "جاري تنزيل النسخة الجديدة من برنامج إتقان", true, forced);
 
 
                     if (downloading_result == "finished")
@@ -90,7 +90,7 @@ namespace exp1
         {
             Thread updatingThread = new Thread(() =>
             {
-                string downloading_result = draleRia.popup.showDownloadFileAsyncDialog(url, myDirectory + "\\update.zip", "جاري تنزيل النسخة الجديدة من برنامج إتقان", true, forced);
+                string downloading_result = draleRia.popup.showDownloadFileAsyncDialog(url, myDirectory + "/update.zip", "جاري تنزيل النسخة الجديدة من برنامج إتقان", true, forced);
 
                 if (downloading_result == "finished")
                 {

@@ -51,7 +51,7 @@ namespace exp1
             ID = Settings.Default.ID;
             ItqanVersion = Backup.SelectOption("SQL-Version");
             // A user who chose not to be told of new versions is not asked again.
-            checkForAutoUpdate = !File.Exists(myDirectory + @"\Resources\update.dis");
+            checkForAutoUpdate = !File.Exists(myDirectory + @"/Resources/update.dis");
             // The worker threads report back through Invoke, which needs the form's handle.
             CreateHandle();
             checkTimer.Interval = Settings.Default.CheckSeconds * 1000;
@@ -64,7 +64,7 @@ namespace exp1
             feedbackDelayTimer.Interval = Settings.Default.FeedbackDelaySeconds * 1000;
             feedbackDelayTimer.Tick += askForFeedback;
             // The user is asked for feedback until one is sent.
-            if (!File.Exists(myDirectory + @"\Resources\last.feedback"))
+            if (!File.Exists(myDirectory + @"/Resources/last.feedback"))
                 feedbackDelayTimer.Start();
         }
 
@@ -123,7 +123,7 @@ namespace exp1
             pendingUploadFileName = folder + ".zip";
             zippedFile(folder, pendingUploadFileName);
             Directory.Delete(folder, true);
-            File.WriteAllText(myDirectory + @"\Resources\up.ongoing", pendingUploadFileName);
+            File.WriteAllText(myDirectory + @"/Resources/up.ongoing", pendingUploadFileName);
         }
 
         /// <summary>Uploads a file into a folder of the FTP server under its own name; a failure throws.</summary>
@@ -157,7 +157,7 @@ namespace exp1
         /// </summary>
         private void obtainCustomFeedback(string path, bool byClient)
         {
-            File.WriteAllText(myDirectory + @"\Resources\feedback.txt", "3**" + path, System.Text.Encoding.UTF8);
+            File.WriteAllText(myDirectory + @"/Resources/feedback.txt", "3**" + path, System.Text.Encoding.UTF8);
         }
 
         /// <summary>This device's server-backup subscription as the support server keeps it (null when it can't be asked).</summary>
@@ -193,9 +193,9 @@ namespace exp1
         private void updateJalmetro()
         {
             getProcess("إتقان في الإدارة والمحاسبة")?.Kill();
-            using (ZipFile zip = ZipFile.Read(myDirectory + "\\update.zip"))
+            using (ZipFile zip = ZipFile.Read(myDirectory + "/update.zip"))
                 zip.ExtractAll(myDirectory, ExtractExistingFileAction.OverwriteSilently);
-            deleteFile(myDirectory + "\\update.zip");
+            deleteFile(myDirectory + "/update.zip");
         }
 
         /// <summary>Tells the support server of an event of an administrator's copy (e.g. a failed update).</summary>

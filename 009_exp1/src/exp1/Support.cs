@@ -67,7 +67,7 @@ namespace exp1
                                     if (result2.Equals("dontshow"))
                                     {
                                         checkForAutoUpdate = false;
-                                        File.WriteAllText(myDirectory + @"\Resources\update.dis", "");
+                                        File.WriteAllText(myDirectory + @"/Resources/update.dis", "");
                                     }
                                     else if (result2.Equals("abort"))
                                     {
