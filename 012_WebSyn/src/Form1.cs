@@ -28,8 +28,8 @@ namespace WebSyn
                 ServicePointManager.Expect100Continue = false;
 
                 string[] configDet = null;
-                if(File.Exists(@"..\\..\\ConfigFiles\\WebSync.txt"))
-                     configDet = File.ReadAllLines(@"..\\..\\ConfigFiles\\WebSync.txt");
+                if(File.Exists(@"..//..//ConfigFiles//WebSync.txt"))
+                     configDet = File.ReadAllLines(@"..//..//ConfigFiles//WebSync.txt");
 
                 WebSynPeriod = int.Parse(configDet[0]);
                 LastDateSync = DateTime.Parse(configDet[1]);
@@ -187,7 +187,7 @@ namespace WebSyn
                 result = SendAndReceivePOST("Prefix=" + Prefix + "&date=" + LastDateSync.ToString("yyyy-MM-dd HH:mm:ss"), "entries1.php");
             }
 
-            File.WriteAllText(@"..\\..\\UserFiles\\TempFiles\\WebSyncImport.txt", result);
+            File.WriteAllText(@"..//..//UserFiles//TempFiles//WebSyncImport.txt", result);
             killme();
         }
 
@@ -201,7 +201,7 @@ namespace WebSyn
             {
                 if (!Directory.Exists(@"..//..//UserFiles//TempFiles"))
                     Directory.CreateDirectory(@"..//..//UserFiles//TempFiles");
-                File.WriteAllText(@"..\\..\\UserFiles\\TempFiles\\WebSyncExport.txt", "Done");
+                File.WriteAllText(@"..//..//UserFiles//TempFiles//WebSyncExport.txt", "Done");
                 killme();
             }
 
@@ -255,14 +255,14 @@ namespace WebSyn
 
                     // Rewrites the same four-line layout the constructor reads, with LastDateSync
                     // unchanged. With type2 the target is WebSyncNew.txt instead.
-                    File.WriteAllText(@"..\\..\\ConfigFiles\\WebSync" + (type2 ? "New" : "") + ".txt", WebSynPeriod + Environment.NewLine + LastDateSync.ToString("yyyy-MM-dd HH:mm:ss") + Environment.NewLine + Prefix + Environment.NewLine + isDelete);
+                    File.WriteAllText(@"..//..//ConfigFiles//WebSync" + (type2 ? "New" : "") + ".txt", WebSynPeriod + Environment.NewLine + LastDateSync.ToString("yyyy-MM-dd HH:mm:ss") + Environment.NewLine + Prefix + Environment.NewLine + isDelete);
 
                     if (type2)
                     {
                         if (!Directory.Exists(@"..//..//UserFiles//TempFiles"))
                             Directory.CreateDirectory(@"..//..//UserFiles//TempFiles");
 
-                        File.WriteAllText(@"..\\..\\UserFiles\\TempFiles\\WebSyncExport.txt", "Done");
+                        File.WriteAllText(@"..//..//UserFiles//TempFiles//WebSyncExport.txt", "Done");
                         killme();
                     }
                 }
@@ -272,7 +272,7 @@ namespace WebSyn
                     {
                         if (!Directory.Exists(@"..//..//UserFiles//TempFiles"))
                             Directory.CreateDirectory(@"..//..//UserFiles//TempFiles");
-                        File.WriteAllText(@"..\\..\\UserFiles\\TempFiles\\WebSyncExport.txt", result);
+                        File.WriteAllText(@"..//..//UserFiles//TempFiles//WebSyncExport.txt", result);
                         killme();
                     }
 

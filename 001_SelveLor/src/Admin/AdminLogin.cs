@@ -1264,7 +1264,7 @@ namespace SelveLor.Admin
             using (Process pro = new Process())
             {
                 pro.StartInfo.WindowStyle = ProcessWindowStyle.Normal;
-                pro.StartInfo.WorkingDirectory = @"SystemFiles\C-Progs\SQLCopies\";
+                pro.StartInfo.WorkingDirectory = @"SystemFiles/C-Progs/SQLCopies/";
                 pro.StartInfo.FileName = "SQLCopies.exe";
                 if (!(Environment.OSVersion.Version.Major < 6))
                 {

@@ -112,7 +112,7 @@ namespace SelveLor.Admin
 
             if (File.Exists("ConfigFiles/dbname.txt"))
             {
-                StreamReader sr = new StreamReader(@"ConfigFiles\dbname.txt");
+                StreamReader sr = new StreamReader(@"ConfigFiles/dbname.txt");
                 dbName = sr.ReadToEnd().Trim();
                 sr.Close();
             }

@@ -106,7 +106,7 @@ namespace SelveLor.Global
         /// </summary>
         public static void CopyItemsAndImages(string from, string to)
         {
-            Process.Start(Application.StartupPath + @"\SystemFiles\C-Progs\CopyImages.exe", (from + " " + to).Trim());
+            Process.Start(Application.StartupPath + @"/SystemFiles/C-Progs/CopyImages.exe", (from + " " + to).Trim());
         }
 
         /// <summary>

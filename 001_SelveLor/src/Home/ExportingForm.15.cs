@@ -39,7 +39,7 @@ namespace SelveLor.Home
             OpenFileDialog fileDialog = new OpenFileDialog();
             fileDialog.Title = "Open Text File";
             fileDialog.Filter = "XLSX files|*.xlsx";
-            fileDialog.InitialDirectory = Application.StartupPath + @"\SystemFiles\" + @"C-Files";
+            fileDialog.InitialDirectory = Application.StartupPath + @"/SystemFiles/" + @"C-Files";
             if (fileDialog.ShowDialog() == DialogResult.OK)
             {
                 this.IntializeProgressBar("جار استيراد الحسابات ...");

@@ -190,7 +190,7 @@ namespace SelveLor.Home
                                         String f = dr[1];
                                         using (Process process = new Process())
                                         {
-                                            process.StartInfo.FileName = Application.StartupPath + @"\SystemFiles\C-Progs\CopyImages.exe";
+                                            process.StartInfo.FileName = Application.StartupPath + @"/SystemFiles/C-Progs/CopyImages.exe";
                                             process.StartInfo.Arguments = f;
                                             process.StartInfo.UseShellExecute = false;
                                             process.StartInfo.RedirectStandardOutput = true;
@@ -208,7 +208,7 @@ namespace SelveLor.Home
                                         String f = dr[1];
                                         using (Process process = new Process())
                                         {
-                                            process.StartInfo.FileName = Application.StartupPath + @"\SystemFiles\C-Progs\CopyImages.exe";
+                                            process.StartInfo.FileName = Application.StartupPath + @"/SystemFiles/C-Progs/CopyImages.exe";
                                             process.StartInfo.Arguments = f;
                                             process.StartInfo.UseShellExecute = false;
                                             process.StartInfo.RedirectStandardOutput = true;

@@ -223,7 +223,7 @@ namespace SelveLor.Welcome.Globals
             }
 
             PictureBox PB = new PictureBox();
-            PB.Image = Image.FromFile(@"SystemFiles\Win8\Bg\" + clr + ".jpg");
+            PB.Image = Image.FromFile(@"SystemFiles/Win8/Bg/" + clr + ".jpg");
             PB.Cursor = Cursors.Hand;
             P.Controls.Add(PB);
             PB.SizeMode = PictureBoxSizeMode.StretchImage;
@@ -295,7 +295,7 @@ namespace SelveLor.Welcome.Globals
                 TextBox_Effects(T3);
                 TextBox_Effects(T4);
                 //أيقونة وتكست
-                PictureBox ICO = new PictureBox(); ICO.Image = Image.FromFile(@"SystemFiles\Win8\Dashboard\sms.png");
+                PictureBox ICO = new PictureBox(); ICO.Image = Image.FromFile(@"SystemFiles/Win8/Dashboard/sms.png");
                 ICO.Bounds = new Rectangle(95, 300, 65, 48); ICO.SizeMode = PictureBoxSizeMode.StretchImage;
                 ICO.BackColor = Color.Transparent; PB.Controls.Add(ICO);
                 Label LL = new Label();
@@ -322,7 +322,7 @@ namespace SelveLor.Welcome.Globals
                     if (PLoading.Visible || LL1.Visible)
                         return;
                     ICO.Visible = LL.Visible = T1.Visible = T2.Visible = T3.Visible = T4.Visible = L1.Visible = L2.Visible = L3.Visible = L4.Visible = false;
-                    PLoading.Image = Image.FromFile(@"SystemFiles\Win8\Dashboard\loading.gif");
+                    PLoading.Image = Image.FromFile(@"SystemFiles/Win8/Dashboard/loading.gif");
                     // PLoading and LL1 are created once but added again on every send. Adding a
                     // control that is already in the same Controls collection does not duplicate
                     // it.
@@ -370,13 +370,13 @@ namespace SelveLor.Welcome.Globals
             else if (fun.Equals("logo"))
             {
                 PictureBox PBlogo = new PictureBox(); PBlogo.Dock = DockStyle.Fill;
-                PBlogo.Image = Image.FromFile(@"UserFiles\white-logo.png");
+                PBlogo.Image = Image.FromFile(@"UserFiles/white-logo.png");
                 PBlogo.BackColor = Color.Transparent;
                 PB.Controls.Add(PBlogo);
             }
             else if (!fun.Equals(""))
             {
-                PictureBox PB3 = new PictureBox(); PB3.Image = Image.FromFile(@"SystemFiles\Win8\White\" + fun + ".png");
+                PictureBox PB3 = new PictureBox(); PB3.Image = Image.FromFile(@"SystemFiles/Win8/White/" + fun + ".png");
                 // Wide tiles centre a 140-pixel icon at X 57, and single tiles centre a 70-pixel
                 // icon at X 23.
                 if (size == 1) { PB3.Location = new Point(23, 15); PB3.Size = new Size(70, 70); }
@@ -458,7 +458,7 @@ namespace SelveLor.Welcome.Globals
             int t = ind * 63 - 48;
             PictureBox PB = new PictureBox();
             PB.Size = new Size(46, 38); PB.Location = new Point(190, t);
-            PB.Image = Image.FromFile(@"SystemFiles\Win8\Dashboard\" + T + "-w.png");
+            PB.Image = Image.FromFile(@"SystemFiles/Win8/Dashboard/" + T + "-w.png");
             PB.BackColor = Color.Transparent; PB.MouseEnter += new EventHandler(PB_D_MouseEnter);
             PB.MouseLeave += new EventHandler(PB_D_MouseLeave);
             P.Controls.Add(PB);
@@ -493,7 +493,7 @@ namespace SelveLor.Welcome.Globals
                     ((Control)sender).Parent.Controls[i].BackColor = Color.White;
                     ((Control)sender).Parent.Controls[i].ForeColor = Color.Black;
                     if (((Control)sender).Parent.Controls[i].GetType().ToString().EndsWith("PictureBox"))
-                        ((PictureBox)((Control)sender).Parent.Controls[i]).Image = Image.FromFile(@"SystemFiles\Win8\Dashboard\" + ((Control)sender).Parent.Controls[i].Tag.ToString().Split(GlobalVars.SEP)[1] + "-b.png");
+                        ((PictureBox)((Control)sender).Parent.Controls[i]).Image = Image.FromFile(@"SystemFiles/Win8/Dashboard/" + ((Control)sender).Parent.Controls[i].Tag.ToString().Split(GlobalVars.SEP)[1] + "-b.png");
                 }
             }
         }
@@ -507,7 +507,7 @@ namespace SelveLor.Welcome.Globals
                     ((Control)sender).Parent.Controls[i].BackColor = Color.Transparent;
                     ((Control)sender).Parent.Controls[i].ForeColor = Color.White;
                     if (((Control)sender).Parent.Controls[i].GetType().ToString().EndsWith("PictureBox"))
-                        ((PictureBox)((Control)sender).Parent.Controls[i]).Image = Image.FromFile(@"SystemFiles\Win8\Dashboard\" + ((Control)sender).Parent.Controls[i].Tag.ToString().Split(GlobalVars.SEP)[1] + "-w.png");
+                        ((PictureBox)((Control)sender).Parent.Controls[i]).Image = Image.FromFile(@"SystemFiles/Win8/Dashboard/" + ((Control)sender).Parent.Controls[i].Tag.ToString().Split(GlobalVars.SEP)[1] + "-w.png");
                 }
             }
         }

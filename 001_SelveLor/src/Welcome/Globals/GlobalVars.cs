@@ -167,7 +167,7 @@ namespace SelveLor.Welcome.Globals
         public static string newItemType = "";
 
         #region TXTLICENSE
-        public static string LicenseTxtFile = @"ConfigFiles\SQ.txt";
+        public static string LicenseTxtFile = @"ConfigFiles/SQ.txt";
         #endregion
 
 
