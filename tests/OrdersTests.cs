@@ -190,5 +190,50 @@ namespace Enterprise.Tests
             Assert.Equal("7.5", Scalar($"SELECT SUM(MoneyPos) FROM moneydet WHERE theInvoiceId = {invoiceId} AND theAccountId = '{customer}'"));
             Assert.Equal("7.5", Scalar($"SELECT SUM(MoneyNeg) FROM moneydet WHERE theInvoiceId = {invoiceId} AND theAccountId = '4001'"));
         }
+            // The rules of the invoice's totals: a line of 10 at 10 is 100; a tax of 10% on top
+        // makes 110; a fixed discount of 5 comes off first, so the tax is 9.5 and the total
+        // 104.5. The saved voucher takes the tax and the discount on their accounts.
+        [Fact]
+        public void AnInvoiceTotalsItsLinesThenTheDiscountThenTheTax()
+        {
+            string customer = CoreDatabase.NewAccount("6", "زبون الضريبة");
+            CoreDatabase.NewItem("tax-pen", "قلم الضريبة");
+            TestDb.Exec(TestDb.Open(StartedProgram.Name), "INSERT INTO taxes (TaxValue, AccountId, TaxType, TaxString, isActive) VALUES ('10%', '1001', 1, 'ضريبة العشرة', 'Y');" +
+                "INSERT INTO discounts (DiscountValue, BuyAccountId, SellAccountId, DiscountType, DiscountString, isActive) VALUES ('5', '4001', '4001', 0, 'خصم الخمسة', 'Y');");
+            Control pp = Open("InvoicesSellNew");
+            Find<Label>(pp, "lbl_AccountId").Text = customer;
+            Panel line = Find<Panel>(pp, "PAll").Controls.OfType<Panel>().First();
+            Find<Label>(line, "itemId").Text = "tax-pen";
+            Find<TextBox>(line, "T1").Text = "10";
+            Find<TextBox>(line, "T3").Text = "10";
+            Assert.Equal("100", Find<TextBox>(pp, "txt_totalAmount").Text);
+            ComboBox taxes = Find<ComboBox>(pp, "cbTaxes"), discounts = Find<ComboBox>(pp, "cbox_Discounts");
+            taxes.SelectedIndex = taxes.Items.IndexOf("ضريبة العشرة");
+            Assert.Equal("110", Find<TextBox>(pp, "txt_totalAmount").Text);
+            discounts.SelectedIndex = discounts.Items.IndexOf("خصم الخمسة");
+            Assert.Equal(new[] { "5", "9.5", "104.5" }, new[] { "tbTotalDiscount", "tbTotalTax", "txt_totalAmount" }.Select(n => Find<TextBox>(pp, n).Text).ToArray());
+            Click(Find<Control>(pp, "btn_Save"));
+            string invoiceId = Scalar($"SELECT MAX(InvoiceId) FROM invoices WHERE theAccountId = '{customer}'");
+            Assert.Equal("104.5", Scalar($"SELECT totValue FROM invoices WHERE InvoiceId = {invoiceId}"));
+            Assert.Equal("104.5", Scalar($"SELECT SUM(MoneyPos) FROM moneydet WHERE theInvoiceId = {invoiceId} AND theAccountId = '{customer}'"));
+            Assert.Equal("9.5", Scalar($"SELECT SUM(MoneyNeg) FROM moneydet WHERE theInvoiceId = {invoiceId} AND MoneyDetType = '5' AND theAccountId = '1001'"));
+            Assert.Equal("5", Scalar($"SELECT SUM(MoneyPos) FROM moneydet WHERE theInvoiceId = {invoiceId} AND MoneyDetType = '6' AND theAccountId = '4001'"));
+        }
+
+        // A saved invoice opened again from the list shows its account and its lines.
+        [Fact]
+        public void ASavedInvoiceOpensWithItsLines()
+        {
+            string customer = CoreDatabase.NewAccount("6", "زبون الفتح");
+            CoreDatabase.NewItem("open-pen", "قلم الفتح");
+            Invoices invoice = CoreDatabase.Invoice("Sell", customer, ("open-pen", -4, 1.5));
+            SelveLor.Welcome.Globals.GlobalVars.idParameter = invoice.InvoiceId.ToString();
+            Control pp = Open("InvoicesEdit");
+            for (int i = 0; i < 10 && Find<Panel>(pp, "PAll").Controls.OfType<Panel>().All(p => p.Controls["itemId"]?.Text != "open-pen"); i++) Pump();
+            Assert.Equal("زبون الفتح", Find<TextBox>(pp, "txt_AccountString").Text);
+            Panel line = Find<Panel>(pp, "PAll").Controls.OfType<Panel>().First(p => p.Controls["itemId"]?.Text == "open-pen");
+            Assert.Equal(new[] { "قلم الفتح", "4", "1.5", "6" }, new[] { "itemType", "T1", "T3", "TPrice" }.Select(n => line.Controls[n].Text).ToArray());
+            Assert.Equal(1, Find<ComboBox>(pp, "comboBox1").SelectedIndex);
+        }
     }
 }

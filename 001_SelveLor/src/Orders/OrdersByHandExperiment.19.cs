@@ -134,48 +134,54 @@ namespace SelveLor.Orders
             issell = kind == 1 || (isInvoice && kind == 3);
         }
 
-        /// <summary>The options of the screen, read from the system options (SystemOptions) and the user's privileges.</summary>
+        /// <summary>
+        /// The options of the screen, read from the system options (SystemOptions, whose GetVal
+        /// gives "9999" for an option that is not there) and the user's privileges.
+        /// </summary>
         private void ReadOptions()
         {
-            Func<string, string> opt = name => { try { return SystemOptions.GetVal(name) ?? ""; } catch { return ""; } };
+            Func<string, string> opt = name => { try { string v = SystemOptions.GetVal(name) ?? ""; return v == "9999" ? "" : v; } catch { return ""; } };
             Func<string, string> priv = name => { try { return Welcome.Globals.GlobalVars.PrivilegesTable[name]?.ToString() ?? ""; } catch { return ""; } };
-            MStores = opt("Multi-Stores") == "Y";
-            EnableItemUnitEquivalent = opt("Item-Unit-Equivalent").StartsWith("Y");
-            ItemUnitEquivalent3rod = opt("Item-Unit-Equivalent") == "Y3";
+            MStores = opt("Invoice-Multiple-Stores") == "Y";
+            EnableItemUnitEquivalent = opt("Items-Unit-Equivalent") == "Y";
+            ItemUnitEquivalent3rod = opt("3rod-Unit-Equivalent") == "Y";
+            ArodMoreThanOne = opt("3rod-More-Than-One-Item") == "Y";
             EnableGathering = opt("Items-Collecting") == "Y";
             EditTotalPrice = opt("Invoice-Edit-Total-Price") == "Y";
-            EnableRounding = opt("Invoice-Rounding");
-            DefQuantityItem = opt("Invoice-Default-Quantity");
-            AllowZeroQuantity = opt("Invoice-Zero-Quantity") == "" ? "Y" : opt("Invoice-Zero-Quantity");
-            UserNegativeAmount = priv("Negative-Amount") == "" ? "T" : priv("Negative-Amount");
-            SaveOnExceedMax = opt("Save-On-Exceed-Max") != "N";
-            AlertFreezeAcc = opt("Alert-Freeze-Account") == "Y";
-            BarcodeEmptyAlarm = opt("Barcode-Empty-Alarm") == "Y";
-            BarCode_AutoSave = opt("Barcode-Auto-Save") == "Y";
-            BarCode_NewSearch = opt("Barcode-New-Search") == "Y";
-            Commission_Sys = opt("Commission-System") == "Y";
-            GoldSys = opt("Gold-System") == "Y";
-            ISShoes = opt("Shoes-System") == "Y";
+            EnableRounding = opt("Invoice-Round-Total");
+            string quantity = opt("Defualt-Quantity-Item");
+            DefQuantityItem = quantity == "" || quantity == "0" ? "1" : quantity;
+            AllowZeroQuantity = opt("Invoice-Zero") == "Y" ? "N" : "Y";
+            UserNegativeAmount = priv("NegativeAmount") == "" ? "T" : priv("NegativeAmount");
+            SaveOnExceedMax = true;
+            AlertFreezeAcc = opt("Freezed-Account-Alert") == "Y";
+            BarcodeEmptyAlarm = opt("BARCODE-Not-Found-Alarm") == "Y";
+            BarCode_AutoSave = opt("BarCode-AutoSave") == "Y";
+            BarCode_NewSearch = opt("BARCODE-Search-New") == "Y";
+            Enable_Spec_Shoes_Barcode = opt("Enable-Spec-Shoes-Barcode") == "Y";
+            Commission_Sys = opt("Commission-Sys") == "Y";
+            GoldSys = opt("Account-Gold") == "Y";
+            ISShoes = opt("Order-Shoes-Print") != "" && opt("Order-Shoes-Print") != "N";
             PopUpReturnSell = opt("PopUp-Return-Sell") == "Y";
             Show_User_Num = opt("Order-Show-UserNum") == "Y";
-            ShowStoresBox = opt("Order-Show-Stores") == "Y";
-            Enable_Invoice_Costs = opt("Invoice-Costs") != "N";
-            UseClrSearcher = opt("Color-Searcher") == "Y";
-            allowInOut = opt("Invoice-InOut-Details") == "Y";
-            string points = opt("Invoice-Point");
+            ShowStoresBox = opt("Orders-Show-Stores") == "Y";
+            Consider_NotReady = opt("Consider-Not-Ready") == "Y";
+            Enable_Invoice_Costs = opt("Invoice-Costs") == "Y";
+            allowInOut = opt("Invoice-Allow-InOut") == "Y";
+            ExportFileToWeb = opt("Auto-Save-Export-Data") == "Y";
+            if (!UseDGV) UseDGV = !isInvoice && opt("Orders-Use-Dgv") == "Y";
+            string points = opt("Touch-Order-Point");
             if (points != "" && points != "N")
             {
                 PointAccount = points;
                 PointSheikl = points.Contains(":") ? points.Split(':') : new[] { "1", "1" };
             }
             int threshold;
-            if (int.TryParse(opt("Barcode-Speed"), out threshold) && threshold > 0) SpeedThreshold = threshold;
-            int digits;
-            Spec_Shoes_Barcode_digit = int.TryParse(opt("Shoes-Barcode-Digits"), out digits) ? digits : 4;
-            int list;
-            defaultPriceList = int.TryParse(opt("Default-Price-List"), out list) ? list : 1;
+            if (int.TryParse(opt("Searcher-Speed-Threshold"), out threshold) && threshold > 0 && threshold < 100) SpeedThreshold = threshold;
+            Spec_Shoes_Barcode_digit = 4;
+            defaultPriceList = 1;
             int cost;
-            if (int.TryParse(opt("Cost-Digits"), out cost)) costNumDigits = cost;
+            if (int.TryParse(opt("Currency-Accuracy"), out cost)) costNumDigits = cost;
         }
 
         /// <summary>The user's right to add (mssg[0]) and to edit (mssg[1]) this kind of document: the message that refuses it, "" when allowed.</summary>

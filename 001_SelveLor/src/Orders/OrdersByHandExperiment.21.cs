@@ -389,9 +389,18 @@ namespace SelveLor.Orders
             }
         }
 
-        /// <summary>Closes the screen's tab (the Back button), asking first when something changed and is not saved.</summary>
+        /// <summary>
+        /// The Back button: a report on show is put away first; else the screen's tab closes,
+        /// asking first when something changed and is not saved.
+        /// </summary>
         public void backFun(object sender, EventArgs e)
         {
+            if (InvoiceReport.Visible && sender != null)
+            {
+                InvoiceReport.Visible = false;
+                hideThings();
+                return;
+            }
             if (ischanged && sender != null && !ScreenMessages.GetPanel(Functions.getLangStr("Warning"), Functions.getLangStr("ExitWithoutSave")))
                 return;
             timer2.Enabled = false;

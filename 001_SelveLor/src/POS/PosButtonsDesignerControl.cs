@@ -67,6 +67,12 @@ namespace SelveLor.POS
 
         Size Cell => new Size(Math.Max(1, grid.Width / cols), Math.Max(1, grid.Height / rows));
 
+        /// <summary>The cell under a point of the grid; the strip left over at the right and the bottom belongs to the last cells.</summary>
+        Point CellAt(Point p)
+        {
+            return new Point(Math.Min(p.X / Cell.Width, cols - 1), Math.Min(p.Y / Cell.Height, rows - 1));
+        }
+
         POSButtons At(int col, int row)
         {
             return buttons.FirstOrDefault(b => col >= b.Col && col < b.Col + b.ColSpan && row >= b.Row && row < b.Row + b.RowSpan);
@@ -91,8 +97,8 @@ namespace SelveLor.POS
 
         void Grid_MouseDown(object sender, MouseEventArgs e)
         {
-            int col = e.X / Cell.Width, row = e.Y / Cell.Height;
-            if (col >= cols || row >= rows) return;
+            if (e.X < 0 || e.Y < 0 || e.X >= grid.Width || e.Y >= grid.Height) return;
+            int col = CellAt(e.Location).X, row = CellAt(e.Location).Y;
             POSButtons b = At(col, row);
             if (b == null)
             {
@@ -107,8 +113,8 @@ namespace SelveLor.POS
         /// <summary>Dropped on a free cell, the selected button moves there.</summary>
         void Grid_MouseUp(object sender, MouseEventArgs e)
         {
-            int col = e.X / Cell.Width, row = e.Y / Cell.Height;
-            if (selected == null || col >= cols || row >= rows || col < 0 || row < 0) return;
+            if (selected == null || e.X < 0 || e.Y < 0 || e.X >= grid.Width || e.Y >= grid.Height) return;
+            int col = CellAt(e.Location).X, row = CellAt(e.Location).Y;
             POSButtons under = At(col, row);
             if ((selected.Col == col && selected.Row == row) || (under != null && under != selected)) return;
             selected.Col = col;

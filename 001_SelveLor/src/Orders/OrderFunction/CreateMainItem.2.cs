@@ -40,23 +40,23 @@ namespace SelveLor.Orders.OrderFunction
             Font font = ControlsStyle.coconFont[4];
             Label LNumber = new Label { Name = "LNumber", Text = number.ToString(), Bounds = new Rectangle(730, 4, 46, 50), TextAlign = ContentAlignment.MiddleCenter,
                 Font = ControlsStyle.coconFont[5], ForeColor = Color.White };
-            Label LItemType = new Label { Name = "LItemType", Text = Functions.getLangStr("Item"), Bounds = new Rectangle(470, 2, 255, 18), TextAlign = ContentAlignment.MiddleRight,
+            Label LItemType = new Label { Name = "LItemType", Text = Caption("Item", "الصنف"), Bounds = new Rectangle(470, 0, 255, 23), TextAlign = ContentAlignment.MiddleRight,
                 ForeColor = Color.White, BackColor = Color.Transparent };
-            TextBox itemType = new TextBox { Name = "itemType", Bounds = new Rectangle(470, 22, 255, 26), Font = font, RightToLeft = RightToLeft.Yes };
+            TextBox itemType = new TextBox { Name = "itemType", Bounds = new Rectangle(470, 25, 255, 26), Font = font, RightToLeft = RightToLeft.Yes };
             Label itemId = new Label { Name = "itemId", Text = "", Visible = false };
-            Label lblBarCode = new Label { Name = "lblBarCode", Bounds = new Rectangle(375, 26, 90, 22), TextAlign = ContentAlignment.MiddleCenter, ForeColor = Color.White };
-            Label L1 = new Label { Name = "L1", Text = Functions.getLangStr("Quantity"), Bounds = new Rectangle(285, 2, 85, 18), TextAlign = ContentAlignment.MiddleCenter, ForeColor = Color.White, Tag = "0" };
-            TextBox T1 = new TextBox { Name = "T1", Bounds = new Rectangle(285, 22, 85, 26), Font = font, TextAlign = HorizontalAlignment.Center, Tag = "3" };
-            Label L3 = new Label { Name = "L3", Text = Functions.getLangStr("Price"), Bounds = new Rectangle(190, 2, 90, 18), TextAlign = ContentAlignment.MiddleCenter, ForeColor = Color.White };
-            TextBox T3 = new TextBox { Name = "T3", Bounds = new Rectangle(190, 22, 90, 26), Font = font, TextAlign = HorizontalAlignment.Center };
-            Label L2 = new Label { Name = "LTotal", Text = Functions.getLangStr("Total"), Bounds = new Rectangle(90, 2, 95, 18), TextAlign = ContentAlignment.MiddleCenter, ForeColor = Color.White };
-            TextBox TPrice = new TextBox { Name = "TPrice", Bounds = new Rectangle(90, 22, 95, 26), Font = font, TextAlign = HorizontalAlignment.Center, ReadOnly = !form.EditTotalPrice };
+            Label lblBarCode = new Label { Name = "lblBarCode", Bounds = new Rectangle(375, 25, 90, 26), TextAlign = ContentAlignment.MiddleCenter, ForeColor = Color.White };
+            Label L1 = new Label { Name = "L1", Text = Caption("Quantity", "الكمية"), Bounds = new Rectangle(285, 0, 85, 23), TextAlign = ContentAlignment.MiddleCenter, ForeColor = Color.White, Tag = "0" };
+            TextBox T1 = new TextBox { Name = "T1", Bounds = new Rectangle(285, 25, 85, 26), Font = font, TextAlign = HorizontalAlignment.Center, Tag = "3" };
+            Label L3 = new Label { Name = "L3", Text = Caption("Price", "السعر"), Bounds = new Rectangle(190, 0, 90, 23), TextAlign = ContentAlignment.MiddleCenter, ForeColor = Color.White };
+            TextBox T3 = new TextBox { Name = "T3", Bounds = new Rectangle(190, 25, 90, 26), Font = font, TextAlign = HorizontalAlignment.Center };
+            Label L2 = new Label { Name = "LTotal", Text = Caption("Total", "المجموع"), Bounds = new Rectangle(90, 0, 95, 23), TextAlign = ContentAlignment.MiddleCenter, ForeColor = Color.White };
+            TextBox TPrice = new TextBox { Name = "TPrice", Bounds = new Rectangle(90, 25, 95, 26), Font = font, TextAlign = HorizontalAlignment.Center, ReadOnly = !form.EditTotalPrice };
             TextBox T2 = new TextBox { Name = "T2", Visible = false, Multiline = true, Tag = "" };
             TextBox T21 = new TextBox { Name = "T21", Visible = false };
             TextBox T22 = new TextBox { Name = "T22", Visible = false, Text = "0" };
             TextBox T23 = new TextBox { Name = "T23", Visible = false, Text = "0" };
             TextBox TSell = new TextBox { Name = "TSell", Visible = false };
-            DateTimePicker IDate = new DateTimePicker { Name = "IDate", Visible = false, Format = DateTimePickerFormat.Short, Bounds = new Rectangle(2, 22, 85, 26) };
+            DateTimePicker IDate = new DateTimePicker { Name = "IDate", Visible = false, Format = DateTimePickerFormat.Short, Bounds = new Rectangle(2, 25, 85, 26) };
             ComboBox cbEncount = new ComboBox { Name = "cbEncount", Visible = false, DropDownStyle = ComboBoxStyle.DropDownList };
             PictureBox pbImage = new PictureBox { Name = "pbImage", Visible = false, Bounds = new Rectangle(2, 4, 50, 50), SizeMode = PictureBoxSizeMode.Zoom };
             Label pPos = new Label { Name = "pPos", Text = ((number - 1) * OrdersByHandExperiment.LineHeight).ToString(), Visible = false };
@@ -66,7 +66,7 @@ namespace SelveLor.Orders.OrderFunction
 
             if (form.EnableItemUnitEquivalent)
             {
-                ComboBox cmb_unit = new ComboBox { Name = "cmb_unit", Bounds = new Rectangle(2, 22, 85, 26), DropDownStyle = ComboBoxStyle.DropDownList, DisplayMember = "ItemUnit" };
+                ComboBox cmb_unit = new ComboBox { Name = "cmb_unit", Bounds = new Rectangle(2, 25, 85, 26), DropDownStyle = ComboBoxStyle.DropDownList, DisplayMember = "ItemUnit" };
                 p.Controls.Add(cmb_unit);
                 cmb_unit.SelectedIndexChanged += (s, e) =>
                 {
@@ -77,7 +77,7 @@ namespace SelveLor.Orders.OrderFunction
             }
             if (form.MStores)
             {
-                ComboBox cmb_store = new ComboBox { Name = "cmb_store", Bounds = new Rectangle(375, 2, 90, 22), DropDownStyle = ComboBoxStyle.DropDownList, DisplayMember = "StoreString" };
+                ComboBox cmb_store = new ComboBox { Name = "cmb_store", Bounds = new Rectangle(375, 0, 90, 23), DropDownStyle = ComboBoxStyle.DropDownList, DisplayMember = "StoreString" };
                 try { cmb_store.DataSource = Stores.AllStores(); } catch { }
                 p.Controls.Add(cmb_store);
             }
@@ -141,6 +141,13 @@ namespace SelveLor.Orders.OrderFunction
             return p;
         }
 
+        /// <summary>The word of key, or fallback when the words' table has none.</summary>
+        private static string Caption(string key, string fallback)
+        {
+            string word = Functions.getLangStr(key);
+            return string.IsNullOrWhiteSpace(word) || word == key ? fallback : word;
+        }
+
         /// <summary>
         /// The line's item was chosen (its id written in itemId): its barcode, a quantity of 1 when
         /// none is typed, and its price for the account are put on the line; an empty line is added
@@ -156,7 +163,13 @@ namespace SelveLor.Orders.OrderFunction
                 form.updateTotal();
                 return;
             }
-            Classes.Items item = Classes.Items.retreiveItem(itemId.Text);
+            Classes.Items item;
+            try { item = Classes.Items.retreiveItem(itemId.Text); }
+            catch (Exception ex)
+            {
+                ControlsStyle.StatusBarStyle(form.PP, ex.Message, true);
+                return;
+            }
             if (item == null) return;
             Control barcode = p.Controls["lblBarCode"];
             barcode.Text = (item.Barcode ?? "").Split(Welcome.Globals.GlobalVars.SEP)[0];
