@@ -234,6 +234,30 @@ namespace Enterprise.Tests
             Panel line = Find<Panel>(pp, "PAll").Controls.OfType<Panel>().First(p => p.Controls["itemId"]?.Text == "open-pen");
             Assert.Equal(new[] { "قلم الفتح", "4", "1.5", "6" }, new[] { "itemType", "T1", "T3", "TPrice" }.Select(n => line.Controls[n].Text).ToArray());
             Assert.Equal(1, Find<ComboBox>(pp, "comboBox1").SelectedIndex);
+            Assert.Single(Find<Panel>(pp, "PAll").Controls.OfType<Panel>(), p => p.Controls["itemId"]?.Text == "open-pen");
+            Assert.Equal("6", Find<TextBox>(pp, "txt_totalAmount").Text);
+        }
+            // The list of invoices shows a saved sale with its value and counts it in the sales'
+        // total; a double click on it opens the invoice.
+        [Fact]
+        public void TheListOfInvoicesShowsASaleAndOpensIt()
+        {
+            string customer = CoreDatabase.NewAccount("6", "زبون القائمة");
+            CoreDatabase.NewItem("list-pen", "قلم القائمة");
+            Invoices invoice = CoreDatabase.Invoice("Sell", customer, ("list-pen", 2, 7));
+            Control pp = Open("InvoicesAll");
+            DataGridView dgv = Find<DataGridView>(pp, "dgv");
+            DataGridViewRow row = dgv.Rows.Cast<DataGridViewRow>().Single(r => r.Cells[0].Value.ToString() == invoice.InvoiceId.ToString());
+            Assert.Equal(new[] { "14", "زبون القائمة" }, new[] { row.Cells[3].Value.ToString(), row.Cells[5].Value.ToString() });
+            Assert.True(double.Parse(Find<TextBox>(pp, "sellTot").Text) >= 14);
+            Find<TextBox>(pp, "txt_AccStr").Text = "زبون القائمة";
+            Find<Label>(pp, "lbl_AccId").Text = customer;
+            Assert.Equal(new[] { invoice.InvoiceId.ToString() }, dgv.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value.ToString()).ToArray());
+            typeof(DataGridView).GetMethod("OnCellMouseDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(dgv, new object[] { new DataGridViewCellMouseEventArgs(1, 0, 1, 1, new MouseEventArgs(MouseButtons.Left, 2, 1, 1, 0)) });
+            Pump();
+            Control opened = home.tabControl1.SelectedTab.Controls[0];
+            Assert.Equal("زبون القائمة", Find<TextBox>(opened, "txt_AccountString").Text);
         }
     }
 }

@@ -382,7 +382,6 @@ namespace SelveLor.Notes.Wedding
 namespace SelveLor.Orders
 {
     public class InvoicesEmployee : Home.NotJoinedYet { }
-    public class OrdersAll : Home.NotJoinedYet { public static double DiscountSum; public OrdersAll(bool a0, bool a1, bool a2, string a3 = "") { } }
     public class PointOfSale : Home.NotJoinedYet { public PointOfSale(int a0) { } }
     public class Recovery : Home.NotJoinedYet { }
     public class SalesEarnings : Home.NotJoinedYet { public SalesEarnings(int a0) { } }

@@ -449,7 +449,7 @@ Show Type:
             if (!isInvoice)
             {
                 // The status column is hidden when no order statuses are defined.
-                List<OrderStatus> s = OrderStatus.Allorderstatus(false);
+                List<Classes.OrderStatus> s = Classes.OrderStatus.Allorderstatus(false);
                 if (s.Count == 0 && dgv.Columns[getLangStr("Status")] != null)
                     dgv.Columns[getLangStr("Status")].Visible = false;
             }

@@ -1434,13 +1434,9 @@ namespace SelveLor.Orders
             this.btn_Save.Click += new System.EventHandler(this.editFun);
             this.btn_Report.Click += new System.EventHandler(this.reportFun);
             this.btn_Back.Click += new System.EventHandler(this.backFun);
-            this.LTotalMoney.Click += new System.EventHandler(this.LTotalMoney_Click);
             this.lbl_AccountId.TextChanged += new System.EventHandler(this.lbl_accountId_TextChanged);
             this.lbl_StoreId.TextChanged += new System.EventHandler(this.lblStore_TextChanged);
-            this.lbl_itemid.TextChanged += new System.EventHandler(this.lbl_itemid_TextChanged);
             this.lblBarCodeItemId.TextChanged += new System.EventHandler((s, e) => OrderFunction.lblBarCodeItemId_TextChanged.TextChangedEvent(this));
-            this.Scroll_U.Click += new System.EventHandler(this.Scroll_U_Click);
-            this.Scroll_D.Click += new System.EventHandler(this.Scroll_D_Click);
             this.cbox_Discounts.SelectedIndexChanged += new System.EventHandler(this.cbDiscounts_SelectedIndexChanged);
             this.txt_DiscountValue.TextChanged += new System.EventHandler(this.tbDiscountValue_TextChanged);
             this.tbTaxValue.TextChanged += new System.EventHandler(this.tbDiscountValue_TextChanged);
@@ -1451,9 +1447,7 @@ namespace SelveLor.Orders
             this.btn_ClosePanelSerial1.Click += new System.EventHandler((s, e) => this.RemovePSerail1());
             this.Pic_Close.Click += new System.EventHandler((s, e) => { this.P_ItemsStores.Visible = false; this.PP.Controls.Remove(this.P_ItemsStores); });
             this.Pic_Shoes_CLose_New.Click += new System.EventHandler((s, e) => this.RemovePShoes());
-            this.Pic_Shoes_Close.Click += new System.EventHandler(this.Pic_Shoes_Close_Click_1);
             this.Pic_Close_CONShoes.Click += new System.EventHandler((s, e) => this.PP.Controls.Remove(this.P_CONShoes));
-            this.timer2.Tick += new System.EventHandler(this.timer2_Tick);
             this.timerBarCode.Interval = 150;
             this.timerBarCode.Tick += new System.EventHandler((s, e) => { this.timerBarCode.Stop(); this.AddByBarCodeSearcher?.txtChange(this.txt_BarCode, e); });
             this.PP.Resize += new System.EventHandler((s, e) => this.ArrangeHeader());

@@ -87,7 +87,7 @@ namespace SelveLor.Classes
 
         void Txt_TextChanged(object sender, EventArgs e)
         {
-            if (choosing || paused) return;
+            if (choosing || paused || !txt.Enabled) return;
             if (txt.Text.Trim() == "")
             {
                 lblId.Text = "";
