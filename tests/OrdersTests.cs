@@ -259,5 +259,30 @@ namespace Enterprise.Tests
             Control opened = home.tabControl1.SelectedTab.Controls[0];
             Assert.Equal("زبون القائمة", Find<TextBox>(opened, "txt_AccountString").Text);
         }
+            // A touch order: two teas tapped from their category are 6; the customer pays 10 and
+        // gets 4 back; saving makes a paid sale whose voucher takes the 6 into the money box.
+        [Fact]
+        public void ATouchOrderIsPaid()
+        {
+            Assert.True(new Items { ItemId = "touch-cat", ItemString = "مشروبات اللمس", ItemType = "c_cont" }.insert());
+            Assert.True(new Items { ItemId = "touch-tea", ItemString = "شاي اللمس", ItemType = "a_store", ItemParent = "touch-cat" }.insert());
+            new ItemsPrices { PriceListId = 1, ItemId = "touch-tea", SellPrice = 3, BuyPrice = 1, itemunit = "" }.insert();
+            SelveLor.Classes.Database.SystemOptions.StoreOneOption("Touch-Orders-Price-List", "1");
+            TouchOrder.ResetVars();
+            Control pp = Open("OrdersTouch");
+            Click(Find<Panel>(pp, "PCats").Controls.OfType<Label>().Single(l => l.Tag is Items i && i.ItemId == "touch-cat"));
+            Label tea = Find<Panel>(pp, "PItems").Controls.OfType<Label>().Single(l => l.Tag.ToString().StartsWith("touch-tea"));
+            MethodInfo mouseDown = typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance);
+            for (int i = 0; i < 2; i++) mouseDown.Invoke(tea, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0) });
+            Assert.Equal("6", Find<TextBox>(pp, "total").Text);
+            Find<TextBox>(pp, "p_Payment").Text = "10";
+            Assert.Equal("4.0", Find<TextBox>(pp, "p_Back").Text);
+            Find<CheckBox>(pp, "checkBox1").Checked = false;
+            Click(Find<Control>(pp, "btnReport"));
+            string invoiceId = Scalar("SELECT MAX(theInvoiceId) FROM invoicesdet WHERE theItemId = 'touch-tea'");
+            Assert.Equal("-2.000000|3|6", Scalar($"SELECT CONCAT(d.Quantity, '|', d.Price, '|', i.totValue) FROM invoicesdet AS d JOIN invoices AS i ON i.InvoiceId = d.theInvoiceId WHERE i.InvoiceId = {invoiceId}"));
+            Assert.Equal("6", Scalar($"SELECT SUM(MoneyPos) FROM moneydet WHERE theInvoiceId = {invoiceId} AND MoneyDetType = 'dofaaBox' AND theAccountId = '1001'"));
+            Assert.Equal(0, Find<DataGridView>(pp, "dgvItems").Rows.Count);
+        }
     }
 }

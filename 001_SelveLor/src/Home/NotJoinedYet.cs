@@ -386,7 +386,6 @@ namespace SelveLor.Orders
     public class Recovery : Home.NotJoinedYet { }
     public class SalesEarnings : Home.NotJoinedYet { public SalesEarnings(int a0) { } }
     public class TaxClaculation : Home.NotJoinedYet { }
-    public class TouchOrder : Home.NotJoinedYet { public TouchOrder(string type = "") { } }
     public class Touch_Order_Sell : Home.NotJoinedYet { }
     public class commission : Home.NotJoinedYet { }
     public class testSlider : Home.NotJoinedYet { }

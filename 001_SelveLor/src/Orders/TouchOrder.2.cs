@@ -460,7 +460,7 @@ namespace SelveLor.Orders
                 {
                     if (control is Label)
                     {
-                        string Notepath = "UserFiles\\TempFiles\\";
+                        string Notepath = System.IO.Path.Combine("UserFiles", "TempFiles") + System.IO.Path.DirectorySeparatorChar;
                         // This returns from the whole pass rather than skipping one button, so the
                         // first Label without a Tag stops the update for every category after it.
                         if (!Directory.Exists(Notepath) || control.Tag == null) return;

@@ -317,7 +317,7 @@ namespace SelveLor.Orders
                 ////// Timers
                 try
                 {
-                    string directoryPath = "UserFiles\\TempFiles\\";
+                    string directoryPath = System.IO.Path.Combine("UserFiles", "TempFiles") + System.IO.Path.DirectorySeparatorChar;
                     if (!System.IO.Directory.Exists(directoryPath)) System.IO.Directory.CreateDirectory(directoryPath);
                     string fileName = directoryPath + item.ItemId + ".txt";
 
@@ -428,7 +428,7 @@ namespace SelveLor.Orders
                     // category. A tap starts it if it is not already running.
                     if (item.Barcode != null && item.Barcode.StartsWith("timer")) ////// Timer
                     {
-                        string directoryPath = "UserFiles\\TempFiles\\";
+                        string directoryPath = System.IO.Path.Combine("UserFiles", "TempFiles") + System.IO.Path.DirectorySeparatorChar;
                         if (!System.IO.Directory.Exists(directoryPath)) System.IO.Directory.CreateDirectory(directoryPath);
 
                         string fileName = directoryPath + item.ItemId + ".txt";
@@ -465,7 +465,7 @@ namespace SelveLor.Orders
                 {
                     if (item.Barcode != null && item.Barcode.StartsWith("timer")) ////// Timer
                     {
-                        string directoryPath = "UserFiles\\TempFiles\\";
+                        string directoryPath = System.IO.Path.Combine("UserFiles", "TempFiles") + System.IO.Path.DirectorySeparatorChar;
                         if (!System.IO.Directory.Exists(directoryPath)) System.IO.Directory.CreateDirectory(directoryPath);
 
                         string fileName = directoryPath + item.ItemId + ".txt";
