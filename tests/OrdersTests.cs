@@ -284,5 +284,25 @@ namespace Enterprise.Tests
             Assert.Equal("6", Scalar($"SELECT SUM(MoneyPos) FROM moneydet WHERE theInvoiceId = {invoiceId} AND MoneyDetType = 'dofaaBox' AND theAccountId = '1001'"));
             Assert.Equal(0, Find<DataGridView>(pp, "dgvItems").Rows.Count);
         }
+            // The new invoice screen: a line of 2 at 4 chosen on its plain line makes 8; saved for a
+        // customer it is a sale of 8 with its voucher.
+        [Fact]
+        public void TheNewInvoiceScreenSavesASale()
+        {
+            string customer = CoreDatabase.NewAccount("6", "زبون الشاشة الجديدة");
+            CoreDatabase.NewItem("new-pen", "قلم الشاشة الجديدة");
+            Control pp = Open("OrdersNew");
+            Find<ComboBox>(pp, "cmb_Kind").SelectedIndex = 1;
+            Find<Label>(pp, "lbl_AccountId").Text = customer;
+            Control line = Find<Panel>(pp, "P2").Controls.OfType<SelveLor.OrdersNew.StoreControl.StoreControl>().First();
+            Find<TextBox>(line, "txt_ItemString").Text = "قلم الشاشة الجديدة";
+            Find<Label>(line, "lbl_ItemId").Text = "new-pen";
+            Find<TextBox>(line, "txt_Quantity").Text = "2";
+            Find<TextBox>(line, "txt_PriceVal").Text = "4";
+            Assert.Equal("8", Find<TextBox>(pp, "txt_Total").Text);
+            Click(Find<Control>(pp, "btn_Save"));
+            Assert.Equal("8|-2.000000|4", Scalar($"SELECT CONCAT(i.totValue, '|', d.Quantity, '|', d.Price) FROM invoices AS i JOIN invoicesdet AS d ON d.theInvoiceId = i.InvoiceId WHERE i.theAccountId = '{customer}' AND i.InvoiceType = 'Sell'"));
+            Assert.Equal("8", Scalar($"SELECT SUM(d.MoneyPos) FROM moneydet AS d JOIN invoices AS i ON i.InvoiceId = d.theInvoiceId WHERE i.theAccountId = '{customer}' AND d.theAccountId = '{customer}'"));
+        }
     }
 }

@@ -435,10 +435,6 @@ namespace SelveLor.Orders.Transport
 {
     public class Transport : Home.NotJoinedYet { }
 }
-namespace SelveLor.OrdersNew
-{
-    public class OrdersNew : Home.NotJoinedYet { public OrdersNew(int a0, int a1, int a2, bool a3) { } }
-}
 namespace SelveLor.RentingCars
 {
     public class MoneyAllRent : Home.NotJoinedYet { }

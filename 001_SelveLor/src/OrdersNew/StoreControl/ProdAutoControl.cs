@@ -82,15 +82,15 @@ namespace SelveLor.OrdersNew.StoreControl
         private void InitTypes()
         {
             ItemsTypes type1 = null;
-            // Item types are cached in Global.MyItemTypes by type name, so the lookup runs once
+            // Item types are cached in SelveLor.OrdersNew.OrderClass.Global.MyItemTypes by type name, so the lookup runs once
             // per type. The Tag values set on the boxes below come from that type.
-            if (!Global.MyItemTypes.ContainsKey(type))
+            if (!SelveLor.OrdersNew.OrderClass.Global.MyItemTypes.ContainsKey(type))
             {
                 type1 = ItemsTypes.retreiveItemsType(type);
-                Global.MyItemTypes.Add(type, type1);
+                SelveLor.OrdersNew.OrderClass.Global.MyItemTypes.Add(type, type1);
             }
             else
-                type1 = Global.MyItemTypes[type];
+                type1 = SelveLor.OrdersNew.OrderClass.Global.MyItemTypes[type];
             txt_Quantity.Tag = type1.Tag1;
             txt_PriceVal.Tag = type1.Tag2;
         }
@@ -174,7 +174,7 @@ namespace SelveLor.OrdersNew.StoreControl
                 return;
             // Every change to the total is reported to the screen, including the resets done by
             // Erase.
-            Global.OnChildEventOccurs.Invoke(txt_TotPrice.Text, null);
+            SelveLor.OrdersNew.OrderClass.Global.OnChildEventOccurs.Invoke(txt_TotPrice.Text, null);
         }
 
         public double GetTotalPrice()

@@ -61,19 +61,19 @@ namespace SelveLor.OrdersNew.StoreControl
         string type = "a_SerialNumber";
         private A_Searcher MySearcher = null;
         /// <summary>
-        /// The item type is cached process-wide in Global.MyItemTypes, so only the first row of
+        /// The item type is cached process-wide in SelveLor.OrdersNew.OrderClass.Global.MyItemTypes, so only the first row of
         /// this type queries it.
         /// </summary>
         private void InitTypes()
         {
             ItemsTypes itemT = null;
-            if (!Global.MyItemTypes.ContainsKey(type))
+            if (!SelveLor.OrdersNew.OrderClass.Global.MyItemTypes.ContainsKey(type))
             {
                 itemT = ItemsTypes.retreiveItemsType(type);
-                Global.MyItemTypes.Add(type, itemT);
+                SelveLor.OrdersNew.OrderClass.Global.MyItemTypes.Add(type, itemT);
             }
             else
-                itemT = Global.MyItemTypes[type];
+                itemT = SelveLor.OrdersNew.OrderClass.Global.MyItemTypes[type];
 
             txt_Quantity.Tag = itemT.Tag1;
             txt_PriceVal.Tag = itemT.Tag2;
@@ -86,7 +86,7 @@ namespace SelveLor.OrdersNew.StoreControl
         {
             if (Loaded && !string.IsNullOrWhiteSpace(lbl_ItemId.Text))
             {
-                string itemType = Items.retreiveItemType(lbl_ItemId.Text);
+                string itemType = Classes.Items.retreiveItemType(lbl_ItemId.Text);
                 if (type.Equals(itemType))//if there item == this type, then cant change 
                 {
                     Erase();

@@ -68,19 +68,19 @@ namespace SelveLor.OrdersNew.StoreControl
         string type = "a_SerialNumberDate";
         private A_Searcher MySearcher = null;
         /// <summary>
-        /// Looks up the type once per process through Global.MyItemTypes; later rows of the same
+        /// Looks up the type once per process through SelveLor.OrdersNew.OrderClass.Global.MyItemTypes; later rows of the same
         /// type reuse the cached entry.
         /// </summary>
         private void InitTypes()
         {
             ItemsTypes itemT = null;
-            if (!Global.MyItemTypes.ContainsKey(type))
+            if (!SelveLor.OrdersNew.OrderClass.Global.MyItemTypes.ContainsKey(type))
             {
                 itemT = ItemsTypes.retreiveItemsType(type);
-                Global.MyItemTypes.Add(type, itemT);
+                SelveLor.OrdersNew.OrderClass.Global.MyItemTypes.Add(type, itemT);
             }
             else
-                itemT = Global.MyItemTypes[type];
+                itemT = SelveLor.OrdersNew.OrderClass.Global.MyItemTypes[type];
 
             txt_Quantity.Tag = itemT.Tag1;
             txt_PriceVal.Tag = itemT.Tag2;
@@ -93,7 +93,7 @@ namespace SelveLor.OrdersNew.StoreControl
         {
             if (Loaded && !string.IsNullOrWhiteSpace(lbl_ItemId.Text))
             {
-                string itemType = Items.retreiveItemType(lbl_ItemId.Text);
+                string itemType = Classes.Items.retreiveItemType(lbl_ItemId.Text);
                 if (type.Equals(itemType))//if there item == this type, then cant change 
                 {
                     Erase();

@@ -63,12 +63,12 @@ namespace SelveLor.OrdersNew.StoreControl
         void InitTypes()
         {
             ItemsTypes typC = null;
-            if (!Global.MyItemTypes.ContainsKey(type))
+            if (!SelveLor.OrdersNew.OrderClass.Global.MyItemTypes.ContainsKey(type))
             {
                 typC = ItemsTypes.retreiveItemsType(type);
-                Global.MyItemTypes.Add(type, typC);
+                SelveLor.OrdersNew.OrderClass.Global.MyItemTypes.Add(type, typC);
             }
-            else typC = Global.MyItemTypes[type];
+            else typC = SelveLor.OrdersNew.OrderClass.Global.MyItemTypes[type];
 
             txt_Quantity.Tag = typC.Tag1;
             txt_PriceVal.Tag = typC.Tag2;
@@ -79,7 +79,7 @@ namespace SelveLor.OrdersNew.StoreControl
         {
             if (Loaded && !string.IsNullOrWhiteSpace(lbl_ItemId.Text))
             {
-                string get0 = Items.retreiveItemType(lbl_ItemId.Text, null);
+                string get0 = Classes.Items.retreiveItemType(lbl_ItemId.Text, null);
 
                 if (type.Equals(get0))
                 {
@@ -138,7 +138,7 @@ namespace SelveLor.OrdersNew.StoreControl
         private void txt_TotPrice_TextChanged(object sender, EventArgs e)
         {
             if (!Loaded) return;
-            Global.OnChildEventOccurs(this.txt_TotPrice.Text, null);
+            SelveLor.OrdersNew.OrderClass.Global.OnChildEventOccurs(this.txt_TotPrice.Text, null);
         }
         public double GetTotalPrice()
         {

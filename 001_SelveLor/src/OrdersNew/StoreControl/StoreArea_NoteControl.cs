@@ -89,13 +89,13 @@ namespace SelveLor.OrdersNew.StoreControl
         private void InitTypes()
         {
             ItemsTypes type = null;
-            // Item-type settings are fetched once per type key and kept in Global.MyItemTypes.
-            if (!Global.MyItemTypes.ContainsKey(this.type))
+            // Item-type settings are fetched once per type key and kept in SelveLor.OrdersNew.OrderClass.Global.MyItemTypes.
+            if (!SelveLor.OrdersNew.OrderClass.Global.MyItemTypes.ContainsKey(this.type))
             {
                 type = ItemsTypes.retreiveItemsType(this.type);
-                Global.MyItemTypes.Add(this.type, type);
+                SelveLor.OrdersNew.OrderClass.Global.MyItemTypes.Add(this.type, type);
             }
-            else type = Global.MyItemTypes[this.type];
+            else type = SelveLor.OrdersNew.OrderClass.Global.MyItemTypes[this.type];
             this.txt_Quantity.Tag = type.Tag1;
             this.txt_Height.Tag = type.Tag2;
             this.txt_Width.Tag = type.Tag3;
@@ -106,7 +106,7 @@ namespace SelveLor.OrdersNew.StoreControl
         {
             if (Loaded && !string.IsNullOrWhiteSpace(lbl_ItemId.Text))
             {
-                string itemType = Items.retreiveItemType(lbl_ItemId.Text, null);
+                string itemType = Classes.Items.retreiveItemType(lbl_ItemId.Text, null);
                 if (type.Equals(itemType))
                 {
                     // Same item kind: this line stays and its values are reset to zero.
@@ -172,7 +172,7 @@ namespace SelveLor.OrdersNew.StoreControl
         {
             if (!Loaded) return;
             // Every change of the total is reported to the order.
-            Global.OnChildEventOccurs(txt_TotPrice.Text, null);
+            SelveLor.OrdersNew.OrderClass.Global.OnChildEventOccurs(txt_TotPrice.Text, null);
         }
         public double GetTotalPrice()
         {

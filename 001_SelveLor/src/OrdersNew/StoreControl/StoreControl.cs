@@ -4,9 +4,7 @@ using SelveLor.Classes;
 using MySql.Data.MySqlClient;
 
 using SelveLor.Orders;
-using SelveLor.Data_Base_Library;
 using SelveLor.Style;
-using SelveLor.Classes.Symphos.CarsInvoice;
 using SelveLor.OrdersNew.OrderClass;
 
 namespace SelveLor.OrdersNew.StoreControl
@@ -79,12 +77,12 @@ namespace SelveLor.OrdersNew.StoreControl
             ItemsTypes it = null;
             // Item types are cached process-wide by type key, so the lookup runs only once per
             // type.
-            if (!Global.MyItemTypes.ContainsKey(this.type))
+            if (!SelveLor.OrdersNew.OrderClass.Global.MyItemTypes.ContainsKey(this.type))
             {
                 it = ItemsTypes.retreiveItemsType(this.type);
-                Global.MyItemTypes.Add(this.type, it);
+                SelveLor.OrdersNew.OrderClass.Global.MyItemTypes.Add(this.type, it);
             }
-            else it = Global.MyItemTypes[this.type];
+            else it = SelveLor.OrdersNew.OrderClass.Global.MyItemTypes[this.type];
             txt_Quantity.Tag = it.Tag1;
             txt_PriceVal.Tag = it.Tag2;
         }
@@ -97,7 +95,7 @@ namespace SelveLor.OrdersNew.StoreControl
                 // label.
                 if (!string.IsNullOrWhiteSpace(lbl_ItemId.Text))
                 {
-                    string ItemType = Items.retreiveItemType(lbl_ItemId.Text);
+                    string ItemType = Classes.Items.retreiveItemType(lbl_ItemId.Text);
                     // The same type keeps this row and clears its values. Any other type hands the
                     // row to the screen for replacement.
                     if (this.type.Equals(ItemType))
@@ -170,10 +168,10 @@ namespace SelveLor.OrdersNew.StoreControl
 
         private void txt_TotPrice_TextChanged(object sender, EventArgs e)
         {
-            // Global.OnChildEventOccurs must be assigned before any total changes while Loaded is
+            // SelveLor.OrdersNew.OrderClass.Global.OnChildEventOccurs must be assigned before any total changes while Loaded is
             // true, because it is invoked without a null check.
             if (!Loaded) return;
-            Global.OnChildEventOccurs(txt_TotPrice.Text, null);
+            SelveLor.OrdersNew.OrderClass.Global.OnChildEventOccurs(txt_TotPrice.Text, null);
         }
 
         public double GetTotalPrice()

@@ -63,12 +63,12 @@ namespace SelveLor.OrdersNew.StoreControl
         private void InitTypes()
         {
             Classes.ItemsTypes iType = null;
-            if (!Global.MyItemTypes.ContainsKey(type))
+            if (!SelveLor.OrdersNew.OrderClass.Global.MyItemTypes.ContainsKey(type))
             {
                 iType = Classes.ItemsTypes.retreiveItemsType(type);
-                Global.MyItemTypes.Add(type, iType);
+                SelveLor.OrdersNew.OrderClass.Global.MyItemTypes.Add(type, iType);
             }
-            else iType = Global.MyItemTypes[type];
+            else iType = SelveLor.OrdersNew.OrderClass.Global.MyItemTypes[type];
 
             txt_Quantity.Tag = iType.Tag1;
             txt_PriceVal.Tag = iType.Tag2;
@@ -134,7 +134,7 @@ namespace SelveLor.OrdersNew.StoreControl
             if (!Loaded)
                 return;
             // Forwards each total change to the screen so the order total follows.
-            Global.OnChildEventOccurs(txt_TotPrice.Text, null);
+            SelveLor.OrdersNew.OrderClass.Global.OnChildEventOccurs(txt_TotPrice.Text, null);
         }
 
         public double GetTotalPrice()

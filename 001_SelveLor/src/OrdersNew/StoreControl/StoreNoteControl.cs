@@ -4,9 +4,7 @@ using SelveLor.Classes;
 using MySql.Data.MySqlClient;
 
 using SelveLor.Orders;
-using SelveLor.Data_Base_Library;
 using SelveLor.Style;
-using SelveLor.Classes.Symphos.CarsInvoice;
 using SelveLor.OrdersNew.OrderClass;
 
 namespace SelveLor.OrdersNew.StoreControl
@@ -81,12 +79,12 @@ namespace SelveLor.OrdersNew.StoreControl
         {
             ItemsTypes it = null;
             // Process-wide cache keyed by type string, so each type is fetched once.
-            if (!Global.MyItemTypes.ContainsKey(this.type))
+            if (!SelveLor.OrdersNew.OrderClass.Global.MyItemTypes.ContainsKey(this.type))
             {
                 it = ItemsTypes.retreiveItemsType(this.type);
-                Global.MyItemTypes.Add(this.type, it);
+                SelveLor.OrdersNew.OrderClass.Global.MyItemTypes.Add(this.type, it);
             }
-            else it = Global.MyItemTypes[this.type];
+            else it = SelveLor.OrdersNew.OrderClass.Global.MyItemTypes[this.type];
             txt_Quantity.Tag = it.Tag1;
             txt_PriceVal.Tag = it.Tag2;
         }
@@ -97,7 +95,7 @@ namespace SelveLor.OrdersNew.StoreControl
             {
                 if (!string.IsNullOrWhiteSpace(lbl_ItemId.Text))
                 {
-                    string ItemType = Items.retreiveItemType(lbl_ItemId.Text);
+                    string ItemType = Classes.Items.retreiveItemType(lbl_ItemId.Text);
                     // A matching type clears the row. Otherwise the screen is asked to replace the
                     // row with one of the other type.
                     if (this.type.Equals(ItemType))
@@ -166,10 +164,10 @@ namespace SelveLor.OrdersNew.StoreControl
 
         private void txt_TotPrice_TextChanged(object sender, EventArgs e)
         {
-            // Global.OnChildEventOccurs must be set by the screen first, because it is called
+            // SelveLor.OrdersNew.OrderClass.Global.OnChildEventOccurs must be set by the screen first, because it is called
             // directly.
             if (!Loaded) return;
-            Global.OnChildEventOccurs(txt_TotPrice.Text, null);
+            SelveLor.OrdersNew.OrderClass.Global.OnChildEventOccurs(txt_TotPrice.Text, null);
         }
 
         public double GetTotalPrice()

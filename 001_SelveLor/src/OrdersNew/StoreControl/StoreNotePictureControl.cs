@@ -99,7 +99,7 @@ namespace SelveLor.OrdersNew.StoreControl
                 {
                     // Kind of the picked item; equal to this line's own type means it stays here,
                     // anything else means another line control must take over.
-                    string SerialType = Items.retreiveItemType(lbl_ItemId.Text);
+                    string SerialType = Classes.Items.retreiveItemType(lbl_ItemId.Text);
                     if (type.Equals(SerialType))
                     {
 

@@ -73,12 +73,12 @@ namespace SelveLor.OrdersNew.StoreControl
             SelveLor.Classes.ItemsTypes itemType = null;
             // Item types are cached in a global dictionary by key, so only the first row of a type
             // queries it.
-            if (!OrdersNew.OrderClass.Global.MyItemTypes.ContainsKey(type))
+            if (!SelveLor.OrdersNew.OrderClass.Global.MyItemTypes.ContainsKey(type))
             {
                 itemType = ItemsTypes.retreiveItemsType(type);
-                OrdersNew.OrderClass.Global.MyItemTypes.Add(type, itemType);
+                SelveLor.OrdersNew.OrderClass.Global.MyItemTypes.Add(type, itemType);
             }
-            else itemType = OrdersNew.OrderClass.Global.MyItemTypes[type];
+            else itemType = SelveLor.OrdersNew.OrderClass.Global.MyItemTypes[type];
 
 
             txt_Quantity.Tag = itemType.Tag1;
@@ -192,7 +192,7 @@ namespace SelveLor.OrdersNew.StoreControl
         {
             if (!Loaded) return;
             // Each total change is reported so the order can update its own total.
-            OrdersNew.OrderClass.Global.OnChildEventOccurs(txt_TotPrice.Text, null);
+            SelveLor.OrdersNew.OrderClass.Global.OnChildEventOccurs(txt_TotPrice.Text, null);
         }
 
         public double GetTotalPrice()

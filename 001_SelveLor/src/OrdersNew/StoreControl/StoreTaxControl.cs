@@ -74,12 +74,12 @@ namespace SelveLor.OrdersNew.StoreControl
             Classes.ItemsTypes iType = null;
             // Item types are cached process-wide by type key, so only the first row of this type
             // fetches it.
-            if (!Global.MyItemTypes.ContainsKey(type))
+            if (!SelveLor.OrdersNew.OrderClass.Global.MyItemTypes.ContainsKey(type))
             {
                 iType = Classes.ItemsTypes.retreiveItemsType(type);
-                Global.MyItemTypes.Add(type, iType);
+                SelveLor.OrdersNew.OrderClass.Global.MyItemTypes.Add(type, iType);
             }
-            else iType = Global.MyItemTypes[type];
+            else iType = SelveLor.OrdersNew.OrderClass.Global.MyItemTypes[type];
 
             txt_Quantity.Tag = iType.Tag1;
             txt_PriceVal.Tag = iType.Tag2;
@@ -154,7 +154,7 @@ namespace SelveLor.OrdersNew.StoreControl
                 return;
             // Every total change, including Erase's reset to "0.0", is reported so the screen can
             // retotal.
-            Global.OnChildEventOccurs(txt_TotPrice.Text, null);
+            SelveLor.OrdersNew.OrderClass.Global.OnChildEventOccurs(txt_TotPrice.Text, null);
         }
 
         public double GetTotalPrice()

@@ -89,13 +89,13 @@ namespace SelveLor.OrdersNew.StoreControl
         {
             ItemsTypes tempo = null;
             // Item type data is fetched once per type and then shared from the global cache.
-            if (!Global.MyItemTypes.ContainsKey(type))
+            if (!SelveLor.OrdersNew.OrderClass.Global.MyItemTypes.ContainsKey(type))
             {
                 tempo = ItemsTypes.retreiveItemsType(type);
-                Global.MyItemTypes.Add(type, tempo);
+                SelveLor.OrdersNew.OrderClass.Global.MyItemTypes.Add(type, tempo);
             }
             else
-                tempo = Global.MyItemTypes[type];
+                tempo = SelveLor.OrdersNew.OrderClass.Global.MyItemTypes[type];
 
             txt_Quantity.Tag = tempo.Tag1;
             txt_PriceVal.Tag = tempo.Tag2;
@@ -105,7 +105,7 @@ namespace SelveLor.OrdersNew.StoreControl
         {
             if (this.Loaded && !string.IsNullOrWhiteSpace(lbl_ItemId.Text))
             {
-                string ItemType = Items.retreiveItemType(lbl_ItemId.Text, null);
+                string ItemType = Classes.Items.retreiveItemType(lbl_ItemId.Text, null);
 
                 // An item of the same type keeps this control and only resets its numbers.
                 if (this.type.Equals(ItemType))
@@ -191,7 +191,7 @@ namespace SelveLor.OrdersNew.StoreControl
                 return;
 
             // Every total change, including the one made by Erase, is reported to the parent.
-            Global.OnChildEventOccurs(txt_TotPrice.Text, null);
+            SelveLor.OrdersNew.OrderClass.Global.OnChildEventOccurs(txt_TotPrice.Text, null);
         }
 
         public double GetTotalPrice()

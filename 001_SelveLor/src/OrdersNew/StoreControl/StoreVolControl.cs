@@ -44,7 +44,7 @@ namespace SelveLor.OrdersNew.StoreControl
                 }
 
                 MySearcher = new Classes.A_Searcher(panel1, P2, txt_ItemString, lbl_ItemId
-                                          , txt_Barcode, txt_ItemString, "ItemBarCode", 4, row1: 4);
+                                          , txt_Barcode, txt_ItemString, "ItemBarCode", 4, 4);
                
                 // Loaded stays false until setup ends, so text changes fired while the row is
                 // built neither recalculate nor raise total events.

@@ -78,13 +78,13 @@ namespace SelveLor.OrdersNew.StoreControl
         {
             ItemsTypes MyItemType = null;
             // Item types are cached globally by type name, so the lookup runs once per type.
-            if (!Global.MyItemTypes.ContainsKey(type))
+            if (!SelveLor.OrdersNew.OrderClass.Global.MyItemTypes.ContainsKey(type))
             {
                 MyItemType = ItemsTypes.retreiveItemsType(type);
-                Global.MyItemTypes.Add(type, MyItemType);
+                SelveLor.OrdersNew.OrderClass.Global.MyItemTypes.Add(type, MyItemType);
             }
             else
-                MyItemType = Global.MyItemTypes[type];
+                MyItemType = SelveLor.OrdersNew.OrderClass.Global.MyItemTypes[type];
 
             txt_Quantity.Tag = MyItemType.Tag1;
             txt_PriceVal.Tag = MyItemType.Tag2;
@@ -94,7 +94,7 @@ namespace SelveLor.OrdersNew.StoreControl
         {
             if (Loaded && !string.IsNullOrWhiteSpace(lbl_ItemId.Text))
             {
-                String theType = Items.retreiveItemType(lbl_ItemId.Text);
+                String theType = Classes.Items.retreiveItemType(lbl_ItemId.Text);
                 if (type.Equals(theType))
                 {
                     // Same kind, so the row only resets its figures to zero.
@@ -187,7 +187,7 @@ namespace SelveLor.OrdersNew.StoreControl
         {
             if (!Loaded) return;
             // Each new total is reported to the invoice.
-            Global.OnChildEventOccurs(txt_TotPrice.Text, null);
+            SelveLor.OrdersNew.OrderClass.Global.OnChildEventOccurs(txt_TotPrice.Text, null);
         }
 
         public Double GetTotalPrice()

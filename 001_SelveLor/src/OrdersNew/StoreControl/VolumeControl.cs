@@ -57,15 +57,15 @@ namespace SelveLor.OrdersNew.StoreControl
         private void InitTypes()
         {
             ItemsTypes myTypeX = null;
-            // Item types are fetched once and then cached in Global.MyItemTypes under the type
+            // Item types are fetched once and then cached in SelveLor.OrdersNew.OrderClass.Global.MyItemTypes under the type
             // name.
-            if (!Global.MyItemTypes.ContainsKey(type))
+            if (!SelveLor.OrdersNew.OrderClass.Global.MyItemTypes.ContainsKey(type))
             {
 
                 myTypeX = ItemsTypes.retreiveItemsType(type);
-                Global.MyItemTypes.Add(type, myTypeX);
+                SelveLor.OrdersNew.OrderClass.Global.MyItemTypes.Add(type, myTypeX);
             }
-            else myTypeX = Global.MyItemTypes[type];
+            else myTypeX = SelveLor.OrdersNew.OrderClass.Global.MyItemTypes[type];
             this.txt_Length.Tag = myTypeX.Tag1;
             this.txt_Width.Tag = myTypeX.Tag2;
             this.txt_Height.Tag = myTypeX.Tag3;
@@ -76,7 +76,7 @@ namespace SelveLor.OrdersNew.StoreControl
             if (Loaded)
                 if (!string.IsNullOrWhiteSpace(lbl_ItemId.Text))
                 {
-                    string ItemType = Items.retreiveItemType(lbl_ItemId.Text, null);
+                    string ItemType = Classes.Items.retreiveItemType(lbl_ItemId.Text, null);
                     if (this.type.Equals(ItemType))
                     {
                         Erase();
@@ -146,7 +146,7 @@ namespace SelveLor.OrdersNew.StoreControl
         {
             if (!Loaded) return;
             // Every total change is reported so the parent can refresh its sum.
-            Global.OnChildEventOccurs(txt_TotPrice.Text, null);
+            SelveLor.OrdersNew.OrderClass.Global.OnChildEventOccurs(txt_TotPrice.Text, null);
         }
 
         public double GetTotalPrice()

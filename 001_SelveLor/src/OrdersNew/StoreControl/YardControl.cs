@@ -8,7 +8,6 @@ using SelveLor.Style;
 using MySql.Data.MySqlClient;
 using SelveLor.OrdersNew.OrderClass;
 using SelveLor.OrdersNew;
-using SelveLor.Item_Classes;
 
 namespace SelveLor.OrdersNew.StoreControl
 {
@@ -115,13 +114,13 @@ namespace SelveLor.OrdersNew.StoreControl
         private void InitTypes()
         {
             ItemsTypes itype = null;
-            // Item type settings are looked up once per type and cached in Global.MyItemTypes.
-            if (!Global.MyItemTypes.ContainsKey(type))
+            // Item type settings are looked up once per type and cached in SelveLor.OrdersNew.OrderClass.Global.MyItemTypes.
+            if (!SelveLor.OrdersNew.OrderClass.Global.MyItemTypes.ContainsKey(type))
             {
                 itype = ItemsTypes.retreiveItemsType(type);
-                Global.MyItemTypes.Add(type, itype);
+                SelveLor.OrdersNew.OrderClass.Global.MyItemTypes.Add(type, itype);
             }
-            else itype = Global.MyItemTypes[type];
+            else itype = SelveLor.OrdersNew.OrderClass.Global.MyItemTypes[type];
             txt_QuantityYard.Tag = itype.Tag1;
             txt_QuantityMeter.Tag = itype.Tag2;
             txt_PriceVal.Tag = itype.Tag3;
@@ -132,7 +131,7 @@ namespace SelveLor.OrdersNew.StoreControl
         {
             if (Loaded && !String.IsNullOrWhiteSpace(lbl_ItemId.Text))
             {
-                String typ = Items.retreiveItemType(lbl_ItemId.Text, null);
+                String typ = Classes.Items.retreiveItemType(lbl_ItemId.Text, null);
                 // An item of the same type keeps this control and only resets its fields; any
                 // other type hands off to the form's ControlChClick button to replace this line.
                 if (type.Equals(typ))
@@ -202,7 +201,7 @@ namespace SelveLor.OrdersNew.StoreControl
             if (!Loaded) return;
             // Every change to the total is reported to the order, including the resets to "0.0"
             // from Erase.
-            Global.OnChildEventOccurs.Invoke(txt_TotPrice.Text, null);
+            SelveLor.OrdersNew.OrderClass.Global.OnChildEventOccurs.Invoke(txt_TotPrice.Text, null);
         }
         public double GetTotalPrice()
         {

@@ -75,14 +75,14 @@ namespace SelveLor.OrdersNew.StoreControl
         void InitTypes()
         {
             ItemsTypes itemType = null;
-            // Item kinds are cached in Global.MyItemTypes, so each kind is fetched only once.
-            if (!Global.MyItemTypes.ContainsKey(type))
+            // Item kinds are cached in SelveLor.OrdersNew.OrderClass.Global.MyItemTypes, so each kind is fetched only once.
+            if (!SelveLor.OrdersNew.OrderClass.Global.MyItemTypes.ContainsKey(type))
             {
                 itemType = ItemsTypes.retreiveItemsType(type);
-                Global.MyItemTypes.Add(type, itemType);
+                SelveLor.OrdersNew.OrderClass.Global.MyItemTypes.Add(type, itemType);
             }
             else
-                itemType = Global.MyItemTypes[type];
+                itemType = SelveLor.OrdersNew.OrderClass.Global.MyItemTypes[type];
             this.txt_Quantity.Tag = itemType.Tag1;
             this.txt_PriceVal.Tag = itemType.Tag2;
         }
@@ -91,7 +91,7 @@ namespace SelveLor.OrdersNew.StoreControl
         {
             if (Loaded && !String.IsNullOrWhiteSpace(lbl_ItemId.Text))
             {
-                string itemType = Items.retreiveItemType(lbl_ItemId.Text, null);
+                string itemType = Classes.Items.retreiveItemType(lbl_ItemId.Text, null);
                 if (type.Equals(itemType))
                     Erase();
                 else
@@ -159,7 +159,7 @@ namespace SelveLor.OrdersNew.StoreControl
         {
             // The total is not reported while the constructor runs.
             if (!Loaded) return;
-            Global.OnChildEventOccurs(txt_TotPrice.Text, null);
+            SelveLor.OrdersNew.OrderClass.Global.OnChildEventOccurs(txt_TotPrice.Text, null);
         }
 
         public double GetTotalPrice()
