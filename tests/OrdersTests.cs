@@ -304,5 +304,26 @@ namespace Enterprise.Tests
             Assert.Equal("8|-2.000000|4", Scalar($"SELECT CONCAT(i.totValue, '|', d.Quantity, '|', d.Price) FROM invoices AS i JOIN invoicesdet AS d ON d.theInvoiceId = i.InvoiceId WHERE i.theAccountId = '{customer}' AND i.InvoiceType = 'Sell'"));
             Assert.Equal("8", Scalar($"SELECT SUM(d.MoneyPos) FROM moneydet AS d JOIN invoices AS i ON i.InvoiceId = d.theInvoiceId WHERE i.theAccountId = '{customer}' AND d.theAccountId = '{customer}'"));
         }
+            // The barcode screen: a barcode read into the barcode box (Return) puts its item on a
+        // line with a quantity of 1; read again, the same line takes 2.
+        [Fact]
+        public void ABarcodeReadInTheInvoiceAddsItsItem()
+        {
+            string customer = CoreDatabase.NewAccount("6", "زبون الباركود");
+            Assert.True(new Items { ItemId = "bar-pen", ItemString = "قلم الباركود", ItemType = "a_store", Barcode = "777001" }.insert());
+            Control pp = Open("InvoicesSellBarcode");
+            Find<Label>(pp, "lbl_AccountId").Text = customer;
+            TextBox box = Find<TextBox>(pp, "txt_BarCode");
+            MethodInfo keyDown = typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance);
+            for (int i = 0; i < 2; i++)
+            {
+                box.Text = "777001";
+                keyDown.Invoke(box, new object[] { new KeyEventArgs(Keys.Return) });
+                Pump();
+            }
+            Panel line = Find<Panel>(pp, "PAll").Controls.OfType<Panel>().Single(p => p.Controls["itemId"]?.Text == "bar-pen");
+            Assert.Equal(2, double.Parse(line.Controls["T1"].Text));
+            Assert.Equal("قلم الباركود", line.Controls["itemType"].Text);
+        }
     }
 }
