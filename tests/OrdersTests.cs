@@ -304,7 +304,7 @@ namespace Enterprise.Tests
             Assert.Equal("8|-2.000000|4", Scalar($"SELECT CONCAT(i.totValue, '|', d.Quantity, '|', d.Price) FROM invoices AS i JOIN invoicesdet AS d ON d.theInvoiceId = i.InvoiceId WHERE i.theAccountId = '{customer}' AND i.InvoiceType = 'Sell'"));
             Assert.Equal("8", Scalar($"SELECT SUM(d.MoneyPos) FROM moneydet AS d JOIN invoices AS i ON i.InvoiceId = d.theInvoiceId WHERE i.theAccountId = '{customer}' AND d.theAccountId = '{customer}'"));
         }
-            // The barcode screen: a barcode read into the barcode box (Return) puts its item on a
+        // The barcode screen: a barcode read into the barcode box (Return) puts its item on a
         // line with a quantity of 1; read again, the same line takes 2.
         [Fact]
         public void ABarcodeReadInTheInvoiceAddsItsItem()

@@ -118,6 +118,9 @@ namespace SelveLor.Orders
                     AddByBarCodeSearcher.txtKeyDown(null, _Ee);
                 }
                 uodown = false;
+                // The searcher's own KeyDown on this box runs after this one: the Return is
+                // handled here, so it must not choose again from the list the chosen name left.
+                e.Handled = true;
             }
             else
             {

@@ -99,6 +99,7 @@ namespace SelveLor.Classes
 
         void Txt_KeyDown(object sender, KeyEventArgs e)
         {
+            if (e.Handled) return; // the screen's own KeyDown on the box has handled this key
             if (e.KeyCode == Keys.Down && LPanel.Visible && LPanel.Items.Count > 0)
                 LPanel.SelectedIndex = Math.Min(LPanel.SelectedIndex + 1, LPanel.Items.Count - 1);
             else if (e.KeyCode == Keys.Up && LPanel.Visible && LPanel.Items.Count > 0)
