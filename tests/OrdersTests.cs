@@ -190,5 +190,140 @@ namespace Enterprise.Tests
             Assert.Equal("7.5", Scalar($"SELECT SUM(MoneyPos) FROM moneydet WHERE theInvoiceId = {invoiceId} AND theAccountId = '{customer}'"));
             Assert.Equal("7.5", Scalar($"SELECT SUM(MoneyNeg) FROM moneydet WHERE theInvoiceId = {invoiceId} AND theAccountId = '4001'"));
         }
+            // The rules of the invoice's totals: a line of 10 at 10 is 100; a tax of 10% on top
+        // makes 110; a fixed discount of 5 comes off first, so the tax is 9.5 and the total
+        // 104.5. The saved voucher takes the tax and the discount on their accounts.
+        [Fact]
+        public void AnInvoiceTotalsItsLinesThenTheDiscountThenTheTax()
+        {
+            string customer = CoreDatabase.NewAccount("6", "زبون الضريبة");
+            CoreDatabase.NewItem("tax-pen", "قلم الضريبة");
+            TestDb.Exec(TestDb.Open(StartedProgram.Name), "INSERT INTO taxes (TaxValue, AccountId, TaxType, TaxString, isActive) VALUES ('10%', '1001', 1, 'ضريبة العشرة', 'Y');" +
+                "INSERT INTO discounts (DiscountValue, BuyAccountId, SellAccountId, DiscountType, DiscountString, isActive) VALUES ('5', '4001', '4001', 0, 'خصم الخمسة', 'Y');");
+            Control pp = Open("InvoicesSellNew");
+            Find<Label>(pp, "lbl_AccountId").Text = customer;
+            Panel line = Find<Panel>(pp, "PAll").Controls.OfType<Panel>().First();
+            Find<Label>(line, "itemId").Text = "tax-pen";
+            Find<TextBox>(line, "T1").Text = "10";
+            Find<TextBox>(line, "T3").Text = "10";
+            Assert.Equal("100", Find<TextBox>(pp, "txt_totalAmount").Text);
+            ComboBox taxes = Find<ComboBox>(pp, "cbTaxes"), discounts = Find<ComboBox>(pp, "cbox_Discounts");
+            taxes.SelectedIndex = taxes.Items.IndexOf("ضريبة العشرة");
+            Assert.Equal("110", Find<TextBox>(pp, "txt_totalAmount").Text);
+            discounts.SelectedIndex = discounts.Items.IndexOf("خصم الخمسة");
+            Assert.Equal(new[] { "5", "9.5", "104.5" }, new[] { "tbTotalDiscount", "tbTotalTax", "txt_totalAmount" }.Select(n => Find<TextBox>(pp, n).Text).ToArray());
+            Click(Find<Control>(pp, "btn_Save"));
+            string invoiceId = Scalar($"SELECT MAX(InvoiceId) FROM invoices WHERE theAccountId = '{customer}'");
+            Assert.Equal("104.5", Scalar($"SELECT totValue FROM invoices WHERE InvoiceId = {invoiceId}"));
+            Assert.Equal("104.5", Scalar($"SELECT SUM(MoneyPos) FROM moneydet WHERE theInvoiceId = {invoiceId} AND theAccountId = '{customer}'"));
+            Assert.Equal("9.5", Scalar($"SELECT SUM(MoneyNeg) FROM moneydet WHERE theInvoiceId = {invoiceId} AND MoneyDetType = '5' AND theAccountId = '1001'"));
+            Assert.Equal("5", Scalar($"SELECT SUM(MoneyPos) FROM moneydet WHERE theInvoiceId = {invoiceId} AND MoneyDetType = '6' AND theAccountId = '4001'"));
+        }
+
+        // A saved invoice opened again from the list shows its account and its lines.
+        [Fact]
+        public void ASavedInvoiceOpensWithItsLines()
+        {
+            string customer = CoreDatabase.NewAccount("6", "زبون الفتح");
+            CoreDatabase.NewItem("open-pen", "قلم الفتح");
+            Invoices invoice = CoreDatabase.Invoice("Sell", customer, ("open-pen", -4, 1.5));
+            SelveLor.Welcome.Globals.GlobalVars.idParameter = invoice.InvoiceId.ToString();
+            Control pp = Open("InvoicesEdit");
+            for (int i = 0; i < 10 && Find<Panel>(pp, "PAll").Controls.OfType<Panel>().All(p => p.Controls["itemId"]?.Text != "open-pen"); i++) Pump();
+            Assert.Equal("زبون الفتح", Find<TextBox>(pp, "txt_AccountString").Text);
+            Panel line = Find<Panel>(pp, "PAll").Controls.OfType<Panel>().First(p => p.Controls["itemId"]?.Text == "open-pen");
+            Assert.Equal(new[] { "قلم الفتح", "4", "1.5", "6" }, new[] { "itemType", "T1", "T3", "TPrice" }.Select(n => line.Controls[n].Text).ToArray());
+            Assert.Equal(1, Find<ComboBox>(pp, "comboBox1").SelectedIndex);
+            Assert.Single(Find<Panel>(pp, "PAll").Controls.OfType<Panel>(), p => p.Controls["itemId"]?.Text == "open-pen");
+            Assert.Equal("6", Find<TextBox>(pp, "txt_totalAmount").Text);
+        }
+            // The list of invoices shows a saved sale with its value and counts it in the sales'
+        // total; a double click on it opens the invoice.
+        [Fact]
+        public void TheListOfInvoicesShowsASaleAndOpensIt()
+        {
+            string customer = CoreDatabase.NewAccount("6", "زبون القائمة");
+            CoreDatabase.NewItem("list-pen", "قلم القائمة");
+            Invoices invoice = CoreDatabase.Invoice("Sell", customer, ("list-pen", 2, 7));
+            Control pp = Open("InvoicesAll");
+            DataGridView dgv = Find<DataGridView>(pp, "dgv");
+            DataGridViewRow row = dgv.Rows.Cast<DataGridViewRow>().Single(r => r.Cells[0].Value.ToString() == invoice.InvoiceId.ToString());
+            Assert.Equal(new[] { "14", "زبون القائمة" }, new[] { row.Cells[3].Value.ToString(), row.Cells[5].Value.ToString() });
+            Assert.True(double.Parse(Find<TextBox>(pp, "sellTot").Text) >= 14);
+            Find<TextBox>(pp, "txt_AccStr").Text = "زبون القائمة";
+            Find<Label>(pp, "lbl_AccId").Text = customer;
+            Assert.Equal(new[] { invoice.InvoiceId.ToString() }, dgv.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value.ToString()).ToArray());
+            typeof(DataGridView).GetMethod("OnCellMouseDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(dgv, new object[] { new DataGridViewCellMouseEventArgs(1, 0, 1, 1, new MouseEventArgs(MouseButtons.Left, 2, 1, 1, 0)) });
+            Pump();
+            Control opened = home.tabControl1.SelectedTab.Controls[0];
+            Assert.Equal("زبون القائمة", Find<TextBox>(opened, "txt_AccountString").Text);
+        }
+            // A touch order: two teas tapped from their category are 6; the customer pays 10 and
+        // gets 4 back; saving makes a paid sale whose voucher takes the 6 into the money box.
+        [Fact]
+        public void ATouchOrderIsPaid()
+        {
+            Assert.True(new Items { ItemId = "touch-cat", ItemString = "مشروبات اللمس", ItemType = "c_cont" }.insert());
+            Assert.True(new Items { ItemId = "touch-tea", ItemString = "شاي اللمس", ItemType = "a_store", ItemParent = "touch-cat" }.insert());
+            new ItemsPrices { PriceListId = 1, ItemId = "touch-tea", SellPrice = 3, BuyPrice = 1, itemunit = "" }.insert();
+            SelveLor.Classes.Database.SystemOptions.StoreOneOption("Touch-Orders-Price-List", "1");
+            TouchOrder.ResetVars();
+            Control pp = Open("OrdersTouch");
+            Click(Find<Panel>(pp, "PCats").Controls.OfType<Label>().Single(l => l.Tag is Items i && i.ItemId == "touch-cat"));
+            Label tea = Find<Panel>(pp, "PItems").Controls.OfType<Label>().Single(l => l.Tag.ToString().StartsWith("touch-tea"));
+            MethodInfo mouseDown = typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance);
+            for (int i = 0; i < 2; i++) mouseDown.Invoke(tea, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0) });
+            Assert.Equal("6", Find<TextBox>(pp, "total").Text);
+            Find<TextBox>(pp, "p_Payment").Text = "10";
+            Assert.Equal("4.0", Find<TextBox>(pp, "p_Back").Text);
+            Find<CheckBox>(pp, "checkBox1").Checked = false;
+            Click(Find<Control>(pp, "btnReport"));
+            string invoiceId = Scalar("SELECT MAX(theInvoiceId) FROM invoicesdet WHERE theItemId = 'touch-tea'");
+            Assert.Equal("-2.000000|3|6", Scalar($"SELECT CONCAT(d.Quantity, '|', d.Price, '|', i.totValue) FROM invoicesdet AS d JOIN invoices AS i ON i.InvoiceId = d.theInvoiceId WHERE i.InvoiceId = {invoiceId}"));
+            Assert.Equal("6", Scalar($"SELECT SUM(MoneyPos) FROM moneydet WHERE theInvoiceId = {invoiceId} AND MoneyDetType = 'dofaaBox' AND theAccountId = '1001'"));
+            Assert.Equal(0, Find<DataGridView>(pp, "dgvItems").Rows.Count);
+        }
+            // The new invoice screen: a line of 2 at 4 chosen on its plain line makes 8; saved for a
+        // customer it is a sale of 8 with its voucher.
+        [Fact]
+        public void TheNewInvoiceScreenSavesASale()
+        {
+            string customer = CoreDatabase.NewAccount("6", "زبون الشاشة الجديدة");
+            CoreDatabase.NewItem("new-pen", "قلم الشاشة الجديدة");
+            Control pp = Open("OrdersNew");
+            Find<ComboBox>(pp, "cmb_Kind").SelectedIndex = 1;
+            Find<Label>(pp, "lbl_AccountId").Text = customer;
+            Control line = Find<Panel>(pp, "P2").Controls.OfType<SelveLor.OrdersNew.StoreControl.StoreControl>().First();
+            Find<TextBox>(line, "txt_ItemString").Text = "قلم الشاشة الجديدة";
+            Find<Label>(line, "lbl_ItemId").Text = "new-pen";
+            Find<TextBox>(line, "txt_Quantity").Text = "2";
+            Find<TextBox>(line, "txt_PriceVal").Text = "4";
+            Assert.Equal("8", Find<TextBox>(pp, "txt_Total").Text);
+            Click(Find<Control>(pp, "btn_Save"));
+            Assert.Equal("8|-2.000000|4", Scalar($"SELECT CONCAT(i.totValue, '|', d.Quantity, '|', d.Price) FROM invoices AS i JOIN invoicesdet AS d ON d.theInvoiceId = i.InvoiceId WHERE i.theAccountId = '{customer}' AND i.InvoiceType = 'Sell'"));
+            Assert.Equal("8", Scalar($"SELECT SUM(d.MoneyPos) FROM moneydet AS d JOIN invoices AS i ON i.InvoiceId = d.theInvoiceId WHERE i.theAccountId = '{customer}' AND d.theAccountId = '{customer}'"));
+        }
+        // The barcode screen: a barcode read into the barcode box (Return) puts its item on a
+        // line with a quantity of 1; read again, the same line takes 2.
+        [Fact]
+        public void ABarcodeReadInTheInvoiceAddsItsItem()
+        {
+            string customer = CoreDatabase.NewAccount("6", "زبون الباركود");
+            Assert.True(new Items { ItemId = "bar-pen", ItemString = "قلم الباركود", ItemType = "a_store", Barcode = "777001" }.insert());
+            Control pp = Open("InvoicesSellBarcode");
+            Find<Label>(pp, "lbl_AccountId").Text = customer;
+            TextBox box = Find<TextBox>(pp, "txt_BarCode");
+            MethodInfo keyDown = typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance);
+            for (int i = 0; i < 2; i++)
+            {
+                box.Text = "777001";
+                keyDown.Invoke(box, new object[] { new KeyEventArgs(Keys.Return) });
+                Pump();
+            }
+            Panel line = Find<Panel>(pp, "PAll").Controls.OfType<Panel>().Single(p => p.Controls["itemId"]?.Text == "bar-pen");
+            Assert.Equal(2, double.Parse(line.Controls["T1"].Text));
+            Assert.Equal("قلم الباركود", line.Controls["itemType"].Text);
+        }
     }
 }

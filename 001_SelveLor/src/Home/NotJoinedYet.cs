@@ -367,12 +367,10 @@ namespace SelveLor.Notes.Wedding
 namespace SelveLor.Orders
 {
     public class InvoicesEmployee : Home.NotJoinedYet { }
-    public class OrdersAll : Home.NotJoinedYet { public static double DiscountSum; public OrdersAll(bool a0, bool a1, bool a2, string a3 = "") { } }
     public class PointOfSale : Home.NotJoinedYet { public PointOfSale(int a0) { } }
     public class Recovery : Home.NotJoinedYet { }
     public class SalesEarnings : Home.NotJoinedYet { public SalesEarnings(int a0) { } }
     public class TaxClaculation : Home.NotJoinedYet { }
-    public class TouchOrder : Home.NotJoinedYet { public TouchOrder(string type = "") { } }
     public class Touch_Order_Sell : Home.NotJoinedYet { }
     public class commission : Home.NotJoinedYet { }
     public class testSlider : Home.NotJoinedYet { }
@@ -421,10 +419,6 @@ namespace SelveLor.Orders.Quality
 namespace SelveLor.Orders.Transport
 {
     public class Transport : Home.NotJoinedYet { }
-}
-namespace SelveLor.OrdersNew
-{
-    public class OrdersNew : Home.NotJoinedYet { public OrdersNew(int a0, int a1, int a2, bool a3) { } }
 }
 namespace SelveLor.RentingCars
 {

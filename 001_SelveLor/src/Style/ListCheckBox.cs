@@ -10,7 +10,7 @@ namespace SelveLor.Style
     /// texts is not null (edited in place). Returns the ticked ids joined by commas, or null when
     /// closed without OK.
     /// </summary>
-    public static class ListCheckBox
+    public static partial class ListCheckBox
     {
         public static string Show(List<string> options, List<string> ids, bool oneChoice = false, bool allowNone = false, string title = "",
             bool a5 = false, bool a6 = false, bool a7 = false, List<string> selected = null, Control near = null, List<string> texts = null,
