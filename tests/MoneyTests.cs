@@ -293,6 +293,35 @@ namespace Enterprise.Tests
             Assert.True(Screens.Find<Control>(card, "btn_Save").Visible);
         }
 
+        // A wedding booking (payments as vouchers of the customer, option Dress-Account-Searcher) is
+        // saved with its first payment: the rental voucher charges the price, the payment voucher
+        // credits the payment, both kept under the booking (FileId).
+        [Fact]
+        public void WeddingBookingIsSavedWithItsPayment()
+        {
+            SelveLor.Classes.Database.SystemOptions.StoreOneOption("Dress-Account-Searcher", "Y");
+            try
+            {
+                string customer = CoreDatabase.NewAccount("6", "عريس الحجز");
+                UserParameter.CurrentUser.DefMoneyBox = "1001";
+                Control booking = Screens.Open("NoteWeddingsAdd");
+                Screens.Find<Label>(booking, "lbl_AccId").Text = customer;
+                Screens.Find<TextBox>(booking, "txt_AccountName").Text = "عريس الحجز";
+                Screens.Find<TextBox>(booking, "txt_suID").Text = "55";
+                Screens.Find<TextBox>(booking, "price").Text = "400";
+                Screens.Find<TextBox>(booking, "firstPay").Text = "150";
+                Screens.Click(Screens.Find<Control>(booking, "btn_Add"));
+
+                string note = Convert.ToString(TestDb.Scalar(MoneyDatabase.Name, "SELECT MAX(NoteId) FROM notes"));
+                Assert.Equal($"{customer}|55|400", TestDb.Scalar(MoneyDatabase.Name, $"SELECT CONCAT(NoteTitle, '|', NoteF3, '|', NoteF4) FROM notes WHERE NoteId = {note}"));
+                Assert.Equal(2L, Convert.ToInt64(TestDb.Scalar(MoneyDatabase.Name, $"SELECT COUNT(*) FROM money WHERE FileId = {note}")));
+                Assert.Equal(250, Accounts.TotalMoney(customer));
+                Assert.Equal(150.0, Convert.ToDouble(TestDb.Scalar(MoneyDatabase.Name, "SELECT SUM(d.MoneyPos) FROM money AS m JOIN moneydet AS d ON d.MoneyId = m.MoneyId " +
+                    $"WHERE m.FileId = {note} AND d.theAccountId = '1001'")));
+            }
+            finally { SelveLor.Classes.Database.SystemOptions.StoreOneOption("Dress-Account-Searcher", "N"); }
+        }
+
         // A fingerprint is enrolled for an employee through the scanner (the stand-in's finger
         // picture), kept on the employee, and the same finger is identified as that employee (by name).
         [Fact]

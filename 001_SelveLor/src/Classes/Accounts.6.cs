@@ -65,7 +65,7 @@ namespace SelveLor.Classes
         /// Fills this account from the one whose id (or else name) is idOrName; accountType, when given,
         /// must be its type (AccountType as a number). AccountString stays empty when none is found.
         /// </summary>
-        public void retreiveAccount(string idOrName, string accountType, MySqlCommand cmd = null)
+        public void retreiveAccount(string idOrName, string accountType = "", MySqlCommand cmd = null)
         {
             if (retreive(idOrName, cmd) && !string.IsNullOrEmpty(accountType) && AccountType.ToString() != accountType)
                 AccountString = "";

@@ -378,7 +378,6 @@ namespace SelveLor.Notes
     public class AddMemo2 : Home.NotJoinedYet { public static int whichTab; }
     public class Agenda : Home.NotJoinedYet { }
     public class NoteAdd : Home.NotJoinedYet { public NoteAdd(long a0) { } }
-    public class NoteWeddings : Home.NotJoinedYet { public NoteWeddings(int moveId = -1, long logid = 0) { } }
     public class NoteWeddingsAll : Home.NotJoinedYet { public NoteWeddingsAll(int a0, string a1, string a2, int[] a3, char a4, string a5) { } }
     public class NotesTypes : Home.NotJoinedYet { }
     public class PrivilegesManager : Home.NotJoinedYet { }
@@ -395,6 +394,7 @@ namespace SelveLor.Notes.Wedding
 }
 namespace SelveLor.Orders
 {
+    public class OrderEmployeeControl : Home.NotJoinedYet { public OrderEmployeeControl(System.Windows.Forms.Form a0) { } public void LoadData(string a0, string a1) { } public void Save(long a0, string a1, double a2 = 0) { } }
     public class CloseInvoices : Home.NotJoinedYet { }
     public class CollectingConsignment : Home.NotJoinedYet { }
     public class DeliveryOrders : Home.NotJoinedYet { }

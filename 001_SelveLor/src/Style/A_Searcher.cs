@@ -87,7 +87,8 @@ namespace SelveLor.Classes
 
         void Txt_TextChanged(object sender, EventArgs e)
         {
-            if (choosing || paused) return;
+            // The screens disable the box while they write its text, so that the searcher leaves it.
+            if (choosing || paused || !txt.Enabled) return;
             if (txt.Text.Trim() == "")
             {
                 lblId.Text = "";

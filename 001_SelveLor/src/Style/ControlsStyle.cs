@@ -260,8 +260,13 @@ namespace SelveLor.Style
             dgv.DefaultCellStyle.SelectionBackColor = DGVColor.ToArgb() == 0 ? getColor(0, 40) : DGVColor;
             dgv.DefaultCellStyle.SelectionForeColor = Color.Black;
             dgv.AlternatingRowsDefaultCellStyle.BackColor = getColor(9, 60);
+            // Under Mono GetLastColumn gives null for a grid whose columns are not shown yet (a grid
+            // of a hidden tab), so the last column of those marked visible is taken.
             if (IsLastColumnFill && dgv.Columns.Count > 0)
-                dgv.Columns.GetLastColumn(DataGridViewElementStates.Visible, DataGridViewElementStates.None).AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
+            {
+                DataGridViewColumn last = dgv.Columns.Cast<DataGridViewColumn>().LastOrDefault(c => c.Visible);
+                if (last != null) last.AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
+            }
         }
 
         public static void FormatDgv(DataGridView dgv, bool LabelsStyle, bool EditColumn, bool IsColorsChange, bool IsLastColumnFill, ColumnHeader header)
