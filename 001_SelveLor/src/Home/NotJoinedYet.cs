@@ -41,21 +41,6 @@ namespace SelveLor.Connections.ChatNew
     public class MultiUsersAND : Home.NotJoinedYet { }
     public class ServerClass : Home.NotJoinedYet { public ServerClass(object a0, int a1) { } public bool isConnected; }
 }
-namespace SelveLor.Orders.OrderFunction
-{
-    public class NonControlFun
-    {
-        public static string QueryCostFIFO(string itemid, string round)
-        {
-            return "update items set itemcost = '" + Classes.Items.getFIFOCost(itemid).ToString(round) + "'  where itemid = '" + MySql.Data.MySqlClient.MySqlHelper.EscapeString(itemid ?? "") + "' ;";
-        }
-    }
-    public class UsedFunction
-    {
-        public static void ExportMoney(Money.InOut form, ref string newName, ref bool LoadFromFile, bool silent = false, bool YMFolder = false) { }
-        public static void ImportMoney(Money.InOut form, string fname = "") { }
-    }
-}
 namespace SelveLor.Orders.Printing
 {
     public class PrintInvoiceHelper : Home.NotJoinedYet { public bool PrintInvoice(Classes.Invoices invoice) { return false; } }
@@ -230,7 +215,7 @@ namespace SelveLor.Items.ItemPartition
 namespace SelveLor.Items.ItemProduction
 {
     public class ItemProductionAll : Home.NotJoinedYet { }
-    public class ItemProductionForm : Home.NotJoinedYet { public ItemProductionForm(string a0, char a1) { } }
+    public class ItemProductionForm : Home.NotJoinedYet { public ItemProductionForm(string a0, char a1) { } public static Classes.Production dumpProduction; }
 }
 namespace SelveLor.Items.ItemQuantityComparator
 {
@@ -277,10 +262,6 @@ namespace SelveLor.Itqan2024.SubItem
 namespace SelveLor.Kasia
 {
     public class kasiaForm : Home.NotJoinedYet { }
-}
-namespace SelveLor.LabReports
-{
-    public class LabReports : Home.NotJoinedYet { public LabReports(int FormType, string id = "") { } }
 }
 namespace SelveLor.Money
 {
@@ -394,20 +375,8 @@ namespace SelveLor.Notes.Wedding
 }
 namespace SelveLor.Orders
 {
-    public class OrderEmployeeControl : Home.NotJoinedYet { public OrderEmployeeControl(System.Windows.Forms.Form a0) { } public void LoadData(string a0, string a1) { } public void Save(long a0, string a1, double a2 = 0) { } }
-    public class CloseInvoices : Home.NotJoinedYet { }
-    public class CollectingConsignment : Home.NotJoinedYet { }
-    public class DeliveryOrders : Home.NotJoinedYet { }
-    public class ExportTouchOrderData : Home.NotJoinedYet { }
     public class InvoicesEmployee : Home.NotJoinedYet { }
-    public class InvoicesMoney : Home.NotJoinedYet { }
-    public class OrderForm : Home.NotJoinedYet { public OrderForm(long OrderID = 0) { } }
-    public class OrderPreparing : Home.NotJoinedYet { }
     public class OrdersAll : Home.NotJoinedYet { public static double DiscountSum; public OrdersAll(bool a0, bool a1, bool a2, string a3 = "") { } }
-    public class OrdersByHandExperiment : Home.NotJoinedYet { public OrdersByHandExperiment(int a0, bool a1, int a2, string a3 = "", bool a4 = false, bool a5 = false, bool a6 = false, string a7 = "", long a8 = 0, bool a9 = false, bool a10 = false, bool a11 = false, bool a12 = false, bool a13 = false) { } }
-    public class OrdersGPS : Home.NotJoinedYet { }
-    public class OrdersMinimum : Home.NotJoinedYet { }
-    public class OrdersReady : Home.NotJoinedYet { }
     public class PointOfSale : Home.NotJoinedYet { public PointOfSale(int a0) { } }
     public class Recovery : Home.NotJoinedYet { }
     public class SalesEarnings : Home.NotJoinedYet { public SalesEarnings(int a0) { } }
@@ -466,14 +435,6 @@ namespace SelveLor.OrdersNew
 {
     public class OrdersNew : Home.NotJoinedYet { public OrdersNew(int a0, int a1, int a2, bool a3) { } }
 }
-namespace SelveLor.POS
-{
-    public class PosDesignerDemo : Home.NotJoinedYet { public System.Windows.Forms.SplitContainer _split; }
-}
-namespace SelveLor.PlayStation
-{
-    public class PlayStationNew : Home.NotJoinedYet { }
-}
 namespace SelveLor.RentingCars
 {
     public class MoneyAllRent : Home.NotJoinedYet { }
@@ -491,10 +452,6 @@ namespace SelveLor.Style
 {
     public class IconSelectForm : Home.NotJoinedYet { public IconSelectForm(string a0) { } }
     public class ShortcutsModernPopup : Home.NotJoinedYet { public ShortcutsModernPopup(string a0) { } }
-}
-namespace SelveLor.Tables
-{
-    public class All : Home.NotJoinedYet { public All(int Type) { } }
 }
 namespace SelveLor.Tables.Police
 {

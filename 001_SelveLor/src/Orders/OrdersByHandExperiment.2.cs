@@ -8,12 +8,8 @@ using System.Linq;
 using System.Net.NetworkInformation;
 using System.Runtime.Remoting.Messaging;
 using System.Windows.Forms;
-using System.Windows.Forms.Calendar;
-using ITQAN.UI;
-using Itqan.Module;
 using Microsoft.Reporting.WinForms;
 using Ionic.Zip;
-using org.porting4j.mysys;
 using System.Drawing.Imaging;
 using MySql.Data.MySqlClient;
 using SelveLor.Classes;
@@ -21,17 +17,9 @@ using SelveLor.Global;
 using SelveLor.Welcome;
 using SelveLor.Welcome.Globals;
 using SelveLor.Style;
-using SelveLor.Setting2014;
-using SelveLor.Setting._2019;
-using SelveLor.Machines;
-using lib;
 using System.Data.SqlClient;
 using Suprema;
-using uFR_CSharp;
-using Att;
 using SelveLor.Classes.Database;
-using db;
-using SelveLor.Classes.Reports;
 using SelveLor.Properties;
 using SelveLor.Orders.OrderFunction;
 using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
@@ -136,7 +124,7 @@ namespace SelveLor.Orders
                     no++;
                     List<string> row = new List<string>();
                     row.Add(no.ToString());
-                    row.Add(Items.retreiveItemString(listitms[i]));
+                    row.Add(Classes.Items.retreiveItemString(listitms[i]));
                     // od is reset per item so a match found for the previous item cannot leak into
                     // this row.
                     od = null;
@@ -165,7 +153,7 @@ namespace SelveLor.Orders
                 // The status column stays empty when orderstatus is zero or negative, because only
                 // positive ids are looked up.
                 d2.Rows.Add(String.Format($"تعديل #{i+1}"), Users.retriveUserString(l.UserId.ToString()), l.TDate.ToString(GlobalVars.DateTimeFormat), L[i].orderstatus > 0 ?
-                    OrderStatus.Retrieveorderstatus(L[i].orderstatus.ToString()).StatusStr
+                    Classes.OrderStatus.Retrieveorderstatus(L[i].orderstatus.ToString()).StatusStr
                    : "" );
             }
             LLL.Visible = false;
@@ -232,10 +220,10 @@ namespace SelveLor.Orders
             ControlsStyle.PanelBackground(P_Status, 1, 4);
 
             LLL.BringToFront();
-            Pic_Close.Image = Close.Image = Image.FromFile("SystemFiles\\V-Imgs\\win8DownArrowWhite.png");
+            Pic_Close.Image = Close.Image = Image.FromFile("SystemFiles/V-Imgs/win8DownArrowWhite.png");
             Pic_Shoes_CLose_New.Image = Pic_Shoes_Close.Image = Pic_Close_CONShoes.Image = Pic_Close.Image;
-            P_ScrollUP.Image = Scroll_U.Image = Image.FromFile("SystemFiles\\V-Imgs\\arrow_u.png");
-            P_ScrollDown.Image = Scroll_D.Image = Image.FromFile("SystemFiles\\V-Imgs\\arrow_d.png");
+            P_ScrollUP.Image = Scroll_U.Image = Image.FromFile("SystemFiles/V-Imgs/arrow_u.png");
+            P_ScrollDown.Image = Scroll_D.Image = Image.FromFile("SystemFiles/V-Imgs/arrow_d.png");
 
             LineLabel.Width = 2;
             LLL.BackColor = Color.White;
