@@ -203,6 +203,13 @@ namespace Enterprise.Tests
         [InlineData("AccountsDeleted", "dgv_Accounts")]
         [InlineData("MoneyByHandNew", "TotalIn")]
         [InlineData("FingerPrint", "btn_Enroll")]
+        [InlineData("MoneyLessonsAll", "dgv")]
+        [InlineData("MoneyLessonsNew-1", "txt_CarName")]
+        [InlineData("MoneyLessonsTaoria-1", "txt_Mark")]
+        [InlineData("CashDelivery", "txt_CashString")]
+        [InlineData("ItemsWarrantyReport", "txt_ItemStr")]
+        [InlineData("TimeAdd", "dataGridView_Times")]
+        [InlineData("Tasks", "dataGridView_tasks")]
         public void ScreenOpensFromTheMainWindow(string name, string control)
         {
             Control screen = Screens.Open(name);

@@ -140,5 +140,38 @@ namespace SelveLor.Classes
             Notes note = new Notes('N');
             return note.retrieve(Convert.ToInt64(id)) ? note : null;
         }
+
+        /// <summary>
+        /// The tasks (notes of category 'T') for the tasks' screen: id (hidden by the screen), title,
+        /// date, priority, repetition, user and description; userId "1" (the administrator) sees every
+        /// user's tasks, any other user his own; past "No" leaves out the tasks before today.
+        /// </summary>
+        public DataTable GetTask(string userId, string past)
+        {
+            MySqlCommand cmd = MySQLClass.cmd1;
+            cmd.Parameters.Clear();
+            cmd.Parameters.AddWithValue("@UserId", userId ?? "");
+            cmd.CommandText = "SELECT n.NoteId, n.NoteTitle AS `العنوان`, n.NoteDate1 AS `التاريخ`, n.NoteF1 AS `الأولوية`, n.NoteF3 AS `التكرار`, " +
+                "IFNULL(u.UserString, n.NoteUsers) AS `المستخدم`, n.NoteBody AS `الوصف` FROM notes AS n LEFT JOIN users AS u ON u.UserId = n.NoteUsers " +
+                "WHERE n.NoteCategory = 'T' AND IFNULL(n.NoteF, 'A') <> 'N'" + (userId == "1" ? "" : " AND n.NoteUsers = @UserId") +
+                (past == "Yes" ? "" : " AND DATE(n.NoteDate1) >= CURDATE()") + " ORDER BY n.NoteDate1;";
+            DataTable dt = new DataTable();
+            new MySqlDataAdapter(cmd).Fill(dt);
+            cmd.Parameters.Clear();
+            return dt;
+        }
+
+        /// <summary>Deletes the note id for good.</summary>
+        public static bool removeNote(long id)
+        {
+            return new Notes('N') { NoteId = id }.PermenantDelete();
+        }
+
+        /// <summary>The note id, or a new note ('N') when there is none.</summary>
+        public static Notes retreiveNote(long id)
+        {
+            Notes note = new Notes('N');
+            return note.retrieve(id) ? note : new Notes('N');
+        }
     }
 }

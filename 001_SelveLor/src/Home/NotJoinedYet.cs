@@ -22,7 +22,7 @@ namespace SelveLor.Home
     }
 
     public class ClientImportForm : NotJoinedYet { public void Export(bool a0) { } }
-    public class ExportToWeb : NotJoinedYet { }
+    public class ExportToWeb : NotJoinedYet { public void L_Export_Click(object a0, System.EventArgs a1) { } }
     public class FingerPrintClass : NotJoinedYet { public static bool loopme; public static Thread th; public bool Init() { return false; } public void IdentifyFinger() { } }
     public class OptionPanel : NotJoinedYet { public void SetupShowOptionPanel(string a0, string a1, string a2, int a3, long a4) { } }
     public class Privileges : NotJoinedYet { }
@@ -177,11 +177,9 @@ namespace SelveLor.Items
     public class ItemsDeleted : Home.NotJoinedYet { }
     public class ItemsForm : Home.NotJoinedYet { public ItemsForm(string a0) { } }
     public class ItemsTree : Home.NotJoinedYet { }
-    public class WarrantyReport : Home.NotJoinedYet { public WarrantyReport(string parmsString) { } }
 }
 namespace SelveLor.Items.CashDelivery
 {
-    public class CashDelivery : Home.NotJoinedYet { public CashDelivery(int FormType = 0) { } }
 }
 namespace SelveLor.Items.ItemAccountAllowed
 {
@@ -315,9 +313,6 @@ namespace SelveLor.Money.MFile
 }
 namespace SelveLor.Money.MLessons
 {
-    public class LessonAll : Home.NotJoinedYet { }
-    public class LessonNew : Home.NotJoinedYet { public LessonNew(string Id = "") { } }
-    public class LessonTaoria : Home.NotJoinedYet { public LessonTaoria(string Id = "") { } }
 }
 namespace SelveLor.Money.Maintenance
 {
@@ -362,8 +357,6 @@ namespace SelveLor.Notes
     public class NoteWeddingsAll : Home.NotJoinedYet { public NoteWeddingsAll(int a0, string a1, string a2, int[] a3, char a4, string a5) { } }
     public class NotesTypes : Home.NotJoinedYet { }
     public class PrivilegesManager : Home.NotJoinedYet { }
-    public class Tasks : Home.NotJoinedYet { }
-    public class TimeAdd : Home.NotJoinedYet { }
 }
 namespace SelveLor.Notes.Appointments
 {

@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using SelveLor.Classes;
 using SelveLor.Global;
 using SelveLor.Style;
+using SelveLor.Welcome;
 using SelveLor.Welcome.Globals;
 using Microsoft.Reporting.WinForms;
 
@@ -159,7 +160,7 @@ namespace SelveLor.Items
             P1.Controls.Add(P_SerialNew);
             P_SerialNew_Inner.Controls.Clear();
 
-            List<string> records = ItemSerial.GetListOfAvailableItemserial("", lbl_Itemid.Text,searchBy:txt_SerSearch.Text);
+            List<string> records = ItemSerial.GetListOfAvailableItemserial("", lbl_Itemid.Text, 0, txt_SerSearch.Text);
             for (int i = 0, a = 0; i < records.Count; i++)
             {
                 RadioButton rb = new RadioButton();

@@ -864,7 +864,7 @@ namespace SelveLor.Items.CashDelivery
             // btn_Back
             // 
             this.btn_Back.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))));
-            this.btn_Back.color = SelveLor.Style.CustomButton.myColor.yello;
+            this.btn_Back.color = SelveLor.Style.CustomButton.colorType.Green;
             this.btn_Back.Enable = true;
             this.btn_Back.Icon = global::SelveLor.Properties.Resources.FunBack;
             this.btn_Back.labelText = "رجوع";
@@ -877,7 +877,7 @@ namespace SelveLor.Items.CashDelivery
             // btn_Save
             // 
             this.btn_Save.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))));
-            this.btn_Save.color = SelveLor.Style.CustomButton.myColor.yello;
+            this.btn_Save.color = SelveLor.Style.CustomButton.colorType.Green;
             this.btn_Save.Enable = true;
             this.btn_Save.Icon = global::SelveLor.Properties.Resources.FunSave;
             this.btn_Save.labelText = "حفظ";

@@ -79,7 +79,7 @@ namespace SelveLor.Money.MLessons
             }
             // The exam filter passes the index, where 0 is the first item, "all", and 1 to 4 are
             // the exam numbers.
-            dgv.DataSource = Lessons.LesssonAll(txt_TesterStr.Text, lbl_StuId.Text, lbl_TrainerId.Text, lbl_CarResId.Text, dateFrom, dateTo, cmb_Result.SelectedItem.ToString(), cmb_Exam.SelectedIndex.ToString());
+            dgv.DataSource = Classes.Lessons.LesssonAll(txt_TesterStr.Text, lbl_StuId.Text, lbl_TrainerId.Text, lbl_CarResId.Text, dateFrom, dateTo, cmb_Result.SelectedItem.ToString(), cmb_Exam.SelectedIndex.ToString());
             lbl_DgvRowCount.Text = "الحركات (" + dgv.RowCount.ToString() + ")";
         }
 

@@ -129,7 +129,7 @@ namespace SelveLor.Welcome.Globals
         {
             // Tag must be set before this call. The icon files are named after the tag plus "-1"
             // for normal and "-0" for hover, and a missing file throws.
-            I.Image = Image.FromFile(@"SystemFiles\C-Icons\" + I.Tag.ToString() + "-1.png");
+            I.Image = Image.FromFile("SystemFiles/C-Icons/" + I.Tag.ToString() + "-1.png");
             I.MouseLeave += new EventHandler(IMGBTN_MouseLeave);
             I.VisibleChanged += new EventHandler(I_VisibleChanged);
             I.MouseEnter += new EventHandler(IMGBTN_MouseEnter);
@@ -153,7 +153,7 @@ namespace SelveLor.Welcome.Globals
         /// <param name="theLoc"> مكانها ال100*45، لو بدك الأول خليه 1 ولو الثاني خليه 2 ، إلخ</param>
         public static void IMGBTN_Effects(PictureBox I, int theLoc)
         {
-            I.Image = Image.FromFile(@"SystemFiles\C-Icons\" + I.Tag.ToString() + "-1.png");
+            I.Image = Image.FromFile("SystemFiles/C-Icons/" + I.Tag.ToString() + "-1.png");
             I.BackgroundImageLayout = ImageLayout.Stretch;
             I.SizeMode = PictureBoxSizeMode.StretchImage;
 
@@ -167,10 +167,10 @@ namespace SelveLor.Welcome.Globals
             }
         }
         private static void IMGBTN_MouseLeave(object sender, EventArgs e)
-        { ((PictureBox)sender).Image = Image.FromFile(@"SystemFiles\C-Icons\" + ((PictureBox)sender).Tag.ToString() + "-1.png"); }
+        { ((PictureBox)sender).Image = Image.FromFile("SystemFiles/C-Icons/" + ((PictureBox)sender).Tag.ToString() + "-1.png"); }
         private static void IMGBTN_MouseEnter(object sender, EventArgs e)
         {
-            ((PictureBox)sender).Image = Image.FromFile(@"SystemFiles\C-Icons\" + ((PictureBox)sender).Tag.ToString() + "-0.png");
+            ((PictureBox)sender).Image = Image.FromFile("SystemFiles/C-Icons/" + ((PictureBox)sender).Tag.ToString() + "-0.png");
             StartForm.myMain.playClickSound();
         }
         /// <summary>
@@ -179,7 +179,7 @@ namespace SelveLor.Welcome.Globals
         /// </summary>
         private static void I_VisibleChanged(object sender, EventArgs e)
         {
-            ((PictureBox)sender).Image = Image.FromFile(@"SystemFiles\C-Icons\" + ((PictureBox)sender).Tag.ToString() + "-1.png");
+            ((PictureBox)sender).Image = Image.FromFile("SystemFiles/C-Icons/" + ((PictureBox)sender).Tag.ToString() + "-1.png");
         }
 
 
