@@ -210,6 +210,7 @@ namespace Enterprise.Tests
         [InlineData("ItemsWarrantyReport", "txt_ItemStr")]
         [InlineData("TimeAdd", "dataGridView_Times")]
         [InlineData("Tasks", "dataGridView_tasks")]
+        [InlineData("Kasia", "txt_AccountString")]
         public void ScreenOpensFromTheMainWindow(string name, string control)
         {
             Control screen = Screens.Open(name);

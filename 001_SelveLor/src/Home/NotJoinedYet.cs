@@ -259,7 +259,6 @@ namespace SelveLor.Itqan2024.SubItem
 }
 namespace SelveLor.Kasia
 {
-    public class kasiaForm : Home.NotJoinedYet { }
 }
 namespace SelveLor.Money
 {

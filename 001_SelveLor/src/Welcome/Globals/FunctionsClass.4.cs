@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using SelveLor.Money;
@@ -64,6 +66,44 @@ namespace SelveLor.Welcome.Globals
             to.CheckDate = from.CheckDate.AddMonths(1);
             rows[last + 1].LoadData(false);
             rows[last + 1].setfocusto();
+        }
+
+        /// <summary>
+        /// Tabs on MainPanel: a label for each panel of PLIST, captioned from STRLIST, in a row from
+        /// the right at its top; a click shows that panel (under the row) and hides the others. The
+        /// first is shown.
+        /// </summary>
+        public static void CreateMyTab(Panel MainPanel, List<Panel> PLIST, List<string> STRLIST)
+        {
+            var labels = new List<Label>();
+            for (int i = 0; i < PLIST.Count; i++)
+            {
+                Panel page = PLIST[i];
+                Label tab = new Label
+                {
+                    Text = STRLIST[i],
+                    Cursor = Cursors.Hand,
+                    Location = new Point(MainPanel.Width - 113 * (i + 1) - 3, 4),
+                    Size = new Size(110, 30),
+                    TextAlign = ContentAlignment.MiddleCenter,
+                    Font = Style.ControlsStyle.coconFont[4],
+                    ForeColor = Color.White,
+                    BackColor = Style.ControlsStyle.getColor(1, 0),
+                    Tag = "MyTabLabel",
+                    Anchor = AnchorStyles.Top | AnchorStyles.Right
+                };
+                MainPanel.Controls.Add(tab);
+                labels.Add(tab);
+                tab.Click += (s, e) =>
+                {
+                    foreach (Label l in labels) l.BackColor = Style.ControlsStyle.getColor(1, 0);
+                    tab.BackColor = Style.ControlsStyle.getColor(1, -30);
+                    foreach (Panel p in PLIST) p.Visible = p == page;
+                    page.BringToFront();
+                };
+                page.Visible = i == 0;
+            }
+            if (labels.Count > 0) labels[0].BackColor = Style.ControlsStyle.getColor(1, -30);
         }
     }
 }
