@@ -211,6 +211,8 @@ namespace Enterprise.Tests
         [InlineData("TimeAdd", "dataGridView_Times")]
         [InlineData("Tasks", "dataGridView_tasks")]
         [InlineData("Kasia", "txt_AccountString")]
+        [InlineData("InvoicesTaxAll", "txt_SumVal")]
+        [InlineData("InvoicesTaxPayment", "txt_SumVal")]
         public void ScreenOpensFromTheMainWindow(string name, string control)
         {
             Control screen = Screens.Open(name);

@@ -10,7 +10,8 @@ namespace SelveLor.Classes
         public string NString { get; set; }
         public string AccId { get; set; }
         public double InvTotal { get; set; }
-        public double TaxValue { get; set; }
+        /// <summary>The invoice's tax rate as typed, "16%" (the screens strip the "%").</summary>
+        public string TaxValue { get; set; }
         public double NekoyPer { get; set; }
         public double OtherPer { get; set; }
         public string CompanyId { get; set; }
@@ -21,7 +22,7 @@ namespace SelveLor.Classes
         public double MandobPer { get; set; }
         public char IsActive { get; set; }
 
-        public static string StrQuery = "CREATE TABLE IF NOT EXISTS Nekoy (Id BIGINT AUTO_INCREMENT,NString VARCHAR(300),AccId VARCHAR(30),InvTotal DOUBLE,TaxValue DOUBLE,NekoyPer DOUBLE,OtherPer DOUBLE," +
+        public static string StrQuery = "CREATE TABLE IF NOT EXISTS Nekoy (Id BIGINT AUTO_INCREMENT,NString VARCHAR(300),AccId VARCHAR(30),InvTotal DOUBLE,TaxValue VARCHAR(30),NekoyPer DOUBLE,OtherPer DOUBLE," +
             "CompanyId VARCHAR(30),CompanyPer DOUBLE,MaktabId VARCHAR(30),MaktabPer DOUBLE,MandobId VARCHAR(30),MandobPer DOUBLE,IsActive VARCHAR(1),PRIMARY KEY(Id)) ENGINE=MyISAM DEFAULT CHARSET=utf8;";
     }
 }

@@ -296,8 +296,6 @@ namespace SelveLor.Money.Insurances
 }
 namespace SelveLor.Money.InvoiceTax
 {
-    public class InvoiceTax : Home.NotJoinedYet { public InvoiceTax(string MoneyTaxId = "") { } }
-    public class InvoiceTaxPayment : Home.NotJoinedYet { public InvoiceTaxPayment(string MoneyTaxId = "") { } }
 }
 namespace SelveLor.Money.MByHand
 {
