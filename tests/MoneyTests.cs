@@ -213,6 +213,8 @@ namespace Enterprise.Tests
         [InlineData("Kasia", "txt_AccountString")]
         [InlineData("InvoicesTaxAll", "txt_SumVal")]
         [InlineData("InvoicesTaxPayment", "txt_SumVal")]
+        [InlineData("MoneyFileIn", "txt_AccountStr")]
+        [InlineData("DrAppointment", "dgv")]
         public void ScreenOpensFromTheMainWindow(string name, string control)
         {
             Control screen = Screens.Open(name);

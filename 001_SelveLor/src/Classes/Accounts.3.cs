@@ -168,5 +168,20 @@ namespace SelveLor.Classes
         {
             return Table("SELECT g.GroupId, g.GroupString AS 'اسم المجموعة', g.GroupDescription AS 'وصف المجموعة' FROM groupjoins AS gj JOIN `groups` AS g ON g.GroupId = gj.GroupId WHERE gj.AccountId = @id;", ("@id", AccountId));
         }
+
+        /// <summary>Writes tel as the account's phone number (Tel1, which RetreiveAccTelNum reads).</summary>
+        public static void UpdateAccTelNum(string tel, string accountId)
+        {
+            Execute("UPDATE accounts SET Tel1 = @tel WHERE AccountId = @id;", ("@tel", tel ?? ""), ("@id", accountId ?? ""));
+        }
+
+        /// <summary>The account named accountString (the first by id), or null when none has that name.</summary>
+        public static Accounts GetAccountByAccountString(string accountString)
+        {
+            DataTable dt = Table("SELECT AccountId FROM accounts WHERE AccountString = @name ORDER BY AccountId LIMIT 1;", ("@name", accountString ?? ""));
+            if (dt.Rows.Count == 0) return null;
+            Accounts account = new Accounts();
+            return account.retreive(dt.Rows[0][0].ToString()) ? account : null;
+        }
     }
 }

@@ -173,5 +173,27 @@ namespace SelveLor.Classes
             Notes note = new Notes('N');
             return note.retrieve(id) ? note : new Notes('N');
         }
+
+        /// <summary>
+        /// The appointment slot name (its label, kept in NoteF13) of day datetime is taken by another
+        /// money-file appointment (category 'M', not this note) of the same kind (NoteF3 = sysType)
+        /// in the room (NoteF1) or with the user (NoteF2).
+        /// </summary>
+        public bool CheckAvailableTime(string room, string user, string sysType, string datetime, string name)
+        {
+            MySqlCommand cmd = MySQLClass.cmd1;
+            cmd.Parameters.Clear();
+            cmd.Parameters.AddWithValue("@NoteId", NoteId);
+            cmd.Parameters.AddWithValue("@Room", room ?? "");
+            cmd.Parameters.AddWithValue("@User", user ?? "");
+            cmd.Parameters.AddWithValue("@SysType", sysType ?? "");
+            cmd.Parameters.AddWithValue("@Date", datetime ?? "");
+            cmd.Parameters.AddWithValue("@Name", name ?? "");
+            cmd.CommandText = "SELECT COUNT(*) FROM notes WHERE NoteCategory = 'M' AND NoteId <> @NoteId AND NoteF3 = @SysType AND DATE(NoteDate1) = DATE(@Date) " +
+                "AND NoteF13 = @Name AND (NoteF1 = @Room OR NoteF2 = @User);";
+            bool taken = Convert.ToInt64(cmd.ExecuteScalar()) > 0;
+            cmd.Parameters.Clear();
+            return taken;
+        }
     }
 }

@@ -302,11 +302,9 @@ namespace SelveLor.Money.MByHand
 }
 namespace SelveLor.Money.MFile
 {
-    public class DRAppointmentAll : Home.NotJoinedYet { }
     public class MFileAll : Home.NotJoinedYet { public MFileAll(string JustFiles = "") { } }
     public class MFileAppointment : Home.NotJoinedYet { }
     public class MFileNotes : Home.NotJoinedYet { }
-    public class MoneyFile : Home.NotJoinedYet { public MoneyFile(int formType = 0, int MFileType = 0, string moneyFileId = "") { } }
 }
 namespace SelveLor.Money.MLessons
 {
