@@ -203,6 +203,18 @@ namespace Enterprise.Tests
         [InlineData("AccountsDeleted", "dgv_Accounts")]
         [InlineData("MoneyByHandNew", "TotalIn")]
         [InlineData("FingerPrint", "btn_Enroll")]
+        [InlineData("MoneyLessonsAll", "dgv")]
+        [InlineData("MoneyLessonsNew-1", "txt_CarName")]
+        [InlineData("MoneyLessonsTaoria-1", "txt_Mark")]
+        [InlineData("CashDelivery", "txt_CashString")]
+        [InlineData("ItemsWarrantyReport", "txt_ItemStr")]
+        [InlineData("TimeAdd", "dataGridView_Times")]
+        [InlineData("Tasks", "dataGridView_tasks")]
+        [InlineData("Kasia", "txt_AccountString")]
+        [InlineData("InvoicesTaxAll", "txt_SumVal")]
+        [InlineData("InvoicesTaxPayment", "txt_SumVal")]
+        [InlineData("MoneyFileIn", "txt_AccountStr")]
+        [InlineData("DrAppointment", "dgv")]
         public void ScreenOpensFromTheMainWindow(string name, string control)
         {
             Control screen = Screens.Open(name);
@@ -291,6 +303,35 @@ namespace Enterprise.Tests
             Assert.Equal("صنف البطاقة|9|a_store|7290000000017", TestDb.Scalar(MoneyDatabase.Name, "SELECT CONCAT(ItemString, '|', ItemParent, '|', ItemType, '|', Barcode) FROM items WHERE ItemId = '9001'"));
             Assert.Equal(12.5, Convert.ToDouble(TestDb.Scalar(MoneyDatabase.Name, $"SELECT SellPrice FROM itemsprices WHERE ItemId = '9001' AND PriceListId = {listId}")));
             Assert.True(Screens.Find<Control>(card, "btn_Save").Visible);
+        }
+
+        // A wedding booking (payments as vouchers of the customer, option Dress-Account-Searcher) is
+        // saved with its first payment: the rental voucher charges the price, the payment voucher
+        // credits the payment, both kept under the booking (FileId).
+        [Fact]
+        public void WeddingBookingIsSavedWithItsPayment()
+        {
+            SelveLor.Classes.Database.SystemOptions.StoreOneOption("Dress-Account-Searcher", "Y");
+            try
+            {
+                string customer = CoreDatabase.NewAccount("6", "عريس الحجز");
+                UserParameter.CurrentUser.DefMoneyBox = "1001";
+                Control booking = Screens.Open("NoteWeddingsAdd");
+                Screens.Find<Label>(booking, "lbl_AccId").Text = customer;
+                Screens.Find<TextBox>(booking, "txt_AccountName").Text = "عريس الحجز";
+                Screens.Find<TextBox>(booking, "txt_suID").Text = "55";
+                Screens.Find<TextBox>(booking, "price").Text = "400";
+                Screens.Find<TextBox>(booking, "firstPay").Text = "150";
+                Screens.Click(Screens.Find<Control>(booking, "btn_Add"));
+
+                string note = Convert.ToString(TestDb.Scalar(MoneyDatabase.Name, "SELECT MAX(NoteId) FROM notes"));
+                Assert.Equal($"{customer}|55|400", TestDb.Scalar(MoneyDatabase.Name, $"SELECT CONCAT(NoteTitle, '|', NoteF3, '|', NoteF4) FROM notes WHERE NoteId = {note}"));
+                Assert.Equal(2L, Convert.ToInt64(TestDb.Scalar(MoneyDatabase.Name, $"SELECT COUNT(*) FROM money WHERE FileId = {note}")));
+                Assert.Equal(250, Accounts.TotalMoney(customer));
+                Assert.Equal(150.0, Convert.ToDouble(TestDb.Scalar(MoneyDatabase.Name, "SELECT SUM(d.MoneyPos) FROM money AS m JOIN moneydet AS d ON d.MoneyId = m.MoneyId " +
+                    $"WHERE m.FileId = {note} AND d.theAccountId = '1001'")));
+            }
+            finally { SelveLor.Classes.Database.SystemOptions.StoreOneOption("Dress-Account-Searcher", "N"); }
         }
 
         // A fingerprint is enrolled for an employee through the scanner (the stand-in's finger

@@ -22,7 +22,7 @@ namespace SelveLor.Home
     }
 
     public class ClientImportForm : NotJoinedYet { public void Export(bool a0) { } }
-    public class ExportToWeb : NotJoinedYet { }
+    public class ExportToWeb : NotJoinedYet { public void L_Export_Click(object a0, System.EventArgs a1) { } }
     public class FingerPrintClass : NotJoinedYet { public static bool loopme; public static Thread th; public bool Init() { return false; } public void IdentifyFinger() { } }
     public class OptionPanel : NotJoinedYet { public void SetupShowOptionPanel(string a0, string a1, string a2, int a3, long a4) { } }
     public class Privileges : NotJoinedYet { }
@@ -177,11 +177,9 @@ namespace SelveLor.Items
     public class ItemsDeleted : Home.NotJoinedYet { }
     public class ItemsForm : Home.NotJoinedYet { public ItemsForm(string a0) { } }
     public class ItemsTree : Home.NotJoinedYet { }
-    public class WarrantyReport : Home.NotJoinedYet { public WarrantyReport(string parmsString) { } }
 }
 namespace SelveLor.Items.CashDelivery
 {
-    public class CashDelivery : Home.NotJoinedYet { public CashDelivery(int FormType = 0) { } }
 }
 namespace SelveLor.Items.ItemAccountAllowed
 {
@@ -251,7 +249,6 @@ namespace SelveLor.Items.TransferOfItems
 }
 namespace SelveLor.Kasia
 {
-    public class kasiaForm : Home.NotJoinedYet { }
 }
 namespace SelveLor.Money
 {
@@ -289,25 +286,18 @@ namespace SelveLor.Money.Insurances
 }
 namespace SelveLor.Money.InvoiceTax
 {
-    public class InvoiceTax : Home.NotJoinedYet { public InvoiceTax(string MoneyTaxId = "") { } }
-    public class InvoiceTaxPayment : Home.NotJoinedYet { public InvoiceTaxPayment(string MoneyTaxId = "") { } }
 }
 namespace SelveLor.Money.MByHand
 {
 }
 namespace SelveLor.Money.MFile
 {
-    public class DRAppointmentAll : Home.NotJoinedYet { }
     public class MFileAll : Home.NotJoinedYet { public MFileAll(string JustFiles = "") { } }
     public class MFileAppointment : Home.NotJoinedYet { }
     public class MFileNotes : Home.NotJoinedYet { }
-    public class MoneyFile : Home.NotJoinedYet { public MoneyFile(int formType = 0, int MFileType = 0, string moneyFileId = "") { } }
 }
 namespace SelveLor.Money.MLessons
 {
-    public class LessonAll : Home.NotJoinedYet { }
-    public class LessonNew : Home.NotJoinedYet { public LessonNew(string Id = "") { } }
-    public class LessonTaoria : Home.NotJoinedYet { public LessonTaoria(string Id = "") { } }
 }
 namespace SelveLor.Money.Maintenance
 {
@@ -349,12 +339,9 @@ namespace SelveLor.Notes
     public class AddMemo2 : Home.NotJoinedYet { public static int whichTab; }
     public class Agenda : Home.NotJoinedYet { }
     public class NoteAdd : Home.NotJoinedYet { public NoteAdd(long a0) { } }
-    public class NoteWeddings : Home.NotJoinedYet { public NoteWeddings(int moveId = -1, long logid = 0) { } }
     public class NoteWeddingsAll : Home.NotJoinedYet { public NoteWeddingsAll(int a0, string a1, string a2, int[] a3, char a4, string a5) { } }
     public class NotesTypes : Home.NotJoinedYet { }
     public class PrivilegesManager : Home.NotJoinedYet { }
-    public class Tasks : Home.NotJoinedYet { }
-    public class TimeAdd : Home.NotJoinedYet { }
 }
 namespace SelveLor.Notes.Appointments
 {
