@@ -29,7 +29,7 @@ namespace SelveLor.Accounts
         readonly bool CarRentingInfo = SystemOptions.GetVal("Car-Renting") != "N";
         readonly bool AutoEmployee = SystemOptions.GetVal("Auto-Employee") == "Y";
         /// <summary>Where the account pictures go on the file server, and their size there.</summary>
-        readonly string dir = "UserFiles\\Accounts" + Vars.DirPrefix + "\\";
+        readonly string dir = "UserFiles/Accounts" + Vars.DirPrefix + "/";
         readonly int[] ImageDim = { 300, 300 };
         #endregion
 

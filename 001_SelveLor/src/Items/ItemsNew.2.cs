@@ -30,7 +30,7 @@ namespace SelveLor.Items
 
         private Classes.Items item = null;
 
-        string dir = "UserFiles\\Items" + Global.Vars.DirPrefix + "\\";
+        string dir = "UserFiles/Items" + Global.Vars.DirPrefix + "/";
 
         List<string> typesIds = new List<string>();
 
@@ -153,7 +153,7 @@ namespace SelveLor.Items
                 // "itemid".
                 NoRepeatBarcode = NoRepeatBarcodeString != "N";
 
-                GlobalVars.DicItems = null; Pic_Shoes_CLose_New.Image = FunctionsClass.imageFromFile("SystemFiles\\V-Imgs\\win8DownArrowWhite.png");
+                GlobalVars.DicItems = null; Pic_Shoes_CLose_New.Image = FunctionsClass.imageFromFile("SystemFiles/V-Imgs/win8DownArrowWhite.png");
                 GlobalVars.idParameter = "";
 
                 if (GlobalVars.listColors == null)
@@ -241,16 +241,16 @@ namespace SelveLor.Items
                 this.add = add;
 
 
-                Scroll_U.Image = FunctionsClass.imageFromFile("SystemFiles\\V-Imgs\\arrow_u.png");
-                Scroll_D.Image = FunctionsClass.imageFromFile("SystemFiles\\V-Imgs\\arrow_d.png");
+                Scroll_U.Image = FunctionsClass.imageFromFile("SystemFiles/V-Imgs/arrow_u.png");
+                Scroll_D.Image = FunctionsClass.imageFromFile("SystemFiles/V-Imgs/arrow_d.png");
 
                 LineLabel.Width = 2;
-                IMG_change.Image = IMGC_change.Image = FunctionsClass.imageFromFile("SystemFiles\\V-Imgs\\change.png");
-                IMG_remove.Image = IMGC_remove.Image = FunctionsClass.imageFromFile("SystemFiles\\V-Imgs\\remove.png");
-                IMG_browse.Image = IMGC_browse.Image = FunctionsClass.imageFromFile("SystemFiles\\V-Imgs\\noImage.png");
-                Pic_Image.Image = FunctionsClass.imageFromFile("SystemFiles\\V-Imgs\\arrow_d.png");
-                Close1.Image = FunctionsClass.imageFromFile("SystemFiles\\V-Imgs\\win8DownArrowWhite.png");
-                Close.Image = FunctionsClass.imageFromFile("SystemFiles\\V-Imgs\\win8DownArrowWhite.png");
+                IMG_change.Image = IMGC_change.Image = FunctionsClass.imageFromFile("SystemFiles/V-Imgs/change.png");
+                IMG_remove.Image = IMGC_remove.Image = FunctionsClass.imageFromFile("SystemFiles/V-Imgs/remove.png");
+                IMG_browse.Image = IMGC_browse.Image = FunctionsClass.imageFromFile("SystemFiles/V-Imgs/noImage.png");
+                Pic_Image.Image = FunctionsClass.imageFromFile("SystemFiles/V-Imgs/arrow_d.png");
+                Close1.Image = FunctionsClass.imageFromFile("SystemFiles/V-Imgs/win8DownArrowWhite.png");
+                Close.Image = FunctionsClass.imageFromFile("SystemFiles/V-Imgs/win8DownArrowWhite.png");
 
 
 

@@ -617,7 +617,7 @@ namespace SelveLor.Items
             // downloaded image then still read as empty.
             for (i = 0; i < listpbox.Count; i++)
             {
-                listpbox[i].Image = SelveLor.Welcome.Globals.FunctionsClass.imageFromFile("SystemFiles\\V-Imgs\\noIMG.png");
+                listpbox[i].Image = SelveLor.Welcome.Globals.FunctionsClass.imageFromFile("SystemFiles/V-Imgs/noIMG.png");
                 listpbox[i].Tag = "noImage";
             }
 
@@ -665,7 +665,7 @@ namespace SelveLor.Items
         private void IMG_remove_Click(object sender, EventArgs e)
         {
             imgClick = true;
-            Image im = SelveLor.Welcome.Globals.FunctionsClass.imageFromFile("SystemFiles\\V-Imgs\\noIMG.png");
+            Image im = SelveLor.Welcome.Globals.FunctionsClass.imageFromFile("SystemFiles/V-Imgs/noIMG.png");
             if (im == null)
                 return;
             IMG.Image = im;

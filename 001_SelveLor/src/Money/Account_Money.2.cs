@@ -630,7 +630,7 @@ namespace SelveLor.Money
                     // The commission layout hides the counter columns C6 to C13 that are not
                     // configured. With three comma-separated ids, C6 to C8 get width 1 and C9 to
                     // C13 get width 0. At most eight counters are supported.
-                    ReportMethods customr = new ReportMethods("SystemFiles\\Reports\\Account_Money_CommissionAll.rdlc");
+                    ReportMethods customr = new ReportMethods("SystemFiles/Reports/Account_Money_CommissionAll.rdlc");
                     string counterId = SystemOptions.GetVal("Commission-ItemS-IDs").ToString().Trim();
                     int count = 0;
                     if (!string.IsNullOrWhiteSpace(counterId))
@@ -657,7 +657,7 @@ namespace SelveLor.Money
 
                         });
 
-                    report.LocalReport.ReportPath = "SystemFiles\\Reports\\Account_Money_CommissionAll.rdlc";
+                    report.LocalReport.ReportPath = "SystemFiles/Reports/Account_Money_CommissionAll.rdlc";
 
 
                 }
@@ -668,8 +668,8 @@ namespace SelveLor.Money
                     // The first column width comes from the config file when it exists. Its "cm"
                     // suffix is removed so only the number is passed on. For example, "5cm"
                     // becomes "5".
-                    if (File.Exists("ConfigFiles\\AccountMoney.txt")) colWidth = File.ReadAllText("ConfigFiles\\AccountMoney.txt").Trim();
-                    report.LocalReport.ReportPath = "SystemFiles\\Reports\\Accounts_Money" + (GoldSys ? "_Gold" : "") + "_Report" + (File.Exists("ConfigFiles/NoHeader.txt") ? "_NoHeader" : "") + ".rdlc";
+                    if (File.Exists("ConfigFiles/AccountMoney.txt")) colWidth = File.ReadAllText("ConfigFiles/AccountMoney.txt").Trim();
+                    report.LocalReport.ReportPath = "SystemFiles/Reports/Accounts_Money" + (GoldSys ? "_Gold" : "") + "_Report" + (File.Exists("ConfigFiles/NoHeader.txt") ? "_NoHeader" : "") + ".rdlc";
                     List<object> objects = new List<object>() {
                         "C1",colWidth.ToLower().Replace("cm",""),
                         "C2",2.5,
@@ -683,12 +683,12 @@ namespace SelveLor.Money
                     // layout.
                     if (val == "Y" || val == "D")
                     {
-                        report.LocalReport.ReportPath = "SystemFiles\\Reports\\Accounts_Money_Report_ChecksNCollectedReturned.rdlc";
+                        report.LocalReport.ReportPath = "SystemFiles/Reports/Accounts_Money_Report_ChecksNCollectedReturned.rdlc";
                         objects.AddRange(new object[] { "C9", 2, "C10", 2 });
                     }
                     else if (val == "S")
                     {
-                        report.LocalReport.ReportPath = "SystemFiles\\Reports\\Accounts_Money_Simple_Report.rdlc";
+                        report.LocalReport.ReportPath = "SystemFiles/Reports/Accounts_Money_Simple_Report.rdlc";
                         objects = new List<object>() {
                     "C1",colWidth.ToLower().Replace("cm",""),
                         "C4",2,

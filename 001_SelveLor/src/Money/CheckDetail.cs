@@ -198,13 +198,13 @@ namespace SelveLor.Money
         /// <summary>The front picture of the saved cheque is on file.</summary>
         public bool saved1()
         {
-            return Check.CheckId != 0 && File.Exists("UserFiles\\Checks" + Vars.DirPrefix + "\\" + Check.CheckId + "_0.png");
+            return Check.CheckId != 0 && File.Exists("UserFiles/Checks" + Vars.DirPrefix + "/" + Check.CheckId + "_0.png");
         }
 
         /// <summary>The back picture of the saved cheque is on file.</summary>
         public bool saved2()
         {
-            return Check.CheckId != 0 && File.Exists("UserFiles\\Checks" + Vars.DirPrefix + "\\" + Check.CheckId + "_1.png");
+            return Check.CheckId != 0 && File.Exists("UserFiles/Checks" + Vars.DirPrefix + "/" + Check.CheckId + "_1.png");
         }
 
         public bool GetFocusedControl()

@@ -490,9 +490,9 @@ namespace SelveLor.Money
                         // The front image is named RefId_0.png and the back image RefId_1.png. A
                         // check without one claims the first waiting AndroidImg or 1AndroidImg
                         // file.
-                        if (!File.Exists("UserFiles\\Checks" + Global.Vars.DirPrefix + "\\" + money.CheckDetailList[i].RefId.ToString() + "_0.png"))
+                        if (!File.Exists("UserFiles/Checks" + Global.Vars.DirPrefix + "/" + money.CheckDetailList[i].RefId.ToString() + "_0.png"))
                         {
-                            string[] paths = Directory.GetFiles("UserFiles\\Checks" + Global.Vars.DirPrefix + "\\", "AndroidImg*", SearchOption.TopDirectoryOnly);
+                            string[] paths = Directory.GetFiles("UserFiles/Checks" + Global.Vars.DirPrefix + "/", "AndroidImg*", SearchOption.TopDirectoryOnly);
                             if (paths.Length > 0)
                             {
                                 // A file that is still open cannot be moved. It is left in place
@@ -500,7 +500,7 @@ namespace SelveLor.Money
                                 if (!IsFileLocked(paths[0]))
                                 {
                                     fromCam = true;
-                                    File.Move(paths[0], "UserFiles\\Checks" + Global.Vars.DirPrefix + "\\" + money.CheckDetailList[i].RefId.ToString() + "_0.png");
+                                    File.Move(paths[0], "UserFiles/Checks" + Global.Vars.DirPrefix + "/" + money.CheckDetailList[i].RefId.ToString() + "_0.png");
                                 }
                                 else
                                 {
@@ -508,9 +508,9 @@ namespace SelveLor.Money
                                 }
                             }
                         }
-                        if (!File.Exists("UserFiles\\Checks" + Global.Vars.DirPrefix + "\\" + money.CheckDetailList[i].RefId.ToString() + "_1.png"))
+                        if (!File.Exists("UserFiles/Checks" + Global.Vars.DirPrefix + "/" + money.CheckDetailList[i].RefId.ToString() + "_1.png"))
                         {
-                            string[] paths = Directory.GetFiles("UserFiles\\Checks" + Global.Vars.DirPrefix + "\\", "1AndroidImg*", SearchOption.TopDirectoryOnly);
+                            string[] paths = Directory.GetFiles("UserFiles/Checks" + Global.Vars.DirPrefix + "/", "1AndroidImg*", SearchOption.TopDirectoryOnly);
                             if (paths.Length > 0)
                             {
                                 if (File.Exists(paths[0]))
@@ -518,7 +518,7 @@ namespace SelveLor.Money
                                     if (!IsFileLocked(paths[0]))
                                     {
                                         fromCam = true;
-                                        File.Move(paths[0], "UserFiles\\Checks" + Global.Vars.DirPrefix + "\\" + money.CheckDetailList[i].RefId.ToString() + "_1.png");
+                                        File.Move(paths[0], "UserFiles/Checks" + Global.Vars.DirPrefix + "/" + money.CheckDetailList[i].RefId.ToString() + "_1.png");
                                     }
                                     else
                                     {
@@ -535,12 +535,12 @@ namespace SelveLor.Money
                     // 1AndroidImg1, ...) so their numbering starts again from 1.
                     if (fromCam)
                     {
-                        string[] paths = Directory.GetFiles("UserFiles\\Checks" + Global.Vars.DirPrefix + "\\", "AndroidImg*", SearchOption.TopDirectoryOnly);
+                        string[] paths = Directory.GetFiles("UserFiles/Checks" + Global.Vars.DirPrefix + "/", "AndroidImg*", SearchOption.TopDirectoryOnly);
                         for (int i = 0; i < paths.Length; i++)
-                            File.Move(paths[i], "UserFiles\\Checks" + Global.Vars.DirPrefix + "\\AndroidImg" + (i + 1) + ".png");
-                        paths = Directory.GetFiles("UserFiles\\Checks" + Global.Vars.DirPrefix + "\\", "1AndroidImg*", SearchOption.TopDirectoryOnly);
+                            File.Move(paths[i], "UserFiles/Checks" + Global.Vars.DirPrefix + "\\AndroidImg" + (i + 1) + ".png");
+                        paths = Directory.GetFiles("UserFiles/Checks" + Global.Vars.DirPrefix + "/", "1AndroidImg*", SearchOption.TopDirectoryOnly);
                         for (int i = 0; i < paths.Length; i++)
-                            File.Move(paths[i], "UserFiles\\Checks" + Global.Vars.DirPrefix + "\\1AndroidImg" + (i + 1) + ".png");
+                            File.Move(paths[i], "UserFiles/Checks" + Global.Vars.DirPrefix + "\\1AndroidImg" + (i + 1) + ".png");
 
                     }
 

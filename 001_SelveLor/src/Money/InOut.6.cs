@@ -286,10 +286,10 @@ namespace SelveLor.Money
                             continue;
                         bitmap2 = MBitmap[money.CheckDetailList[i].DefCheckId][0];
                         if (bitmap2 != null)
-                            FunctionsClass.SendFile__(FunctionsClass.imageToByteArray(bitmap2), @"UserFiles\Checks" + Vars.DirPrefix + "\\" + money.CheckDetailList[i].CheckId.ToString() + "_0.png");
+                            FunctionsClass.SendFile__(FunctionsClass.imageToByteArray(bitmap2), @"UserFiles/Checks" + Vars.DirPrefix + "/" + money.CheckDetailList[i].CheckId.ToString() + "_0.png");
                         bitmap2 = MBitmap[money.CheckDetailList[i].DefCheckId][1];
                         if (bitmap2 != null)
-                            FunctionsClass.SendFile__(FunctionsClass.imageToByteArray(bitmap2), @"UserFiles\Checks" + Vars.DirPrefix + "\\" + money.CheckDetailList[i].CheckId.ToString() + "_1.png");
+                            FunctionsClass.SendFile__(FunctionsClass.imageToByteArray(bitmap2), @"UserFiles/Checks" + Vars.DirPrefix + "/" + money.CheckDetailList[i].CheckId.ToString() + "_1.png");
                     }
                     MBitmap = null;
                 }
@@ -370,13 +370,13 @@ namespace SelveLor.Money
                     string a2 = "";
                     if (formType == 0)
                     {
-                        string[] files = Directory.GetFiles("UserFiles\\Checks" + Vars.DirPrefix, "1AndroidImg*");
+                        string[] files = Directory.GetFiles("UserFiles/Checks" + Vars.DirPrefix, "1AndroidImg*");
                         if (files.Length >= int.Parse(ds[2]))
                         {
                             a2 = files[int.Parse(ds[2]) - 1];
                             ((CheckDetail)P2.Controls[int.Parse(ds[2]) - 1]).ShowImgLabel2(true);
                         }
-                        files = Directory.GetFiles("UserFiles\\Checks" + Vars.DirPrefix, "AndroidImg*");
+                        files = Directory.GetFiles("UserFiles/Checks" + Vars.DirPrefix, "AndroidImg*");
                         if (files.Length >= int.Parse(ds[2]))
                         {
                             a1 = files[int.Parse(ds[2]) - 1];
@@ -385,7 +385,7 @@ namespace SelveLor.Money
                     }
                     else if (formType == 1)
                     {
-                        a2 = "UserFiles\\Checks" + Vars.DirPrefix + "\\" + ds[1] + "_1.png";
+                        a2 = "UserFiles/Checks" + Vars.DirPrefix + "/" + ds[1] + "_1.png";
                         if (!File.Exists(a2))
                         {
                             int counter2 = 0;
@@ -395,7 +395,7 @@ namespace SelveLor.Money
                                     counter2++;
                             if (counter2 != 0)
                             {
-                                string[] files = Directory.GetFiles("UserFiles\\Checks" + Vars.DirPrefix, "1AndroidImg*");
+                                string[] files = Directory.GetFiles("UserFiles/Checks" + Vars.DirPrefix, "1AndroidImg*");
                                 if (files.Length >= counter2)
                                 {
                                     a2 = files[counter2 - 1];
@@ -403,7 +403,7 @@ namespace SelveLor.Money
                                 }
                             }
                         }
-                        a1 = "UserFiles\\Checks" + Vars.DirPrefix + "\\" + ds[1] + "_0.png";
+                        a1 = "UserFiles/Checks" + Vars.DirPrefix + "/" + ds[1] + "_0.png";
                         if (!File.Exists(a1))
                         {
                             int counter1 = 0;
@@ -413,7 +413,7 @@ namespace SelveLor.Money
                                     counter1++;
                             if (counter1 != 0)
                             {
-                                string[] files = Directory.GetFiles("UserFiles\\Checks" + Vars.DirPrefix, "AndroidImg*");
+                                string[] files = Directory.GetFiles("UserFiles/Checks" + Vars.DirPrefix, "AndroidImg*");
                                 if (files.Length >= counter1)
                                 {
                                     a1 = files[counter1 - 1];

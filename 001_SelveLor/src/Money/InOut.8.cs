@@ -224,9 +224,9 @@ namespace SelveLor.Money
                     }
                 }
                 // The file is overwritten on every print, so it holds only the latest voucher.
-                File.WriteAllLines(@"SystemFiles\C-Progs\CheckPrinter\cdata.it", printlines.ToArray());
+                File.WriteAllLines(@"SystemFiles/C-Progs/CheckPrinter/cdata.it", printlines.ToArray());
                 var processStartInfo = new ProcessStartInfo();
-                processStartInfo.WorkingDirectory = @"SystemFiles\C-Progs\CheckPrinter\";
+                processStartInfo.WorkingDirectory = @"SystemFiles/C-Progs/CheckPrinter/";
                 processStartInfo.FileName = "CheckTemplate.exe";
                 Process.Start(processStartInfo);
             }

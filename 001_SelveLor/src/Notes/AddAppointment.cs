@@ -18,7 +18,7 @@ namespace SelveLor.Notes
         /// constructor loads that note and resets the value to -1 so later instances open empty.
         /// </summary>
         public static long dumNoteIdExternal = -1;
-        const String dir = @"SystemFiles\Win8-Icons\";
+        const String dir = @"SystemFiles/Win8-Icons/";
 
         Classes.Times time = null;
         bool isUpdate = false;

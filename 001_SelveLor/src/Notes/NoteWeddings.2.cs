@@ -394,7 +394,7 @@ namespace SelveLor.Notes
                         {
                             // The signature file is named by NoteId, so it can only be saved after
                             // the insert. A failed save is ignored.
-                            bmp.Save(@"UserFiles\\TempFiles\\MySign" + note.NoteId.ToString() + ".png");
+                            bmp.Save(@"UserFiles//TempFiles//MySign" + note.NoteId.ToString() + ".png");
                         }
                         catch { }
                         add = false;

@@ -121,7 +121,7 @@ namespace SelveLor.Notes
 				// saved booking.
 				try
 				{
-					bmp.Save("UserFiles\\\\TempFiles\\\\MySign" + note.NoteId.ToString() + ".png");
+					bmp.Save("UserFiles//TempFiles//MySign" + note.NoteId.ToString() + ".png");
 				}
 				catch
 				{

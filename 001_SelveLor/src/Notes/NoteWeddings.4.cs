@@ -78,7 +78,7 @@ namespace SelveLor.Notes
             this.P_Reports.Visible = false;
             this.LLL.Visible = false;
             report.Visible = true;
-            report.LocalReport.ReportPath = "UserFiles\\Reports\\Wedding_Report.rdlc";
+            report.LocalReport.ReportPath = "UserFiles/Reports/Wedding_Report.rdlc";
             System.Data.DataTable dt = new System.Data.DataTable();
             report.LocalReport.DataSources.Clear();
             Microsoft.Reporting.WinForms.ReportDataSource source = new Microsoft.Reporting.WinForms.ReportDataSource("DataSet1", dt);
@@ -252,7 +252,7 @@ namespace SelveLor.Notes
                 {
                     try
                     {
-                        FunctionsClass.DeleteFiles("*File|UserFiles\\SuitPic\\" + FileNamesOnServer[i]);
+                        FunctionsClass.DeleteFiles("*File|UserFiles/SuitPic/" + FileNamesOnServer[i]);
                     }
                     catch
                     {
@@ -323,10 +323,10 @@ namespace SelveLor.Notes
                     listView1.Items[i].Tag = "http://" + Classes.Database.GlobalVars.filesHost + ":" + HTTP_PORT + "/SuitPic/m" + note.NoteId.ToString() + "_" + i.ToString() + ".png";
                 }
             }
-            if (!Directory.Exists("UserFiles\\SuitPic"))
-                Directory.CreateDirectory("UserFiles\\SuitPic");
+            if (!Directory.Exists("UserFiles/SuitPic"))
+                Directory.CreateDirectory("UserFiles/SuitPic");
             for (int i = 0; i < images.Count; i++)
-                FunctionsClass.SendFile__(FunctionsClass.imageToByteArray(images[i]), "UserFiles\\SuitPic\\m" + note.NoteId.ToString() + "_" + i.ToString() + ".png");
+                FunctionsClass.SendFile__(FunctionsClass.imageToByteArray(images[i]), "UserFiles/SuitPic/m" + note.NoteId.ToString() + "_" + i.ToString() + ".png");
         }
         private async Task getImagesFromServer()
         {
@@ -383,9 +383,9 @@ namespace SelveLor.Notes
             Img_Cam.Visible = false;
             try
             {
-                if (!Directory.Exists("UserFiles\\\\TempFiles"))
-                    Directory.CreateDirectory("UserFiles\\\\TempFiles");
-                string path = "UserFiles\\TempFiles\\" + DateTime.Now.ToString(GlobalVars.DateTimeFormat).Replace(":", "").Replace(" ", "") + ".png";
+                if (!Directory.Exists("UserFiles//TempFiles"))
+                    Directory.CreateDirectory("UserFiles//TempFiles");
+                string path = "UserFiles/TempFiles/" + DateTime.Now.ToString(GlobalVars.DateTimeFormat).Replace(":", "").Replace(" ", "") + ".png";
                 cam.getImage().Save(path);
                 UploadFile(path);
             }
@@ -465,7 +465,7 @@ namespace SelveLor.Notes
 
             try
             {
-                File.Delete("UserFiles\\\\TempFiles\\\\MySign" + note.NoteId.ToString() + ".png");
+                File.Delete("UserFiles//TempFiles//MySign" + note.NoteId.ToString() + ".png");
             }
             catch
             {

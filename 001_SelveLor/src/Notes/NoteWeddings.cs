@@ -417,7 +417,7 @@ namespace SelveLor.Notes
                 }
                 // The signature is read from a temp file keyed by note id. If that file is
                 // missing, the blank canvas stays.
-                try { Img_Sign.Image = System.Drawing.Image.FromFile("UserFiles\\\\TempFiles\\\\MySign" + note.NoteId + ".png"); } catch { }
+                try { Img_Sign.Image = System.Drawing.Image.FromFile("UserFiles//TempFiles//MySign" + note.NoteId + ".png"); } catch { }
                 LoadFirstControl();
 
                 if (!string.IsNullOrWhiteSpace(note.NoteUsers))

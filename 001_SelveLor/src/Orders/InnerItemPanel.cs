@@ -37,7 +37,7 @@ namespace SelveLor.Orders
             get { return itemType.Text; }
         }
         int parentNum = 0;
-        string dir = "UserFiles\\Items" + Global.Vars.DirPrefix + "\\";
+        string dir = "UserFiles/Items" + Global.Vars.DirPrefix + "/";
         string parentItemId = "";
         Panel ParentPP = null;
         Control BDetail = null;

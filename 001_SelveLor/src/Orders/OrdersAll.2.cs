@@ -106,7 +106,7 @@ namespace SelveLor.Orders
                 {
                     if (useNewReport)
                     {
-                        var rep = new Welcome.Globals.ReportMethods(@"SystemFiles\Reports\InvoiceAll.rdlc");
+                        var rep = new Welcome.Globals.ReportMethods(@"SystemFiles/Reports/InvoiceAll.rdlc");
                         var cols = new List<object>();
                         var indexes = new List<int>();
                         // Collects column indexes in on-screen order, so the generated report
@@ -134,7 +134,7 @@ namespace SelveLor.Orders
                             cols.Add((dgv.Columns[col].Visible ? 1 : 0) * dgv.Columns[col].Width);
                         }
                         rep.SetColumns(cols.ToArray());
-                        Report_InvoiceAll.LocalReport.ReportPath = @"SystemFiles\Reports\InvoiceAll.rdlc";
+                        Report_InvoiceAll.LocalReport.ReportPath = @"SystemFiles/Reports/InvoiceAll.rdlc";
                     }
                     else
                         Report_InvoiceAll.LocalReport.ReportEmbeddedResource = "SelveLor.Reports.InvoiceAll" + noHeader + ".rdlc";

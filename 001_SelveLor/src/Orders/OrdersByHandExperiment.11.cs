@@ -68,7 +68,7 @@ namespace SelveLor.Orders
                         // The local file and the HTTP URL on the next line name the same image.
                         // The report loads the image through the URL, so both must use the same
                         // order id and stageNum.
-                        path = @"UserFiles\TempFiles\OrderShoes" + order.OrderId + stageNum + ".png";
+                        path = @"UserFiles/TempFiles/OrderShoes" + order.OrderId + stageNum + ".png";
 
                         pathh = "http://" + Classes.Database.GlobalVars.filesHost + ":" + Vars.HTTPPORT + "/TempFiles/OrderShoes" + order.OrderId + stageNum + ".png";
 
@@ -206,7 +206,7 @@ namespace SelveLor.Orders
                         if (!string.IsNullOrWhiteSpace(mt)) mt = mt.Substring(0, mt.Length - 3);
                         #region VarDec
 
-                        path = @"UserFiles\TempFiles\OrderShoes" + order.OrderId + stageNum + ".png";
+                        path = @"UserFiles/TempFiles/OrderShoes" + order.OrderId + stageNum + ".png";
 
                         pathh = "http://" + Classes.Database.GlobalVars.filesHost + ":" + Vars.HTTPPORT + "/TempFiles/OrderShoes" + order.OrderId + stageNum + ".png";
 
@@ -443,12 +443,12 @@ namespace SelveLor.Orders
 
                                 if (ColCount == 2)
                                 {
-                                    generateBrcode(path2, 200, @"UserFiles\TempFiles\OrderShoesNumbers" + path2 + ".png");
-                                    generateBrcode(path3, 200, @"UserFiles\TempFiles\OrderShoesNumbers" + path3 + ".png");
+                                    generateBrcode(path2, 200, @"UserFiles/TempFiles/OrderShoesNumbers" + path2 + ".png");
+                                    generateBrcode(path3, 200, @"UserFiles/TempFiles/OrderShoesNumbers" + path3 + ".png");
 
                                 }
                                 else
-                                    generateBrcode(path, 140, @"UserFiles\TempFiles\OrderShoesNumbers" + odet.theItemId + ".png");
+                                    generateBrcode(path, 140, @"UserFiles/TempFiles/OrderShoesNumbers" + odet.theItemId + ".png");
                             }
                     Classes.Items item2 = Classes.Items.retreiveItem(odet.theItemId, Classes.Database.MySQLClass.cmd1);
                             path = item2.Barcode;
@@ -509,12 +509,12 @@ namespace SelveLor.Orders
                         // for this item when ColCount is 3.
                         if (ColCount == 2)
                         {
-                            generateBrcode(path2, 200, @"UserFiles\TempFiles\OrderShoesNumbers" + path2 + ".png");
-                            generateBrcode(path3, 200, @"UserFiles\TempFiles\OrderShoesNumbers" + path3 + ".png");
+                            generateBrcode(path2, 200, @"UserFiles/TempFiles/OrderShoesNumbers" + path2 + ".png");
+                            generateBrcode(path3, 200, @"UserFiles/TempFiles/OrderShoesNumbers" + path3 + ".png");
 
                         }
                         else
-                            generateBrcode(path, 140, @"UserFiles\TempFiles\OrderShoesNumbers" + odet.theItemId + ".png");
+                            generateBrcode(path, 140, @"UserFiles/TempFiles/OrderShoesNumbers" + odet.theItemId + ".png");
                     }
                 }
             }

@@ -165,7 +165,7 @@ namespace SelveLor.Orders
                         // by the report over HTTP from the files host. This needs
                         // EnableExternalImages, which is set below. It reads invoice.InvoiceId, so
                         // an invoice must be loaded when this option is on.
-                        generateBrcode("Open" + invoice.InvoiceId.ToString(), 140, @"UserFiles\TempFiles\Order" + invoice.InvoiceId.ToString() + ".png");
+                        generateBrcode("Open" + invoice.InvoiceId.ToString(), 140, @"UserFiles/TempFiles/Order" + invoice.InvoiceId.ToString() + ".png");
                         paramList.Add(new ReportParameter("ImageBarcode", "http://" + Classes.Database.GlobalVars.filesHost + ":" + SelveLor.Global.Vars.HTTPPORT + @"/TempFiles/Order" + invoice.InvoiceId.ToString() + ".png"));
                     }
                     // The header option chooses what sits beside the customer name: "1" is the

@@ -221,7 +221,7 @@ namespace SelveLor.Orders
                 }
             }
             //UserFiles\TempFiles
-            generateBrcode("Open" + invid, 140, "UserFiles\\TempFiles\\Order" + invid + ".png");
+            generateBrcode("Open" + invid, 140, "UserFiles/TempFiles/Order" + invid + ".png");
 
             var rds = new ReportDataSource("DS", table);
             LocalReport1.DataSources.Clear();

@@ -95,7 +95,7 @@ namespace SelveLor.Orders
                     {
                         // The sound file path is relative, so it is resolved against the process's
                         // current directory.
-                        SoundPlayer damage = new SoundPlayer(@"SystemFiles\Sounds\Beep.wav");
+                        SoundPlayer damage = new SoundPlayer(@"SystemFiles/Sounds/Beep.wav");
                         damage.Play();
                         if (ScreenMessages.GetPanel("تحذير", "الباركود غير معرف", true, true, true, "إضافة", "إلغاء", false, null, null, null, 6, 7, 396, true, false, null))
                         {

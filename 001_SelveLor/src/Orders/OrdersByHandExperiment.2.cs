@@ -98,8 +98,8 @@ namespace SelveLor.Orders
             
             InvoiceReport.Reset();
             InvoiceReport.Top = PUp.Top;
-            InvoiceReport.LocalReport.ReportPath = ("SystemFiles\\Reports\\Orders_Log_Report.rdlc");
-            ReportMethods rD = new ReportMethods("SystemFiles\\Reports\\Orders_Log_Report.rdlc");
+            InvoiceReport.LocalReport.ReportPath = ("SystemFiles/Reports/Orders_Log_Report.rdlc");
+            ReportMethods rD = new ReportMethods("SystemFiles/Reports/Orders_Log_Report.rdlc");
             List<object> L1 = new List<object>();
             int colc = 1;
             DataTable d = new DataTable();

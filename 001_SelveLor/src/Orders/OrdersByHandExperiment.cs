@@ -223,7 +223,7 @@ namespace SelveLor.Orders
         /// does not open the file. A missing or invalid wave file only surfaces when the sound is
         /// loaded or played.
         /// </summary>
-        public System.Media.SoundPlayer SuccessSound = new System.Media.SoundPlayer(Directory.GetCurrentDirectory() + "\\dida.wav");
+        public System.Media.SoundPlayer SuccessSound = new System.Media.SoundPlayer(Directory.GetCurrentDirectory() + "/dida.wav");
         string title = "";
         public string[] PointSheikl;
         public string PointAccount = "N";

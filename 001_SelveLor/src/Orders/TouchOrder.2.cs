@@ -227,18 +227,18 @@ namespace SelveLor.Orders
             checkBox1.ForeColor = Color.White;
             // The presence of dontprint.txt unchecks both print boxes. CheckBoxVal.txt, when it
             // exists, overrides this, with its first character for box 1 and its second for box 2.
-            checkBox1.Checked = !File.Exists("ConfigFiles\\dontprint.txt");
+            checkBox1.Checked = !File.Exists("ConfigFiles/dontprint.txt");
             // Each character of the control-print option shows one box. For example "YN" shows
             // only checkBox1.
             checkBox1.Visible = (ControlPrinter.Length > 0 && ControlPrinter[0] == 'Y');
             checkBox2.ForeColor = Color.White;
-            checkBox2.Checked = !File.Exists("ConfigFiles\\dontprint.txt");
+            checkBox2.Checked = !File.Exists("ConfigFiles/dontprint.txt");
             checkBox2.Visible = (ControlPrinter.Length > 1 && ControlPrinter[1] == 'Y');
             try
             {
-                if (File.Exists("UserFiles\\\\TempFiles\\\\CheckBoxVal.txt"))
+                if (File.Exists("UserFiles//TempFiles//CheckBoxVal.txt"))
                 {
-                    string CheckBoxVal = File.ReadAllText("UserFiles\\\\TempFiles\\\\CheckBoxVal.txt");
+                    string CheckBoxVal = File.ReadAllText("UserFiles//TempFiles//CheckBoxVal.txt");
                     checkBox1.Checked = CheckBoxVal[0] == 'Y';
                     checkBox2.Checked = CheckBoxVal[1] == 'Y';
                 }
@@ -263,10 +263,10 @@ namespace SelveLor.Orders
             putItemsAll();
             btnReport.Tag = (new EventHandler(this.btnReport_Click));
             TWeight.Font = ControlsStyle.coconFont[10];
-            bool isTablets = File.Exists("ConfigFiles\\tablet.txt");
-            isCasher = File.Exists("ConfigFiles\\casher.txt");
-            isQuantity = File.Exists("ConfigFiles\\printquantity.txt");
-            DONTPrintSafari = File.Exists("ConfigFiles\\dontprintsafari.txt");
+            bool isTablets = File.Exists("ConfigFiles/tablet.txt");
+            isCasher = File.Exists("ConfigFiles/casher.txt");
+            isQuantity = File.Exists("ConfigFiles/printquantity.txt");
+            DONTPrintSafari = File.Exists("ConfigFiles/dontprintsafari.txt");
             PItemsAll.Top = PItemsList.Top;
             if (!TableOptions)
             {
@@ -292,9 +292,9 @@ namespace SelveLor.Orders
             string TouchScreenMultiPrinters = SystemOptions.GetVal("TouchScreen-MultiPrinters");
             // A local printer.txt overrides the multi-printer option for this machine. "Y" or "2"
             // shows the Send button, and "1" selects paper type 1.
-            if (File.Exists("ConfigFiles\\printer.txt"))
+            if (File.Exists("ConfigFiles/printer.txt"))
             {
-                StreamReader tempPrinter = new StreamReader("ConfigFiles\\printer.txt");
+                StreamReader tempPrinter = new StreamReader("ConfigFiles/printer.txt");
                 TouchScreenMultiPrinters = tempPrinter.ReadToEnd().Trim();
                 tempPrinter.Close();
             }
@@ -501,7 +501,7 @@ namespace SelveLor.Orders
                                 {
                                     try
                                     {
-                                        System.Media.SoundPlayer alarm = new System.Media.SoundPlayer("SystemFiles\\Sounds\\Alarm.wav");
+                                        System.Media.SoundPlayer alarm = new System.Media.SoundPlayer("SystemFiles/Sounds/Alarm.wav");
                                         alarm.Play();
                                     } catch { }
                                     minuts = 0; File.Delete(thefile);

@@ -179,11 +179,11 @@ namespace SelveLor.Orders
 
         public void SendHttpAsync(Object sender, EventArgs e)
         {
-            if (!Directory.Exists("UserFiles\\WaitingInvoices"))
+            if (!Directory.Exists("UserFiles/WaitingInvoices"))
             {
                 return;
             }
-            string[] files = Directory.GetFiles("UserFiles\\WaitingInvoices", "*.IF");
+            string[] files = Directory.GetFiles("UserFiles/WaitingInvoices", "*.IF");
             if (files.Length == 0)
                 return;
             string result = string.Empty;
@@ -220,8 +220,8 @@ namespace SelveLor.Orders
         {
             try
             {
-                Directory.CreateDirectory("UserFiles\\WaitingInvoices");
-                File.WriteAllText("UserFiles\\WaitingInvoices\\Inv" + ID + ".IF", str);
+                Directory.CreateDirectory("UserFiles/WaitingInvoices");
+                File.WriteAllText("UserFiles/WaitingInvoices/Inv" + ID + ".IF", str);
                 ControlsStyle.StatusBarStyle(PP, "تم جدولة الفاتورة للارسال لاحقا", false, PItemsList.Left, PItemsAll.Right - PItemsList.Left, 60, PItemsAll.Bottom - 60, 2000);
                 return true;
             }

@@ -557,7 +557,7 @@ namespace SelveLor.Orders
                 {
                     // The two boxes are saved as two characters, e.g. "YN" for first checked and
                     // second not.
-                    File.WriteAllText("UserFiles\\TempFiles\\CheckBoxVal.txt",
+                    File.WriteAllText("UserFiles/TempFiles/CheckBoxVal.txt",
                         (checkBox1.Checked ? "Y" : "N") + (checkBox2.Checked ? "Y" : "N"));
                 }
             }

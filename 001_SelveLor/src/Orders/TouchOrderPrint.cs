@@ -26,7 +26,7 @@ namespace SelveLor.Orders
         {
             // When the flag file exists, only the first key's ticket is built, and it lists every
             // ordered row regardless of which section the row belongs to.
-            bool sep = File.Exists("ConfigFiles\\dontsepprinter1.txt");
+            bool sep = File.Exists("ConfigFiles/dontsepprinter1.txt");
             bool flag = true;
             int i = 0;
             double total = 0;
@@ -232,9 +232,9 @@ namespace SelveLor.Orders
                 {
                     QRCodeGeneratorItqan qrGenerator = new QRCodeGeneratorItqan();
                     var image = qrGenerator.Encoding("https://vendor.example/", 3, 7, "M");
-                    if (!Directory.Exists("UserFiles\\TempFiles"))
-                        Directory.CreateDirectory("UserFiles\\TempFiles");
-                    image.Save("UserFiles\\TempFiles\\QRCODE.png");
+                    if (!Directory.Exists("UserFiles/TempFiles"))
+                        Directory.CreateDirectory("UserFiles/TempFiles");
+                    image.Save("UserFiles/TempFiles/QRCODE.png");
                 }
                 catch
                 {
@@ -328,8 +328,8 @@ namespace SelveLor.Orders
         /// </summary>
         public static void PrintReport(TouchOrder form)
         {
-            bool printOnServer = File.Exists("ConfigFiles\\printonserver.txt"),
-                printOnServer2 = File.Exists("ConfigFiles\\printonserver2.txt");
+            bool printOnServer = File.Exists("ConfigFiles/printonserver.txt"),
+                printOnServer2 = File.Exists("ConfigFiles/printonserver2.txt");
             if (printOnServer || printOnServer2)
             {
                 string products = "";
@@ -395,7 +395,7 @@ namespace SelveLor.Orders
             }
             else
             {
-                bool sep = File.Exists("ConfigFiles\\dontsepprinter1.txt");
+                bool sep = File.Exists("ConfigFiles/dontsepprinter1.txt");
                 bool flag = true;
                 string value = form.txt_DiscountAmount.Text;
                 int i = 0;

@@ -105,7 +105,7 @@ namespace SelveLor.PlayStation
                 if (F1.Contains("PC") || F1.Contains("Steer")) imgK = F1 + ".png";
                 else imgK = getIconName(Res7, F1);
                 
-                Icon = Image.FromFile("SystemFiles\\Win10-Folder\\" + imgK);
+                Icon = Image.FromFile("SystemFiles/Win10-Folder/" + imgK);
             }
             catch { } 
             LName.Font = ControlsStyle.coconFont[3];

@@ -344,7 +344,7 @@ namespace SelveLor.PlayStation
                                 if (!ManualTimer2 && item.BackColor != Color.Maroon)
                                 {
                                     System.Media.SoundPlayer player;
-                                    player = new System.Media.SoundPlayer(@"SystemFiles\Sounds\Alarm.wav");
+                                    player = new System.Media.SoundPlayer(@"SystemFiles/Sounds/Alarm.wav");
                                     player.Play();
                                 }
                                 item.BackColor = Color.Maroon;

@@ -1383,7 +1383,7 @@ namespace ScannerCheque
         {
             // Results live under the process's current directory, not the executable's folder, so
             // a changed working directory moves them.
-            string path = Path.Combine(Directory.GetCurrentDirectory(), "UserFiles\\TempFiles\\ScanResult");
+            string path = Path.Combine(Directory.GetCurrentDirectory(), "UserFiles/TempFiles/ScanResult");
             // Files from earlier runs are deleted recursively every time a ScannerEpson is built,
             // so each session starts with an empty result folder.
             if(Directory.Exists(path))

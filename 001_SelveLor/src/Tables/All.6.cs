@@ -573,9 +573,9 @@ namespace SelveLor.Tables
             bool Success = true;
             // Pictures are written under UserFiles\SuitPic beside the executable. CreateDirectory
             // also creates the missing UserFiles parent.
-            string path = Application.StartupPath + @"\UserFiles\SuitPic";
+            string path = Application.StartupPath + @"/UserFiles/SuitPic";
 
-            if (!System.IO.File.Exists(Application.StartupPath + @"\UserFiles"))
+            if (!System.IO.File.Exists(Application.StartupPath + @"/UserFiles"))
                 System.IO.Directory.CreateDirectory(path);
 
             string Ids = "";
@@ -710,7 +710,7 @@ namespace SelveLor.Tables
             {
                 image = Image.FromFile(link);
             }
-            FunctionsClass.SendFile__(FunctionsClass.imageToByteArray(image), "UserFiles\\SuitPic\\" + SID + ".png");
+            FunctionsClass.SendFile__(FunctionsClass.imageToByteArray(image), "UserFiles/SuitPic/" + SID + ".png");
         }
 
         /// <summary>

@@ -1080,9 +1080,9 @@ namespace SelveLor.Money.MFile
 
             // A file is uploaded only as a listed attachment if both the read and the send
             // succeed. A failure just leaves that file out of FilesNames.
-            if (!Directory.Exists("UserFiles\\MoneyFile" + Global.Vars.DirPrefix)) Directory.CreateDirectory("UserFiles\\MoneyFile" + Global.Vars.DirPrefix);
+            if (!Directory.Exists("UserFiles/MoneyFile" + Global.Vars.DirPrefix)) Directory.CreateDirectory("UserFiles/MoneyFile" + Global.Vars.DirPrefix);
             for (int i = 0; i < all.Count; i++)
-                FunctionsClass.SendFile__(FunctionsClass.imageToByteArray(all[i]), "UserFiles\\MoneyFile" + Global.Vars.DirPrefix + "\\" + moneyFile.MoneyFileId.ToString() + "_" + i.ToString() + ".png");
+                FunctionsClass.SendFile__(FunctionsClass.imageToByteArray(all[i]), "UserFiles/MoneyFile" + Global.Vars.DirPrefix + "/" + moneyFile.MoneyFileId.ToString() + "_" + i.ToString() + ".png");
         }
 
         /// <summary>
@@ -1100,7 +1100,7 @@ namespace SelveLor.Money.MFile
                 try
                 {
                     string name = moneyFile.MoneyFileId.ToString() + "-" + i.ToString() + System.IO.Path.GetExtension(listView2.LargeImageList.Images.Keys[i].ToString());
-                    FunctionsClass.SendFile__(System.IO.File.ReadAllBytes(listView2.LargeImageList.Images.Keys[i]), "UserFiles\\MoneyFile" + Global.Vars.DirPrefix + "\\" + name);
+                    FunctionsClass.SendFile__(System.IO.File.ReadAllBytes(listView2.LargeImageList.Images.Keys[i]), "UserFiles/MoneyFile" + Global.Vars.DirPrefix + "/" + name);
                     FilesName += name + GlobalVars.SEP.ToString();
 
                 }
@@ -1144,16 +1144,16 @@ namespace SelveLor.Money.MFile
         private void getFilesFromServer()
         {
             string[] strs = moneyFile.FilesNames.Split(GlobalVars.SEP);
-            if (!Directory.Exists("UserFiles\\MoneyFile" + Global.Vars.DirPrefix)) Directory.CreateDirectory("UserFiles\\MoneyFile" + Global.Vars.DirPrefix);
+            if (!Directory.Exists("UserFiles/MoneyFile" + Global.Vars.DirPrefix)) Directory.CreateDirectory("UserFiles/MoneyFile" + Global.Vars.DirPrefix);
 
             for (int i = 0; i < strs.Length; i++)
             {
                 if (strs[i].Equals("")) return;
                 // Every document gets the same generic icon. The local path is the image key and
                 // is what a double-click opens.
-                _largeImageList.Images.Add("UserFiles\\MoneyFile" + Global.Vars.DirPrefix + "\\" + strs[i], Image.FromFile("SystemFiles/C-Icons/files-1.png"));
+                _largeImageList.Images.Add("UserFiles/MoneyFile" + Global.Vars.DirPrefix + "/" + strs[i], Image.FromFile("SystemFiles/C-Icons/files-1.png"));
                 listView2.Items.Add(strs[i], _largeImageList.Images.Count);
-                listView2.Items[listView2.Items.Count - 1].ImageKey = "UserFiles\\MoneyFile" + Global.Vars.DirPrefix + "\\" + strs[i];
+                listView2.Items[listView2.Items.Count - 1].ImageKey = "UserFiles/MoneyFile" + Global.Vars.DirPrefix + "/" + strs[i];
             }
         }
 

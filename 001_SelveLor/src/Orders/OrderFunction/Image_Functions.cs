@@ -83,7 +83,7 @@ namespace SelveLor.Orders.OrderFunction
             int n = 0;
             string folder = isInvoice ? "Invoices" : "Orders";
             foreach (ListViewItem item in lvImages.Items)
-                FunctionsClass.SendFile__(FunctionsClass.imageToByteArray((Image)item.Tag), "UserFiles\\" + folder + Vars.DirPrefix + "\\" + id + "_" + n++ + ".png");
+                FunctionsClass.SendFile__(FunctionsClass.imageToByteArray((Image)item.Tag), "UserFiles/" + folder + Vars.DirPrefix + "/" + id + "_" + n++ + ".png");
         }
 
         /// <summary>Shows the pictures kept on the file server for the invoice (isInvoice) or the order of that id.</summary>

@@ -26,7 +26,7 @@ namespace SelveLor.Orders.OrderFunction
             InvoiceReport.Visible = true;
 
             DataTable DataTable2 = new DataTable();
-            ReportMethods ReportMethods = new ReportMethods("SystemFiles\\Reports\\Item-Color-Report.rdlc");
+            ReportMethods ReportMethods = new ReportMethods("SystemFiles/Reports/Item-Color-Report.rdlc");
             List<object> parameters = new List<object>();
             List<object> styleparameters = new List<object>();
 
@@ -106,7 +106,7 @@ namespace SelveLor.Orders.OrderFunction
             // alignment, one triple per report column in display order.
             ReportMethods.SetColumns(parameters.ToArray(), styleparameters.ToArray(), "Tablix1");
 
-            InvoiceReport.LocalReport.ReportPath = "SystemFiles\\Reports\\Item-Color-Report.rdlc";
+            InvoiceReport.LocalReport.ReportPath = "SystemFiles/Reports/Item-Color-Report.rdlc";
             string lastorder = "";
             int item = 1;
             for (int i = 0; i < dt.Rows.Count; i++)

@@ -158,7 +158,7 @@ namespace SelveLor.Orders.OrderFunction
         {
             // Auto-save files are named "name-pageIndex-userId.inv" under UserFiles\Inv_AutoSave
             // of the working directory.
-            string text = Environment.CurrentDirectory + "\\UserFiles\\Inv_AutoSave\\" + newName + "-" + form.comboBox1.SelectedIndex.ToString() + "-" + UserParameter.CurrentUser.UserId.ToString() + ".inv";
+            string text = Environment.CurrentDirectory + "/UserFiles/Inv_AutoSave/" + newName + "-" + form.comboBox1.SelectedIndex.ToString() + "-" + UserParameter.CurrentUser.UserId.ToString() + ".inv";
             if (File.Exists(text))
             {
                 File.Delete(text);
@@ -310,7 +310,7 @@ namespace SelveLor.Orders.OrderFunction
                     }
                     else
                     {
-                        string path = Environment.CurrentDirectory + "\\UserFiles\\Inv_AutoSave\\";
+                        string path = Environment.CurrentDirectory + "/UserFiles/Inv_AutoSave/";
                         if (!Directory.Exists(path))//Create invoice directory if not present
                             Directory.CreateDirectory(path);
 
@@ -599,7 +599,7 @@ namespace SelveLor.Orders.OrderFunction
                 OpenFileDialog openFileDialog = new OpenFileDialog();
                 openFileDialog.Filter = "Invoice or Orders or Error Files (*.inv,*.ord,*.Err) | *.inv;*.ord;*.Err";
 
-                openFileDialog.InitialDirectory = Application.StartupPath + "\\UserFiles\\Inv_AutoSave\\";
+                openFileDialog.InitialDirectory = Application.StartupPath + "/UserFiles/Inv_AutoSave/";
 
                 if (!string.IsNullOrWhiteSpace(fname))
                     openFileDialog.FileName = fname;
@@ -832,7 +832,7 @@ namespace SelveLor.Orders.OrderFunction
                 OpenFileDialog openFileDialog = new OpenFileDialog();
                 openFileDialog.Filter = "Money In Out Files (*.MIn,*.MOut) | *.MIn;*.MOut";
 
-                openFileDialog.InitialDirectory = Application.StartupPath + "\\UserFiles\\Inv_AutoSave\\";
+                openFileDialog.InitialDirectory = Application.StartupPath + "/UserFiles/Inv_AutoSave/";
 
                 if (!string.IsNullOrWhiteSpace(fname))
                     openFileDialog.FileName = fname;

@@ -964,7 +964,7 @@ namespace SelveLor.Orders.OrderFunction
                 {
                     if (zero == 0)
                     {
-                        System.Media.SoundPlayer tt = new SoundPlayer("SystemFiles\\Sounds\\Alarm.wav");
+                        System.Media.SoundPlayer tt = new SoundPlayer("SystemFiles/Sounds/Alarm.wav");
                         tt.Play();
                     }
                 }
