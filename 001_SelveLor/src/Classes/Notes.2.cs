@@ -23,7 +23,7 @@ namespace SelveLor.Classes
         public string NoteTitle { get; set; }
         public string NoteUsers { get; set; }
         public string NoteAccountId { get; set; }
-        public int NoteRoomId { get; set; }
+        public int? NoteRoomId { get; set; } = 0;
         public char NoteF { get; set; }
         public DateTime NoteDate1 { get; set; }
         public DateTime NoteDate2 { get; set; }
@@ -131,7 +131,7 @@ namespace SelveLor.Classes
                     object val = reader[col];
                     if (val == DBNull.Value) continue;
                     if (prop.PropertyType == typeof(char)) prop.SetValue(this, val.ToString() == "" ? '\0' : val.ToString()[0]);
-                    else prop.SetValue(this, Convert.ChangeType(val, prop.PropertyType));
+                    else prop.SetValue(this, Convert.ChangeType(val, Nullable.GetUnderlyingType(prop.PropertyType) ?? prop.PropertyType));
                 }
             }
             return true;

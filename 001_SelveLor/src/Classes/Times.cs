@@ -103,7 +103,7 @@ namespace SelveLor.Classes
                 + "  )"
 
                 + "  ) "
-                + ")  ORDER BY NoteDate2 ASC;";
+                + "  ORDER BY NoteDate2 ASC;";
 
             MySqlDataAdapter da = new MySqlDataAdapter(MySQLClass.cmd1);
             myDs = new DataSet();
@@ -167,7 +167,7 @@ namespace SelveLor.Classes
                 + "  )"
 
                 + "  ) "
-                + ")  ORDER BY NoteDate2 ASC;";
+                + "  ORDER BY NoteDate2 ASC;";
 
             MySqlDataAdapter da = new MySqlDataAdapter(MySQLClass.cmd1);
             myDs = new DataSet();
@@ -261,6 +261,7 @@ namespace SelveLor.Classes
                 int i = 0;
                 newTime.NoteId = DataReader.GetInt64(i++);
                 newTime.NoteType = DataReader.GetValue<string>(i++);
+                newTime.NoteManualId = DataReader.GetValue<string>(i++);
                 newTime.NoteCategory = DataReader.GetChar(i++);
                 newTime.NoteTitle = DataReader.GetValue<string>(i++);
                 newTime.NoteUsers = DataReader.GetValue<string>(i++);

@@ -335,17 +335,12 @@ namespace SelveLor.Money.TouchMoney
 }
 namespace SelveLor.Notes
 {
-    public class AddAppointment : Home.NotJoinedYet { }
     public class AddMemo2 : Home.NotJoinedYet { public static int whichTab; }
     public class Agenda : Home.NotJoinedYet { }
     public class NoteAdd : Home.NotJoinedYet { public NoteAdd(long a0) { } }
     public class NoteWeddingsAll : Home.NotJoinedYet { public NoteWeddingsAll(int a0, string a1, string a2, int[] a3, char a4, string a5) { } }
     public class NotesTypes : Home.NotJoinedYet { }
     public class PrivilegesManager : Home.NotJoinedYet { }
-}
-namespace SelveLor.Notes.Appointments
-{
-    public class Appointment : Home.NotJoinedYet { public Appointment(string TimeId) { } }
 }
 namespace SelveLor.Notes.Wedding
 {

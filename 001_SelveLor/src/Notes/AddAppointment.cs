@@ -133,7 +133,7 @@ namespace SelveLor.Notes
                     LSTR.BackColor = ControlsStyle.getColor(1, -30);
                     // The tab is recognised by its translated caption. The strings here must match
                     // those that PP_Paint passed in through STRLIST.
-                    if (LSTR.Text == GlobalVars.langTable["conflictedDates"].ToString())
+                    if (LSTR.Text == Global.Functions.getLangStr("conflictedDates"))
                     {
                         
                         whichTab = -1;
@@ -146,7 +146,7 @@ namespace SelveLor.Notes
                         setButtons();
 
                     }
-                    if (LSTR.Text == GlobalVars.langTable["registeredDates"].ToString())
+                    if (LSTR.Text == Global.Functions.getLangStr("registeredDates"))
                     {
                         whichTab = 1;
                         dataGridView_Times.DataSource = time.GetTimes();
@@ -157,7 +157,7 @@ namespace SelveLor.Notes
 
                     }
 
-                    if (LSTR.Text == GlobalVars.langTable["suggestedDates"].ToString())
+                    if (LSTR.Text == Global.Functions.getLangStr("suggestedDates"))
                     {
                         whichTab = 2;
                         renderSuggestedTimes();
@@ -220,7 +220,7 @@ namespace SelveLor.Notes
                 for (int j = 0; j < PP.Controls.Count; j++)
                 {
                     if (PP.Controls[j].GetType().ToString().EndsWith("PictureBox"))
-                        if (PP.Controls[j].Controls[0].Text != GlobalVars.langTable["Back"].ToString())
+                        if (PP.Controls[j].Controls[0].Text != Global.Functions.getLangStr("Back"))
                         {
                             PP.Controls[j].BackColor = Color.LightGray;
                             PP.Controls[j].MouseEnter -= new EventHandler(ControlsStyle.Win8Box_MouseEnter);
@@ -242,9 +242,9 @@ namespace SelveLor.Notes
         {
             if (!firstTime) return;
             firstTime = false;
-            ControlsStyle.Win8Box60(PP, 660, 1, "FunBack", GlobalVars.langTable["Back"].ToString(), new EventHandler(this.FunBack), null, true);
-            ControlsStyle.Win8Box60(PP, 800, 1, "FunSave", GlobalVars.langTable["Save"].ToString(), new EventHandler(this.FunSave), null, true);
-            ControlsStyle.Win8Box60(PP, 730, 1, "FunDelete", GlobalVars.langTable["Delete"].ToString(), new EventHandler(this.FunDelete), null, true);
+            ControlsStyle.Win8Box60(PP, 660, 1, "FunBack", Global.Functions.getLangStr("Back"), new EventHandler(this.FunBack), null, true);
+            ControlsStyle.Win8Box60(PP, 800, 1, "FunSave", Global.Functions.getLangStr("Save"), new EventHandler(this.FunSave), null, true);
+            ControlsStyle.Win8Box60(PP, 730, 1, "FunDelete", Global.Functions.getLangStr("Delete"), new EventHandler(this.FunDelete), null, true);
 
             ControlsStyle.PanelBackground(P2, 1, 4);
             ControlsStyle.PanelBackground(P2_1, 1, 4);
@@ -255,11 +255,11 @@ namespace SelveLor.Notes
             PP.BackColor = ControlsStyle.getColor(0, 0);
             List<string> STR = new List<string>();
             List<Panel> PL = new List<Panel>();
-            STR.Add(GlobalVars.langTable["registeredDates"].ToString());
+            STR.Add(Global.Functions.getLangStr("registeredDates"));
             PL.Add(P2_1);
-            STR.Add(GlobalVars.langTable["conflictedDates"].ToString());
+            STR.Add(Global.Functions.getLangStr("conflictedDates"));
             PL.Add(P2_2);
-            STR.Add(GlobalVars.langTable["suggestedDates"].ToString());
+            STR.Add(Global.Functions.getLangStr("suggestedDates"));
             PL.Add(P2_3);
             CreateMyTab(P2, PL, STR);
 
@@ -480,7 +480,7 @@ namespace SelveLor.Notes
             }
             if ((getMinutes(TimeEnd.Value) < getMinutes(GlobalVars.workStartTime) || getMinutes(TimeEnd.Value) > getMinutes(GlobalVars.workEndTime)))
             { ok = false; }
-            if (!ok) timeEP.SetError(timeErrorP, GlobalVars.langTable["outWorkingHours"].ToString());
+            if (!ok) timeEP.SetError(timeErrorP, Global.Functions.getLangStr("outWorkingHours"));
             return ok;
         }
         public void FunSave(object sender, EventArgs e) // حفظ الموعد
@@ -491,23 +491,23 @@ namespace SelveLor.Notes
             // the same time.
             if (AccountId.Text.Trim().Equals("")) 
             {
-                accountEP.SetError(accountErrorP, GlobalVars.langTable["enterAccName"].ToString());
+                accountEP.SetError(accountErrorP, Global.Functions.getLangStr("enterAccName"));
                 isError = true;
             }
             if (RoomId.Text.Trim().Equals(""))
             {
-                roomEP.SetError(roomErrorP, GlobalVars.langTable["enterRoomNb"].ToString());
+                roomEP.SetError(roomErrorP, Global.Functions.getLangStr("enterRoomNb"));
                 isError = true;
             }
             if (UserId.Text.Trim().Equals(""))
             {
-                userEP.SetError(userErrorP, GlobalVars.langTable["enterUsrName"].ToString());
+                userEP.SetError(userErrorP, Global.Functions.getLangStr("enterUsrName"));
                 isError = true;
             }
 
             if (!validateTime(TimeStart.Value, TimeEnd.Value)) //check if start date is less than end date
             {
-                timeEP.SetError(timeErrorP, GlobalVars.langTable["enterCorrectTime"].ToString());
+                timeEP.SetError(timeErrorP, Global.Functions.getLangStr("enterCorrectTime"));
                 isError = true;
             }
             if(isError) return;
@@ -518,7 +518,7 @@ namespace SelveLor.Notes
                 // the next save inserts a new note.
                 isUpdate = false;
                 if(!time.update())
-                    MessageBox.Show(GlobalVars.langTable["ErrorUpdating"].ToString(), GlobalVars.langTable["Error"].ToString());
+                    MessageBox.Show(Global.Functions.getLangStr("ErrorUpdating"), Global.Functions.getLangStr("Error"));
                 else
                 {
                     
@@ -546,7 +546,7 @@ namespace SelveLor.Notes
                     RoomId.Text = "";
 
                 }
-                else MessageBox.Show(GlobalVars.langTable["ErrorAdding"].ToString(), GlobalVars.langTable["Error"].ToString());
+                else MessageBox.Show(Global.Functions.getLangStr("ErrorAdding"), Global.Functions.getLangStr("Error"));
             }
         }
 
@@ -787,7 +787,7 @@ namespace SelveLor.Notes
             int maxNB = 0;
             dataGridView_suggestedTimes.Rows.Clear();
             dataGridView_suggestedTimes.Refresh();
-            if (UserString.Text.Trim() == "") { userEP.SetError(userErrorP, GlobalVars.langTable["enterUsrName"].ToString()); }
+            if (UserString.Text.Trim() == "") { userEP.SetError(userErrorP, Global.Functions.getLangStr("enterUsrName")); }
 
             else
             {

@@ -95,9 +95,9 @@ namespace SelveLor.Notes.Appointments
             else
                 label_MainHeader.Text = "تعديل موعد  " + _Time.NoteId;
 
-            label8.Text = Welcome.Globals.GlobalVars.langTable["ResourceName"].ToString();
+            label8.Text = Global.Functions.getLangStr("ResourceName");
 
-            grd_suggestedTimes.Columns["col_room"].HeaderText = Welcome.Globals.GlobalVars.langTable["ResourceName"].ToString();
+            grd_suggestedTimes.Columns["col_room"].HeaderText = Global.Functions.getLangStr("ResourceName");
 
         }
 

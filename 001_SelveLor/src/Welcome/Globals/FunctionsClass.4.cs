@@ -7,7 +7,7 @@ using SelveLor.Money;
 
 namespace SelveLor.Welcome.Globals
 {
-    /// <summary>The members of FunctionsClass that the money screens call.</summary>
+    /// <summary>The members of FunctionsClass that the money and notes screens call.</summary>
     public static partial class FunctionsClass
     {
         /// <summary>
@@ -104,6 +104,20 @@ namespace SelveLor.Welcome.Globals
                 page.Visible = i == 0;
             }
             if (labels.Count > 0) labels[0].BackColor = Style.ControlsStyle.getColor(1, -30);
+        }
+
+        /// <summary>
+        /// Writes value in a searcher's box as the user types a name and takes it with Return: the
+        /// box's searcher lists the rows holding it and writes the first one's id in lblId. A blank
+        /// value leaves both as they are.
+        /// </summary>
+        public static void PopulateSercherValue(Control lblId, TextBox txt, string value)
+        {
+            if (string.IsNullOrWhiteSpace(value)) return;
+            lblId.Text = "";
+            txt.Text = value;
+            typeof(Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(txt, new object[] { new KeyEventArgs(Keys.Return) });
         }
     }
 }

@@ -1,0 +1,106 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using SelveLor.Classes;
+using Xunit;
+
+namespace Enterprise.Tests
+{
+    // The appointments of 001's notes folder, opened from the main window's tabs (MainForm.TabLoad).
+    [Collection("SelveLor money")]
+    public class AppointmentsTests : IDisposable
+    {
+        public AppointmentsTests(MoneyDatabase db) { }
+
+        public void Dispose() => Screens.CloseMainWindow();
+
+        static string Room(string name)
+        {
+            var room = new Resources { ResourceString = name };
+            Assert.True(room.insert());
+            return room.ResourceId.ToString();
+        }
+
+        static long Count(string room) =>
+            Convert.ToInt64(TestDb.Scalar(MoneyDatabase.Name, $"SELECT COUNT(*) FROM notes WHERE NoteCategory = 'A' AND NoteRoomId = {room}"));
+
+        // Fills the booking screen (Appointment): the account and the room as their searchers choose them, the day and the times.
+        static void Fill(Control screen, string account, string room, int hour, int minutes)
+        {
+            Screens.Find<Label>(screen, "lbl_accId").Text = account;
+            Screens.Find<Label>(screen, "lbl_RoomId").Text = room;
+            var day = new DateTime(2030, 5, 5);
+            Screens.Find<DateTimePicker>(screen, "txt_Date").Value = day;
+            Screens.Find<DateTimePicker>(screen, "txt_StartTime").Value = day.AddHours(hour);
+            Screens.Find<DateTimePicker>(screen, "txt_EndTime").Value = day.AddHours(hour).AddMinutes(minutes);
+        }
+
+        // A booking in a free slot is saved for the signed-in user (whom the screen puts in its user
+        // box); opened again by its id (as the list of appointments opens it) it is changed and saved
+        // over itself, its own slot being no clash.
+        [Fact]
+        public void AppointmentInAFreeSlotIsSavedAndEditedByItsId()
+        {
+            string account = CoreDatabase.NewAccount("6", "زبون الموعد");
+            string room = Room("غرفة الموعد");
+            Control screen = Screens.Open("Appointment");
+            Fill(screen, account, room, 10, 60);
+            Screens.Find<TextBox>(screen, "txt_Note").Text = "فحص";
+            Screens.Click(Screens.Find<Control>(screen, "btn_SaveAppointment"));
+            string id = Convert.ToString(TestDb.Scalar(MoneyDatabase.Name, $"SELECT MAX(NoteId) FROM notes WHERE NoteRoomId = {room}"));
+            Assert.Equal($"{account}|1|2030-05-05 10:00|11:00|فحص", TestDb.Scalar(MoneyDatabase.Name,
+                $"SELECT CONCAT(NoteAccountId, '|', NoteUsers, '|', DATE_FORMAT(NoteDate2, '%Y-%m-%d %H:%i'), '|', DATE_FORMAT(NoteDate3, '%H:%i'), '|', NoteBody) FROM notes WHERE NoteId = {id}"));
+
+            Control edit = Screens.Open("Appointment" + id);
+            Assert.Equal(account, Screens.Find<Label>(edit, "lbl_accId").Text);
+            Screens.Find<TextBox>(edit, "txt_Note").Text = "متابعة";
+            Screens.Click(Screens.Find<Control>(edit, "btn_SaveAppointment"));
+            Assert.Equal(1L, Count(room));
+            Assert.Equal("متابعة", TestDb.Scalar(MoneyDatabase.Name, $"SELECT NoteBody FROM notes WHERE NoteId = {id}"));
+        }
+
+        // A booking that overlaps another in the same room is refused and the clash is listed; the
+        // same times in another room are free.
+        [Fact]
+        public void AppointmentInATakenSlotIsRefused()
+        {
+            string account = CoreDatabase.NewAccount("6", "زبون التعارض");
+            string room = Room("غرفة التعارض"), other = Room("غرفة أخرى");
+            using (var con = TestDb.Open(MoneyDatabase.Name))
+                TestDb.Exec(con, "INSERT INTO notes (NoteCategory, NoteF, NoteUsers, NoteAccountId, NoteRoomId, NoteDate1, NoteDate2, NoteDate3) " +
+                    $"VALUES ('A', 'Y', '1', '{account}', {room}, '2030-05-05', '2030-05-05 09:00', '2030-05-05 10:00')");
+            Control screen = Screens.Open("Appointment");
+            Fill(screen, account, room, 9, 30);
+            Screens.Click(Screens.Find<Control>(screen, "btn_SaveAppointment"));
+            Assert.Equal(1L, Count(room));
+            Assert.Equal(1, Screens.Find<DataGridView>(screen, "grd_ConflictTimes").RowCount);
+
+            Screens.Find<Label>(screen, "lbl_RoomId").Text = other;
+            Screens.Click(Screens.Find<Control>(screen, "btn_SaveAppointment"));
+            Assert.Equal(1L, Count(other));
+        }
+
+        // The older booking screen (AddAppointment) saves an appointment within the working hours
+        // and lists it.
+        [Fact]
+        public void AddAppointmentSavesWithinTheWorkingHours()
+        {
+            string account = CoreDatabase.NewAccount("6", "زبون الحجز");
+            string room = Room("غرفة الحجز");
+            Control screen = Screens.Open("AddAppointment");
+            Screens.Find<Label>(screen, "BuyAccountId").Text = account;
+            Screens.Find<Label>(screen, "RoomId").Text = room;
+            Screens.Find<Label>(screen, "UserId").Text = "1";
+            Screens.Find<DateTimePicker>(screen, "DateText").Value = new DateTime(2030, 6, 6);
+            var start = Screens.Find<DateTimePicker>(screen, "TimeStart");
+            var end = Screens.Find<DateTimePicker>(screen, "TimeEnd");
+            end.Value = start.Value.Date.AddHours(12);
+            start.Value = start.Value.Date.AddHours(11);
+            string save = SelveLor.Global.Functions.getLangStr("Save");
+            Screens.Click(screen.Controls.OfType<PictureBox>().First(b => b.Controls[0].Text == save));
+            Assert.Equal("2030-06-06|11:00|12:00", TestDb.Scalar(MoneyDatabase.Name,
+                $"SELECT CONCAT(DATE_FORMAT(NoteDate1, '%Y-%m-%d'), '|', DATE_FORMAT(NoteDate2, '%H:%i'), '|', DATE_FORMAT(NoteDate3, '%H:%i')) FROM notes WHERE NoteRoomId = {room}"));
+            Assert.Contains("زبون الحجز", Screens.Find<DataGridView>(screen, "dataGridView_Times").Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells[0].Value)));
+        }
+    }
+}
