@@ -214,6 +214,9 @@ namespace Enterprise.Tests
         [InlineData("InvoicesTaxAll", "txt_SumVal")]
         [InlineData("InvoicesTaxPayment", "txt_SumVal")]
         [InlineData("MoneyFileIn", "txt_AccountStr")]
+        [InlineData("MoneyFileAllOnly", "dgv")]
+        [InlineData("MoneyFileAppointment", "Cmb_Room")]
+        [InlineData("MoneyFileNotes", "txt_SearchStr")]
         [InlineData("DrAppointment", "dgv")]
         public void ScreenOpensFromTheMainWindow(string name, string control)
         {

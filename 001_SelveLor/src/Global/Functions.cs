@@ -81,15 +81,17 @@ namespace SelveLor.Global
         }
 
         /// <summary>
-        /// The first value of col in table under the condition where (given as SQL); limitOne
-        /// takes only the first row of the select.
+        /// The first value of col in table under the condition where (given as SQL, a closing ';'
+        /// allowed); limitOne takes only the first row of the select. Several columns come as one
+        /// text, their values joined by '|'.
         /// </summary>
         public static string GetVal1(MySqlCommand cmd, string col, string table, string where = "", bool limitOne = false)
         {
             cmd = cmd ?? MySQLClass.cmd1;
             cmd.Parameters.Clear();
-            cmd.CommandText = "SELECT " + col + " FROM " + table + (string.IsNullOrWhiteSpace(where) ? "" : " WHERE " + where) + (limitOne ? " LIMIT 1;" : ";");
-            return Scalar(cmd);
+            cmd.CommandText = "SELECT " + col + " FROM " + table + (string.IsNullOrWhiteSpace(where) ? "" : " WHERE " + where.TrimEnd(' ', ';')) + (limitOne ? " LIMIT 1;" : ";");
+            using (MySqlDataReader reader = cmd.ExecuteReader())
+                return !reader.Read() ? "" : string.Join("|", Enumerable.Range(0, reader.FieldCount).Select(i => reader.IsDBNull(i) ? "" : Convert.ToString(reader.GetValue(i), CultureInfo.InvariantCulture)));
         }
 
         public static string GetVal2(string col, string table, string where, MySqlCommand cmd = null)

@@ -292,9 +292,6 @@ namespace SelveLor.Money.MByHand
 }
 namespace SelveLor.Money.MFile
 {
-    public class MFileAll : Home.NotJoinedYet { public MFileAll(string JustFiles = "") { } }
-    public class MFileAppointment : Home.NotJoinedYet { }
-    public class MFileNotes : Home.NotJoinedYet { }
 }
 namespace SelveLor.Money.MLessons
 {

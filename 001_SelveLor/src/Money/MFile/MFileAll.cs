@@ -240,11 +240,11 @@ namespace SelveLor.Money.MFile
             if (Cmb_Type.SelectedIndex == 3)
             {
                 L2 = Enums.MoneyType.FilesOnly.ToString();
-                return MoneyFile.retreiveAllMoneyFilesOnly(lbl_AccId.Text, txt_SearchStr.Text, L1, L2, id, true, AllowedNotes, L3);
+                return Classes.MoneyFile.retreiveAllMoneyFilesOnly(lbl_AccId.Text, txt_SearchStr.Text, L1, L2, id, true, AllowedNotes, L3);
             }
             else
             {
-                return MoneyFile.retreiveAllMoneyFile(lbl_AccId.Text, txt_SearchStr.Text, L1, L2, id, true, AllowedNotes, L3);
+                return Classes.MoneyFile.retreiveAllMoneyFile(lbl_AccId.Text, txt_SearchStr.Text, L1, L2, id, true, AllowedNotes, L3);
             }
         }
         void FillDgv()
@@ -506,9 +506,9 @@ namespace SelveLor.Money.MFile
                 DataTable dt = new DataTable();
 
                 if (reportType == 0)
-                    dt = MoneyFile.RetreiveLastMFileMovement(date1, date2, (MoneyFDUSysOptions) ? user : "X", (rad_Alpha.Checked) ? 'A' : 'D');
+                    dt = Classes.MoneyFile.RetreiveLastMFileMovement(date1, date2, (MoneyFDUSysOptions) ? user : "X", (rad_Alpha.Checked) ? 'A' : 'D');
                 else if (reportType == 1)
-                    dt = MoneyFile.RetreiveLastMFileMovement("", "", "", (rad_Alpha.Checked) ? 'A' : 'D');
+                    dt = Classes.MoneyFile.RetreiveLastMFileMovement("", "", "", (rad_Alpha.Checked) ? 'A' : 'D');
                 else
                 {
 
@@ -516,11 +516,11 @@ namespace SelveLor.Money.MFile
                         dt.Columns.Add("C" + (i + 1).ToString());
 
                     report.LocalReport.ReportEmbeddedResource = "SelveLor.Reports.MFileSpecialReport.rdlc";
-                    dt = MoneyFile.RetreiveLastMFileMovementSP(date1, date2, user);
+                    dt = Classes.MoneyFile.RetreiveLastMFileMovementSP(date1, date2, user);
 
                     // The detail rows are kept in a field because SubreportProc reads them later,
                     // once per subreport instance, during rendering.
-                    DTSubTable = MoneyFile.RetreiveLastMFileMovementSPDetail(date1, date2, user);
+                    DTSubTable = Classes.MoneyFile.RetreiveLastMFileMovementSPDetail(date1, date2, user);
 
                     //Handle Subreport
                     report.LocalReport.SubreportProcessing += new SubreportProcessingEventHandler(SubreportProc);
