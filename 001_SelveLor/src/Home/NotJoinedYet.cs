@@ -347,10 +347,6 @@ namespace SelveLor.Notes.Appointments
 {
     public class Appointment : Home.NotJoinedYet { public Appointment(string TimeId) { } }
 }
-namespace SelveLor.Notes.Wedding
-{
-    public class WeddingReports : Home.NotJoinedYet { }
-}
 namespace SelveLor.Orders
 {
     public class InvoicesEmployee : Home.NotJoinedYet { }

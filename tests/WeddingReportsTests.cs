@@ -1,0 +1,56 @@
+using System;
+using System.Data;
+using System.Linq;
+using System.Windows.Forms;
+using SelveLor.Global;
+using Xunit;
+
+namespace Enterprise.Tests
+{
+    [Collection("SelveLor money")]
+    public class WeddingReportsTests : IDisposable
+    {
+        public WeddingReportsTests(MoneyDatabase db) { }
+
+        public void Dispose() => Screens.CloseMainWindow();
+
+        // A suit booked today (price 400, 150 paid) is listed by the wedding reports screen of the
+        // main window: in the daily report among today's bookings, and in the financial report with
+        // its payment, the totals being its price and what was paid.
+        [Fact]
+        public void BookingIsListedByTheDailyAndTheFinancialReports()
+        {
+            SelveLor.Classes.Database.SystemOptions.StoreOneOption("Dress-Account-Searcher", "Y");
+            string customer = CoreDatabase.NewAccount("6", "عريس التقرير");
+            UserParameter.CurrentUser.DefMoneyBox = "1001";
+            try
+            {
+                Control booking = Screens.Open("NoteWeddingsAdd");
+                Screens.Find<Label>(booking, "lbl_AccId").Text = customer;
+                Screens.Find<TextBox>(booking, "txt_AccountName").Text = "عريس التقرير";
+                Screens.Find<TextBox>(booking, "txt_suID").Text = "77";
+                Screens.Find<TextBox>(booking, "price").Text = "400";
+                Screens.Find<TextBox>(booking, "firstPay").Text = "150";
+                Screens.Click(Screens.Find<Control>(booking, "btn_Add"));
+            }
+            finally { SelveLor.Classes.Database.SystemOptions.StoreOneOption("Dress-Account-Searcher", "N"); }
+            string note = Convert.ToString(TestDb.Scalar(MoneyDatabase.Name, $"SELECT MAX(NoteId) FROM notes WHERE NoteTitle = '{customer}'"));
+
+            Control screen = Screens.Open("NoteWeddingsReports");
+            Screens.Find<DateTimePicker>(screen, "date1").Value = DateTime.Today.AddDays(-1);
+            Screens.Find<DateTimePicker>(screen, "date2").Value = DateTime.Today.AddDays(1);
+            var report = Screens.Find<Microsoft.Reporting.WinForms.ReportViewer>(screen, "report");
+            DataTable Source(string name) => (DataTable)report.LocalReport.DataSources.First(d => d.Name == name).Value;
+
+            Screens.Click(Screens.Find<Button>(screen, "btn_Report1"));
+            Assert.True(report.Visible);
+            Assert.Contains(Source("DS2").Rows.Cast<DataRow>(), r => $"{r["C1"]}|{r["C2"]}|{r["C3"]}|{r["C6"]}" == $"{note}|عريس التقرير|77|400");
+
+            Screens.Click(Screens.Find<Button>(screen, "btn_Report6"));
+            var rows = Source("DS").Rows.Cast<DataRow>().Where(r => r["noteid"].ToString() == note).Select(r => r["C5"].ToString()).ToList();
+            Assert.Equal(new[] { "400", "150" }, rows);
+            var parameters = Screens.Field<Microsoft.Reporting.WinForms.ReportParameterCollection>(report.LocalReport, "Parameters");
+            Assert.Equal(new[] { "400.0", "150.0" }, new[] { parameters["total"].Values[0], parameters["totalIn"].Values[0] });
+        }
+    }
+}
