@@ -14,18 +14,20 @@ namespace Enterprise.Tests
 
         public void Dispose() => Screens.CloseMainWindow();
 
-        // A suit booked today (price 400, 150 paid) is listed by the wedding reports screen of the
-        // main window: in the daily report among today's bookings, and in the financial report with
-        // its payment, the totals being its price and what was paid.
+        // A suit booked (price 400, 150 paid) on a day of its own is listed by the wedding reports
+        // screen of the main window: in the daily report among the day's bookings, and in the
+        // financial report with its payment, the totals being its price and what was paid.
         [Fact]
         public void BookingIsListedByTheDailyAndTheFinancialReports()
         {
             SelveLor.Classes.Database.SystemOptions.StoreOneOption("Dress-Account-Searcher", "Y");
+            DateTime day = new DateTime(2011, 3, 9, 10, 0, 0);
             string customer = CoreDatabase.NewAccount("6", "عريس التقرير");
             UserParameter.CurrentUser.DefMoneyBox = "1001";
             try
             {
                 Control booking = Screens.Open("NoteWeddingsAdd");
+                Screens.Find<DateTimePicker>(booking, "todayDate").Value = day;
                 Screens.Find<Label>(booking, "lbl_AccId").Text = customer;
                 Screens.Find<TextBox>(booking, "txt_AccountName").Text = "عريس التقرير";
                 Screens.Find<TextBox>(booking, "txt_suID").Text = "77";
@@ -37,8 +39,8 @@ namespace Enterprise.Tests
             string note = Convert.ToString(TestDb.Scalar(MoneyDatabase.Name, $"SELECT MAX(NoteId) FROM notes WHERE NoteTitle = '{customer}'"));
 
             Control screen = Screens.Open("NoteWeddingsReports");
-            Screens.Find<DateTimePicker>(screen, "date1").Value = DateTime.Today.AddDays(-1);
-            Screens.Find<DateTimePicker>(screen, "date2").Value = DateTime.Today.AddDays(1);
+            Screens.Find<DateTimePicker>(screen, "date1").Value = day;
+            Screens.Find<DateTimePicker>(screen, "date2").Value = day;
             var report = Screens.Find<Microsoft.Reporting.WinForms.ReportViewer>(screen, "report");
             DataTable Source(string name) => (DataTable)report.LocalReport.DataSources.First(d => d.Name == name).Value;
 
