@@ -339,10 +339,6 @@ namespace SelveLor.Notes
     public class NotesTypes : Home.NotJoinedYet { }
     public class PrivilegesManager : Home.NotJoinedYet { }
 }
-namespace SelveLor.Notes.Wedding
-{
-    public class WeddingReports : Home.NotJoinedYet { }
-}
 namespace SelveLor.Orders
 {
     public class InvoicesEmployee : Home.NotJoinedYet { }
