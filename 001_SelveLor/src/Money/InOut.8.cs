@@ -265,7 +265,7 @@ namespace SelveLor.Money
 
             L_SearchChk.Text = Functions.getLangStr("SearchChk");
             LC1.Text = Functions.getLangStr("Number");
-            LC4.Text = Functions.getLangStr("BankName");
+            LC2.Text = Functions.getLangStr("BankName");
             LC4.Text = Functions.getLangStr("BankAccNo");
             LC5.Text = Functions.getLangStr("ChkOwner");
             LC7.Text = Functions.getLangStr("DueDate");
