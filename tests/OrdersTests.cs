@@ -26,15 +26,6 @@ namespace Enterprise.Tests
             // (the new database has no words).
             TestDb.Exec(TestDb.Open(StartedProgram.Name), "REPLACE INTO words (WordId, LangId, WordString, type) VALUES " +
                 "('Sell', 'ar', 'بيع', ''), ('Buy', 'ar', 'شراء', ''), ('ReturnSell', 'ar', 'مرتجع بيع', ''), ('ReturnBuy', 'ar', 'مرتجع شراء', '')");
-            // The words that the invoice/order screen reads straight from the table (a missing
-            // one would stop it), each standing for itself.
-            string[] screenWords = { "AccountName", "ActualWeight", "ActualWeightTotal", "Address", "Amount", "ApproxWeight", "ApproxWeightTotal",
-                "BeforeTaxAndDiscount", "BuyOrderEdit", "BuyOrderNew", "GetDate", "GiverSign", "InvoiceBuy", "InvoiceDate", "InvoiceEdit", "InvoiceMachine",
-                "InvoiceSell", "InvoiceType", "Length", "MWeight", "ManualId", "Notes", "OrderDate", "OrderEdit", "OrderNumber", "OrderReportTitle", "OrderType",
-                "OtherAccount", "ParentBarcode", "PiecesCount", "Project", "ReceiverSign", "SellOrderEdit", "SellOrderNew", "Shelf", "Store", "Tel1", "Tel2",
-                "TelNum", "TotalMoney", "TotalWeight" };
-            TestDb.Exec(TestDb.Open(StartedProgram.Name), "INSERT IGNORE INTO words (WordId, LangId, WordString, type) VALUES " +
-                string.Join(", ", screenWords.Select(w => $"('{w}', 'ar', '{w}', '')")));
             SelveLor.Classes.Words.fillLangTable("ar");
             if (UserParameter.CurrentUser != null) return;
             Control login = home.tabControl1.TabPages[0].Controls[0];

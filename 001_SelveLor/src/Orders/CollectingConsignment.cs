@@ -135,7 +135,7 @@ namespace SelveLor.Orders
             // The new invoice id goes through the shared idParameter so the opened InvoicesEdit
             // tab loads that invoice.
             idParameter = LInvBuy.InvoiceId.ToString() ?? "";
-            Welcome.StartForm.myHome.TabMethod("new", "InvoicesEdit", langTable["InvoiceEdit"].ToString());
+            Welcome.StartForm.myHome.TabMethod("new", "InvoicesEdit", Global.Functions.getLangStr("InvoiceEdit", ""));
 
             Style.ControlsStyle.StatusBarStyle(this.PP, "تمت العملية بنجاح");
         }

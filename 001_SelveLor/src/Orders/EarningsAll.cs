@@ -174,7 +174,7 @@ namespace SelveLor.Orders
             // The invoice id reaches the edit tab through this global and not through a parameter,
             // so it has to be set before TabMethod runs.
             GlobalVars.idParameter = dgv.SelectedCells[0].OwningRow.Cells[0].Value.ToString();
-            StartForm.myHome.TabMethod("new", "InvoicesEdit", GlobalVars.langTable["InvoiceEdit"].ToString());
+            StartForm.myHome.TabMethod("new", "InvoicesEdit", Functions.getLangStr("InvoiceEdit", ""));
         }
 
         //------------------------------------------

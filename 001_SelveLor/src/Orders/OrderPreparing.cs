@@ -189,7 +189,7 @@ namespace SelveLor.Orders
             // for the edit tab. This also runs for a header double-click.
             GlobalVars.idParameter = dgv.SelectedCells[0].OwningRow.Cells[0].Value.ToString();
 
-            StartForm.myHome.TabMethod("new", "OrdersEdit", GlobalVars.langTable[(object)"OrderEdit"].ToString());
+            StartForm.myHome.TabMethod("new", "OrdersEdit", Global.Functions.getLangStr("OrderEdit", ""));
         }
     }
 }

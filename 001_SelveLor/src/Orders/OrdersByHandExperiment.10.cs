@@ -126,7 +126,7 @@ namespace SelveLor.Orders
                 // form's thread.
                 StartForm.myHome.BeginInvoke((Action)(() =>
                 {
-                    StartForm.myHome.TabMethod("replace", "InvoicesEdit", GlobalVars.langTable["InvoiceEdit"].ToString());
+                    StartForm.myHome.TabMethod("replace", "InvoicesEdit", Functions.getLangStr("InvoiceEdit", ""));
                 }));
             }
             else

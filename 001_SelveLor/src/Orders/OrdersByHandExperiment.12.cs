@@ -97,11 +97,11 @@ namespace SelveLor.Orders
                 param.Add(new ReportParameter("OutDate", order.GetDate.ToString(Welcome.Globals.GlobalVars.DateOnlyFormat)));
                 param.AddRange(getGeneralParameters(langTable, Lang));
                 param.AddRange(getOrderParameters(langTable, Lang));
-                param.Add(new ReportParameter("langTel1", langTable["Tel1"].ToString()));
-                param.Add(new ReportParameter("langTel2", langTable["Tel2"].ToString()));
-                param.Add(new ReportParameter("langAddress", langTable["Address"].ToString()));
-                param.Add(new ReportParameter("langOutDate", langTable["GetDate"].ToString()));
-                param.Add(new ReportParameter("langOrderNum", langTable["OrderNumber"].ToString()));
+                param.Add(new ReportParameter("langTel1", Global.Functions.getLangStr("Tel1", Lang)));
+                param.Add(new ReportParameter("langTel2", Global.Functions.getLangStr("Tel2", Lang)));
+                param.Add(new ReportParameter("langAddress", Global.Functions.getLangStr("Address", Lang)));
+                param.Add(new ReportParameter("langOutDate", Global.Functions.getLangStr("GetDate", Lang)));
+                param.Add(new ReportParameter("langOrderNum", Global.Functions.getLangStr("OrderNumber", Lang)));
 
 
                 // Hebrew prints skip the per-order print counter and the PrinterUserId parameter.
@@ -127,7 +127,7 @@ namespace SelveLor.Orders
                 }
 
 
-                param.Add(new ReportParameter("langNotes", langTable["Notes"].ToString()));
+                param.Add(new ReportParameter("langNotes", Global.Functions.getLangStr("Notes", Lang)));
                 if (EnableItemUnitEquivalent)
                 {
                     param.Add(new ReportParameter("langShelf", "الوحدة"));
@@ -136,29 +136,29 @@ namespace SelveLor.Orders
                     // A right-click print hides the total as "***".
                     param.Add(new ReportParameter("TotalPrice", RightClick ? "***" : this.txt_totalAmount.Text));
 
-                    param.Add(new ReportParameter("langMWeight", langTable["MWeight"].ToString()));
-                    param.Add(new ReportParameter("langPiecesCount", langTable["PiecesCount"].ToString()));
-                    param.Add(new ReportParameter("langHeight", langTable["Length"].ToString()));
+                    param.Add(new ReportParameter("langMWeight", Global.Functions.getLangStr("MWeight", Lang)));
+                    param.Add(new ReportParameter("langPiecesCount", Global.Functions.getLangStr("PiecesCount", Lang)));
+                    param.Add(new ReportParameter("langHeight", Global.Functions.getLangStr("Length", Lang)));
                     param.Add(new ReportParameter("langActualWeight", ""));
                 }
                 else
                 {
-                    param.Add(new ReportParameter("langActualWeight", langTable["ActualWeight"].ToString()));
-                    param.Add(new ReportParameter("langApproxWeight", langTable["ApproxWeight"].ToString()));
-                    param.Add(new ReportParameter("langShelf", langTable["Shelf"].ToString()));
+                    param.Add(new ReportParameter("langActualWeight", Global.Functions.getLangStr("ActualWeight", Lang)));
+                    param.Add(new ReportParameter("langApproxWeight", Global.Functions.getLangStr("ApproxWeight", Lang)));
+                    param.Add(new ReportParameter("langShelf", Global.Functions.getLangStr("Shelf", Lang)));
 
                     // The earlier helpers may already have added langAmount1, so its value is
                     // overwritten instead of adding a second parameter with the same name.
                     var item = param.FirstOrDefault(it => it.Name == "langAmount1");
-                    if (item == null) param.Add(new ReportParameter("langAmount1", langTable["Amount"].ToString()));
-                    else item.Values[0] = langTable["Amount"].ToString();
+                    if (item == null) param.Add(new ReportParameter("langAmount1", Global.Functions.getLangStr("Amount", Lang)));
+                    else item.Values[0] = Global.Functions.getLangStr("Amount", Lang);
                     param.AddRange(getSharedParameters(langTable, RightClick));
                 }
 
 
-                param.Add(new ReportParameter("langActualWeightTotal", langTable["ActualWeightTotal"].ToString()));
-                param.Add(new ReportParameter("langApproxWeightTotal", langTable["ApproxWeightTotal"].ToString()));
-                param.Add(new ReportParameter("langParentBarcode", langTable["ParentBarcode"].ToString()));
+                param.Add(new ReportParameter("langActualWeightTotal", Global.Functions.getLangStr("ActualWeightTotal", Lang)));
+                param.Add(new ReportParameter("langApproxWeightTotal", Global.Functions.getLangStr("ApproxWeightTotal", Lang)));
+                param.Add(new ReportParameter("langParentBarcode", Global.Functions.getLangStr("ParentBarcode", Lang)));
 
 
                 try
@@ -187,8 +187,8 @@ namespace SelveLor.Orders
                 // The shoe layouts fill the existing empty table. Only the standard branch
                 // replaces the table and reports weight totals.
                 fillOrderShoesReport(dt_short);
-                string ReceiverSign = langTable["ReceiverSign"].ToString();
-                string GiverSign = langTable["GiverSign"].ToString();
+                string ReceiverSign = Global.Functions.getLangStr("ReceiverSign", Lang);
+                string GiverSign = Global.Functions.getLangStr("GiverSign", Lang);
 
                 param.Add(new ReportParameter("langReceiverSign", ReceiverSign));
                 param.Add(new ReportParameter("langGiverSign", GiverSign));
@@ -203,24 +203,24 @@ namespace SelveLor.Orders
                 string _InvoicsOrOrders = isInvoice ? "Invoice" : "Order";
                 switch (comboBox1.SelectedIndex)
                 {
-                    case 0: titleInv = Welcome.Globals.GlobalVars.langTable[_InvoicsOrOrders + "Buy"].ToString(); break;
-                    case 1: titleInv = Welcome.Globals.GlobalVars.langTable[_InvoicsOrOrders + "Sell"].ToString(); break;
-                    case 2: titleInv = Welcome.Globals.GlobalVars.langTable[_InvoicsOrOrders + "Machine"].ToString(); break;
+                    case 0: titleInv = Global.Functions.getLangStr(_InvoicsOrOrders + "Buy", ""); break;
+                    case 1: titleInv = Global.Functions.getLangStr(_InvoicsOrOrders + "Sell", ""); break;
+                    case 2: titleInv = Global.Functions.getLangStr(_InvoicsOrOrders + "Machine", ""); break;
                     // Return titles are built from a fixed Arabic prefix plus the translated word.
                     // A SelectedIndex outside 0–4 leaves the title empty.
-                    case 3: titleInv = (isInvoice ? "فاتورة " : "طلبية ") + Welcome.Globals.GlobalVars.langTable["ReturnBuy"].ToString(); break;
-                    case 4: titleInv = (isInvoice ? "فاتورة " : "طلبية ") + Welcome.Globals.GlobalVars.langTable["ReturnSell"].ToString(); break;
+                    case 3: titleInv = (isInvoice ? "فاتورة " : "طلبية ") + Global.Functions.getLangStr("ReturnBuy", ""); break;
+                    case 4: titleInv = (isInvoice ? "فاتورة " : "طلبية ") + Global.Functions.getLangStr("ReturnSell", ""); break;
                 }
 
-                param.Add(new ReportParameter("langAccountString", langTable["AccountName"].ToString()));
+                param.Add(new ReportParameter("langAccountString", Global.Functions.getLangStr("AccountName", Lang)));
                 param.Add(new ReportParameter("langInvoiceDate", "التاريخ"));
-                param.Add(new ReportParameter("langOrderNum", isInvoice ? "رقم الفاتورة" : langTable["OrderNumber"].ToString()));
+                param.Add(new ReportParameter("langOrderNum", isInvoice ? "رقم الفاتورة" : Global.Functions.getLangStr("OrderNumber", Lang)));
                 param.Add(new ReportParameter("title", titleInv));
                 param.Add(new ReportParameter("AccountID", Classes.Accounts.RetreiveAccountString(this.order.theAccountId)));
                 param.Add(new ReportParameter("OutDate", this.order.GetDate.ToString(Welcome.Globals.GlobalVars.DateOnlyFormat)));
 
-                string ReceiverSign = langTable["ReceiverSign"].ToString();
-                string GiverSign = langTable["GiverSign"].ToString();
+                string ReceiverSign = Global.Functions.getLangStr("ReceiverSign", Lang);
+                string GiverSign = Global.Functions.getLangStr("GiverSign", Lang);
 
                 param.Add(new ReportParameter("langReceiverSign", ReceiverSign));
                 param.Add(new ReportParameter("langGiverSign", GiverSign));

@@ -326,7 +326,7 @@ namespace SelveLor.Orders
             string orderTitle = "شهادة إرسال";
             parameters.Add(new ReportParameter("title", orderTitle));
 
-            parameters.Add(new ReportParameter("langTotalWeight", Welcome.Globals.GlobalVars.langTable["TotalWeight"].ToString()));
+            parameters.Add(new ReportParameter("langTotalWeight", Functions.getLangStr("TotalWeight", "")));
 
             parameters.Add(new ReportParameter("D_MushtagleID", SystemOptions.GetVal("Company-ID")));
 

@@ -190,7 +190,7 @@ namespace SelveLor.Orders
                             paramList.Add(new ReportParameter("AddressName", Global.Functions.GetVal("accountaddress", "accounts", "accountid", lbl_AccountId.Text)));
                             break;
                         case "3":
-                            paramList.Add(new ReportParameter("langAddress", Global.Functions.getLangStr("Address", "") + " - " + GlobalVars.langTable["TelNum"].ToString()));
+                            paramList.Add(new ReportParameter("langAddress", Global.Functions.getLangStr("Address", "") + " - " + Functions.getLangStr("TelNum", "")));
                             paramList.Add(new ReportParameter("AddressName", Global.Functions.GetVal("accountaddress", "accounts", "accountid", lbl_AccountId.Text) + " - " + Global.Functions.GetVal("tel1", "accounts", "accountid", lbl_AccountId.Text)));
                             break;
                         case "4":
@@ -238,7 +238,7 @@ namespace SelveLor.Orders
                     }
                     paramList.Add(new ReportParameter("Note", note));
                     paramList.Add(new ReportParameter("VisTelAddr", SystemOptions.GetVal("Order-Report-Tel1-Tel2-Address")));
-                    paramList.Add(new ReportParameter("langTel1", GlobalVars.langTable["Tel1"].ToString()));
+                    paramList.Add(new ReportParameter("langTel1", Functions.getLangStr("Tel1", "")));
                     paramList.Add(new ReportParameter("langTel2", GlobalVars.langTable["Tel2"]?.ToString()));
                     paramList.Add(new ReportParameter("langAddress1", GlobalVars.langTable["Address"]?.ToString()));
                     if (SystemOptions.GetVal("Order-Report-Tel1-Tel2-Address") == "Y")
@@ -305,7 +305,7 @@ namespace SelveLor.Orders
                         }
 
                     paramList.Add(new ReportParameter("CostVis", SystemOptions.GetVal("Report-Cost-Preview")));
-                    paramList.Add(new ReportParameter("langBeforeTaxAndDiscount", GlobalVars.langTable["BeforeTaxAndDiscount"].ToString()));
+                    paramList.Add(new ReportParameter("langBeforeTaxAndDiscount", Functions.getLangStr("BeforeTaxAndDiscount", "")));
                     paramList.Add(new ReportParameter("MoneyBefore", this.moneyBefore.ToString("0.0")));
                     paramList.Add(new ReportParameter("MoneyTotal", this.moneyTotal.ToString("0.0")));
                     paramList.Add(new ReportParameter("TotalBefore", double.Parse(txt_totalAmount.Text).ToString("0.0") + " " + Functions.GetVal("CurrStr", "Currency", "CurrId", lbl_Curr1.Text)));

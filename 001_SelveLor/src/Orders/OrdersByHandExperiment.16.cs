@@ -527,7 +527,7 @@ namespace SelveLor.Orders
             GlobalVars._Money.CurrVal = double.Parse(txt_Curr2.Text);
             // The edit tab takes the prepared invoice and money from GlobalVars._Invoice and
             // GlobalVars._Money, so both are set before this call.
-            StartForm.myHome.TabMethod("new", "InvoicesEditNotSaved", GlobalVars.langTable["InvoiceEdit"].ToString());
+            StartForm.myHome.TabMethod("new", "InvoicesEditNotSaved", Functions.getLangStr("InvoiceEdit", ""));
             if (doneOrder)
                 order = null;
             check_errors = true;
@@ -578,7 +578,7 @@ namespace SelveLor.Orders
             Classes.Money.putMoneyData(m, j, MySQLClass.cmd1, j.totValue, 0, 0);
             GlobalVars._Money.CurrId = int.Parse(lbl_Curr1.Text);
             GlobalVars._Money.CurrVal = double.Parse(txt_Curr2.Text);
-            StartForm.myHome.TabMethod("new", "InvoicesEditNotSaved", GlobalVars.langTable["InvoiceEdit"].ToString());
+            StartForm.myHome.TabMethod("new", "InvoicesEditNotSaved", Functions.getLangStr("InvoiceEdit", ""));
             if (doneOrder)
                 order = null;
             check_errors = true;
@@ -632,7 +632,7 @@ namespace SelveLor.Orders
             Classes.Money.putMoneyData(m, j, MySQLClass.cmd1, j.totValue, 0, 0);
             GlobalVars._Money.CurrId = int.Parse(lbl_Curr1.Text);
             GlobalVars._Money.CurrVal = double.Parse(txt_Curr2.Text);
-            StartForm.myHome.TabMethod("new", "InvoicesEditNotSaved", GlobalVars.langTable["InvoiceEdit"].ToString());
+            StartForm.myHome.TabMethod("new", "InvoicesEditNotSaved", Functions.getLangStr("InvoiceEdit", ""));
             if (doneOrder)
                 order = null;
             check_errors = true;
@@ -687,7 +687,7 @@ namespace SelveLor.Orders
             GlobalVars._Money.CurrId = int.Parse(lbl_Curr1.Text);
             GlobalVars._Money.CurrVal = double.Parse(txt_Curr2.Text);
 
-            StartForm.myHome.TabMethod("new", "InvoicesEditNotSaved", GlobalVars.langTable["InvoiceEdit"].ToString());
+            StartForm.myHome.TabMethod("new", "InvoicesEditNotSaved", Functions.getLangStr("InvoiceEdit", ""));
             if (doneOrder)
                 order = null;
             check_errors = true;
@@ -739,7 +739,7 @@ namespace SelveLor.Orders
             Classes.Money.putMoneyData(m, j, MySQLClass.cmd1, j.totValue, 0, 0);
             GlobalVars._Money.CurrId = int.Parse(lbl_Curr1.Text);
             GlobalVars._Money.CurrVal = double.Parse(txt_Curr2.Text);
-            StartForm.myHome.TabMethod("new", "InvoicesEditNotSaved", GlobalVars.langTable["InvoiceEdit"].ToString());
+            StartForm.myHome.TabMethod("new", "InvoicesEditNotSaved", Functions.getLangStr("InvoiceEdit", ""));
             if (doneOrder)
                 order = null;
             check_errors = true;

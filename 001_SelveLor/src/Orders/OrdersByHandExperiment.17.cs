@@ -553,7 +553,7 @@ namespace SelveLor.Orders
             {
                 GlobalVars.idParameter = GetVal1(MySQLClass.cmd1, "invoiceid", "invoices", "invoiceid " + Simbol + invoice.InvoiceId + " AND Manualid != '***' " + Order, true);
                 if (IsNullOrWhiteSpace(GlobalVars.idParameter) || long.Parse(GlobalVars.idParameter) == 0) return;
-                StartForm.myHome.TabMethod("new", "InvoicesEdit", langTable["InvoiceEdit"].ToString());
+                StartForm.myHome.TabMethod("new", "InvoicesEdit", Functions.getLangStr("InvoiceEdit", ""));
             }
             else
             {
@@ -561,7 +561,7 @@ namespace SelveLor.Orders
                 Order = Order.Replace("invoice", "order");
                 GlobalVars.idParameter = GetVal1(MySQLClass.cmd1, "orderid", "orders", "orderid " + Simbol + order.OrderId + " AND Manualid != '***' " + Order, true);
                 if (IsNullOrWhiteSpace(GlobalVars.idParameter) || long.Parse(GlobalVars.idParameter) == 0) return;
-                StartForm.myHome.TabMethod("new", "OrdersEdit", langTable["OrderEdit"].ToString());
+                StartForm.myHome.TabMethod("new", "OrdersEdit", Functions.getLangStr("OrderEdit", ""));
             }
         }
 

@@ -141,13 +141,13 @@ namespace SelveLor.Orders
 			lbl_state.Visible = false;
 			cmb_status.Visible = false;
 			P_Status.Visible = false;
-			LOrderDate.Text = GlobalVars.langTable["InvoiceDate"].ToString();
-			LOrderType.Text = GlobalVars.langTable["InvoiceType"].ToString();
-			btn_CloneBuy.Text = GlobalVars.langTable["InvoiceBuy"].ToString();
-			btn_CloneSell.Text = GlobalVars.langTable["InvoiceSell"].ToString();
-			btn_CloneMachine.Text = GlobalVars.langTable["InvoiceMachine"].ToString();
-			btn_CloneReturnBuy.Text = GlobalVars.langTable["ReturnBuy"].ToString();
-			btn_CloneReturnSell.Text = GlobalVars.langTable["ReturnSell"].ToString();
+			LOrderDate.Text = Functions.getLangStr("InvoiceDate", "");
+			LOrderType.Text = Functions.getLangStr("InvoiceType", "");
+			btn_CloneBuy.Text = Functions.getLangStr("InvoiceBuy", "");
+			btn_CloneSell.Text = Functions.getLangStr("InvoiceSell", "");
+			btn_CloneMachine.Text = Functions.getLangStr("InvoiceMachine", "");
+			btn_CloneReturnBuy.Text = Functions.getLangStr("ReturnBuy", "");
+			btn_CloneReturnSell.Text = Functions.getLangStr("ReturnSell", "");
 			LGetDate.Visible = (getDate.Visible = false);
 			// The delete button is taken off the panel entirely, not just hidden.
 			PP.Controls.Remove(btn_DeleteOrder);
@@ -242,10 +242,10 @@ namespace SelveLor.Orders
 					switch (comboBox1.SelectedIndex)
 					{
 					case 0:
-						title = GlobalVars.langTable["BuyOrderNew"].ToString();
+						title = Functions.getLangStr("BuyOrderNew", "");
 						break;
 					case 1:
-						title = GlobalVars.langTable["SellOrderNew"].ToString();
+						title = Functions.getLangStr("SellOrderNew", "");
 						break;
 					}
 				}
@@ -269,10 +269,10 @@ namespace SelveLor.Orders
 					switch (comboBox1.SelectedIndex)
 					{
 					case 0:
-						title = GlobalVars.langTable["BuyOrderEdit"].ToString();
+						title = Functions.getLangStr("BuyOrderEdit", "");
 						break;
 					case 1:
-						title = GlobalVars.langTable["SellOrderEdit"].ToString();
+						title = Functions.getLangStr("SellOrderEdit", "");
 						break;
 					}
 				}
@@ -301,17 +301,17 @@ namespace SelveLor.Orders
 
 		public void fillData()
 		{
-			LNote.Text = GlobalVars.langTable["Notes"].ToString();
-			LAccountName.Text = GlobalVars.langTable["AccountName"].ToString();
-			LOrderType.Text = GlobalVars.langTable["OrderType"].ToString();
-			LManualId.Text = GlobalVars.langTable["ManualId"].ToString();
-			LStore.Text = GlobalVars.langTable["Store"].ToString();
-			LProject.Text = GlobalVars.langTable["Project"].ToString();
-			LOrderDate.Text = GlobalVars.langTable["OrderDate"].ToString();
-			LGetDate.Text = GlobalVars.langTable["GetDate"].ToString();
+			LNote.Text = Functions.getLangStr("Notes", "");
+			LAccountName.Text = Functions.getLangStr("AccountName", "");
+			LOrderType.Text = Functions.getLangStr("OrderType", "");
+			LManualId.Text = Functions.getLangStr("ManualId", "");
+			LStore.Text = Functions.getLangStr("Store", "");
+			LProject.Text = Functions.getLangStr("Project", "");
+			LOrderDate.Text = Functions.getLangStr("OrderDate", "");
+			LGetDate.Text = Functions.getLangStr("GetDate", "");
 			putTitle();
-			LTotalMoney.Text = GlobalVars.langTable["TotalMoney"].ToString();
-			LOtherAccount.Text = GlobalVars.langTable["OtherAccount"].ToString();
+			LTotalMoney.Text = Functions.getLangStr("TotalMoney", "");
+			LOtherAccount.Text = Functions.getLangStr("OtherAccount", "");
 		}
 
 		public void LoadUserValues()

@@ -187,7 +187,7 @@ namespace SelveLor.Orders
             GlobalVars._Order = theorder;
             Classes.Money Cost = new Classes.Money();
             GlobalVars._Money1 = Cost;
-            StartForm.myHome.TabMethod("new", "OrdersEditNotSaved", GlobalVars.langTable["OrderEdit"].ToString());
+            StartForm.myHome.TabMethod("new", "OrdersEditNotSaved", Functions.getLangStr("OrderEdit", ""));
 
         }
         /// <summary>
@@ -524,7 +524,7 @@ namespace SelveLor.Orders
             GlobalVars._Order = theorder1;
             Classes.Money Cost = new Classes.Money();
             GlobalVars._Money1 = Cost;
-            StartForm.myHome.TabMethod("new", "OrdersEditNotSaved", GlobalVars.langTable["OrderEdit"].ToString());
+            StartForm.myHome.TabMethod("new", "OrdersEditNotSaved", Functions.getLangStr("OrderEdit", ""));
         }
         /// <summary>
         /// This runs for the radio being unchecked as well as the one being checked. Everything is
@@ -746,19 +746,19 @@ namespace SelveLor.Orders
             report.LocalReport.DataSources.Add(rds);
             List<ReportParameter> paramers = new List<ReportParameter>();
             paramers.Add(new ReportParameter("P_FontName", Style.ControlsStyle.coconFont[0].FontFamily.Name.ToString()));
-            paramers.Add(new ReportParameter("langBarCode", GlobalVars.langTable["Barcode"].ToString()));
-            paramers.Add(new ReportParameter("langItemName", GlobalVars.langTable["ItemName"].ToString()));
-            paramers.Add(new ReportParameter("langAmount", GlobalVars.langTable["Amount"].ToString()));
+            paramers.Add(new ReportParameter("langBarCode", Functions.getLangStr("Barcode", "")));
+            paramers.Add(new ReportParameter("langItemName", Functions.getLangStr("ItemName", "")));
+            paramers.Add(new ReportParameter("langAmount", Functions.getLangStr("Amount", "")));
             paramers.Add(new ReportParameter("Image1URL", "http://" + Classes.Database.GlobalVars.filesHost + ":" + Global.Vars.HTTPPORT + "/cover.png"));
             paramers.Add(new ReportParameter("Image2URL", "http://" + Classes.Database.GlobalVars.filesHost + ":" + Global.Vars.HTTPPORT + "/footer.png"));
-            paramers.Add(new ReportParameter("langTotalPrice", GlobalVars.langTable["TotalPrice"].ToString()));
-            paramers.Add(new ReportParameter("langMWeight", GlobalVars.langTable["MWeight"].ToString()));
-            paramers.Add(new ReportParameter("langPiecesCount", GlobalVars.langTable["PiecesCount"].ToString()));
-            paramers.Add(new ReportParameter("langUnitPrice", GlobalVars.langTable["UnitPrice"].ToString()));
-            paramers.Add(new ReportParameter("langHeight", GlobalVars.langTable["Length"].ToString()));
+            paramers.Add(new ReportParameter("langTotalPrice", Functions.getLangStr("TotalPrice", "")));
+            paramers.Add(new ReportParameter("langMWeight", Functions.getLangStr("MWeight", "")));
+            paramers.Add(new ReportParameter("langPiecesCount", Functions.getLangStr("PiecesCount", "")));
+            paramers.Add(new ReportParameter("langUnitPrice", Functions.getLangStr("UnitPrice", "")));
+            paramers.Add(new ReportParameter("langHeight", Functions.getLangStr("Length", "")));
             paramers.Add(new ReportParameter("title", "طلبية حد أدنى"));
-            paramers.Add(new ReportParameter("langTotalWeight", GlobalVars.langTable["TotalWeight"].ToString()));
-            paramers.Add(new ReportParameter("langBeforeTaxAndDiscount", GlobalVars.langTable["BeforeTaxAndDiscount"].ToString()));
+            paramers.Add(new ReportParameter("langTotalWeight", Functions.getLangStr("TotalWeight", "")));
+            paramers.Add(new ReportParameter("langBeforeTaxAndDiscount", Functions.getLangStr("BeforeTaxAndDiscount", "")));
             report.LocalReport.SetParameters(paramers);
             report.RefreshReport();
             report.BringToFront();

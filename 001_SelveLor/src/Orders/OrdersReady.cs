@@ -81,7 +81,7 @@ namespace SelveLor.Orders
                                 Classes.Orders order = orderlist.FirstOrDefault();
                                 if (order == null) return;
                                 GlobalVars.idParameter = order.OrderId.ToString();
-                                StartForm.myHome.TabMethod("new", "OrdersEdit", GlobalVars.langTable["OrderEdit"].ToString());
+                                StartForm.myHome.TabMethod("new", "OrdersEdit", Global.Functions.getLangStr("OrderEdit", ""));
                                 // Removed after opening so each order opens exactly once.
                                 orderlist.Remove(order);
                                 if (orderlist.Count != 0) opentimer.Enabled = true;

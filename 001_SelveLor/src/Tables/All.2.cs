@@ -55,7 +55,7 @@ namespace SelveLor.Tables
             switch (formType)
             {
                 case 1: LLL.Text = "قائمة الآلات والماكنات"; resourceControl = new List<ResourceControl>(); resourceControl.Clear(); foreach (Classes.Resources temp in Classes.Resources.AllResources("Machine")) { Records.Add(temp); } break;
-                case 2: LLL.Text = GlobalVars.langTable["DepAndProj"].ToString(); projectControl = new List<ProjectControl>(); projectControl.Clear(); foreach (Classes.Projects temp in Classes.Projects.AllProjects(false)) { Records.Add(temp); } break;
+                case 2: LLL.Text = Functions.getLangStr("DepAndProj", ""); projectControl = new List<ProjectControl>(); projectControl.Clear(); foreach (Classes.Projects temp in Classes.Projects.AllProjects(false)) { Records.Add(temp); } break;
                 case 3: LLL.Text = "قسم السيارات";  resourceControl = new List<ResourceControl>(); resourceControl.Clear(); foreach (Classes.Resources temp in Classes.Resources.AllResources("Car")) { Records.Add(temp); } break;
                 case 4: LLL.Text = "قائمة الأسعار"; pclistControl = new List<PriceListsControl>(); pclistControl.Clear(); foreach (Classes.PriceLists temp in Classes.PriceLists.AllPriceLists(false)) { Records.Add(temp); } break;
                 case 5: LLL.Text = "العملات"; currencyControl = new List<CurrencyControl>(); currencyControl.Clear(); foreach (Classes.Currency temp in Classes.Currency.AllCurrency()) { Records.Add(temp); } break;
