@@ -180,6 +180,8 @@ namespace Enterprise.Tests
             Assert.Equal("7.5|-3.000000|2.5", Scalar($"SELECT CONCAT(i.totValue, '|', d.Quantity, '|', d.Price) FROM invoices AS i JOIN invoicesdet AS d ON d.theInvoiceId = i.InvoiceId WHERE i.InvoiceId = {invoiceId}"));
             Assert.Equal("7.5", Scalar($"SELECT SUM(MoneyPos) FROM moneydet WHERE theInvoiceId = {invoiceId} AND theAccountId = '{customer}'"));
             Assert.Equal("7.5", Scalar($"SELECT SUM(MoneyNeg) FROM moneydet WHERE theInvoiceId = {invoiceId} AND theAccountId = '4001'"));
+            // The payment's box, filled in on the save, opens no list over the screen.
+            Assert.DoesNotContain(home.tabControl1.SelectedTab.Controls[0].Controls.OfType<ListBox>(), l => l.Visible && l.Items.Contains("الصندوق"));
         }
             // The rules of the invoice's totals: a line of 10 at 10 is 100; a tax of 10% on top
         // makes 110; a fixed discount of 5 comes off first, so the tax is 9.5 and the total

@@ -378,7 +378,9 @@ namespace SelveLor.Orders
                 if (box != "")
                 {
                     lbl_BoxAccountId.Text = box;
+                    txt_BoxAccountString.Enabled = false;
                     txt_BoxAccountString.Text = Classes.Accounts.RetreiveAccountString(box);
+                    txt_BoxAccountString.Enabled = true;
                 }
             }
             if (sender != null)
