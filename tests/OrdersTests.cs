@@ -229,6 +229,9 @@ namespace Enterprise.Tests
             Assert.Equal(1, Find<ComboBox>(pp, "comboBox1").SelectedIndex);
             Assert.Single(Find<Panel>(pp, "PAll").Controls.OfType<Panel>(), p => p.Controls["itemId"]?.Text == "open-pen");
             Assert.Equal("6", Find<TextBox>(pp, "txt_totalAmount").Text);
+            // Opened and not changed, it prints (its report shows) without asking for a save first.
+            Click(Find<Control>(pp, "btn_Report"));
+            Assert.True(Find<Control>(pp, "InvoiceReport").Visible);
         }
             // The list of invoices shows a saved sale with its value and counts it in the sales'
         // total; a double click on it opens the invoice.

@@ -117,7 +117,7 @@ namespace SelveLor.Orders.OrderFunction
                 double.TryParse(T3.Text, out price);
                 if (!form.EditTotalPrice || s != TPrice)
                     TPrice.Text = itemId.Text == "" && q == 0 ? "" : Math.Round(q * price, 3).ToString();
-                form.ischanged = true;
+                if (form.finshedItems) form.ischanged = true;
                 form.updateTotal();
             };
             T1.TextChanged += lineChanged;
@@ -156,7 +156,7 @@ namespace SelveLor.Orders.OrderFunction
         private static void ItemChosen(OrdersByHandExperiment form, Panel p)
         {
             Control itemId = p.Controls["itemId"], T1 = p.Controls["T1"], T3 = p.Controls["T3"], TPrice = p.Controls["TPrice"];
-            form.ischanged = true;
+            if (form.finshedItems) form.ischanged = true;
             if (itemId.Text == "")
             {
                 TPrice.Text = "";
