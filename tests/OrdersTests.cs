@@ -22,11 +22,6 @@ namespace Enterprise.Tests
 
         public OrdersTests(StartedProgram program)
         {
-            // The words of the kinds of invoices, which saving an invoice names its voucher by
-            // (the new database has no words).
-            TestDb.Exec(TestDb.Open(StartedProgram.Name), "REPLACE INTO words (WordId, LangId, WordString, type) VALUES " +
-                "('Sell', 'ar', 'بيع', ''), ('Buy', 'ar', 'شراء', ''), ('ReturnSell', 'ar', 'مرتجع بيع', ''), ('ReturnBuy', 'ar', 'مرتجع شراء', '')");
-            SelveLor.Classes.Words.fillLangTable("ar");
             if (UserParameter.CurrentUser != null) return;
             Control login = home.tabControl1.TabPages[0].Controls[0];
             login.Controls.OfType<TextBox>().Single().Text = "";

@@ -65,10 +65,10 @@ namespace SelveLor.Classes
                     // An empty theID numbers the entry by the running count of its money type.
                     // Otherwise the caller's number is used as given.
                     if (theID.Equals(""))
-                        m.MoneyString = "فاتورة " + SelveLor.Welcome.Globals.GlobalVars.langTable[invoiceType].ToString() + " رقم " +
+                        m.MoneyString = "فاتورة " + Functions.getLangStr(invoiceType, "") + " رقم " +
                                         Money.getTypeCount(m.MoneyType, cmd1).ToString();
                     else
-                        m.MoneyString = "فاتورة " + SelveLor.Welcome.Globals.GlobalVars.langTable[invoiceType].ToString() + " رقم " + theID;
+                        m.MoneyString = "فاتورة " + Functions.getLangStr(invoiceType, "") + " رقم " + theID;
 
                     m.Insert(cmd1, "money", "moneydet");
 
@@ -124,10 +124,10 @@ namespace SelveLor.Classes
                     if (m.MoneyDetailList.Count != 0)
                     {
                         if (theID.Equals(""))
-                            m.MoneyString = "فاتورة " + SelveLor.Welcome.Globals.GlobalVars.langTable[invoiceType].ToString() + " رقم " +
+                            m.MoneyString = "فاتورة " + Functions.getLangStr(invoiceType, "") + " رقم " +
                                             Money.getTypeCount(m.MoneyType, cmd1).ToString();
                         else
-                            m.MoneyString = "فاتورة " + SelveLor.Welcome.Globals.GlobalVars.langTable[invoiceType].ToString() + " رقم " +
+                            m.MoneyString = "فاتورة " + Functions.getLangStr(invoiceType, "") + " رقم " +
                                             theID;
 
                         m.Insert(cmd1, "money", "moneydet");
@@ -195,7 +195,7 @@ namespace SelveLor.Classes
 
                         m.MoneyUserId = userid;
 
-                        m.MoneyString = "فاتورة " + SelveLor.Welcome.Globals.GlobalVars.langTable[invoiceType].ToString() + " رقم " +
+                        m.MoneyString = "فاتورة " + Functions.getLangStr(invoiceType, "") + " رقم " +
                                         Money.getTypeCount(m.MoneyType, cmd1).ToString();
 
                         m.Insert(cmd1, "money", "moneydet");
@@ -261,7 +261,7 @@ namespace SelveLor.Classes
 
                         m.MoneyUserId = userid;
 
-                        m.MoneyString = "فاتورة " + SelveLor.Welcome.Globals.GlobalVars.langTable[invoiceType].ToString() + " رقم " +
+                        m.MoneyString = "فاتورة " + Functions.getLangStr(invoiceType, "") + " رقم " +
                                         Money.getTypeCount(m.MoneyType, cmd1).ToString();
 
                         m.Insert(cmd1, "money", "moneydet");
