@@ -145,6 +145,8 @@ namespace Enterprise.Tests
             Find<TextBox>(pp, "txt_cost").Text = "60";
             Find<Button>(pp, "btn_AddTime").PerformClick();
             DataGridView time = Find<DataGridView>(pp, "dgv_Time");
+            // The hour's price stays under the time grid as the screen grows to its tab.
+            Assert.True(time.Bottom <= Find<TextBox>(pp, "txt_cost").Top);
             time.Rows[0].Cells["start"].Value = DateTime.Now.AddMinutes(-30).ToString("hh:mm:ss tt");
             Find<Button>(pp, "btn_StopTime").PerformClick();
             Assert.Equal(30, double.Parse(Find<TextBox>(pp, "txt_TotTime").Text), 0);

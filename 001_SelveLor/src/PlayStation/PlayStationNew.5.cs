@@ -128,6 +128,7 @@ namespace SelveLor.PlayStation
             this.btn_ChangeTime.Name = "btn_ChangeTime";
             this.btn_ChangeTime.Bounds = new System.Drawing.Rectangle(5, 435, 215, 35);
             this.btn_ChangeTime.Text = "تغيير السعر";
+            this.label1.Anchor = this.txt_cost.Anchor = this.btn_AddTime.Anchor = this.btn_StopTime.Anchor = this.btn_ChangeTime.Anchor = System.Windows.Forms.AnchorStyles.Bottom;
             this.label5.Name = "label5";
             this.label5.Bounds = new System.Drawing.Rectangle(120, 480, 100, 22);
             this.label5.Text = "مجموع الوقت";
