@@ -22,20 +22,6 @@ namespace Enterprise.Tests
 
         public OrdersTests(StartedProgram program)
         {
-            // The words of the kinds of invoices, which saving an invoice names its voucher by
-            // (the new database has no words).
-            TestDb.Exec(TestDb.Open(StartedProgram.Name), "REPLACE INTO words (WordId, LangId, WordString, type) VALUES " +
-                "('Sell', 'ar', 'بيع', ''), ('Buy', 'ar', 'شراء', ''), ('ReturnSell', 'ar', 'مرتجع بيع', ''), ('ReturnBuy', 'ar', 'مرتجع شراء', '')");
-            // The words that the invoice/order screen reads straight from the table (a missing
-            // one would stop it), each standing for itself.
-            string[] screenWords = { "AccountName", "ActualWeight", "ActualWeightTotal", "Address", "Amount", "ApproxWeight", "ApproxWeightTotal",
-                "BeforeTaxAndDiscount", "BuyOrderEdit", "BuyOrderNew", "GetDate", "GiverSign", "InvoiceBuy", "InvoiceDate", "InvoiceEdit", "InvoiceMachine",
-                "InvoiceSell", "InvoiceType", "Length", "MWeight", "ManualId", "Notes", "OrderDate", "OrderEdit", "OrderNumber", "OrderReportTitle", "OrderType",
-                "OtherAccount", "ParentBarcode", "PiecesCount", "Project", "ReceiverSign", "SellOrderEdit", "SellOrderNew", "Shelf", "Store", "Tel1", "Tel2",
-                "TelNum", "TotalMoney", "TotalWeight" };
-            TestDb.Exec(TestDb.Open(StartedProgram.Name), "INSERT IGNORE INTO words (WordId, LangId, WordString, type) VALUES " +
-                string.Join(", ", screenWords.Select(w => $"('{w}', 'ar', '{w}', '')")));
-            SelveLor.Classes.Words.fillLangTable("ar");
             if (UserParameter.CurrentUser != null) return;
             Control login = home.tabControl1.TabPages[0].Controls[0];
             login.Controls.OfType<TextBox>().Single().Text = "";
@@ -159,6 +145,8 @@ namespace Enterprise.Tests
             Find<TextBox>(pp, "txt_cost").Text = "60";
             Find<Button>(pp, "btn_AddTime").PerformClick();
             DataGridView time = Find<DataGridView>(pp, "dgv_Time");
+            // The hour's price stays under the time grid as the screen grows to its tab.
+            Assert.True(time.Bottom <= Find<TextBox>(pp, "txt_cost").Top);
             time.Rows[0].Cells["start"].Value = DateTime.Now.AddMinutes(-30).ToString("hh:mm:ss tt");
             Find<Button>(pp, "btn_StopTime").PerformClick();
             Assert.Equal(30, double.Parse(Find<TextBox>(pp, "txt_TotTime").Text), 0);
@@ -189,6 +177,8 @@ namespace Enterprise.Tests
             Assert.Equal("7.5|-3.000000|2.5", Scalar($"SELECT CONCAT(i.totValue, '|', d.Quantity, '|', d.Price) FROM invoices AS i JOIN invoicesdet AS d ON d.theInvoiceId = i.InvoiceId WHERE i.InvoiceId = {invoiceId}"));
             Assert.Equal("7.5", Scalar($"SELECT SUM(MoneyPos) FROM moneydet WHERE theInvoiceId = {invoiceId} AND theAccountId = '{customer}'"));
             Assert.Equal("7.5", Scalar($"SELECT SUM(MoneyNeg) FROM moneydet WHERE theInvoiceId = {invoiceId} AND theAccountId = '4001'"));
+            // The payment's box, filled in on the save, opens no list over the screen.
+            Assert.DoesNotContain(home.tabControl1.SelectedTab.Controls[0].Controls.OfType<ListBox>(), l => l.Visible && l.Items.Contains("الصندوق"));
         }
             // The rules of the invoice's totals: a line of 10 at 10 is 100; a tax of 10% on top
         // makes 110; a fixed discount of 5 comes off first, so the tax is 9.5 and the total
@@ -236,6 +226,9 @@ namespace Enterprise.Tests
             Assert.Equal(1, Find<ComboBox>(pp, "comboBox1").SelectedIndex);
             Assert.Single(Find<Panel>(pp, "PAll").Controls.OfType<Panel>(), p => p.Controls["itemId"]?.Text == "open-pen");
             Assert.Equal("6", Find<TextBox>(pp, "txt_totalAmount").Text);
+            // Opened and not changed, it prints (its report shows) without asking for a save first.
+            Click(Find<Control>(pp, "btn_Report"));
+            Assert.True(Find<Control>(pp, "InvoiceReport").Visible);
         }
             // The list of invoices shows a saved sale with its value and counts it in the sales'
         // total; a double click on it opens the invoice.
