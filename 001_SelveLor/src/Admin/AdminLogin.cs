@@ -263,7 +263,7 @@ namespace SelveLor.Admin
             }
 
             Welcome.StartForm.myHome.TabMethod("new", "InvoicesEditNotSaved",
-                GlobalVars.langTable["InvoiceEdit"].ToString());
+                SelveLor.Global.Functions.getLangStr("InvoiceEdit"));
         }
 
         private void B04_Click(object sender, EventArgs e)
@@ -454,7 +454,7 @@ namespace SelveLor.Admin
             if (!string.IsNullOrWhiteSpace(GlobalVars.idParameter))
             {
                 GlobalVars.AutoSave = true;
-                Welcome.StartForm.myHome.TabMethod("new", "InvoicesEdit", GlobalVars.langTable["InvoiceEdit"].ToString());
+                Welcome.StartForm.myHome.TabMethod("new", "InvoicesEdit", SelveLor.Global.Functions.getLangStr("InvoiceEdit"));
             }
         }
 
@@ -1417,7 +1417,7 @@ namespace SelveLor.Admin
             GlobalVars.idParameter = "-1" + GlobalVars.SEPSTOP + "-2";
             GlobalVars._Order = (Classes.Orders)_order1;
             GlobalVars._Order.OrderId = GlobalVars._Order.OrderId;
-            Welcome.StartForm.myHome.TabMethod("new", "OrdersEditNotSaved", GlobalVars.langTable["OrderEdit"].ToString());
+            Welcome.StartForm.myHome.TabMethod("new", "OrdersEditNotSaved", SelveLor.Global.Functions.getLangStr("OrderEdit"));
             }catch { }
         }
 
@@ -1551,7 +1551,7 @@ namespace SelveLor.Admin
                     return;
                 }
                 GlobalVars.idParameter = ((DataGridView)sender).Rows[e.RowIndex].Cells[1].Value.ToString();
-                Welcome.StartForm.myHome.TabMethod("new", "InvoicesEdit", GlobalVars.langTable["InvoiceEdit"].ToString());
+                Welcome.StartForm.myHome.TabMethod("new", "InvoicesEdit", SelveLor.Global.Functions.getLangStr("InvoiceEdit"));
             }
             finally {
                 try { PP.Controls.Remove(PP.Controls["dgv"]); } catch { }

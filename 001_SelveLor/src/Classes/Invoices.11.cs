@@ -356,24 +356,24 @@ namespace SelveLor.Classes
             }
             reader.Close();
             parameters.Add((new ReportParameter("P_FontName", ControlsStyle.coconFont[0].FontFamily.Name.ToString())));
-            parameters.Add((new ReportParameter("langBarCode", GlobalVars.langTable["Barcode"].ToString())));
-            parameters.Add((new ReportParameter("langPage", GlobalVars.langTable["Page"].ToString())));
-            parameters.Add((new ReportParameter("langFrom", GlobalVars.langTable["From"].ToString())));
-            parameters.Add((new ReportParameter("langItemName", GlobalVars.langTable["ItemName"].ToString())));
-            parameters.Add((new ReportParameter("langAmount", GlobalVars.langTable["Amount"].ToString())));
+            parameters.Add((new ReportParameter("langBarCode", SelveLor.Global.Functions.getLangStr("Barcode"))));
+            parameters.Add((new ReportParameter("langPage", SelveLor.Global.Functions.getLangStr("Page"))));
+            parameters.Add((new ReportParameter("langFrom", SelveLor.Global.Functions.getLangStr("From"))));
+            parameters.Add((new ReportParameter("langItemName", SelveLor.Global.Functions.getLangStr("ItemName"))));
+            parameters.Add((new ReportParameter("langAmount", SelveLor.Global.Functions.getLangStr("Amount"))));
             ReportVariables rV = ReportVariables.GetReportVariables("MInvoiceReport");
             // An empty cover or footer setting falls back to cover.png or footer.png on the same
             // files host.
             parameters.Add((new ReportParameter("Image1URL", "http://" + Database.GlobalVars.filesHost + ":" + Vars.HTTPPORT + "/" + (rV.Cover.Equals("") ? "cover.png" : rV.Cover))));
             parameters.Add((new ReportParameter("Image2URL", "http://" + Database.GlobalVars.filesHost + ":" + Vars.HTTPPORT + "/" + (rV.Footer.Equals("") ? "footer.png" : rV.Footer))));
-            parameters.Add((new ReportParameter("langTotalPrice", GlobalVars.langTable["TotalPrice"].ToString())));
-            parameters.Add((new ReportParameter("langMWeight", GlobalVars.langTable["MWeight"].ToString())));
-            parameters.Add((new ReportParameter("langPiecesCount", GlobalVars.langTable["PiecesCount"].ToString())));
-            parameters.Add((new ReportParameter("langUnitPrice", GlobalVars.langTable["UnitPrice"].ToString())));
-            parameters.Add((new ReportParameter("langHeight", GlobalVars.langTable["Length"].ToString())));
+            parameters.Add((new ReportParameter("langTotalPrice", SelveLor.Global.Functions.getLangStr("TotalPrice"))));
+            parameters.Add((new ReportParameter("langMWeight", SelveLor.Global.Functions.getLangStr("MWeight"))));
+            parameters.Add((new ReportParameter("langPiecesCount", SelveLor.Global.Functions.getLangStr("PiecesCount"))));
+            parameters.Add((new ReportParameter("langUnitPrice", SelveLor.Global.Functions.getLangStr("UnitPrice"))));
+            parameters.Add((new ReportParameter("langHeight", SelveLor.Global.Functions.getLangStr("Length"))));
             parameters.Add((new ReportParameter("title", "عرض سعر")));
-            parameters.Add((new ReportParameter("langTotalWeight", GlobalVars.langTable["TotalWeight"].ToString())));
-            parameters.Add((new ReportParameter("langBeforeTaxAndDiscount", GlobalVars.langTable["BeforeTaxAndDiscount"].ToString())));
+            parameters.Add((new ReportParameter("langTotalWeight", SelveLor.Global.Functions.getLangStr("TotalWeight"))));
+            parameters.Add((new ReportParameter("langBeforeTaxAndDiscount", SelveLor.Global.Functions.getLangStr("BeforeTaxAndDiscount"))));
             parameters.Add((new ReportParameter("langInvoiceDate","التاريخ")));
             parameters.Add((new ReportParameter("CostVis", SystemOptions.GetVal("Report-Cost-Preview"))));
         }

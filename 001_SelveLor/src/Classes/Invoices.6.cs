@@ -103,15 +103,15 @@ namespace SelveLor.Classes
                 // Both must be kept in step if either one changes.
                 if (FilterType != "Supplier")
                     MySQLClass.cmd1.CommandText = "SELECT DISTINCT invoice.InvoiceId, " + Environment.NewLine +
-                        " invoice.ManualId AS '" + GlobalVars.langTable["ManualId"].ToString() +
-                        "', invoice.InvoiceType AS '" + GlobalVars.langTable["InvoiceType"].ToString() +
-                        "', acc.AccountString AS '" + GlobalVars.langTable["AccountName"].ToString() +
-                        "', project.ProjectString AS '" + GlobalVars.langTable["Project"].ToString() +
-                        "', @inval := invoice.totValue AS '" + GlobalVars.langTable["InvoiceValue"].ToString() +
+                        " invoice.ManualId AS '" + SelveLor.Global.Functions.getLangStr("ManualId") +
+                        "', invoice.InvoiceType AS '" + SelveLor.Global.Functions.getLangStr("InvoiceType") +
+                        "', acc.AccountString AS '" + SelveLor.Global.Functions.getLangStr("AccountName") +
+                        "', project.ProjectString AS '" + SelveLor.Global.Functions.getLangStr("Project") +
+                        "', @inval := invoice.totValue AS '" + SelveLor.Global.Functions.getLangStr("InvoiceValue") +
                         "', @incost := FORMAT((SELECT IFNULL(ABS(SUM( Quantity * " + incost + " )),0) FROM items AS it " + tjData + ",invoicesdet AS det WHERE det.theinvoiceid = invoice.InvoiceId AND it.itemid = det.theitemid),2) as 'تكلفة الربح' " + Environment.NewLine +
                         " ,CONCAT(IFNULL(FORMAT(((SELECT @inval) -  (SELECT @incost  ) ) * 100 / (SELECT @incost),1),0) , '%') AS 'نسبة الربح' " + Environment.NewLine +
                         ", CONCAT(IF(invoice.InvoiceType='ReturnSell','-',''),FORMAT(invoice.totValue - (SELECT IFNULL(ABS(SUM( Quantity * " + incost + ")),0) FROM items AS it " + tjData + ",invoicesdet AS det WHERE det.theinvoiceid = invoice.InvoiceId AND it.itemid = det.theitemid),2)) AS 'الربح' " + Environment.NewLine +
-                        ", DATE_FORMAT(invoice.InvoiceDate,'%Y-%m-%d') AS '" + GlobalVars.langTable["InvoiceDate"].ToString() +
+                        ", DATE_FORMAT(invoice.InvoiceDate,'%Y-%m-%d') AS '" + SelveLor.Global.Functions.getLangStr("InvoiceDate") +
                         "' " + Environment.NewLine +
                         " FROM invoices AS invoice " + Environment.NewLine +
                         " LEFT JOIN  accounts  AS acc ON invoice.theAccountId = acc.AccountId " + Environment.NewLine +
@@ -123,15 +123,15 @@ namespace SelveLor.Classes
                         " ORDER BY invoice.InvoiceDate DESC, invoice.InvoiceId DESC;" + Environment.NewLine;
                 else
                     MySQLClass.cmd1.CommandText = "SELECT DISTINCT invoice.InvoiceId, " + Environment.NewLine +
-                        " invoice.ManualId AS '" + GlobalVars.langTable["ManualId"].ToString() +
-                        "', invoice.InvoiceType AS '" + GlobalVars.langTable["InvoiceType"].ToString() +
-                        "', acc.AccountString AS '" + GlobalVars.langTable["AccountName"].ToString() +
-                        "', project.ProjectString AS '" + GlobalVars.langTable["Project"].ToString() +
-                        "', @inval := invoice.totValue AS '" + GlobalVars.langTable["InvoiceValue"].ToString() +
+                        " invoice.ManualId AS '" + SelveLor.Global.Functions.getLangStr("ManualId") +
+                        "', invoice.InvoiceType AS '" + SelveLor.Global.Functions.getLangStr("InvoiceType") +
+                        "', acc.AccountString AS '" + SelveLor.Global.Functions.getLangStr("AccountName") +
+                        "', project.ProjectString AS '" + SelveLor.Global.Functions.getLangStr("Project") +
+                        "', @inval := invoice.totValue AS '" + SelveLor.Global.Functions.getLangStr("InvoiceValue") +
                         "', @incost := FORMAT((SELECT IFNULL(ABS(SUM( Quantity * " + incost + " )),0) FROM items AS it " + tjData + ",invoicesdet AS det WHERE det.theinvoiceid = invoice.InvoiceId AND it.itemid = det.theitemid),2) as 'تكلفة الربح' " + Environment.NewLine +
                         " ,CONCAT(IFNULL(FORMAT(((SELECT @inval) -  (SELECT @incost  ) ) * 100 / (SELECT @incost),1),0) , '%') AS 'نسبة الربح' " + Environment.NewLine +
                         ", CONCAT(IF(invoice.InvoiceType='ReturnSell','-',''),FORMAT(invoice.totValue - (SELECT IFNULL(ABS(SUM( Quantity * " + incost + " )),0) FROM items AS it " + tjData + ",invoicesdet AS det WHERE det.theinvoiceid = invoice.InvoiceId AND it.itemid = det.theitemid),2)) AS 'الربح' " + Environment.NewLine +
-                        ", DATE_FORMAT(invoice.InvoiceDate,'%Y-%m-%d') AS '" + GlobalVars.langTable["InvoiceDate"].ToString() +
+                        ", DATE_FORMAT(invoice.InvoiceDate,'%Y-%m-%d') AS '" + SelveLor.Global.Functions.getLangStr("InvoiceDate") +
                         "' " + Environment.NewLine +
                         " FROM invoices AS invoice " + Environment.NewLine +
                         " LEFT JOIN  accounts  AS acc ON invoice.theAccountId = acc.AccountId " + Environment.NewLine +
@@ -148,15 +148,15 @@ namespace SelveLor.Classes
                 // counts Machine and ReturnBuy invoices, and it does not count ReturnSell.
                 if (FilterType != "Supplier")
                     MySQLClass.cmd1.CommandText = "SELECT DISTINCT invoice.InvoiceId, " + Environment.NewLine +
-                        " invoice.ManualId AS '" + GlobalVars.langTable["ManualId"].ToString() +
-                        "', invoice.InvoiceType AS '" + GlobalVars.langTable["InvoiceType"].ToString() +
-                        "', acc.AccountString AS '" + GlobalVars.langTable["AccountName"].ToString() +
-                        "', project.ProjectString AS '" + GlobalVars.langTable["Project"].ToString() +
-                        "', @inval := IFNULL(FORMAT(" + comQuery + ",1),'0') AS '" + GlobalVars.langTable["InvoiceValue"].ToString() +
+                        " invoice.ManualId AS '" + SelveLor.Global.Functions.getLangStr("ManualId") +
+                        "', invoice.InvoiceType AS '" + SelveLor.Global.Functions.getLangStr("InvoiceType") +
+                        "', acc.AccountString AS '" + SelveLor.Global.Functions.getLangStr("AccountName") +
+                        "', project.ProjectString AS '" + SelveLor.Global.Functions.getLangStr("Project") +
+                        "', @inval := IFNULL(FORMAT(" + comQuery + ",1),'0') AS '" + SelveLor.Global.Functions.getLangStr("InvoiceValue") +
                         "', @incost := IFNULL(FORMAT((SELECT IFNULL(SUM( Quantity * Cost ),0) FROM costsdet as c WHERE c.theInvoiceId = invoice.InvoiceId),2),'0') AS 'تكلفة الربح' " + Environment.NewLine +
                         " ,CONCAT(IFNULL(FORMAT(((SELECT @inval) -  (SELECT @incost  ) ) * 100 / (SELECT @incost),1),0) , '%') AS 'نسبة الربح' " + Environment.NewLine +
                         ", IFNULL(FORMAT(" + comQuery + " - (SELECT IFNULL(SUM( Quantity * Cost ),0) FROM costsdet as c WHERE c.theInvoiceId = invoice.InvoiceId),2),'0') AS 'الربح' " + Environment.NewLine +
-                        ", DATE_FORMAT(invoice.InvoiceDate,'%Y-%m-%d') AS '" + GlobalVars.langTable["InvoiceDate"].ToString() +
+                        ", DATE_FORMAT(invoice.InvoiceDate,'%Y-%m-%d') AS '" + SelveLor.Global.Functions.getLangStr("InvoiceDate") +
                         "' " + Environment.NewLine +
                         " FROM invoices AS invoice " + Environment.NewLine +
                         " LEFT JOIN  accounts  AS acc ON invoice.theAccountId = acc.AccountId " + Environment.NewLine +
@@ -171,15 +171,15 @@ namespace SelveLor.Classes
                         " ORDER BY invoice.InvoiceDate DESC, invoice.InvoiceId DESC;" + Environment.NewLine;
                 else
                     MySQLClass.cmd1.CommandText = "SELECT DISTINCT invoice.InvoiceId, " + Environment.NewLine +
-                        " invoice.ManualId AS '" + GlobalVars.langTable["ManualId"].ToString() +
-                        "', invoice.InvoiceType AS '" + GlobalVars.langTable["InvoiceType"].ToString() +
-                        "', acc.AccountString AS '" + GlobalVars.langTable["AccountName"].ToString() +
-                        "', project.ProjectString AS '" + GlobalVars.langTable["Project"].ToString() +
-                        "', @inval := FORMAT(" + comQuery + ",1) AS '" + GlobalVars.langTable["InvoiceValue"].ToString() +
+                        " invoice.ManualId AS '" + SelveLor.Global.Functions.getLangStr("ManualId") +
+                        "', invoice.InvoiceType AS '" + SelveLor.Global.Functions.getLangStr("InvoiceType") +
+                        "', acc.AccountString AS '" + SelveLor.Global.Functions.getLangStr("AccountName") +
+                        "', project.ProjectString AS '" + SelveLor.Global.Functions.getLangStr("Project") +
+                        "', @inval := FORMAT(" + comQuery + ",1) AS '" + SelveLor.Global.Functions.getLangStr("InvoiceValue") +
                         "', @incost := FORMAT((SELECT IFNULL(SUM( Quantity * Cost ),0) FROM costsdet as c WHERE c.theInvoiceId = invoice.InvoiceId),2) as 'تكلفة الربح' " + Environment.NewLine +
                         " ,CONCAT(IFNULL(FORMAT(((SELECT @inval) -  (SELECT @incost  ) ) * 100 / (SELECT @incost),1),0) , '%') AS 'نسبة الربح' " + Environment.NewLine +
                         ", FORMAT(" + comQuery + " - (SELECT IFNULL(SUM( Quantity * Cost ),0) FROM costsdet as c WHERE c.theInvoiceId = invoice.InvoiceId),2) AS 'الربح' " + Environment.NewLine +
-                        ", DATE_FORMAT(invoice.InvoiceDate,'%Y-%m-%d') AS '" + GlobalVars.langTable["InvoiceDate"].ToString() +
+                        ", DATE_FORMAT(invoice.InvoiceDate,'%Y-%m-%d') AS '" + SelveLor.Global.Functions.getLangStr("InvoiceDate") +
                         "' " + Environment.NewLine +
                         " FROM invoices AS invoice " + Environment.NewLine +
                         " LEFT JOIN  accounts  AS acc ON invoice.theAccountId = acc.AccountId " + Environment.NewLine +

@@ -290,7 +290,7 @@ namespace SelveLor.Classes
                             invoiceListDet.Size = SSize.ToString();
                             invoiceListDet.Col6 = "";
                             invoiceListDet.Col5 = "";
-                            invoiceListDet.Color = GlobalVars.langTable["Walnut"].ToString() + GlobalVars.SEP + Color;
+                            invoiceListDet.Color = SelveLor.Global.Functions.getLangStr("Walnut") + GlobalVars.SEP + Color;
                         }
                         else if (Itype.Equals("a_Shoes_S"))
                         {
@@ -298,7 +298,7 @@ namespace SelveLor.Classes
                             invoiceListDet.Size = SSize.ToString();
                             invoiceListDet.Col6 = "";
                             invoiceListDet.Col5 = "";
-                            invoiceListDet.Color = GlobalVars.langTable["Walnut"].ToString();
+                            invoiceListDet.Color = SelveLor.Global.Functions.getLangStr("Walnut");
                         }
                         else if (Itype.Equals("a_Shoes_C"))
                         {

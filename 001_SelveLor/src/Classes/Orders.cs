@@ -642,8 +642,8 @@ namespace SelveLor.Classes
             ReportVariables rv = ReportVariables.GetReportVariables("MInvoiceReport");
             parameters.Add(new Microsoft.Reporting.WinForms.ReportParameter("P_Image1URL", "http://" + GlobalVars.filesHost + ":" + Global.Vars.HTTPPORT + "/" + (rv.Cover.Equals("") ? "cover.png" : rv.Cover)));
             parameters.Add(new Microsoft.Reporting.WinForms.ReportParameter("P_Image2URL", "http://" + GlobalVars.filesHost + ":" + Global.Vars.HTTPPORT + "/" + (rv.Footer.Equals("") ? "footer.png" : rv.Footer)));
-            parameters.Add(new Microsoft.Reporting.WinForms.ReportParameter("langReceiverSign", Welcome.Globals.GlobalVars.langTable["ReceiverSign"].ToString()));
-            parameters.Add(new Microsoft.Reporting.WinForms.ReportParameter("langGiverSign", Welcome.Globals.GlobalVars.langTable["GiverSign"].ToString()));
+            parameters.Add(new Microsoft.Reporting.WinForms.ReportParameter("langReceiverSign", SelveLor.Global.Functions.getLangStr("ReceiverSign")));
+            parameters.Add(new Microsoft.Reporting.WinForms.ReportParameter("langGiverSign", SelveLor.Global.Functions.getLangStr("GiverSign")));
             return dtotal;
         }
         static public double AddOrdersDetailsToReport(string DateFrom, string DateTo, DataTable dt, string AccId = "0", string ManualId = "", string ItemName = ""

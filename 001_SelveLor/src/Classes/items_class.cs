@@ -214,9 +214,9 @@ namespace SelveLor.Classes
                 if (FilterType != "Supplier")
                 {
                     MySQLClass.cmd1.CommandText = @"SELECT invoice.InvoiceId AS 'رقم الفاتورة', " + e +
-                        @" invoice.InvoiceType AS '" + Welcome.Globals.GlobalVars.langTable["InvoiceType"].ToString() + "', " +
-                        @" acc.AccountString AS '" + Welcome.Globals.GlobalVars.langTable["AccountName"].ToString() + "', " +
-                          @" project.ProjectString AS '" + Welcome.Globals.GlobalVars.langTable["Project"].ToString() + "', " +
+                        @" invoice.InvoiceType AS '" + SelveLor.Global.Functions.getLangStr("InvoiceType") + "', " +
+                        @" acc.AccountString AS '" + SelveLor.Global.Functions.getLangStr("AccountName") + "', " +
+                          @" project.ProjectString AS '" + SelveLor.Global.Functions.getLangStr("Project") + "', " +
                           @" item.ItemString AS 'اسم الصنف', " + e +
                         @" " + (GroupInvId ? " SUM" : "") + "(ABS(det.Quantity)) AS 'الكمية', " + e +
                         @" det.Price AS 'سعر الوحدة ', " + e +
@@ -225,7 +225,7 @@ namespace SelveLor.Classes
                         @" " + (GroupInvId ? " SUM" : "") + @"(" + strPrice + " * ABS(det.Quantity)) AS 'التكلفة الكلية', " + e +
                         @" " + (GroupInvId ? " SUM" : "") + @"(IF(invoice.InvoiceType = 'ReturnSell' , -1,1) * (det.Price - " + strPrice + ") * ABS(det.Quantity)) AS saferebh, " + e +
                         @" CONCAT(FORMAT((det.Price -  " + strPrice + @" ) * 100/ " + strPrice + ",1), '%') AS 'نسبة الربح', " + e +
-                        @" DATE_FORMAT(invoice.InvoiceDate,'%Y-%m-%d" + strDateTime + "') AS '" + Welcome.Globals.GlobalVars.langTable["InvoiceDate"].ToString() + "' " + e +
+                        @" DATE_FORMAT(invoice.InvoiceDate,'%Y-%m-%d" + strDateTime + "') AS '" + SelveLor.Global.Functions.getLangStr("InvoiceDate") + "' " + e +
                         @" FROM invoices AS invoice JOIN invoicesdet AS det ON det.theinvoiceid = invoice.invoiceid " + e +
                         @" JOIN accounts AS acc ON invoice.theAccountId = acc.AccountId  " + e +
                         @" JOIN projects AS project ON invoice.theProjectId  = project.ProjectId " + e +
@@ -243,9 +243,9 @@ namespace SelveLor.Classes
                 else
                 {
                     MySQLClass.cmd1.CommandText = @"SELECT DISTINCT invoice.InvoiceId AS 'رقم الفاتورة', " + e +
-                        @" invoice.InvoiceType AS '" + Welcome.Globals.GlobalVars.langTable["InvoiceType"].ToString() + "', " +
-                        @" acc.AccountString AS '" + Welcome.Globals.GlobalVars.langTable["AccountName"].ToString() + "', " +
-                        @" project.ProjectString AS '" + Welcome.Globals.GlobalVars.langTable["Project"].ToString() + "', " +
+                        @" invoice.InvoiceType AS '" + SelveLor.Global.Functions.getLangStr("InvoiceType") + "', " +
+                        @" acc.AccountString AS '" + SelveLor.Global.Functions.getLangStr("AccountName") + "', " +
+                        @" project.ProjectString AS '" + SelveLor.Global.Functions.getLangStr("Project") + "', " +
                         @" item.ItemString AS 'اسم الصنف', " + e +
                         @" " + (GroupInvId ? " SUM" : "") + "(ABS(det.Quantity)) AS 'الكمية', " + e +
                         @" det.Price AS 'سعر الوحدة ', " + e +
@@ -254,7 +254,7 @@ namespace SelveLor.Classes
                         @" " + (GroupInvId ? " SUM" : "") + @"(" + strPrice + " * ABS(det.Quantity)) AS 'التكلفة الكلية', " + e +
                         @" " + (GroupInvId ? " SUM" : "") + @"(IF(invoice.InvoiceType = 'ReturnSell' , -1,1) * (det.Price - " + strPrice + ") * ABS(det.Quantity)) AS saferebh, " + e +
                         @" CONCAT(FORMAT((det.Price -  " + strPrice + @" ) * 100/ " + strPrice + ",1), '%') AS 'نسبة الربح', " + e +
-                        @" DATE_FORMAT(invoice.InvoiceDate,'%Y-%m-%d" + strDateTime + "') AS '" + Welcome.Globals.GlobalVars.langTable["InvoiceDate"].ToString() + "' " + e +
+                        @" DATE_FORMAT(invoice.InvoiceDate,'%Y-%m-%d" + strDateTime + "') AS '" + SelveLor.Global.Functions.getLangStr("InvoiceDate") + "' " + e +
                         @" FROM invoices AS invoice JOIN invoicesdet AS det ON det.theinvoiceid = invoice.invoiceid " + e +
                         @" JOIN accounts AS acc ON invoice.theAccountId = acc.AccountId  " + e +
                         @" JOIN projects AS project ON invoice.theProjectId  = project.ProjectId " + e +
@@ -282,10 +282,10 @@ namespace SelveLor.Classes
                 if (FilterType != "Supplier")
                 {
                     MySQLClass.cmd1.CommandText = "SELECT invoice.InvoiceId AS 'رقم الفاتورة', " + e +
-                        " invoice.InvoiceType AS '" + Welcome.Globals.GlobalVars.langTable["InvoiceType"].ToString() + "', " + e +
-                        " acc.AccountString AS '" + Welcome.Globals.GlobalVars.langTable["AccountName"].ToString() + "', " + e +
+                        " invoice.InvoiceType AS '" + SelveLor.Global.Functions.getLangStr("InvoiceType") + "', " + e +
+                        " acc.AccountString AS '" + SelveLor.Global.Functions.getLangStr("AccountName") + "', " + e +
                         " '' AS 'اسم المورد', " + e +
-                        " project.ProjectString AS '" + Welcome.Globals.GlobalVars.langTable["Project"].ToString() + "', " + e +
+                        " project.ProjectString AS '" + SelveLor.Global.Functions.getLangStr("Project") + "', " + e +
                         " item.ItemString AS 'اسم الصنف', " + e +
                         " " + (GroupInvId ? " SUM" : "") + "(cost.Quantity) AS 'الكمية', " + e +
                         " cost.Price AS 'سعر الوحدة ', " + e +
@@ -294,7 +294,7 @@ namespace SelveLor.Classes
                         " " + (GroupInvId ? " SUM" : "") + "(cost.Cost * cost.Quantity) AS 'التكلفة الكلية', " + e +
                         " " + (GroupInvId ? " SUM" : "") + "(IF(invoice.InvoiceType = 'ReturnSell' , -1,1) * (cost.Price - cost.Cost) * cost.Quantity) AS saferebh, " + e +
                         " CONCAT(FORMAT((cost.Price -  cost.Cost ) * 100 / cost.Cost,1) , '%') AS 'نسبة الربح', " + e +
-                        " DATE_FORMAT(invoice.InvoiceDate,'%Y-%m-%d" + strDateTime + "') AS '" + Welcome.Globals.GlobalVars.langTable["InvoiceDate"].ToString() + "' " + e +
+                        " DATE_FORMAT(invoice.InvoiceDate,'%Y-%m-%d" + strDateTime + "') AS '" + SelveLor.Global.Functions.getLangStr("InvoiceDate") + "' " + e +
                         " FROM invoices AS invoice " + e +
                         " LEFT JOIN  accounts  AS acc ON invoice.theAccountId = acc.AccountId  " + e +
                         " LEFT JOIN  projects  AS project ON invoice.theProjectId  = project.ProjectId " + e +
@@ -313,10 +313,10 @@ namespace SelveLor.Classes
                 else
                 {
                     MySQLClass.cmd1.CommandText = "SELECT invoice.InvoiceId AS 'رقم الفاتورة', " + e +
-                        " invoice.InvoiceType AS '" + Welcome.Globals.GlobalVars.langTable["InvoiceType"].ToString() + "', " + e +
-                        " acc.AccountString AS '" + Welcome.Globals.GlobalVars.langTable["AccountName"].ToString() + "', " + e +
+                        " invoice.InvoiceType AS '" + SelveLor.Global.Functions.getLangStr("InvoiceType") + "', " + e +
+                        " acc.AccountString AS '" + SelveLor.Global.Functions.getLangStr("AccountName") + "', " + e +
                         " SupAcc.accountstring AS 'اسم المورد', " + e +
-                        " project.ProjectString AS '" + Welcome.Globals.GlobalVars.langTable["Project"].ToString() + "', " + e +
+                        " project.ProjectString AS '" + SelveLor.Global.Functions.getLangStr("Project") + "', " + e +
                         " item.ItemString AS 'اسم الصنف', " + e +
                         " cost.Quantity AS 'الكمية', " + e +
                         " cost.Price AS 'سعر الوحدة ', " + e +
@@ -325,7 +325,7 @@ namespace SelveLor.Classes
                         " cost.Cost * cost.Quantity AS 'التكلفة الكلية', " + e +
                         " IF(invoice.InvoiceType = 'ReturnSell' , -1,1) * (cost.Price - cost.Cost) * cost.Quantity AS saferebh, " + e +
                         " CONCAT(FORMAT((cost.Price -  cost.Cost ) * 100 / cost.Cost,1) , '%') AS 'نسبة الربح', " + e +
-                        " DATE_FORMAT(invoice.InvoiceDate,'%Y-%m-%d" + strDateTime + "') AS '" + Welcome.Globals.GlobalVars.langTable["InvoiceDate"].ToString() + "' " + e +
+                        " DATE_FORMAT(invoice.InvoiceDate,'%Y-%m-%d" + strDateTime + "') AS '" + SelveLor.Global.Functions.getLangStr("InvoiceDate") + "' " + e +
                         " FROM invoices AS invoice " + e +
                         " LEFT JOIN  accounts  AS acc ON invoice.theAccountId = acc.AccountId  " + e +
                         " LEFT JOIN  projects  AS project ON invoice.theProjectId  = project.ProjectId " + e +
@@ -406,8 +406,8 @@ namespace SelveLor.Classes
                 dgv.Columns["رقم الفاتورة"].Visible
                 = dgv.Columns["السعر الكلي"].Visible
                 = dgv.Columns["التكلفة الكلية"].Visible = false;
-                dgv.Columns[Welcome.Globals.GlobalVars.langTable["AccountName"].ToString()].Visible
-                = dgv.Columns[Welcome.Globals.GlobalVars.langTable["Project"].ToString()].Visible
+                dgv.Columns[SelveLor.Global.Functions.getLangStr("AccountName")].Visible
+                = dgv.Columns[SelveLor.Global.Functions.getLangStr("Project")].Visible
                 = dgv.Columns["اسم الصنف"].Visible = true;
             }
             // Returns, in order, the quantity, sales, cost and profit totals, each with one
@@ -481,10 +481,10 @@ namespace SelveLor.Classes
             #region spare autoparts && workshop costsdet
             {
                 MySQLClass.cmd1.CommandText = @"SELECT DISTINCT invoice.InvoiceId AS 'رقم الفاتورة', " + e +
-                     @" invoice.InvoiceType AS '" + Welcome.Globals.GlobalVars.langTable["InvoiceType"].ToString() + "', " + e +
-                      @" acc.AccountString AS '" + Welcome.Globals.GlobalVars.langTable["AccountName"].ToString() + "', " + e +
+                     @" invoice.InvoiceType AS '" + SelveLor.Global.Functions.getLangStr("InvoiceType") + "', " + e +
+                      @" acc.AccountString AS '" + SelveLor.Global.Functions.getLangStr("AccountName") + "', " + e +
                       @" sup.accountstring AS 'اسم المورد', " + e +
-                      @" project.ProjectString AS '" + Welcome.Globals.GlobalVars.langTable["Project"].ToString() + "', " + e +
+                      @" project.ProjectString AS '" + SelveLor.Global.Functions.getLangStr("Project") + "', " + e +
                       @" item.ItemString AS 'اسم الصنف', " + e +
                       @" FORMAT(cost.Quantity,2) AS 'الكمية', " + e +
                       @" FORMAT(idet.col1,2) AS 'الوزن', " + e +

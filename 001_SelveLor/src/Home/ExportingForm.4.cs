@@ -210,7 +210,7 @@ namespace SelveLor.Home
 			if (!string.IsNullOrWhiteSpace(GlobalVars.idParameter))
 			{
 				GlobalVars.AutoSave = true;
-				StartForm.myHome.TabMethod("new", "InvoicesEdit", GlobalVars.langTable["InvoiceEdit"].ToString());
+				StartForm.myHome.TabMethod("new", "InvoicesEdit", SelveLor.Global.Functions.getLangStr("InvoiceEdit"));
 			}
 		}
 		

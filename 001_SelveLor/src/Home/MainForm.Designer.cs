@@ -183,7 +183,7 @@ namespace SelveLor.Home {
             id = id.Substring(id.LastIndexOf(' ')).Trim();
             this.TopMost = true;
             Welcome.Globals.GlobalVars.idParameter = id;
-            Welcome.StartForm.myHome.TabMethod("new", "OrdersEdit", Welcome.Globals.GlobalVars.langTable["OrderEdit"].ToString());
+            Welcome.StartForm.myHome.TabMethod("new", "OrdersEdit", SelveLor.Global.Functions.getLangStr("OrderEdit"));
         }
         #endregion OrderStatusLog
         private System.Drawing.Image QRCodeAndroidConn() {

@@ -494,14 +494,14 @@ namespace SelveLor.Home
                     {
                         if (Vars.ITQAN2024) Global.Functions.OpenInvoice(id, Itqan2024.Global24.FormType.Invoice, Itqan2024.Global24.OpType.Buy, "", "new");
                         else
-                            Welcome.StartForm.myHome.TabMethod("new", "InvoicesEdit", GlobalVars.langTable["InvoiceEdit"].ToString());
+                            Welcome.StartForm.myHome.TabMethod("new", "InvoicesEdit", SelveLor.Global.Functions.getLangStr("InvoiceEdit"));
 
                     }
                     else if (tbSearch.Text[1] == 'O')
                     {
                         if (Vars.ITQAN2024) Global.Functions.OpenInvoice(id, Itqan2024.Global24.FormType.Order, Itqan2024.Global24.OpType.Buy, "", "new");
                         else
-                            Welcome.StartForm.myHome.TabMethod("new", "OrdersEdit", GlobalVars.langTable["OrderEdit"].ToString());
+                            Welcome.StartForm.myHome.TabMethod("new", "OrdersEdit", SelveLor.Global.Functions.getLangStr("OrderEdit"));
                     }
                 }
                 catch { }
@@ -854,7 +854,7 @@ namespace SelveLor.Home
             {
                 GlobalVars.idParameter = tbSearch.Text.Substring(4);
                 if (string.IsNullOrWhiteSpace(GlobalVars.idParameter)) return;
-                Welcome.StartForm.myHome.TabMethod("new", "InvoicesEdit", GlobalVars.langTable["InvoiceEdit"].ToString());
+                Welcome.StartForm.myHome.TabMethod("new", "InvoicesEdit", SelveLor.Global.Functions.getLangStr("InvoiceEdit"));
                 PP.Hide();
                 tbSearch.Text = "";
                 return;

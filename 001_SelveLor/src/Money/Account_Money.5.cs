@@ -362,7 +362,7 @@ namespace SelveLor.Money
                         // A resourceid of -99 sends the invoice to the BananaSystem screen and not
                         // to the normal invoice editor.
                         if (resourceId == "-99")
-                            Welcome.StartForm.myHome.TabMethod("new", "BananaSystem" + Welcome.Globals.GlobalVars.idParameter, Welcome.Globals.GlobalVars.langTable["InvoiceEdit"].ToString());
+                            Welcome.StartForm.myHome.TabMethod("new", "BananaSystem" + Welcome.Globals.GlobalVars.idParameter, SelveLor.Global.Functions.getLangStr("InvoiceEdit"));
                         else
                         {
                             // The invoice id is passed through GlobalVars.idParameter. The
@@ -371,7 +371,7 @@ namespace SelveLor.Money
                             if (Global.Vars.ITQAN2024)
                                 Global.Functions.OpenInvoice(Welcome.Globals.GlobalVars.idParameter, Itqan2024.Global24.FormType.Invoice, Itqan2024.Global24.OpType.Buy, "", "new");
                             else
-                                Welcome.StartForm.myHome.TabMethod("new", "InvoicesEdit", Welcome.Globals.GlobalVars.langTable["InvoiceEdit"].ToString());
+                                Welcome.StartForm.myHome.TabMethod("new", "InvoicesEdit", SelveLor.Global.Functions.getLangStr("InvoiceEdit"));
                         }
                     }
                     else if (type.Contains("MoneyIn"))

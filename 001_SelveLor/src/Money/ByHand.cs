@@ -71,17 +71,17 @@ namespace SelveLor.Money
         {
             InitializeComponent();
             //------------
-            L01.Text = SelveLor.Welcome.Globals.GlobalVars.langTable["QaidStatement"].ToString();
-            label25.Text = SelveLor.Welcome.Globals.GlobalVars.langTable["QaidCurrency"].ToString();
-            label24.Text = SelveLor.Welcome.Globals.GlobalVars.langTable["CurrencyValue"].ToString();
-            label22.Text = SelveLor.Welcome.Globals.GlobalVars.langTable["ProjectName"].ToString();
-            label23.Text = SelveLor.Welcome.Globals.GlobalVars.langTable["QaidDate"].ToString();
-            label17.Text = SelveLor.Welcome.Globals.GlobalVars.langTable["AccountName"].ToString();
-            label18.Text = SelveLor.Welcome.Globals.GlobalVars.langTable["Notes"].ToString();
-            label4.Text = SelveLor.Welcome.Globals.GlobalVars.langTable["TotalCreditor"].ToString();
-            label5.Text = SelveLor.Welcome.Globals.GlobalVars.langTable["TotalDebtor"].ToString();
+            L01.Text = SelveLor.Global.Functions.getLangStr("QaidStatement");
+            label25.Text = SelveLor.Global.Functions.getLangStr("QaidCurrency");
+            label24.Text = SelveLor.Global.Functions.getLangStr("CurrencyValue");
+            label22.Text = SelveLor.Global.Functions.getLangStr("ProjectName");
+            label23.Text = SelveLor.Global.Functions.getLangStr("QaidDate");
+            label17.Text = SelveLor.Global.Functions.getLangStr("AccountName");
+            label18.Text = SelveLor.Global.Functions.getLangStr("Notes");
+            label4.Text = SelveLor.Global.Functions.getLangStr("TotalCreditor");
+            label5.Text = SelveLor.Global.Functions.getLangStr("TotalDebtor");
 
-            LLL.Text = SelveLor.Welcome.Globals.GlobalVars.langTable["QaidTransaction"].ToString();
+            LLL.Text = SelveLor.Global.Functions.getLangStr("QaidTransaction");
             label19.Text = SelveLor.Welcome.Globals.GlobalVars.langTable["lang_In"] == null ? "عليه" : SelveLor.Welcome.Globals.GlobalVars.langTable["lang_In"].ToString();
             label20.Text = SelveLor.Welcome.Globals.GlobalVars.langTable["lang_Out"] == null ? "له" : SelveLor.Welcome.Globals.GlobalVars.langTable["lang_Out"].ToString();
             //------------

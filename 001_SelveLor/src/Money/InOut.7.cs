@@ -294,9 +294,9 @@ namespace SelveLor.Money
                         btn_Save_Click(sender, e);
                         GlobalVars.InvAccountID = lbl_AccountID.Text;
                         if (Type == Enums.MoneyType.MoneyOut.ToString())
-                            StartForm.myHome.TabMethod("new", "InvoicesBuyNew", GlobalVars.langTable["InvoiceNew"].ToString());
+                            StartForm.myHome.TabMethod("new", "InvoicesBuyNew", SelveLor.Global.Functions.getLangStr("InvoiceNew"));
                         else
-                            StartForm.myHome.TabMethod("new", "InvoicesSellNew" + (Styling.ISFormInUserStyle("InvoicesSellNewB") ? "B" : ""), GlobalVars.langTable["InvoiceNew"].ToString());
+                            StartForm.myHome.TabMethod("new", "InvoicesSellNew" + (Styling.ISFormInUserStyle("InvoicesSellNewB") ? "B" : ""), SelveLor.Global.Functions.getLangStr("InvoiceNew"));
                     }
                     catch { }
 

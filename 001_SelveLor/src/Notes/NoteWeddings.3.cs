@@ -506,7 +506,7 @@ namespace SelveLor.Notes
 				}
 				else
 				{
-					label4.Text = GlobalVars.langTable["FirstSuit"].ToString() + " [" + t + "]";
+					label4.Text = SelveLor.Global.Functions.getLangStr("FirstSuit") + " [" + t + "]";
 					label4.Cursor = Cursors.Hand;
 					txt_Desc.Text = SelveLor.Classes.Items.retreiveItemNote(text);
 				}
@@ -520,7 +520,7 @@ namespace SelveLor.Notes
 				}
 				else
 				{
-					label4.Text = GlobalVars.langTable["FirstSuit"].ToString();
+					label4.Text = SelveLor.Global.Functions.getLangStr("FirstSuit");
 				}
 			}
 
@@ -748,7 +748,7 @@ namespace SelveLor.Notes
 				}
 				else
 				{
-					label13.Text = GlobalVars.langTable["SecondSuit"].ToString() + " [" + t + "]";
+					label13.Text = SelveLor.Global.Functions.getLangStr("SecondSuit") + " [" + t + "]";
 					label13.Cursor = Cursors.Hand;
 				}
 			}
@@ -758,7 +758,7 @@ namespace SelveLor.Notes
 			}
 			else
 			{
-				label13.Text = GlobalVars.langTable["SecondSuit"].ToString();
+				label13.Text = SelveLor.Global.Functions.getLangStr("SecondSuit");
 			}
 			// This repeats the SuitCode1 assignment made above for the same condition.
 			if (ItemSearcher == false)

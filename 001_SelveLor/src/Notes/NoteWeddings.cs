@@ -232,18 +232,18 @@ namespace SelveLor.Notes
         {
             InitializeComponent();
             islog = logid > 0;
-            // If any language key is missing, the labels from that key on keep their designer
-            // text; the exception is swallowed.
+            // A language key with no word shows as the key itself (the layout of NoteWeddings.5.cs
+            // gives the labels no text).
             try
             {
-                label4.Text = SelveLor.Welcome.Globals.GlobalVars.langTable["FirstSuit"].ToString();
-                label13.Text = SelveLor.Welcome.Globals.GlobalVars.langTable["SecondSuit"].ToString();
-                label7.Text = SelveLor.Welcome.Globals.GlobalVars.langTable["WeddingDate"].ToString();
-                label10.Text = SelveLor.Welcome.Globals.GlobalVars.langTable["GivingDate"].ToString();
-                label6.Text = SelveLor.Welcome.Globals.GlobalVars.langTable["FirstPay"].ToString();
-                firstWear.Text = SelveLor.Welcome.Globals.GlobalVars.langTable["VIP"].ToString();
+                label4.Text = SelveLor.Global.Functions.getLangStr("FirstSuit");
+                label13.Text = SelveLor.Global.Functions.getLangStr("SecondSuit");
+                label7.Text = SelveLor.Global.Functions.getLangStr("WeddingDate");
+                label10.Text = SelveLor.Global.Functions.getLangStr("GivingDate");
+                label6.Text = SelveLor.Global.Functions.getLangStr("FirstPay");
+                firstWear.Text = SelveLor.Global.Functions.getLangStr("VIP");
 
-                label19.Text = SelveLor.Welcome.Globals.GlobalVars.langTable["ReturnDate"].ToString();
+                label19.Text = SelveLor.Global.Functions.getLangStr("ReturnDate");
             }
             catch { }
             string restriction = SystemOptions.GetVal("Wedding-Day-Restrection").Trim();

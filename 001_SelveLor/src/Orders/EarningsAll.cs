@@ -131,9 +131,9 @@ namespace SelveLor.Orders
                 // rejects, so "--5.20" is cut down to "-5.20" before it is added to the total.
                 if (row[8].ToString().StartsWith("--"))
                     row[8] = row[8].ToString().Replace("--", "-");
-                // Column 2 holds a key into langTable and is replaced by its display text; a key
-                // missing from that table makes the indexer fail.
-                row[2] = GlobalVars.langTable[row[2].ToString()].ToString();
+                // Column 2 holds a key into langTable and is replaced by its display text (the key itself
+                // when that table has no word for it).
+                row[2] = SelveLor.Global.Functions.getLangStr(row[2].ToString());
                 // The total sums the profit text of column 8 after that fix, so a blank or
                 // non-numeric cell there throws.
                 total += double.Parse(row[8].ToString());
