@@ -359,8 +359,13 @@ namespace Enterprise.Tests
         [Fact]
         public void TheSearchPanelOfTheHomeFindsAnAccountByItsName()
         {
+            AdminProgram.Home.tabControl1.SelectedIndex = 0;
             Control home = AdminProgram.Home.tabControl1.TabPages[0].Controls[0];
             var search = AdminProgram.Find<TextBox>(home, "tbSearch");
+            Assert.False(search.Parent.Visible);
+            // A letter typed on the home page opens its search panel.
+            typeof(MainForm).GetMethod("MainForm_KeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(AdminProgram.Home, new object[] { null, new KeyEventArgs(Keys.S) });
+            Assert.True(search.Visible);
             search.Text = "الصندوق";
             var found = AdminProgram.Find<ListView>(home, "listView1").Items.Cast<ListViewItem>().ToList();
             Assert.Contains(found, i => i.Text == "الصندوق" && i.Tag.ToString().StartsWith("1001"));

@@ -155,6 +155,14 @@ namespace SelveLor.Home
                 newlyFocused1 = true;
                 tabControl1.SelectedTab.Controls[0].Controls["P1"].Controls["txt_SearchString"].Focus();
             }
+            else if (!e.Control && !e.Alt && searchPanel != null && !searchPanel.Visible && tabControl1.SelectedTab.Controls[0] == searchPanel.Parent
+                     && char.IsLetterOrDigit((char)e.KeyValue))
+            {
+                // On the home page a typed letter or digit opens its search panel and is typed there.
+                searchPanel.Visible = true;
+                newlyFocused = true;
+                searchPanel.Controls["tbSearch"].Focus();
+            }
             else if (tabControl1.SelectedTab.Controls[0].Tag != null && tabControl1.SelectedTab.Controls[0].Tag.ToString() == "TouchOrder")
             {
                 if (e.KeyCode == Keys.F12)
