@@ -318,6 +318,24 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void TheSerialsOfABuyInvoiceAreSavedWithIt()
+        {
+            Assert.True(new ItemsTypes24 { ItemTypeId = "s_serial", ItemTypeString = "سيريال", Serial = Enums.Serial.Serial }.insert());
+            Assert.True(new Items { ItemId = "104", ItemString = "هاتف", ItemType = "s_serial" }.insert());
+            Assert.True(new ItemUnitEquivalent { theItemId = "104", ItemUnit = "حبة", Quantity = 1, Barcode = "104" }.insert());
+            Orders24 form = program.Open("InvoicesBuy2024");
+            form.txt_AccountString.Text = "مورد";
+            form.lbl_AccId.Text = program.Supplier;
+            Itqan2024Program.FillLine(form, 0, "104", "1", "100");
+            form.ItemVScroll.MyControl[0].ItemSerialList.Add(new ItemSerialNew { SerialString = "SN-7", ItemId = "104" });
+            Itqan2024Program.Click(form.btn_Save);
+            Itqan2024Program.Pump(() => form.ProcessType == SelveLor.Itqan2024.Global24.ProcessType.Edit);
+            long id = form.invoice.InvoiceId;
+            Assert.NotEqual(0, id);
+            Assert.Equal("SN-7", Scalar($"SELECT SerialString FROM itemserials WHERE InvoiceId = {id} AND InvoiceDetId = 1 AND ItemId = '104' AND Status = 'Buy'"));
+        }
+
+        [Fact]
         public void AnItemCostsTheAverageOfItsPurchaseInvoices()
         {
             // Option 2024-Item-Cost "A": a buy invoice sets its items' cost to their average.

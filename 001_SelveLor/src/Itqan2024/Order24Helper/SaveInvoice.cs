@@ -30,7 +30,11 @@ namespace SelveLor.Itqan2024.Helper24
             // Filled by getOrdersDets as a side effect and used later by SaveDate and SaveSerial.
             List<ItemDate> listitemDates = new List<ItemDate>();
             List<ItemSerial> listItemSerial = new List<ItemSerial>();
-            await GetData(form, listitemDates);
+            // The rows give their serials by line number (the line's DetId).
+            var DicInvSerial = new Dictionary<int, List<ItemSerialNew>>();
+            await GetData(form, listitemDates, DicInvSerial);
+            listItemSerial.AddRange(DicInvSerial.SelectMany(line => line.Value.Select(it => new ItemSerial { SerialString = it.SerialString, InvoiceDetId = line.Key,
+                ItemId = form.invoice.InvoiceDetailList[line.Key - 1].theItemId, Status = form.opType.ToString(), EndDate = it.EndDate })));
 
             // Abs keeps the total positive for return invoices, whose quantities can be negative.
             // Example: quantity -2 at price 5 gives 10.
@@ -151,9 +155,9 @@ namespace SelveLor.Itqan2024.Helper24
 
         /// <summary>
         /// Reads the header and the rows of the screen into form.invoice; the rows' expiry dates
-        /// go to listitemDates.
+        /// go to listitemDates, their serials to DicInvSerial.
         /// </summary>
-        public static async Task GetData(Orders24 form, List<ItemDate> listitemDates = null)
+        public static async Task GetData(Orders24 form, List<ItemDate> listitemDates = null, Dictionary<int, List<ItemSerialNew>> DicInvSerial = null)
         {
             // Throws when the store label is empty or not a number, before anything is written.
             int StoreId = int.Parse(form.lbl_StoreId.Text);
@@ -182,7 +186,7 @@ namespace SelveLor.Itqan2024.Helper24
             // survive an edit.
             form.invoice.InvoiceDetailList.Clear();
 
-            (await GetItemControl.getOrdersDets(form.ItemVScroll, listitemDates)).ForEach(it =>
+            (await GetItemControl.getOrdersDets(form.ItemVScroll, listitemDates, DicInvSerial)).ForEach(it =>
             {
                 it.StoreId = StoreId;
                 form.invoice.InvoiceDetailList.Add(InvoicesDet.invoiceDetFromOrderDet(it, true));
