@@ -200,10 +200,24 @@ namespace Enterprise.Tests
             form.txt_AccountString.Text = "زبون";
             form.lbl_AccId.Text = program.Customer;
             Itqan2024Program.FillLine(form, 0, program.Item1, "4", "2.5");
+            // A picture of the order, sent to the file server (here a listener on this machine).
+            form.lvImages.Items.Add(new ListViewItem("p") { Tag = new System.Drawing.Bitmap(2, 2) });
+            var files = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            files.Start();
+            GlobalVars.filesHost = "127.0.0.1";
+            Vars.UPLOADPORT = ((System.Net.IPEndPoint)files.LocalEndpoint).Port;
             Itqan2024Program.Click(form.btn_Save);
             Itqan2024Program.Pump(() => form.ProcessType == SelveLor.Itqan2024.Global24.ProcessType.Edit);
             long orderId = form.order.OrderId;
             Assert.NotEqual(0, orderId);
+            Assert.True(files.Pending());
+            using (var upload = files.AcceptTcpClient())
+            using (var read = new MemoryStream())
+            {
+                upload.GetStream().CopyTo(read);
+                Assert.Contains($"UserFiles/Orders{Vars.DirPrefix}/{orderId}_0.png", System.Text.Encoding.ASCII.GetString(read.ToArray()));
+            }
+            files.Stop();
             Assert.Equal(1L, Convert.ToInt64(Scalar($"SELECT COUNT(*) FROM ordersdet WHERE theOrderId = {orderId}")));
 
             Itqan2024Program.AnswerYes();

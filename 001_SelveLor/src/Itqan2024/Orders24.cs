@@ -238,8 +238,7 @@ namespace SelveLor.Itqan2024 {
 
                 if (Saved) {
                     StaticVars.LogStage(this, "Start ", "General Func putImagesOnServer");
-                    // The pictures are kept by the invoice's voucher.
-                    if (formType == Global24.FormType.Invoice) imageController.putImagesOnServer(money, "Invoices24");
+                    imageController.putImagesOnServer(formType == Global24.FormType.Invoice, invoice, order);
                     StaticVars.LogStage(this, "End ", "General Func putImagesOnServer");
                     await SaveShared.CheckItemDateQuantities(this);
                     StaticVars.LogStage(this, "Start ", "General Func");
