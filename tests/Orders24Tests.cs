@@ -329,6 +329,16 @@ namespace Enterprise.Tests
             ((TextBox)typeof(QCCustomControl).GetField("txt_Raf", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(custom)).Text = "A3";
             Itqan2024Program.Click(pp.Controls.Find("btn_Save", true).Single());
             Assert.Equal("A3", Scalar($"SELECT raf FROM subitemcustom WHERE theId = '{id}' AND theItemId = '{group.Id}'"));
+
+            // The row's searcher finds the profile by its name.
+            var search = (TextBox)typeof(QCCustomControl).GetField("txt_ItemString", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(custom);
+            var chosen = (Label)typeof(QCCustomControl).GetField("lbl_itemid", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(custom);
+            search.Text = "";
+            search.Text = "زاوي";
+            var rows = (Panel)typeof(QCCustomControl).GetField("P2", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(custom);
+            ListBox found = rows.Controls.OfType<ListBox>().Single(list => list.Visible);
+            typeof(Control).GetMethod("OnMouseClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(found, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
+            Assert.Equal(id, chosen.Text);
         }
 
         [Fact]

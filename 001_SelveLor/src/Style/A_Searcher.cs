@@ -146,11 +146,14 @@ namespace SelveLor.Classes
             string t = theType;
             if (t.StartsWith("ItemParent") && t.Length > "ItemParent".Length && char.IsDigit(t["ItemParent".Length]))
                 return "SELECT ItemId, ItemString, Barcode FROM items WHERE IFNULL(IsActive, 'Y') <> 'N' AND ItemParent = '" + MySqlHelper.EscapeString(t.Substring(10)) + "'";
-            if (t.StartsWith("Item") || t == "item" || t.StartsWith("SubItem") || t == "Map")
+            // The profiles of the profile tree (SubItem1: SType 1), by their names in the language.
+            if (t.StartsWith("SubItem"))
+                return "SELECT s.Id, w.WordString, s.Barcode FROM subitem AS s JOIN subitemwords AS w ON w.theId = s.Id AND w.LangId = ?lang WHERE s.SType = " + int.Parse(t.Substring("SubItem".Length));
+            if (t.StartsWith("Item") || t == "item" || t == "Map")
             {
                 string q = "SELECT ItemId, ItemString, Barcode FROM items WHERE IFNULL(IsActive, 'Y') <> 'N'";
                 if (t.StartsWith("ItemParent")) q += " AND ChRange > 0";
-                else if (!t.StartsWith("SubItem")) q += " AND (ChRange = 0 OR ChRange IS NULL)";
+                else q += " AND (ChRange = 0 OR ChRange IS NULL)";
                 if (St_Store && Global.UserParameter.CurrentUser != null)
                     q += " AND ItemDefStore = '" + MySqlHelper.EscapeString(Global.UserParameter.CurrentUser.DefStore ?? "") + "'";
                 return q;
@@ -208,6 +211,7 @@ namespace SelveLor.Classes
                 c.Parameters.Clear();
                 c.Parameters.AddWithValue("?txt", "%" + text + "%");
                 c.Parameters.AddWithValue("?start", text + "%");
+                c.Parameters.AddWithValue("?lang", Welcome.Globals.GlobalVars.lang);
                 using (MySqlDataReader r = c.ExecuteReader())
                     while (r.Read())
                         rows.Add(new[] { r[0].ToString(), r[1].ToString(), r[2].ToString() });
