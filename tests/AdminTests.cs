@@ -170,8 +170,8 @@ namespace Enterprise.Tests
         public void MyDBsAddsADatabaseAndConnectsToIt()
         {
             string other = Name + "_2";
-            MySQLClass.createDataBase(other);
-            MySQLClass.openConnection();
+            // An empty database: the program makes its tables as it connects.
+            using (var con = TestDb.Open()) TestDb.Exec(con, $"CREATE DATABASE {other};");
             try
             {
                 Control dbs = AdminProgram.Open("MyDBs");
@@ -208,6 +208,7 @@ namespace Enterprise.Tests
                 Assert.Equal("2", file.Last());
                 Assert.Contains("2 | Second | Online | " + TestDb.Host + " | " + other + " | jj" + TestDb.Password + "j" + TestDb.User, file);
                 Assert.Equal("Login", AdminProgram.Home.tabControl1.TabPages[0].Controls[0].Tag);
+                Assert.Contains("admin", AdminProgram.Home.tabControl1.TabPages[0].Controls[0].Controls.OfType<ComboBox>().Single().Text);
             }
             finally
             {
@@ -338,6 +339,8 @@ namespace Enterprise.Tests
         {
             Control screen = AdminProgram.Open("LangNew");
             var table = AdminProgram.Find<SelveLor.Tables.TableControl>(screen, "Language");
+            // The rows stand under the titles, where the user types.
+            Assert.True(table.Rows[0].Top >= table.Controls[0].Bottom);
             void Type(string id, string index, string text)
             {
                 var boxes = table.Rows.Last().Controls.OfType<TextBox>().ToList();

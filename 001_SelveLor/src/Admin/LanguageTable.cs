@@ -69,7 +69,8 @@ namespace SelveLor.Tables
         void Arrange()
         {
             int top = (header?.Height ?? 0) + AutoScrollPosition.Y;
-            foreach (Control row in Rows.Where(r => r.Visible))
+            // While the table is not shown yet, its rows count as hidden too: all are laid.
+            foreach (Control row in Rows.Where(r => r.Visible || !Visible))
             {
                 row.Top = top;
                 top += rowHeight + gap;

@@ -409,6 +409,7 @@ namespace SelveLor.Admin
                     if (ok.StartsWith("Table")) 
                     {
                         Classes.Database.MySQLClass.createDataBase(Classes.Database.GlobalVars.theDBName);
+                        Classes.Database.MySQLClass.openConnection();
                     }
                     else if (ok.Contains("Access denied"))
                     {
