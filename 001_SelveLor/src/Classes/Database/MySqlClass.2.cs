@@ -38,6 +38,7 @@ namespace SelveLor.Classes.Database
                     if (x.StartsWith("Table"))
                     {
                         createDataBase(GlobalVars.theDBName);
+                        openConnection();
                     }
                     else if (x.Contains("Access denied") || x.Contains("Unknown database"))
                     {
