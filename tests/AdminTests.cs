@@ -88,10 +88,6 @@ namespace Enterprise.Tests
 
         public static T Find<T>(Control parent, string name) where T : Control => (T)parent.Controls.Find(name, true).Single();
 
-        // A click as the user gives it (CustomButton and PictureBox have no PerformClick).
-        public static void Click(Control c) =>
-            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { EventArgs.Empty });
-
         // Runs act while the message panels it opens (ScreenMessages) are answered with OK.
         public static void AnsweringOk(Action act)
         {
@@ -179,7 +175,7 @@ namespace Enterprise.Tests
                 // The list is built when the screen first paints.
                 AdminProgram.Pump(() => list.Controls.OfType<Button>().Any());
                 Assert.Single(list.Controls.OfType<Button>());
-                AdminProgram.Click(AdminProgram.Find<Control>(dbs, "btn_Add"));
+                Screens.Click(AdminProgram.Find<Control>(dbs, "btn_Add"));
                 AdminProgram.Find<Button>(dbs, "btn_Online").PerformClick();
                 Button added = list.Controls.OfType<Button>().Last();
                 Assert.Equal("2", added.Name);
@@ -237,11 +233,11 @@ namespace Enterprise.Tests
         public void QueryExecutionSavesAQueryAndRunsItWithItsTotal()
         {
             Control screen = AdminProgram.Open("QueryExecution");
-            AdminProgram.Click(AdminProgram.Find<Control>(screen, "btn_New"));
+            Screens.Click(AdminProgram.Find<Control>(screen, "btn_New"));
             AdminProgram.Find<TextBox>(screen, "txt_QueryName").Text = "Main accounts";
             AdminProgram.Find<Control>(screen, "txt_Query").Text = "SELECT AccountId, AccountString FROM accounts WHERE ParentId = '0';Count:AccountId";
-            AdminProgram.Click(AdminProgram.Find<Control>(screen, "btn_Save"));
-            AdminProgram.Click(AdminProgram.Find<Control>(screen, "btn_Execute"));
+            Screens.Click(AdminProgram.Find<Control>(screen, "btn_Save"));
+            Screens.Click(AdminProgram.Find<Control>(screen, "btn_Execute"));
 
             DataGridView result = AdminProgram.Find<DataGridView>(screen, "dgvResult");
             Assert.Equal(8, ((System.Data.DataTable)result.DataSource).Rows.Count);
@@ -259,7 +255,7 @@ namespace Enterprise.Tests
             DataGridView words = AdminProgram.Find<DataGridView>(screen, "gridviewWords");
             DataGridViewRow row = words.Rows.Cast<DataGridViewRow>().Single(r => "Greeting".Equals(r.Cells[0].Value));
             row.Cells[1].Value = "Hello";
-            AdminProgram.Click(screen.Controls.Cast<Control>().Single(c => c.Controls.OfType<Label>().Any(l => l.Text == Functions.getLangStr("Save"))));
+            Screens.Click(screen.Controls.Cast<Control>().Single(c => c.Controls.OfType<Label>().Any(l => l.Text == Functions.getLangStr("Save"))));
 
             Assert.Equal("Hello", TestDb.Scalar(Name, "SELECT WordString FROM words WHERE WordId = 'Greeting' AND LangId = 'en'"));
             Words.fillLangTable("en");
@@ -315,19 +311,19 @@ namespace Enterprise.Tests
                 DataGridView rows = AdminProgram.Find<DataGridView>(report, "dgv");
 
                 parent.Text = "4";
-                AdminProgram.Click(AdminProgram.Find<Control>(report, "btn_Show"));
+                Screens.Click(AdminProgram.Find<Control>(report, "btn_Show"));
                 var table = (System.Data.DataTable)rows.DataSource;
                 Assert.Equal(new[] { "الرقم", "الاسم" }, table.Columns.Cast<System.Data.DataColumn>().Select(c => c.ColumnName));
                 Assert.Equal(new[] { "4001", "4002" }, table.Rows.Cast<System.Data.DataRow>().Select(r => r[0].ToString()));
 
                 AdminProgram.Find<TextBox>(report, "txt_AccountString1").Text = "مبيع";
-                AdminProgram.Click(AdminProgram.Find<Control>(report, "btn_Show"));
+                Screens.Click(AdminProgram.Find<Control>(report, "btn_Show"));
                 Assert.Equal("4001", ((System.Data.DataTable)rows.DataSource).Rows.Cast<System.Data.DataRow>().Single()[0].ToString());
 
                 // A filter of numbers refuses text and lists nothing new.
                 parent.Text = "four";
                 rows.DataSource = null;
-                AdminProgram.Click(AdminProgram.Find<Control>(report, "btn_Show"));
+                Screens.Click(AdminProgram.Find<Control>(report, "btn_Show"));
                 Assert.Null(rows.DataSource);
                 Assert.Contains("الأب", AdminProgram.Find<Label>(report, "lbl_Error").Text);
                 AdminProgram.Home.TabClose(false);
@@ -348,13 +344,13 @@ namespace Enterprise.Tests
             }
             Type("W1", "Hello", "مرحبا");
             Type("W2", "Hello", "أهلا");
-            AdminProgram.Click(AdminProgram.Find<Control>(screen, "btn_Save"));
+            Screens.Click(AdminProgram.Find<Control>(screen, "btn_Save"));
             // The second row repeats the first's index: it is marked and only the first is saved.
             Assert.Equal(System.Drawing.Color.Red, table.Rows[1].BackColor);
             Assert.Equal("Hello:مرحبا", TestDb.Scalar(Name, "SELECT GROUP_CONCAT(CONCAT(WordIndex, ':', WordString)) FROM word WHERE LanguageId = 1"));
 
             table.Rows[1].Controls.OfType<TextBox>().ElementAt(1).Text = "Welcome";
-            AdminProgram.Click(AdminProgram.Find<Control>(screen, "btn_Save"));
+            Screens.Click(AdminProgram.Find<Control>(screen, "btn_Save"));
             Assert.Equal("أهلا", SelveLor.Welcome.Globals.GlobalVars.LanguageTable["Welcome"]);
             AdminProgram.Home.TabClose(false);
         }

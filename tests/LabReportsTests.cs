@@ -72,12 +72,12 @@ namespace Enterprise.Tests
             Control screen = AdminProgram.Open("TableReports");
             Type(Rows(screen)[0], "txt_ReportString", "CBC");
             Type(Rows(screen)[0], "txt_ReportDesc", "Blood count");
-            AdminProgram.Click(AdminProgram.Find<Control>(screen, "btn_Save"));
+            Screens.Click(AdminProgram.Find<Control>(screen, "btn_Save"));
             AdminProgram.Find<Button>(Rows(screen)[0], "btn_OpenComponent").PerformClick();
             screen = AdminProgram.Screen;
             Type(Rows(screen)[0], "txt_ComponentString", "Hemoglobin");
             Type(Rows(screen)[1], "txt_ComponentString", "WBC");
-            AdminProgram.Click(AdminProgram.Find<Control>(screen, "btn_Save"));
+            Screens.Click(AdminProgram.Find<Control>(screen, "btn_Save"));
             AdminProgram.Find<Button>(Rows(screen)[0], "btn_NormalRange").PerformClick();
             screen = AdminProgram.Screen;
             string[][] ranges = { new[] { "M", "18", "100", "Y", "13.5 - 17.5" }, new[] { "F", "18", "100", "Y", "12 - 15.5" }, new[] { " ", "", "", "", "11 - 16" } };
@@ -89,7 +89,7 @@ namespace Enterprise.Tests
                 AdminProgram.Find<ComboBox>(Rows(screen)[i], "cmb_Unit").SelectedItem = ranges[i][3];
                 Type(Rows(screen)[i], "txt_Value", ranges[i][4]);
             }
-            AdminProgram.Click(AdminProgram.Find<Control>(screen, "btn_Save"));
+            Screens.Click(AdminProgram.Find<Control>(screen, "btn_Save"));
             Assert.Equal("M:6570-36500:13.5 - 17.5,F:6570-36500:12 - 15.5, :-1--1:11 - 16", TestDb.Scalar(Name,
                 "SELECT GROUP_CONCAT(CONCAT(r.Gender, ':', r.fromAge, '-', r.toAge, ':', r.Value) ORDER BY r.Id) FROM tnormalrange AS r JOIN tcomponents AS c ON c.Id = r.ComponentID WHERE c.TComponentString = 'Hemoglobin'"));
 
@@ -103,11 +103,11 @@ namespace Enterprise.Tests
             Assert.Equal("13.5 - 17.5", AdminProgram.Find<Label>(rows[0], "lbl_Normal").Text);
             Type(rows[0], "txt_Value", "14.2");
             Type(rows[1], "txt_Value", "6.1");
-            AdminProgram.Click(AdminProgram.Find<Control>(screen, "btn_Save"));
+            Screens.Click(AdminProgram.Find<Control>(screen, "btn_Save"));
             Assert.Equal("9001:1:10950:Hemoglobin=14.2,WBC=6.1", TestDb.Scalar(Name, "SELECT CONCAT(r.AccId, ':', r.GID, ':', r.AgeatthisPoint, ':', " +
                 "GROUP_CONCAT(CONCAT(c.TComponentString, '=', r.ComponentValue) ORDER BY r.Id)) FROM accountsreports AS r JOIN tcomponents AS c ON c.Id = r.ComponentID GROUP BY r.GID"));
 
-            AdminProgram.Click(AdminProgram.Find<Control>(screen, "btn_Print"));
+            Screens.Click(AdminProgram.Find<Control>(screen, "btn_Print"));
             var viewer = AdminProgram.Find<Microsoft.Reporting.WinForms.ReportViewer>(screen, "report");
             Assert.True(viewer.Visible);
             string printed = System.Text.Encoding.UTF8.GetString(viewer.LocalReport.Render("PDF"));
@@ -130,11 +130,11 @@ namespace Enterprise.Tests
             AdminProgram.Find<Panel>(screen, "PCats").Controls.OfType<Button>().Single(b => b.Text == "Lipids").PerformClick();
             Type(Rows(screen)[0], "txt_Value", "150");
             Type(Rows(screen)[1], "txt_Value", "50");
-            AdminProgram.Click(AdminProgram.Find<Control>(screen, "btn_Save"));
+            Screens.Click(AdminProgram.Find<Control>(screen, "btn_Save"));
             long gid = Convert.ToInt64(TestDb.Scalar(Name, "SELECT MAX(GID) FROM accountsreports"));
 
             // Back to the list of the day's sheets; the sheet opened again with its values and normal ranges.
-            AdminProgram.Click(AdminProgram.Find<Control>(screen, "btn_Back"));
+            Screens.Click(AdminProgram.Find<Control>(screen, "btn_Back"));
             DataGridView list = AdminProgram.Find<DataGridView>(screen, "dgv");
             int at = list.Rows.Cast<DataGridViewRow>().Single(r => r.Cells[0].Value.ToString() == gid.ToString()).Index;
             typeof(DataGridView).GetMethod("OnCellDoubleClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
@@ -150,7 +150,7 @@ namespace Enterprise.Tests
             number.ContextMenuStrip.Items.Cast<ToolStripItem>().Single(i => i.Text == "حذف").PerformClick();
             Assert.Single(Rows(screen));
             Type(Rows(screen)[0], "txt_Value", "120");
-            AdminProgram.Click(AdminProgram.Find<Control>(screen, "btn_Save"));
+            Screens.Click(AdminProgram.Find<Control>(screen, "btn_Save"));
             Assert.Equal("LDL=120:Y:1,HDL=50:N:0", TestDb.Scalar(Name, "SELECT GROUP_CONCAT(CONCAT(c.TComponentString, '=', r.ComponentValue, ':', r.isActive, ':', r.NormalValue > 0) ORDER BY r.Id) " +
                 $"FROM accountsreports AS r JOIN tcomponents AS c ON c.Id = r.ComponentID WHERE r.GID = {gid}"));
             Assert.Equal(gid, Convert.ToInt64(TestDb.Scalar(Name, "SELECT MAX(GID) FROM accountsreports")));
@@ -172,11 +172,11 @@ namespace Enterprise.Tests
                     ((Button)dialog.Controls["btn_Ok"]).PerformClick();
                 };
                 timer.Start();
-                AdminProgram.Click(AdminProgram.Find<Control>(screen, "btn_New"));
+                Screens.Click(AdminProgram.Find<Control>(screen, "btn_New"));
             }
             Type(Rows(screen)[0], "txt_String", "Yellow");
             Type(Rows(screen)[1], "txt_String", "Red");
-            AdminProgram.Click(AdminProgram.Find<Control>(screen, "btn_Save"));
+            Screens.Click(AdminProgram.Find<Control>(screen, "btn_Save"));
             Assert.Equal("Urine color:Yellow,Urine color:Red", TestDb.Scalar(Name, "SELECT GROUP_CONCAT(CONCAT(tname, ':', TDropDownListString) ORDER BY Id) FROM tdropdownlist " +
                 "WHERE GroupID = (SELECT MAX(GroupID) FROM tdropdownlist)"));
             AdminProgram.Home.TabClose(false);

@@ -121,11 +121,6 @@ namespace Enterprise.Tests
             Pump(() => row.txt_TotPrice.Text != "");
         }
 
-        public static void Click(Control button)
-        {
-            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(button, new object[] { EventArgs.Empty });
-        }
-
         // Answers the next message boxes that the screen shows with their first button (yes, OK).
         public static void AnswerYes(int count = 1)
         {
@@ -179,7 +174,7 @@ namespace Enterprise.Tests
             Itqan2024Program.Pump(() => form.txt_TAmount.Text == "40");
             Assert.Equal("40", form.txt_TAmount.Text);
 
-            Itqan2024Program.Click(form.btn_Save);
+            Screens.Click(form.btn_Save);
             Itqan2024Program.Pump(() => form.ProcessType == SelveLor.Itqan2024.Global24.ProcessType.Edit);
 
             long id = form.invoice.InvoiceId;
@@ -206,7 +201,7 @@ namespace Enterprise.Tests
             files.Start();
             GlobalVars.filesHost = "127.0.0.1";
             Vars.UPLOADPORT = ((System.Net.IPEndPoint)files.LocalEndpoint).Port;
-            Itqan2024Program.Click(form.btn_Save);
+            Screens.Click(form.btn_Save);
             Itqan2024Program.Pump(() => form.ProcessType == SelveLor.Itqan2024.Global24.ProcessType.Edit);
             long orderId = form.order.OrderId;
             Assert.NotEqual(0, orderId);
@@ -221,7 +216,7 @@ namespace Enterprise.Tests
             Assert.Equal(1L, Convert.ToInt64(Scalar($"SELECT COUNT(*) FROM ordersdet WHERE theOrderId = {orderId}")));
 
             Itqan2024Program.AnswerYes();
-            Itqan2024Program.Click(form.btn_ConvertOrder);
+            Screens.Click(form.btn_ConvertOrder);
             Itqan2024Program.Pump(() => form.formType == SelveLor.Itqan2024.Global24.FormType.Invoice && form.ProcessType == SelveLor.Itqan2024.Global24.ProcessType.Edit
                 && Convert.ToInt64(Scalar($"SELECT COUNT(*) FROM orders WHERE OrderId = {orderId}")) == 0);
 
@@ -242,7 +237,7 @@ namespace Enterprise.Tests
             form.txt_AccountString.Text = "زبون";
             form.lbl_AccId.Text = program.Customer;
             Itqan2024Program.FillLine(form, 0, program.Item1, "2", "20");
-            Itqan2024Program.Click(form.btn_Save);
+            Screens.Click(form.btn_Save);
             Itqan2024Program.Pump(() => form.ProcessType == SelveLor.Itqan2024.Global24.ProcessType.Edit);
             long orderId = form.order.OrderId;
             // The material is in the store (bought before).
@@ -254,7 +249,7 @@ namespace Enterprise.Tests
             StartProduction production = form.production;
             Assert.NotNull(production);
             form.P_ProductionAll.Visible = true;
-            Itqan2024Program.Click(form.Stage2);
+            Screens.Click(form.Stage2);
 
             // Stage 2: the materials of the product (3 of the second item at 4) and the production account.
             var product = (Stage2RightControl)production.RightStage2VScroller.MyControl[0];
@@ -267,19 +262,19 @@ namespace Enterprise.Tests
             material.txt_Price.Text = "4";
             form.txt_AccountPro.Text = "الانتاج";
             form.lbl_AccProId.Text = productionAccount;
-            Itqan2024Program.Click(form.btn_Save);
+            Screens.Click(form.btn_Save);
             Itqan2024Program.Pump(() => production.production24.ProdStatus == Enums.ProductionStages.Stage2);
             Assert.Equal(-3.0, Convert.ToDouble(Scalar($"SELECT SUM(Quantity) FROM ordersdet WHERE theOrderId = {production.production24.Order2.OrderId}")));
 
             // Stage 3: no expenses; saving sends the materials to production (their sell invoice).
-            Itqan2024Program.Click(form.Stage3);
-            Itqan2024Program.Click(form.btn_Save);
+            Screens.Click(form.Stage3);
+            Screens.Click(form.btn_Save);
             Itqan2024Program.Pump(() => production.production24.ProdStatus == Enums.ProductionStages.Stage3);
             long consumed = production.production24.InvoiceSell1.InvoiceId;
             Assert.Equal(-3.0, Convert.ToDouble(Scalar($"SELECT SUM(Quantity) FROM invoicesdet WHERE theInvoiceId = {consumed} AND theItemId = '{program.Item2}'")));
 
             // Stage 4: the products come in at the cost of their materials (12 for 2, 6 each).
-            Itqan2024Program.Click(form.Stage4);
+            Screens.Click(form.Stage4);
             Itqan2024Program.Pump(() => production.production24.ProdStatus == Enums.ProductionStages.Stage4);
             long bought = production.production24.InvoiceBuy.InvoiceId;
             Assert.Equal("Buy", Scalar($"SELECT invoiceType FROM invoices WHERE InvoiceId = {bought}"));
@@ -287,7 +282,7 @@ namespace Enterprise.Tests
 
             // Stage 5: the final sale to the customer closes the run and its tab.
             Itqan2024Program.AnswerYes(2);
-            Itqan2024Program.Click(form.Stage5);
+            Screens.Click(form.Stage5);
             Itqan2024Program.Pump(() => production.production24.ProdStatus == Enums.ProductionStages.Stage5);
             long sold = production.production24.InvoiceSell2.InvoiceId;
             Assert.Equal(program.Customer, Scalar($"SELECT theAccountId FROM invoices WHERE InvoiceId = {sold}"));
@@ -312,7 +307,7 @@ namespace Enterprise.Tests
             row.txt_Barcode.Text = "Z-40";
             row.txt_Height.Text = "6";
             row.txt_Weight.Text = "0.8";
-            Itqan2024Program.Click(pp.Controls.Find("btn_Save", true).Single());
+            Screens.Click(pp.Controls.Find("btn_Save", true).Single());
             Itqan2024Program.Pump(() => Convert.ToInt64(Scalar($"SELECT COUNT(*) FROM subitem WHERE ParentId = '{group.Id}'")) == 1);
 
             string id = Scalar($"SELECT Id FROM subitem WHERE ParentId = '{group.Id}'").ToString();
@@ -327,7 +322,7 @@ namespace Enterprise.Tests
             QCCustomControl custom = null;
             Itqan2024Program.Pump(() => (custom = Find<QCCustomControl>(pp)) != null);
             ((TextBox)typeof(QCCustomControl).GetField("txt_Raf", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(custom)).Text = "A3";
-            Itqan2024Program.Click(pp.Controls.Find("btn_Save", true).Single());
+            Screens.Click(pp.Controls.Find("btn_Save", true).Single());
             Assert.Equal("A3", Scalar($"SELECT raf FROM subitemcustom WHERE theId = '{id}' AND theItemId = '{group.Id}'"));
 
             // The row's searcher finds the profile by its name.
@@ -352,7 +347,7 @@ namespace Enterprise.Tests
             form.lbl_AccId.Text = program.Supplier;
             Itqan2024Program.FillLine(form, 0, "104", "1", "100");
             form.ItemVScroll.MyControl[0].ItemSerialList.Add(new ItemSerialNew { SerialString = "SN-7", ItemId = "104" });
-            Itqan2024Program.Click(form.btn_Save);
+            Screens.Click(form.btn_Save);
             Itqan2024Program.Pump(() => form.ProcessType == SelveLor.Itqan2024.Global24.ProcessType.Edit);
             long id = form.invoice.InvoiceId;
             Assert.NotEqual(0, id);
@@ -371,7 +366,7 @@ namespace Enterprise.Tests
                 form.txt_AccountString.Text = "مورد";
                 form.lbl_AccId.Text = program.Supplier;
                 Itqan2024Program.FillLine(form, 0, item, quantity, price);
-                Itqan2024Program.Click(form.btn_Save);
+                Screens.Click(form.btn_Save);
                 Itqan2024Program.Pump(() => form.ProcessType == SelveLor.Itqan2024.Global24.ProcessType.Edit);
                 Assert.NotEqual(0, form.invoice.InvoiceId);
             }

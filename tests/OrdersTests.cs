@@ -43,9 +43,6 @@ namespace Enterprise.Tests
 
         static T Find<T>(Control parent, string name) where T : Control => (T)parent.Controls.Find(name, true)[0];
 
-        // A click on a control as the user gives it (CustomButton and PictureBox have no PerformClick).
-        static void Click(Control c) => typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { EventArgs.Empty });
-
         static string Scalar(string sql) => Convert.ToString(TestDb.Scalar(StartedProgram.Name, sql));
 
         [Fact]
@@ -89,10 +86,10 @@ namespace Enterprise.Tests
             DataGridView dgv = Find<DataGridView>(pp, "dgv");
             DataGridViewRow row = dgv.Rows.Cast<DataGridViewRow>().Single(r => r.Cells[0].Value.ToString() == invoice.InvoiceId.ToString());
             row.Cells["مغلق"].Value = true;
-            Click(Find<Control>(pp, "btn_Save"));
+            Screens.Click(Find<Control>(pp, "btn_Save"));
             Assert.Equal("True", Scalar($"SELECT isClosed FROM closed WHERE MyId = {invoice.InvoiceId} AND MyType = 'Invoice'"));
             row.Cells["مغلق"].Value = false;
-            Click(Find<Control>(pp, "btn_Save"));
+            Screens.Click(Find<Control>(pp, "btn_Save"));
             Assert.Equal("0", Scalar($"SELECT COUNT(*) FROM closed WHERE MyId = {invoice.InvoiceId}"));
         }
 
@@ -104,13 +101,13 @@ namespace Enterprise.Tests
             CoreDatabase.NewItem("form-pen", "قلم الطلبية");
             Control pp = Open("order");
             Find<Label>(pp, "lbl_accountId").Text = customer;
-            Click(Find<Button>(pp, "button1"));
+            Screens.Click(Find<Button>(pp, "button1"));
             OrderDetPanel line = pp.Controls.Find("pnl_OrderDets", true)[0].Controls.OfType<OrderDetPanel>().Single();
             Find<TextBox>(line, "txt_ItemString").Text = "قلم الطلبية";
             Find<Label>(line, "lbl_ItemId").Text = "form-pen";
             Find<TextBox>(line, "txt_Quantity").Text = "3";
             Find<TextBox>(line, "txt_Price").Text = "2.5";
-            Click(Find<PictureBox>(pp, "IMGBTN2"));
+            Screens.Click(Find<PictureBox>(pp, "IMGBTN2"));
             Assert.Equal("3.000000|2.5", Scalar($"SELECT CONCAT(d.Quantity, '|', d.Price) FROM ordersdet AS d JOIN orders AS o ON o.OrderId = d.theOrderId WHERE o.theAccountId = '{customer}' AND d.theItemId = 'form-pen'"));
         }
     
@@ -150,7 +147,7 @@ namespace Enterprise.Tests
             time.Rows[0].Cells["start"].Value = DateTime.Now.AddMinutes(-30).ToString("hh:mm:ss tt");
             Find<Button>(pp, "btn_StopTime").PerformClick();
             Assert.Equal(30, double.Parse(Find<TextBox>(pp, "txt_TotTime").Text), 0);
-            Click(Find<Control>(pp, "btn_Save"));
+            Screens.Click(Find<Control>(pp, "btn_Save"));
             // A sell invoice of the station: its value and its line of the time item (sold
             // quantities are negative).
             Assert.Equal("30|-30", Scalar("SELECT CONCAT(ROUND(i.totValue), '|', ROUND(SUM(d.Quantity * d.Price))) FROM invoicesdet AS d JOIN invoices AS i ON i.InvoiceId = d.theInvoiceId JOIN resources AS r ON r.ResourceId = i.ResourceId WHERE r.ResourceString = 'شاشة 1' AND d.theItemId = 'ps-time' GROUP BY i.InvoiceId"));
@@ -171,7 +168,7 @@ namespace Enterprise.Tests
             Find<TextBox>(line, "T1").Text = "3";
             Find<TextBox>(line, "T3").Text = "2.5";
             Assert.Equal("7.5", Find<TextBox>(pp, "txt_totalAmount").Text);
-            Click(Find<Control>(pp, "btn_Save"));
+            Screens.Click(Find<Control>(pp, "btn_Save"));
             Pump();
             string invoiceId = Scalar($"SELECT MAX(InvoiceId) FROM invoices WHERE theAccountId = '{customer}' AND InvoiceType = 'Sell'");
             Assert.Equal("7.5|-3.000000|2.5", Scalar($"SELECT CONCAT(i.totValue, '|', d.Quantity, '|', d.Price) FROM invoices AS i JOIN invoicesdet AS d ON d.theInvoiceId = i.InvoiceId WHERE i.InvoiceId = {invoiceId}"));
@@ -202,7 +199,7 @@ namespace Enterprise.Tests
             Assert.Equal("110", Find<TextBox>(pp, "txt_totalAmount").Text);
             discounts.SelectedIndex = discounts.Items.IndexOf("خصم الخمسة");
             Assert.Equal(new[] { "5", "9.5", "104.5" }, new[] { "tbTotalDiscount", "tbTotalTax", "txt_totalAmount" }.Select(n => Find<TextBox>(pp, n).Text).ToArray());
-            Click(Find<Control>(pp, "btn_Save"));
+            Screens.Click(Find<Control>(pp, "btn_Save"));
             string invoiceId = Scalar($"SELECT MAX(InvoiceId) FROM invoices WHERE theAccountId = '{customer}'");
             Assert.Equal("104.5", Scalar($"SELECT totValue FROM invoices WHERE InvoiceId = {invoiceId}"));
             Assert.Equal("104.5", Scalar($"SELECT SUM(MoneyPos) FROM moneydet WHERE theInvoiceId = {invoiceId} AND theAccountId = '{customer}'"));
@@ -227,7 +224,7 @@ namespace Enterprise.Tests
             Assert.Single(Find<Panel>(pp, "PAll").Controls.OfType<Panel>(), p => p.Controls["itemId"]?.Text == "open-pen");
             Assert.Equal("6", Find<TextBox>(pp, "txt_totalAmount").Text);
             // Opened and not changed, it prints (its report shows) without asking for a save first.
-            Click(Find<Control>(pp, "btn_Report"));
+            Screens.Click(Find<Control>(pp, "btn_Report"));
             Assert.True(Find<Control>(pp, "InvoiceReport").Visible);
         }
             // The list of invoices shows a saved sale with its value and counts it in the sales'
@@ -263,7 +260,7 @@ namespace Enterprise.Tests
             SelveLor.Classes.Database.SystemOptions.StoreOneOption("Touch-Orders-Price-List", "1");
             TouchOrder.ResetVars();
             Control pp = Open("OrdersTouch");
-            Click(Find<Panel>(pp, "PCats").Controls.OfType<Label>().Single(l => l.Tag is Items i && i.ItemId == "touch-cat"));
+            Screens.Click(Find<Panel>(pp, "PCats").Controls.OfType<Label>().Single(l => l.Tag is Items i && i.ItemId == "touch-cat"));
             Label tea = Find<Panel>(pp, "PItems").Controls.OfType<Label>().Single(l => l.Tag.ToString().StartsWith("touch-tea"));
             MethodInfo mouseDown = typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance);
             for (int i = 0; i < 2; i++) mouseDown.Invoke(tea, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0) });
@@ -271,7 +268,7 @@ namespace Enterprise.Tests
             Find<TextBox>(pp, "p_Payment").Text = "10";
             Assert.Equal("4.0", Find<TextBox>(pp, "p_Back").Text);
             Find<CheckBox>(pp, "checkBox1").Checked = false;
-            Click(Find<Control>(pp, "btnReport"));
+            Screens.Click(Find<Control>(pp, "btnReport"));
             string invoiceId = Scalar("SELECT MAX(theInvoiceId) FROM invoicesdet WHERE theItemId = 'touch-tea'");
             Assert.Equal("-2.000000|3|6", Scalar($"SELECT CONCAT(d.Quantity, '|', d.Price, '|', i.totValue) FROM invoicesdet AS d JOIN invoices AS i ON i.InvoiceId = d.theInvoiceId WHERE i.InvoiceId = {invoiceId}"));
             Assert.Equal("6", Scalar($"SELECT SUM(MoneyPos) FROM moneydet WHERE theInvoiceId = {invoiceId} AND MoneyDetType = 'dofaaBox' AND theAccountId = '1001'"));
@@ -293,7 +290,7 @@ namespace Enterprise.Tests
             Find<TextBox>(line, "txt_Quantity").Text = "2";
             Find<TextBox>(line, "txt_PriceVal").Text = "4";
             Assert.Equal("8", Find<TextBox>(pp, "txt_Total").Text);
-            Click(Find<Control>(pp, "btn_Save"));
+            Screens.Click(Find<Control>(pp, "btn_Save"));
             Assert.Equal("8|-2.000000|4", Scalar($"SELECT CONCAT(i.totValue, '|', d.Quantity, '|', d.Price) FROM invoices AS i JOIN invoicesdet AS d ON d.theInvoiceId = i.InvoiceId WHERE i.theAccountId = '{customer}' AND i.InvoiceType = 'Sell'"));
             Assert.Equal("8", Scalar($"SELECT SUM(d.MoneyPos) FROM moneydet AS d JOIN invoices AS i ON i.InvoiceId = d.theInvoiceId WHERE i.theAccountId = '{customer}' AND d.theAccountId = '{customer}'"));
         }
