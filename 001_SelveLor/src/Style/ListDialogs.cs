@@ -72,38 +72,4 @@ namespace SelveLor.Style
             return new[] { string.Join(sep, outValues), string.Join(sep, outLabels) };
         }
     }
-    /// <summary>
-    /// A list of check boxes, one an item (texts, their ids), with a box for a note under them:
-    /// the ids checked, joined by ",", "" when the dialog is closed without OK; note comes back
-    /// as it was typed.
-    /// </summary>
-    public static partial class ListCheckBox
-    {
-        public static string ShowTextBox(List<string> texts, List<string> ids, ref string note, bool allChecked = false, bool topMost = false, string title = "", bool withNote = true)
-        {
-            List<CheckBox> boxes = new List<CheckBox>();
-            bool ok = false;
-            using (Form F = ListDialog.Dialog(texts.Count * 32 + (withNote ? 110 : 60)))
-            {
-                F.TopMost = topMost;
-                F.Text = title;
-                for (int i = 0; i < texts.Count; i++)
-                {
-                    CheckBox box = new CheckBox { Text = texts[i], Tag = ids[i], Checked = allChecked, Bounds = new Rectangle(10, 6 + i * 32, 280, 28) };
-                    boxes.Add(box);
-                    F.Controls.Add(box);
-                }
-                int top = 10 + texts.Count * 32;
-                TextBox noteBox = new TextBox { Text = note ?? "", Bounds = new Rectangle(10, top, 280, 26), Visible = withNote };
-                F.Controls.Add(noteBox);
-                Button b = new Button { Text = "موافق", Bounds = new Rectangle(10, top + (withNote ? 34 : 0), 280, 36) };
-                b.Click += (s, e) => { ok = true; F.DialogResult = DialogResult.OK; };
-                F.Controls.Add(b);
-                F.AcceptButton = b;
-                F.ShowDialog();
-                if (withNote) note = noteBox.Text;
-            }
-            return ok ? string.Join(",", boxes.Where(c => c.Checked).Select(c => c.Tag.ToString())) : "";
-        }
-    }
 }
