@@ -249,8 +249,8 @@ namespace Enterprise.Tests
             Control opened = home.tabControl1.SelectedTab.Controls[0];
             Assert.Equal("زبون القائمة", Find<TextBox>(opened, "txt_AccountString").Text);
         }
-            // A touch order: two teas tapped from their category are 6; the customer pays 10 and
-        // gets 4 back; saving makes a paid sale whose voucher takes the 6 into the money box.
+            // A touch order: two teas tapped from their category are 6; a digit key opens the payment box,
+        // the customer pays 10 and gets 4 back; saving makes a paid sale whose voucher takes the 6 into the money box.
         [Fact]
         public void ATouchOrderIsPaid()
         {
@@ -265,6 +265,9 @@ namespace Enterprise.Tests
             MethodInfo mouseDown = typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance);
             for (int i = 0; i < 2; i++) mouseDown.Invoke(tea, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0) });
             Assert.Equal("6", Find<TextBox>(pp, "total").Text);
+            typeof(MainForm).GetMethod("MainForm_KeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(home, new object[] { null, new KeyEventArgs(Keys.NumPad1) });
+            Assert.True(Find<Panel>(pp, "NumbersP").Visible);
+            Assert.Equal("1.0", Find<TextBox>(pp, "p_Payment").Text);
             Find<TextBox>(pp, "p_Payment").Text = "10";
             Assert.Equal("4.0", Find<TextBox>(pp, "p_Back").Text);
             Find<CheckBox>(pp, "checkBox1").Checked = false;

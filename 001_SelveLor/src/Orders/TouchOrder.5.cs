@@ -92,6 +92,7 @@ namespace SelveLor.Orders
             this.checkBox1 = new System.Windows.Forms.CheckBox();
             this.checkBox2 = new System.Windows.Forms.CheckBox();
             this.PP.Name = "PP";
+            this.PP.Tag = "TouchOrder";
             this.PP.Bounds = new System.Drawing.Rectangle(0, 0, 1040, 620);
             this.PP.Dock = System.Windows.Forms.DockStyle.Fill;
             this.btnBack.Name = "btnBack";
