@@ -48,6 +48,27 @@ namespace Enterprise.Tests
             typeof(DataGridView).GetMethod("OnCellDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic)
                 .Invoke(row.DataGridView, new object[] { new DataGridViewCellEventArgs(0, row.Index) });
 
+        // A new income file saved with one row and no appointment: the row's movement is saved and
+        // the file holds no note.
+        [Fact]
+        public void AFileWithARowWithoutAnAppointmentIsSaved()
+        {
+            string customer = CoreDatabase.NewAccount("6", "زبون ملف بلا موعد");
+            var screen = new SelveLor.Money.MFile.MoneyFile();
+            using (Form window = Screens.Show(screen.PP))
+            {
+                Screens.Find<Label>(screen.PP, "lbl_AccId").Text = customer;
+                Screens.Find<TextBox>(screen.PP, "txt_FNumber").Text = "م-75";
+                Screens.Find<Label>(screen.PP, "lbl_AccMoneyId").Text = "1001";
+                Screens.Find<Label>(screen.PP, "lbl_MInAccId").Text = "1001";
+                Control row = Screens.Field<System.Collections.Generic.List<SelveLor.Money.MFile.MoneyFileControl>>(screen, "MoneyFileControl")[0];
+                Screens.Find<TextBox>(row, "txt_MoneyString").Text = "كشف بلا موعد";
+                Screens.Find<TextBox>(row, "txt_NegVal").Text = "30";
+                Screens.Run(screen, "btn_Save_Click");
+                Assert.Equal("|كشف بلا موعد", Convert.ToString(TestDb.Scalar(MoneyDatabase.Name, "SELECT CONCAT(f.NoteID, '|', m.MoneyString) FROM moneyfile AS f JOIN money AS m ON m.FileId = f.MoneyFileId WHERE f.FNumber = 'م-75'")));
+            }
+        }
+
         // The list of the income files shows a saved file, opens it on a double click, and its
         // report of the day's movements holds the file's movement.
         [Fact]

@@ -56,6 +56,7 @@ namespace SelveLor.Classes
             NoteCategory = category;
             NoteF = 'A';
             NoteType = NoteManualId = NoteTitle = NoteBody = NoteRepetition = NoteFileExt = "";
+            NoteF1 = NoteF2 = NoteF3 = NoteF4 = NoteF5 = NoteF6 = NoteF7 = NoteF8 = NoteF9 = NoteF10 = NoteF11 = NoteF12 = NoteF13 = "";
             NoteUsers = UserParameter.CurrentUser?.UserId.ToString() ?? "";
             NoteAccountId = "0";
             NoteDate1 = NoteDate2 = NoteDate3 = DateTime.Now;
