@@ -410,7 +410,6 @@ namespace SelveLor.Report.WordTemplate
 }
 namespace SelveLor.Style
 {
-    public class IconSelectForm : Home.NotJoinedYet { public IconSelectForm(string a0) { } }
     public class ShortcutsModernPopup : Home.NotJoinedYet { public ShortcutsModernPopup(string a0) { } }
 }
 namespace SelveLor.Tables.Police

@@ -87,7 +87,11 @@ namespace SelveLor.Classes
                 for (int j = 1; j < grid.GetLength(1); j++)
                 {
                     Styling s = grid[i, j];
-                    if (s == null || (s.FORM == "" && !withEmpty) || s.Page != page || (s.StyleApp.ToString() != app && s.FORM != "")) continue;
+                    // The tile editor (P05) shows the free cells, those that no wide tile covers, to put a tile in.
+                    bool editing = Welcome.Globals.GlobalVars.formEdit && Style.IconSelectForm.Editor != null;
+                    if ((s == null || s.FORM == "") && Covered(grid, i, j)) continue;
+                    if (s == null && editing) s = new Styling { StyleId = CurrentStyle(), x = i, y = j, Page = page };
+                    if (s == null || (s.FORM == "" && !withEmpty && !editing) || s.Page != page || (s.StyleApp.ToString() != app && s.FORM != "")) continue;
                     int w = s.Size == "2" || s.Size == "4" ? 2 * Cell : Cell, h = s.Size == "4" ? 2 * Cell : Cell;
                     Panel tile = new Panel { Tag = s, Bounds = new Rectangle(left + (7 - s.x) * Cell - (w - Cell), top + (s.y - 1) * Cell, w - 5, h - 5) };
                     tile.BackColor = s.FORM == "" ? System.Drawing.Color.FromArgb(60, 255, 255, 255) : ControlsStyle.getColor(s.Color);
@@ -96,14 +100,29 @@ namespace SelveLor.Classes
                         PictureBox pic = new PictureBox { Image = s.getTileImg(), SizeMode = PictureBoxSizeMode.CenterImage, Dock = DockStyle.Fill, Cursor = Cursors.Hand };
                         Label caption = new Label { Text = Functions.getLangStr(s.styleString), Dock = DockStyle.Bottom, Height = 30, ForeColor = System.Drawing.Color.White,
                             Font = ControlsStyle.coconFont[5], TextAlign = ContentAlignment.MiddleCenter, Cursor = Cursors.Hand };
-                        pic.Click += (o, e) => s.openTile();
-                        caption.Click += (o, e) => s.openTile();
+                        pic.Click += (o, e) => Click(s, PP);
+                        caption.Click += (o, e) => Click(s, PP);
                         tile.Controls.Add(pic);
                         tile.Controls.Add(caption);
                     }
+                    tile.Click += (o, e) => Click(s, PP);
                     PP.Controls.Add(tile);
                     tile.BringToFront();
                 }
+            PP.Controls["PImages"]?.BringToFront();
+        }
+
+        static void Click(Styling s, Panel PP)
+        {
+            if (Welcome.Globals.GlobalVars.formEdit && Style.IconSelectForm.Editor != null) Style.IconSelectForm.Editor.CellClick(s, PP);
+            else s.openTile();
+        }
+
+        /// <summary>True when a tile of two cells' width or of four cells lies over the cell (i, j).</summary>
+        static bool Covered(Styling[,] grid, int i, int j)
+        {
+            Func<int, int, string> size = (a, b) => a > 0 && b > 0 && grid[a, b] != null && grid[a, b].FORM != "" ? grid[a, b].Size : "";
+            return size(i - 1, j) == "2" || size(i - 1, j) == "4" || size(i, j - 1) == "4" || size(i - 1, j - 1) == "4";
         }
 
         /// <summary>The tile's icon, or none when the icon file is missing.</summary>

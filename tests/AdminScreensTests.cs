@@ -1,0 +1,75 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using SelveLor.Classes;
+using SelveLor.Home;
+using Xunit;
+
+namespace Enterprise.Tests
+{
+    // The admin and system screens, opened from the main window of the program that AdminProgram starts.
+    [Collection("SelveLor database")]
+    public class AdminScreensTests : IClassFixture<AdminProgram>
+    {
+        static readonly string Name = AdminProgram.Name;
+        static MainForm Main => AdminProgram.Home;
+
+        static T Find<T>(Control parent, string name) where T : Control => AdminProgram.Find<T>(parent, name);
+
+        static string Scalar(string sql) => Convert.ToString(TestDb.Scalar(Name, sql));
+
+        [Fact]
+        public void TheTileEditorPutsTilesOnTheHomePageAndTakesOneOff()
+        {
+            Main.tabControl1.SelectedIndex = 0;
+            Panel home = Main.home.PP;
+            Control Cell(int x, int y) => home.Controls.Cast<Control>().SingleOrDefault(c => c.Tag is Styling s && s.x == x && s.y == y);
+            // The start page's tile of the default style gives the administrator its ten tiles (page 0).
+            Control start = home.Controls.Cast<Control>().FirstOrDefault(c => c.Tag is Styling s && s.FORM == "StyleDefault");
+            if (start != null)
+            {
+                Screens.Click(start.Controls[0]);
+                Main.TabClose(false);
+                Main.tabControl1.SelectedIndex = 0;
+            }
+            Screens.Click(Find<Control>(Main, "P05"));
+            Panel editor = Find<Panel>(home, "PImages");
+            Assert.True(editor.Visible);
+            ComboBox forms = Find<ComboBox>(editor, "cmb_Form");
+            // The screens to choose from: those of the home tiles.
+            forms.SelectedItem = forms.Items.Cast<MyForms>().Single(f => f.FormString == "MoneyIn");
+            Screens.Click(Find<Label>(editor, "clr3"));
+            Screens.Click(Cell(7, 1));
+            forms.Text = "QueryExecution";
+            Find<TextBox>(editor, "txt_Caption").Text = "Queries";
+            Find<ComboBox>(editor, "cmb_Size").SelectedItem = "2";
+            Screens.Click(Cell(1, 3));
+
+            Assert.Equal("7,1:MoneyIn:MoneyIn:1:3;1,3:QueryExecution:Queries:2:3", Scalar("SELECT GROUP_CONCAT(CONCAT(x, ',', y, ':', FORM, ':', styleString, ':', Size, ':', Color) " +
+                "ORDER BY y SEPARATOR ';') FROM styling WHERE StyleId = 'admin' AND Page = 0 AND (x, y) IN ((7, 1), (1, 3))"));
+            Assert.Equal("Queries", Scalar("SELECT Formtext FROM myforms WHERE FormString = 'QueryExecution'"));
+            // The wide tile covers the cell beside it.
+            Assert.Null(Cell(2, 3));
+
+            // A click on a tile selects it for deleting.
+            Screens.Click(Cell(7, 1));
+            Screens.Click(Find<Control>(editor, "btn_Delete"));
+            Assert.Equal("0", Scalar("SELECT COUNT(*) FROM styling WHERE StyleId = 'admin' AND Page = 0 AND x = 7 AND y = 1"));
+            Assert.Equal("", ((Styling)Cell(7, 1).Tag).FORM);
+
+            // With no screen chosen an empty cell takes no tile.
+            forms.Text = "";
+            Screens.Click(Cell(7, 1));
+            Assert.Equal("0", Scalar("SELECT COUNT(*) FROM styling WHERE StyleId = 'admin' AND Page = 0 AND x = 7 AND y = 1"));
+
+            // Once the editor is closed, the new tile opens its screen.
+            Screens.Click(Find<Control>(Main, "P05"));
+            Assert.False(editor.Visible);
+            int tabs = Main.tabControl1.TabCount;
+            Screens.Click(Cell(1, 3).Controls[0]);
+            Assert.Equal(tabs + 1, Main.tabControl1.TabCount);
+            Assert.Equal("Queries", Main.tabControl1.SelectedTab.Text);
+            Main.TabClose(false);
+        }
+    }
+}
