@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using SelveLor.Classes;
@@ -69,6 +70,33 @@ namespace Enterprise.Tests
             Screens.Click(Cell(1, 3).Controls[0]);
             Assert.Equal(tabs + 1, Main.tabControl1.TabCount);
             Assert.Equal("Queries", Main.tabControl1.SelectedTab.Text);
+            Main.TabClose(false);
+        }
+    
+        [Fact]
+        public void TheLanguageSettingsSaveWordsOfTwoLanguagesThatTheCaptionsRead()
+        {
+            Control screen = AdminProgram.Open("LangAll");
+            DataGridView dgv = Find<DataGridView>(screen, "dgv");
+            Screens.Answering(() => Screens.Click(Find<Control>(screen, "btn_NewLang")), f => Find<TextBox>(f, "txt_ItemStr").Text = "en");
+            var table = (DataTable)dgv.DataSource;
+            Assert.Equal(new[] { "WordId", "ar", "en" }, table.Columns.Cast<DataColumn>().Select(c => c.ColumnName).OrderBy(n => n != "WordId").ThenBy(n => n));
+            table.Rows.Add("Hello1", "مرحبا", "Hello");
+            table.Rows.Add("Bye1", "وداعا", "");
+            Screens.Click(Find<Control>(screen, "btn_Save"));
+            string Words() => Scalar("SELECT GROUP_CONCAT(CONCAT(WordId, ':', LangId, ':', WordString) ORDER BY WordId, LangId) FROM words WHERE WordId IN ('Hello1', 'Bye1')");
+            Assert.Equal("Bye1:ar:وداعا,Hello1:ar:مرحبا,Hello1:en:Hello", Words());
+            // The captions read the new words at once.
+            Assert.Equal("مرحبا", SelveLor.Global.Functions.getLangStr("Hello1"));
+
+            // An emptied word is deleted in its language; "حذف" deletes the selected word in all.
+            table = (DataTable)dgv.DataSource;
+            table.Rows.Cast<DataRow>().Single(r => r[0].ToString() == "Hello1")["en"] = "";
+            Screens.Click(Find<Control>(screen, "btn_Save"));
+            Assert.Equal("Bye1:ar:وداعا,Hello1:ar:مرحبا", Words());
+            dgv.CurrentCell = dgv.Rows.Cast<DataGridViewRow>().Single(r => "Bye1".Equals(r.Cells[0].Value)).Cells[1];
+            AdminProgram.AnsweringOk(() => Screens.Click(Find<Control>(screen, "btn_Delete")));
+            Assert.Equal("Hello1:ar:مرحبا", Words());
             Main.TabClose(false);
         }
     }

@@ -51,7 +51,6 @@ namespace SelveLor.Accounts
 namespace SelveLor.Admin
 {
     public class Admin_UploadOptions : Home.NotJoinedYet { }
-    public class LangAll : Home.NotJoinedYet { }
     public class RegForm : Home.NotJoinedYet { }
     public class SMS_API : Home.NotJoinedYet { public SMS_API(string a0) { } }
     public class SMS_Options : Home.NotJoinedYet { }
