@@ -1,6 +1,6 @@
 // Stand-in for the web servers that the helper programs talk to and that can't be had here (012's sync
-// endpoint, 010's order service, 005's image server, 009's support server, and 001's web import and export, orders link
-// and update server): one small HTTP server on 127.0.0.1 that does their work on files in its folder. The programs
+// endpoint, 010's order service, 005's image server, 009's support server, and 001's web import and export, orders link,
+// update server and SMS gateway): one small HTTP server on 127.0.0.1 that does their work on files in its folder. The programs
 // reach it through the settings they already read.
 using System;
 using System.Collections.Generic;
@@ -87,6 +87,8 @@ namespace HelperServers
                 return (string)JObject.Parse(File.ReadAllText(Path.Combine(Folder, "support", "build.json")))["version"];
             if (path == "/apps/accountingsys/suggest.php")
                 return Changes(int.Parse(form["v"]));
+            if (path == "/api.php")
+                return Sms(form);
             throw new FileNotFoundException(path);
         }
 
@@ -170,6 +172,19 @@ namespace HelperServers
         {
             string file = Path.Combine(Folder, "support", "changes.txt");
             return string.Join("<br>", (File.Exists(file) ? File.ReadAllLines(file) : new string[0]).Where(l => l.Trim() != "" && int.Parse(l.Split('*')[0]) <= version));
+        }
+
+        /// <summary>001's SMS gateway (api.php?u=user&amp;p=password&amp;n=number&amp;m=message&amp;s=sender): each message is added
+        /// to sms/sent.json; "done", or "error" without a user, a number or a message.</summary>
+        private string Sms(Dictionary<string, string> form)
+        {
+            if (new[] { "u", "n", "m" }.Any(f => !form.ContainsKey(f) || form[f].Trim() == ""))
+                return "error";
+            string file = Path.Combine(Directory.CreateDirectory(Path.Combine(Folder, "sms")).FullName, "sent.json");
+            var sent = File.Exists(file) ? JArray.Parse(File.ReadAllText(file)) : new JArray();
+            sent.Add(new JObject { ["u"] = form["u"], ["p"] = form.ContainsKey("p") ? form["p"] : "", ["n"] = form["n"], ["m"] = form["m"], ["s"] = form.ContainsKey("s") ? form["s"] : "" });
+            File.WriteAllText(file, sent.ToString(Formatting.Indented));
+            return "done";
         }
 
         /// <summary>012_WebSyn: takes the posted vouchers, their lines and invoice lines and adds them to the

@@ -53,8 +53,6 @@ namespace SelveLor.Admin
     public class Admin_UploadOptions : Home.NotJoinedYet { }
     public class LangAll : Home.NotJoinedYet { }
     public class RegForm : Home.NotJoinedYet { }
-    public class SMS_API : Home.NotJoinedYet { public SMS_API(string a0) { } }
-    public class SMS_Options : Home.NotJoinedYet { }
     public class SmallAdminPanel : Home.NotJoinedYet { }
     public class TextFiles : Home.NotJoinedYet { }
     public class TextToSpeech : Home.NotJoinedYet { }
@@ -85,7 +83,6 @@ namespace SelveLor.Attendance
 }
 namespace SelveLor.Connections
 {
-    public class SMS01 : Home.NotJoinedYet { }
 }
 namespace SelveLor.Connections.ChatNew
 {
@@ -419,7 +416,6 @@ namespace SelveLor.Tables.Police
 }
 namespace SelveLor.Tables.SMS
 {
-    public class SMSTable : Home.NotJoinedYet { }
 }
 namespace SelveLor.Tables.Users
 {

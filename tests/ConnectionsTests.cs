@@ -1,0 +1,141 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Newtonsoft.Json.Linq;
+using SelveLor.Classes.Database;
+using Xunit;
+
+namespace Enterprise.Tests
+{
+    // 001 started with the database selvelor_connections_test; its outside services (the SMS gateway, the web
+    // server) are the stand-in on this machine, as the options that name them point there.
+    public class ConnectionsProgram : AdminProgram, IDisposable
+    {
+        public new static readonly string Name = TestDb.Own("selvelor_connections_test");
+        public readonly string ServerDir = Path.Combine(Path.GetTempPath(), Name + "_server");
+        public readonly HelperServers.Server Server;
+        public readonly int Port = Folder.FreePort();
+
+        public ConnectionsProgram() : base(Name)
+        {
+            if (Directory.Exists(ServerDir)) Directory.Delete(ServerDir, true);
+            Server = new HelperServers.Server(Port, Directory.CreateDirectory(ServerDir).FullName);
+            TestDb.Exec(TestDb.Open(Name), $"UPDATE systemoptions SET OptionVal = 'http://127.0.0.1:{Port}' WHERE OptionDesc = 'SMS-Server';" +
+                $"UPDATE systemoptions SET OptionVal = '127.0.0.1:{Port}' WHERE OptionDesc = 'Web-Server-IP';");
+            SystemOptions.loadOptions();
+        }
+
+        // What the stand-in kept in file, which the test then takes away.
+        public JArray Sent(string file)
+        {
+            JArray kept = Kept(file);
+            if (kept.Count > 0) File.Delete(Path.Combine(ServerDir, file));
+            return kept;
+        }
+
+        public JArray Kept(string file) => File.Exists(Path.Combine(ServerDir, file)) ? JArray.Parse(File.ReadAllText(Path.Combine(ServerDir, file))) : new JArray();
+
+        public new void Dispose()
+        {
+            Server.Dispose();
+            base.Dispose();
+        }
+    }
+
+    [Collection("SelveLor database")]
+    public class ConnectionsTests : IClassFixture<ConnectionsProgram>
+    {
+        static readonly string Name = ConnectionsProgram.Name;
+        readonly ConnectionsProgram program;
+
+        public ConnectionsTests(ConnectionsProgram program) => this.program = program;
+
+        static T Find<T>(Control parent, string name) where T : Control => AdminProgram.Find<T>(parent, name);
+
+        static void Save(Control screen, string button = "btn_Save") => Screens.Click(Find<Control>(screen, button));
+
+        [Fact]
+        public void TheSmsTableSavesEditsAndDeletesTheTextsAndRefusesOneWithoutTitle()
+        {
+            TestDb.Exec(TestDb.Open(Name), "DELETE FROM sms;");
+            Control screen = AdminProgram.Open("TableSMS");
+            Control Row(int i) => Find<Panel>(screen, "P2").Controls[i];
+            Find<TextBox>(Row(0), "SMSTitle").Text = "Balance";
+            Find<TextBox>(Row(0), "SMSText").Text = "Your balance is Val";
+            Find<TextBox>(Row(1), "SMSTitle").Text = "Thanks";
+            Find<TextBox>(Row(1), "SMSText").Text = "Thank you";
+            Save(screen);
+            Assert.Equal("Balance:Your balance is Val,Thanks:Thank you", TestDb.Scalar(Name, "SELECT GROUP_CONCAT(CONCAT(SMSTitle, ':', SMSText) ORDER BY Id) FROM sms"));
+
+            // Emptied, the first is deleted; the second is changed; a text without its title is refused.
+            Find<TextBox>(Row(0), "SMSTitle").Text = "";
+            Find<TextBox>(Row(0), "SMSText").Text = "";
+            Find<TextBox>(Row(1), "SMSText").Text = "Thank you!";
+            Find<TextBox>(Row(2), "SMSText").Text = "No title";
+            Save(screen);
+            Assert.Equal(System.Drawing.Color.Red, Row(2).BackColor);
+            Assert.Equal(2L, Convert.ToInt64(TestDb.Scalar(Name, "SELECT COUNT(*) FROM sms")));
+            Find<TextBox>(Row(2), "SMSText").Text = "";
+            Save(screen);
+            Assert.Equal("Thanks:Thank you!", TestDb.Scalar(Name, "SELECT GROUP_CONCAT(CONCAT(SMSTitle, ':', SMSText)) FROM sms"));
+            AdminProgram.Home.TabClose(false);
+        }
+
+        [Fact]
+        public void TheGatewaysAccountIsSavedAndATrialMessageReachesIt()
+        {
+            Control screen = AdminProgram.Open("SMSAPI");
+            Find<TextBox>(screen, "txt_Password").Text = "secret";
+            Find<TextBox>(screen, "txt_TestNumber").Text = "0591234567";
+            // Without a user nothing is saved or sent.
+            Save(screen, "btn_Test");
+            Assert.Empty(program.Sent("sms/sent.json"));
+            Find<TextBox>(screen, "txt_User").Text = "shop";
+            Find<TextBox>(screen, "txt_Sender").Text = "Shop";
+            Save(screen, "btn_Test");
+
+            Assert.Equal("shop█secret█Shop", TestDb.Scalar(Name, "SELECT OptionVal FROM systemoptions WHERE OptionDesc = 'SMS-Login'"));
+            JObject sent = (JObject)program.Sent("sms/sent.json").Single();
+            Assert.Equal(new[] { "shop", "secret", "972591234567", "SMS Test", "Shop" }, new[] { "u", "p", "n", "m", "s" }.Select(f => (string)sent[f]));
+            AdminProgram.Home.TabClose(false);
+        }
+
+        [Fact]
+        public void AMessageGoesToEachPickedAccountWithItsBalanceAndNotToOneWithoutPhone()
+        {
+            SystemOptions.StoreOneOption("SMS-Login", "shop█secret█Shop");
+            string a = CoreDatabase.NewAccount("6", "زبون رسالة 1"), b = CoreDatabase.NewAccount("6", "زبون رسالة 2"), c = CoreDatabase.NewAccount("6", "زبون بلا هاتف");
+            TestDb.Exec(TestDb.Open(Name), $"UPDATE accounts SET Tel1 = '0591111111' WHERE AccountId = '{a}'; UPDATE accounts SET Tel1 = '0592222222' WHERE AccountId = '{b}';");
+            CoreDatabase.Voucher(DateTime.Now, CoreDatabase.Line("1001", 0, 40), CoreDatabase.Line(a, 40, 0));
+            Control screen = AdminProgram.Open("SMSHome");
+            Find<TextBox>(screen, "txt_Text").Text = "Balance Val";
+            foreach (string account in new[] { a, b, c })
+                Find<Label>(screen, "lbl_AccId").Text = account;
+            Save(screen, "btn_Send");
+
+            // The numbers with the country's prefix (option Phone-Validate-Add-Prefix).
+            Assert.Equal(new[] { "972591111111:Balance 40.00", "972592222222:Balance 0.00" }, program.Sent("sms/sent.json").Select(m => (string)m["n"] + ":" + (string)m["m"]));
+            var status = Find<DataGridView>(screen, "dgv").Rows.Cast<DataGridViewRow>().Select(r => r.Cells["Status"].Value).ToList();
+            Assert.Equal(new object[] { "تم الإرسال", "تم الإرسال", "رقم غير صحيح" }, status);
+
+            // Without the gateway's account nothing goes.
+            SystemOptions.StoreOneOption("SMS-Login", "Empty");
+            Save(screen, "btn_Send");
+            Assert.Empty(program.Sent("sms/sent.json"));
+            AdminProgram.Home.TabClose(false);
+        }
+
+        [Fact]
+        public void TheSmsOptionsAreStored()
+        {
+            Control screen = AdminProgram.Open("adminpanel_sms");
+            Find<TextBox>(screen, "txt_SMS-Text").Text = "Hello Val";
+            Find<TextBox>(screen, "txt_TouchScreen-UsingSMS").Text = "Y";
+            Save(screen);
+            Assert.Equal("Hello Val", TestDb.Scalar(Name, "SELECT OptionVal FROM systemoptions WHERE OptionDesc = 'SMS-Text'"));
+            Assert.Equal("Y", SystemOptions.GetVal("TouchScreen-UsingSMS"));
+            AdminProgram.Home.TabClose(false);
+        }
+    }
+}
