@@ -137,5 +137,40 @@ namespace Enterprise.Tests
             Assert.Equal("Y", SystemOptions.GetVal("TouchScreen-UsingSMS"));
             AdminProgram.Home.TabClose(false);
         }
+        [Fact]
+        public void FilesAreDownloadedFromAFolderOfTheFtpServer()
+        {
+            string dir = Directory.CreateDirectory(Path.Combine(program.ServerDir, "ftp", "backups")).FullName;
+            File.WriteAllText(Path.Combine(dir, "db.sql"), "CREATE TABLE t (a INT);");
+            File.WriteAllText(Path.Combine(program.ServerDir, "ftp", "readme.txt"), "files");
+            int port = Folder.FreePort();
+            var ftp = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("/usr/bin/python3",
+                $"-m pyftpdlib -i 127.0.0.1 -p {port} -d {Path.GetDirectoryName(dir)} -u files -P files") { UseShellExecute = false, RedirectStandardError = true });
+            ftp.BeginErrorReadLine();
+            try
+            {
+                AdminProgram.Pump(() => { try { new System.Net.Sockets.TcpClient("127.0.0.1", port).Close(); return true; } catch { return false; } }, 10000);
+                SystemOptions.StoreOneOption("FTP-Server", $"ftp://127.0.0.1:{port}/");
+                Control screen = AdminProgram.Open("FtpServerDownload");
+                var list = Find<ListView>(screen, "list");
+                Find<TextBox>(screen, "txt_User").Text = "files";
+                // A wrong password lists nothing.
+                Find<TextBox>(screen, "txt_Password").Text = "wrong";
+                Save(screen, "btn_Show");
+                Assert.Empty(list.Items);
+                Find<TextBox>(screen, "txt_Password").Text = "files";
+                Save(screen, "btn_Show");
+                Assert.Equal(new[] { "backups", "readme.txt" }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
+
+                list.Items[0].Selected = true;
+                typeof(Control).GetMethod("OnDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(list, new object[] { EventArgs.Empty });
+                Assert.Equal(new[] { "..", "db.sql" }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
+                list.Items[1].Selected = true;
+                Save(screen, "btn_Download");
+                Assert.Equal("CREATE TABLE t (a INT);", File.ReadAllText(Path.Combine(program.Dir, "UserFiles", "Downloads", "db.sql")));
+                AdminProgram.Home.TabClose(false);
+            }
+            finally { ftp.Kill(); }
+        }
     }
 }
