@@ -105,7 +105,6 @@ namespace SelveLor.Employees
     public class Emp_Show_Res : Home.NotJoinedYet { }
     public class EmployeeCard : Home.NotJoinedYet { public EmployeeCard(string a0) { } }
     public class EmployeeLog : Home.NotJoinedYet { public EmployeeLog(string a0) { } }
-    public class EmployeePayment : Home.NotJoinedYet { public EmployeePayment(string a0, bool a1, bool a2) { } }
     public class EmployeesEvaluationDetails : Home.NotJoinedYet { }
     public class EmployeesEvaluationPar : Home.NotJoinedYet { }
     public class EmployeesEvaluationReport : Home.NotJoinedYet { }
