@@ -1,0 +1,153 @@
+using System;
+using System.Data;
+using System.Drawing;
+using System.Windows.Forms;
+using SelveLor.Classes;
+using SelveLor.Style;
+
+namespace SelveLor.Money
+{
+    /// <summary>
+    /// The plain layout of the money screens written for the port (the lists, cards and reports of
+    /// Money/, RentingCars/ and GerashiFile/ that existed nowhere): the title across the top, the
+    /// card's fields in rows of four (a caption over each box) in P1, the grid of rows (dgv) under
+    /// it, the buttons along the bottom from the right and a message bar (lbl_Message) beside them.
+    /// MainForm.TabLoad puts PP in a tab.
+    /// </summary>
+    public class MoneyScreen : Form
+    {
+        public Panel PP = new Panel { Dock = DockStyle.Fill, RightToLeft = RightToLeft.Yes, AutoScroll = true };
+        protected readonly Label LLL = new Label { Name = "LLL" };
+        protected readonly Panel P1 = new Panel { Name = "P1" };
+        public readonly DataGridView dgv = new DataGridView { Name = "dgv" };
+        protected readonly Label lbl_Message = new Label { Name = "lbl_Message", ForeColor = Color.White, TextAlign = ContentAlignment.MiddleCenter };
+        int fields, buttons;
+        readonly int gridTop;
+
+        /// <param name="rows">the rows of fields of the card (0: no card)</param>
+        /// <param name="grid">whether the screen lists rows</param>
+        protected MoneyScreen(string title, int rows, bool grid = true)
+        {
+            PP.BackColor = ControlsStyle.getColor(0, 0);
+            P1.Bounds = new Rectangle(20, 45, 850, rows * 55 + 5);
+            ControlsStyle.PanelBackground(P1, 1, 4);
+            LLL.Text = title;
+            PP.Controls.Add(P1);
+            PP.Controls.Add(LLL);
+            ControlsStyle.HeaderLabelStyle(LLL, P1);
+            gridTop = rows == 0 ? 45 : P1.Bottom + 10;
+            dgv.Bounds = new Rectangle(20, gridTop, 850, 478 - gridTop);
+            dgv.Visible = grid;
+            ControlsStyle.FormatDgv(dgv, false, false, false, true, 1, false, RightToLeft.Yes);
+            dgv.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
+            dgv.CellDoubleClick += (s, e) => { if (e.RowIndex >= 0) RowOpened(dgv.Rows[e.RowIndex]); };
+            lbl_Message.Bounds = new Rectangle(20, 488, 400, 30);
+            lbl_Message.Font = ControlsStyle.coconFont[5];
+            lbl_Message.Visible = false;
+            PP.Controls.AddRange(new Control[] { dgv, lbl_Message });
+        }
+
+        /// <summary>Puts a caption and its control in the card's next place (four a row, from the right).</summary>
+        protected T Field<T>(string caption, T control, int span = 1) where T : Control
+        {
+            int left = P1.Width - 212 * (fields % 4 + span), top = 5 + fields / 4 * 55;
+            P1.Controls.Add(new Label { Text = caption, Bounds = new Rectangle(left, top, 200 + 212 * (span - 1), 20), ForeColor = Color.White, Font = ControlsStyle.coconFont[4] });
+            control.Bounds = new Rectangle(left, top + 22, 200 + 212 * (span - 1), 25);
+            control.Font = ControlsStyle.coconFont[4];
+            P1.Controls.Add(control);
+            fields += span;
+            return control;
+        }
+
+        protected TextBox Box(string name, string caption, string text = "")
+        {
+            return Field(caption, new TextBox { Name = name, Text = text });
+        }
+
+        protected DateTimePicker Date(string name, string caption, DateTime value)
+        {
+            DateTimePicker d = Field(caption, new DateTimePicker { Name = name });
+            ControlsStyle.DateTimePicker_LangProblem(d, "Date");
+            d.Value = value;
+            return d;
+        }
+
+        protected ComboBox Combo(string name, string caption, params string[] items)
+        {
+            ComboBox c = Field(caption, new ComboBox { Name = name, DropDownStyle = ComboBoxStyle.DropDownList });
+            c.Items.AddRange(items);
+            if (items.Length > 0) c.SelectedIndex = 0;
+            return c;
+        }
+
+        /// <summary>
+        /// A box that picks an account (or what type names: A_Searcher's types) by its name; the
+        /// returned label (lbl_ + name) holds the id picked, its Tag the box.
+        /// </summary>
+        protected Label Account(string name, string caption, string type = "Account", string id = "")
+        {
+            TextBox txt = Field(caption, new TextBox { Name = "txt_" + name });
+            Label lbl = new Label { Name = "lbl_" + name, Visible = false, Tag = txt, Text = id };
+            P1.Controls.Add(lbl);
+            if (id != "") txt.Text = type.StartsWith("Account") || type == "Employee" ? Classes.Accounts.RetreiveAccountString(id) : id;
+            new A_Searcher(P1, PP, txt, lbl, lbl, txt, type, 4, 4, 0, false, false, true, false, (PictureBox)null, null, null, null);
+            return lbl;
+        }
+
+        /// <summary>Sets an account picker to the account id (its name in the box).</summary>
+        protected static void SetAccount(Label lbl, string id)
+        {
+            ((TextBox)lbl.Tag).Text = string.IsNullOrWhiteSpace(id) ? "" : Classes.Accounts.RetreiveAccountString(id);
+            lbl.Text = id ?? "";
+        }
+
+        /// <summary>A button along the bottom, the next one to the left.</summary>
+        protected CustomButton Button(string name, string text, Image icon, Action click)
+        {
+            CustomButton b = new CustomButton { Name = name, labelText = text, Icon = icon, Location = new Point(810 - 80 * buttons++, 488) };
+            b.Click += (s, e) => click();
+            PP.Controls.Add(b);
+            lbl_Message.Width = Math.Max(0, b.Left - 30);
+            return b;
+        }
+
+        /// <summary>The back button, that closes the tab.</summary>
+        protected void BackButton()
+        {
+            Button("btn_Back", "رجوع", Properties.Resources.FunBack, () => Welcome.StartForm.myHome.TabClose(false));
+        }
+
+        /// <summary>Shows text on the message bar: red for an error (returns false), green otherwise (returns true).</summary>
+        protected bool Message(string text, bool error = true)
+        {
+            lbl_Message.Text = text;
+            lbl_Message.BackColor = error ? ControlsStyle.getColor(2) : ControlsStyle.getColor(6);
+            lbl_Message.Visible = true;
+            lbl_Message.BringToFront();
+            return !error;
+        }
+
+        /// <summary>Lists the rows; the columns named in hidden are not shown.</summary>
+        protected void Fill(DataTable rows, params string[] hidden)
+        {
+            dgv.DataSource = rows;
+            foreach (string c in hidden)
+                if (dgv.Columns.Contains(c)) dgv.Columns[c].Visible = false;
+        }
+
+        /// <summary>A double click on a row of the grid.</summary>
+        protected virtual void RowOpened(DataGridViewRow row) { }
+
+        /// <summary>Opens a screen of the main window in a new tab.</summary>
+        protected static void Open(string name, string title)
+        {
+            Welcome.StartForm.myHome.TabMethod("new", name, title);
+        }
+
+        /// <summary>The number in the box, or 0 (and false) when it holds none.</summary>
+        protected static bool Number(TextBox box, out double value)
+        {
+            return double.TryParse(box.Text.Trim(), out value);
+        }
+    }
+}
