@@ -63,5 +63,153 @@ namespace Enterprise.Tests
             DoubleClick(row);
             Assert.Equal("قيد الإيجار الأول", Screens.Find<TextBox>(Screens.Current(), "txt_MoneyString").Text);
         }
+
+        // A receipt of cheques from the customer into the box, as the receipt voucher saves them:
+        // the customer's and the box's lines carry the cheques (Checks), each cheque a row of its own.
+        static Money ReceiptOfCheques(string customer, string box, params (string number, double value, DateTime due)[] cheques)
+        {
+            var money = new Money { MoneyType = "MoneyIn", MoneyString = "سند قبض", MoneyDate = DateTime.Now };
+            double total = cheques.Sum(c => c.value);
+            money.MoneyDetailList.Add(new MoneyDet { theAccountId = customer, MoneyNeg = total, MoneyDetType = "Checks", MoneyDetString = "", Checks = 1 });
+            money.MoneyDetailList.Add(new MoneyDet { theAccountId = box, MoneyPos = total, MoneyDetType = "Checks", MoneyDetString = "", Checks = 1 });
+            foreach (var c in cheques)
+                money.CheckDetailList.Add(new Check { ChID = c.number, CheckValue = c.value, CheckDate = c.due, Status = "In", CheckString = "صاحب " + c.number, CheckNote = "", CheckBack = "", BranchBank = "", Returned = "", AccountOwnerNo = "" });
+            Assert.True(money.Insert());
+            return money;
+        }
+
+        static long CheckIdOf(string number) => Scalar($"SELECT MAX(CheckId) FROM checksdet WHERE ChId = '{number}'");
+
+        static void Tick(Control screen, string column, string value)
+        {
+            var row = Screens.Find<DataGridView>(screen, "dgv").Rows.Cast<DataGridViewRow>().Single(r => Convert.ToString(r.Cells[column].Value) == value);
+            row.Cells["اختار"].Value = true;
+        }
+
+        // Two cheques held in the box are moved to the bank in one transfer: refused while none
+        // is ticked or the two accounts are one; saved, the box's rows are closed, the bank holds
+        // rows that follow them, and the cheque's movements show the receipt and the transfer.
+        [Fact]
+        public void ChequesAreMovedFromTheBoxToTheBank()
+        {
+            string customer = CoreDatabase.NewAccount("6", "زبون نقل الشيكات"), box = CoreDatabase.NewAccount("1", "صندوق شيكات النقل"), bank = CoreDatabase.NewAccount("1", "بنك النقل");
+            ReceiptOfCheques(customer, box, ("5101", 100, DateTime.Today.AddDays(10)), ("5102", 50, DateTime.Today.AddDays(20)));
+            long first = CheckIdOf("5101"), second = CheckIdOf("5102");
+            long transfers = Scalar("SELECT COUNT(*) FROM money WHERE MoneyType = 'MoneyChckB'");
+
+            Control screen = Screens.Open("ChecksOperations");
+            Screens.Find<Label>(screen, "lbl_From").Text = box;
+            Assert.Equal(new[] { "5101", "5102" }, Column(screen, "CheckNumber").OrderBy(n => n));
+            Screens.Find<Label>(screen, "lbl_To").Text = bank;
+            Screens.Click(Screens.Find<Control>(screen, "btn_Save"));
+            Assert.Equal("اختر الشيكات", MessageOf(screen).Text);
+            Tick(screen, "CheckNumber", "5101");
+            Tick(screen, "CheckNumber", "5102");
+            Screens.Find<Label>(screen, "lbl_To").Text = box;
+            Screens.Click(Screens.Find<Control>(screen, "btn_Save"));
+            Assert.Equal(transfers, Scalar("SELECT COUNT(*) FROM money WHERE MoneyType = 'MoneyChckB'"));
+
+            Screens.Find<Label>(screen, "lbl_To").Text = bank;
+            Screens.Click(Screens.Find<Control>(screen, "btn_Save"));
+            long transfer = Scalar("SELECT MAX(MoneyId) FROM money WHERE MoneyType = 'MoneyChckB'");
+            Assert.Equal($"150|-150", Text($"SELECT CONCAT(SUM(IF(theAccountId = '{bank}', MoneyPos, 0)), '|', -SUM(IF(theAccountId = '{box}', MoneyNeg, 0))) FROM moneydet WHERE MoneyId = {transfer}"));
+            Assert.Equal("InClosed,InClosed", Text($"SELECT GROUP_CONCAT(Status ORDER BY CheckId) FROM checksdet WHERE CheckId IN ({first}, {second})"));
+            Assert.Equal($"{first}|In,{second}|In", Text($"SELECT GROUP_CONCAT(CONCAT(RefId, '|', Status) ORDER BY RefId) FROM checksdet WHERE MoneyId = {transfer * 10 + 1}"));
+            Assert.Equal(0, Accounts.TotalMoney(box));
+            Assert.Equal(150, Accounts.TotalMoney(bank));
+
+            Control movements = Screens.Open("ChecksMovements" + first);
+            Assert.Equal(new[] { "بنك النقل", "صندوق شيكات النقل" }, Column(movements, "إلى حساب"));
+        }
+
+        // A cheque found by its number is returned (راجع) to the returned cheques' box: it shows
+        // among the customer's returned cheques, and given back to its owner it charges the
+        // customer again and leaves that list.
+        [Fact]
+        public void ReturnedChequeIsFoundReturnedAndGivenBackToItsOwner()
+        {
+            string customer = CoreDatabase.NewAccount("6", "زبون الشيك الراجع"), box = CoreDatabase.NewAccount("1", "صندوق الراجع"), returnedBox = CoreDatabase.NewAccount("1", "شيكات راجعة");
+            ReceiptOfCheques(customer, box, ("6201", 80, DateTime.Today.AddDays(5)), ("6202", 40, DateTime.Today.AddDays(5)));
+            SelveLor.Welcome.Globals.GlobalVars.SrchSerial = "6201";
+
+            Control search = Screens.Open("ChecksReturn");
+            Assert.Equal(new[] { "6201" }, Column(search, "رقم الشيك"));
+            Screens.Click(Screens.Find<Control>(search, "btn_Move"));
+            Assert.Equal("اختر الشيكات", MessageOf(search).Text);
+            Tick(search, "رقم الشيك", "6201");
+            Screens.Find<Label>(search, "lbl_To").Text = returnedBox;
+            Screens.Click(Screens.Find<Control>(search, "btn_Move"));
+            Assert.Equal("راجع", Text("SELECT Returned FROM checksdet WHERE ChId = '6201' AND Status = 'In'"));
+            Assert.Equal(80, Accounts.TotalMoney(returnedBox));
+
+            Control returned = Screens.Open("ChecksNotCollectedR" + customer);
+            Assert.Equal(new[] { "6201" }, Column(returned, "رقم الشيك"));
+            Assert.Equal("80.00", Screens.Find<Label>(returned, "lbl_Total").Text);
+
+            Control back = Screens.Open("ChecksBack");
+            Tick(back, "رقم الشيك", "6201");
+            Screens.Click(Screens.Find<Control>(back, "btn_Back2Owner"));
+            Assert.Equal(0, Accounts.TotalMoney(returnedBox));
+            Assert.Equal(-40, Accounts.TotalMoney(customer));
+            Assert.DoesNotContain("6201", Column(back, "رقم الشيك"));
+        }
+
+        // The customer's cheques not yet collected are those still held and due from the date
+        // chosen on: one due yesterday is left out.
+        [Fact]
+        public void NotCollectedChequesAreThoseDueFromTheDate()
+        {
+            string customer = CoreDatabase.NewAccount("6", "زبون غير المحصلة"), box = CoreDatabase.NewAccount("1", "صندوق غير المحصلة");
+            ReceiptOfCheques(customer, box, ("6301", 70, DateTime.Today.AddDays(3)), ("6302", 30, DateTime.Today.AddDays(-1)));
+            Control screen = Screens.Open("ChecksNotCollectedN" + customer);
+            Assert.Equal(new[] { "6301" }, Column(screen, "رقم الشيك"));
+            Assert.Equal("70.00", Screens.Find<Label>(screen, "lbl_Total").Text);
+        }
+
+        // A cheque found by its serial keeps its bank, note and back; an unknown serial is told.
+        [Fact]
+        public void ChequeDetailsAreKept()
+        {
+            ReceiptOfCheques(CoreDatabase.NewAccount("6", "زبون تفاصيل الشيك"), CoreDatabase.NewAccount("1", "صندوق التفاصيل"), ("6401", 90, DateTime.Today));
+            using (var con = TestDb.Open(MoneyDatabase.Name))
+                TestDb.Exec(con, "INSERT INTO banks (BankString) VALUES ('بنك التفاصيل')");
+            long bank = Scalar("SELECT MAX(BankId) FROM banks"), id = CheckIdOf("6401");
+
+            Control screen = Screens.Open("CheckMoreDetail");
+            var serial = Screens.Find<TextBox>(screen, "txt_CheckId");
+            var enter = typeof(Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            serial.Text = "987654";
+            enter.Invoke(serial, new object[] { new KeyEventArgs(Keys.Enter) });
+            Assert.Equal("الشيك غير موجود", MessageOf(screen).Text);
+            serial.Text = id.ToString();
+            enter.Invoke(serial, new object[] { new KeyEventArgs(Keys.Enter) });
+            Assert.Equal("صاحب 6401", Screens.Find<TextBox>(screen, "txt_Owner").Text);
+            Screens.Find<ComboBox>(screen, "cmb_Bank").SelectedValue = (int)bank;
+            Screens.Find<TextBox>(screen, "txt_Note").Text = "يودع الأحد";
+            Screens.Find<TextBox>(screen, "txt_Back").Text = "مجير للأمر";
+            Screens.Click(Screens.Find<Control>(screen, "btn_Save"));
+            Assert.Equal($"{bank}|يودع الأحد|مجير للأمر", Text($"SELECT CONCAT(BankId, '|', CheckNote, '|', CheckBack) FROM checksdet WHERE CheckId = {id}"));
+        }
+
+        // A cheque endorsed to a supplier in a payment voucher shows among the endorsed cheques.
+        [Fact]
+        public void EndorsedChequesShowTheSupplier()
+        {
+            string box = CoreDatabase.NewAccount("1", "صندوق المجيرة"), supplier = CoreDatabase.NewAccount("7", "مورد المجيرة");
+            ReceiptOfCheques(CoreDatabase.NewAccount("6", "زبون المجيرة"), box, ("6501", 60, DateTime.Today.AddDays(7)));
+            Check cheque = Check.GetCheckByCheckId(CheckIdOf("6501"));
+            cheque.IsCheckIn = true;
+            var payment = new Money { MoneyType = "MoneyOut", MoneyString = "سند صرف", MoneyDate = DateTime.Now };
+            payment.MoneyDetailList.Add(new MoneyDet { theAccountId = box, MoneyNeg = 60, MoneyDetType = "Checks", MoneyDetString = "", Checks = 2 });
+            payment.MoneyDetailList.Add(new MoneyDet { theAccountId = supplier, MoneyPos = 60, MoneyDetType = "Checks", MoneyDetString = "", Checks = 2 });
+            payment.CheckDetailList.Add(cheque);
+            Assert.True(payment.Insert());
+
+            Control screen = Screens.Open("OutChecks");
+            Screens.Find<Label>(screen, "lbl_AccId").Text = supplier;
+            Screens.Click(Screens.Find<Control>(screen, "btn_Show"));
+            Assert.Equal(new[] { "مورد المجيرة" }, Column(screen, "إلى حساب"));
+            Assert.Equal("60.00", Screens.Find<Label>(screen, "lbl_Total").Text);
+        }
     }
 }

@@ -252,7 +252,6 @@ namespace SelveLor.Kasia
 }
 namespace SelveLor.Money
 {
-    public class CheckMoreDetail : Home.NotJoinedYet { public CheckMoreDetail(bool a0) { } }
     public class CloseCashReport : Home.NotJoinedYet { }
     public class CurrencyConversion : Home.NotJoinedYet { public CurrencyConversion(string a0) { } }
     public class CurrencyMovement : Home.NotJoinedYet { }
@@ -265,12 +264,6 @@ namespace SelveLor.Money
 }
 namespace SelveLor.Money.ChecksOperation
 {
-    public class ChecksBack : Home.NotJoinedYet { }
-    public class ChecksMovements : Home.NotJoinedYet { public ChecksMovements(string a0) { } }
-    public class ChecksNotCollected : Home.NotJoinedYet { public ChecksNotCollected(int a0, string a1) { } }
-    public class OperationMovements : Home.NotJoinedYet { public OperationMovements(string a0) { } }
-    public class OutChecks : Home.NotJoinedYet { }
-    public class ReturnedChecks : Home.NotJoinedYet { public ReturnedChecks(bool a0, bool a1, string a2) { } }
 }
 namespace SelveLor.Money.IncomeOutcome
 {

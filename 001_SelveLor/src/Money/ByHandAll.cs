@@ -64,10 +64,15 @@ namespace SelveLor.Money
             lbl_Total.Text = "المجموع: " + Classes.Money.TotalInOutMoneyBetween(Condition(), "", "", Math.Min(cmb_Kind.SelectedIndex, 3), txt_Date1.Value, txt_Date2.Value, account, "");
         }
 
-        /// <summary>Opens the entry in the screen of its kind (as the account statement opens it).</summary>
         protected override void RowOpened(DataGridViewRow row)
         {
-            string id = row.Cells["#"].Value.ToString(), kind = row.Cells["MoneyType"].Value.ToString();
+            OpenEntry(row.Cells["#"].Value.ToString());
+        }
+
+        /// <summary>Opens the entry in the screen of its kind (as the account statement opens it).</summary>
+        public static void OpenEntry(string id)
+        {
+            string kind = Functions.GetVal("moneytype", "money", "moneyid", id, null);
             if (kind == Enums.MoneyType.MoneyIn.ToString() || kind == Enums.MoneyType.MoneyOut.ToString())
                 Open(kind + id, "تعديل قيد");
             else if (kind == Enums.MoneyType.MoneyChckI.ToString() || kind == Enums.MoneyType.MoneyChckB.ToString())
@@ -76,7 +81,7 @@ namespace SelveLor.Money
                 Open("MoneyCurrencyConversion" + id, "تحويل عملة");
             else if (kind.StartsWith("Invoice"))
             {
-                GlobalVars.idParameter = row.Cells["theinvoiceid"].Value.ToString();
+                GlobalVars.idParameter = Functions.GetVal("theInvoiceId", "moneydet", "moneyid", id, null);
                 Open("InvoicesEdit", Functions.getLangStr("InvoiceEdit"));
             }
             else

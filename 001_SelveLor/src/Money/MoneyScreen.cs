@@ -135,6 +135,25 @@ namespace SelveLor.Money
                 if (dgv.Columns.Contains(c)) dgv.Columns[c].Visible = false;
         }
 
+        /// <summary>Lists the rows with a tick box (اختار) before them: the only cell the user changes.</summary>
+        protected void FillTicked(DataTable rows, params string[] hidden)
+        {
+            if (!rows.Columns.Contains("اختار")) rows.Columns.Add("اختار", typeof(bool)).SetOrdinal(0);
+            foreach (DataRow r in rows.Rows) if (r["اختار"] == DBNull.Value) r["اختار"] = false;
+            dgv.ReadOnly = false;
+            Fill(rows, hidden);
+            foreach (DataGridViewColumn c in dgv.Columns) c.ReadOnly = c.Name != "اختار";
+        }
+
+        /// <summary>The rows whose tick box is ticked.</summary>
+        protected System.Collections.Generic.List<DataGridViewRow> Ticked()
+        {
+            dgv.EndEdit();
+            var rows = new System.Collections.Generic.List<DataGridViewRow>();
+            foreach (DataGridViewRow r in dgv.Rows) if (r.Cells["اختار"].Value is bool b && b) rows.Add(r);
+            return rows;
+        }
+
         /// <summary>A double click on a row of the grid.</summary>
         protected virtual void RowOpened(DataGridViewRow row) { }
 
@@ -142,6 +161,13 @@ namespace SelveLor.Money
         protected static void Open(string name, string title)
         {
             Welcome.StartForm.myHome.TabMethod("new", name, title);
+        }
+
+        /// <summary>An amount of a grid's cell as the queries format it ("1,250.5"), 0 when empty.</summary>
+        protected static double Amount(object value)
+        {
+            double.TryParse(Convert.ToString(value), System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out double v);
+            return v;
         }
 
         /// <summary>The number in the box, or 0 (and false) when it holds none.</summary>
