@@ -246,8 +246,6 @@ namespace SelveLor.Kasia
 }
 namespace SelveLor.Money
 {
-    public class ByHandAll : Home.NotJoinedYet { public const string _Type1 = "1", _Type2 = "2", _Type3 = "3"; public ByHandAll(string a0, string a1) { } }
-    public class CheckMoreDetail : Home.NotJoinedYet { public CheckMoreDetail(bool a0) { } }
     public class CloseCashReport : Home.NotJoinedYet { }
     public class CurrencyConversion : Home.NotJoinedYet { public CurrencyConversion(string a0) { } }
     public class CurrencyMovement : Home.NotJoinedYet { }
@@ -260,12 +258,6 @@ namespace SelveLor.Money
 }
 namespace SelveLor.Money.ChecksOperation
 {
-    public class ChecksBack : Home.NotJoinedYet { }
-    public class ChecksMovements : Home.NotJoinedYet { public ChecksMovements(string a0) { } }
-    public class ChecksNotCollected : Home.NotJoinedYet { public ChecksNotCollected(int a0, string a1) { } }
-    public class OperationMovements : Home.NotJoinedYet { public OperationMovements(string a0) { } }
-    public class OutChecks : Home.NotJoinedYet { }
-    public class ReturnedChecks : Home.NotJoinedYet { public ReturnedChecks(bool a0, bool a1, string a2) { } }
 }
 namespace SelveLor.Money.IncomeOutcome
 {
