@@ -43,7 +43,6 @@ namespace SelveLor.Connections.ChatNew
 }
 namespace SelveLor.Orders.Printing
 {
-    public class PrintInvoiceHelper : Home.NotJoinedYet { public bool PrintInvoice(Classes.Invoices invoice) { return false; } }
 }
 namespace SelveLor.Accounts
 {
