@@ -62,5 +62,55 @@ namespace Enterprise.Tests
                 notices.Controls.Clear();
             }
         }
+            static void ClickRow(DataGridView dgv, int row) =>
+            typeof(DataGridView).GetMethod("OnCellClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dgv, new object[] { new DataGridViewCellEventArgs(1, row) });
+
+        static void Pick(Control screen, string box, string label, string id, string text = "x")
+        {
+            Find<TextBox>(screen, box).Text = text;
+            Find<Label>(screen, label).Text = id;
+        }
+
+        // Two consignments of a day typed in the card are saved; "ترحيل" posts each as a journal entry (the debit account
+        // owes quantity x price, the credit account takes it) and keeps the voucher on the row. A posted row is not
+        // deleted, and a quantity that is not a number saves nothing.
+        [Fact]
+        public void ConsignmentsOfADayAreSavedAndPosted()
+        {
+            string customer = CoreDatabase.NewAccount("6", "زبون الإرسالية"), sales = CoreDatabase.NewAccount("4", "مبيعات الإرسالية");
+            CoreDatabase.NewItem("cons-pen", "قلم الإرسالية");
+            Control screen = AdminProgram.Open("ConsignmentInvoice");
+            Find<DateTimePicker>(screen, "txt_Date").Value = new DateTime(2012, 4, 5);
+            foreach (string quantity in new[] { "2", "3" })
+            {
+                Pick(screen, "txt_AccStr", "lbl_AccId", customer);
+                Pick(screen, "txt_ItemStr", "lbl_ItemId", "cons-pen");
+                Pick(screen, "txt_DRStr", "lbl_DRId", customer);
+                Pick(screen, "txt_CRStr", "lbl_CRId", sales);
+                Find<TextBox>(screen, "txt_Quantity").Text = quantity;
+                Find<TextBox>(screen, "txt_Price").Text = "1.5";
+                Screens.Click(Find<Control>(screen, "btn_Save"));
+            }
+            Assert.Equal("2|1.5,3|1.5", Scalar("SELECT GROUP_CONCAT(CONCAT(Quantity, '|', Price) ORDER BY Id) FROM consignmentinvoice WHERE DATE(CDate) = '2012-04-05'"));
+            DataGridView dgv = Find<DataGridView>(screen, "dgv");
+            Assert.Equal(2, dgv.Rows.Count);
+
+            Screens.Click(Find<Control>(screen, "btn_Post"));
+            Assert.Equal("0", Scalar("SELECT COUNT(*) FROM consignmentinvoice WHERE DATE(CDate) = '2012-04-05' AND MoneyId = 0"));
+            Assert.Equal("7.5|7.5", Scalar($"SELECT CONCAT(SUM(d.MoneyPos * (d.theAccountId = '{customer}')), '|', SUM(d.MoneyNeg * (d.theAccountId = '{sales}'))) FROM moneydet AS d JOIN consignmentinvoice AS c ON c.MoneyId = d.MoneyId WHERE DATE(c.CDate) = '2012-04-05'"));
+
+            ClickRow(dgv, 0);
+            AdminProgram.AnsweringOk(() => Screens.Click(Find<Control>(screen, "btn_Delete")));
+            Assert.Equal("2", Scalar("SELECT COUNT(*) FROM consignmentinvoice WHERE DATE(CDate) = '2012-04-05'"));
+            Screens.Click(Find<Control>(screen, "btn_New"));
+            Pick(screen, "txt_AccStr", "lbl_AccId", customer);
+            Pick(screen, "txt_ItemStr", "lbl_ItemId", "cons-pen");
+            Pick(screen, "txt_DRStr", "lbl_DRId", customer);
+            Pick(screen, "txt_CRStr", "lbl_CRId", sales);
+            Find<TextBox>(screen, "txt_Quantity").Text = "two";
+            Screens.Click(Find<Control>(screen, "btn_Save"));
+            Assert.Equal("2", Scalar("SELECT COUNT(*) FROM consignmentinvoice WHERE DATE(CDate) = '2012-04-05'"));
+            AdminProgram.Home.TabClose(false);
+        }
     }
 }

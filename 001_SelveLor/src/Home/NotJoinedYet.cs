@@ -357,7 +357,6 @@ namespace SelveLor.Orders.CarDayLocation
 namespace SelveLor.Orders.ConsignmentInvoice
 {
     public class BananaSystem : Home.NotJoinedYet { public BananaSystem(string a0) { } }
-    public class ConsignmentInvoice : Home.NotJoinedYet { }
 }
 namespace SelveLor.Orders.CustomerPayment
 {

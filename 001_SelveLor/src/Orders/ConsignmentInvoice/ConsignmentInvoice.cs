@@ -1,0 +1,146 @@
+using System;
+using System.Data;
+using System.Linq;
+using System.Windows.Forms;
+using SelveLor.Global;
+using SelveLor.Properties;
+using Consignment = SelveLor.Classes.ConsignmentInvoice;
+
+namespace SelveLor.Orders.ConsignmentInvoice
+{
+    /// <summary>
+    /// The consignment invoices of a day (table consignmentinvoice, through Classes.ConsignmentInvoice):
+    /// an account takes a quantity of an item at a price; the row names the account debited and the
+    /// account credited. "ترحيل" posts each row of the day that has no voucher yet as a journal entry
+    /// (MoneyType ByHand: the debit account owes quantity x price, the credit account takes it) and keeps
+    /// the voucher's id on the row; a posted row is no longer changed or deleted.
+    /// </summary>
+    public class ConsignmentInvoice : PlainScreen
+    {
+        readonly DateTimePicker txt_Date;
+        readonly TextBox txt_AccStr, txt_ItemStr, txt_Quantity, txt_Price, txt_DRStr, txt_CRStr;
+        readonly Label lbl_AccId = new Label { Name = "lbl_AccId" }, lbl_ItemId = new Label { Name = "lbl_ItemId" },
+            lbl_DRId = new Label { Name = "lbl_DRId" }, lbl_CRId = new Label { Name = "lbl_CRId" };
+        Consignment current;
+
+        public ConsignmentInvoice() : base(Functions.getLangStr("ConsignmentInvoice"))
+        {
+            txt_Date = Date("txt_Date", Functions.getLangStr("Date"));
+            txt_AccStr = Searcher("txt_AccStr", Functions.getLangStr("AccountName"), lbl_AccId, "Account");
+            txt_ItemStr = Searcher("txt_ItemStr", Functions.getLangStr("ItemName"), lbl_ItemId, "Item");
+            txt_Quantity = Box("txt_Quantity", Functions.getLangStr("Amount"));
+            txt_Price = Box("txt_Price", Functions.getLangStr("Price"));
+            txt_DRStr = Searcher("txt_DRStr", Functions.getLangStr("Debit"), lbl_DRId, "Account");
+            txt_CRStr = Searcher("txt_CRStr", Functions.getLangStr("Credit"), lbl_CRId, "Account");
+            Button("btn_Save", Functions.getLangStr("Save"), Resources.FunSave, Save);
+            Button("btn_New", Functions.getLangStr("New"), Resources.FunNew, Clear);
+            Button("btn_Delete", Functions.getLangStr("Delete"), Resources.DeleteIco, Delete);
+            Button("btn_Post", Functions.getLangStr("Post"), Resources.FunActive, Post);
+            Button("btn_Back", Functions.getLangStr("Back"), Resources.FunBack, () => Welcome.StartForm.myHome.TabClose(false));
+            txt_Date.ValueChanged += (s, e) => LoadDay();
+            LoadDay();
+        }
+
+        /// <summary>The day's rows: those without a voucher, then the posted ones.</summary>
+        void LoadDay()
+        {
+            string day = txt_Date.Value.ToString(Welcome.Globals.GlobalVars.DateOnlyFormat);
+            DataTable rows = new DataTable();
+            foreach (string c in new[] { "Id", "AccountName", "ItemName", "Amount", "Price", "Total", "Debit", "Credit", "Voucher" })
+                rows.Columns.Add(Functions.getLangStr(c));
+            foreach (Consignment c in Consignment.liConsignmentInv(day, false).Concat(Consignment.liConsignmentInv(day, true)))
+                rows.Rows.Add(c.Id, Classes.Accounts.RetreiveAccountString(c.AccId), Classes.Items.retreiveItemString(c.ItemId), c.Quantity, c.Price,
+                    c.Quantity * c.Price, Classes.Accounts.RetreiveAccountString(c.DRId), Classes.Accounts.RetreiveAccountString(c.CRId), c.MoneyId);
+            Show(rows);
+        }
+
+        protected override void RowChosen(DataGridViewRow row)
+        {
+            current = Consignment.staticRetreiveConsignment(long.Parse(Cell(row, 0)));
+            if (current == null) return;
+            Fill(txt_AccStr, lbl_AccId, current.AccId, Classes.Accounts.RetreiveAccountString(current.AccId));
+            Fill(txt_ItemStr, lbl_ItemId, current.ItemId, Classes.Items.retreiveItemString(current.ItemId));
+            Fill(txt_DRStr, lbl_DRId, current.DRId, Classes.Accounts.RetreiveAccountString(current.DRId));
+            Fill(txt_CRStr, lbl_CRId, current.CRId, Classes.Accounts.RetreiveAccountString(current.CRId));
+            txt_Quantity.Text = current.Quantity.ToString();
+            txt_Price.Text = current.Price.ToString();
+        }
+
+        /// <summary>Puts a chosen name and id in a searcher's box without opening its list.</summary>
+        static void Fill(TextBox box, Label id, string idValue, string name)
+        {
+            box.Enabled = false;
+            box.Text = name;
+            id.Text = idValue;
+            box.Enabled = true;
+        }
+
+        void Clear()
+        {
+            current = null;
+            foreach (TextBox box in new[] { txt_AccStr, txt_ItemStr, txt_Quantity, txt_Price, txt_DRStr, txt_CRStr }) box.Text = "";
+            foreach (Label id in new[] { lbl_AccId, lbl_ItemId, lbl_DRId, lbl_CRId }) id.Text = "";
+        }
+
+        void Save()
+        {
+            double quantity, price;
+            if (new[] { lbl_AccId, lbl_ItemId, lbl_DRId, lbl_CRId }.Any(l => l.Text == "") || !double.TryParse(txt_Quantity.Text, out quantity)
+                || !double.TryParse(txt_Price.Text, out price) || quantity <= 0)
+            {
+                Status(Functions.getLangStr("FillAllFields"), true);
+                return;
+            }
+            if (current != null && current.MoneyId != 0)
+            {
+                Status(Functions.getLangStr("PostedCannotModified"), true);
+                return;
+            }
+            Consignment row = current ?? new Consignment();
+            row.AccId = lbl_AccId.Text; row.ItemId = lbl_ItemId.Text; row.DRId = lbl_DRId.Text; row.CRId = lbl_CRId.Text;
+            row.Quantity = quantity; row.Price = price; row.CDate = txt_Date.Value;
+            if (current == null ? row.insert() : row.update())
+            {
+                Status(Functions.getLangStr("SavedSuccessfully"));
+                Clear();
+                LoadDay();
+            }
+            else Status(Functions.getLangStr("SaveError"), true);
+        }
+
+        void Delete()
+        {
+            if (current == null) return;
+            if (current.MoneyId != 0)
+            {
+                Status(Functions.getLangStr("PostedCannotModified"), true);
+                return;
+            }
+            if (!Confirm(Functions.getLangStr("DeleteConfirm"))) return;
+            current.delete();
+            Clear();
+            LoadDay();
+        }
+
+        /// <summary>Each row of the day without a voucher gets a journal entry of its own.</summary>
+        void Post()
+        {
+            int posted = 0;
+            foreach (Consignment row in Consignment.liConsignmentInv(txt_Date.Value.ToString(Welcome.Globals.GlobalVars.DateOnlyFormat), false))
+            {
+                double value = row.Quantity * row.Price;
+                string text = Functions.getLangStr("ConsignmentInvoice") + " " + row.Id;
+                Classes.Money money = new Classes.Money { MoneyType = Enums.MoneyType.ByHand.ToString(), MoneyString = text, MoneyDate = row.CDate };
+                money.MoneyDetailList.Add(new Classes.MoneyDet { theAccountId = row.DRId, MoneyPos = value, MoneyNeg = 0, MoneyDetString = text, MoneyDetType = "ByHand" });
+                money.MoneyDetailList.Add(new Classes.MoneyDet { theAccountId = row.CRId, MoneyPos = 0, MoneyNeg = value, MoneyDetString = text, MoneyDetType = "ByHand" });
+                if (!money.Insert()) continue;
+                row.MoneyId = money.MoneyId;
+                row.update();
+                posted++;
+            }
+            Status(posted == 0 ? Functions.getLangStr("NothingToPost") : Functions.getLangStr("PostedSuccessfully") + " " + posted, posted == 0);
+            Clear();
+            LoadDay();
+        }
+    }
+}
