@@ -112,5 +112,48 @@ namespace Enterprise.Tests
             Assert.Equal("2", Scalar("SELECT COUNT(*) FROM consignmentinvoice WHERE DATE(CDate) = '2012-04-05'"));
             AdminProgram.Home.TabClose(false);
         }
+            // A sale order of the given items (a line of 1 at 1 each), saved through Classes.Orders.
+        static long Order(string customer, params string[] items)
+        {
+            var order = new SelveLor.Classes.Orders { orderType = "Sell", theAccountId = customer, OrderDate = DateTime.Now };
+            foreach (string item in items) order.OrderDetailList.Add(new OrdersDet { theItemId = item, Quantity = 1, Price = 1, StoreId = 1 });
+            Assert.True(order.insert());
+            return order.OrderId;
+        }
+
+        // The screen that MainForm opens for "OrdersDateConfirm" + an order: the order's items are offered; a date with its
+        // note is saved for each of two items, one is changed and one deleted; with no item chosen nothing is saved.
+        [Fact]
+        public void DatesAreConfirmedForTheItemsOfAnOrder()
+        {
+            CoreDatabase.NewItem("date-pen", "قلم التأكيد");
+            CoreDatabase.NewItem("date-book", "دفتر التأكيد");
+            long order = Order(CoreDatabase.NewAccount("6", "زبون التأكيد"), "date-pen", "date-book");
+            Control screen = AdminProgram.Open("OrdersDateConfirm" + order);
+            ComboBox items = Find<ComboBox>(screen, "cmb_Item");
+            Assert.Equal(2, items.Items.Count);
+            for (int i = 0; i < 2; i++)
+            {
+                items.SelectedIndex = i;
+                Find<DateTimePicker>(screen, "txt_Date").Value = new DateTime(2013, 1, 10 + i);
+                Find<TextBox>(screen, "txt_Note").Text = "موعد " + i;
+                Screens.Click(Find<Control>(screen, "btn_Save"));
+            }
+            Assert.Equal("date-pen|2013-01-10|موعد 0,date-book|2013-01-11|موعد 1", Scalar($"SELECT GROUP_CONCAT(CONCAT(ItemId, '|', IDate, '|', INote) ORDER BY Id) FROM orderdateconfirm WHERE OrderId = {order}"));
+            DataGridView dgv = Find<DataGridView>(screen, "dgv");
+            ClickRow(dgv, 1);
+            Assert.Equal("دفتر التأكيد", items.Text);
+            Find<TextBox>(screen, "txt_Note").Text = "موعد جديد";
+            Screens.Click(Find<Control>(screen, "btn_Save"));
+            ClickRow(dgv, 0);
+            AdminProgram.AnsweringOk(() => Screens.Click(Find<Control>(screen, "btn_Delete")));
+            Assert.Equal("date-book|موعد جديد", Scalar($"SELECT GROUP_CONCAT(CONCAT(ItemId, '|', INote)) FROM orderdateconfirm WHERE OrderId = {order}"));
+
+            Control empty = AdminProgram.Open("OrdersDateConfirm");
+            Screens.Click(Find<Control>(empty, "btn_Save"));
+            Assert.Equal("1", Scalar($"SELECT COUNT(*) FROM orderdateconfirm"));
+            AdminProgram.Home.TabClose(false);
+            AdminProgram.Home.TabClose(false);
+        }
     }
 }

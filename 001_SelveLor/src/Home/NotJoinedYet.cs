@@ -380,7 +380,6 @@ namespace SelveLor.Orders.OrderReports
 }
 namespace SelveLor.Orders.OrderStatus
 {
-    public class OrderDateConfirm : Home.NotJoinedYet { public OrderDateConfirm(string a0) { } }
     public class OrderStatus : Home.NotJoinedYet { }
     public class OrderStatusNotification : Home.NotJoinedYet { }
     public class OrderStatusPrivilege : Home.NotJoinedYet { }
