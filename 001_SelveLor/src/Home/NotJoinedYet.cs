@@ -43,7 +43,6 @@ namespace SelveLor.Connections.ChatNew
 }
 namespace SelveLor.Orders.Printing
 {
-    public class PrintInvoiceHelper : Home.NotJoinedYet { public bool PrintInvoice(Classes.Invoices invoice) { return false; } }
 }
 namespace SelveLor.Accounts
 {
@@ -344,7 +343,6 @@ namespace SelveLor.Orders.CarDayLocation
 namespace SelveLor.Orders.ConsignmentInvoice
 {
     public class BananaSystem : Home.NotJoinedYet { public BananaSystem(string a0) { } }
-    public class ConsignmentInvoice : Home.NotJoinedYet { }
 }
 namespace SelveLor.Orders.CustomerPayment
 {
@@ -368,7 +366,6 @@ namespace SelveLor.Orders.OrderReports
 }
 namespace SelveLor.Orders.OrderStatus
 {
-    public class OrderDateConfirm : Home.NotJoinedYet { public OrderDateConfirm(string a0) { } }
     public class OrderStatus : Home.NotJoinedYet { }
     public class OrderStatusNotification : Home.NotJoinedYet { }
     public class OrderStatusPrivilege : Home.NotJoinedYet { }

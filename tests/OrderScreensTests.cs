@@ -1,0 +1,159 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using SelveLor.Classes;
+using Xunit;
+
+namespace Enterprise.Tests
+{
+    // 001 started with the database selvelor_orderscreens_test, the administrator logged in: the order and note screens
+    // opened from the main window (MainForm.TabMethod) as the user opens them.
+    public class OrderScreensProgram : AdminProgram
+    {
+        public new static readonly string Name = TestDb.Own("selvelor_orderscreens_test");
+        public OrderScreensProgram() : base(Name) { }
+    }
+
+    [Collection("SelveLor database")]
+    public class OrderScreensTests : IClassFixture<OrderScreensProgram>
+    {
+        static readonly string Name = OrderScreensProgram.Name;
+
+        static string Scalar(string sql) => Convert.ToString(TestDb.Scalar(Name, sql));
+
+        static void Exec(string sql)
+        {
+            using (var con = TestDb.Open(Name)) TestDb.Exec(con, sql);
+        }
+
+        static T Find<T>(Control parent, string name) where T : Control => AdminProgram.Find<T>(parent, name);
+
+        static void MouseDown(Control c, MouseButtons button = MouseButtons.Left) =>
+            typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { new MouseEventArgs(button, 1, 1, 1, 0) });
+
+        // Two notices of new invoices (ConfigFiles/InvSMS.txt: a click prints): a click on one prints its invoice on the
+        // invoices' printer (Printer1) and removes that notice only; the notice of an invoice that is not saved stays.
+        [Fact]
+        public void ANoticeOfANewInvoicePrintsItAndGoesOnlyWhenPrinted()
+        {
+            CoreDatabase.NewItem("sms-pen", "قلم الإشعار");
+            string customer = CoreDatabase.NewAccount("6", "زبون الإشعار");
+            Invoices first = CoreDatabase.Invoice("Sell", customer, ("sms-pen", -2, 3)), second = CoreDatabase.Invoice("Sell", customer, ("sms-pen", -1, 3));
+            File.WriteAllText("ConfigFiles/InvSMS.txt", "");
+            Panel notices = AdminProgram.Home.SMSPanel;
+            try
+            {
+                notices.Controls.Clear();
+                AdminProgram.Home.addSMS("طلب " + first.InvoiceId + "|1", 1, first);
+                AdminProgram.Home.addSMS("طلب " + second.InvoiceId + "|2", 1, second);
+                AdminProgram.Home.addSMS("طلب 0|3", 1, new Invoices());
+                int jobs = AlveTroTests.Jobs("Printer1");
+                MouseDown(notices.Controls[0]);
+                Assert.True(AlveTroTests.Jobs("Printer1") > jobs);
+                Assert.Equal(new[] { "2", "3" }, notices.Controls.Cast<Control>().Select(c => c.Tag.ToString()).ToArray());
+                MouseDown(notices.Controls[1]);
+                Assert.Equal(new[] { "2", "3" }, notices.Controls.Cast<Control>().Select(c => c.Tag.ToString()).ToArray());
+            }
+            finally
+            {
+                File.Delete("ConfigFiles/InvSMS.txt");
+                notices.Controls.Clear();
+            }
+        }
+            static void ClickRow(DataGridView dgv, int row) =>
+            typeof(DataGridView).GetMethod("OnCellClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dgv, new object[] { new DataGridViewCellEventArgs(1, row) });
+
+        static void Pick(Control screen, string box, string label, string id, string text = "x")
+        {
+            Find<TextBox>(screen, box).Text = text;
+            Find<Label>(screen, label).Text = id;
+        }
+
+        // Two consignments of a day typed in the card are saved; "ترحيل" posts each as a journal entry (the debit account
+        // owes quantity x price, the credit account takes it) and keeps the voucher on the row. A posted row is not
+        // deleted, and a quantity that is not a number saves nothing.
+        [Fact]
+        public void ConsignmentsOfADayAreSavedAndPosted()
+        {
+            string customer = CoreDatabase.NewAccount("6", "زبون الإرسالية"), sales = CoreDatabase.NewAccount("4", "مبيعات الإرسالية");
+            CoreDatabase.NewItem("cons-pen", "قلم الإرسالية");
+            Control screen = AdminProgram.Open("ConsignmentInvoice");
+            Find<DateTimePicker>(screen, "txt_Date").Value = new DateTime(2012, 4, 5);
+            foreach (string quantity in new[] { "2", "3" })
+            {
+                Pick(screen, "txt_AccStr", "lbl_AccId", customer);
+                Pick(screen, "txt_ItemStr", "lbl_ItemId", "cons-pen");
+                Pick(screen, "txt_DRStr", "lbl_DRId", customer);
+                Pick(screen, "txt_CRStr", "lbl_CRId", sales);
+                Find<TextBox>(screen, "txt_Quantity").Text = quantity;
+                Find<TextBox>(screen, "txt_Price").Text = "1.5";
+                Screens.Click(Find<Control>(screen, "btn_Save"));
+            }
+            Assert.Equal("2|1.5,3|1.5", Scalar("SELECT GROUP_CONCAT(CONCAT(Quantity, '|', Price) ORDER BY Id) FROM consignmentinvoice WHERE DATE(CDate) = '2012-04-05'"));
+            DataGridView dgv = Find<DataGridView>(screen, "dgv");
+            Assert.Equal(2, dgv.Rows.Count);
+
+            Screens.Click(Find<Control>(screen, "btn_Post"));
+            Assert.Equal("0", Scalar("SELECT COUNT(*) FROM consignmentinvoice WHERE DATE(CDate) = '2012-04-05' AND MoneyId = 0"));
+            Assert.Equal("7.5|7.5", Scalar($"SELECT CONCAT(SUM(d.MoneyPos * (d.theAccountId = '{customer}')), '|', SUM(d.MoneyNeg * (d.theAccountId = '{sales}'))) FROM moneydet AS d JOIN consignmentinvoice AS c ON c.MoneyId = d.MoneyId WHERE DATE(c.CDate) = '2012-04-05'"));
+
+            ClickRow(dgv, 0);
+            AdminProgram.AnsweringOk(() => Screens.Click(Find<Control>(screen, "btn_Delete")));
+            Assert.Equal("2", Scalar("SELECT COUNT(*) FROM consignmentinvoice WHERE DATE(CDate) = '2012-04-05'"));
+            Screens.Click(Find<Control>(screen, "btn_New"));
+            Pick(screen, "txt_AccStr", "lbl_AccId", customer);
+            Pick(screen, "txt_ItemStr", "lbl_ItemId", "cons-pen");
+            Pick(screen, "txt_DRStr", "lbl_DRId", customer);
+            Pick(screen, "txt_CRStr", "lbl_CRId", sales);
+            Find<TextBox>(screen, "txt_Quantity").Text = "two";
+            Screens.Click(Find<Control>(screen, "btn_Save"));
+            Assert.Equal("2", Scalar("SELECT COUNT(*) FROM consignmentinvoice WHERE DATE(CDate) = '2012-04-05'"));
+            AdminProgram.Home.TabClose(false);
+        }
+            // A sale order of the given items (a line of 1 at 1 each), saved through Classes.Orders.
+        static long Order(string customer, params string[] items)
+        {
+            var order = new SelveLor.Classes.Orders { orderType = "Sell", theAccountId = customer, OrderDate = DateTime.Now };
+            foreach (string item in items) order.OrderDetailList.Add(new OrdersDet { theItemId = item, Quantity = 1, Price = 1, StoreId = 1 });
+            Assert.True(order.insert());
+            return order.OrderId;
+        }
+
+        // The screen that MainForm opens for "OrdersDateConfirm" + an order: the order's items are offered; a date with its
+        // note is saved for each of two items, one is changed and one deleted; with no item chosen nothing is saved.
+        [Fact]
+        public void DatesAreConfirmedForTheItemsOfAnOrder()
+        {
+            CoreDatabase.NewItem("date-pen", "قلم التأكيد");
+            CoreDatabase.NewItem("date-book", "دفتر التأكيد");
+            long order = Order(CoreDatabase.NewAccount("6", "زبون التأكيد"), "date-pen", "date-book");
+            Control screen = AdminProgram.Open("OrdersDateConfirm" + order);
+            ComboBox items = Find<ComboBox>(screen, "cmb_Item");
+            Assert.Equal(2, items.Items.Count);
+            for (int i = 0; i < 2; i++)
+            {
+                items.SelectedIndex = i;
+                Find<DateTimePicker>(screen, "txt_Date").Value = new DateTime(2013, 1, 10 + i);
+                Find<TextBox>(screen, "txt_Note").Text = "موعد " + i;
+                Screens.Click(Find<Control>(screen, "btn_Save"));
+            }
+            Assert.Equal("date-pen|2013-01-10|موعد 0,date-book|2013-01-11|موعد 1", Scalar($"SELECT GROUP_CONCAT(CONCAT(ItemId, '|', IDate, '|', INote) ORDER BY Id) FROM orderdateconfirm WHERE OrderId = {order}"));
+            DataGridView dgv = Find<DataGridView>(screen, "dgv");
+            ClickRow(dgv, 1);
+            Assert.Equal("دفتر التأكيد", items.Text);
+            Find<TextBox>(screen, "txt_Note").Text = "موعد جديد";
+            Screens.Click(Find<Control>(screen, "btn_Save"));
+            ClickRow(dgv, 0);
+            AdminProgram.AnsweringOk(() => Screens.Click(Find<Control>(screen, "btn_Delete")));
+            Assert.Equal("date-book|موعد جديد", Scalar($"SELECT GROUP_CONCAT(CONCAT(ItemId, '|', INote)) FROM orderdateconfirm WHERE OrderId = {order}"));
+
+            Control empty = AdminProgram.Open("OrdersDateConfirm");
+            Screens.Click(Find<Control>(empty, "btn_Save"));
+            Assert.Equal("1", Scalar($"SELECT COUNT(*) FROM orderdateconfirm"));
+            AdminProgram.Home.TabClose(false);
+            AdminProgram.Home.TabClose(false);
+        }
+    }
+}
