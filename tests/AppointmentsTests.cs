@@ -80,6 +80,25 @@ namespace Enterprise.Tests
             Assert.Equal(1L, Count(other));
         }
 
+        // The extra times (TimeAdd): a booking of the account is saved; the same booking again is
+        // refused as taken.
+        [Fact]
+        public void ExtraTimeBookedTwiceIsRefused()
+        {
+            string account = CoreDatabase.NewAccount("6", "زبون الوقت الإضافي");
+            string room = Room("غرفة الوقت الإضافي");
+            Control screen = Screens.Open("TimeAdd");
+            Screens.Find<Label>(screen, "BuyAccountId").Text = account;
+            Screens.Find<Label>(screen, "RoomId").Text = room;
+            Screens.Find<Label>(screen, "UserId").Text = "1";
+            var start = Screens.Find<DateTimePicker>(screen, "TimeStart");
+            Screens.Find<DateTimePicker>(screen, "TimeEnd").Value = start.Value.Date.AddHours(15);
+            start.Value = start.Value.Date.AddHours(14);
+            for (int i = 0; i < 2; i++) Screens.Click(Screens.Find<PictureBox>(screen, "IMGBTN1"));
+            Assert.Equal("الموعد محجوز", Screens.Find<Label>(screen, "noteLabel").Text);
+            Assert.Equal(1L, Convert.ToInt64(TestDb.Scalar(MoneyDatabase.Name, $"SELECT COUNT(*) FROM notes WHERE NoteCategory = 'T' AND NoteRoomId = {room}")));
+        }
+
         // The older booking screen (AddAppointment) saves an appointment within the working hours
         // and lists it.
         [Fact]

@@ -103,7 +103,7 @@ namespace SelveLor.Notes
         {
             time.NoteAccountId = AccountId.Text;
             time.NoteRoomId = int.Parse(RoomId.Text);
-            time.NoteDate1 = DateText.Value;
+            time.NoteDate1 = DateText.Value.Date;
             time.NoteDate2 = TimeStart.Value;
             // The start picker carries its own date part, so ChangeDateOnly is applied with the
             // chosen day from NoteDate1.
