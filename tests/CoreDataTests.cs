@@ -96,6 +96,8 @@ namespace Enterprise.Tests
             Assert.True(Users.ValidateLogin("admin", "", "String"));
             Assert.Equal("1001", UserParameter.CurrentUser.DefMoneyBox);
             Assert.Equal(((int)Enums.AccountType.Main).ToString(), Accounts.RetreiveAccountType("6"));
+            // The default accounts' types are rows of accounttypes, so a user's first type is not read as main (2).
+            Assert.Equal(0L, Convert.ToInt64(TestDb.Scalar(CoreDatabase.Name, "SELECT COUNT(*) FROM accounts LEFT JOIN accounttypes ON AccountTypeId = AccountType WHERE AccountTypeId IS NULL")));
         }
 
         [Fact]

@@ -5,7 +5,8 @@ namespace SelveLor.Classes
 {
     /// <summary>
     /// The rows that a new database starts with: the tree of main accounts, the default boxes and
-    /// store accounts, the administrator (user 1, category 1) and currency, project and store 1.
+    /// store accounts, the account types of sub (1) and main (2) accounts, the administrator (user 1,
+    /// category 1) and currency, project and store 1.
     /// Rows that already exist are kept.
     /// </summary>
     public static partial class DefValues
@@ -36,6 +37,7 @@ namespace SelveLor.Classes
             }
             cmd.Parameters.Clear();
             cmd.CommandText =
+                "INSERT IGNORE INTO accounttypes (AccountTypeId,AccountTypeString,DefParent,canEdit,isEmp,isCash,islastprice,OrderNum,isActive) VALUES (1,'فرعي','','N','N','N','Y',1,'Y'),(2,'رئيسي','0','N','N','N','Y',1,'Y');" +
                 "INSERT IGNORE INTO privilegescategories (CategoryID,CategoryString) VALUES (1,'المدير');" +
                 "INSERT IGNORE INTO users (UserId,UserString,UserPassword,AUserPassword,LastDate,LastPlace,UserPriv,UserTen,DefStore,DefProject,DefCurrency,DefResource," +
                 "DefMoneyBox,DefCheckInBox,DefCheckOutBox,DefDiscountInBox,DefDiscountOutBox,DefBuyBox,DefSellBox,DefCapitalAcc,DefMExchAcc,MinPriceList,BankAcc,theCategoryId,ItemsRoot,isActive) " +
