@@ -259,6 +259,23 @@ namespace Enterprise.Tests
             }
         }
 
+        // A main account is added at the tree's root (its menu's "add main account"): the card takes
+        // the root as its parent and the main type, and saves the next top-level number, 9.
+        [Fact]
+        public void MainAccountIsAddedAtTheTreesRoot()
+        {
+            var tree = new SelveLor.Accounts.AccountsTree();
+            using (Form window = Screens.Show(tree.PP))
+            {
+                tree.GetType().GetField("accountId", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(tree, "0");
+                Screens.Run(tree, "addMainChild_Click");
+                Control card = Screens.Current();
+                Screens.Find<TextBox>(card, "textName").Text = "المرضى";
+                Screens.Click(Screens.Find<Control>(card, "btn_Save"));
+                Assert.Equal("9|2|0", TestDb.Scalar(MoneyDatabase.Name, "SELECT CONCAT(AccountId, '|', AccountType, '|', ParentId) FROM accounts WHERE AccountString = 'المرضى'"));
+            }
+        }
+
         // A journal entry is kept only when it balances: 100 debit against 60 credit is refused,
         // against 100 it is saved with its two lines.
         [Fact]

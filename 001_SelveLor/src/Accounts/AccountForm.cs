@@ -71,12 +71,14 @@ namespace SelveLor.Accounts
                 account = new Classes.Accounts();
                 setFormType((int)Enums.FormType.New);
                 string[] parts = accountId.Substring(1).Split(Welcome.Globals.GlobalVars.SEPD2);
+                // The tree's "add main account" (Account__2) names the parent in fatherId and the type by its id.
+                if (parts[0] == "" && DefType == "2") parts[0] = Classes.Database.GlobalVars.fatherId ?? "";
                 if (parts[0] != "")
                 {
                     textFather.Text = Classes.Accounts.RetreiveAccountString(parts[0]);
                     L_FatherId.Text = parts[0];
                 }
-                AccountTypes type = parts.Length > 1 ? null : AccountTypes.AllAccountType("", null).Find(t => t.AccountTypeString == DefType);
+                AccountTypes type = parts.Length > 1 ? null : AccountTypes.AllAccountType("", null).Find(t => t.AccountTypeString == DefType || t.AccountTypeId.ToString() == DefType);
                 if (type != null && L_FatherId.Text == "")
                 {
                     textFather.Text = Classes.Accounts.RetreiveAccountString(type.DefParent);
