@@ -99,5 +99,54 @@ namespace Enterprise.Tests
             Assert.Equal("Hello1:ar:مرحبا", Words());
             Main.TabClose(false);
         }
+    
+        [Fact]
+        public void TheUsersActionsListTheScreensThatAUserOpened()
+        {
+            Main.TabMethod("new", "QueryExecution", "Queries of today");
+            Main.TabClose(false);
+            Main.TabMethod("new", "LangAll", "Words of today");
+            Main.TabClose(false);
+            Control screen = AdminProgram.Open("UsersLog");
+            Screens.Click(Find<Control>(screen, "btn_Show"));
+            var rows = ((DataTable)Find<DataGridView>(screen, "dgv").DataSource).Rows.Cast<DataRow>().Select(r => r[1].ToString()).ToList();
+            Assert.Equal(new[] { "Queries of today", "Words of today", "UsersLog" }, rows.Skip(rows.IndexOf("Queries of today")));
+            // None from tomorrow on.
+            Find<DateTimePicker>(screen, "dtp_From").Value = DateTime.Today.AddDays(1);
+            Screens.Click(Find<Control>(screen, "btn_Show"));
+            Assert.Empty(((DataTable)Find<DataGridView>(screen, "dgv").DataSource).Rows);
+            Main.TabClose(false);
+        }
+
+        [Fact]
+        public void TheLogOfChangesListsOneVouchersEntriesOrThoseTheUserWatches()
+        {
+            using (var con = TestDb.Open(Name + "_log"))
+            {
+                TestDb.Exec(con, "INSERT INTO userslog (Id, UserId, TDate, Action, OPName, LType) VALUES (901, 1, NOW(), 'Add', 'MoneyIn', 'Money'), " +
+                    "(902, 1, NOW(), 'Edit', 'MoneyIn', 'Money'), (903, 1, NOW(), 'Add', 'MoneyOut', 'Money');" +
+                    "INSERT INTO moneylog (MoneyId, LogId, MoneyType, MoneyString, TypeCNTR) VALUES (71, 901, 'MoneyIn', 'سند قبض', 1), (71, 902, 'MoneyIn', 'سند قبض', 1), (72, 903, 'MoneyOut', 'سند صرف', 1);" +
+                    "INSERT INTO moneydetlog (MoneyId, LogId, DetId, MoneyPos) VALUES (71, 901, 1, 100), (71, 902, 1, 150), (72, 903, 1, 40);" +
+                    "INSERT INTO logmonitor VALUES (903, 1);");
+            }
+            string Rows(Control s) => string.Join(",", ((DataTable)Find<DataGridView>(s, "dgv").DataSource).Rows.Cast<DataRow>().Select(r => r[0] + ":" + r[4] + ":" + r[6]));
+            // The voucher's log button: its own entries, newest first.
+            char sep = SelveLor.Welcome.Globals.GlobalVars.SEP;
+            Control one = AdminProgram.Open("UserLog|Money" + sep + DateTime.Today.ToString("yyyy-MM-dd") + sep + "71");
+            Assert.Equal("902:تعديل:150,901:اضافة:100", Rows(one));
+            Assert.Equal("admin", ((DataTable)Find<DataGridView>(one, "dgv").DataSource).Rows[0][1]);
+            Main.TabClose(false);
+            // The entries that the user watches.
+            Control watched = AdminProgram.Open("UserLog|M|");
+            Assert.Equal("903:اضافة:40", Rows(watched));
+            Main.TabClose(false);
+            // All the vouchers' edits of the day.
+            Control all = AdminProgram.Open("UserLog");
+            Find<ComboBox>(all, "cmb_Type").SelectedValue = "Money";
+            Find<ComboBox>(all, "cmb_Action").SelectedValue = "Edit";
+            Screens.Click(Find<Control>(all, "btn_Show"));
+            Assert.Equal("902:تعديل:150", Rows(all));
+            Main.TabClose(false);
+        }
     }
 }

@@ -418,7 +418,7 @@ namespace SelveLor.Classes
               ? " SELECT ul.id AS '#',u.userstring AS 'المستخدم' ,DATE_FORMAT(DATE(ul.tdate), '%Y-%m-%d') AS 'التاريخ',TIME(ul.tdate) AS 'الوقت' ,  " +
               " IF(ul.action = 'Add', 'اضافة', IF(ul.action = 'Print','طباعة','تعديل')) AS `الاجراء` ,  title AS 'الوصف','-' AS 'القيمة' ,ltype " +
               " FROM userslog AS ul  " +
-              " LEFT JOIN selvelor.users AS u ON u.userid = ul.userid  " +
+              " LEFT JOIN " + GlobalVars.theDBName + ".users AS u ON u.userid = ul.userid  " +
               " WHERE opname = 'FilesTree' OR opname = 'AccountMoney' " +
               (isMon ? "" : " AND (ul.tdate)  >= ('" + date1 + "') AND (ul.tdate) <= ('" + date2 + "')  ") + wUsers + wAction :
               "") +
@@ -435,7 +435,7 @@ namespace SelveLor.Classes
               "left join (select logid, sum(moneypos) as totsum " + Environment.NewLine +
               "from moneydetlog  group by logid) as mdl " + Environment.NewLine +
               "on mdl.logid = ul.id " + Environment.NewLine +
-              "left join selvelor.users as u on u.userid = ul.userid " + Environment.NewLine +
+              "left join " + GlobalVars.theDBName + ".users as u on u.userid = ul.userid " + Environment.NewLine +
               "where " + (isMon ? "" : " (ul.tdate)  >= ('" + date1 + "') AND (ul.tdate) <= ('" + date2 + "') AND ") + " ml.moneytype like 'Money%' " + Environment.NewLine +
                 wUsers + wAction +
               ((!string.IsNullOrWhiteSpace(transactionid) ? " AND ml.moneyid = '" + transactionid + "' " : ""))) : "") +
@@ -452,7 +452,7 @@ namespace SelveLor.Classes
               "join (select logid,invoiceid, totvalue " + Environment.NewLine +
               "from invoiceslog ) as il " + Environment.NewLine +
               "on il.logid = ul.id " + Environment.NewLine +
-              "left join selvelor.users as u on u.userid = ul.userid " + Environment.NewLine +
+              "left join " + GlobalVars.theDBName + ".users as u on u.userid = ul.userid " + Environment.NewLine +
               "where " + (isMon ? "" : " (ul.tdate)  >= ('" + date1 + "') AND (ul.tdate) <= ('" + date2 + "') AND ") + " ml.moneytype like 'Invoice%' " + Environment.NewLine +
                 wUsers + wAction +
                 ((!string.IsNullOrWhiteSpace(transactionid) ? " AND il.invoiceid = '" + transactionid + "' " : ""))) : "") +
@@ -465,7 +465,7 @@ namespace SelveLor.Classes
               "CONCAT('سجل تأجير',' رقم ',nl.noteid) AS 'الوصف',ROUND(nl.notef4, 2) AS 'القيمة' ,ltype " + Environment.NewLine +
               "from userslog as ul " + Environment.NewLine +
               "JOIN noteslog AS nl ON nl.logid = ul.id " + Environment.NewLine +
-              "left join selvelor.users as u on u.userid = ul.userid " + Environment.NewLine +
+              "left join " + GlobalVars.theDBName + ".users as u on u.userid = ul.userid " + Environment.NewLine +
               "where 1 = 1  " + (isMon ? "" : " AND (ul.tdate)  >= ('" + date1 + "') AND (ul.tdate) <= ('" + date2 + "') ") + Environment.NewLine +
                 wUsers + wAction +
                 ((!string.IsNullOrWhiteSpace(transactionid) ? " AND nl.noteid = '" + transactionid + "' " : ""))) : "") +
@@ -481,8 +481,8 @@ namespace SelveLor.Classes
               "FROM userslog AS ul " + Environment.NewLine +
               "JOIN orderslog AS ol " + Environment.NewLine +
               "ON ol.logid = ul.id " + Environment.NewLine +
-              "left join selvelor.accounts as ac on ac.accountid = ol.theaccountid " + Environment.NewLine +
-              "LEFT JOIN selvelor.users AS u ON u.userid = ul.userid " + Environment.NewLine +
+              "left join " + GlobalVars.theDBName + ".accounts as ac on ac.accountid = ol.theaccountid " + Environment.NewLine +
+              "LEFT JOIN " + GlobalVars.theDBName + ".users AS u ON u.userid = ul.userid " + Environment.NewLine +
               "left join (select logid, sum(abs(quantity) * price) as totsum from ordersdetlog group by logid) as od on od.logid = ul.id " + Environment.NewLine +
               "where " + (isMon ? "" : " (ul.tdate)  >= ('" + date1 + "') AND (ul.tdate) <= ('" + date2 + "') AND ") + " 1 = 1 " + Environment.NewLine +
                 wUsers + wAction +

@@ -57,8 +57,6 @@ namespace SelveLor.Admin
     public class SmallAdminPanel : Home.NotJoinedYet { }
     public class TextFiles : Home.NotJoinedYet { }
     public class TextToSpeech : Home.NotJoinedYet { }
-    public class UserLog : Home.NotJoinedYet { public UserLog(string a0) { } }
-    public class UsersLog : Home.NotJoinedYet { }
 }
 namespace SelveLor.Android
 {
