@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
@@ -13,6 +14,8 @@ namespace Enterprise.Tests
     public class AdminScreensTests : IClassFixture<AdminProgram>
     {
         static readonly string Name = AdminProgram.Name;
+        readonly AdminProgram program;
+        public AdminScreensTests(AdminProgram program) { this.program = program; }
         static MainForm Main => AdminProgram.Home;
 
         static T Find<T>(Control parent, string name) where T : Control => AdminProgram.Find<T>(parent, name);
@@ -146,6 +149,32 @@ namespace Enterprise.Tests
             Find<ComboBox>(all, "cmb_Action").SelectedValue = "Edit";
             Screens.Click(Find<Control>(all, "btn_Show"));
             Assert.Equal("902:تعديل:150", Rows(all));
+            Main.TabClose(false);
+        }
+    
+        [Fact]
+        public void TheBackUpDumpsTheDatabaseIntoTheBackUpFolderAndKeepsTheNewestCopies()
+        {
+            string folder = Path.Combine(program.Dir, "backups"), bin = Path.Combine(program.Dir, "UserFiles", "MYSQL", "bin");
+            SelveLor.Classes.Database.SystemOptions.StoreOneOption("Path-Backup", "|" + folder);
+            SelveLor.Classes.Database.SystemOptions.StoreOneOption("SQLBackupCopies", "1");
+            Control screen = AdminProgram.Open("BackUpForm");
+            // Without mysqldump the backup says so and writes nothing.
+            AdminProgram.AnsweringOk(() => Screens.Click(Find<Control>(screen, "btn_BackUp")));
+            Assert.Empty(Directory.Exists(folder) ? Directory.GetFiles(folder) : new string[0]);
+
+            Directory.CreateDirectory(bin);
+            TestDb.Exec(TestDb.Open(), $"UPDATE `{Name}`.accounts SET AccountString = 'Box one' WHERE AccountId = '1001'");
+            System.Diagnostics.Process.Start("ln", $"-s /usr/bin/mysqldump \"{Path.Combine(bin, "mysqldump.exe")}\"").WaitForExit();
+            Screens.Click(Find<Control>(screen, "btn_BackUp"));
+            System.Threading.Thread.Sleep(1100);
+            Screens.Click(Find<Control>(screen, "btn_BackUp"));
+            // Only the newest copy stays (SQLBackupCopies), and it holds the database's rows.
+            string file = Directory.GetFiles(folder).Single();
+            Assert.Equal(Path.GetFileName(file), Find<ListBox>(screen, "lst_Files").Items.Cast<string>().Single());
+            using (var zip = Ionic.Zip.ZipFile.Read(file))
+            using (var reader = new StreamReader(zip[Name + ".sql"].OpenReader()))
+                Assert.Contains("'Box one'", reader.ReadToEnd());
             Main.TabClose(false);
         }
     }

@@ -31,7 +31,6 @@ namespace SelveLor.Home
 }
 namespace SelveLor.Welcome
 {
-    public class BackUpForm : Home.NotJoinedYet { public BackUpForm(string a0) { } }
 }
 namespace SelveLor.Connections.ChatNew
 {
