@@ -20,6 +20,13 @@ namespace Enterprise.Tests
 
         static T Find<T>(Control parent, string name) where T : Control => AdminProgram.Find<T>(parent, name);
 
+        // Closes the selected tab, as its back button does, and lets the main window remove it.
+        static void Close()
+        {
+            Main.TabClose(false);
+            AdminProgram.Pump(null, 100);
+        }
+
         static string Scalar(string sql) => Convert.ToString(TestDb.Scalar(Name, sql));
 
         [Fact]
@@ -33,7 +40,7 @@ namespace Enterprise.Tests
             if (start != null)
             {
                 Screens.Click(start.Controls[0]);
-                Main.TabClose(false);
+                Close();
                 Main.tabControl1.SelectedIndex = 0;
             }
             Screens.Click(Find<Control>(Main, "P05"));
@@ -73,7 +80,7 @@ namespace Enterprise.Tests
             Screens.Click(Cell(1, 3).Controls[0]);
             Assert.Equal(tabs + 1, Main.tabControl1.TabCount);
             Assert.Equal("Queries", Main.tabControl1.SelectedTab.Text);
-            Main.TabClose(false);
+            Close();
         }
     
         [Fact]
@@ -100,16 +107,16 @@ namespace Enterprise.Tests
             dgv.CurrentCell = dgv.Rows.Cast<DataGridViewRow>().Single(r => "Bye1".Equals(r.Cells[0].Value)).Cells[1];
             AdminProgram.AnsweringOk(() => Screens.Click(Find<Control>(screen, "btn_Delete")));
             Assert.Equal("Hello1:ar:مرحبا", Words());
-            Main.TabClose(false);
+            Close();
         }
     
         [Fact]
         public void TheUsersActionsListTheScreensThatAUserOpened()
         {
             Main.TabMethod("new", "QueryExecution", "Queries of today");
-            Main.TabClose(false);
+            Close();
             Main.TabMethod("new", "LangAll", "Words of today");
-            Main.TabClose(false);
+            Close();
             Control screen = AdminProgram.Open("UsersLog");
             Screens.Click(Find<Control>(screen, "btn_Show"));
             var rows = ((DataTable)Find<DataGridView>(screen, "dgv").DataSource).Rows.Cast<DataRow>().Select(r => r[1].ToString()).ToList();
@@ -118,7 +125,7 @@ namespace Enterprise.Tests
             Find<DateTimePicker>(screen, "dtp_From").Value = DateTime.Today.AddDays(1);
             Screens.Click(Find<Control>(screen, "btn_Show"));
             Assert.Empty(((DataTable)Find<DataGridView>(screen, "dgv").DataSource).Rows);
-            Main.TabClose(false);
+            Close();
         }
 
         [Fact]
@@ -138,18 +145,18 @@ namespace Enterprise.Tests
             Control one = AdminProgram.Open("UserLog|Money" + sep + DateTime.Today.ToString("yyyy-MM-dd") + sep + "71");
             Assert.Equal("902:تعديل:150,901:اضافة:100", Rows(one));
             Assert.Equal("admin", ((DataTable)Find<DataGridView>(one, "dgv").DataSource).Rows[0][1]);
-            Main.TabClose(false);
+            Close();
             // The entries that the user watches.
             Control watched = AdminProgram.Open("UserLog|M|");
             Assert.Equal("903:اضافة:40", Rows(watched));
-            Main.TabClose(false);
+            Close();
             // All the vouchers' edits of the day.
             Control all = AdminProgram.Open("UserLog");
             Find<ComboBox>(all, "cmb_Type").SelectedValue = "Money";
             Find<ComboBox>(all, "cmb_Action").SelectedValue = "Edit";
             Screens.Click(Find<Control>(all, "btn_Show"));
             Assert.Equal("902:تعديل:150", Rows(all));
-            Main.TabClose(false);
+            Close();
         }
     
         [Fact]
@@ -164,7 +171,7 @@ namespace Enterprise.Tests
             Assert.Empty(Directory.Exists(folder) ? Directory.GetFiles(folder) : new string[0]);
 
             Directory.CreateDirectory(bin);
-            TestDb.Exec(TestDb.Open(), $"UPDATE `{Name}`.accounts SET AccountString = 'Box one' WHERE AccountId = '1001'");
+            TestDb.Exec(TestDb.Open(), $"INSERT INTO `{Name}`.words (WordId, LangId, WordString, type) VALUES ('BackUpMark', 'ar', 'x', '')");
             System.Diagnostics.Process.Start("ln", $"-s /usr/bin/mysqldump \"{Path.Combine(bin, "mysqldump.exe")}\"").WaitForExit();
             Screens.Click(Find<Control>(screen, "btn_BackUp"));
             System.Threading.Thread.Sleep(1100);
@@ -174,8 +181,42 @@ namespace Enterprise.Tests
             Assert.Equal(Path.GetFileName(file), Find<ListBox>(screen, "lst_Files").Items.Cast<string>().Single());
             using (var zip = Ionic.Zip.ZipFile.Read(file))
             using (var reader = new StreamReader(zip[Name + ".sql"].OpenReader()))
-                Assert.Contains("'Box one'", reader.ReadToEnd());
-            Main.TabClose(false);
+                Assert.Contains("'BackUpMark'", reader.ReadToEnd());
+            Close();
+        }
+    
+        [Fact]
+        public void TheSearchPanelsChoicesOpenTheFoundAccountsStatementAndCard()
+        {
+            TestDb.Exec(TestDb.Open(Name), "INSERT INTO participation (PType, AccountId, StartDate, EndDate, NumVisit, Cost, fingerprint, fingersize) VALUES (1, '1001', '2020-01-01', '2020-02-01', 0, 0, '', 0)");
+            Main.tabControl1.SelectedIndex = 0;
+            Control home = Main.tabControl1.TabPages[0].Controls[0];
+            var search = Find<TextBox>(home, "tbSearch");
+            ListView found = Find<ListView>(home, "listView1");
+            void Pick(string text)
+            {
+                typeof(MainForm).GetMethod("MainForm_KeyDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(Main, new object[] { null, new KeyEventArgs(Keys.S) });
+                search.Text = text;
+                found.Items.Cast<ListViewItem>().First(i => i.Text == text).Selected = true;
+                typeof(Control).GetMethod("OnMouseClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(found, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
+            }
+            Pick("الصندوق");
+            Panel options = (Panel)Find<Label>(home, "lbl_State").Parent;
+            Assert.True(options.Visible);
+            // The account's subscription has ended.
+            Assert.StartsWith("انتهى الاشتراك", Find<Label>(options, "lbl_State").Text);
+            Find<Button>(options, "btn_Statement").PerformClick();
+            Assert.False(options.Visible);
+            Assert.EndsWith("الصندوق", Main.tabControl1.SelectedTab.Text);
+            Assert.Equal("AccountMoney", TestDb.Scalar(Name + "_log", "SELECT OPName FROM userslog ORDER BY Id DESC LIMIT 1"));
+            Close();
+
+            Main.tabControl1.SelectedIndex = 0;
+            Pick("الصندوق");
+            Find<Button>(options, "btn_AccountCard").PerformClick();
+            Assert.Equal("الصندوق", Main.tabControl1.SelectedTab.Text);
+            Assert.Equal("Account_1001", TestDb.Scalar(Name + "_log", "SELECT OPName FROM userslog ORDER BY Id DESC LIMIT 1"));
+            Close();
         }
     }
 }
