@@ -218,5 +218,33 @@ namespace Enterprise.Tests
             Assert.Equal("Account_1001", TestDb.Scalar(Name + "_log", "SELECT OPName FROM userslog ORDER BY Id DESC LIMIT 1"));
             Close();
         }
+    
+        [Fact]
+        public void TheFullSearchFindsAccountsItemsAndVouchersAndOpensTheOneChosen()
+        {
+            using (var con = TestDb.Open(Name))
+                TestDb.Exec(con, "INSERT INTO items (ItemId, ItemString, ItemParent, Barcode) VALUES (9901, 'صندوق خشب', 0, '77001');" +
+                    "INSERT INTO money (MoneyId, MoneyType, MoneyString, MoneyDate) VALUES (9902, 'MoneyIn', 'دفعة الصندوق الأول', NOW());");
+            Control screen = AdminProgram.Open("FullSearch");
+            Find<TextBox>(screen, "txt_Search").Text = "صندوق";
+            Screens.Click(Find<Control>(screen, "btn_Search"));
+            DataGridView dgv = Find<DataGridView>(screen, "dgv");
+            string Rows() => string.Join(",", ((DataTable)dgv.DataSource).Rows.Cast<DataRow>().Select(r => r[0] + ":" + r[1]));
+            Assert.Equal("Account:1001,Item:9901,MoneyIn:9902", Rows());
+            // A barcode finds its item.
+            Find<TextBox>(screen, "txt_Search").Text = "77001";
+            Screens.Click(Find<Control>(screen, "btn_Search"));
+            Assert.Equal("Item:9901", Rows());
+            // F2 opens the one chosen.
+            Find<TextBox>(screen, "txt_Search").Text = "الصندوق";
+            Screens.Click(Find<Control>(screen, "btn_Search"));
+            dgv.CurrentCell = dgv.Rows[0].Cells[0];
+            Button key = Find<Button>(screen, "SAVECLK");
+            key.Tag = "F2";
+            key.PerformClick();
+            Assert.Equal("Account_1001", TestDb.Scalar(Name + "_log", "SELECT OPName FROM userslog ORDER BY Id DESC LIMIT 1"));
+            Close();
+            Close();
+        }
     }
 }

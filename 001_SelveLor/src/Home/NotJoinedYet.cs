@@ -425,5 +425,4 @@ namespace SelveLor.Utility
 }
 namespace SelveLor.Welcome
 {
-    public class FullSearch : Home.NotJoinedYet { public FullSearch(bool a0) { } }
 }
