@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
@@ -13,9 +14,18 @@ namespace Enterprise.Tests
     public class AdminScreensTests : IClassFixture<AdminProgram>
     {
         static readonly string Name = AdminProgram.Name;
+        readonly AdminProgram program;
+        public AdminScreensTests(AdminProgram program) { this.program = program; }
         static MainForm Main => AdminProgram.Home;
 
         static T Find<T>(Control parent, string name) where T : Control => AdminProgram.Find<T>(parent, name);
+
+        // Closes the selected tab, as its back button does, and lets the main window remove it.
+        static void Close()
+        {
+            Main.TabClose(false);
+            AdminProgram.Pump(null, 100);
+        }
 
         static string Scalar(string sql) => Convert.ToString(TestDb.Scalar(Name, sql));
 
@@ -30,7 +40,7 @@ namespace Enterprise.Tests
             if (start != null)
             {
                 Screens.Click(start.Controls[0]);
-                Main.TabClose(false);
+                Close();
                 Main.tabControl1.SelectedIndex = 0;
             }
             Screens.Click(Find<Control>(Main, "P05"));
@@ -70,7 +80,7 @@ namespace Enterprise.Tests
             Screens.Click(Cell(1, 3).Controls[0]);
             Assert.Equal(tabs + 1, Main.tabControl1.TabCount);
             Assert.Equal("Queries", Main.tabControl1.SelectedTab.Text);
-            Main.TabClose(false);
+            Close();
         }
     
         [Fact]
@@ -97,7 +107,144 @@ namespace Enterprise.Tests
             dgv.CurrentCell = dgv.Rows.Cast<DataGridViewRow>().Single(r => "Bye1".Equals(r.Cells[0].Value)).Cells[1];
             AdminProgram.AnsweringOk(() => Screens.Click(Find<Control>(screen, "btn_Delete")));
             Assert.Equal("Hello1:ar:مرحبا", Words());
-            Main.TabClose(false);
+            Close();
+        }
+    
+        [Fact]
+        public void TheUsersActionsListTheScreensThatAUserOpened()
+        {
+            Main.TabMethod("new", "QueryExecution", "Queries of today");
+            Close();
+            Main.TabMethod("new", "LangAll", "Words of today");
+            Close();
+            Control screen = AdminProgram.Open("UsersLog");
+            Screens.Click(Find<Control>(screen, "btn_Show"));
+            var rows = ((DataTable)Find<DataGridView>(screen, "dgv").DataSource).Rows.Cast<DataRow>().Select(r => r[1].ToString()).ToList();
+            Assert.Equal(new[] { "Queries of today", "Words of today", "UsersLog" }, rows.Skip(rows.IndexOf("Queries of today")));
+            // None from tomorrow on.
+            Find<DateTimePicker>(screen, "dtp_From").Value = DateTime.Today.AddDays(1);
+            Screens.Click(Find<Control>(screen, "btn_Show"));
+            Assert.Empty(((DataTable)Find<DataGridView>(screen, "dgv").DataSource).Rows);
+            Close();
+        }
+
+        [Fact]
+        public void TheLogOfChangesListsOneVouchersEntriesOrThoseTheUserWatches()
+        {
+            using (var con = TestDb.Open(Name + "_log"))
+            {
+                TestDb.Exec(con, "INSERT INTO userslog (Id, UserId, TDate, Action, OPName, LType) VALUES (901, 1, NOW(), 'Add', 'MoneyIn', 'Money'), " +
+                    "(902, 1, NOW(), 'Edit', 'MoneyIn', 'Money'), (903, 1, NOW(), 'Add', 'MoneyOut', 'Money');" +
+                    "INSERT INTO moneylog (MoneyId, LogId, MoneyType, MoneyString, TypeCNTR) VALUES (71, 901, 'MoneyIn', 'سند قبض', 1), (71, 902, 'MoneyIn', 'سند قبض', 1), (72, 903, 'MoneyOut', 'سند صرف', 1);" +
+                    "INSERT INTO moneydetlog (MoneyId, LogId, DetId, MoneyPos) VALUES (71, 901, 1, 100), (71, 902, 1, 150), (72, 903, 1, 40);" +
+                    "INSERT INTO logmonitor VALUES (903, 1);");
+            }
+            string Rows(Control s) => string.Join(",", ((DataTable)Find<DataGridView>(s, "dgv").DataSource).Rows.Cast<DataRow>().Select(r => r[0] + ":" + r[4] + ":" + r[6]));
+            // The voucher's log button: its own entries, newest first.
+            char sep = SelveLor.Welcome.Globals.GlobalVars.SEP;
+            Control one = AdminProgram.Open("UserLog|Money" + sep + DateTime.Today.ToString("yyyy-MM-dd") + sep + "71");
+            Assert.Equal("902:تعديل:150,901:اضافة:100", Rows(one));
+            Assert.Equal("admin", ((DataTable)Find<DataGridView>(one, "dgv").DataSource).Rows[0][1]);
+            Close();
+            // The entries that the user watches.
+            Control watched = AdminProgram.Open("UserLog|M|");
+            Assert.Equal("903:اضافة:40", Rows(watched));
+            Close();
+            // All the vouchers' edits of the day.
+            Control all = AdminProgram.Open("UserLog");
+            Find<ComboBox>(all, "cmb_Type").SelectedValue = "Money";
+            Find<ComboBox>(all, "cmb_Action").SelectedValue = "Edit";
+            Screens.Click(Find<Control>(all, "btn_Show"));
+            Assert.Equal("902:تعديل:150", Rows(all));
+            Close();
+        }
+    
+        [Fact]
+        public void TheBackUpDumpsTheDatabaseIntoTheBackUpFolderAndKeepsTheNewestCopies()
+        {
+            string folder = Path.Combine(program.Dir, "backups"), bin = Path.Combine(program.Dir, "UserFiles", "MYSQL", "bin");
+            SelveLor.Classes.Database.SystemOptions.StoreOneOption("Path-Backup", "|" + folder);
+            SelveLor.Classes.Database.SystemOptions.StoreOneOption("SQLBackupCopies", "1");
+            Control screen = AdminProgram.Open("BackUpForm");
+            // Without mysqldump the backup says so and writes nothing.
+            AdminProgram.AnsweringOk(() => Screens.Click(Find<Control>(screen, "btn_BackUp")));
+            Assert.Empty(Directory.Exists(folder) ? Directory.GetFiles(folder) : new string[0]);
+
+            Directory.CreateDirectory(bin);
+            TestDb.Exec(TestDb.Open(), $"INSERT INTO `{Name}`.words (WordId, LangId, WordString, type) VALUES ('BackUpMark', 'ar', 'x', '')");
+            System.Diagnostics.Process.Start("ln", $"-s /usr/bin/mysqldump \"{Path.Combine(bin, "mysqldump.exe")}\"").WaitForExit();
+            Screens.Click(Find<Control>(screen, "btn_BackUp"));
+            System.Threading.Thread.Sleep(1100);
+            Screens.Click(Find<Control>(screen, "btn_BackUp"));
+            // Only the newest copy stays (SQLBackupCopies), and it holds the database's rows.
+            string file = Directory.GetFiles(folder).Single();
+            Assert.Equal(Path.GetFileName(file), Find<ListBox>(screen, "lst_Files").Items.Cast<string>().Single());
+            using (var zip = Ionic.Zip.ZipFile.Read(file))
+            using (var reader = new StreamReader(zip[Name + ".sql"].OpenReader()))
+                Assert.Contains("'BackUpMark'", reader.ReadToEnd());
+            Close();
+        }
+    
+        [Fact]
+        public void TheSearchPanelsChoicesOpenTheFoundAccountsStatementAndCard()
+        {
+            TestDb.Exec(TestDb.Open(Name), "INSERT INTO participation (PType, AccountId, StartDate, EndDate, NumVisit, Cost, fingerprint, fingersize) VALUES (1, '1001', '2020-01-01', '2020-02-01', 0, 0, '', 0)");
+            Main.tabControl1.SelectedIndex = 0;
+            Control home = Main.tabControl1.TabPages[0].Controls[0];
+            var search = Find<TextBox>(home, "tbSearch");
+            ListView found = Find<ListView>(home, "listView1");
+            void Pick(string text)
+            {
+                typeof(MainForm).GetMethod("MainForm_KeyDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(Main, new object[] { null, new KeyEventArgs(Keys.S) });
+                search.Text = text;
+                found.Items.Cast<ListViewItem>().First(i => i.Text == text).Selected = true;
+                typeof(Control).GetMethod("OnMouseClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(found, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
+            }
+            Pick("الصندوق");
+            Panel options = (Panel)Find<Label>(home, "lbl_State").Parent;
+            Assert.True(options.Visible);
+            // The account's subscription has ended.
+            Assert.StartsWith("انتهى الاشتراك", Find<Label>(options, "lbl_State").Text);
+            Find<Button>(options, "btn_Statement").PerformClick();
+            Assert.False(options.Visible);
+            Assert.EndsWith("الصندوق", Main.tabControl1.SelectedTab.Text);
+            Assert.Equal("AccountMoney", TestDb.Scalar(Name + "_log", "SELECT OPName FROM userslog ORDER BY Id DESC LIMIT 1"));
+            Close();
+
+            Main.tabControl1.SelectedIndex = 0;
+            Pick("الصندوق");
+            Find<Button>(options, "btn_AccountCard").PerformClick();
+            Assert.Equal("الصندوق", Main.tabControl1.SelectedTab.Text);
+            Assert.Equal("Account_1001", TestDb.Scalar(Name + "_log", "SELECT OPName FROM userslog ORDER BY Id DESC LIMIT 1"));
+            Close();
+        }
+    
+        [Fact]
+        public void TheFullSearchFindsAccountsItemsAndVouchersAndOpensTheOneChosen()
+        {
+            using (var con = TestDb.Open(Name))
+                TestDb.Exec(con, "INSERT INTO items (ItemId, ItemString, ItemParent, Barcode) VALUES (9901, 'صندوق خشب', 0, '77001');" +
+                    "INSERT INTO money (MoneyId, MoneyType, MoneyString, MoneyDate) VALUES (9902, 'MoneyIn', 'دفعة الصندوق الأول', NOW());");
+            Control screen = AdminProgram.Open("FullSearch");
+            Find<TextBox>(screen, "txt_Search").Text = "صندوق";
+            Screens.Click(Find<Control>(screen, "btn_Search"));
+            DataGridView dgv = Find<DataGridView>(screen, "dgv");
+            string Rows() => string.Join(",", ((DataTable)dgv.DataSource).Rows.Cast<DataRow>().Select(r => r[0] + ":" + r[1]));
+            Assert.Equal("Account:1001,Item:9901,MoneyIn:9902", Rows());
+            // A barcode finds its item.
+            Find<TextBox>(screen, "txt_Search").Text = "77001";
+            Screens.Click(Find<Control>(screen, "btn_Search"));
+            Assert.Equal("Item:9901", Rows());
+            // F2 opens the one chosen.
+            Find<TextBox>(screen, "txt_Search").Text = "الصندوق";
+            Screens.Click(Find<Control>(screen, "btn_Search"));
+            dgv.CurrentCell = dgv.Rows[0].Cells[0];
+            Button key = Find<Button>(screen, "SAVECLK");
+            key.Tag = "F2";
+            key.PerformClick();
+            Assert.Equal("Account_1001", TestDb.Scalar(Name + "_log", "SELECT OPName FROM userslog ORDER BY Id DESC LIMIT 1"));
+            Close();
+            Close();
         }
     }
 }

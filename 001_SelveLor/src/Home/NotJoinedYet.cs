@@ -24,14 +24,12 @@ namespace SelveLor.Home
     public class ClientImportForm : NotJoinedYet { public void Export(bool a0) { } }
     public class ExportToWeb : NotJoinedYet { public void L_Export_Click(object a0, System.EventArgs a1) { } }
     public class FingerPrintClass : NotJoinedYet { public static bool loopme; public static Thread th; public bool Init() { return false; } public void IdentifyFinger() { } }
-    public class OptionPanel : NotJoinedYet { public void SetupShowOptionPanel(string a0, string a1, string a2, int a3, long a4) { } }
     public class Privileges : NotJoinedYet { }
     public class ScreenCapture : NotJoinedYet { public PictureBox pictureBox1 = new PictureBox(); }
     public class UpdateForm25 : NotJoinedYet { }
 }
 namespace SelveLor.Welcome
 {
-    public class BackUpForm : Home.NotJoinedYet { public BackUpForm(string a0) { } }
 }
 namespace SelveLor.Connections.ChatNew
 {
@@ -54,8 +52,6 @@ namespace SelveLor.Admin
     public class SmallAdminPanel : Home.NotJoinedYet { }
     public class TextFiles : Home.NotJoinedYet { }
     public class TextToSpeech : Home.NotJoinedYet { }
-    public class UserLog : Home.NotJoinedYet { public UserLog(string a0) { } }
-    public class UsersLog : Home.NotJoinedYet { }
 }
 namespace SelveLor.Android
 {
@@ -412,5 +408,4 @@ namespace SelveLor.Utility
 }
 namespace SelveLor.Welcome
 {
-    public class FullSearch : Home.NotJoinedYet { public FullSearch(bool a0) { } }
 }
