@@ -172,5 +172,88 @@ namespace Enterprise.Tests
             }
             finally { ftp.Kill(); }
         }
+        [Fact]
+        public void TwoCopiesOfTheProgramChatThroughTheServerCopy()
+        {
+            int serverPort = Folder.FreePort(), clientPort = Folder.FreePort();
+            SystemOptions.StoreOneOption("ServerChat-Port", serverPort.ToString());
+            SystemOptions.StoreOneOption("ClientChat-Port", clientPort.ToString());
+            // This copy's database host is 127.0.0.1: its home opens the chat's server and its own listener.
+            AdminProgram.Home.TabMethod("first", "homeform", "");
+            SelveLor.Home.HomeForm home = AdminProgram.Home.home;
+            var other = AppDomain.CreateDomain("SecondCopy", null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                Assert.True(home.serverclass.isConnected);
+                Assert.Equal(clientPort, home.clientAsServerVS.Port);
+                // The other copy reaches the database (and so the chat's server) by the host's other name; this machine's
+                // port is taken by the first copy, so it listens on the next.
+                var copy = (ChatCopy)other.CreateInstanceAndUnwrap(typeof(ChatCopy).Assembly.FullName, typeof(ChatCopy).FullName);
+                Assert.Equal(clientPort + 1, copy.Join("localhost", serverPort, clientPort));
+                AdminProgram.Pump(() => SelveLor.Connections.ChatNew.ChatManagerNew.Members.Count == 2, 5000);
+                SelveLor.Home.MainForm.openedChat = false;
+                Control screen = AdminProgram.Open("ChatManagerNew");
+                Assert.Equal(new[] { "مندوب" }, Find<ListBox>(screen, "list_Members").Items.Cast<SelveLor.Connections.ChatNew.ChatMember>().Select(m => m.Name));
+                Assert.Equal(new[] { "admin", "مندوب" }, copy.Members());
+
+                // The other copy writes to the administrator: his copy opens the conversation.
+                Assert.Null(copy.Send(1, "مرحبا"));
+                AdminProgram.Pump(() => SelveLor.Connections.ChatNew.ChatManagerNew.ListChatBox.Count == 1, 5000);
+                var box = SelveLor.Connections.ChatNew.ChatManagerNew.ListChatBox.Single();
+                Assert.Equal(new[] { "مندوب: مرحبا" }, Find<TextBox>(box, "txt_Messages").Lines);
+                Find<TextBox>(box, "txt_Input").Text = "أهلا";
+                Find<Button>(box, "btn_Send").PerformClick();
+                AdminProgram.Pump(() => copy.Lines(1).Length == 2, 5000);
+                Assert.Equal(new[] { "مندوب: مرحبا", "admin: أهلا" }, copy.Lines(1));
+
+                // A copy that leaves the chat leaves the lists; a message to it says so.
+                copy.Leave();
+                AdminProgram.Pump(() => SelveLor.Connections.ChatNew.ChatManagerNew.Members.Count == 1, 5000);
+                Assert.Empty(Find<ListBox>(screen, "list_Members").Items);
+                Find<TextBox>(box, "txt_Input").Text = "هل أنت هنا؟";
+                Find<Button>(box, "btn_Send").PerformClick();
+                Assert.Equal("هل أنت هنا؟", Find<TextBox>(box, "txt_Input").Text);
+                box.Close();
+                AdminProgram.Home.TabClose(false);
+            }
+            finally
+            {
+                AppDomain.Unload(other);
+                home.serverclass?.Close();
+                home.clientAsServerVS?.Close();
+                SystemOptions.StoreOneOption("ServerChat-Port", "0");
+            }
+        }
+    }
+
+    // A second copy of the program in an AppDomain of its own (its own statics, as in its own process): its user,
+    // the salesman (user 2), and its database's host; it joins the chat as its home does.
+    public class ChatCopy : MarshalByRefObject
+    {
+        SelveLor.Connections.ChatNew.ClientClass client;
+        SelveLor.Connections.ChatNew.ClientAsServer listener;
+
+        public int Join(string host, int serverPort, int clientPort)
+        {
+            GlobalVars.theDBHost = host;
+            SelveLor.Global.UserParameter.CurrentUser = new SelveLor.Classes.Users { UserId = 2, UserString = "مندوب" };
+            client = new SelveLor.Connections.ChatNew.ClientClass(null, null, null, serverPort);
+            if (client.ConnectToServer())
+                listener = new SelveLor.Connections.ChatNew.ClientAsServer(clientPort);
+            for (int i = 0; i < 100 && SelveLor.Connections.ChatNew.ChatManagerNew.Members.Count < 2; i++) System.Threading.Thread.Sleep(50);
+            return listener?.Port ?? 0;
+        }
+
+        public string[] Members() => SelveLor.Connections.ChatNew.ChatManagerNew.Members.Select(m => m.Name).ToArray();
+
+        public string Send(int userId, string text) => SelveLor.Connections.ChatNew.ChatManagerNew.Send(SelveLor.Connections.ChatNew.ChatManagerNew.Members.Single(m => m.UserId == userId), text);
+
+        public string[] Lines(int userId) => SelveLor.Connections.ChatNew.ChatManagerNew.Lines(userId);
+
+        public void Leave()
+        {
+            listener.Close();
+            client.Close();
+        }
     }
 }

@@ -35,11 +35,7 @@ namespace SelveLor.Welcome
 }
 namespace SelveLor.Connections.ChatNew
 {
-    public class ChatBox : Home.NotJoinedYet { public void ChatBox_FormClosing(object sender, FormClosingEventArgs e) { } }
-    public class ClientAsServer : Home.NotJoinedYet { public ClientAsServer(int a0) { } }
-    public class ClientClass : Home.NotJoinedYet { public ClientClass(object a0, object a1, object a2, int a3) { } public bool ConnectToServer() { return false; } }
     public class MultiUsersAND : Home.NotJoinedYet { }
-    public class ServerClass : Home.NotJoinedYet { public ServerClass(object a0, int a1) { } public bool isConnected; }
 }
 namespace SelveLor.Orders.Printing
 {
@@ -86,7 +82,6 @@ namespace SelveLor.Connections
 }
 namespace SelveLor.Connections.ChatNew
 {
-    public class ChatManagerNew : Home.NotJoinedYet { public static List<ChatBox> ListChatBox = new List<ChatBox>(); }
 }
 namespace SelveLor.Connections.HTTPServer
 {
