@@ -224,6 +224,31 @@ namespace Enterprise.Tests
                 SystemOptions.StoreOneOption("ServerChat-Port", "0");
             }
         }
+        [Fact]
+        public void TheAndroidHomeButtonsAreReorderedTakenOffAndPutBack()
+        {
+            Control screen = AdminProgram.Open("AndroidGuiArrangement");
+            string Style() => (string)TestDb.Scalar(Name, "SELECT OptionVal FROM androidsystemoptions WHERE ProfileID = '0' AND OptionDesc = 'Android-Style'");
+            // A new database is given the default profile's options.
+            string[] first = Style().Split('█').Take(3).ToArray();
+            Assert.Equal("AccountMoney|كشف حساب", first[0]);
+            var phone = Find<FlowLayoutPanel>(screen, "P_Buttons");
+            Screens.Click(phone.Controls[1]);
+            Save(screen, "btn_Before");
+            Screens.Click(phone.Controls[2]);
+            Save(screen, "btn_Remove");
+            Save(screen);
+            Assert.StartsWith(first[1] + "█" + first[0] + "█" + Style().Split('█')[2], Style());
+            Assert.DoesNotContain(first[2], Style());
+
+            var other = Find<ListBox>(screen, "list_Other");
+            Assert.Equal(new object[] { first[2] }, other.Items.Cast<object>());
+            other.SelectedIndex = 0;
+            Save(screen, "btn_Add");
+            Save(screen);
+            Assert.EndsWith("█" + first[2] + "█", Style());
+            AdminProgram.Home.TabClose(false);
+        }
     }
 
     // A second copy of the program in an AppDomain of its own (its own statics, as in its own process): its user,

@@ -57,7 +57,6 @@ namespace SelveLor.Admin
 }
 namespace SelveLor.Android
 {
-    public class AndroidScreen : Home.NotJoinedYet { public Panel P_Phone = new Panel(); }
     public class DisplayDataIn : Home.NotJoinedYet { public DisplayDataIn(string a0, bool a1, bool a2) { } public static bool olddata, olddata1; }
     public class SalesManAndroid : Home.NotJoinedYet { public SalesManAndroid(string a0) { } }
     public class WebBased : Home.NotJoinedYet { public void CloseConnection() { } }
