@@ -33,11 +33,7 @@ namespace SelveLor.Welcome
 }
 namespace SelveLor.Connections.ChatNew
 {
-    public class ChatBox : Home.NotJoinedYet { public void ChatBox_FormClosing(object sender, FormClosingEventArgs e) { } }
-    public class ClientAsServer : Home.NotJoinedYet { public ClientAsServer(int a0) { } }
-    public class ClientClass : Home.NotJoinedYet { public ClientClass(object a0, object a1, object a2, int a3) { } public bool ConnectToServer() { return false; } }
     public class MultiUsersAND : Home.NotJoinedYet { }
-    public class ServerClass : Home.NotJoinedYet { public ServerClass(object a0, int a1) { } public bool isConnected; }
 }
 namespace SelveLor.Orders.Printing
 {
@@ -55,7 +51,6 @@ namespace SelveLor.Admin
 }
 namespace SelveLor.Android
 {
-    public class AndroidScreen : Home.NotJoinedYet { public Panel P_Phone = new Panel(); }
     public class DisplayDataIn : Home.NotJoinedYet { public DisplayDataIn(string a0, bool a1, bool a2) { } public static bool olddata, olddata1; }
     public class SalesManAndroid : Home.NotJoinedYet { public SalesManAndroid(string a0) { } }
     public class WebBased : Home.NotJoinedYet { public void CloseConnection() { } }
@@ -80,7 +75,6 @@ namespace SelveLor.Connections
 }
 namespace SelveLor.Connections.ChatNew
 {
-    public class ChatManagerNew : Home.NotJoinedYet { public static List<ChatBox> ListChatBox = new List<ChatBox>(); }
 }
 namespace SelveLor.Connections.HTTPServer
 {
