@@ -62,5 +62,34 @@ namespace Enterprise.Tests
             Assert.Equal("", Day(ids[1]));
             Assert.Equal(100.0, Convert.ToDouble(Scalar($"SELECT SUM(MoneyPos) FROM moneydet d JOIN money m ON m.MoneyId = d.MoneyId WHERE theAccountId = '{wages}' AND m.isActive = 'Y'")));
         }
+        // The month's salaries are paid to two employees, each from his last salary change (else
+        // his cost) with its voucher; the statement's voucher opens the month at that salary, whose
+        // deletion takes its voucher back.
+        [Fact]
+        public void MonthSalariesArePaidWithTheirVouchersAndOneIsTakenBack()
+        {
+            string[] ids = TwoEmployees("موظف الراتب 1", "موظف الراتب 2", "900");
+            Assert.True(new SelveLor.Classes.EmployeesLog { EmpID = ids[0], EOpName = "2", EValue = 1500, EDate = new DateTime(2023, 1, 1) }.insert());
+            string salaries = CoreDatabase.NewAccount("5", "رواتب الموظفين");
+            Control screen = Screens.Open("EmployeesSalaries");
+            Screens.Find<DateTimePicker>(screen, "dtp_Date").Value = new DateTime(2023, 6, 30);
+            Screens.Find<Label>(screen, "lbl_SalaryAccId").Text = salaries;
+            Screens.Click(Screens.Find<CustomButton>(screen, "btn_Save"));
+
+            string Paid(string id) => Convert.ToString(Scalar($"SELECT CONCAT(s.Salary, '|', m.MoneyType, '|', d.MoneyNeg) FROM employeessalaries s JOIN money m ON m.FileId = s.Id AND m.isActive = 'Y' JOIN moneydet d ON d.MoneyId = m.MoneyId AND d.MoneyNeg > 0 WHERE s.EmpId = '{id}' AND s.TransDate = '2023-06-30'"));
+            Assert.Equal("1500|EmpSalary|1500", Paid(ids[0]));
+            Assert.Equal("900|EmpSalary|900", Paid(ids[1]));
+            // Paid once: a second save pays no one again.
+            Screens.Click(Screens.Find<CustomButton>(screen, "btn_Save"));
+            Assert.Equal(1L, Convert.ToInt64(Scalar($"SELECT COUNT(*) FROM employeessalaries WHERE EmpId = '{ids[0]}'")));
+
+            string salaryId = Scalar($"SELECT Id FROM employeessalaries WHERE EmpId = '{ids[1]}'").ToString();
+            screen = Screens.Open("EmployeesSalaries*" + salaryId);
+            Assert.Equal(salaryId, ((DataRowView)Screens.Find<DataGridView>(screen, "dgv").CurrentRow.DataBoundItem)["Id"].ToString());
+            Screens.Click(Screens.Find<CustomButton>(screen, "btn_Delete"));
+            Assert.Equal("", Paid(ids[1]));
+            Assert.Equal(0L, Convert.ToInt64(Scalar($"SELECT COUNT(*) FROM employeessalaries WHERE Id = {salaryId}")));
+            Assert.Equal("1500|EmpSalary|1500", Paid(ids[0]));
+        }
     }
 }

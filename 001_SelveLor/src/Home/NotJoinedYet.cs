@@ -108,7 +108,6 @@ namespace SelveLor.Employees
     public class EmployeesEvaluationDetails : Home.NotJoinedYet { }
     public class EmployeesEvaluationPar : Home.NotJoinedYet { }
     public class EmployeesEvaluationReport : Home.NotJoinedYet { }
-    public class EmployeesSalaries : Home.NotJoinedYet { public EmployeesSalaries(string a0) { } }
     public class Employees_Show : Home.NotJoinedYet { }
 }
 namespace SelveLor.Files
