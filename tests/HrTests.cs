@@ -18,6 +18,15 @@ namespace Enterprise.Tests
 
         public void Dispose() => Screens.CloseMainWindow();
 
+        // The user's choice of the list name: the row of that id.
+        static void Choose(Control screen, string name, object id)
+        {
+            ComboBox list = Screens.Find<ComboBox>(screen, name);
+            list.SelectedItem = list.Items.Cast<SelveLor.HrAttendance.HrScreen.Item>().Single(i => i.Id.ToString() == id.ToString());
+        }
+
+        static object Chosen(Control screen, string name) => ((SelveLor.HrAttendance.HrScreen.Item)Screens.Find<ComboBox>(screen, name).SelectedItem).Id;
+
         static object Scalar(string sql) => TestDb.Scalar(Db, sql);
 
         static DataRow[] GridRows(Control screen) =>
@@ -90,6 +99,72 @@ namespace Enterprise.Tests
             Assert.Equal("", Paid(ids[1]));
             Assert.Equal(0L, Convert.ToInt64(Scalar($"SELECT COUNT(*) FROM employeessalaries WHERE Id = {salaryId}")));
             Assert.Equal("1500|EmpSalary|1500", Paid(ids[0]));
+        }
+        // An attendance system of the HR systems (hrattsystems), its id.
+        static int HrSystem(string name)
+        {
+            var system = new SelveLor.Classes.HrAttSystem { SysString = name, SysType = 0, StartHour = new TimeSpan(8, 0, 0), EndHour = new TimeSpan(16, 0, 0), TotalMinutes = 480, WeakHolidays = "", NumHoldayDays = "0" };
+            Assert.True(system.Insert());
+            return system.SysId;
+        }
+
+        // The employee's card of an account links it to a new employee with its data, and saves
+        // his changes.
+        [Fact]
+        public void EmployeeCardMakesTheAccountsEmployeeAndSavesHisChanges()
+        {
+            int system = HrSystem("نظام البطاقة");
+            string account = CoreDatabase.NewAccount("8", "موظف البطاقة");
+            Control card = Screens.Open("EmployeesCard" + account);
+            Screens.Find<TextBox>(card, "txt_EmpNum").Text = "7301";
+            Screens.Find<TextBox>(card, "txt_Hierarchy").Text = "المحاسبة";
+            Screens.Find<TextBox>(card, "txt_Cost").Text = "15";
+            Choose(card, "cmb_System", system);
+            Screens.Click(Screens.Find<CustomButton>(card, "btn_Save"));
+            Assert.Equal("7301", Scalar($"SELECT EmployeeId FROM accounts WHERE AccountId = '{account}'"));
+            Assert.Equal($"موظف البطاقة|المحاسبة|15|{system}", Scalar("SELECT CONCAT(EmployeeString, '|', hierarchy, '|', CostPerHour, '|', AttendanceID) FROM employees WHERE EmployeeId = '7301'"));
+
+            card = Screens.Open("EmployeesCard" + account);
+            Assert.True(Screens.Find<TextBox>(card, "txt_EmpNum").ReadOnly);
+            Assert.Equal(system.ToString(), Chosen(card, "cmb_System").ToString());
+            Screens.Find<TextBox>(card, "txt_Cost").Text = "17.5";
+            Screens.Click(Screens.Find<CustomButton>(card, "btn_Save"));
+            Assert.Equal(17.5, Convert.ToDouble(Scalar("SELECT CostPerHour FROM employees WHERE EmployeeId = '7301'")));
+            Assert.Equal(1L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM employees WHERE EmployeeId = '7301'")));
+        }
+
+        // The employees' history takes a contract's start and a salary change of an employee and
+        // drops the one chosen; the list of the employees leaves out him whose contract ended.
+        [Fact]
+        public void EmployeeHistoryAddsAndDropsRowsAndTheListLeavesOutEndedContracts()
+        {
+            string[] ids = TwoEmployees("موظف السجل 1", "موظف السجل 2");
+            int system = HrSystem("نظام السجل");
+            TestDb.Exec(TestDb.Open(Db), $"UPDATE employees SET AttendanceID = {system} WHERE EmployeeId IN ('{ids[0]}', '{ids[1]}')");
+            Control screen = Screens.Open("EmployeesLog");
+            Choose(screen, "cmb_Employee", ids[0]);
+            foreach (var (operation, value) in new[] { (0, "1200"), (2, "1350") })
+            {
+                Screens.Find<ComboBox>(screen, "cmb_Operation").SelectedIndex = operation;
+                Screens.Find<TextBox>(screen, "txt_Value").Text = value;
+                Screens.Click(Screens.Find<CustomButton>(screen, "btn_Add"));
+            }
+            Assert.Equal(new[] { "تغيير الراتب|1350", "بداية عقد عمل|1200" }, GridRows(screen).Select(r => r["الحركة"] + "|" + r["الراتب"]));
+            Screens.Find<DataGridView>(screen, "dgv").CurrentCell = Screens.Find<DataGridView>(screen, "dgv").Rows[0].Cells[1];
+            Screens.Click(Screens.Find<CustomButton>(screen, "btn_Delete"));
+            Assert.Equal("0|1200", Scalar($"SELECT GROUP_CONCAT(EOpName, '|', EValue) FROM employeeslog WHERE EmpID = '{ids[0]}'"));
+
+            // The second's contract ends: the list finds the first (once) and not him.
+            Choose(screen, "cmb_Employee", ids[1]);
+            Screens.Find<ComboBox>(screen, "cmb_Operation").SelectedIndex = 0;
+            Screens.Click(Screens.Find<CustomButton>(screen, "btn_Add"));
+            Screens.Find<ComboBox>(screen, "cmb_Operation").SelectedIndex = 1;
+            Screens.Click(Screens.Find<CustomButton>(screen, "btn_Add"));
+            Control list = Screens.Open("Employees_Show");
+            Screens.Find<TextBox>(list, "txt_Search").Text = "موظف السجل";
+            Assert.Equal(new[] { ids[0] }, GridRows(list).Select(r => r["رقم الموظف"].ToString()));
+            Screens.Click(Screens.Find<CustomButton>(list, "btn_Card"));
+            Assert.Equal(ids[0], Screens.Find<TextBox>(Screens.Current(), "txt_EmpNum").Text);
         }
     }
 }

@@ -357,9 +357,9 @@ namespace SelveLor.Classes
                 if (!string.IsNullOrWhiteSpace(Options))
                     Options = " AND " + Options.Substring(0, Options.Length - 4);
             }
-            // Employees whose log row has eopname '1' are left out. Rows with no log row are kept
-            // because of IFNULL. The results are sorted by numeric id.
-            MySQLClass.cmd1.CommandText = " \r\n                    SELECT e.* \r\n                    FROM employees AS e LEFT JOIN employeeslog AS emplog\r\n                    ON e.`employeeid` = emplog.`EmpID`\r\n                    WHERE IFNULL(eopname,'-1') != '1' \r\n                    " + Options + "\r\n                    ORDER BY CAST(EmployeeId AS UNSIGNED);\r\n                ";
+            // Employees whose last log row has eopname '1' are left out. Rows with no log row are
+            // kept because of IFNULL. The results are sorted by numeric id.
+            MySQLClass.cmd1.CommandText = " \r\n                    SELECT e.* \r\n                    FROM employees AS e LEFT JOIN (SELECT EmpID, EOpName FROM employeeslog WHERE Id IN (SELECT MAX(Id) FROM employeeslog GROUP BY EmpID)) AS emplog\r\n                    ON e.`employeeid` = emplog.`EmpID`\r\n                    WHERE IFNULL(eopname,'-1') != '1' \r\n                    " + Options + "\r\n                    ORDER BY CAST(EmployeeId AS UNSIGNED);\r\n                ";
             var Reader = MySQLClass.cmd1.ExecuteReader();
             while (Reader.Read())
             {

@@ -103,12 +103,9 @@ namespace SelveLor.Connections.ItqanServer
 namespace SelveLor.Employees
 {
     public class Emp_Show_Res : Home.NotJoinedYet { }
-    public class EmployeeCard : Home.NotJoinedYet { public EmployeeCard(string a0) { } }
-    public class EmployeeLog : Home.NotJoinedYet { public EmployeeLog(string a0) { } }
     public class EmployeesEvaluationDetails : Home.NotJoinedYet { }
     public class EmployeesEvaluationPar : Home.NotJoinedYet { }
     public class EmployeesEvaluationReport : Home.NotJoinedYet { }
-    public class Employees_Show : Home.NotJoinedYet { }
 }
 namespace SelveLor.Files
 {

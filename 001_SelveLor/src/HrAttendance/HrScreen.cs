@@ -102,19 +102,38 @@ namespace SelveLor.HrAttendance
             return n;
         }
 
-        /// <summary>A list of the employees (value EmployeeId, text their name); with all, a first row "الكل" of value "".</summary>
+        /// <summary>A choice of a list: its id and the text shown.</summary>
+        public class Item
+        {
+            public readonly object Id;
+            readonly string text;
+            public Item(object id, string text) { Id = id; this.text = text; }
+            public override string ToString() => text;
+        }
+
+        /// <summary>A list of the rows' choices: the first column the id, the second the text.</summary>
+        protected static ComboBox List(string name, DataTable rows)
+        {
+            var list = new ComboBox { Name = name, DropDownStyle = ComboBoxStyle.DropDownList };
+            list.Items.AddRange(rows.Rows.Cast<DataRow>().Select(r => (object)new Item(r[0], r[1].ToString())).ToArray());
+            if (list.Items.Count > 0) list.SelectedIndex = 0;
+            return list;
+        }
+
+        /// <summary>A list of the employees (by their numbers); with all, a first choice "الكل" of number "".</summary>
         protected static ComboBox EmployeeList(bool all = false)
         {
             DataTable t = Table("SELECT EmployeeId, EmployeeString FROM employees WHERE EmployeeId <> '0' ORDER BY CAST(EmployeeId AS UNSIGNED), EmployeeId;");
-            if (all)
-            {
-                DataRow r = t.NewRow();
-                r[0] = "";
-                r[1] = "الكل";
-                t.Rows.InsertAt(r, 0);
-            }
-            return new ComboBox { Name = "cmb_Employee", DropDownStyle = ComboBoxStyle.DropDownList, DataSource = t, ValueMember = "EmployeeId", DisplayMember = "EmployeeString" };
+            if (all) t.Rows.InsertAt(t.NewRow(), 0);
+            if (all) t.Rows[0].ItemArray = new object[] { "", "الكل" };
+            return List("cmb_Employee", t);
         }
+
+        /// <summary>The id of the list's choice ("" when none).</summary>
+        protected static string Selected(ComboBox list) => Convert.ToString((list?.SelectedItem as Item)?.Id) ?? "";
+
+        protected static void Choose(ComboBox list, object id) =>
+            list.SelectedItem = list.Items.OfType<Item>().FirstOrDefault(i => Convert.ToString(i.Id) == Convert.ToString(id));
 
         /// <summary>
         /// A new employee of number empId (the next number when empty) with its account under the
@@ -130,8 +149,6 @@ namespace SelveLor.HrAttendance
             account.insert();
             return employee;
         }
-
-        protected static string Selected(ComboBox list) => list.SelectedValue == null ? "" : list.SelectedValue.ToString();
 
         protected static double Number(object value)
         {
