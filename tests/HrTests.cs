@@ -27,6 +27,11 @@ namespace Enterprise.Tests
 
         static object Chosen(Control screen, string name) => ((SelveLor.HrAttendance.HrScreen.Item)Screens.Find<ComboBox>(screen, name).SelectedItem).Id;
 
+        // A click of the user on the current row of the list.
+        static void CellClick(DataGridView dgv) =>
+            typeof(DataGridView).GetMethod("OnCellClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(dgv, new object[] { new DataGridViewCellEventArgs(1, dgv.CurrentRow.Index) });
+
         static object Scalar(string sql) => TestDb.Scalar(Db, sql);
 
         static DataRow[] GridRows(Control screen) =>
@@ -165,6 +170,128 @@ namespace Enterprise.Tests
             Assert.Equal(new[] { ids[0] }, GridRows(list).Select(r => r["رقم الموظف"].ToString()));
             Screens.Click(Screens.Find<CustomButton>(list, "btn_Card"));
             Assert.Equal(ids[0], Screens.Find<TextBox>(Screens.Current(), "txt_EmpNum").Text);
+        }
+        // The attendance systems: two are added from the card, one is changed, the other retired.
+        [Fact]
+        public void AttendanceSystemsAreAddedChangedAndRetired()
+        {
+            Control screen = Screens.Open("HrAttSystems");
+            foreach (var (name, start, days) in new[] { ("نظام الصباح", "08:00", new[] { 6 }), ("نظام المساء", "14:00", new[] { 5, 6 }) })
+            {
+                Screens.Click(Screens.Find<CustomButton>(screen, "btn_New"));
+                Screens.Find<TextBox>(screen, "txt_Name").Text = name;
+                Screens.Find<ComboBox>(screen, "cmb_Kind").SelectedIndex = 1;
+                Screens.Find<TextBox>(screen, "txt_Start").Text = start;
+                Screens.Find<TextBox>(screen, "txt_End").Text = "22:00";
+                Screens.Find<TextBox>(screen, "txt_Minutes").Text = "480";
+                Screens.Find<TextBox>(screen, "txt_Vac").Text = "14";
+                foreach (int d in days) Screens.Find<CheckBox>(screen, "chk_Day" + d).Checked = true;
+                Screens.Click(Screens.Find<CustomButton>(screen, "btn_Save"));
+            }
+            Assert.Equal("2|08:00:00|480|14|NNNNNNY|Y", Scalar("SELECT CONCAT(SysType, '|', StartHour, '|', TotalMinutes, '|', NumVacDay, '|', WeakHolidays, '|', isActive) FROM hrattsystems WHERE SysString = 'نظام الصباح'"));
+            Assert.Equal("NNNNNYY", Scalar("SELECT WeakHolidays FROM hrattsystems WHERE SysString = 'نظام المساء'"));
+
+            DataGridView dgv = Screens.Find<DataGridView>(screen, "dgv");
+            dgv.CurrentCell = dgv.Rows.Cast<DataGridViewRow>().Single(r => r.Cells["اسم النظام"].Value.ToString() == "نظام الصباح").Cells[1];
+            CellClick(dgv);
+            Screens.Find<TextBox>(screen, "txt_Minutes").Text = "420";
+            Screens.Click(Screens.Find<CustomButton>(screen, "btn_Save"));
+            Assert.Equal(420, Convert.ToInt32(Scalar("SELECT TotalMinutes FROM hrattsystems WHERE SysString = 'نظام الصباح'")));
+
+            dgv.CurrentCell = dgv.Rows.Cast<DataGridViewRow>().Single(r => r.Cells["اسم النظام"].Value.ToString() == "نظام المساء").Cells[1];
+            CellClick(dgv);
+            Screens.Click(Screens.Find<CustomButton>(screen, "btn_Delete"));
+            Assert.Equal("N", Scalar("SELECT isActive FROM hrattsystems WHERE SysString = 'نظام المساء'"));
+            Assert.DoesNotContain(GridRows(screen), r => r["اسم النظام"].ToString() == "نظام المساء");
+            Assert.Equal(1L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM hrattsystems WHERE SysString = 'نظام الصباح'")));
+        }
+
+        // The clocks' list keeps its rows with an address in the option Attendance-IP.
+        [Fact]
+        public void ClocksListIsKeptInTheOption()
+        {
+            string saved = SelveLor.Classes.Database.SystemOptions.GetVal("Attendance-IP");
+            try
+            {
+                Control screen = Screens.Open("HrDevices");
+                var rows = (DataTable)Screens.Find<DataGridView>(screen, "dgv").DataSource;
+                rows.Rows.Clear();
+                rows.Rows.Add("127.0.0.1", "4370");
+                rows.Rows.Add("127.0.0.2", "");
+                rows.Rows.Add("", "5001");
+                Screens.Click(Screens.Find<CustomButton>(screen, "btn_Save"));
+                Assert.Equal("127.0.0.1:4370,127.0.0.2", Scalar("SELECT OptionVal FROM systemoptions WHERE OptionDesc = 'Attendance-IP'"));
+                Assert.Equal(new[] { "127.0.0.1|4370", "127.0.0.2|" }, SelveLor.HrAttendance.HrDevicesForm.Devices().Select(d => d[0] + "|" + d[1]));
+            }
+            finally { SelveLor.Classes.Database.SystemOptions.StoreOneOption("Attendance-IP", saved); }
+        }
+
+        // The fingerprint clock's punches of two employees are read into hrattnotready (an unknown
+        // number is left out) and made into their days: the first punch the start, the last the
+        // end, the work without the break.
+        [Fact]
+        public void ClockPunchesAreReadAndMadeIntoDays()
+        {
+            string[] ids = TwoEmployees("موظف الساعة 1", "موظف الساعة 2");
+            int system = HrSystem("نظام الساعة");
+            TestDb.Exec(TestDb.Open(Db), $"UPDATE employees SET AttendanceID = {system} WHERE EmployeeId IN ('{ids[0]}', '{ids[1]}')");
+            string saved = SelveLor.Classes.Database.SystemOptions.GetVal("Attendance-IP");
+            SelveLor.Classes.Database.SystemOptions.StoreOneOption("Attendance-IP", "127.0.0.1");
+            try
+            {
+                Folder.Run(dir =>
+                {
+                    System.IO.Directory.CreateDirectory("zkem");
+                    System.IO.File.WriteAllLines("zkem/127.0.0.1.txt", new[] { $"{ids[0]}|2023-07-03 08:00:00|0", $"{ids[0]}|2023-07-03 12:00:00|1", $"{ids[0]}|2023-07-03 12:30:00|0",
+                        $"{ids[0]}|2023-07-03 16:30:00|1", $"{ids[1]}|2023-07-03 09:00:00|0", $"{ids[1]}|2023-07-03 17:15:00|1", "999777|2023-07-03 09:00:00|0" });
+                    Control screen = Screens.Open("HrAttendanceHome");
+                    Screens.Click(Screens.Find<CustomButton>(screen, "btn_Read"));
+                });
+                Assert.Equal(6L, Convert.ToInt64(Scalar($"SELECT COUNT(*) FROM hrattnotready WHERE EmpID IN ('{ids[0]}', '{ids[1]}') AND Processed = 'N'")));
+                Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM hrattnotready WHERE EmpID = '999777'")));
+
+                Control home = Screens.Open("HrAttendanceHome");
+                Screens.Find<DateTimePicker>(home, "dtp_From").Value = new DateTime(2023, 7, 1);
+                Screens.Find<DateTimePicker>(home, "dtp_To").Value = new DateTime(2023, 7, 31);
+                Screens.Click(Screens.Find<CustomButton>(home, "btn_Process"));
+                Assert.Equal(new[] { $"{ids[0]}|08:00|16:30|08:00|00:30|مكتمل", $"{ids[1]}|09:00|17:15|08:15|00:00|مكتمل" },
+                    GridRows(home).Where(r => ids.Contains(r["رقم الموظف"].ToString())).Select(r => string.Join("|", r["رقم الموظف"], r["الدخول"], r["الخروج"], r["ساعات العمل"], r["الاستراحة"], r["الحالة"])));
+                Assert.Equal(0L, Convert.ToInt64(Scalar($"SELECT COUNT(*) FROM hrattnotready WHERE EmpID IN ('{ids[0]}', '{ids[1]}') AND Processed = 'N'")));
+            }
+            finally { SelveLor.Classes.Database.SystemOptions.StoreOneOption("Attendance-IP", saved); }
+        }
+
+        // The face clock's punches are read through nFaceReader: a known employee's, and a new
+        // number's whose employee is made (Auto-Employee); the clock is emptied after the read,
+        // and a clock that does not answer is told.
+        [Fact]
+        public void FaceClockPunchesAreReadAndAnUnknownNumberMakesItsEmployee()
+        {
+            string[] ids = TwoEmployees("موظف الوجه 1", "موظف الوجه 2");
+            int system = HrSystem("نظام الوجه");
+            TestDb.Exec(TestDb.Open(Db), $"UPDATE employees SET AttendanceID = {system} WHERE EmployeeId IN ('{ids[0]}', '{ids[1]}')");
+            string saved = SelveLor.Classes.Database.SystemOptions.GetVal("Attendance-IP");
+            SelveLor.Classes.Database.SystemOptions.StoreOneOption("Attendance-IP", "127.0.0.1,127.0.0.9");
+            try
+            {
+                Folder.Run(dir =>
+                {
+                    System.IO.Directory.CreateDirectory("faceclock");
+                    System.IO.File.WriteAllText("faceclock/127.0.0.1.json", $"[{{\"EmpId\":{ids[0]},\"TransDate\":\"2023-07-04 08:05:00\"}},{{\"EmpId\":88991,\"TransDate\":\"2023-07-04 08:10:00\"}}]");
+                    Control screen = Screens.Open("HrAttendanceNew");
+                    Screens.Find<CheckBox>(screen, "chk_Delete").Checked = true;
+                    Screens.Click(Screens.Find<CustomButton>(screen, "btn_Read"));
+                    for (int i = 0; i < 300 && !Screens.Find<CustomButton>(screen, "btn_Read").Enable; i++) Screens.Pump();
+                    Assert.Equal(new[] { ids[0] + "|2023-07-04 08:05", "88991|2023-07-04 08:10" }, GridRows(screen).Select(r => r["رقم الموظف"] + "|" + r["الوقت"]));
+                    Assert.Contains("127.0.0.9", Screens.Find<TextBox>(screen, "txt_Messages").Text);
+                    Assert.Equal("[]", System.IO.File.ReadAllText("faceclock/127.0.0.1.json"));
+                });
+                Assert.Equal("2023-07-04 08:05:00|CL", Scalar($"SELECT CONCAT(DATE_FORMAT(TransInfo, '%Y-%m-%d %H:%i:%s'), '|', Edited) FROM hrattnotready WHERE EmpID = '{ids[0]}'"));
+                // He works under the first attendance system.
+            Assert.Equal("موظف 88991|" + Scalar("SELECT MIN(SysId) FROM hrattsystems WHERE isActive = 'Y'"), Scalar("SELECT CONCAT(EmployeeString, '|', AttendanceID) FROM employees WHERE EmployeeId = '88991'"));
+                Assert.Equal(1L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM hrattnotready WHERE EmpID = '88991'")));
+            }
+            finally { SelveLor.Classes.Database.SystemOptions.StoreOneOption("Attendance-IP", saved); }
         }
     }
 }

@@ -143,11 +143,7 @@ namespace SelveLor.Home
 }
 namespace SelveLor.HrAttendance
 {
-    public class HRAttendanceNew : Home.NotJoinedYet { }
     public class HrAttAddtional : Home.NotJoinedYet { }
-    public class HrAttSystems : Home.NotJoinedYet { }
-    public class HrAttendanceHome : Home.NotJoinedYet { }
-    public class HrDevicesForm : Home.NotJoinedYet { }
     public class HrGroupOut : Home.NotJoinedYet { }
     public class VacationSystem : Home.NotJoinedYet { }
     public class Vacations : Home.NotJoinedYet { }

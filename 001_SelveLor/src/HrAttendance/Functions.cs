@@ -12,6 +12,17 @@ namespace SelveLor.HrAttendance
 {
     class Functions
     {
+        /// <summary>Whether the clock at ip answers a ping within timeout ms (true when this machine cannot ping: the connection tells).</summary>
+        public static async System.Threading.Tasks.Task<bool> PingAsync(string ip, int timeout)
+        {
+            try
+            {
+                using (var ping = new System.Net.NetworkInformation.Ping())
+                    return (await ping.SendPingAsync(ip, timeout)).Status == System.Net.NetworkInformation.IPStatus.Success;
+            }
+            catch (System.Net.NetworkInformation.PingException) { return true; }
+        }
+
         public static string ConvertMinitesToString(double minutes)
         {
             string result = "";
@@ -208,8 +219,8 @@ namespace SelveLor.HrAttendance
             List<Break> res = new List<Break>();
             Break temp = null;
             int size = list.Count;
-            // Uses the same punch pairing as FindBreaks, tagged as Type 1.
-            for (int i = 1; i < size - 1 && size > 2; i += 2)
+            // Pairs punch 0 with punch 1 and punch 2 with punch 3 (in and out), tagged as Type 1.
+            for (int i = 0; i < size - 1; i += 2)
             {
                 temp = new Break();
                 temp.Start = list[i].TransInfo;
@@ -298,6 +309,7 @@ namespace SelveLor.HrAttendance
             if (NotReadyList.Count % 2 == 0)
             {
                 hr.Complete = 'Y';
+                hr.EndHour = NotReadyList[NotReadyList.Count - 1].TransInfo;
                 // System id 1 and type 1 choose which configured breaks from the Breaks table are
                 // merged with the actual ones.
                 List<Break> Breaks =ModifiedBreaks(NotReadyList, 1, 1);
