@@ -18,6 +18,20 @@ namespace Enterprise.Tests
 
         public void Dispose() => Screens.CloseMainWindow();
 
+        // The user's choice of the list name: the row of that id.
+        static void Choose(Control screen, string name, object id)
+        {
+            ComboBox list = Screens.Find<ComboBox>(screen, name);
+            list.SelectedItem = list.Items.Cast<SelveLor.HrAttendance.HrScreen.Item>().Single(i => i.Id.ToString() == id.ToString());
+        }
+
+        static object Chosen(Control screen, string name) => ((SelveLor.HrAttendance.HrScreen.Item)Screens.Find<ComboBox>(screen, name).SelectedItem).Id;
+
+        // A click of the user on the current row of the list.
+        static void CellClick(DataGridView dgv) =>
+            typeof(DataGridView).GetMethod("OnCellClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(dgv, new object[] { new DataGridViewCellEventArgs(1, dgv.CurrentRow.Index) });
+
         static object Scalar(string sql) => TestDb.Scalar(Db, sql);
 
         static DataRow[] GridRows(Control screen) =>
@@ -61,6 +75,223 @@ namespace Enterprise.Tests
             Screens.Click(Screens.Find<CustomButton>(screen, "btn_Save"));
             Assert.Equal("", Day(ids[1]));
             Assert.Equal(100.0, Convert.ToDouble(Scalar($"SELECT SUM(MoneyPos) FROM moneydet d JOIN money m ON m.MoneyId = d.MoneyId WHERE theAccountId = '{wages}' AND m.isActive = 'Y'")));
+        }
+        // The month's salaries are paid to two employees, each from his last salary change (else
+        // his cost) with its voucher; the statement's voucher opens the month at that salary, whose
+        // deletion takes its voucher back.
+        [Fact]
+        public void MonthSalariesArePaidWithTheirVouchersAndOneIsTakenBack()
+        {
+            string[] ids = TwoEmployees("موظف الراتب 1", "موظف الراتب 2", "900");
+            Assert.True(new SelveLor.Classes.EmployeesLog { EmpID = ids[0], EOpName = "2", EValue = 1500, EDate = new DateTime(2023, 1, 1) }.insert());
+            string salaries = CoreDatabase.NewAccount("5", "رواتب الموظفين");
+            Control screen = Screens.Open("EmployeesSalaries");
+            Screens.Find<DateTimePicker>(screen, "dtp_Date").Value = new DateTime(2023, 6, 30);
+            Screens.Find<Label>(screen, "lbl_SalaryAccId").Text = salaries;
+            Screens.Click(Screens.Find<CustomButton>(screen, "btn_Save"));
+
+            string Paid(string id) => Convert.ToString(Scalar($"SELECT CONCAT(s.Salary, '|', m.MoneyType, '|', d.MoneyNeg) FROM employeessalaries s JOIN money m ON m.FileId = s.Id AND m.isActive = 'Y' JOIN moneydet d ON d.MoneyId = m.MoneyId AND d.MoneyNeg > 0 WHERE s.EmpId = '{id}' AND s.TransDate = '2023-06-30'"));
+            Assert.Equal("1500|EmpSalary|1500", Paid(ids[0]));
+            Assert.Equal("900|EmpSalary|900", Paid(ids[1]));
+            // Paid once: a second save pays no one again.
+            Screens.Click(Screens.Find<CustomButton>(screen, "btn_Save"));
+            Assert.Equal(1L, Convert.ToInt64(Scalar($"SELECT COUNT(*) FROM employeessalaries WHERE EmpId = '{ids[0]}'")));
+
+            string salaryId = Scalar($"SELECT Id FROM employeessalaries WHERE EmpId = '{ids[1]}'").ToString();
+            screen = Screens.Open("EmployeesSalaries*" + salaryId);
+            Assert.Equal(salaryId, ((DataRowView)Screens.Find<DataGridView>(screen, "dgv").CurrentRow.DataBoundItem)["Id"].ToString());
+            Screens.Click(Screens.Find<CustomButton>(screen, "btn_Delete"));
+            Assert.Equal("", Paid(ids[1]));
+            Assert.Equal(0L, Convert.ToInt64(Scalar($"SELECT COUNT(*) FROM employeessalaries WHERE Id = {salaryId}")));
+            Assert.Equal("1500|EmpSalary|1500", Paid(ids[0]));
+        }
+        // An attendance system of the HR systems (hrattsystems), its id.
+        static int HrSystem(string name)
+        {
+            var system = new SelveLor.Classes.HrAttSystem { SysString = name, SysType = 0, StartHour = new TimeSpan(8, 0, 0), EndHour = new TimeSpan(16, 0, 0), TotalMinutes = 480, WeakHolidays = "", NumHoldayDays = "0" };
+            Assert.True(system.Insert());
+            return system.SysId;
+        }
+
+        // The employee's card of an account links it to a new employee with its data, and saves
+        // his changes.
+        [Fact]
+        public void EmployeeCardMakesTheAccountsEmployeeAndSavesHisChanges()
+        {
+            int system = HrSystem("نظام البطاقة");
+            string account = CoreDatabase.NewAccount("8", "موظف البطاقة");
+            Control card = Screens.Open("EmployeesCard" + account);
+            Screens.Find<TextBox>(card, "txt_EmpNum").Text = "7301";
+            Screens.Find<TextBox>(card, "txt_Hierarchy").Text = "المحاسبة";
+            Screens.Find<TextBox>(card, "txt_Cost").Text = "15";
+            Choose(card, "cmb_System", system);
+            Screens.Click(Screens.Find<CustomButton>(card, "btn_Save"));
+            Assert.Equal("7301", Scalar($"SELECT EmployeeId FROM accounts WHERE AccountId = '{account}'"));
+            Assert.Equal($"موظف البطاقة|المحاسبة|15|{system}", Scalar("SELECT CONCAT(EmployeeString, '|', hierarchy, '|', CostPerHour, '|', AttendanceID) FROM employees WHERE EmployeeId = '7301'"));
+
+            card = Screens.Open("EmployeesCard" + account);
+            Assert.True(Screens.Find<TextBox>(card, "txt_EmpNum").ReadOnly);
+            Assert.Equal(system.ToString(), Chosen(card, "cmb_System").ToString());
+            Screens.Find<TextBox>(card, "txt_Cost").Text = "17.5";
+            Screens.Click(Screens.Find<CustomButton>(card, "btn_Save"));
+            Assert.Equal(17.5, Convert.ToDouble(Scalar("SELECT CostPerHour FROM employees WHERE EmployeeId = '7301'")));
+            Assert.Equal(1L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM employees WHERE EmployeeId = '7301'")));
+        }
+
+        // The employees' history takes a contract's start and a salary change of an employee and
+        // drops the one chosen; the list of the employees leaves out him whose contract ended.
+        [Fact]
+        public void EmployeeHistoryAddsAndDropsRowsAndTheListLeavesOutEndedContracts()
+        {
+            string[] ids = TwoEmployees("موظف السجل 1", "موظف السجل 2");
+            int system = HrSystem("نظام السجل");
+            TestDb.Exec(TestDb.Open(Db), $"UPDATE employees SET AttendanceID = {system} WHERE EmployeeId IN ('{ids[0]}', '{ids[1]}')");
+            Control screen = Screens.Open("EmployeesLog");
+            Choose(screen, "cmb_Employee", ids[0]);
+            foreach (var (operation, value) in new[] { (0, "1200"), (2, "1350") })
+            {
+                Screens.Find<ComboBox>(screen, "cmb_Operation").SelectedIndex = operation;
+                Screens.Find<TextBox>(screen, "txt_Value").Text = value;
+                Screens.Click(Screens.Find<CustomButton>(screen, "btn_Add"));
+            }
+            Assert.Equal(new[] { "تغيير الراتب|1350", "بداية عقد عمل|1200" }, GridRows(screen).Select(r => r["الحركة"] + "|" + r["الراتب"]));
+            Screens.Find<DataGridView>(screen, "dgv").CurrentCell = Screens.Find<DataGridView>(screen, "dgv").Rows[0].Cells[1];
+            Screens.Click(Screens.Find<CustomButton>(screen, "btn_Delete"));
+            Assert.Equal("0|1200", Scalar($"SELECT GROUP_CONCAT(EOpName, '|', EValue) FROM employeeslog WHERE EmpID = '{ids[0]}'"));
+
+            // The second's contract ends: the list finds the first (once) and not him.
+            Choose(screen, "cmb_Employee", ids[1]);
+            Screens.Find<ComboBox>(screen, "cmb_Operation").SelectedIndex = 0;
+            Screens.Click(Screens.Find<CustomButton>(screen, "btn_Add"));
+            Screens.Find<ComboBox>(screen, "cmb_Operation").SelectedIndex = 1;
+            Screens.Click(Screens.Find<CustomButton>(screen, "btn_Add"));
+            Control list = Screens.Open("Employees_Show");
+            Screens.Find<TextBox>(list, "txt_Search").Text = "موظف السجل";
+            Assert.Equal(new[] { ids[0] }, GridRows(list).Select(r => r["رقم الموظف"].ToString()));
+            Screens.Click(Screens.Find<CustomButton>(list, "btn_Card"));
+            Assert.Equal(ids[0], Screens.Find<TextBox>(Screens.Current(), "txt_EmpNum").Text);
+        }
+        // The attendance systems: two are added from the card, one is changed, the other retired.
+        [Fact]
+        public void AttendanceSystemsAreAddedChangedAndRetired()
+        {
+            Control screen = Screens.Open("HrAttSystems");
+            foreach (var (name, start, days) in new[] { ("نظام الصباح", "08:00", new[] { 6 }), ("نظام المساء", "14:00", new[] { 5, 6 }) })
+            {
+                Screens.Click(Screens.Find<CustomButton>(screen, "btn_New"));
+                Screens.Find<TextBox>(screen, "txt_Name").Text = name;
+                Screens.Find<ComboBox>(screen, "cmb_Kind").SelectedIndex = 1;
+                Screens.Find<TextBox>(screen, "txt_Start").Text = start;
+                Screens.Find<TextBox>(screen, "txt_End").Text = "22:00";
+                Screens.Find<TextBox>(screen, "txt_Minutes").Text = "480";
+                Screens.Find<TextBox>(screen, "txt_Vac").Text = "14";
+                foreach (int d in days) Screens.Find<CheckBox>(screen, "chk_Day" + d).Checked = true;
+                Screens.Click(Screens.Find<CustomButton>(screen, "btn_Save"));
+            }
+            Assert.Equal("2|08:00:00|480|14|NNNNNNY|Y", Scalar("SELECT CONCAT(SysType, '|', StartHour, '|', TotalMinutes, '|', NumVacDay, '|', WeakHolidays, '|', isActive) FROM hrattsystems WHERE SysString = 'نظام الصباح'"));
+            Assert.Equal("NNNNNYY", Scalar("SELECT WeakHolidays FROM hrattsystems WHERE SysString = 'نظام المساء'"));
+
+            DataGridView dgv = Screens.Find<DataGridView>(screen, "dgv");
+            dgv.CurrentCell = dgv.Rows.Cast<DataGridViewRow>().Single(r => r.Cells["اسم النظام"].Value.ToString() == "نظام الصباح").Cells[1];
+            CellClick(dgv);
+            Screens.Find<TextBox>(screen, "txt_Minutes").Text = "420";
+            Screens.Click(Screens.Find<CustomButton>(screen, "btn_Save"));
+            Assert.Equal(420, Convert.ToInt32(Scalar("SELECT TotalMinutes FROM hrattsystems WHERE SysString = 'نظام الصباح'")));
+
+            dgv.CurrentCell = dgv.Rows.Cast<DataGridViewRow>().Single(r => r.Cells["اسم النظام"].Value.ToString() == "نظام المساء").Cells[1];
+            CellClick(dgv);
+            Screens.Click(Screens.Find<CustomButton>(screen, "btn_Delete"));
+            Assert.Equal("N", Scalar("SELECT isActive FROM hrattsystems WHERE SysString = 'نظام المساء'"));
+            Assert.DoesNotContain(GridRows(screen), r => r["اسم النظام"].ToString() == "نظام المساء");
+            Assert.Equal(1L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM hrattsystems WHERE SysString = 'نظام الصباح'")));
+        }
+
+        // The clocks' list keeps its rows with an address in the option Attendance-IP.
+        [Fact]
+        public void ClocksListIsKeptInTheOption()
+        {
+            string saved = SelveLor.Classes.Database.SystemOptions.GetVal("Attendance-IP");
+            try
+            {
+                Control screen = Screens.Open("HrDevices");
+                var rows = (DataTable)Screens.Find<DataGridView>(screen, "dgv").DataSource;
+                rows.Rows.Clear();
+                rows.Rows.Add("127.0.0.1", "4370");
+                rows.Rows.Add("127.0.0.2", "");
+                rows.Rows.Add("", "5001");
+                Screens.Click(Screens.Find<CustomButton>(screen, "btn_Save"));
+                Assert.Equal("127.0.0.1:4370,127.0.0.2", Scalar("SELECT OptionVal FROM systemoptions WHERE OptionDesc = 'Attendance-IP'"));
+                Assert.Equal(new[] { "127.0.0.1|4370", "127.0.0.2|" }, SelveLor.HrAttendance.HrDevicesForm.Devices().Select(d => d[0] + "|" + d[1]));
+            }
+            finally { SelveLor.Classes.Database.SystemOptions.StoreOneOption("Attendance-IP", saved); }
+        }
+
+        // The fingerprint clock's punches of two employees are read into hrattnotready (an unknown
+        // number is left out) and made into their days: the first punch the start, the last the
+        // end, the work without the break.
+        [Fact]
+        public void ClockPunchesAreReadAndMadeIntoDays()
+        {
+            string[] ids = TwoEmployees("موظف الساعة 1", "موظف الساعة 2");
+            int system = HrSystem("نظام الساعة");
+            TestDb.Exec(TestDb.Open(Db), $"UPDATE employees SET AttendanceID = {system} WHERE EmployeeId IN ('{ids[0]}', '{ids[1]}')");
+            string saved = SelveLor.Classes.Database.SystemOptions.GetVal("Attendance-IP");
+            SelveLor.Classes.Database.SystemOptions.StoreOneOption("Attendance-IP", "127.0.0.1");
+            try
+            {
+                Folder.Run(dir =>
+                {
+                    System.IO.Directory.CreateDirectory("zkem");
+                    System.IO.File.WriteAllLines("zkem/127.0.0.1.txt", new[] { $"{ids[0]}|2023-07-03 08:00:00|0", $"{ids[0]}|2023-07-03 12:00:00|1", $"{ids[0]}|2023-07-03 12:30:00|0",
+                        $"{ids[0]}|2023-07-03 16:30:00|1", $"{ids[1]}|2023-07-03 09:00:00|0", $"{ids[1]}|2023-07-03 17:15:00|1", "999777|2023-07-03 09:00:00|0" });
+                    Control screen = Screens.Open("HrAttendanceHome");
+                    Screens.Click(Screens.Find<CustomButton>(screen, "btn_Read"));
+                });
+                Assert.Equal(6L, Convert.ToInt64(Scalar($"SELECT COUNT(*) FROM hrattnotready WHERE EmpID IN ('{ids[0]}', '{ids[1]}') AND Processed = 'N'")));
+                Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM hrattnotready WHERE EmpID = '999777'")));
+
+                Control home = Screens.Open("HrAttendanceHome");
+                Screens.Find<DateTimePicker>(home, "dtp_From").Value = new DateTime(2023, 7, 1);
+                Screens.Find<DateTimePicker>(home, "dtp_To").Value = new DateTime(2023, 7, 31);
+                Screens.Click(Screens.Find<CustomButton>(home, "btn_Process"));
+                Assert.Equal(new[] { $"{ids[0]}|08:00|16:30|08:00|00:30|مكتمل", $"{ids[1]}|09:00|17:15|08:15|00:00|مكتمل" },
+                    GridRows(home).Where(r => ids.Contains(r["رقم الموظف"].ToString())).Select(r => string.Join("|", r["رقم الموظف"], r["الدخول"], r["الخروج"], r["ساعات العمل"], r["الاستراحة"], r["الحالة"])));
+                Assert.Equal(0L, Convert.ToInt64(Scalar($"SELECT COUNT(*) FROM hrattnotready WHERE EmpID IN ('{ids[0]}', '{ids[1]}') AND Processed = 'N'")));
+            }
+            finally { SelveLor.Classes.Database.SystemOptions.StoreOneOption("Attendance-IP", saved); }
+        }
+
+        // The face clock's punches are read through nFaceReader: a known employee's, and a new
+        // number's whose employee is made (Auto-Employee); the clock is emptied after the read,
+        // and a clock that does not answer is told.
+        [Fact]
+        public void FaceClockPunchesAreReadAndAnUnknownNumberMakesItsEmployee()
+        {
+            string[] ids = TwoEmployees("موظف الوجه 1", "موظف الوجه 2");
+            int system = HrSystem("نظام الوجه");
+            TestDb.Exec(TestDb.Open(Db), $"UPDATE employees SET AttendanceID = {system} WHERE EmployeeId IN ('{ids[0]}', '{ids[1]}')");
+            string saved = SelveLor.Classes.Database.SystemOptions.GetVal("Attendance-IP");
+            SelveLor.Classes.Database.SystemOptions.StoreOneOption("Attendance-IP", "127.0.0.1,127.0.0.9");
+            try
+            {
+                Folder.Run(dir =>
+                {
+                    System.IO.Directory.CreateDirectory("faceclock");
+                    System.IO.File.WriteAllText("faceclock/127.0.0.1.json", $"[{{\"EmpId\":{ids[0]},\"TransDate\":\"2023-07-04 08:05:00\"}},{{\"EmpId\":88991,\"TransDate\":\"2023-07-04 08:10:00\"}}]");
+                    Control screen = Screens.Open("HrAttendanceNew");
+                    Screens.Find<CheckBox>(screen, "chk_Delete").Checked = true;
+                    Screens.Click(Screens.Find<CustomButton>(screen, "btn_Read"));
+                    for (int i = 0; i < 300 && !Screens.Find<CustomButton>(screen, "btn_Read").Enable; i++) Screens.Pump();
+                    Assert.Equal(new[] { ids[0] + "|2023-07-04 08:05", "88991|2023-07-04 08:10" }, GridRows(screen).Select(r => r["رقم الموظف"] + "|" + r["الوقت"]));
+                    Assert.Contains("127.0.0.9", Screens.Find<TextBox>(screen, "txt_Messages").Text);
+                    Assert.Equal("[]", System.IO.File.ReadAllText("faceclock/127.0.0.1.json"));
+                });
+                Assert.Equal("2023-07-04 08:05:00|CL", Scalar($"SELECT CONCAT(DATE_FORMAT(TransInfo, '%Y-%m-%d %H:%i:%s'), '|', Edited) FROM hrattnotready WHERE EmpID = '{ids[0]}'"));
+                // He works under the first attendance system.
+            Assert.Equal("موظف 88991|" + Scalar("SELECT MIN(SysId) FROM hrattsystems WHERE isActive = 'Y'"), Scalar("SELECT CONCAT(EmployeeString, '|', AttendanceID) FROM employees WHERE EmployeeId = '88991'"));
+                Assert.Equal(1L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM hrattnotready WHERE EmpID = '88991'")));
+            }
+            finally { SelveLor.Classes.Database.SystemOptions.StoreOneOption("Attendance-IP", saved); }
         }
     }
 }

@@ -88,13 +88,9 @@ namespace SelveLor.Connections.ItqanServer
 namespace SelveLor.Employees
 {
     public class Emp_Show_Res : Home.NotJoinedYet { }
-    public class EmployeeCard : Home.NotJoinedYet { public EmployeeCard(string a0) { } }
-    public class EmployeeLog : Home.NotJoinedYet { public EmployeeLog(string a0) { } }
     public class EmployeesEvaluationDetails : Home.NotJoinedYet { }
     public class EmployeesEvaluationPar : Home.NotJoinedYet { }
     public class EmployeesEvaluationReport : Home.NotJoinedYet { }
-    public class EmployeesSalaries : Home.NotJoinedYet { public EmployeesSalaries(string a0) { } }
-    public class Employees_Show : Home.NotJoinedYet { }
 }
 namespace SelveLor.Files
 {
@@ -131,11 +127,7 @@ namespace SelveLor.Home
 }
 namespace SelveLor.HrAttendance
 {
-    public class HRAttendanceNew : Home.NotJoinedYet { }
     public class HrAttAddtional : Home.NotJoinedYet { }
-    public class HrAttSystems : Home.NotJoinedYet { }
-    public class HrAttendanceHome : Home.NotJoinedYet { }
-    public class HrDevicesForm : Home.NotJoinedYet { }
     public class HrGroupOut : Home.NotJoinedYet { }
     public class VacationSystem : Home.NotJoinedYet { }
     public class Vacations : Home.NotJoinedYet { }
