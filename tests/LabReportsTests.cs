@@ -206,7 +206,7 @@ namespace Enterprise.Tests
             AdminProgram.Home.TabClose(false);
 
             Assert.Equal(all, TestDb.Scalar(Name, accounts));
-            Assert.Equal("501:Sugar:2.5", TestDb.Scalar(Name, "SELECT CONCAT(ItemId, ':', ItemString, ':', ItemCost) FROM items"));
+            Assert.Equal("501:Sugar:2.5", TestDb.Scalar(Name, "SELECT CONCAT(ItemId, ':', ItemString, ':', ItemCost) FROM items WHERE ItemId <> '0'"));
             Assert.Equal("kg:111█112:3/2", TestDb.Scalar(Name, "SELECT CONCAT(u.itemunit, ':', u.Barcode, ':', p.SellPrice, '/', p.BuyPrice) " +
                 "FROM itemunitequivalent AS u JOIN itemsprices AS p ON p.ItemId = u.theitemid AND p.ItemUnit = u.itemunit WHERE u.theitemid = '501'"));
         }

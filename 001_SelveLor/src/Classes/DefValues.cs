@@ -5,7 +5,8 @@ namespace SelveLor.Classes
 {
     /// <summary>
     /// The rows that a new database starts with: the tree of main accounts, the default boxes and
-    /// store accounts, the administrator (user 1, category 1) and currency, project and store 1.
+    /// store accounts, the administrator (user 1, category 1), currency, project and store 1 and the
+    /// root item 0.
     /// Rows that already exist are kept.
     /// </summary>
     public static partial class DefValues
@@ -42,7 +43,9 @@ namespace SelveLor.Classes
                 "VALUES (1,'admin','','','2000-01-01','-','Admin','Admin','1','1','1','0','1001','1001','1001','1001','1001','5001','4001','3001','1001','1','0',1,'0','Y');" +
                 "INSERT IGNORE INTO currency (CurrId,CurrStr,CurrString,CurrVal,SuppCurr,isActive) VALUES (1,'ش','شيكل',1,'','Y');" +
                 "INSERT IGNORE INTO projects (ProjectId,ProjectString,ProjectDescription,ProjectAcc,isActive) VALUES (1,'عام','','0','Y');" +
-                "INSERT IGNORE INTO stores (StoreId,StoreString,DefAccount,SDefAccount,RBDefAccount,RSDefAccount,FDefAccount,isActive) VALUES (1,'المخزن','5001','4001','4002','5002','3001','Y');";
+                "INSERT IGNORE INTO stores (StoreId,StoreString,DefAccount,SDefAccount,RBDefAccount,RSDefAccount,FDefAccount,isActive) VALUES (1,'المخزن','5001','4001','4002','5002','3001','Y');" +
+                // The root of the items' tree (the users' ItemsRoot '0'): its categories' ids are its id and 3 digits.
+                "INSERT IGNORE INTO items (ItemId,ItemString,Barcode,ItemCost,ItemDefStore,ItemMax,ItemMin1,ItemMin2,ExpDays,ChRange,isActive) VALUES ('0','الأصناف','',0,1,0,0,0,0,3,'Y');";
             cmd.ExecuteNonQuery();
         }
 

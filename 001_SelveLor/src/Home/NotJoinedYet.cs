@@ -176,7 +176,6 @@ namespace SelveLor.Items
     public class ItemStores : Home.NotJoinedYet { public ItemStores(string a0, bool a1 = false) { } }
     public class ItemsDeleted : Home.NotJoinedYet { }
     public class ItemsForm : Home.NotJoinedYet { public ItemsForm(string a0) { } }
-    public class ItemsTree : Home.NotJoinedYet { }
 }
 namespace SelveLor.Items.CashDelivery
 {

@@ -29,6 +29,8 @@ namespace SelveLor.Items
         /// </summary>
         private void cmb_ItemType_SelectedIndexChanged(object sender, EventArgs e)
         {
+            // No type is chosen while the card takes a type off its list.
+            if (cmb_ItemType.SelectedIndex < 0) return;
             // Resets shared controls to a default state first, so whatever the previous type
             // showed does not carry over into the new type.
             cbPrinters.Hide();

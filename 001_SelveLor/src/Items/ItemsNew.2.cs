@@ -257,6 +257,7 @@ namespace SelveLor.Items
 
                 // Index 0 is selected before the parent and edit checks below, which may change
                 // it.
+                if (typesIds.Count == 0 && NoType()) return;
                 cmb_ItemType.SelectedIndex = 0;
 
                 foreach (Control c in Pup.Controls)
@@ -280,7 +281,7 @@ namespace SelveLor.Items
 
                 txt_ItemId.Text = itemId;
                 var itemParent = Classes.Items.retreiveItem(parentId, Classes.Database.MySQLClass.cmd1);
-                txt_ParentItem.Text = itemParent.ItemString;
+                txt_ParentItem.Text = itemParent?.ItemString;
                 lblParentId.Text = parentId;
 
 
@@ -308,7 +309,7 @@ namespace SelveLor.Items
                 }
 
                 // Under an "a_al" parent the child is always a "b_al" label and its type is fixed.
-                if (itemParent.ItemType != null && itemParent.ItemType == "a_al")
+                if (itemParent?.ItemType != null && itemParent.ItemType == "a_al")
                 {
                     cmb_ItemType.SelectedIndex = typesIds.IndexOf("b_al");
                     cmb_ItemType.Enabled = false;
@@ -340,8 +341,11 @@ namespace SelveLor.Items
 
                                 }
                             }
+                        // The removed type may be the chosen one: the first that is left is chosen.
+                        if (cmb_ItemType.SelectedIndex < 0 && typesIds.Count > 0) cmb_ItemType.SelectedIndex = 0;
                     }
                 }
+                if (NoType()) return;
 
                 if (add == true)
                 {

@@ -439,7 +439,9 @@ namespace SelveLor.Items
             it.ItemMax = (int)ToDouble(tbItemMax.Text);
             it.ItemMin1 = (int)ToDouble(tbItemMin1.Text);
             it.ItemMin2 = (int)ToDouble(tbItemMin2.Text);
-            if (cbChRange.SelectedItem != null)
+            // The digits of the children's numbers: only the items that hold others (a category,
+            // an aluminium item) show the box; the others hold none (0).
+            if (cbChRange.SelectedItem != null && (type == "c_cont" || type == "a_al"))
                 it.ChRange = int.Parse(cbChRange.SelectedItem.ToString());
             if (!difflangs)
                 it.prop6 = txt_itemNameEng.Text;
@@ -576,6 +578,18 @@ namespace SelveLor.Items
             string value = string.Join(",", Enumerable.Range(1, 4).Select(i => ((CheckBox)P_ItemsWeb.Controls["chk_web" + i]).Checked.ToString()));
             ItemsWeb.DeleteById(item.ItemId);
             new ItemsWeb { theItemId = item.ItemId, Value = value }.insert();
+        }
+
+        /// <summary>
+        /// True, with a message on the card, when no type is chosen: a new database's item types are
+        /// not entered yet, or none is left for this item (a category without the type c_cont).
+        /// </summary>
+        private bool NoType()
+        {
+            if (cmb_ItemType.SelectedIndex >= 0) return false;
+            firstTime = false; // the tabs that the type lays out at the first paint are not laid out
+            ControlsStyle.StatusBarStyle(PP, "أدخل أنواع الأصناف أولاً", true, 20, 850, 60, 488, 2000, true);
+            return true;
         }
 
         private static double ToDouble(string text, double otherwise = 0)

@@ -1,0 +1,131 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using SelveLor.Classes;
+using Xunit;
+
+namespace Enterprise.Tests
+{
+    public class ItemsProgram : AdminProgram
+    {
+        public new static readonly string Name = TestDb.Own("selvelor_items_test");
+        public ItemsProgram() : base(Name) { }
+    }
+
+    [Collection("SelveLor database")]
+    public class ItemsTests : IClassFixture<ItemsProgram>
+    {
+        static readonly string Name = ItemsProgram.Name;
+
+        static string Scalar(string sql) => Convert.ToString(TestDb.Scalar(Name, sql));
+
+        // The item types that a user enters first on a new database: categories and stock items.
+        static void Types()
+        {
+            new ItemsTypes { ItemTypeId = "c_cont", ItemTypeString = "فئة", OrderNum = 1, isActive = 'Y' }.insert();
+            new ItemsTypes { ItemTypeId = "a_store", ItemTypeString = "مخزني", OrderNum = 2, isActive = 'Y' }.insert();
+        }
+
+        static TreeView Tree(Control screen) => AdminProgram.Find<TreeView>(screen, "tree_Items");
+
+        // The card that the tree opened: the name typed and saved, its tab closed (the tree's shows again).
+        static void SaveCard(string name)
+        {
+            Control card = AdminProgram.Screen;
+            AdminProgram.Find<TextBox>(card, "txt_ItemName").Text = name;
+            Screens.Click(AdminProgram.Find<Control>(card, "btn_Add"));
+            AdminProgram.Home.TabClose(false);
+            AdminProgram.Pump(null, 200);
+        }
+
+        // The menu of the tree's node (a right click) and its item of that caption clicked.
+        static void Menu(Control screen, string id, string caption)
+        {
+            TreeView tree = Tree(screen);
+            TreeNode node = tree.Nodes.Find(id, true).Single();
+            typeof(TreeView).GetMethod("OnNodeMouseClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(tree, new object[] { new TreeNodeMouseClickEventArgs(node, MouseButtons.Right, 1, 0, 0) });
+            tree.ContextMenuStrip.Items.Cast<ToolStripItem>().Single(i => i.Text == caption).PerformClick();
+        }
+
+        // On a new database a category is made from the tree under the root, then two items under it:
+        // the card opens with the next number of each, and the tree shows them under the category.
+        [Fact]
+        public void CategoryAndItemsAreMadeThroughTheTree()
+        {
+            Types();
+            Control tree = AdminProgram.Open("ItemsTree");
+            Screens.Click(AdminProgram.Find<Control>(tree, "btn_AddCat"));
+            SaveCard("مشروبات");
+            Assert.Equal("مشروبات|0|c_cont|4", Scalar("SELECT CONCAT(ItemString, '|', ItemParent, '|', ItemType, '|', ChRange) FROM items WHERE ItemId = '0001'"));
+
+            Tree(tree).SelectedNode = Tree(tree).Nodes.Find("0001", true).Single();
+            Screens.Click(AdminProgram.Find<Control>(tree, "btn_Add"));
+            SaveCard("شاي");
+            Menu(tree, "0001", "AddItem");
+            SaveCard("قهوة");
+            Assert.Equal("00010001 شاي 0001 a_store 0|00010002 قهوة 0001 a_store 0", Scalar("SELECT GROUP_CONCAT(CONCAT_WS(' ', ItemId, ItemString, ItemParent, ItemType, ChRange) ORDER BY ItemId SEPARATOR '|') FROM items WHERE ItemParent = '0001'"));
+            Assert.Equal(new[] { "00010001 شاي", "00010002 قهوة" }, Tree(tree).Nodes.Find("0001", true).Single().Nodes.Cast<TreeNode>().Select(n => n.Text));
+        }
+
+        static void Item(string id, string name, string parent, string type = "a_store") =>
+            Assert.True(new Items { ItemId = id, ItemString = name, ItemParent = parent, ItemType = type, ChRange = type == "c_cont" ? 4 : 0, Barcode = "", ItemDefStore = 1, isActive = 'Y' }.insert());
+
+        // An item that an invoice names is only marked deleted, one that none names is deleted for
+        // good, and a category that still holds an item stays; an item moved to another category takes
+        // its next number there, and its invoice line follows it.
+        [Fact]
+        public void TreeDeletesAndMovesItemsByTheirRows()
+        {
+            Types();
+            Item("0005", "فئة الحذف", "0", "c_cont");
+            Item("0006", "فئة النقل", "0", "c_cont");
+            Item("00050001", "صنف مفوتر", "0005");
+            Item("00050002", "صنف جديد", "0005");
+            Item("00060001", "صنف منقول", "0006");
+            using (var con = TestDb.Open(Name))
+                TestDb.Exec(con, "INSERT INTO invoicesdet (theInvoiceId, theItemId, Quantity) VALUES (9001, '00050001', 1), (9001, '00060001', 2);");
+            Control tree = AdminProgram.Open("ItemsTree");
+
+            AdminProgram.AnsweringOk(() => Menu(tree, "00050001", "Delete"));
+            AdminProgram.AnsweringOk(() => Menu(tree, "00050002", "Delete"));
+            AdminProgram.AnsweringOk(() => Menu(tree, "0005", "Delete"));
+            Assert.Equal("00050001 N|0005 Y", Scalar("SELECT GROUP_CONCAT(CONCAT(ItemId, ' ', isActive) ORDER BY ItemId DESC SEPARATOR '|') FROM items WHERE ItemId LIKE '0005%'"));
+
+            Menu(tree, "00060001", "Move");
+            AdminProgram.Find<Label>(tree, "lbl_MoveToId").Text = "0005";
+            Screens.Click(AdminProgram.Find<Control>(tree, "btn_Add"));
+            Assert.Equal("0005", Scalar("SELECT ItemParent FROM items WHERE ItemString = 'صنف منقول'"));
+            Assert.Equal("00050002", Scalar("SELECT theItemId FROM invoicesdet WHERE Quantity = 2"));
+            Assert.Equal("00050002 صنف منقول", Tree(tree).Nodes.Find("0005", true).Single().Nodes[0].Text);
+        }
+
+        // The item card opened on a database whose item types are not entered yet, and without a
+        // category (the home search's and the invoices' "add item"), says so instead of closing the program.
+        [Fact]
+        public void ItemCardWithoutTypesOrCategoryAsksForTheTypes()
+        {
+            using (var con = TestDb.Open(Name)) TestDb.Exec(con, "DELETE FROM itemstypes;");
+            try
+            {
+                SelveLor.Welcome.Globals.GlobalVars.parameter1 = 0;
+                SelveLor.Welcome.Globals.GlobalVars.parameter2 = "";
+                SelveLor.Welcome.Globals.GlobalVars.idParameter = "";
+                Control card = AdminProgram.Open("ItemsNew");
+                Assert.Contains(card.Controls.OfType<Label>(), l => l.Text == "أدخل أنواع الأصناف أولاً");
+                AdminProgram.Home.TabClose(false);
+            }
+            finally { Types(); }
+            // Only the category type: no type is left for an item.
+            using (var con = TestDb.Open(Name)) TestDb.Exec(con, "DELETE FROM itemstypes WHERE ItemTypeId <> 'c_cont';");
+            try
+            {
+                SelveLor.Welcome.Globals.GlobalVars.parameter2 = "0";
+                Control card = AdminProgram.Open("ItemsNew");
+                Assert.Contains(card.Controls.OfType<Label>(), l => l.Text == "أدخل أنواع الأصناف أولاً");
+                AdminProgram.Home.TabClose(false);
+            }
+            finally { Types(); }
+        }
+    }
+}
