@@ -127,5 +127,38 @@ namespace Enterprise.Tests
             }
             finally { Types(); }
         }
+
+        // The older items' screen: two items added in the chosen category take its next numbers, one is
+        // renamed from the list, and an item without a name is not saved.
+        [Fact]
+        public void ItemsFormAddsAndSavesItemsInTheirCategory()
+        {
+            Types();
+            Item("0008", "فئة الشاشة", "0", "c_cont");
+            Control screen = AdminProgram.Open("ItemsOld");
+            Label parent = AdminProgram.Find<Label>(screen, "lbl_ParentId");
+            foreach (string name in new[] { "أرز", "سكر" })
+            {
+                Screens.Click(AdminProgram.Find<Control>(screen, "btn_New"));
+                parent.Text = "0008";
+                AdminProgram.Find<TextBox>(screen, "txt_ItemName").Text = name;
+                AdminProgram.Find<ComboBox>(screen, "cmb_Type").SelectedValue = "a_store";
+                AdminProgram.Find<TextBox>(screen, "txt_Cost").Text = "2.5";
+                Screens.Click(AdminProgram.Find<Control>(screen, "btn_Save"));
+            }
+            Assert.Equal("00080001 أرز a_store 2.5|00080002 سكر a_store 2.5", Scalar("SELECT GROUP_CONCAT(CONCAT_WS(' ', ItemId, ItemString, ItemType, ItemCost) ORDER BY ItemId SEPARATOR '|') FROM items WHERE ItemParent = '0008'"));
+
+            DataGridView list = AdminProgram.Find<DataGridView>(screen, "dgv");
+            int row = list.Rows.Cast<DataGridViewRow>().Single(r => r.Cells[0].Value.ToString() == "00080001").Index;
+            typeof(DataGridView).GetMethod("OnCellClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(list, new object[] { new DataGridViewCellEventArgs(0, row) });
+            Assert.Equal("أرز", AdminProgram.Find<TextBox>(screen, "txt_ItemName").Text);
+            AdminProgram.Find<TextBox>(screen, "txt_ItemName").Text = "أرز بسمتي";
+            Screens.Click(AdminProgram.Find<Control>(screen, "btn_Save"));
+            Assert.Equal("أرز بسمتي", Scalar("SELECT ItemString FROM items WHERE ItemId = '00080001'"));
+
+            Screens.Click(AdminProgram.Find<Control>(screen, "btn_New"));
+            Screens.Click(AdminProgram.Find<Control>(screen, "btn_Save"));
+            Assert.Equal("2", Scalar("SELECT COUNT(*) FROM items WHERE ItemParent = '0008'"));
+        }
     }
 }

@@ -175,7 +175,6 @@ namespace SelveLor.Items
     public class ItemDetails : Home.NotJoinedYet { public ItemDetails(string a0, string a1) { } }
     public class ItemStores : Home.NotJoinedYet { public ItemStores(string a0, bool a1 = false) { } }
     public class ItemsDeleted : Home.NotJoinedYet { }
-    public class ItemsForm : Home.NotJoinedYet { public ItemsForm(string a0) { } }
 }
 namespace SelveLor.Items.CashDelivery
 {
