@@ -1,4 +1,6 @@
 using System;
+using System.Data;
+using System.Linq;
 using MySql.Data.MySqlClient;
 using SelveLor.Classes.Database;
 
@@ -7,7 +9,7 @@ namespace SelveLor.Classes
     /// <summary>
     /// A production (table production): the sell invoice of the materials that it used, the buy
     /// invoice of what it made and the voucher of its costs. A production whose IsActive is 'N'
-    /// is not finished yet.
+    /// is not finished yet: its invoices wait in the production tables (invoicesproduction).
     /// </summary>
     public class Production
     {
@@ -49,13 +51,81 @@ namespace SelveLor.Classes
             return false;
         }
 
+        public bool Update()
+        {
+            try
+            {
+                MySQLClass.cmd1.Parameters.Clear();
+                MySQLClass.cmd1.Parameters.AddWithValue("@ProductionId", ProductionId);
+                MySQLClass.cmd1.Parameters.AddWithValue("@ProductionString", ProductionString ?? "");
+                MySQLClass.cmd1.Parameters.AddWithValue("@InvoiceBuyId", InvoiceBuy == null ? 0 : InvoiceBuy.InvoiceId);
+                MySQLClass.cmd1.Parameters.AddWithValue("@InvoiceSellId", InvoiceSell == null ? 0 : InvoiceSell.InvoiceId);
+                MySQLClass.cmd1.Parameters.AddWithValue("@CostMoneyId", CostMoney == null ? 0 : CostMoney.MoneyId);
+                MySQLClass.cmd1.Parameters.AddWithValue("@ProductionDate", ProductionDate);
+                MySQLClass.cmd1.Parameters.AddWithValue("@Note", Note ?? "");
+                MySQLClass.cmd1.Parameters.AddWithValue("@IsActive", IsActive.ToString());
+                MySQLClass.cmd1.CommandText = "UPDATE production SET ProductionString = @ProductionString, InvoiceBuyId = @InvoiceBuyId, InvoiceSellId = @InvoiceSellId, " +
+                    "CostMoneyId = @CostMoneyId, ProductionDate = @ProductionDate, Note = @Note, IsActive = @IsActive WHERE ProductionId = @ProductionId;";
+                MySQLClass.cmd1.ExecuteNonQuery();
+                MySQLClass.cmd1.Parameters.Clear();
+                return true;
+            }
+            catch (MySqlException) { }
+            return false;
+        }
+
+        public bool Delete()
+        {
+            MySQLClass.cmd1.Parameters.Clear();
+            MySQLClass.cmd1.Parameters.AddWithValue("@ProductionId", ProductionId);
+            MySQLClass.cmd1.CommandText = "DELETE FROM production WHERE ProductionId = @ProductionId;";
+            return MySQLClass.cmd1.ExecuteNonQuery() > 0;
+        }
+
+        /// <summary>The production of the id with its invoices (an unfinished one's from the production tables); null when there is none.</summary>
+        public static Production RetrieveProduction(long id)
+        {
+            Production production = null;
+            long buyId = 0, sellId = 0;
+            MySQLClass.cmd1.Parameters.Clear();
+            MySQLClass.cmd1.Parameters.AddWithValue("@ProductionId", id);
+            MySQLClass.cmd1.CommandText = "SELECT ProductionString, InvoiceBuyId, InvoiceSellId, ProductionDate, Note, IsActive FROM production WHERE ProductionId = @ProductionId;";
+            using (MySqlDataReader reader = MySQLClass.cmd1.ExecuteReader())
+                if (reader.Read())
+                {
+                    production = new Production((reader.GetValue<string>(5) ?? "Y").FirstOrDefault()) { ProductionId = id, ProductionString = reader.GetValue<string>(0),
+                        ProductionDate = reader.GetDateTime(3), Note = reader.GetValue<string>(4) };
+                    buyId = reader.GetInt64(1);
+                    sellId = reader.GetInt64(2);
+                }
+            if (production == null) return null;
+            production.InvoiceBuy = SelveLor.Items.ItemMovement.Retrieve(buyId, production.IsActive == 'N');
+            production.InvoiceSell = SelveLor.Items.ItemMovement.Retrieve(sellId, production.IsActive == 'N');
+            return production;
+        }
+
+        /// <summary>The productions of the days from from to to (their number, name, date, state and note), the newest first.</summary>
+        public static DataTable AllProductions(DateTime from, DateTime to)
+        {
+            MySQLClass.cmd1.Parameters.Clear();
+            MySQLClass.cmd1.Parameters.AddWithValue("@From", from.Date);
+            MySQLClass.cmd1.Parameters.AddWithValue("@To", to.Date);
+            MySQLClass.cmd1.CommandText = "SELECT ProductionId AS 'رقم العملية', ProductionString AS 'البيان', DATE_FORMAT(ProductionDate, '%d-%m-%Y') AS 'التاريخ', " +
+                "IF(IsActive = 'N', 'غير منتهي', 'منتهي') AS 'الحالة', Note AS 'ملاحظات' FROM production " +
+                "WHERE DATE(ProductionDate) BETWEEN @From AND @To ORDER BY ProductionDate DESC, ProductionId DESC;";
+            DataTable table = new DataTable();
+            new MySqlDataAdapter(MySQLClass.cmd1).Fill(table);
+            MySQLClass.cmd1.Parameters.Clear();
+            return table;
+        }
+
         /// <summary>What the productions that are not finished will still make of an item in a store.</summary>
         public static double UnfinishedProductionQuant(string itemId, long storeId)
         {
             MySQLClass.cmd1.Parameters.Clear();
             MySQLClass.cmd1.Parameters.AddWithValue("@itemId", itemId ?? "");
             MySQLClass.cmd1.Parameters.AddWithValue("@storeId", storeId);
-            MySQLClass.cmd1.CommandText = "SELECT IFNULL(SUM(ABS(d.Quantity)), 0) FROM invoicesdet AS d JOIN production AS p ON p.InvoiceBuyId = d.theInvoiceId " +
+            MySQLClass.cmd1.CommandText = "SELECT IFNULL(SUM(ABS(d.Quantity)), 0) FROM invoicesdetproduction AS d JOIN production AS p ON p.InvoiceBuyId = d.theInvoiceId " +
                 "WHERE p.IsActive = 'N' AND d.theItemId = @itemId AND d.StoreId = @storeId;";
             double quantity = Convert.ToDouble(MySQLClass.cmd1.ExecuteScalar());
             MySQLClass.cmd1.Parameters.Clear();

@@ -212,8 +212,6 @@ namespace SelveLor.Items.ItemPartition
 }
 namespace SelveLor.Items.ItemProduction
 {
-    public class ItemProductionAll : Home.NotJoinedYet { }
-    public class ItemProductionForm : Home.NotJoinedYet { public ItemProductionForm(string a0, char a1) { } public static Classes.Production dumpProduction; }
 }
 namespace SelveLor.Items.ItemQuantityComparator
 {
@@ -229,13 +227,9 @@ namespace SelveLor.Items.ItemSupplierAccount
 }
 namespace SelveLor.Items.MultiItemProduction
 {
-    public class ItemProductionAll : Home.NotJoinedYet { }
-    public class ItemProductionForm : Home.NotJoinedYet { public ItemProductionForm(string a0, char a1) { } }
 }
 namespace SelveLor.Items.Production
 {
-    public class Production : Home.NotJoinedYet { public Production(string a0, char a1) { } }
-    public class ProductionAll : Home.NotJoinedYet { }
 }
 namespace SelveLor.Items.Serials
 {

@@ -1,0 +1,141 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using SelveLor.Classes;
+using SelveLor.Items;
+using SelveLor.Style;
+using Xunit;
+
+namespace Enterprise.Tests
+{
+    // The stock movement screens of 001's items folder (production, transfers, partition, serials) and
+    // the 2024 production and cost screens, opened from the main window's TabLoad on the money database.
+    [Collection("SelveLor money")]
+    public class ProductionTests : IDisposable
+    {
+        public ProductionTests(MoneyDatabase db) { }
+
+        public void Dispose() => Screens.CloseMainWindow();
+
+        static object Scalar(string sql) => TestDb.Scalar(MoneyDatabase.Name, sql);
+        static double Number(string sql) => Convert.ToDouble(Scalar(sql));
+
+        // What the user does on a screen's item lines: chooses the item, types its quantity and adds it.
+        static void AddLine(Control screen, string lines, string item, string quantity)
+        {
+            var list = Screens.Find<ItemLines>(screen, lines);
+            list.lbl_ItemId.Text = item;
+            list.txt_Quantity.Text = quantity;
+            Screens.Click(list.btn_Add);
+        }
+
+        static void Click(Control screen, string button) => Screens.Click(Screens.Find<CustomButton>(screen, button));
+
+        // Items with their materials (table itemsproduction), and the materials bought into store 1.
+        static (string wood, string nail, string chair, string table) Workshop(string mark)
+        {
+            string supplier = CoreDatabase.NewAccount("7", "مورد المواد " + mark);
+            string wood = CoreDatabase.NewItem(mark + "-wood", "خشب"), nail = CoreDatabase.NewItem(mark + "-nail", "مسامير");
+            string chair = CoreDatabase.NewItem(mark + "-chair", "كرسي"), table = CoreDatabase.NewItem(mark + "-table", "طاولة");
+            foreach (var (material, quantity, product) in new[] { (wood, 2.0, chair), (nail, 4.0, chair), (wood, 5.0, table) })
+                Assert.True(new ItemsProduction { theItemId = material, Quantity = quantity, RefItemId = product }.insert());
+            CoreDatabase.Invoice("Buy", supplier, (wood, 20, 3), (nail, 50, 0.5));
+            return (wood, nail, chair, table);
+        }
+
+        static long LastProduction() => Convert.ToInt64(Scalar("SELECT IFNULL(MAX(ProductionId), 0) FROM production"));
+
+        // A production of 3 chairs and 2 tables: their materials (from the items' materials) leave the
+        // store at their cost, and the items come in at that cost shared by their quantities.
+        [Fact]
+        public void AProductionTakesItsMaterialsOutAtTheirCostAndPutsTheItemsIn()
+        {
+            var w = Workshop("prd");
+            Control screen = Screens.Open("ItemsProduction");
+            AddLine(screen, "Products", w.chair, "3");
+            AddLine(screen, "Products", w.table, "2");
+            Click(screen, "btn_Save");
+
+            long id = LastProduction();
+            Assert.Equal("Y", Scalar($"SELECT IsActive FROM production WHERE ProductionId = {id}"));
+            long sell = Convert.ToInt64(Scalar($"SELECT InvoiceSellId FROM production WHERE ProductionId = {id}"));
+            long buy = Convert.ToInt64(Scalar($"SELECT InvoiceBuyId FROM production WHERE ProductionId = {id}"));
+            // Wood 3 x 2 + 2 x 5 = 16 at 3, nails 12 at 0.5: 54 for 5 items, 10.8 each.
+            Assert.Equal(-16.0, Number($"SELECT SUM(Quantity) FROM invoicesdet WHERE theInvoiceId = {sell} AND theItemId = '{w.wood}'"));
+            Assert.Equal(-12.0, Number($"SELECT SUM(Quantity) FROM invoicesdet WHERE theInvoiceId = {sell} AND theItemId = '{w.nail}'"));
+            Assert.Equal(10.8, Number($"SELECT Price FROM invoicesdet WHERE theInvoiceId = {buy} AND theItemId = '{w.chair}'"), 6);
+            Assert.Equal(3.0, Number($"SELECT Quantity FROM invoicesdet WHERE theInvoiceId = {buy} AND theItemId = '{w.chair}'"));
+            Assert.Equal(4.0, InvoicesDet.FreeQuantityItem(w.wood, 1));
+            // The materials' buy line is used by the production (first in, first out) and each
+            // invoice has the production's voucher.
+            Assert.Equal(16.0, Number($"SELECT Used FROM invoicesdet WHERE theItemId = '{w.wood}' AND Quantity > 0"));
+            Assert.Equal("Invoice_ST", Scalar($"SELECT MoneyType FROM money WHERE MoneyId = (SELECT MAX(MoneyId) FROM moneydet WHERE theInvoiceId = {sell})"));
+            Assert.Equal("Invoice_BT", Scalar($"SELECT MoneyType FROM money WHERE MoneyId = (SELECT MAX(MoneyId) FROM moneydet WHERE theInvoiceId = {buy})"));
+
+            // The productions' list shows it and opens it with its items.
+            DoubleClick(Row(Screens.Open("ItemsProductionAll"), id));
+            Assert.Equal(2, Screens.Find<ItemLines>(Screens.Current(), "Products").Lines.Count);
+        }
+
+        static DataGridViewRow Row(Control list, long id) =>
+            Screens.Find<DataGridView>(list, "dgv").Rows.Cast<DataGridViewRow>().Single(r => r.Cells[0].Value.ToString() == id.ToString());
+
+        // A double click of the user on the row.
+        static void DoubleClick(DataGridViewRow row) =>
+            typeof(DataGridView).GetMethod("OnCellDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(row.DataGridView, new object[] { new DataGridViewCellEventArgs(0, row.Index) });
+
+        // A production that lacks a material is not saved; one sent to production waits in the
+        // production tables, finishes in parts (the items made with their share of the materials) and
+        // a finished one is deleted with its invoices, giving its materials back.
+        [Fact]
+        public void AProductionIsSentFinishedInPartsAndDeleted()
+        {
+            var w = Workshop("prs");
+            long before = LastProduction();
+            Control screen = Screens.Open("ItemsProduction");
+            AddLine(screen, "Products", w.table, "5");
+            Click(screen, "btn_Save");
+            Assert.Equal(before, LastProduction());
+            Assert.Equal(20.0, InvoicesDet.FreeQuantityItem(w.wood, 1));
+
+            screen = Screens.Open("ItemsProductionSend");
+            AddLine(screen, "Products", w.chair, "4");
+            Click(screen, "btn_Save");
+            long sent = LastProduction();
+            Assert.Equal("N", Scalar($"SELECT IsActive FROM production WHERE ProductionId = {sent}"));
+            Assert.Equal(4.0, Production.UnfinishedProductionQuant(w.chair, 1));
+            Assert.Equal(20.0, InvoicesDet.FreeQuantityItem(w.wood, 1));
+
+            // More than was sent cannot be made; 1 chair of 4 takes a quarter of the materials.
+            screen = Screens.Open("ItemsProductionPartial" + sent);
+            var products = Screens.Find<ItemLines>(screen, "Products");
+            products.Load(new[] { new InvoicesDet { theItemId = w.chair, Quantity = 5 } });
+            Click(screen, "btn_Save");
+            Assert.Equal(sent, LastProduction());
+            products.Load(new[] { new InvoicesDet { theItemId = w.chair, Quantity = 1 } });
+            Click(screen, "btn_Save");
+            long part = LastProduction();
+            Assert.Equal("Y", Scalar($"SELECT IsActive FROM production WHERE ProductionId = {part}"));
+            Assert.Equal(18.0, InvoicesDet.FreeQuantityItem(w.wood, 1));
+            Assert.Equal(1.0, InvoicesDet.FreeQuantityItem(w.chair, 1));
+            Assert.Equal(3.0, Production.UnfinishedProductionQuant(w.chair, 1));
+            long rest = Convert.ToInt64(Scalar($"SELECT InvoiceSellId FROM production WHERE ProductionId = {sent}"));
+            Assert.Equal(-12.0, Number($"SELECT SUM(Quantity) FROM invoicesdetproduction WHERE theInvoiceId = {rest} AND theItemId = '{w.nail}'"));
+
+            // The rest is finished, then the part is deleted.
+            screen = Screens.Open("ItemsProduction" + sent);
+            Click(screen, "btn_Save");
+            Assert.Equal("Y", Scalar($"SELECT IsActive FROM production WHERE ProductionId = {sent}"));
+            Assert.Equal(12.0, InvoicesDet.FreeQuantityItem(w.wood, 1));
+            Assert.Equal(0.0, Production.UnfinishedProductionQuant(w.chair, 1));
+            long partSell = Convert.ToInt64(Scalar($"SELECT InvoiceSellId FROM production WHERE ProductionId = {part}"));
+            screen = Screens.Open("ItemsProduction" + part);
+            Assert.False(Screens.Find<CustomButton>(screen, "btn_Save").Visible);
+            AdminProgram.AnsweringOk(() => Click(screen, "btn_Delete"));
+            Assert.Equal(0L, Convert.ToInt64(Scalar($"SELECT COUNT(*) FROM production WHERE ProductionId = {part}")));
+            Assert.Equal(0L, Convert.ToInt64(Scalar($"SELECT COUNT(*) FROM invoicesdet WHERE theInvoiceId = {partSell}")));
+            Assert.Equal(6.0, Number($"SELECT Used FROM invoicesdet WHERE theItemId = '{w.wood}' AND Quantity > 0 AND Price = 3"));
+        }
+    }
+}
