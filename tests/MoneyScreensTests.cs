@@ -3,6 +3,7 @@ using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using SelveLor.Classes;
+using SelveLor.Global;
 using Xunit;
 
 namespace Enterprise.Tests
@@ -210,6 +211,72 @@ namespace Enterprise.Tests
             Screens.Click(Screens.Find<Control>(screen, "btn_Show"));
             Assert.Equal(new[] { "مورد المجيرة" }, Column(screen, "إلى حساب"));
             Assert.Equal("60.00", Screens.Find<Label>(screen, "lbl_Total").Text);
+        }
+
+        static Currency NewCurrency(string name, double rate)
+        {
+            var currency = new Currency { CurrStr = name.Substring(0, 1), CurrString = name, CurrVal = rate, SuppCurr = "", isActive = 'Y' };
+            Assert.True(currency.insert());
+            currency.retreiveCurrencyByCurrString(name);
+            return currency;
+        }
+
+        // 100 of a currency at 3.5 taken into a box, paid by another box in the base currency
+        // (350), through the currencies' difference account: refused without that account or
+        // with one currency; saved as two conversion entries pointing at each other; opened again
+        // and changed, the same two entries hold the new amounts.
+        [Fact]
+        public void CurrencyConversionIsSavedAsTwoLinkedEntries()
+        {
+            Currency dollar = NewCurrency("دولار التحويل", 3.5);
+            string taking = CoreDatabase.NewAccount("1", "صندوق الدولار"), paying = CoreDatabase.NewAccount("1", "صندوق الشيكل"), exchange = CoreDatabase.NewAccount("5", "فرق العملات");
+            string saved = UserParameter.CurrentUser.DefMExchAcc;
+            try
+            {
+                UserParameter.CurrentUser.DefMExchAcc = "0";
+                Control screen = Screens.Open("MoneyCurrencyConversion");
+                Screens.Find<Label>(screen, "lbl_Acc1").Text = taking;
+                Screens.Find<Label>(screen, "lbl_Acc2").Text = paying;
+                Screens.Find<ComboBox>(screen, "cmb_Curr1").SelectedItem = "دولار التحويل";
+                Screens.Find<TextBox>(screen, "txt_Value1").Text = "100";
+                Assert.Equal("350", Screens.Find<TextBox>(screen, "txt_Value2").Text);
+                Screens.Click(Screens.Find<Control>(screen, "btn_Save"));
+                Assert.Equal("أنشأ حساب فرق العملات", MessageOf(screen).Text);
+                UserParameter.CurrentUser.DefMExchAcc = exchange;
+                Screens.Find<ComboBox>(screen, "cmb_Curr2").SelectedItem = "دولار التحويل";
+                Screens.Click(Screens.Find<Control>(screen, "btn_Save"));
+                Assert.Equal("اختر عملتين مختلفتين", MessageOf(screen).Text);
+                Screens.Find<ComboBox>(screen, "cmb_Curr2").SelectedIndex = 0;
+                Screens.Click(Screens.Find<Control>(screen, "btn_Save"));
+
+                long first = Scalar("SELECT MAX(MoneyId) FROM money WHERE MoneyType = 'Conversion'") - 1;
+                Assert.Equal($"{first + 1}|{first}", Text($"SELECT CONCAT(MIN(IF(MoneyId = {first}, FileId, NULL)), '|', MIN(IF(MoneyId = {first + 1}, FileId, NULL))) FROM money"));
+                Assert.Equal($"{dollar.CurrId}|3.5", Text($"SELECT CONCAT(CurrId, '|', CurrVal) FROM money WHERE MoneyId = {first}"));
+                Assert.Equal(350, Accounts.TotalMoney(taking));
+                Assert.Equal(-350, Accounts.TotalMoney(paying));
+                Assert.Equal(0, Accounts.TotalMoney(exchange));
+
+                Control again = Screens.Open("MoneyCurrencyConversion" + (first + 1));
+                Assert.Equal("100", Screens.Find<TextBox>(again, "txt_Value1").Text);
+                Screens.Find<TextBox>(again, "txt_Value2").Text = "340";
+                Screens.Click(Screens.Find<Control>(again, "btn_Save"));
+                Assert.Equal(2L, Scalar($"SELECT COUNT(*) FROM money WHERE MoneyId IN ({first}, {first + 1}) AND MoneyType = 'Conversion'"));
+                Assert.Equal(-340, Accounts.TotalMoney(paying));
+                Assert.Equal(-10, Accounts.TotalMoney(exchange));
+            }
+            finally { UserParameter.CurrentUser.DefMExchAcc = saved; }
+        }
+
+        // The rates' movements of the currency chosen only.
+        [Fact]
+        public void CurrencyMovementsOfTheChosenCurrency()
+        {
+            Currency euro = NewCurrency("يورو الحركات", 4), pound = NewCurrency("جنيه الحركات", 0.1);
+            Assert.True(new CurrenyMovement { CurrId = euro.CurrId, PrevVal = 4, NextVal = 4.2, DateOfMove = DateTime.Now }.insert());
+            Assert.True(new CurrenyMovement { CurrId = pound.CurrId, PrevVal = 0.1, NextVal = 0.12, DateOfMove = DateTime.Now }.insert());
+            Control screen = Screens.Open("MoneyCurrencyMovement");
+            Screens.Find<ComboBox>(screen, "cmb_Curr").SelectedItem = "يورو الحركات";
+            Assert.Equal(new[] { "4.2" }, Column(screen, "القيمة الجديدة"));
         }
     }
 }

@@ -253,8 +253,6 @@ namespace SelveLor.Kasia
 namespace SelveLor.Money
 {
     public class CloseCashReport : Home.NotJoinedYet { }
-    public class CurrencyConversion : Home.NotJoinedYet { public CurrencyConversion(string a0) { } }
-    public class CurrencyMovement : Home.NotJoinedYet { }
     public class IncomesOutcomes : Home.NotJoinedYet { public IncomesOutcomes(int a0, int a1) { } }
     public class Lessons : Home.NotJoinedYet { }
     public class MaintenanceAll : Home.NotJoinedYet { }
