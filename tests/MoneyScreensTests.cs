@@ -278,5 +278,27 @@ namespace Enterprise.Tests
             Screens.Find<ComboBox>(screen, "cmb_Curr").SelectedItem = "يورو الحركات";
             Assert.Equal(new[] { "4.2" }, Column(screen, "القيمة الجديدة"));
         }
+
+        // A new year: the balances of the accounts stay as opening balances (after the question
+        // is answered), the cheque still held in the box is carried into the new year in a voucher
+        // of its own, and the year's other entries are gone.
+        [Fact]
+        public void NewYearKeepsTheBalancesAndTheHeldCheques()
+        {
+            string customer = CoreDatabase.NewAccount("6", "زبون السنة"), box = CoreDatabase.NewAccount("1", "صندوق السنة"), expense = CoreDatabase.NewAccount("5", "مصروف السنة");
+            ReceiptOfCheques(customer, box, ("6601", 100, DateTime.Today.AddDays(40)));
+            Entry("ByHand", "قيد السنة", CoreDatabase.Line(expense, 30, 0), CoreDatabase.Line(customer, 0, 30));
+            Control screen = Screens.Open("MoneyNewYear");
+            Assert.Contains(customer, Column(screen, "رقم الحساب"));
+            AdminProgram.AnsweringOk(() => Screens.Click(Screens.Find<Control>(screen, "btn_Start")));
+
+            Assert.Equal("تم بدء السنة الجديدة", MessageOf(screen).Text);
+            Assert.Equal(-130, Accounts.TotalMoney(customer));
+            Assert.Equal(100, Accounts.TotalMoney(box));
+            Assert.Equal(30, Accounts.TotalMoney(expense));
+            Assert.Equal(0L, Scalar("SELECT COUNT(*) FROM money WHERE MoneyType NOT IN ('ImptMoney', 'MoneyIn', 'MoneyOut')"));
+            Assert.Equal($"In|{box}", Text("SELECT CONCAT(c.Status, '|', d.theAccountId) FROM checksdet AS c JOIN moneydet AS d ON d.Checks = c.MoneyId AND d.MoneyPos != 0 WHERE c.ChId = '6601'"));
+            Assert.Equal(1L, Scalar("SELECT COUNT(*) FROM checksdet WHERE ChId = '6601'"));
+        }
     }
 }

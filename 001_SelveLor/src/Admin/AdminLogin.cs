@@ -465,7 +465,7 @@ namespace SelveLor.Admin
             Welcome.StartForm.myHome.TabMethod("new", "MoneyNewYear", "سنة مالية جديدة");
         }
 
-        private void ManageChecksIn(List<Classes.Money> listmoney, List<Classes.Check> InChecks, string CapitalAccId, string InAccId, bool KeepChecksNotCollected = false) {
+        internal static void ManageChecksIn(List<Classes.Money> listmoney, List<Classes.Check> InChecks, string CapitalAccId, string InAccId, bool KeepChecksNotCollected = false) {
             if (InChecks.Count > 0)
             {
                 double x = InChecks.Sum(it => it.CheckValue);
@@ -553,7 +553,7 @@ namespace SelveLor.Admin
             }
         }
 
-        private void ManageChecksOut(List<Classes.Money> listmoney, List<Classes.Check> OutChecks, string otherAccId, string OutAccId, bool OutMoneyReverse = false) {
+        internal static void ManageChecksOut(List<Classes.Money> listmoney, List<Classes.Check> OutChecks, string otherAccId, string OutAccId, bool OutMoneyReverse = false) {
             if (OutChecks.Count > 0)
             {
                 double x = OutChecks.Sum(it => it.CheckValue);

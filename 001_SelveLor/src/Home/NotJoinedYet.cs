@@ -256,7 +256,6 @@ namespace SelveLor.Money
     public class IncomesOutcomes : Home.NotJoinedYet { public IncomesOutcomes(int a0, int a1) { } }
     public class Lessons : Home.NotJoinedYet { }
     public class MaintenanceAll : Home.NotJoinedYet { }
-    public class NewYear : Home.NotJoinedYet { }
     public class TestTab : Home.NotJoinedYet { public TestTab(int a0) { } }
     public class TransmitMoney2Account : Home.NotJoinedYet { }
 }
