@@ -300,5 +300,36 @@ namespace Enterprise.Tests
             Assert.Equal($"In|{box}", Text("SELECT CONCAT(c.Status, '|', d.theAccountId) FROM checksdet AS c JOIN moneydet AS d ON d.Checks = c.MoneyId AND d.MoneyPos != 0 WHERE c.ChId = '6601'"));
             Assert.Equal(1L, Scalar("SELECT COUNT(*) FROM checksdet WHERE ChId = '6601'"));
         }
+
+        // Two postponed amounts of an account, one to take and one to pay, numbered by kind; the
+        // first settled is left out of those followed, the second deleted; no amount is refused.
+        [Fact]
+        public void PostponedMoneyIsAddedSettledAndDeleted()
+        {
+            string customer = CoreDatabase.NewAccount("6", "زبون الدفعات المؤجلة");
+            Control screen = Screens.Open("MoneyNPost");
+            Screens.Find<Label>(screen, "lbl_AccId").Text = customer;
+            Screens.Click(Screens.Find<Control>(screen, "btn_Save"));
+            Assert.Equal("أدخل المبلغ", MessageOf(screen).Text);
+            Screens.Find<TextBox>(screen, "txt_Value").Text = "500";
+            Screens.Click(Screens.Find<Control>(screen, "btn_Save"));
+            Screens.Click(Screens.Find<Control>(screen, "btn_New"));
+            Screens.Find<Label>(screen, "lbl_AccId").Text = customer;
+            Screens.Find<ComboBox>(screen, "cmb_Kind").SelectedIndex = 1;
+            Screens.Find<TextBox>(screen, "txt_Value").Text = "200";
+            Screens.Click(Screens.Find<Control>(screen, "btn_Save"));
+            Assert.Equal(new[] { "500", "-200" }, Column(screen, "المجموع").OrderByDescending(v => double.Parse(v)));
+            Assert.Equal("MoneyIn|500|0|Y,MoneyOut|0|200|Y", Text($"SELECT GROUP_CONCAT(CONCAT(MoneyType, '|', MoneyPos, '|', MoneyNeg, '|', isActive) ORDER BY Id) FROM npostmoney WHERE theAccountId = '{customer}'"));
+
+            var rows = Screens.Find<DataGridView>(screen, "dgv").Rows.Cast<DataGridViewRow>();
+            DoubleClick(rows.Single(r => r.Cells["المجموع"].Value.ToString() == "500"));
+            Screens.Click(Screens.Find<Control>(screen, "btn_Paid"));
+            Screens.Find<ComboBox>(screen, "cmb_State").SelectedIndex = 1;
+            Screens.Click(Screens.Find<Control>(screen, "btn_Show"));
+            Assert.Equal(new[] { "-200" }, Column(screen, "المجموع"));
+            DoubleClick(Screens.Find<DataGridView>(screen, "dgv").Rows[0]);
+            Screens.Click(Screens.Find<Control>(screen, "btn_Delete"));
+            Assert.Equal("MoneyIn|N", Text($"SELECT GROUP_CONCAT(CONCAT(MoneyType, '|', isActive)) FROM npostmoney WHERE theAccountId = '{customer}'"));
+        }
     }
 }

@@ -308,7 +308,6 @@ namespace SelveLor.Money.MoneyCollection
 }
 namespace SelveLor.Money.NPostMoney
 {
-    public class NPostMoney : Home.NotJoinedYet { }
 }
 namespace SelveLor.Money.ShoesOrders
 {
