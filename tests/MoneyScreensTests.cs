@@ -331,5 +331,45 @@ namespace Enterprise.Tests
             Screens.Click(Screens.Find<Control>(screen, "btn_Delete"));
             Assert.Equal("MoneyIn|N", Text($"SELECT GROUP_CONCAT(CONCAT(MoneyType, '|', isActive)) FROM npostmoney WHERE theAccountId = '{customer}'"));
         }
+
+        // An insurance of 1200 with an installment of 100: refused while the installment passes
+        // the amount; saved, the customer owes the amount to the insurer and pays the installment
+        // into the box; listed by its customer and opened, its new amount changes its entry;
+        // deleted with its entries.
+        [Fact]
+        public void InsuranceChargesTheCustomerAndTakesTheFirstInstallment()
+        {
+            string client = CoreDatabase.NewAccount("6", "زبون التأمين"), insurer = CoreDatabase.NewAccount("7", "شركة التأمين");
+            double box = Accounts.TotalMoney("1001");
+            Control card = Screens.Open("InsuranceNew");
+            Screens.Find<TextBox>(card, "txt_String").Text = "تأمين سيارة";
+            Screens.Find<Label>(card, "lbl_Client").Text = client;
+            Screens.Find<Label>(card, "lbl_Income").Text = insurer;
+            Screens.Find<TextBox>(card, "txt_Amount").Text = "1200";
+            Screens.Find<TextBox>(card, "txt_Installment").Text = "1300";
+            Screens.Click(Screens.Find<Control>(card, "btn_Save"));
+            Assert.Equal("قيمة القسط أكبر من قيمة التأمين", MessageOf(card).Text);
+            Screens.Find<TextBox>(card, "txt_Installment").Text = "100";
+            Screens.Click(Screens.Find<Control>(card, "btn_Save"));
+            long id = Scalar($"SELECT InsuranceId FROM generalinsurances WHERE ClientAccountId = '{client}'");
+            Assert.Equal(1100, Accounts.TotalMoney(client));
+            Assert.Equal(-1200, Accounts.TotalMoney(insurer));
+            Assert.Equal(box + 100, Accounts.TotalMoney("1001"));
+
+            Control list = Screens.Open("InsuranceAll");
+            Screens.Find<Label>(list, "lbl_Client").Text = client;
+            Screens.Click(Screens.Find<Control>(list, "btn_Show"));
+            DoubleClick(Screens.Find<DataGridView>(list, "dgv").Rows.Cast<DataGridViewRow>().Single());
+            Control again = Screens.Current();
+            Assert.Equal("1200", Screens.Find<TextBox>(again, "txt_Amount").Text);
+            Screens.Find<TextBox>(again, "txt_Amount").Text = "1500";
+            Screens.Click(Screens.Find<Control>(again, "btn_Save"));
+            Assert.Equal(1400, Accounts.TotalMoney(client));
+            Assert.Equal(1500.0, Convert.ToDouble(TestDb.Scalar(MoneyDatabase.Name, $"SELECT InsuranceAmount FROM generalinsurances WHERE InsuranceId = {id}")));
+
+            AdminProgram.AnsweringOk(() => Screens.Click(Screens.Find<Control>(again, "btn_Delete")));
+            Assert.Equal(0L, Scalar($"SELECT COUNT(*) FROM generalinsurances WHERE InsuranceId = {id}"));
+            Assert.Equal(0, Accounts.TotalMoney(client));
+        }
     }
 }

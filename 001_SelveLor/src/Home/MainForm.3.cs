@@ -1694,7 +1694,7 @@ namespace SelveLor.Home
                 {
                     string[] parts = insur.Substring("New".Length).Split(Globals.GlobalVars.SEP);
                     if (parts[0].Equals("")) parts[0] = "-1";
-                    tabControl1.SelectedTab.Controls.Add(new Money.Insurances.InsuranceNew(parts[0]).PP);
+                    tabControl1.SelectedTab.Controls.Add(new Money.Insurances.GeneralInsurance(parts[0]).PP);
                 }
                 else if (insur.StartsWith("General"))
                 {

@@ -269,9 +269,6 @@ namespace SelveLor.Money.IncomeOutcome
 }
 namespace SelveLor.Money.Insurances
 {
-    public class GeneralInsurance : Home.NotJoinedYet { public GeneralInsurance(string a0) { } }
-    public class InsuranceAll : Home.NotJoinedYet { }
-    public class InsuranceNew : Home.NotJoinedYet { public InsuranceNew(string a0) { } }
 }
 namespace SelveLor.Money.InvoiceTax
 {
