@@ -3,6 +3,7 @@ using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using SelveLor.Classes;
+using SelveLor.Global;
 using Xunit;
 
 namespace Enterprise.Tests
@@ -210,6 +211,165 @@ namespace Enterprise.Tests
             Screens.Click(Screens.Find<Control>(screen, "btn_Show"));
             Assert.Equal(new[] { "مورد المجيرة" }, Column(screen, "إلى حساب"));
             Assert.Equal("60.00", Screens.Find<Label>(screen, "lbl_Total").Text);
+        }
+
+        static Currency NewCurrency(string name, double rate)
+        {
+            var currency = new Currency { CurrStr = name.Substring(0, 1), CurrString = name, CurrVal = rate, SuppCurr = "", isActive = 'Y' };
+            Assert.True(currency.insert());
+            currency.retreiveCurrencyByCurrString(name);
+            return currency;
+        }
+
+        // 100 of a currency at 3.5 taken into a box, paid by another box in the base currency
+        // (350), through the currencies' difference account: refused without that account or
+        // with one currency; saved as two conversion entries pointing at each other; opened again
+        // and changed, the same two entries hold the new amounts.
+        [Fact]
+        public void CurrencyConversionIsSavedAsTwoLinkedEntries()
+        {
+            Currency dollar = NewCurrency("دولار التحويل", 3.5);
+            string taking = CoreDatabase.NewAccount("1", "صندوق الدولار"), paying = CoreDatabase.NewAccount("1", "صندوق الشيكل"), exchange = CoreDatabase.NewAccount("5", "فرق العملات");
+            string saved = UserParameter.CurrentUser.DefMExchAcc;
+            try
+            {
+                UserParameter.CurrentUser.DefMExchAcc = "0";
+                Control screen = Screens.Open("MoneyCurrencyConversion");
+                Screens.Find<Label>(screen, "lbl_Acc1").Text = taking;
+                Screens.Find<Label>(screen, "lbl_Acc2").Text = paying;
+                Screens.Find<ComboBox>(screen, "cmb_Curr1").SelectedItem = "دولار التحويل";
+                Screens.Find<TextBox>(screen, "txt_Value1").Text = "100";
+                Assert.Equal("350", Screens.Find<TextBox>(screen, "txt_Value2").Text);
+                Screens.Click(Screens.Find<Control>(screen, "btn_Save"));
+                Assert.Equal("أنشأ حساب فرق العملات", MessageOf(screen).Text);
+                UserParameter.CurrentUser.DefMExchAcc = exchange;
+                Screens.Find<ComboBox>(screen, "cmb_Curr2").SelectedItem = "دولار التحويل";
+                Screens.Click(Screens.Find<Control>(screen, "btn_Save"));
+                Assert.Equal("اختر عملتين مختلفتين", MessageOf(screen).Text);
+                Screens.Find<ComboBox>(screen, "cmb_Curr2").SelectedIndex = 0;
+                Screens.Click(Screens.Find<Control>(screen, "btn_Save"));
+
+                long first = Scalar("SELECT MAX(MoneyId) FROM money WHERE MoneyType = 'Conversion'") - 1;
+                Assert.Equal($"{first + 1}|{first}", Text($"SELECT CONCAT(MIN(IF(MoneyId = {first}, FileId, NULL)), '|', MIN(IF(MoneyId = {first + 1}, FileId, NULL))) FROM money"));
+                Assert.Equal($"{dollar.CurrId}|3.5", Text($"SELECT CONCAT(CurrId, '|', CurrVal) FROM money WHERE MoneyId = {first}"));
+                Assert.Equal(350, Accounts.TotalMoney(taking));
+                Assert.Equal(-350, Accounts.TotalMoney(paying));
+                Assert.Equal(0, Accounts.TotalMoney(exchange));
+
+                Control again = Screens.Open("MoneyCurrencyConversion" + (first + 1));
+                Assert.Equal("100", Screens.Find<TextBox>(again, "txt_Value1").Text);
+                Screens.Find<TextBox>(again, "txt_Value2").Text = "340";
+                Screens.Click(Screens.Find<Control>(again, "btn_Save"));
+                Assert.Equal(2L, Scalar($"SELECT COUNT(*) FROM money WHERE MoneyId IN ({first}, {first + 1}) AND MoneyType = 'Conversion'"));
+                Assert.Equal(-340, Accounts.TotalMoney(paying));
+                Assert.Equal(-10, Accounts.TotalMoney(exchange));
+            }
+            finally { UserParameter.CurrentUser.DefMExchAcc = saved; }
+        }
+
+        // The rates' movements of the currency chosen only.
+        [Fact]
+        public void CurrencyMovementsOfTheChosenCurrency()
+        {
+            Currency euro = NewCurrency("يورو الحركات", 4), pound = NewCurrency("جنيه الحركات", 0.1);
+            Assert.True(new CurrenyMovement { CurrId = euro.CurrId, PrevVal = 4, NextVal = 4.2, DateOfMove = DateTime.Now }.insert());
+            Assert.True(new CurrenyMovement { CurrId = pound.CurrId, PrevVal = 0.1, NextVal = 0.12, DateOfMove = DateTime.Now }.insert());
+            Control screen = Screens.Open("MoneyCurrencyMovement");
+            Screens.Find<ComboBox>(screen, "cmb_Curr").SelectedItem = "يورو الحركات";
+            Assert.Equal(new[] { "4.2" }, Column(screen, "القيمة الجديدة"));
+        }
+
+        // A new year: the balances of the accounts stay as opening balances (after the question
+        // is answered), the cheque still held in the box is carried into the new year in a voucher
+        // of its own, and the year's other entries are gone.
+        [Fact]
+        public void NewYearKeepsTheBalancesAndTheHeldCheques()
+        {
+            string customer = CoreDatabase.NewAccount("6", "زبون السنة"), box = CoreDatabase.NewAccount("1", "صندوق السنة"), expense = CoreDatabase.NewAccount("5", "مصروف السنة");
+            ReceiptOfCheques(customer, box, ("6601", 100, DateTime.Today.AddDays(40)));
+            Entry("ByHand", "قيد السنة", CoreDatabase.Line(expense, 30, 0), CoreDatabase.Line(customer, 0, 30));
+            Control screen = Screens.Open("MoneyNewYear");
+            Assert.Contains(customer, Column(screen, "رقم الحساب"));
+            AdminProgram.AnsweringOk(() => Screens.Click(Screens.Find<Control>(screen, "btn_Start")));
+
+            Assert.Equal("تم بدء السنة الجديدة", MessageOf(screen).Text);
+            Assert.Equal(-130, Accounts.TotalMoney(customer));
+            Assert.Equal(100, Accounts.TotalMoney(box));
+            Assert.Equal(30, Accounts.TotalMoney(expense));
+            Assert.Equal(0L, Scalar("SELECT COUNT(*) FROM money WHERE MoneyType NOT IN ('ImptMoney', 'MoneyIn', 'MoneyOut')"));
+            Assert.Equal($"In|{box}", Text("SELECT CONCAT(c.Status, '|', d.theAccountId) FROM checksdet AS c JOIN moneydet AS d ON d.Checks = c.MoneyId AND d.MoneyPos != 0 WHERE c.ChId = '6601'"));
+            Assert.Equal(1L, Scalar("SELECT COUNT(*) FROM checksdet WHERE ChId = '6601'"));
+        }
+
+        // Two postponed amounts of an account, one to take and one to pay, numbered by kind; the
+        // first settled is left out of those followed, the second deleted; no amount is refused.
+        [Fact]
+        public void PostponedMoneyIsAddedSettledAndDeleted()
+        {
+            string customer = CoreDatabase.NewAccount("6", "زبون الدفعات المؤجلة");
+            Control screen = Screens.Open("MoneyNPost");
+            Screens.Find<Label>(screen, "lbl_AccId").Text = customer;
+            Screens.Click(Screens.Find<Control>(screen, "btn_Save"));
+            Assert.Equal("أدخل المبلغ", MessageOf(screen).Text);
+            Screens.Find<TextBox>(screen, "txt_Value").Text = "500";
+            Screens.Click(Screens.Find<Control>(screen, "btn_Save"));
+            Screens.Click(Screens.Find<Control>(screen, "btn_New"));
+            Screens.Find<Label>(screen, "lbl_AccId").Text = customer;
+            Screens.Find<ComboBox>(screen, "cmb_Kind").SelectedIndex = 1;
+            Screens.Find<TextBox>(screen, "txt_Value").Text = "200";
+            Screens.Click(Screens.Find<Control>(screen, "btn_Save"));
+            Assert.Equal(new[] { "500", "-200" }, Column(screen, "المجموع").OrderByDescending(v => double.Parse(v)));
+            Assert.Equal("MoneyIn|500|0|Y,MoneyOut|0|200|Y", Text($"SELECT GROUP_CONCAT(CONCAT(MoneyType, '|', MoneyPos, '|', MoneyNeg, '|', isActive) ORDER BY Id) FROM npostmoney WHERE theAccountId = '{customer}'"));
+
+            var rows = Screens.Find<DataGridView>(screen, "dgv").Rows.Cast<DataGridViewRow>();
+            DoubleClick(rows.Single(r => r.Cells["المجموع"].Value.ToString() == "500"));
+            Screens.Click(Screens.Find<Control>(screen, "btn_Paid"));
+            Screens.Find<ComboBox>(screen, "cmb_State").SelectedIndex = 1;
+            Screens.Click(Screens.Find<Control>(screen, "btn_Show"));
+            Assert.Equal(new[] { "-200" }, Column(screen, "المجموع"));
+            DoubleClick(Screens.Find<DataGridView>(screen, "dgv").Rows[0]);
+            Screens.Click(Screens.Find<Control>(screen, "btn_Delete"));
+            Assert.Equal("MoneyIn|N", Text($"SELECT GROUP_CONCAT(CONCAT(MoneyType, '|', isActive)) FROM npostmoney WHERE theAccountId = '{customer}'"));
+        }
+
+        // An insurance of 1200 with an installment of 100: refused while the installment passes
+        // the amount; saved, the customer owes the amount to the insurer and pays the installment
+        // into the box; listed by its customer and opened, its new amount changes its entry;
+        // deleted with its entries.
+        [Fact]
+        public void InsuranceChargesTheCustomerAndTakesTheFirstInstallment()
+        {
+            string client = CoreDatabase.NewAccount("6", "زبون التأمين"), insurer = CoreDatabase.NewAccount("7", "شركة التأمين");
+            double box = Accounts.TotalMoney("1001");
+            Control card = Screens.Open("InsuranceNew");
+            Screens.Find<TextBox>(card, "txt_String").Text = "تأمين سيارة";
+            Screens.Find<Label>(card, "lbl_Client").Text = client;
+            Screens.Find<Label>(card, "lbl_Income").Text = insurer;
+            Screens.Find<TextBox>(card, "txt_Amount").Text = "1200";
+            Screens.Find<TextBox>(card, "txt_Installment").Text = "1300";
+            Screens.Click(Screens.Find<Control>(card, "btn_Save"));
+            Assert.Equal("قيمة القسط أكبر من قيمة التأمين", MessageOf(card).Text);
+            Screens.Find<TextBox>(card, "txt_Installment").Text = "100";
+            Screens.Click(Screens.Find<Control>(card, "btn_Save"));
+            long id = Scalar($"SELECT InsuranceId FROM generalinsurances WHERE ClientAccountId = '{client}'");
+            Assert.Equal(1100, Accounts.TotalMoney(client));
+            Assert.Equal(-1200, Accounts.TotalMoney(insurer));
+            Assert.Equal(box + 100, Accounts.TotalMoney("1001"));
+
+            Control list = Screens.Open("InsuranceAll");
+            Screens.Find<Label>(list, "lbl_Client").Text = client;
+            Screens.Click(Screens.Find<Control>(list, "btn_Show"));
+            DoubleClick(Screens.Find<DataGridView>(list, "dgv").Rows.Cast<DataGridViewRow>().Single());
+            Control again = Screens.Current();
+            Assert.Equal("1200", Screens.Find<TextBox>(again, "txt_Amount").Text);
+            Screens.Find<TextBox>(again, "txt_Amount").Text = "1500";
+            Screens.Click(Screens.Find<Control>(again, "btn_Save"));
+            Assert.Equal(1400, Accounts.TotalMoney(client));
+            Assert.Equal(1500.0, Convert.ToDouble(TestDb.Scalar(MoneyDatabase.Name, $"SELECT InsuranceAmount FROM generalinsurances WHERE InsuranceId = {id}")));
+
+            AdminProgram.AnsweringOk(() => Screens.Click(Screens.Find<Control>(again, "btn_Delete")));
+            Assert.Equal(0L, Scalar($"SELECT COUNT(*) FROM generalinsurances WHERE InsuranceId = {id}"));
+            Assert.Equal(0, Accounts.TotalMoney(client));
         }
     }
 }

@@ -220,12 +220,9 @@ namespace SelveLor.Kasia
 namespace SelveLor.Money
 {
     public class CloseCashReport : Home.NotJoinedYet { }
-    public class CurrencyConversion : Home.NotJoinedYet { public CurrencyConversion(string a0) { } }
-    public class CurrencyMovement : Home.NotJoinedYet { }
     public class IncomesOutcomes : Home.NotJoinedYet { public IncomesOutcomes(int a0, int a1) { } }
     public class Lessons : Home.NotJoinedYet { }
     public class MaintenanceAll : Home.NotJoinedYet { }
-    public class NewYear : Home.NotJoinedYet { }
     public class TestTab : Home.NotJoinedYet { public TestTab(int a0) { } }
     public class TransmitMoney2Account : Home.NotJoinedYet { }
 }
@@ -239,9 +236,6 @@ namespace SelveLor.Money.IncomeOutcome
 }
 namespace SelveLor.Money.Insurances
 {
-    public class GeneralInsurance : Home.NotJoinedYet { public GeneralInsurance(string a0) { } }
-    public class InsuranceAll : Home.NotJoinedYet { }
-    public class InsuranceNew : Home.NotJoinedYet { public InsuranceNew(string a0) { } }
 }
 namespace SelveLor.Money.InvoiceTax
 {
@@ -278,7 +272,6 @@ namespace SelveLor.Money.MoneyCollection
 }
 namespace SelveLor.Money.NPostMoney
 {
-    public class NPostMoney : Home.NotJoinedYet { }
 }
 namespace SelveLor.Money.ShoesOrders
 {
