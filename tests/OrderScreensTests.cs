@@ -155,5 +155,85 @@ namespace Enterprise.Tests
             AdminProgram.Home.TabClose(false);
             AdminProgram.Home.TabClose(false);
         }
+            // Two statuses typed in the statuses' screen are saved (one reserves stock and asks for two fields); one is
+        // renamed and the other deleted; a status without a name is not saved.
+        [Fact]
+        public void OrderStatusesAreAddedChangedAndDeleted()
+        {
+            Control screen = AdminProgram.Open("OrdersStatus");
+            foreach (var (name, fields, reserved) in new[] { ("محجوزة", "السائق,الموعد", true), ("ملغاة", "", false) })
+            {
+                Find<TextBox>(screen, "txt_StatusStr").Text = name;
+                Find<TextBox>(screen, "txt_ColumnsName").Text = fields;
+                Find<CheckBox>(screen, "chk_Reserved").Checked = reserved;
+                Screens.Click(Find<Control>(screen, "btn_Save"));
+            }
+            Assert.Equal("محجوزة|السائق,الموعد|1,ملغاة||0", Scalar("SELECT GROUP_CONCAT(CONCAT(StatusStr, '|', ColumnsName, '|', Reserved) ORDER BY Id) FROM orderstatus WHERE StatusStr IN ('محجوزة', 'ملغاة')"));
+            DataGridView dgv = Find<DataGridView>(screen, "dgv");
+            int row = dgv.Rows.Cast<DataGridViewRow>().Single(r => r.Cells[1].Value.ToString() == "محجوزة").Index;
+            ClickRow(dgv, row);
+            Assert.True(Find<CheckBox>(screen, "chk_Reserved").Checked);
+            Find<TextBox>(screen, "txt_StatusStr").Text = "محجوزة للتسليم";
+            Screens.Click(Find<Control>(screen, "btn_Save"));
+            ClickRow(dgv, dgv.Rows.Cast<DataGridViewRow>().Single(r => r.Cells[1].Value.ToString() == "ملغاة").Index);
+            AdminProgram.AnsweringOk(() => Screens.Click(Find<Control>(screen, "btn_Delete")));
+            Find<TextBox>(screen, "txt_StatusStr").Text = " ";
+            Screens.Click(Find<Control>(screen, "btn_Save"));
+            Assert.Equal("محجوزة للتسليم", Scalar("SELECT GROUP_CONCAT(StatusStr) FROM orderstatus WHERE StatusStr LIKE 'محجوزة%' OR StatusStr IN ('ملغاة', '')"));
+            AdminProgram.Home.TabClose(false);
+        }
+
+        // The administrator's privileges on two statuses: he sees the orders of both, chooses only the first, which is his
+        // default; the order screens read them back (AllorderstatusPriv). Two default statuses are refused.
+        [Fact]
+        public void PrivilegesOnOrderStatusesAreSavedForAUser()
+        {
+            var first = new SelveLor.Classes.OrderStatus { StatusStr = "جديدة" };
+            var second = new SelveLor.Classes.OrderStatus { StatusStr = "منجزة" };
+            Assert.True(first.insert() && second.insert());
+            Control screen = AdminProgram.Open("OrdersStatusPrivilege");
+            Pick(screen, "txt_UserStr", "lbl_UserId", "1", "admin");
+            DataGridView dgv = Find<DataGridView>(screen, "dgv");
+            DataGridViewRow Row(SelveLor.Classes.OrderStatus status) => dgv.Rows.Cast<DataGridViewRow>().Single(r => r.Cells[0].Value.ToString() == status.ID.ToString());
+            try
+            {
+                Row(first).Cells["View"].Value = Row(second).Cells["View"].Value = true;
+                Row(first).Cells["Choose"].Value = Row(first).Cells["Default"].Value = true;
+                Screens.Click(Find<Control>(screen, "btn_Save"));
+                Assert.Equal($"{first.ID},{second.ID}", OrderStatusPrivilege.AllorderstatusPriv(0));
+                Assert.Equal($"{first.ID}", OrderStatusPrivilege.AllorderstatusPriv(3));
+                Assert.Equal($"{first.ID}", OrderStatusPrivilege.AllorderstatusPriv(4));
+                Assert.True((bool)Row(first).Cells["Choose"].Value);
+
+                Row(second).Cells["Default"].Value = true;
+                Screens.Click(Find<Control>(screen, "btn_Save"));
+                Assert.Equal($"{first.ID}", OrderStatusPrivilege.AllorderstatusPriv(4));
+            }
+            finally
+            {
+                OrderStatusPrivilege.delete("1");
+                AdminProgram.Home.TabClose(false);
+            }
+        }
+
+        // Two statuses that notify the administrator (the second for the orders of user 1 only) are added from the
+        // tables' screen; the main window's timer reads them (Allorderstatusnotification); one is deleted.
+        [Fact]
+        public void StatusesThatNotifyAUserAreAddedAndDeleted()
+        {
+            Assert.True(new SelveLor.Classes.OrderStatus { StatusStr = "للإشعار" }.insert());
+            Control screen = AdminProgram.Open("TableOrderStatusNotification");
+            Pick(screen, "txt_UserStr", "lbl_UserId", "1", "admin");
+            ComboBox statuses = Find<ComboBox>(screen, "cmb_Status");
+            statuses.SelectedIndex = statuses.Items.IndexOf("للإشعار");
+            Screens.Click(Find<Control>(screen, "btn_Add"));
+            Find<TextBox>(screen, "txt_PrjId").Text = "u1";
+            Screens.Click(Find<Control>(screen, "btn_Add"));
+            Assert.Equal(new[] { "", "u1" }, OrderStatusNotification.Allorderstatusnotification(1).Select(n => n.PrjId).ToArray());
+            ClickRow(Find<DataGridView>(screen, "dgv"), 0);
+            AdminProgram.AnsweringOk(() => Screens.Click(Find<Control>(screen, "btn_Delete")));
+            Assert.Equal(new[] { "u1" }, OrderStatusNotification.Allorderstatusnotification(1).Select(n => n.PrjId).ToArray());
+            AdminProgram.Home.TabClose(false);
+        }
     }
 }

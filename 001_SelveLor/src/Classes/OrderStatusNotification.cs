@@ -17,6 +17,26 @@ namespace SelveLor.Classes
 
         public static string StrQuery = "CREATE TABLE IF NOT EXISTS OrderStatusNotification (Id BIGINT AUTO_INCREMENT,UserId INT,StatusId BIGINT,PrjId VARCHAR(300),PRIMARY KEY(Id)) ENGINE=MyISAM DEFAULT CHARSET=utf8;";
 
+        public bool insert()
+        {
+            MySqlCommand cmd = MySQLClass.cmd1;
+            cmd.Parameters.Clear();
+            cmd.Parameters.AddWithValue("@UserId", UserId);
+            cmd.Parameters.AddWithValue("@StatusId", StatusId);
+            cmd.Parameters.AddWithValue("@PrjId", PrjId ?? "");
+            cmd.CommandText = "INSERT INTO orderstatusnotification (UserId,StatusId,PrjId) VALUES (@UserId,@StatusId,@PrjId);SELECT LAST_INSERT_ID();";
+            Id = System.Convert.ToInt64(cmd.ExecuteScalar());
+            return true;
+        }
+
+        public static void delete(long id)
+        {
+            MySQLClass.cmd1.Parameters.Clear();
+            MySQLClass.cmd1.Parameters.AddWithValue("@Id", id);
+            MySQLClass.cmd1.CommandText = "DELETE FROM orderstatusnotification WHERE Id = @Id;";
+            MySQLClass.cmd1.ExecuteNonQuery();
+        }
+
         public static List<OrderStatusNotification> Allorderstatusnotification(int userId, MySqlCommand cmd = null)
         {
             cmd = cmd ?? MySQLClass.cmd1;

@@ -380,9 +380,6 @@ namespace SelveLor.Orders.OrderReports
 }
 namespace SelveLor.Orders.OrderStatus
 {
-    public class OrderStatus : Home.NotJoinedYet { }
-    public class OrderStatusNotification : Home.NotJoinedYet { }
-    public class OrderStatusPrivilege : Home.NotJoinedYet { }
 }
 namespace SelveLor.Orders.Quality
 {
