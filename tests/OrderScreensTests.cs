@@ -235,5 +235,37 @@ namespace Enterprise.Tests
             Assert.Equal(new[] { "u1" }, OrderStatusNotification.Allorderstatusnotification(1).Select(n => n.PrjId).ToArray());
             AdminProgram.Home.TabClose(false);
         }
+            // The quality sheets of two production orders: each saved with its checks and figures under a sheet id of its own;
+        // one is changed, the other deleted; without an order nothing is saved.
+        [Fact]
+        public void QualitySheetsOfOrdersAreSavedChangedAndDeleted()
+        {
+            CoreDatabase.NewItem("qual-bar", "قضيب الجودة");
+            string customer = CoreDatabase.NewAccount("6", "زبون الجودة");
+            long first = Order(customer, "qual-bar"), second = Order(customer, "qual-bar");
+            Control screen = AdminProgram.Open("OrdersQuality");
+            Screens.Click(Find<Control>(screen, "btn_Save"));
+            Assert.Equal("0", Scalar("SELECT COUNT(*) FROM orderquality"));
+            foreach (var (order, paint) in new[] { (first, "أبيض"), (second, "أسود") })
+            {
+                Pick(screen, "txt_OrderStr", "lbl_OrderId", order.ToString(), order.ToString());
+                Find<ComboBox>(screen, "cmb1").SelectedIndex = 1;
+                Find<ComboBox>(screen, "cmb7").SelectedIndex = 2;
+                Find<TextBox>(screen, "txt_dhan").Text = paint;
+                Find<TextBox>(screen, "txt_DQnt").Text = "10";
+                Screens.Click(Find<Control>(screen, "btn_Save"));
+            }
+            Assert.Equal("1|2|أبيض|10,1|2|أسود|10", Scalar("SELECT GROUP_CONCAT(CONCAT(cmb1, '|', cmb7, '|', dhan, '|', DQnt) ORDER BY theOrderId) FROM orderquality"));
+            Assert.Equal("2", Scalar("SELECT COUNT(DISTINCT Id) FROM orderquality"));
+
+            Pick(screen, "txt_OrderStr", "lbl_OrderId", first.ToString(), first.ToString());
+            Assert.Equal("أبيض", Find<TextBox>(screen, "txt_dhan").Text);
+            Find<TextBox>(screen, "txt_DQnt").Text = "12";
+            Screens.Click(Find<Control>(screen, "btn_Save"));
+            Pick(screen, "txt_OrderStr", "lbl_OrderId", second.ToString(), second.ToString());
+            AdminProgram.AnsweringOk(() => Screens.Click(Find<Control>(screen, "btn_Delete")));
+            Assert.Equal($"{first}|12", Scalar("SELECT GROUP_CONCAT(CONCAT(theOrderId, '|', DQnt)) FROM orderquality"));
+            AdminProgram.Home.TabClose(false);
+        }
     }
 }

@@ -383,7 +383,6 @@ namespace SelveLor.Orders.OrderStatus
 }
 namespace SelveLor.Orders.Quality
 {
-    public class OrderQuality : Home.NotJoinedYet { }
 }
 namespace SelveLor.Orders.Transport
 {
