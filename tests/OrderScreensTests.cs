@@ -267,5 +267,42 @@ namespace Enterprise.Tests
             Assert.Equal($"{first}|12", Scalar("SELECT GROUP_CONCAT(CONCAT(theOrderId, '|', DQnt)) FROM orderquality"));
             AdminProgram.Home.TabClose(false);
         }
+            // The trips of a car on a day: two trips, each for an invoice of the car that day, are added from the card and
+        // listed with their invoices; one is changed and one deleted; a trip for an invoice of another day is refused.
+        [Fact]
+        public void TheTripsOfACarOnADayAreKept()
+        {
+            var car = new Resources { ResourceString = "شاحنة النقل", ResourceType = "Car" };
+            Assert.True(car.insert());
+            string customer = CoreDatabase.NewAccount("6", "زبون النقل");
+            DateTime day = new DateTime(2014, 6, 7);
+            Invoices Invoice(DateTime date)
+            {
+                var invoice = new Invoices { invoiceType = "Sell", theAccountId = customer, ResourceId = car.ResourceId, InvoiceDate = date, totValue = 50 };
+                Assert.True(invoice.insert());
+                return invoice;
+            }
+            Invoices first = Invoice(day), second = Invoice(day), other = Invoice(day.AddDays(1));
+            Control screen = AdminProgram.Open("Transport");
+            Find<DateTimePicker>(screen, "txt_Date").Value = day;
+            Pick(screen, "txt_CarStr", "lbl_CarId", car.ResourceId.ToString(), "شاحنة النقل");
+            foreach (var (invoice, to) in new[] { (first, "إربد"), (second, "العقبة"), (other, "الزرقاء") })
+            {
+                Find<TextBox>(screen, "txt_InvoiceId").Text = invoice.InvoiceId.ToString();
+                Find<TextBox>(screen, "txt_From").Text = "عمان";
+                Find<TextBox>(screen, "txt_To").Text = to;
+                Screens.Click(Find<Control>(screen, "btn_Save"));
+            }
+            Assert.Equal("عمان|إربد,عمان|العقبة", Scalar($"SELECT GROUP_CONCAT(CONCAT(TFrom, '|', TTo) ORDER BY Id) FROM transport WHERE theInvoiceId IN ({first.InvoiceId}, {second.InvoiceId}, {other.InvoiceId})"));
+            DataGridView dgv = Find<DataGridView>(screen, "dgv");
+            Assert.Equal(new[] { "زبون النقل", "زبون النقل" }, dgv.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[2].Value.ToString()).ToArray());
+            ClickRow(dgv, 1);
+            Find<ComboBox>(screen, "cmb_PayType").SelectedIndex = 1;
+            Screens.Click(Find<Control>(screen, "btn_Save"));
+            ClickRow(dgv, 0);
+            AdminProgram.AnsweringOk(() => Screens.Click(Find<Control>(screen, "btn_Delete")));
+            Assert.Equal($"{second.InvoiceId}|1", Scalar($"SELECT GROUP_CONCAT(CONCAT(theInvoiceId, '|', PayType)) FROM transport WHERE theInvoiceId IN ({first.InvoiceId}, {second.InvoiceId})"));
+            AdminProgram.Home.TabClose(false);
+        }
     }
 }

@@ -386,7 +386,6 @@ namespace SelveLor.Orders.Quality
 }
 namespace SelveLor.Orders.Transport
 {
-    public class Transport : Home.NotJoinedYet { }
 }
 namespace SelveLor.RentingCars
 {
