@@ -304,5 +304,34 @@ namespace Enterprise.Tests
             Assert.Equal($"{second.InvoiceId}|1", Scalar($"SELECT GROUP_CONCAT(CONCAT(theInvoiceId, '|', PayType)) FROM transport WHERE theInvoiceId IN ({first.InvoiceId}, {second.InvoiceId})"));
             AdminProgram.Home.TabClose(false);
         }
+            // Two orders left unsaved in UserFiles/Recovery (the invoice screen's export lines): the recovery screen lists
+        // them; the first opens in a new sale order screen with its account and note and leaves the folder; the second
+        // is deleted.
+        [Fact]
+        public void UnsavedOrdersAreRecoveredOrDeleted()
+        {
+            string customer = CoreDatabase.NewAccount("6", "زبون الاسترجاع");
+            Directory.CreateDirectory("UserFiles/Recovery");
+            foreach (string n in new[] { "1", "2" })
+                File.WriteAllText($"UserFiles/Recovery/{n}-0-1-1.ord", "PUp\n" +
+                    $"lbl_AccountId⏸System.Windows.Forms.Label⏸Text⏸{customer}⏸Tag⏸\n" +
+                    "txt_AccountString⏸System.Windows.Forms.TextBox⏸Text⏸زبون الاسترجاع⏸Tag⏸\n" +
+                    $"PInformation\ntxt_Note⏸System.Windows.Forms.TextBox⏸Text⏸طلبية {n}⏸Tag⏸\n");
+            Control screen = AdminProgram.Open("Recovery");
+            DataGridView dgv = Find<DataGridView>(screen, "dgv");
+            Assert.Equal(new[] { "1-0-1-1.ord", "2-0-1-1.ord" }, dgv.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].Value.ToString()).ToArray());
+            dgv.CurrentCell = dgv.Rows[0].Cells[1];
+            Screens.Click(Find<Control>(screen, "btn_Open"));
+            Control order = AdminProgram.Screen;
+            Assert.Equal(new[] { customer, "طلبية 1" }, new[] { Find<Label>(order, "lbl_AccountId").Text, Find<TextBox>(order, "txt_Note").Text });
+            Assert.Equal(1, Find<ComboBox>(order, "comboBox1").SelectedIndex);
+            AdminProgram.Home.TabClose(false);
+            Assert.True(File.Exists("UserFiles/Recovery/Opened/1-0-1-1.ord"));
+            dgv.CurrentCell = dgv.Rows[0].Cells[1];
+            AdminProgram.AnsweringOk(() => Screens.Click(Find<Control>(screen, "btn_Delete")));
+            Assert.Empty(Directory.GetFiles("UserFiles/Recovery"));
+            Assert.Equal(0, dgv.Rows.Count);
+            AdminProgram.Home.TabClose(false);
+        }
     }
 }
