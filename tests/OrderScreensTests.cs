@@ -333,5 +333,31 @@ namespace Enterprise.Tests
             Assert.Equal(0, dgv.Rows.Count);
             AdminProgram.Home.TabClose(false);
         }
+            // Two sales of an item whose costs are linked to a purchase (costsdet, the supplier on the purchase's voucher):
+        // the earnings of the customer's sales list both lines with their totals (sales 22, costs 10, profit 12); the
+        // sales of another customer are none of them.
+        [Fact]
+        public void SalesEarningsTotalTheSalesByTheirCosts()
+        {
+            string supplier = CoreDatabase.NewAccount("5", "مورد الأرباح"), customer = CoreDatabase.NewAccount("6", "زبون الأرباح");
+            CoreDatabase.NewItem("earn-pen", "قلم الأرباح");
+            Invoices buy = CoreDatabase.Invoice("Buy", supplier, ("earn-pen", 10, 2));
+            Invoices first = CoreDatabase.Invoice("Sell", customer, ("earn-pen", -2, 5)), second = CoreDatabase.Invoice("Sell", customer, ("earn-pen", -3, 4));
+            Exec($"DELETE FROM costsdet WHERE theInvoiceId IN ({first.InvoiceId}, {second.InvoiceId});" +
+                $"INSERT INTO moneydet (MoneyId, DetId, theAccountId, MoneyPos, MoneyNeg, theInvoiceId) VALUES (9100, 1, '{supplier}', 0, 20, {buy.InvoiceId});" +
+                $"INSERT INTO costsdet (theInvoiceId, Quantity, Cost, Price, theItemId, relatedInvoiceId, relatedDetId) VALUES " +
+                $"({first.InvoiceId}, 2, 2, 5, 'earn-pen', {buy.InvoiceId}, 1), ({second.InvoiceId}, 3, 2, 4, 'earn-pen', {buy.InvoiceId}, 1);");
+            Control screen = AdminProgram.Open("SalesEarnings");
+            Pick(screen, "txt_FilterStr", "lbl_FilterId", customer, "زبون الأرباح");
+            Screens.Click(Find<Control>(screen, "btn_Show"));
+            DataGridView dgv = Find<DataGridView>(screen, "dgv");
+            Assert.Equal(new[] { first.InvoiceId.ToString(), second.InvoiceId.ToString() }, dgv.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value.ToString()).OrderBy(i => i).ToArray());
+            Assert.Equal(new[] { "22.00", "10.00", "12.00" }, new[] { "txt_Total", "txt_Cost", "txt_Profit" }.Select(n => Find<TextBox>(screen, n).Text).ToArray());
+            Pick(screen, "txt_FilterStr", "lbl_FilterId", supplier, "مورد الأرباح");
+            Screens.Click(Find<Control>(screen, "btn_Show"));
+            Assert.Equal(0, dgv.Rows.Count);
+            Assert.Equal("0.00", Find<TextBox>(screen, "txt_Profit").Text);
+            AdminProgram.Home.TabClose(false);
+        }
     }
 }
