@@ -359,5 +359,50 @@ namespace Enterprise.Tests
             Assert.Equal("0.00", Find<TextBox>(screen, "txt_Profit").Text);
             AdminProgram.Home.TabClose(false);
         }
+            // The tax of March 2015: a sale of 110 holds 10 of tax at 10%; of two free purchases of 55 (5 of tax each) one is
+        // ticked and saved as counted in March, so 5 is due. In April the counted purchase is no longer offered; unticked in
+        // March, it is free again.
+        [Fact]
+        public void TheTaxOfAMonthCountsTheTickedPurchases()
+        {
+            string customer = CoreDatabase.NewAccount("6", "زبون الضريبة الشهرية"), supplier = CoreDatabase.NewAccount("5", "مورد الضريبة الشهرية");
+            Exec("INSERT INTO taxes (TaxValue, AccountId, TaxType, TaxString, isActive) VALUES ('10%', '1001', 1, 'ضريبة الشهر', 'Y');");
+            int tax = int.Parse(Scalar("SELECT MAX(TaxId) FROM taxes"));
+            Invoices Invoice(string type, string account, double value)
+            {
+                var invoice = new Invoices { invoiceType = type, theAccountId = account, InvoiceDate = new DateTime(2015, 3, 10), totValue = value, TaxId = tax };
+                Assert.True(invoice.insert());
+                Exec($"INSERT INTO moneydet (MoneyId, DetId, theAccountId, MoneyPos, MoneyNeg, theInvoiceId) VALUES ({9200 + invoice.InvoiceId}, 1, '{account}', {value}, 0, {invoice.InvoiceId});");
+                return invoice;
+            }
+            Invoice("Sell", customer, 110);
+            Invoices first = Invoice("Buy", supplier, 55), second = Invoice("Buy", supplier, 55);
+            Control screen = AdminProgram.Open("TaxCalculation");
+            Find<TextBox>(screen, "txt_Year").Text = "2015";
+            Find<ComboBox>(screen, "cmb_Month").SelectedIndex = 2;
+            Screens.Click(Find<Control>(screen, "btn_Show"));
+            Assert.Equal("10.00", Find<TextBox>(screen, "txt_SellTax").Text);
+            Find<ComboBox>(screen, "cmb_Kind").SelectedIndex = 1;
+            DataGridView dgv = Find<DataGridView>(screen, "dgv");
+            DataGridViewRow Row(Invoices i) => dgv.Rows.Cast<DataGridViewRow>().Single(r => r.Cells[1].Value.ToString() == i.InvoiceId.ToString());
+            Assert.False((bool)Row(second).Cells[0].Value);
+            Row(first).Cells[0].Value = true;
+            Assert.Equal(new[] { "5.00", "5.00" }, new[] { Find<TextBox>(screen, "txt_BuyTax").Text, Find<TextBox>(screen, "txt_Due").Text });
+            Screens.Click(Find<Control>(screen, "btn_Save"));
+            Assert.Equal("I|2015|3", Scalar($"SELECT CONCAT(`type`, '|', `year`, '|', `month`) FROM taxcalculations WHERE id = {first.InvoiceId}"));
+
+            Find<ComboBox>(screen, "cmb_Month").SelectedIndex = 3;
+            Screens.Click(Find<Control>(screen, "btn_Show"));
+            Find<ComboBox>(screen, "cmb_Kind").SelectedIndex = 1;
+            Assert.DoesNotContain(dgv.Rows.Cast<DataGridViewRow>(), r => r.Cells[1].Value.ToString() == first.InvoiceId.ToString());
+            Find<ComboBox>(screen, "cmb_Month").SelectedIndex = 2;
+            Screens.Click(Find<Control>(screen, "btn_Show"));
+            Find<ComboBox>(screen, "cmb_Kind").SelectedIndex = 1;
+            Assert.True((bool)Row(first).Cells[0].Value);
+            Row(first).Cells[0].Value = false;
+            Screens.Click(Find<Control>(screen, "btn_Save"));
+            Assert.Equal("0", Scalar($"SELECT COUNT(*) FROM taxcalculations WHERE id = {first.InvoiceId}"));
+            AdminProgram.Home.TabClose(false);
+        }
     }
 }
