@@ -404,5 +404,32 @@ namespace Enterprise.Tests
             Assert.Equal("0", Scalar($"SELECT COUNT(*) FROM taxcalculations WHERE id = {first.InvoiceId}"));
             AdminProgram.Home.TabClose(false);
         }
+            // The commission accounts under a main account: one owes 50 (a counter of 7 on the counter item), one is owed 20,
+        // one is even and is left out; the totals are 20, 50 and the net 30.
+        [Fact]
+        public void TheCommissionAccountsShowTheirBalancesAndCounters()
+        {
+            CoreDatabase.NewItem("com-meter", "عداد العمولة");
+            SelveLor.Classes.Database.SystemOptions.StoreOneOption("Commission-ItemS-IDs", "com-meter");
+            Exec("INSERT INTO accounts (AccountId, AccountString, AccountType, ParentId, ChRange, IsActive) VALUES ('com9', 'تجار العمولة', 2, '6', 3, 'Y')," +
+                "('com9001', 'تاجر أول', 1, 'com9', 0, 'Y'), ('com9002', 'تاجر ثان', 1, 'com9', 0, 'Y'), ('com9003', 'تاجر ثالث', 1, 'com9', 0, 'Y');" +
+                $"INSERT INTO money (MoneyId, MoneyType, MoneyString, MoneyDate, isActive) VALUES (9300, 'MoneyIn', 'قبض', '{DateTime.Today:yyyy-MM-dd}', 'Y');" +
+                "INSERT INTO moneydet (MoneyId, DetId, theAccountId, MoneyPos, MoneyNeg) VALUES (9300, 1, 'com9001', 50, 0), (9300, 2, 'com9002', 0, 20), (9300, 3, 'com9003', 5, 5);" +
+                "INSERT INTO itemslastprices (theAccountId, theItemId, Cost, Field1, ItemUnit) VALUES ('com9001', 'com-meter', 0, 7, '');");
+            try
+            {
+                Control screen = AdminProgram.Open("OrdersCommission");
+                Pick(screen, "txt_AccountStr", "lbl_AccountId", "com9", "تجار العمولة");
+                Screens.Click(Find<Control>(screen, "btn_Show"));
+                DataGridView dgv = Find<DataGridView>(screen, "dgv");
+                Assert.Equal(new[] { "com9001|7|0|50", "com9002|0|20|0" },
+                    dgv.Rows.Cast<DataGridViewRow>().Select(r => $"{r.Cells[0].Value}|{r.Cells[5].Value}|{r.Cells[13].Value}|{r.Cells[14].Value}").ToArray());
+                Assert.Equal("عداد العمولة", dgv.Columns[5].HeaderText);
+                Assert.False(dgv.Columns[6].Visible);
+                Assert.Equal(new[] { "20.00", "50.00", "30.00" }, new[] { "txt_TotalNeg", "txt_TotalPos", "txt_Total" }.Select(n => Find<TextBox>(screen, n).Text).ToArray());
+                AdminProgram.Home.TabClose(false);
+            }
+            finally { SelveLor.Classes.Database.SystemOptions.StoreOneOption("Commission-ItemS-IDs", ""); }
+        }
     }
 }

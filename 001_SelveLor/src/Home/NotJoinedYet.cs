@@ -343,7 +343,6 @@ namespace SelveLor.Orders
     public class InvoicesEmployee : Home.NotJoinedYet { }
     public class PointOfSale : Home.NotJoinedYet { public PointOfSale(int a0) { } }
     public class Touch_Order_Sell : Home.NotJoinedYet { }
-    public class commission : Home.NotJoinedYet { }
     public class testSlider : Home.NotJoinedYet { }
 }
 namespace SelveLor.Orders.CarDayLocation
