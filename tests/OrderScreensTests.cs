@@ -431,5 +431,67 @@ namespace Enterprise.Tests
             }
             finally { SelveLor.Classes.Database.SystemOptions.StoreOneOption("Commission-ItemS-IDs", ""); }
         }
+            // Two reminders added from the reminders' card (the second about an account) are saved as live notes; one opened
+        // again from the notes' list ("note_" + id) is changed and then deleted (deactivated); a reminder without a title
+        // is not saved.
+        [Fact]
+        public void RemindersAreAddedChangedAndDeleted()
+        {
+            string customer = CoreDatabase.NewAccount("6", "زبون التذكير");
+            foreach (var (title, account) in new[] { ("تجديد الرخصة", ""), ("دفعة الزبون", customer) })
+            {
+                Control card = AdminProgram.Open("note");
+                Find<TextBox>(card, "txt_Title").Text = title;
+                Find<DateTimePicker>(card, "txt_Date").Value = new DateTime(2016, 2, 3);
+                Find<TextBox>(card, "txt_Type").Text = "مالي";
+                if (account != "") Pick(card, "txt_AccountStr", "lbl_AccountId", account, "زبون التذكير");
+                Screens.Click(Find<Control>(card, "btn_Save"));
+                Screens.Click(Find<Control>(card, "btn_Save"));
+                AdminProgram.Home.TabClose(false);
+            }
+            Assert.Equal("تجديد الرخصة|0|2016-02-03|A,دفعة الزبون|" + customer + "|2016-02-03|A",
+                Scalar("SELECT GROUP_CONCAT(CONCAT(NoteTitle, '|', NoteAccountId, '|', DATE(NoteDate2), '|', NoteF) ORDER BY NoteId) FROM notes WHERE NoteType = 'مالي'"));
+            string id = Scalar("SELECT NoteId FROM notes WHERE NoteTitle = 'دفعة الزبون'");
+            Control edit = AdminProgram.Open("note_" + id);
+            Assert.Equal("زبون التذكير", Find<TextBox>(edit, "txt_AccountStr").Text);
+            Find<TextBox>(edit, "txt_Body").Text = "الدفعة الثانية";
+            Screens.Click(Find<Control>(edit, "btn_Save"));
+            Assert.Equal("الدفعة الثانية", Scalar($"SELECT NoteBody FROM notes WHERE NoteId = {id}"));
+            AdminProgram.AnsweringOk(() => Screens.Click(Find<Control>(edit, "btn_Delete")));
+            Assert.Equal("N", Scalar($"SELECT NoteF FROM notes WHERE NoteId = {id}"));
+
+            Control empty = AdminProgram.Open("note");
+            Screens.Click(Find<Control>(empty, "btn_Save"));
+            Assert.Equal("2", Scalar("SELECT COUNT(*) FROM notes WHERE NoteType = 'مالي'"));
+            AdminProgram.Home.TabClose(false);
+        }
+
+        // The holidays of an attendance system: two are added with their dates, one is renamed and one deleted; a holiday
+        // without a description is not saved.
+        [Fact]
+        public void TheHolidaysOfAnAttendanceSystemAreKept()
+        {
+            Exec("INSERT INTO hrattsystems (SysString, isActive) VALUES ('دوام العطل', 'Y');");
+            string system = Scalar("SELECT MAX(SysId) FROM hrattsystems");
+            Control screen = AdminProgram.Open("Agenda");
+            ComboBox systems = Find<ComboBox>(screen, "cmb_System");
+            systems.SelectedIndex = systems.Items.IndexOf("دوام العطل");
+            foreach (var (day, text) in new[] { (new DateTime(2017, 5, 1), "عيد العمال"), (new DateTime(2017, 5, 25), "عيد الاستقلال") })
+            {
+                Find<DateTimePicker>(screen, "txt_Date").Value = day;
+                Find<TextBox>(screen, "txt_Description").Text = text;
+                Screens.Click(Find<Control>(screen, "btn_Save"));
+            }
+            Assert.Equal("2017-05-01|عيد العمال,2017-05-25|عيد الاستقلال", Scalar($"SELECT GROUP_CONCAT(CONCAT(Date, '|', Description) ORDER BY Date) FROM holidays WHERE SysId = {system}"));
+            DataGridView dgv = Find<DataGridView>(screen, "dgv");
+            ClickRow(dgv, 1);
+            Find<TextBox>(screen, "txt_Description").Text = "الاستقلال";
+            Screens.Click(Find<Control>(screen, "btn_Save"));
+            ClickRow(dgv, 0);
+            AdminProgram.AnsweringOk(() => Screens.Click(Find<Control>(screen, "btn_Delete")));
+            Screens.Click(Find<Control>(screen, "btn_Save"));
+            Assert.Equal("2017-05-25|الاستقلال", Scalar($"SELECT GROUP_CONCAT(CONCAT(Date, '|', Description)) FROM holidays WHERE SysId = {system}"));
+            AdminProgram.Home.TabClose(false);
+        }
     }
 }
