@@ -155,5 +155,343 @@ namespace Enterprise.Tests
             AdminProgram.Home.TabClose(false);
             AdminProgram.Home.TabClose(false);
         }
+            // Two statuses typed in the statuses' screen are saved (one reserves stock and asks for two fields); one is
+        // renamed and the other deleted; a status without a name is not saved.
+        [Fact]
+        public void OrderStatusesAreAddedChangedAndDeleted()
+        {
+            Control screen = AdminProgram.Open("OrdersStatus");
+            foreach (var (name, fields, reserved) in new[] { ("محجوزة", "السائق,الموعد", true), ("ملغاة", "", false) })
+            {
+                Find<TextBox>(screen, "txt_StatusStr").Text = name;
+                Find<TextBox>(screen, "txt_ColumnsName").Text = fields;
+                Find<CheckBox>(screen, "chk_Reserved").Checked = reserved;
+                Screens.Click(Find<Control>(screen, "btn_Save"));
+            }
+            Assert.Equal("محجوزة|السائق,الموعد|1,ملغاة||0", Scalar("SELECT GROUP_CONCAT(CONCAT(StatusStr, '|', ColumnsName, '|', Reserved) ORDER BY Id) FROM orderstatus WHERE StatusStr IN ('محجوزة', 'ملغاة')"));
+            DataGridView dgv = Find<DataGridView>(screen, "dgv");
+            int row = dgv.Rows.Cast<DataGridViewRow>().Single(r => r.Cells[1].Value.ToString() == "محجوزة").Index;
+            ClickRow(dgv, row);
+            Assert.True(Find<CheckBox>(screen, "chk_Reserved").Checked);
+            Find<TextBox>(screen, "txt_StatusStr").Text = "محجوزة للتسليم";
+            Screens.Click(Find<Control>(screen, "btn_Save"));
+            ClickRow(dgv, dgv.Rows.Cast<DataGridViewRow>().Single(r => r.Cells[1].Value.ToString() == "ملغاة").Index);
+            AdminProgram.AnsweringOk(() => Screens.Click(Find<Control>(screen, "btn_Delete")));
+            Find<TextBox>(screen, "txt_StatusStr").Text = " ";
+            Screens.Click(Find<Control>(screen, "btn_Save"));
+            Assert.Equal("محجوزة للتسليم", Scalar("SELECT GROUP_CONCAT(StatusStr) FROM orderstatus WHERE StatusStr LIKE 'محجوزة%' OR StatusStr IN ('ملغاة', '')"));
+            AdminProgram.Home.TabClose(false);
+        }
+
+        // The administrator's privileges on two statuses: he sees the orders of both, chooses only the first, which is his
+        // default; the order screens read them back (AllorderstatusPriv). Two default statuses are refused.
+        [Fact]
+        public void PrivilegesOnOrderStatusesAreSavedForAUser()
+        {
+            var first = new SelveLor.Classes.OrderStatus { StatusStr = "جديدة" };
+            var second = new SelveLor.Classes.OrderStatus { StatusStr = "منجزة" };
+            Assert.True(first.insert() && second.insert());
+            Control screen = AdminProgram.Open("OrdersStatusPrivilege");
+            Pick(screen, "txt_UserStr", "lbl_UserId", "1", "admin");
+            DataGridView dgv = Find<DataGridView>(screen, "dgv");
+            DataGridViewRow Row(SelveLor.Classes.OrderStatus status) => dgv.Rows.Cast<DataGridViewRow>().Single(r => r.Cells[0].Value.ToString() == status.ID.ToString());
+            try
+            {
+                Row(first).Cells["View"].Value = Row(second).Cells["View"].Value = true;
+                Row(first).Cells["Choose"].Value = Row(first).Cells["Default"].Value = true;
+                Screens.Click(Find<Control>(screen, "btn_Save"));
+                Assert.Equal($"{first.ID},{second.ID}", OrderStatusPrivilege.AllorderstatusPriv(0));
+                Assert.Equal($"{first.ID}", OrderStatusPrivilege.AllorderstatusPriv(3));
+                Assert.Equal($"{first.ID}", OrderStatusPrivilege.AllorderstatusPriv(4));
+                Assert.True((bool)Row(first).Cells["Choose"].Value);
+
+                Row(second).Cells["Default"].Value = true;
+                Screens.Click(Find<Control>(screen, "btn_Save"));
+                Assert.Equal($"{first.ID}", OrderStatusPrivilege.AllorderstatusPriv(4));
+            }
+            finally
+            {
+                OrderStatusPrivilege.delete("1");
+                AdminProgram.Home.TabClose(false);
+            }
+        }
+
+        // Two statuses that notify the administrator (the second for the orders of user 1 only) are added from the
+        // tables' screen; the main window's timer reads them (Allorderstatusnotification); one is deleted.
+        [Fact]
+        public void StatusesThatNotifyAUserAreAddedAndDeleted()
+        {
+            Assert.True(new SelveLor.Classes.OrderStatus { StatusStr = "للإشعار" }.insert());
+            Control screen = AdminProgram.Open("TableOrderStatusNotification");
+            Pick(screen, "txt_UserStr", "lbl_UserId", "1", "admin");
+            ComboBox statuses = Find<ComboBox>(screen, "cmb_Status");
+            statuses.SelectedIndex = statuses.Items.IndexOf("للإشعار");
+            Screens.Click(Find<Control>(screen, "btn_Add"));
+            Find<TextBox>(screen, "txt_PrjId").Text = "u1";
+            Screens.Click(Find<Control>(screen, "btn_Add"));
+            Assert.Equal(new[] { "", "u1" }, OrderStatusNotification.Allorderstatusnotification(1).Select(n => n.PrjId).ToArray());
+            ClickRow(Find<DataGridView>(screen, "dgv"), 0);
+            AdminProgram.AnsweringOk(() => Screens.Click(Find<Control>(screen, "btn_Delete")));
+            Assert.Equal(new[] { "u1" }, OrderStatusNotification.Allorderstatusnotification(1).Select(n => n.PrjId).ToArray());
+            AdminProgram.Home.TabClose(false);
+        }
+            // The quality sheets of two production orders: each saved with its checks and figures under a sheet id of its own;
+        // one is changed, the other deleted; without an order nothing is saved.
+        [Fact]
+        public void QualitySheetsOfOrdersAreSavedChangedAndDeleted()
+        {
+            CoreDatabase.NewItem("qual-bar", "قضيب الجودة");
+            string customer = CoreDatabase.NewAccount("6", "زبون الجودة");
+            long first = Order(customer, "qual-bar"), second = Order(customer, "qual-bar");
+            Control screen = AdminProgram.Open("OrdersQuality");
+            Screens.Click(Find<Control>(screen, "btn_Save"));
+            Assert.Equal("0", Scalar("SELECT COUNT(*) FROM orderquality"));
+            foreach (var (order, paint) in new[] { (first, "أبيض"), (second, "أسود") })
+            {
+                Pick(screen, "txt_OrderStr", "lbl_OrderId", order.ToString(), order.ToString());
+                Find<ComboBox>(screen, "cmb1").SelectedIndex = 1;
+                Find<ComboBox>(screen, "cmb7").SelectedIndex = 2;
+                Find<TextBox>(screen, "txt_dhan").Text = paint;
+                Find<TextBox>(screen, "txt_DQnt").Text = "10";
+                Screens.Click(Find<Control>(screen, "btn_Save"));
+            }
+            Assert.Equal("1|2|أبيض|10,1|2|أسود|10", Scalar("SELECT GROUP_CONCAT(CONCAT(cmb1, '|', cmb7, '|', dhan, '|', DQnt) ORDER BY theOrderId) FROM orderquality"));
+            Assert.Equal("2", Scalar("SELECT COUNT(DISTINCT Id) FROM orderquality"));
+
+            Pick(screen, "txt_OrderStr", "lbl_OrderId", first.ToString(), first.ToString());
+            Assert.Equal("أبيض", Find<TextBox>(screen, "txt_dhan").Text);
+            Find<TextBox>(screen, "txt_DQnt").Text = "12";
+            Screens.Click(Find<Control>(screen, "btn_Save"));
+            Pick(screen, "txt_OrderStr", "lbl_OrderId", second.ToString(), second.ToString());
+            AdminProgram.AnsweringOk(() => Screens.Click(Find<Control>(screen, "btn_Delete")));
+            Assert.Equal($"{first}|12", Scalar("SELECT GROUP_CONCAT(CONCAT(theOrderId, '|', DQnt)) FROM orderquality"));
+            AdminProgram.Home.TabClose(false);
+        }
+            // The trips of a car on a day: two trips, each for an invoice of the car that day, are added from the card and
+        // listed with their invoices; one is changed and one deleted; a trip for an invoice of another day is refused.
+        [Fact]
+        public void TheTripsOfACarOnADayAreKept()
+        {
+            var car = new Resources { ResourceString = "شاحنة النقل", ResourceType = "Car" };
+            Assert.True(car.insert());
+            string customer = CoreDatabase.NewAccount("6", "زبون النقل");
+            DateTime day = new DateTime(2014, 6, 7);
+            Invoices Invoice(DateTime date)
+            {
+                var invoice = new Invoices { invoiceType = "Sell", theAccountId = customer, ResourceId = car.ResourceId, InvoiceDate = date, totValue = 50 };
+                Assert.True(invoice.insert());
+                return invoice;
+            }
+            Invoices first = Invoice(day), second = Invoice(day), other = Invoice(day.AddDays(1));
+            Control screen = AdminProgram.Open("Transport");
+            Find<DateTimePicker>(screen, "txt_Date").Value = day;
+            Pick(screen, "txt_CarStr", "lbl_CarId", car.ResourceId.ToString(), "شاحنة النقل");
+            foreach (var (invoice, to) in new[] { (first, "إربد"), (second, "العقبة"), (other, "الزرقاء") })
+            {
+                Find<TextBox>(screen, "txt_InvoiceId").Text = invoice.InvoiceId.ToString();
+                Find<TextBox>(screen, "txt_From").Text = "عمان";
+                Find<TextBox>(screen, "txt_To").Text = to;
+                Screens.Click(Find<Control>(screen, "btn_Save"));
+            }
+            Assert.Equal("عمان|إربد,عمان|العقبة", Scalar($"SELECT GROUP_CONCAT(CONCAT(TFrom, '|', TTo) ORDER BY Id) FROM transport WHERE theInvoiceId IN ({first.InvoiceId}, {second.InvoiceId}, {other.InvoiceId})"));
+            DataGridView dgv = Find<DataGridView>(screen, "dgv");
+            Assert.Equal(new[] { "زبون النقل", "زبون النقل" }, dgv.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[2].Value.ToString()).ToArray());
+            ClickRow(dgv, 1);
+            Find<ComboBox>(screen, "cmb_PayType").SelectedIndex = 1;
+            Screens.Click(Find<Control>(screen, "btn_Save"));
+            ClickRow(dgv, 0);
+            AdminProgram.AnsweringOk(() => Screens.Click(Find<Control>(screen, "btn_Delete")));
+            Assert.Equal($"{second.InvoiceId}|1", Scalar($"SELECT GROUP_CONCAT(CONCAT(theInvoiceId, '|', PayType)) FROM transport WHERE theInvoiceId IN ({first.InvoiceId}, {second.InvoiceId})"));
+            AdminProgram.Home.TabClose(false);
+        }
+            // Two orders left unsaved in UserFiles/Recovery (the invoice screen's export lines): the recovery screen lists
+        // them; the first opens in a new sale order screen with its account and note and leaves the folder; the second
+        // is deleted.
+        [Fact]
+        public void UnsavedOrdersAreRecoveredOrDeleted()
+        {
+            string customer = CoreDatabase.NewAccount("6", "زبون الاسترجاع");
+            Directory.CreateDirectory("UserFiles/Recovery");
+            foreach (string n in new[] { "1", "2" })
+                File.WriteAllText($"UserFiles/Recovery/{n}-0-1-1.ord", "PUp\n" +
+                    $"lbl_AccountId⏸System.Windows.Forms.Label⏸Text⏸{customer}⏸Tag⏸\n" +
+                    "txt_AccountString⏸System.Windows.Forms.TextBox⏸Text⏸زبون الاسترجاع⏸Tag⏸\n" +
+                    $"PInformation\ntxt_Note⏸System.Windows.Forms.TextBox⏸Text⏸طلبية {n}⏸Tag⏸\n");
+            Control screen = AdminProgram.Open("Recovery");
+            DataGridView dgv = Find<DataGridView>(screen, "dgv");
+            Assert.Equal(new[] { "1-0-1-1.ord", "2-0-1-1.ord" }, dgv.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].Value.ToString()).ToArray());
+            dgv.CurrentCell = dgv.Rows[0].Cells[1];
+            Screens.Click(Find<Control>(screen, "btn_Open"));
+            Control order = AdminProgram.Screen;
+            Assert.Equal(new[] { customer, "طلبية 1" }, new[] { Find<Label>(order, "lbl_AccountId").Text, Find<TextBox>(order, "txt_Note").Text });
+            Assert.Equal(1, Find<ComboBox>(order, "comboBox1").SelectedIndex);
+            AdminProgram.Home.TabClose(false);
+            Assert.True(File.Exists("UserFiles/Recovery/Opened/1-0-1-1.ord"));
+            dgv.CurrentCell = dgv.Rows[0].Cells[1];
+            AdminProgram.AnsweringOk(() => Screens.Click(Find<Control>(screen, "btn_Delete")));
+            Assert.Empty(Directory.GetFiles("UserFiles/Recovery"));
+            Assert.Equal(0, dgv.Rows.Count);
+            AdminProgram.Home.TabClose(false);
+        }
+            // Two sales of an item whose costs are linked to a purchase (costsdet, the supplier on the purchase's voucher):
+        // the earnings of the customer's sales list both lines with their totals (sales 22, costs 10, profit 12); the
+        // sales of another customer are none of them.
+        [Fact]
+        public void SalesEarningsTotalTheSalesByTheirCosts()
+        {
+            string supplier = CoreDatabase.NewAccount("5", "مورد الأرباح"), customer = CoreDatabase.NewAccount("6", "زبون الأرباح");
+            CoreDatabase.NewItem("earn-pen", "قلم الأرباح");
+            Invoices buy = CoreDatabase.Invoice("Buy", supplier, ("earn-pen", 10, 2));
+            Invoices first = CoreDatabase.Invoice("Sell", customer, ("earn-pen", -2, 5)), second = CoreDatabase.Invoice("Sell", customer, ("earn-pen", -3, 4));
+            Exec($"DELETE FROM costsdet WHERE theInvoiceId IN ({first.InvoiceId}, {second.InvoiceId});" +
+                $"INSERT INTO moneydet (MoneyId, DetId, theAccountId, MoneyPos, MoneyNeg, theInvoiceId) VALUES (9100, 1, '{supplier}', 0, 20, {buy.InvoiceId});" +
+                $"INSERT INTO costsdet (theInvoiceId, Quantity, Cost, Price, theItemId, relatedInvoiceId, relatedDetId) VALUES " +
+                $"({first.InvoiceId}, 2, 2, 5, 'earn-pen', {buy.InvoiceId}, 1), ({second.InvoiceId}, 3, 2, 4, 'earn-pen', {buy.InvoiceId}, 1);");
+            Control screen = AdminProgram.Open("SalesEarnings");
+            Pick(screen, "txt_FilterStr", "lbl_FilterId", customer, "زبون الأرباح");
+            Screens.Click(Find<Control>(screen, "btn_Show"));
+            DataGridView dgv = Find<DataGridView>(screen, "dgv");
+            Assert.Equal(new[] { first.InvoiceId.ToString(), second.InvoiceId.ToString() }, dgv.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value.ToString()).OrderBy(i => i).ToArray());
+            Assert.Equal(new[] { "22.00", "10.00", "12.00" }, new[] { "txt_Total", "txt_Cost", "txt_Profit" }.Select(n => Find<TextBox>(screen, n).Text).ToArray());
+            Pick(screen, "txt_FilterStr", "lbl_FilterId", supplier, "مورد الأرباح");
+            Screens.Click(Find<Control>(screen, "btn_Show"));
+            Assert.Equal(0, dgv.Rows.Count);
+            Assert.Equal("0.00", Find<TextBox>(screen, "txt_Profit").Text);
+            AdminProgram.Home.TabClose(false);
+        }
+            // The tax of March 2015: a sale of 110 holds 10 of tax at 10%; of two free purchases of 55 (5 of tax each) one is
+        // ticked and saved as counted in March, so 5 is due. In April the counted purchase is no longer offered; unticked in
+        // March, it is free again.
+        [Fact]
+        public void TheTaxOfAMonthCountsTheTickedPurchases()
+        {
+            string customer = CoreDatabase.NewAccount("6", "زبون الضريبة الشهرية"), supplier = CoreDatabase.NewAccount("5", "مورد الضريبة الشهرية");
+            Exec("INSERT INTO taxes (TaxValue, AccountId, TaxType, TaxString, isActive) VALUES ('10%', '1001', 1, 'ضريبة الشهر', 'Y');");
+            int tax = int.Parse(Scalar("SELECT MAX(TaxId) FROM taxes"));
+            Invoices Invoice(string type, string account, double value)
+            {
+                var invoice = new Invoices { invoiceType = type, theAccountId = account, InvoiceDate = new DateTime(2015, 3, 10), totValue = value, TaxId = tax };
+                Assert.True(invoice.insert());
+                Exec($"INSERT INTO moneydet (MoneyId, DetId, theAccountId, MoneyPos, MoneyNeg, theInvoiceId) VALUES ({9200 + invoice.InvoiceId}, 1, '{account}', {value}, 0, {invoice.InvoiceId});");
+                return invoice;
+            }
+            Invoice("Sell", customer, 110);
+            Invoices first = Invoice("Buy", supplier, 55), second = Invoice("Buy", supplier, 55);
+            Control screen = AdminProgram.Open("TaxCalculation");
+            Find<TextBox>(screen, "txt_Year").Text = "2015";
+            Find<ComboBox>(screen, "cmb_Month").SelectedIndex = 2;
+            Screens.Click(Find<Control>(screen, "btn_Show"));
+            Assert.Equal("10.00", Find<TextBox>(screen, "txt_SellTax").Text);
+            Find<ComboBox>(screen, "cmb_Kind").SelectedIndex = 1;
+            DataGridView dgv = Find<DataGridView>(screen, "dgv");
+            DataGridViewRow Row(Invoices i) => dgv.Rows.Cast<DataGridViewRow>().Single(r => r.Cells[1].Value.ToString() == i.InvoiceId.ToString());
+            Assert.False((bool)Row(second).Cells[0].Value);
+            Row(first).Cells[0].Value = true;
+            Assert.Equal(new[] { "5.00", "5.00" }, new[] { Find<TextBox>(screen, "txt_BuyTax").Text, Find<TextBox>(screen, "txt_Due").Text });
+            Screens.Click(Find<Control>(screen, "btn_Save"));
+            Assert.Equal("I|2015|3", Scalar($"SELECT CONCAT(`type`, '|', `year`, '|', `month`) FROM taxcalculations WHERE id = {first.InvoiceId}"));
+
+            Find<ComboBox>(screen, "cmb_Month").SelectedIndex = 3;
+            Screens.Click(Find<Control>(screen, "btn_Show"));
+            Find<ComboBox>(screen, "cmb_Kind").SelectedIndex = 1;
+            Assert.DoesNotContain(dgv.Rows.Cast<DataGridViewRow>(), r => r.Cells[1].Value.ToString() == first.InvoiceId.ToString());
+            Find<ComboBox>(screen, "cmb_Month").SelectedIndex = 2;
+            Screens.Click(Find<Control>(screen, "btn_Show"));
+            Find<ComboBox>(screen, "cmb_Kind").SelectedIndex = 1;
+            Assert.True((bool)Row(first).Cells[0].Value);
+            Row(first).Cells[0].Value = false;
+            Screens.Click(Find<Control>(screen, "btn_Save"));
+            Assert.Equal("0", Scalar($"SELECT COUNT(*) FROM taxcalculations WHERE id = {first.InvoiceId}"));
+            AdminProgram.Home.TabClose(false);
+        }
+            // The commission accounts under a main account: one owes 50 (a counter of 7 on the counter item), one is owed 20,
+        // one is even and is left out; the totals are 20, 50 and the net 30.
+        [Fact]
+        public void TheCommissionAccountsShowTheirBalancesAndCounters()
+        {
+            CoreDatabase.NewItem("com-meter", "عداد العمولة");
+            SelveLor.Classes.Database.SystemOptions.StoreOneOption("Commission-ItemS-IDs", "com-meter");
+            Exec("INSERT INTO accounts (AccountId, AccountString, AccountType, ParentId, ChRange, IsActive) VALUES ('com9', 'تجار العمولة', 2, '6', 3, 'Y')," +
+                "('com9001', 'تاجر أول', 1, 'com9', 0, 'Y'), ('com9002', 'تاجر ثان', 1, 'com9', 0, 'Y'), ('com9003', 'تاجر ثالث', 1, 'com9', 0, 'Y');" +
+                $"INSERT INTO money (MoneyId, MoneyType, MoneyString, MoneyDate, isActive) VALUES (9300, 'MoneyIn', 'قبض', '{DateTime.Today:yyyy-MM-dd}', 'Y');" +
+                "INSERT INTO moneydet (MoneyId, DetId, theAccountId, MoneyPos, MoneyNeg) VALUES (9300, 1, 'com9001', 50, 0), (9300, 2, 'com9002', 0, 20), (9300, 3, 'com9003', 5, 5);" +
+                "INSERT INTO itemslastprices (theAccountId, theItemId, Cost, Field1, ItemUnit) VALUES ('com9001', 'com-meter', 0, 7, '');");
+            try
+            {
+                Control screen = AdminProgram.Open("OrdersCommission");
+                Pick(screen, "txt_AccountStr", "lbl_AccountId", "com9", "تجار العمولة");
+                Screens.Click(Find<Control>(screen, "btn_Show"));
+                DataGridView dgv = Find<DataGridView>(screen, "dgv");
+                Assert.Equal(new[] { "com9001|7|0|50", "com9002|0|20|0" },
+                    dgv.Rows.Cast<DataGridViewRow>().Select(r => $"{r.Cells[0].Value}|{r.Cells[5].Value}|{r.Cells[13].Value}|{r.Cells[14].Value}").ToArray());
+                Assert.Equal("عداد العمولة", dgv.Columns[5].HeaderText);
+                Assert.False(dgv.Columns[6].Visible);
+                Assert.Equal(new[] { "20.00", "50.00", "30.00" }, new[] { "txt_TotalNeg", "txt_TotalPos", "txt_Total" }.Select(n => Find<TextBox>(screen, n).Text).ToArray());
+                AdminProgram.Home.TabClose(false);
+            }
+            finally { SelveLor.Classes.Database.SystemOptions.StoreOneOption("Commission-ItemS-IDs", ""); }
+        }
+            // Two reminders added from the reminders' card (the second about an account) are saved as live notes; one opened
+        // again from the notes' list ("note_" + id) is changed and then deleted (deactivated); a reminder without a title
+        // is not saved.
+        [Fact]
+        public void RemindersAreAddedChangedAndDeleted()
+        {
+            string customer = CoreDatabase.NewAccount("6", "زبون التذكير");
+            foreach (var (title, account) in new[] { ("تجديد الرخصة", ""), ("دفعة الزبون", customer) })
+            {
+                Control card = AdminProgram.Open("note");
+                Find<TextBox>(card, "txt_Title").Text = title;
+                Find<DateTimePicker>(card, "txt_Date").Value = new DateTime(2016, 2, 3);
+                Find<TextBox>(card, "txt_Type").Text = "مالي";
+                if (account != "") Pick(card, "txt_AccountStr", "lbl_AccountId", account, "زبون التذكير");
+                Screens.Click(Find<Control>(card, "btn_Save"));
+                Screens.Click(Find<Control>(card, "btn_Save"));
+                AdminProgram.Home.TabClose(false);
+            }
+            Assert.Equal("تجديد الرخصة|0|2016-02-03|A,دفعة الزبون|" + customer + "|2016-02-03|A",
+                Scalar("SELECT GROUP_CONCAT(CONCAT(NoteTitle, '|', NoteAccountId, '|', DATE(NoteDate2), '|', NoteF) ORDER BY NoteId) FROM notes WHERE NoteType = 'مالي'"));
+            string id = Scalar("SELECT NoteId FROM notes WHERE NoteTitle = 'دفعة الزبون'");
+            Control edit = AdminProgram.Open("note_" + id);
+            Assert.Equal("زبون التذكير", Find<TextBox>(edit, "txt_AccountStr").Text);
+            Find<TextBox>(edit, "txt_Body").Text = "الدفعة الثانية";
+            Screens.Click(Find<Control>(edit, "btn_Save"));
+            Assert.Equal("الدفعة الثانية", Scalar($"SELECT NoteBody FROM notes WHERE NoteId = {id}"));
+            AdminProgram.AnsweringOk(() => Screens.Click(Find<Control>(edit, "btn_Delete")));
+            Assert.Equal("N", Scalar($"SELECT NoteF FROM notes WHERE NoteId = {id}"));
+
+            Control empty = AdminProgram.Open("note");
+            Screens.Click(Find<Control>(empty, "btn_Save"));
+            Assert.Equal("2", Scalar("SELECT COUNT(*) FROM notes WHERE NoteType = 'مالي'"));
+            AdminProgram.Home.TabClose(false);
+        }
+
+        // The holidays of an attendance system: two are added with their dates, one is renamed and one deleted; a holiday
+        // without a description is not saved.
+        [Fact]
+        public void TheHolidaysOfAnAttendanceSystemAreKept()
+        {
+            Exec("INSERT INTO hrattsystems (SysString, isActive) VALUES ('دوام العطل', 'Y');");
+            string system = Scalar("SELECT MAX(SysId) FROM hrattsystems");
+            Control screen = AdminProgram.Open("Agenda");
+            ComboBox systems = Find<ComboBox>(screen, "cmb_System");
+            systems.SelectedIndex = systems.Items.IndexOf("دوام العطل");
+            foreach (var (day, text) in new[] { (new DateTime(2017, 5, 1), "عيد العمال"), (new DateTime(2017, 5, 25), "عيد الاستقلال") })
+            {
+                Find<DateTimePicker>(screen, "txt_Date").Value = day;
+                Find<TextBox>(screen, "txt_Description").Text = text;
+                Screens.Click(Find<Control>(screen, "btn_Save"));
+            }
+            Assert.Equal("2017-05-01|عيد العمال,2017-05-25|عيد الاستقلال", Scalar($"SELECT GROUP_CONCAT(CONCAT(Date, '|', Description) ORDER BY Date) FROM holidays WHERE SysId = {system}"));
+            DataGridView dgv = Find<DataGridView>(screen, "dgv");
+            ClickRow(dgv, 1);
+            Find<TextBox>(screen, "txt_Description").Text = "الاستقلال";
+            Screens.Click(Find<Control>(screen, "btn_Save"));
+            ClickRow(dgv, 0);
+            AdminProgram.AnsweringOk(() => Screens.Click(Find<Control>(screen, "btn_Delete")));
+            Screens.Click(Find<Control>(screen, "btn_Save"));
+            Assert.Equal("2017-05-25|الاستقلال", Scalar($"SELECT GROUP_CONCAT(CONCAT(Date, '|', Description)) FROM holidays WHERE SysId = {system}"));
+            AdminProgram.Home.TabClose(false);
+        }
     }
 }

@@ -285,8 +285,6 @@ namespace SelveLor.Money.TouchMoney
 namespace SelveLor.Notes
 {
     public class AddMemo2 : Home.NotJoinedYet { public static int whichTab; }
-    public class Agenda : Home.NotJoinedYet { }
-    public class NoteAdd : Home.NotJoinedYet { public NoteAdd(long a0) { } }
     public class NoteWeddingsAll : Home.NotJoinedYet { public NoteWeddingsAll(int a0, string a1, string a2, int[] a3, char a4, string a5) { } }
     public class NotesTypes : Home.NotJoinedYet { }
     public class PrivilegesManager : Home.NotJoinedYet { }
@@ -295,11 +293,7 @@ namespace SelveLor.Orders
 {
     public class InvoicesEmployee : Home.NotJoinedYet { }
     public class PointOfSale : Home.NotJoinedYet { public PointOfSale(int a0) { } }
-    public class Recovery : Home.NotJoinedYet { }
-    public class SalesEarnings : Home.NotJoinedYet { public SalesEarnings(int a0) { } }
-    public class TaxClaculation : Home.NotJoinedYet { }
     public class Touch_Order_Sell : Home.NotJoinedYet { }
-    public class commission : Home.NotJoinedYet { }
     public class testSlider : Home.NotJoinedYet { }
 }
 namespace SelveLor.Orders.CarDayLocation
@@ -333,17 +327,12 @@ namespace SelveLor.Orders.OrderReports
 }
 namespace SelveLor.Orders.OrderStatus
 {
-    public class OrderStatus : Home.NotJoinedYet { }
-    public class OrderStatusNotification : Home.NotJoinedYet { }
-    public class OrderStatusPrivilege : Home.NotJoinedYet { }
 }
 namespace SelveLor.Orders.Quality
 {
-    public class OrderQuality : Home.NotJoinedYet { }
 }
 namespace SelveLor.Orders.Transport
 {
-    public class Transport : Home.NotJoinedYet { }
 }
 namespace SelveLor.RentingCars
 {
