@@ -260,7 +260,7 @@ namespace Enterprise.Tests
         }
 
         // A main account is added at the tree's root (its menu's "add main account"): the card takes
-        // the root as its parent and the main type, and saves the next top-level number, 9.
+        // the root as its parent and the main type, and Ctrl+S saves the next top-level number, 9.
         [Fact]
         public void MainAccountIsAddedAtTheTreesRoot()
         {
@@ -269,9 +269,11 @@ namespace Enterprise.Tests
             {
                 tree.GetType().GetField("accountId", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(tree, "0");
                 Screens.Run(tree, "addMainChild_Click");
-                Control card = Screens.Current();
+                var home = SelveLor.Welcome.StartForm.myHome;
+                home.Show();
+                Control card = home.tabControl1.SelectedTab.Controls[0];
                 Screens.Find<TextBox>(card, "textName").Text = "المرضى";
-                Screens.Click(Screens.Find<Control>(card, "btn_Save"));
+                typeof(SelveLor.Home.MainForm).GetMethod("MainForm_KeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(home, new object[] { null, new KeyEventArgs(Keys.Control | Keys.S) });
                 Assert.Equal("9|2|0", TestDb.Scalar(MoneyDatabase.Name, "SELECT CONCAT(AccountId, '|', AccountType, '|', ParentId) FROM accounts WHERE AccountString = 'المرضى'"));
             }
         }

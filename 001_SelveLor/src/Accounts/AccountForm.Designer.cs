@@ -92,6 +92,7 @@ namespace SelveLor.Accounts
             this.MyTabControl = new SelveLor.Orders.TabControl();
             this.PP = new Panel();
             this.PP.Name = "PP";
+            this.PP.AccessibleDescription = "AccountForm";
             this.textName = new TextBox();
             this.textName.Name = "textName";
             this.L_TextName = new Label();
