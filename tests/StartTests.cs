@@ -99,6 +99,24 @@ namespace Enterprise.Tests
             Assert.EndsWith(" - " + Functions.getLangStr("TrialVersion"), home.Text);
         }
 
+        // Ctrl+Shift+W closes every tab but the first while another tab is selected and a time picker in it has the focus.
+        [Fact]
+        public void CtrlShiftWClosesEveryTabButTheFirst()
+        {
+            MainForm home = StartForm.myHome;
+            home.TabMethod("new", "TimeAdd", "TimeAdd");
+            home.TabMethod("new", "AccountsTree", "Accounts");
+            home.Activate();
+            for (int i = 0; i < 20; i++) { Application.DoEvents(); Thread.Sleep(10); }
+            home.tabControl1.SelectedIndex = 1;
+            for (int i = 0; i < 20; i++) { Application.DoEvents(); Thread.Sleep(10); }
+            home.tabControl1.SelectedTab.Controls[0].Controls.Find("TimeStart", true)[0].Focus();
+            typeof(MainForm).GetMethod("MainForm_KeyDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(home, new object[] { null, new KeyEventArgs(Keys.Control | Keys.Shift | Keys.W) });
+            for (int i = 0; i < 20; i++) { Application.DoEvents(); Thread.Sleep(10); }
+            Assert.Equal(1, home.tabControl1.TabCount);
+        }
+
         [Fact]
         public void AGatedLicenceStatusSendsEveryScreenToTheLicenceScreen()
         {

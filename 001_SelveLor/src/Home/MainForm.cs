@@ -699,7 +699,9 @@ namespace SelveLor.Home
         public void CloseAllTabs()
         {
             // Goes backwards and stops before index 0, so the first tab always stays and the
-            // indexes of tabs not yet removed do not shift.
+            // indexes of tabs not yet removed do not shift. The first tab is selected first: Mono's
+            // tab control reads a removed selected tab when the focus leaves it.
+            tabControl1.SelectedIndex = 0;
             for (int i = tabControl1.TabCount - 1; i > 0; i--)
             {
                 if (i <= 0 || i >= tabControl1.TabPages.Count) { continue; }
