@@ -90,7 +90,7 @@ namespace Enterprise.Tests
         public void NewDatabaseHasItsTablesOptionsAndAdministrator()
         {
             Assert.Equal("yes", db.OpenResult);
-            foreach (string table in new[] { "money", "moneydet", "costlinking", "invoiceclosed", "invoices", "invoicesdet", "cardelivery", "attendancenotready", "treports", "ordercarlocation" })
+            foreach (string table in new[] { "money", "moneydet", "costlinking", "invoiceclosed", "invoices", "invoicesdet", "cardelivery", "attendancenotready", "treports", "ordercarlocation", "invoices2", "invoicesdet2" })
                 Assert.Equal(1L, Convert.ToInt64(TestDb.Scalar(CoreDatabase.Name, $"SELECT COUNT(*) FROM information_schema.tables WHERE table_schema = '{CoreDatabase.Name}' AND table_name = '{table}'")));
             Assert.Equal(MySQLClass.DB_Version.ToString(), SystemOptions.GetVal("SQL-Version"));
             Assert.True(Users.ValidateLogin("admin", "", "String"));

@@ -179,8 +179,6 @@ namespace Enterprise.Tests
                 "CREATE TABLE invoices2 (InvoiceId bigint primary key, InvoiceDate datetime, InvoiceNote text, invoiceType text, theAccountId varchar(20), GetDate datetime, ManualId text, MaintenanceId int, ResourceId int, totValue double, TaxId int, DiscountValue varchar(20), DiscountId int, theProjectId bigint, ImagesCount int)",
                 "CREATE TABLE invoicesdet2 (theInvoiceId bigint, DetId int, Quantity double, Status varchar(5), Col1 double, Col2 double, Col3 double, Col4 double, Col5 varchar(50), Col6 varchar(50), SPCol7 varchar(50), SPCol8 varchar(50), SPCol9 varchar(50), Size varchar(20), Color varchar(20), tSize varchar(20), tQnts varchar(20), InvCost varchar(20), Price double, StoreId int, theItemId varchar(20), Used int)",
                 "INSERT INTO systemoptions VALUES ('Http-Port','8080')",
-                "INSERT INTO words VALUES ('ItemName','ar','الصنف',''),('Amount','ar','الكمية',''),('Price','ar','السعر',''),('TotalPrice','ar','المجموع',''),('Date','ar','التاريخ','')," +
-                "('Dof3a','ar','للدفع',''),('ID','ar','رقم',''),('Invoice','ar','فاتورة',''),('DiscountValue','ar','الخصم',''),('Safari','ar','سفري','')",
                 "INSERT INTO accounts VALUES ('500','Table 5')",
                 // prop1 names the kitchen printer of each item.
                 "INSERT INTO items VALUES ('11','Shawarma','111','1','',2,'0',1,0,0,0,0,'',0,'Printer2','','','','','','Y'),('12','Juice','112','1','',1,'0',1,0,0,0,0,'',0,'Printer2:Bar','','','','','','Y')",

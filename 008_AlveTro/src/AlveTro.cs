@@ -886,6 +886,8 @@ namespace AlveTro
                 langTable2 = Words.getLangWords(cmdtemp, "he");
                 langItems = Words.getLangWords(cmdtemp, "he", "Item");
             }
+            // A word missing from the words table shows as its key.
+            string Word(string key) => langTable2[key] as string ?? key;
             bool hasDetailsForNote = SystemOptions.getsystemoption("TouchOrder-Print-Details") == "Y";
             File.AppendAllText(path + "ConfigFiles/AlveTroErr.txt", "Printing InvoiceId : " + invoice.InvoiceId + Environment.NewLine);
             int mainCounter = 1;
@@ -987,16 +989,15 @@ namespace AlveTro
                         NoteOut += ("\n" + Accounts.RetreiveAccountString(invoice.theAccountId));
                 }
                 List<ReportParameter> p1 = new List<ReportParameter>();
-                // The W layouts need these labels, and each key must exist in langTable2, or
-                // ToString on a missing entry throws.
+                // The W layouts need these labels.
                 if (report.ReportEmbeddedResource.Contains("TouchWOrderReport"))
                 {
-                    p1.Add(new ReportParameter("langItemName", langTable2["ItemName"].ToString()));
-                    p1.Add(new ReportParameter("langQuantity", langTable2["Amount"].ToString()));
-                    p1.Add(new ReportParameter("langPrice", langTable2["Price"].ToString()));
-                    p1.Add(new ReportParameter("langTotal", langTable2["TotalPrice"].ToString()));
-                    p1.Add(new ReportParameter("langDate", langTable2["Date"].ToString()));
-                    p1.Add(new ReportParameter("langForPayment", langTable2["Dof3a"].ToString()));
+                    p1.Add(new ReportParameter("langItemName", Word("ItemName")));
+                    p1.Add(new ReportParameter("langQuantity", Word("Amount")));
+                    p1.Add(new ReportParameter("langPrice", Word("Price")));
+                    p1.Add(new ReportParameter("langTotal", Word("TotalPrice")));
+                    p1.Add(new ReportParameter("langDate", Word("Date")));
+                    p1.Add(new ReportParameter("langForPayment", Word("Dof3a")));
                 }
                 p1.Add(new ReportParameter("InvoiceDate", "http://" + theDBHost + ":" + SystemOptions.getsystemoption("Http-Port") + "/black.png"));
 
@@ -1006,9 +1007,9 @@ namespace AlveTro
                 if (!headerText.Equals(""))
                     p1.Add(new ReportParameter("title", headerText + "|" + NoteOut));
                 else if (item.Equals(""))
-                    p1.Add(new ReportParameter("title", title + (SmallReport ? (langTable2["ID"].ToString() + " ") : (langTable2["Invoice"].ToString() + " " + langTable2["ID"].ToString() + " ")) + (invoiceNumberZero ? 0 : theId).ToString() + "|" + NoteOut));
+                    p1.Add(new ReportParameter("title", title + (SmallReport ? (Word("ID") + " ") : (Word("Invoice") + " " + Word("ID") + " ")) + (invoiceNumberZero ? 0 : theId).ToString() + "|" + NoteOut));
                 else
-                    p1.Add(new ReportParameter("title", title + (SmallReport ? (langTable2["ID"].ToString() + " ") : (langTable2["Invoice"].ToString() + " " + langTable2["ID"].ToString() + " ")) + (invoiceNumberZero ? 0 : theId).ToString() + (generalPrinter ? "" : ("\n" + (item.Contains(':') ? item.Split(':')[0] : item))) + "|" + NoteOut));
+                    p1.Add(new ReportParameter("title", title + (SmallReport ? (Word("ID") + " ") : (Word("Invoice") + " " + Word("ID") + " ")) + (invoiceNumberZero ? 0 : theId).ToString() + (generalPrinter ? "" : ("\n" + (item.Contains(':') ? item.Split(':')[0] : item))) + "|" + NoteOut));
 
                 if (Additional != 0)
                 {
@@ -1036,7 +1037,7 @@ namespace AlveTro
                 p1.Add(new ReportParameter("P_FontName", "SelveLor"));
                 p1.Add(new ReportParameter("r_username", (langItems != null ? "" : "طبعت بواسطة : ") + U.UserString + "\n"));
                 // A discount that parses to 0 leaves only the label before the colon.
-                p1.Add(new ReportParameter("Disc", langTable2["DiscountValue"].ToString() + " " + (disc2 == 0 ? "" : invoice.DiscountValue) + " :"));
+                p1.Add(new ReportParameter("Disc", Word("DiscountValue") + " " + (disc2 == 0 ? "" : invoice.DiscountValue) + " :"));
 
                 if (report.ReportEmbeddedResource.Contains("TouchWOrder") && !report.ReportEmbeddedResource.Contains("Simple"))
                 {
