@@ -4,6 +4,7 @@ using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using SelveLor.Classes;
+using SelveLor.Global;
 using SelveLor.Home;
 using Xunit;
 
@@ -244,6 +245,37 @@ namespace Enterprise.Tests
             key.PerformClick();
             Assert.Equal("Account_1001", TestDb.Scalar(Name + "_log", "SELECT OPName FROM userslog ORDER BY Id DESC LIMIT 1"));
             Close();
+            Close();
+        }
+    
+        [Fact]
+        public void TheUsersOptionsSaveTheDefaultsAndAPasswordTypedTwiceTheSame()
+        {
+            Control screen = AdminProgram.Open("UserOptions");
+            void Choose(string box, string text)
+            {
+                TextBox t = Find<TextBox>(screen, box);
+                t.Text = text;
+                typeof(Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(t, new object[] { new KeyEventArgs(Keys.Return) });
+            }
+            Assert.False(Find<ComboBox>(screen, "cmb_User").Enabled);
+            Choose("txt_DefMoneyBox", "3001");
+            Choose("txt_DefSellBox", "مردودات المشتريات");
+            Find<TextBox>(screen, "txt_Pass").Text = "abc";
+            Find<TextBox>(screen, "txt_RepPass").Text = "abd";
+            // Two passwords that differ save nothing.
+            Screens.Click(Find<Control>(screen, "btn_Save"));
+            string User() => Scalar("SELECT CONCAT(UserPassword, ':', DefMoneyBox, ':', DefSellBox, ':', DefBuyBox) FROM users WHERE UserId = 1");
+            Assert.Equal(":1001:4001:5001", User());
+            Find<TextBox>(screen, "txt_RepPass").Text = "abc";
+            Screens.Click(Find<Control>(screen, "btn_Save"));
+            // The defaults left alone keep their values.
+            Assert.Equal("abc:3001:4002:5001", User());
+            Assert.Equal("3001", UserParameter.CurrentUser.DefMoneyBox);
+            // Saved again without a password, the password stays.
+            Screens.Click(Find<Control>(screen, "btn_Save"));
+            Assert.Equal("abc:3001:4002:5001", User());
+            TestDb.Exec(TestDb.Open(Name), "UPDATE users SET UserPassword = '' WHERE UserId = 1");
             Close();
         }
     }

@@ -417,7 +417,6 @@ namespace SelveLor.Tables.SMS
 }
 namespace SelveLor.Tables.Users
 {
-    public class DefUser : Home.NotJoinedYet { }
 }
 namespace SelveLor.Utility
 {
