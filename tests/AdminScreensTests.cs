@@ -278,5 +278,60 @@ namespace Enterprise.Tests
             TestDb.Exec(TestDb.Open(Name), "UPDATE users SET UserPassword = '' WHERE UserId = 1");
             Close();
         }
+    
+        [Fact]
+        public void APrivilegeGroupIsAddedWithTheChosenGroupsPrivilegesEditedAndDeleted()
+        {
+            Control screen = AdminProgram.Open("Privileges");
+            ListBox groups = Find<ListBox>(screen, "lst_Groups");
+            long own = UserParameter.CurrentUser.theCategoryId;
+            Assert.Equal(own, ((PrivilegesCategories)groups.SelectedItem).CategoryID);
+            Screens.Answering(() => Screens.Click(Find<Control>(screen, "btn_New")), f => Find<TextBox>(f, "txt_ItemStr").Text = "Cashiers");
+            long added = ((PrivilegesCategories)groups.SelectedItem).CategoryID;
+            Assert.NotEqual(own, added);
+            string Count(long group) => Scalar($"SELECT COUNT(*) FROM privileges WHERE theCategoryId = {group}");
+            Assert.Equal(Count(own), Count(added));
+            var rows = (DataTable)Find<DataGridView>(screen, "dgv").DataSource;
+            rows.Rows.Cast<DataRow>().Single(r => r[0].ToString() == "Do-BackUp")[2] = "F";
+            Screens.Click(Find<Control>(screen, "btn_Save"));
+            string Value(long group) => Scalar($"SELECT PrivilegeVal FROM privileges WHERE PrivilegeId = 'Do-BackUp' AND theCategoryId = {group}");
+            Assert.Equal("F", Value(added));
+            Assert.Equal("T", Value(own));
+
+            // A group that a user belongs to stays; an empty one goes with its privileges.
+            groups.SelectedItem = groups.Items.Cast<PrivilegesCategories>().Single(c => c.CategoryID == own);
+            Screens.Click(Find<Control>(screen, "btn_Delete"));
+            groups.SelectedItem = groups.Items.Cast<PrivilegesCategories>().Single(c => c.CategoryID == added);
+            AdminProgram.AnsweringOk(() => Screens.Click(Find<Control>(screen, "btn_Delete")));
+            Assert.Equal($"1:0", Scalar($"SELECT CONCAT((SELECT COUNT(*) FROM privilegescategories WHERE CategoryID IN ({own}, {added})), ':', COUNT(*)) FROM privileges WHERE theCategoryId = {added}"));
+            Assert.NotEqual("0", Count(own));
+            Close();
+        }
+
+        [Fact]
+        public void TheControlsThatAGroupDoesNotSeeAreHiddenWhenItsUserOpensTheScreen()
+        {
+            Control screen = AdminProgram.Open("PrivilegesManager");
+            ComboBox group = Find<ComboBox>(screen, "cmb_Group");
+            group.SelectedItem = group.Items.Cast<PrivilegesCategories>().Single(c => c.CategoryID == UserParameter.CurrentUser.theCategoryId);
+            Find<TextBox>(screen, "txt_Form").Text = "QueryExecution";
+            foreach (string component in new[] { "btn_Save", "btn_Execute", "btn_Save" })
+            {
+                Find<TextBox>(screen, "txt_Component").Text = component;
+                Screens.Click(Find<Control>(screen, "btn_Add"));
+            }
+            // A control is named once.
+            Assert.Equal("btn_Execute,btn_Save", Scalar("SELECT GROUP_CONCAT(ComponentName ORDER BY ComponentName) FROM privilegesmanager WHERE FormName = 'QueryExecution'"));
+            Control queries = AdminProgram.Open("QueryExecution");
+            Assert.False(Find<Control>(queries, "btn_Save").Visible);
+            Assert.True(Find<Control>(queries, "btn_New").Visible);
+            Close();
+            ListBox list = Find<ListBox>(screen, "lst_Components");
+            list.SelectedItem = "btn_Save";
+            Screens.Click(Find<Control>(screen, "btn_Delete"));
+            Assert.Equal("btn_Execute", Scalar("SELECT GROUP_CONCAT(ComponentName) FROM privilegesmanager"));
+            TestDb.Exec(TestDb.Open(Name), "DELETE FROM privilegesmanager");
+            Close();
+        }
     }
 }

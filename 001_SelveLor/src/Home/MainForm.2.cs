@@ -220,6 +220,8 @@ namespace SelveLor.Home
 
             // فتح النموذج الموجود في الإسم
             TabLoad(name);
+            // The controls that the user's privilege group does not see (PrivilegesManager) are hidden.
+            Notes.PrivilegesManager.Hide(name, tabControl1.SelectedTab.Controls.Count > 0 ? tabControl1.SelectedTab.Controls[0] : null);
             }
 
 

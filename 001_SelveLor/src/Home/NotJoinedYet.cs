@@ -24,7 +24,6 @@ namespace SelveLor.Home
     public class ClientImportForm : NotJoinedYet { public void Export(bool a0) { } }
     public class ExportToWeb : NotJoinedYet { public void L_Export_Click(object a0, System.EventArgs a1) { } }
     public class FingerPrintClass : NotJoinedYet { public static bool loopme; public static Thread th; public bool Init() { return false; } public void IdentifyFinger() { } }
-    public class Privileges : NotJoinedYet { }
     public class ScreenCapture : NotJoinedYet { public PictureBox pictureBox1 = new PictureBox(); }
     public class UpdateForm25 : NotJoinedYet { }
 }
@@ -332,7 +331,6 @@ namespace SelveLor.Notes
     public class NoteAdd : Home.NotJoinedYet { public NoteAdd(long a0) { } }
     public class NoteWeddingsAll : Home.NotJoinedYet { public NoteWeddingsAll(int a0, string a1, string a2, int[] a3, char a4, string a5) { } }
     public class NotesTypes : Home.NotJoinedYet { }
-    public class PrivilegesManager : Home.NotJoinedYet { }
 }
 namespace SelveLor.Orders
 {
