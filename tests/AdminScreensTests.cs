@@ -333,5 +333,37 @@ namespace Enterprise.Tests
             TestDb.Exec(TestDb.Open(Name), "DELETE FROM privilegesmanager");
             Close();
         }
+    
+        [Fact]
+        public void TheKindsOfNotesAreAddedEditedStoppedAndBroughtBack()
+        {
+            Control screen = AdminProgram.Open("NotesTypes");
+            void Save(string name, string desc, string color)
+            {
+                Find<TextBox>(screen, "txt_Name").Text = name;
+                Find<TextBox>(screen, "txt_Desc").Text = desc;
+                if (color != null) Screens.Click(Find<Label>(screen, color));
+                Screens.Click(Find<Control>(screen, "btn_Save"));
+            }
+            string Types() => Scalar("SELECT GROUP_CONCAT(CONCAT(NotesTypesString, ':', NotesTypesDesc, ':', NotesColor, ':', isActive) ORDER BY NotesTypesID SEPARATOR ',') FROM notestypes");
+            string sep = SelveLor.Welcome.Globals.GlobalVars.SEP.ToString();
+            // A kind without a name is not saved.
+            Save("", "none", null);
+            Assert.Equal("", Scalar("SELECT COUNT(*) FROM notestypes").Replace("0", ""));
+            Screens.Click(Find<Control>(screen, "btn_New"));
+            Save("Call", "a phone call", "clr2");
+            Screens.Click(Find<Control>(screen, "btn_New"));
+            Save("Visit", "", null);
+            // The first, chosen in the list, is edited and stopped.
+            DataGridView dgv = Find<DataGridView>(screen, "dgv");
+            typeof(DataGridView).GetMethod("OnCellClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(dgv, new object[] { new DataGridViewCellEventArgs(0, 0) });
+            Assert.Equal("Call", Find<TextBox>(screen, "txt_Name").Text);
+            Save("Calls", "a phone call", null);
+            Screens.Click(Find<Control>(screen, "btn_Active"));
+            Assert.Equal($"Calls:a phone call:192{sep}57{sep}43:N,Visit::0{sep}0{sep}0:Y", Types());
+            Screens.Click(Find<Control>(screen, "btn_Active"));
+            Assert.EndsWith(":Y,Visit::0" + sep + "0" + sep + "0:Y", Types());
+            Close();
+        }
     }
 }

@@ -330,7 +330,6 @@ namespace SelveLor.Notes
     public class Agenda : Home.NotJoinedYet { }
     public class NoteAdd : Home.NotJoinedYet { public NoteAdd(long a0) { } }
     public class NoteWeddingsAll : Home.NotJoinedYet { public NoteWeddingsAll(int a0, string a1, string a2, int[] a3, char a4, string a5) { } }
-    public class NotesTypes : Home.NotJoinedYet { }
 }
 namespace SelveLor.Orders
 {
