@@ -365,5 +365,38 @@ namespace Enterprise.Tests
             Assert.EndsWith(":Y,Visit::0" + sep + "0" + sep + "0:Y", Types());
             Close();
         }
+    
+        [Fact]
+        public void TheCustomersScreenShowsTheSlideshowAndTheOrdersLines()
+        {
+            File.WriteAllText(Path.Combine("ConfigFiles", "Capture.txt"), "");
+            Directory.CreateDirectory(Path.Combine("UserFiles", "Touch"));
+            using (var picture = new System.Drawing.Bitmap(20, 10)) picture.Save(Path.Combine("UserFiles", "Touch", "a.png"));
+            MainForm main = Main, second = null;
+            try
+            {
+                // The main window made as the program makes it after the login.
+                second = new MainForm();
+                ScreenCapture screen = MainForm.screenCapture;
+                Assert.True(screen.Visible);
+                Assert.Equal(20, screen.pictureBox1.Image.Width);
+                var lines = new DataTable();
+                foreach (string c in new[] { "C1", "C2", "C3", "C4" }) lines.Columns.Add(c);
+                lines.Rows.Add("Tea", "2", "5", "10");
+                lines.Rows.Add("Cake", "1", "5", "5");
+                Functions.ShowSecondScreen(null, lines, "15", "12:00");
+                Assert.NotEqual(20, screen.pictureBox1.Image.Width);
+            }
+            finally
+            {
+                MainForm.ScreenShot?.Dispose();
+                MainForm.ScreenShot = null;
+                MainForm.screenCapture?.Dispose();
+                MainForm.screenCapture = null;
+                second?.Dispose();
+                SelveLor.Welcome.StartForm.myHome = main;
+                File.Delete(Path.Combine("ConfigFiles", "Capture.txt"));
+            }
+        }
     }
 }
