@@ -398,5 +398,20 @@ namespace Enterprise.Tests
                 File.Delete(Path.Combine("ConfigFiles", "Capture.txt"));
             }
         }
+    
+        [Fact]
+        public void AnUpdateFrom2025TakesTheDatabaseToTheCurrentVersionAndOpensTheLogin()
+        {
+            TestDb.Exec(TestDb.Open(Name), "UPDATE systemoptions SET OptionVal = '1990' WHERE OptionDesc = 'SQL-Version'; DROP TABLE myforms;");
+            // The start's connect sequence: a version of 1981 or later opens the newer update.
+            SelveLor.Classes.Database.MySQLClass.ConnectNewDB(SelveLor.Welcome.StartForm.ReadSettings());
+            Control update = Main.tabControl1.TabPages[0].Controls[0];
+            Assert.Equal("Update", update.Tag);
+            Find<Button>(update, "btn_Update").PerformClick();
+            Assert.Equal(SelveLor.Classes.Database.MySQLClass.DB_Version.ToString(), Scalar("SELECT OptionVal FROM systemoptions WHERE OptionDesc = 'SQL-Version'"));
+            Assert.Equal("0", Scalar("SELECT COUNT(*) FROM myforms"));
+            Assert.Equal("Login", Main.tabControl1.TabPages[0].Controls[0].Tag);
+            AdminProgram.LogIn();
+        }
     }
 }

@@ -24,7 +24,6 @@ namespace SelveLor.Home
     public class ClientImportForm : NotJoinedYet { public void Export(bool a0) { } }
     public class ExportToWeb : NotJoinedYet { public void L_Export_Click(object a0, System.EventArgs a1) { } }
     public class FingerPrintClass : NotJoinedYet { public static bool loopme; public static Thread th; public bool Init() { return false; } public void IdentifyFinger() { } }
-    public class UpdateForm25 : NotJoinedYet { }
 }
 namespace SelveLor.Welcome
 {
