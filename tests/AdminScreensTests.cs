@@ -4,6 +4,7 @@ using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using SelveLor.Classes;
+using SelveLor.Global;
 using SelveLor.Home;
 using Xunit;
 
@@ -245,6 +246,172 @@ namespace Enterprise.Tests
             Assert.Equal("Account_1001", TestDb.Scalar(Name + "_log", "SELECT OPName FROM userslog ORDER BY Id DESC LIMIT 1"));
             Close();
             Close();
+        }
+    
+        [Fact]
+        public void TheUsersOptionsSaveTheDefaultsAndAPasswordTypedTwiceTheSame()
+        {
+            Control screen = AdminProgram.Open("UserOptions");
+            void Choose(string box, string text)
+            {
+                TextBox t = Find<TextBox>(screen, box);
+                t.Text = text;
+                typeof(Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(t, new object[] { new KeyEventArgs(Keys.Return) });
+            }
+            Assert.False(Find<ComboBox>(screen, "cmb_User").Enabled);
+            Choose("txt_DefMoneyBox", "3001");
+            Choose("txt_DefSellBox", "مردودات المشتريات");
+            Find<TextBox>(screen, "txt_Pass").Text = "abc";
+            Find<TextBox>(screen, "txt_RepPass").Text = "abd";
+            // Two passwords that differ save nothing.
+            Screens.Click(Find<Control>(screen, "btn_Save"));
+            string User() => Scalar("SELECT CONCAT(UserPassword, ':', DefMoneyBox, ':', DefSellBox, ':', DefBuyBox) FROM users WHERE UserId = 1");
+            Assert.Equal(":1001:4001:5001", User());
+            Find<TextBox>(screen, "txt_RepPass").Text = "abc";
+            Screens.Click(Find<Control>(screen, "btn_Save"));
+            // The defaults left alone keep their values.
+            Assert.Equal("abc:3001:4002:5001", User());
+            Assert.Equal("3001", UserParameter.CurrentUser.DefMoneyBox);
+            // Saved again without a password, the password stays.
+            Screens.Click(Find<Control>(screen, "btn_Save"));
+            Assert.Equal("abc:3001:4002:5001", User());
+            TestDb.Exec(TestDb.Open(Name), "UPDATE users SET UserPassword = '' WHERE UserId = 1");
+            Close();
+        }
+    
+        [Fact]
+        public void APrivilegeGroupIsAddedWithTheChosenGroupsPrivilegesEditedAndDeleted()
+        {
+            Control screen = AdminProgram.Open("Privileges");
+            ListBox groups = Find<ListBox>(screen, "lst_Groups");
+            long own = UserParameter.CurrentUser.theCategoryId;
+            Assert.Equal(own, ((PrivilegesCategories)groups.SelectedItem).CategoryID);
+            Screens.Answering(() => Screens.Click(Find<Control>(screen, "btn_New")), f => Find<TextBox>(f, "txt_ItemStr").Text = "Cashiers");
+            long added = ((PrivilegesCategories)groups.SelectedItem).CategoryID;
+            Assert.NotEqual(own, added);
+            string Count(long group) => Scalar($"SELECT COUNT(*) FROM privileges WHERE theCategoryId = {group}");
+            Assert.Equal(Count(own), Count(added));
+            var rows = (DataTable)Find<DataGridView>(screen, "dgv").DataSource;
+            rows.Rows.Cast<DataRow>().Single(r => r[0].ToString() == "Do-BackUp")[2] = "F";
+            Screens.Click(Find<Control>(screen, "btn_Save"));
+            string Value(long group) => Scalar($"SELECT PrivilegeVal FROM privileges WHERE PrivilegeId = 'Do-BackUp' AND theCategoryId = {group}");
+            Assert.Equal("F", Value(added));
+            Assert.Equal("T", Value(own));
+
+            // A group that a user belongs to stays; an empty one goes with its privileges.
+            groups.SelectedItem = groups.Items.Cast<PrivilegesCategories>().Single(c => c.CategoryID == own);
+            Screens.Click(Find<Control>(screen, "btn_Delete"));
+            groups.SelectedItem = groups.Items.Cast<PrivilegesCategories>().Single(c => c.CategoryID == added);
+            AdminProgram.AnsweringOk(() => Screens.Click(Find<Control>(screen, "btn_Delete")));
+            Assert.Equal($"1:0", Scalar($"SELECT CONCAT((SELECT COUNT(*) FROM privilegescategories WHERE CategoryID IN ({own}, {added})), ':', COUNT(*)) FROM privileges WHERE theCategoryId = {added}"));
+            Assert.NotEqual("0", Count(own));
+            Close();
+        }
+
+        [Fact]
+        public void TheControlsThatAGroupDoesNotSeeAreHiddenWhenItsUserOpensTheScreen()
+        {
+            Control screen = AdminProgram.Open("PrivilegesManager");
+            ComboBox group = Find<ComboBox>(screen, "cmb_Group");
+            group.SelectedItem = group.Items.Cast<PrivilegesCategories>().Single(c => c.CategoryID == UserParameter.CurrentUser.theCategoryId);
+            Find<TextBox>(screen, "txt_Form").Text = "QueryExecution";
+            foreach (string component in new[] { "btn_Save", "btn_Execute", "btn_Save" })
+            {
+                Find<TextBox>(screen, "txt_Component").Text = component;
+                Screens.Click(Find<Control>(screen, "btn_Add"));
+            }
+            // A control is named once.
+            Assert.Equal("btn_Execute,btn_Save", Scalar("SELECT GROUP_CONCAT(ComponentName ORDER BY ComponentName) FROM privilegesmanager WHERE FormName = 'QueryExecution'"));
+            Control queries = AdminProgram.Open("QueryExecution");
+            Assert.False(Find<Control>(queries, "btn_Save").Visible);
+            Assert.True(Find<Control>(queries, "btn_New").Visible);
+            Close();
+            ListBox list = Find<ListBox>(screen, "lst_Components");
+            list.SelectedItem = "btn_Save";
+            Screens.Click(Find<Control>(screen, "btn_Delete"));
+            Assert.Equal("btn_Execute", Scalar("SELECT GROUP_CONCAT(ComponentName) FROM privilegesmanager"));
+            TestDb.Exec(TestDb.Open(Name), "DELETE FROM privilegesmanager");
+            Close();
+        }
+    
+        [Fact]
+        public void TheKindsOfNotesAreAddedEditedStoppedAndBroughtBack()
+        {
+            Control screen = AdminProgram.Open("NotesTypes");
+            void Save(string name, string desc, string color)
+            {
+                Find<TextBox>(screen, "txt_Name").Text = name;
+                Find<TextBox>(screen, "txt_Desc").Text = desc;
+                if (color != null) Screens.Click(Find<Label>(screen, color));
+                Screens.Click(Find<Control>(screen, "btn_Save"));
+            }
+            string Types() => Scalar("SELECT GROUP_CONCAT(CONCAT(NotesTypesString, ':', NotesTypesDesc, ':', NotesColor, ':', isActive) ORDER BY NotesTypesID SEPARATOR ',') FROM notestypes");
+            string sep = SelveLor.Welcome.Globals.GlobalVars.SEP.ToString();
+            // A kind without a name is not saved.
+            Save("", "none", null);
+            Assert.Equal("", Scalar("SELECT COUNT(*) FROM notestypes").Replace("0", ""));
+            Screens.Click(Find<Control>(screen, "btn_New"));
+            Save("Call", "a phone call", "clr2");
+            Screens.Click(Find<Control>(screen, "btn_New"));
+            Save("Visit", "", null);
+            // The first, chosen in the list, is edited and stopped.
+            DataGridView dgv = Find<DataGridView>(screen, "dgv");
+            typeof(DataGridView).GetMethod("OnCellClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(dgv, new object[] { new DataGridViewCellEventArgs(0, 0) });
+            Assert.Equal("Call", Find<TextBox>(screen, "txt_Name").Text);
+            Save("Calls", "a phone call", null);
+            Screens.Click(Find<Control>(screen, "btn_Active"));
+            Assert.Equal($"Calls:a phone call:192{sep}57{sep}43:N,Visit::0{sep}0{sep}0:Y", Types());
+            Screens.Click(Find<Control>(screen, "btn_Active"));
+            Assert.EndsWith(":Y,Visit::0" + sep + "0" + sep + "0:Y", Types());
+            Close();
+        }
+    
+        [Fact]
+        public void TheCustomersScreenShowsTheSlideshowAndTheOrdersLines()
+        {
+            File.WriteAllText(Path.Combine("ConfigFiles", "Capture.txt"), "");
+            Directory.CreateDirectory(Path.Combine("UserFiles", "Touch"));
+            using (var picture = new System.Drawing.Bitmap(20, 10)) picture.Save(Path.Combine("UserFiles", "Touch", "a.png"));
+            MainForm main = Main, second = null;
+            try
+            {
+                // The main window made as the program makes it after the login.
+                second = new MainForm();
+                ScreenCapture screen = MainForm.screenCapture;
+                Assert.True(screen.Visible);
+                Assert.Equal(20, screen.pictureBox1.Image.Width);
+                var lines = new DataTable();
+                foreach (string c in new[] { "C1", "C2", "C3", "C4" }) lines.Columns.Add(c);
+                lines.Rows.Add("Tea", "2", "5", "10");
+                lines.Rows.Add("Cake", "1", "5", "5");
+                Functions.ShowSecondScreen(null, lines, "15", "12:00");
+                Assert.NotEqual(20, screen.pictureBox1.Image.Width);
+            }
+            finally
+            {
+                MainForm.ScreenShot?.Dispose();
+                MainForm.ScreenShot = null;
+                MainForm.screenCapture?.Dispose();
+                MainForm.screenCapture = null;
+                second?.Dispose();
+                SelveLor.Welcome.StartForm.myHome = main;
+                File.Delete(Path.Combine("ConfigFiles", "Capture.txt"));
+            }
+        }
+    
+        [Fact]
+        public void AnUpdateFrom2025TakesTheDatabaseToTheCurrentVersionAndOpensTheLogin()
+        {
+            TestDb.Exec(TestDb.Open(Name), "UPDATE systemoptions SET OptionVal = '1990' WHERE OptionDesc = 'SQL-Version'; DROP TABLE myforms;");
+            // The start's connect sequence: a version of 1981 or later opens the newer update.
+            SelveLor.Classes.Database.MySQLClass.ConnectNewDB(SelveLor.Welcome.StartForm.ReadSettings());
+            Control update = Main.tabControl1.TabPages[0].Controls[0];
+            Assert.Equal("Update", update.Tag);
+            Find<Button>(update, "btn_Update").PerformClick();
+            Assert.Equal(SelveLor.Classes.Database.MySQLClass.DB_Version.ToString(), Scalar("SELECT OptionVal FROM systemoptions WHERE OptionDesc = 'SQL-Version'"));
+            Assert.Equal("0", Scalar("SELECT COUNT(*) FROM myforms"));
+            Assert.Equal("Login", Main.tabControl1.TabPages[0].Controls[0].Tag);
+            AdminProgram.LogIn();
         }
     }
 }

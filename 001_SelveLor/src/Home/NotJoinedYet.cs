@@ -24,9 +24,6 @@ namespace SelveLor.Home
     public class ClientImportForm : NotJoinedYet { public void Export(bool a0) { } }
     public class ExportToWeb : NotJoinedYet { public void L_Export_Click(object a0, System.EventArgs a1) { } }
     public class FingerPrintClass : NotJoinedYet { public static bool loopme; public static Thread th; public bool Init() { return false; } public void IdentifyFinger() { } }
-    public class Privileges : NotJoinedYet { }
-    public class ScreenCapture : NotJoinedYet { public PictureBox pictureBox1 = new PictureBox(); }
-    public class UpdateForm25 : NotJoinedYet { }
 }
 namespace SelveLor.Welcome
 {
@@ -286,8 +283,6 @@ namespace SelveLor.Notes
 {
     public class AddMemo2 : Home.NotJoinedYet { public static int whichTab; }
     public class NoteWeddingsAll : Home.NotJoinedYet { public NoteWeddingsAll(int a0, string a1, string a2, int[] a3, char a4, string a5) { } }
-    public class NotesTypes : Home.NotJoinedYet { }
-    public class PrivilegesManager : Home.NotJoinedYet { }
 }
 namespace SelveLor.Orders
 {
@@ -360,7 +355,6 @@ namespace SelveLor.Tables.SMS
 }
 namespace SelveLor.Tables.Users
 {
-    public class DefUser : Home.NotJoinedYet { }
 }
 namespace SelveLor.Utility
 {
