@@ -208,7 +208,7 @@ namespace Enterprise.Tests
 
                 // A copy that leaves the chat leaves the lists; a message to it says so.
                 copy.Leave();
-                AdminProgram.Pump(() => SelveLor.Connections.ChatNew.ChatManagerNew.Members.Count == 1, 5000);
+                AdminProgram.Pump(() => Find<ListBox>(screen, "list_Members").Items.Count == 0, 5000);
                 Assert.Empty(Find<ListBox>(screen, "list_Members").Items);
                 Find<TextBox>(box, "txt_Input").Text = "هل أنت هنا؟";
                 Find<Button>(box, "btn_Send").PerformClick();
@@ -248,6 +248,170 @@ namespace Enterprise.Tests
             Save(screen);
             Assert.EndsWith("█" + first[2] + "█", Style());
             AdminProgram.Home.TabClose(false);
+        }
+        // Runs act while the text panels that it opens (ScreenMessages.GetPanelEditText) are answered with the texts, in turn.
+        static void Answering(Action act, params string[] texts)
+        {
+            int next = 0;
+            using (var timer = new System.Windows.Forms.Timer { Interval = 200 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Controls["txt_ItemStr"] != null).ToList())
+                    {
+                        f.Controls["txt_ItemStr"].Text = next < texts.Length ? texts[next++] : "";
+                        ((Button)f.Controls["btn_Ok"]).PerformClick();
+                    }
+                };
+                timer.Start();
+                act();
+            }
+        }
+
+        const string AndroidData = "{'cMoney':{'listMoney':[{'MoneyId':1,'MoneyString':'سند قبض'},{'MoneyId':2,'MoneyString':'سند صرف'}]," +
+            "'listMoneyDet':[{'MoneyId':1,'theAccountId':'1001','MoneyPos':50.5}],'ImageMoney':null},'listUsers':null}";
+
+        [Fact]
+        public void TheAdminPanelShowsAnAndroidDevicesDataAndWritesItToExcel()
+        {
+            Control admin = AdminProgram.Open("adminpanel");
+            Answering(() => Find<Button>(admin, "B36").PerformClick(), "$@" + AndroidData.Replace('\'', '"'));
+            Control screen = AdminProgram.Screen;
+            var tabs = Find<TabControl>(screen, "tabs");
+            Assert.Equal(new[] { "cMoney.listMoney (2)", "cMoney.listMoneyDet (1)" }, tabs.TabPages.Cast<TabPage>().Select(t => t.Text));
+            var money = Find<DataGridView>(screen, "dgv_cMoney.listMoney");
+            Assert.Equal(RightToLeft.Yes, money.RightToLeft);
+            Assert.Equal("سند صرف", ((System.Data.DataTable)money.DataSource).Rows[1]["MoneyString"]);
+
+            Save(screen, "btn_Excel");
+            string file = Directory.GetFiles(Path.Combine(program.Dir, "UserFiles", "Excel"), "Android *.xlsx").Single();
+            var excel = new Microsoft.Office.Interop.Excel.Application();
+            var sheet = excel.Workbooks.Open(file).Worksheets[1];
+            Assert.Equal(new[] { "cMoney.listMoney", "MoneyId", "1", "سند صرف", "cMoney.listMoneyDet", "50.5" },
+                new object[] { sheet.Cells[1, 1].Value, sheet.Cells[2, 1].Value, sheet.Cells[3, 1].Value, sheet.Cells[4, 2].Value, sheet.Cells[6, 1].Value, sheet.Cells[8, 3].Value }.Select(v => v.ToString()));
+            excel.Quit();
+            File.Delete(file);
+            AdminProgram.Home.TabClose(false);
+
+            // Data that is no JSON: a row a line, its columns between '|'; no Excel without '@'.
+            Answering(() => Find<Button>(admin, "B36").PerformClick(), "x|Ahmad|0591111111\nx|Sami|0592222222");
+            screen = AdminProgram.Screen;
+            Assert.Equal("Sami", ((System.Data.DataTable)Find<DataGridView>(screen, "dgv_data").DataSource).Rows[1][1]);
+            Assert.False(Find<Control>(screen, "btn_Excel").Visible);
+            AdminProgram.Home.TabClose(false);
+            AdminProgram.Home.TabClose(false);
+        }
+
+        static string Json(HttpHolderJson message) => Newtonsoft.Json.JsonConvert.SerializeObject(message);
+
+        static string Post(int port, HttpHolderJson message) =>
+            new System.Net.WebClient { Encoding = System.Text.Encoding.UTF8 }.UploadString($"http://127.0.0.1:{port}/", Json(message));
+
+        public class HttpHolderJson
+        {
+            public string CustomerId = "10001";
+            public int UserId = 1;
+            public string HttpOperationType;
+            public string Data;
+        }
+
+        [Fact]
+        public void TheProgramsOwnLinkServerAnswersTheDevicesAndShowsTheDataTheySend()
+        {
+            SelveLor.Home.MainForm.openedChat = false;
+            Control screen = AdminProgram.Open("ITQANHTTPSERVER");
+            int port = Folder.FreePort();
+            Find<TextBox>(screen, "txt_Port").Text = port.ToString();
+            Save(screen, "btn_Start");
+            try
+            {
+                JObject answer = JObject.Parse(Post(port, new HttpHolderJson { HttpOperationType = "SELECT", Data = "SELECT UserString FROM users WHERE UserId = 1" }));
+                Assert.Equal(2, (int)answer["HttpOperationType"]);
+                Assert.Equal("admin", (string)JArray.Parse((string)answer["Data"])[0]["UserString"]);
+
+                // An Android device's data is taken, kept and shown in a tab of its own.
+                string data = AndroidData.Replace('\'', '"');
+                answer = JObject.Parse(Post(port, new HttpHolderJson { HttpOperationType = "AND_EXPORT", Data = data }));
+                Assert.Equal("تم قبول البيانات", (string)answer["Data"]);
+                Assert.Equal(data, File.ReadAllText(Path.Combine(program.Dir, "UserFiles", "CommingData", "1", "1.json")));
+                AdminProgram.Pump(() => AdminProgram.Screen.Controls.Find("tabs", true).Any(), 5000);
+                Assert.Equal(new[] { "cMoney.listMoney (2)", "cMoney.listMoneyDet (1)" }, Find<TabControl>(AdminProgram.Screen, "tabs").TabPages.Cast<TabPage>().Select(t => t.Text));
+                AdminProgram.Home.TabClose(false);
+
+                // Another licence id is refused and runs nothing.
+                answer = JObject.Parse(Post(port, new HttpHolderJson { CustomerId = "4242", HttpOperationType = "DELETE", Data = "DELETE FROM users" }));
+                Assert.Equal(1, (int)answer["HttpOperationType"]);
+                Assert.NotEqual(0L, Convert.ToInt64(TestDb.Scalar(Name, "SELECT COUNT(*) FROM users")));
+                AdminProgram.Pump(() => Find<ListBox>(screen, "list_Log").Items.Count == 3, 2000);
+                Assert.Contains("DELETE -> UNREG", (string)Find<ListBox>(screen, "list_Log").Items[0]);
+            }
+            finally
+            {
+                AdminProgram.Home.tabControl1.SelectedTab = (TabPage)screen.Parent;
+                AdminProgram.Home.TabClose(false);
+                Directory.Delete(Path.Combine(program.Dir, "UserFiles", "CommingData"), true);
+            }
+        }
+
+        [Fact]
+        public void TheProgramLinksToTheRelayAndAnswersItsMessages()
+        {
+            int port = Folder.FreePort();
+            using (var relay = new Stubs.Relay.Relay(port))
+            {
+                Control screen = AdminProgram.Open("ClientHttpServer");
+                Find<TextBox>(screen, "txt_Server").Text = $"ws://127.0.0.1:{port}/";
+                Save(screen, "btn_Connect");
+                AdminProgram.Pump(() => relay.Registration != null, 10000);
+                Assert.Equal("10001", (string)JObject.Parse(relay.Registration)["CustomerId"]);
+                Assert.Equal($"ws://127.0.0.1:{port}/", SystemOptions.GetVal("HTTP-Web-Server"));
+                JObject answer = JObject.Parse(relay.Forward(Json(new HttpHolderJson { HttpOperationType = "INSERT", Data = "INSERT INTO sms (SMSTitle, SMSText) VALUES ('Relay', 'By the relay')" })));
+                Assert.Equal(2, (int)answer["HttpOperationType"]);
+                Assert.Equal("By the relay", TestDb.Scalar(Name, "SELECT SMSText FROM sms WHERE Id = " + (string)answer["Data"]));
+                AdminProgram.Pump(() => Find<Label>(screen, "lbl_State").Text == "متصل", 3000);
+                Assert.Equal("متصل", Find<Label>(screen, "lbl_State").Text);
+                AdminProgram.Pump(() => Find<ListBox>(screen, "list_Log").Items.Cast<string>().Any(l => l.Contains("INSERT")), 3000);
+                Assert.Contains(Find<ListBox>(screen, "list_Log").Items.Cast<string>(), l => l.Contains("INSERT"));
+
+                // Closed, the link stays closed.
+                Save(screen, "btn_Close");
+                AdminProgram.Pump(null, 3000);
+                Assert.Equal("غير متصل", Find<Label>(screen, "lbl_State").Text);
+                AdminProgram.Home.TabClose(false);
+            }
+        }
+
+        [Fact]
+        public void TheStartLinksThePhonesThroughTheWebAsTheServerId()
+        {
+            int port = Folder.FreePort();
+            using (var relay = new Stubs.Relay.Relay(port))
+            {
+                File.WriteAllText(Path.Combine(program.Dir, "ConfigFiles", "WebBased.txt"), "");
+                TestDb.Exec(TestDb.Open(Name), $"UPDATE systemoptions SET OptionVal = 'ws://127.0.0.1:{port}/' WHERE OptionDesc = 'HTTP-Web-Server';" +
+                    "UPDATE systemoptions SET OptionVal = '777' WHERE OptionDesc = 'Server-ID';");
+                try
+                {
+                    MySQLClass.ConnectNewDB(SelveLor.Welcome.StartForm.ReadSettings());
+                    Assert.NotNull(SelveLor.Welcome.StartForm.myMain.WebBasedAnd);
+                    // It dials once a user has logged in.
+                    AdminProgram.Pump(null, 2500);
+                    Assert.Null(relay.Registration);
+                    AdminProgram.LogIn();
+                    AdminProgram.Pump(() => relay.Registration != null, 10000);
+                    Assert.Equal("777", (string)JObject.Parse(relay.Registration)["CustomerId"]);
+                    JObject answer = JObject.Parse(relay.Forward(Json(new HttpHolderJson { CustomerId = "777", HttpOperationType = "SELECT", Data = "SELECT OptionVal FROM systemoptions WHERE OptionDesc = 'Server-ID'" })));
+                    Assert.Equal("777", (string)JArray.Parse((string)answer["Data"])[0]["OptionVal"]);
+                }
+                finally
+                {
+                    File.Delete(Path.Combine(program.Dir, "ConfigFiles", "WebBased.txt"));
+                    SelveLor.Welcome.StartForm.myMain.WebBasedAnd?.CloseConnection();
+                    SelveLor.Welcome.StartForm.myMain.WebBasedAnd = null;
+                    TestDb.Exec(TestDb.Open(Name), "UPDATE systemoptions SET OptionVal = '' WHERE OptionDesc = 'Server-ID';");
+                    SystemOptions.loadOptions();
+                }
+            }
         }
     }
 

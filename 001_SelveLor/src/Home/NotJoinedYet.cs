@@ -57,9 +57,7 @@ namespace SelveLor.Admin
 }
 namespace SelveLor.Android
 {
-    public class DisplayDataIn : Home.NotJoinedYet { public DisplayDataIn(string a0, bool a1, bool a2) { } public static bool olddata, olddata1; }
     public class SalesManAndroid : Home.NotJoinedYet { public SalesManAndroid(string a0) { } }
-    public class WebBased : Home.NotJoinedYet { public void CloseConnection() { } }
 }
 namespace SelveLor.Attachments
 {
@@ -84,12 +82,9 @@ namespace SelveLor.Connections.ChatNew
 }
 namespace SelveLor.Connections.HTTPServer
 {
-    public class ClientHttpServer : Home.NotJoinedYet { }
 }
 namespace SelveLor.Connections.ItqanServer
 {
-    public class DisplayCommingData : Home.NotJoinedYet { public DisplayCommingData(string a0, int a1) { } }
-    public class ITQANHTTPSERVER : Home.NotJoinedYet { }
 }
 namespace SelveLor.Employees
 {

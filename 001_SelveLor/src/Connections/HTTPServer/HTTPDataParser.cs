@@ -30,6 +30,9 @@ namespace ClientHttpServer.Classes
 
                 System.Collections.Generic.List<Action> hold_actions = new System.Collections.Generic.List<Action>();
                 ClassesHolder classesholder = JsonConvert.DeserializeObject<ClassesHolder>(holder.Data);
+                // In the program (its main window open) the data is kept and shown to the user.
+                if (SelveLor.Welcome.StartForm.myHome != null)
+                    hold_actions.Add(() => isopened = DisplayCommingData.Keep(UserId, holder.Data));
                 for (int i = 0; i < hold_actions.Count; i++)
                 {
                     hold_actions[i]();

@@ -13,7 +13,12 @@ using MySql.Data.MySqlClient;
 
 namespace ClientHttpServer.Classes
 {
-    class ClientAsyncHttpServer
+    /// <summary>
+    /// The link of the database to the relay server (option HTTP-Web-Server): the service 003_ClientHttpServer
+    /// runs it, and so does the program (Android.WebBased, the screen Connections.HTTPServer.ClientHttpServer);
+    /// Answer is the handling of one message, which the program's own server (ITQANHTTPSERVER) shares.
+    /// </summary>
+    public class ClientAsyncHttpServer
     {
 
         public const int ServerSidePort = 8010;
@@ -29,6 +34,8 @@ namespace ClientHttpServer.Classes
         private const int ReconnectMaxDelayMs = 60000; // حد أقصى 60 ثانية
         private static volatile bool _isReconnecting = false;
         private static string _lastServerUrl = null;
+        /// <summary>Set while CloseAsync closes the link, which then is not dialled again.</summary>
+        private static volatile bool _closing = false;
 
 
 
@@ -43,6 +50,7 @@ namespace ClientHttpServer.Classes
 
                 // خزّن آخر URL صحيح لاستخدامه في إعادة الاتصال
                 _lastServerUrl = HTTP_Web_Server;
+                _closing = false;
 
                 _DisposeSocket();
 
@@ -133,7 +141,8 @@ namespace ClientHttpServer.Classes
                                     }
                                     catch { }
 
-                                    _ = Task.Run(() => _ReconnectLoopAsync());
+                                    if (!_closing)
+                                        _ = Task.Run(() => _ReconnectLoopAsync());
                                     return;
                                 }
                                 ms.Write(buffer, 0, result.Count);
@@ -155,6 +164,9 @@ namespace ClientHttpServer.Classes
                 }
                 catch (Exception ex)
                 {
+                    // The link was closed (CloseAsync): it stays closed.
+                    if (_closing || ct.IsCancellationRequested)
+                        break;
                     if (holder == null)
                     {
                         holder = new HttpHolder();
@@ -165,7 +177,7 @@ namespace ClientHttpServer.Classes
                     Functions.AppendLog("Receive error: " + ex.Message);
 
 
-                    // Kick off reconnect on any receive error
+                    // Kick off reconnect on any other receive error
                     _ = Task.Run(() => _ReconnectLoopAsync());
                     break;
                 }
@@ -173,7 +185,7 @@ namespace ClientHttpServer.Classes
 
 
             // If we exit the loop because the token wasn't cancelled, assume disconnect
-            if (!ct.IsCancellationRequested)
+            if (!ct.IsCancellationRequested && !_closing)
             {
                 Functions.AppendLog("WebSocket left Open state unexpectedly – reconnecting.");
                 _ = Task.Run(() => _ReconnectLoopAsync());
@@ -250,6 +262,7 @@ namespace ClientHttpServer.Classes
         // ----------------- Close -----------------
         public static async Task CloseAsync()
         {
+            _closing = true;
             try
             {
                 if (_ws?.State == WebSocketState.Open)
@@ -293,6 +306,13 @@ namespace ClientHttpServer.Classes
 
         static async Task HandleResponse(HttpHolder holder)
         {
+            await Answer(holder);
+            await SendMessageAsync(holder);
+        }
+
+        /// <summary>Turns the message into its answer: refused (UNREG) for another licence id, else the Android data taken or given, or the query's result.</summary>
+        public static async Task Answer(HttpHolder holder)
+        {
 
             if (Functions.IsAdmin())
             {
@@ -335,13 +355,10 @@ namespace ClientHttpServer.Classes
                 //تنفيذ استعلام
                 await DoQuery(holder);
             }
-
-
-            await SendMessageAsync(holder);
         }
 
 
-        private static string GetStringPOPUP(HttpHolder holder)
+        internal static string GetStringPOPUP(HttpHolder holder)
         {
             string message = "";
             if (holder.HttpOperationType == HttpOperationType.AND_IMPORT)
