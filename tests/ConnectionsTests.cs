@@ -413,6 +413,36 @@ namespace Enterprise.Tests
                 }
             }
         }
+        [Fact]
+        public void TheWebsitesItemsAreKeptAndSentWithTheirPrices()
+        {
+            CoreDatabase.NewItem("9101", "قميص");
+            CoreDatabase.NewItem("9102", "بنطال");
+            TestDb.Exec(TestDb.Open(Name), "INSERT INTO itemsprices (PriceListId, ItemId, SellPrice, BuyPrice, ItemUnit, Equation) VALUES (1, '9101', 35, 20, 'حبة', '');");
+            File.WriteAllText(Path.Combine(program.Dir, "ConfigFiles", "prefix.txt"), "shop");
+            Control screen = AdminProgram.Open("ExportToWeb");
+            // Without an item nothing is added.
+            Save(screen, "btn_Add");
+            foreach (var item in new[] { ("9101", "Cotton shirt"), ("9102", "Jeans") })
+            {
+                Find<TextBox>(screen, "txt_Item").Text = "x";
+                Find<Label>(screen, "lbl_ItemId").Text = item.Item1;
+                Find<TextBox>(screen, "txt_Value").Text = item.Item2;
+                Save(screen, "btn_Add");
+            }
+            Assert.Equal("9101:Cotton shirt,9102:Jeans", TestDb.Scalar(Name, "SELECT GROUP_CONCAT(CONCAT(theItemId, ':', Value) ORDER BY theItemId) FROM itemsweb"));
+            var dgv = Find<DataGridView>(screen, "dgv");
+            dgv.ClearSelection();
+            dgv.Rows[1].Selected = true;
+            Save(screen, "btn_Delete");
+            Assert.Equal("9101", TestDb.Scalar(Name, "SELECT GROUP_CONCAT(theItemId) FROM itemsweb"));
+
+            Save(screen, "btn_Export");
+            JObject sent = (JObject)program.Sent("websync/shop.WebItems.json").Single();
+            Assert.Equal(new[] { "9101", "قميص", "35", "0", "Cotton shirt" }, new[] { "ItemId", "ItemString", "SellPrice", "Quantity", "Value" }.Select(f => sent[f].ToString()));
+            File.Delete(Path.Combine(program.Dir, "ConfigFiles", "prefix.txt"));
+            AdminProgram.Home.TabClose(false);
+        }
     }
 
     // A second copy of the program in an AppDomain of its own (its own statics, as in its own process): its user,
