@@ -443,6 +443,40 @@ namespace Enterprise.Tests
             File.Delete(Path.Combine(program.Dir, "ConfigFiles", "prefix.txt"));
             AdminProgram.Home.TabClose(false);
         }
+        [Fact]
+        public void AClientCopyTakesTheServersAccountsAndItemsAndSendsItsVouchersThroughTheWeb()
+        {
+            // The server copy's side of the link: the service beside its own database, registered with the relay.
+            using (var server = new ServiceFixture())
+            {
+                string serverDb = ServiceFixture.Database;
+                TestDb.Exec(TestDb.Open(serverDb), "INSERT INTO accounts (AccountId, ParentId, AccountString, AccountType) VALUES ('6500', '6', 'زبون السيرفر', 1);" +
+                    "INSERT INTO items (ItemId, ItemString, ItemType) VALUES ('7700', 'صنف السيرفر', 'a_store');");
+                SystemOptions.StoreOneOption("HTTP-Web-Server", (string)TestDb.Scalar(serverDb, "SELECT OptionVal FROM systemoptions WHERE OptionDesc = 'HTTP-Web-Server'"));
+                SystemOptions.StoreOneOption("C#-ID-Sync-Web", server.Registration.CustomerId);
+                Control screen = AdminProgram.Open("ClientImport");
+                AdminProgram.AnsweringOk(() => Save(screen, "btn_Import"));
+                Assert.Equal("زبون السيرفر", TestDb.Scalar(Name, "SELECT AccountString FROM accounts WHERE AccountId = '6500'"));
+                Assert.Equal("صنف السيرفر", TestDb.Scalar(Name, "SELECT GROUP_CONCAT(ItemString) FROM items"));
+                Assert.Equal(TestDb.Scalar(serverDb, "SELECT COUNT(*) FROM accounts"), TestDb.Scalar(Name, "SELECT COUNT(*) FROM accounts"));
+
+                var voucher = CoreDatabase.Voucher(DateTime.Today, CoreDatabase.Line("1001", 75, 0), CoreDatabase.Line("6500", 0, 75));
+                string Sent(string db) => TestDb.Scalar(db, "SELECT GROUP_CONCAT(CONCAT(d.theAccountId, ':', d.MoneyPos, '/', d.MoneyNeg) ORDER BY d.DetId) FROM money AS m " +
+                    "JOIN moneydet AS d ON d.MoneyId = m.MoneyId WHERE m.MonayHand = '$$$' AND m.MoneyString = 'سند قبض'") as string;
+                // Another server's id is refused: nothing goes, nothing is marked.
+                SystemOptions.StoreOneOption("C#-ID-Sync-Web", "99999");
+                AdminProgram.AnsweringOk(() => Save(screen, "btn_Export"));
+                Assert.Null(Sent(Name));
+                SystemOptions.StoreOneOption("C#-ID-Sync-Web", server.Registration.CustomerId);
+                AdminProgram.AnsweringOk(() => new SelveLor.Home.ClientImportForm().Export(true));
+                Assert.Equal("1001:75/0,6500:0/75", Sent(serverDb));
+                Assert.Equal("1001:75/0,6500:0/75", Sent(Name));
+                // Sent once only.
+                AdminProgram.AnsweringOk(() => Save(screen, "btn_Export"));
+                Assert.Equal(1L, Convert.ToInt64(TestDb.Scalar(serverDb, "SELECT COUNT(*) FROM money WHERE MonayHand = '$$$'")));
+                AdminProgram.Home.TabClose(false);
+            }
+        }
     }
 
     // A second copy of the program in an AppDomain of its own (its own statics, as in its own process): its user,

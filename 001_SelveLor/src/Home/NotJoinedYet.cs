@@ -21,7 +21,6 @@ namespace SelveLor.Home
         }
     }
 
-    public class ClientImportForm : NotJoinedYet { public void Export(bool a0) { } }
     public class FingerPrintClass : NotJoinedYet { public static bool loopme; public static Thread th; public bool Init() { return false; } public void IdentifyFinger() { } }
     public class OptionPanel : NotJoinedYet { public void SetupShowOptionPanel(string a0, string a1, string a2, int a3, long a4) { } }
     public class Privileges : NotJoinedYet { }
