@@ -477,6 +477,48 @@ namespace Enterprise.Tests
                 AdminProgram.Home.TabClose(false);
             }
         }
+        [Fact]
+        public void ASalesmansExportedInvoicesAndVouchersAreTakenOnceWithTheReturnsInTheirStore()
+        {
+            string customer = CoreDatabase.NewAccount("6", "زبون المندوب");
+            CoreDatabase.NewItem("8801", "عصير");
+            var det = new Func<long, int, SelveLor.Classes.InvoicesDet>((invoice, qnt) => new SelveLor.Classes.InvoicesDet { theInvoiceId = invoice, DetId = 1, theItemId = "8801", Quantity = qnt, Price = 2, StoreId = 1 });
+            var export = new SelveLor.Connections.ItqanServer.ClassesHolder
+            {
+                cInvoice = new SelveLor.Connections.ItqanServer.CInvoice
+                {
+                    listinvoice = new[] { ("Sell", 50L), ("ReturnSell", 51L) }.Select(i => new SelveLor.Classes.Invoices { InvoiceId = i.Item2, invoiceType = i.Item1, theAccountId = customer, InvoiceDate = DateTime.Today, GetDate = DateTime.Today }).ToList(),
+                    listinvoicesdets = new System.Collections.Generic.List<SelveLor.Classes.InvoicesDet> { det(50, 10), det(51, 3) }
+                },
+                cMoney = new SelveLor.Connections.ItqanServer.CMoney
+                {
+                    listMoney = new System.Collections.Generic.List<SelveLor.Classes.Money> { new SelveLor.Classes.Money { MoneyId = 9, MoneyType = "MoneyIn", MoneyString = "قبض المندوب", MoneyDate = DateTime.Today, isActive = 'Y' } },
+                    listMoneyDet = new System.Collections.Generic.List<SelveLor.Classes.MoneyDet> { CoreDatabase.Line("1001", 14, 0), CoreDatabase.Line(customer, 0, 14) }
+                }
+            };
+            export.cMoney.listMoneyDet.ForEach(d => d.MoneyId = 9);
+            SystemOptions.StoreOneOption("Sales-Man-Import", "Y");
+            SystemOptions.StoreOneOption("Sales-Man-ReturnSell-StoreId", "2");
+            try
+            {
+                Control admin = AdminProgram.Open("adminpanel");
+                Answering(() => Find<Button>(admin, "B36").PerformClick(), "ExportSalesMan" + Newtonsoft.Json.JsonConvert.SerializeObject(export));
+                AdminProgram.Pump(() => AdminProgram.Screen.Controls.Find("btn_Save", true).Any(), 5000);
+                Control screen = AdminProgram.Screen;
+                Assert.Contains("cInvoice.listinvoice (2)", Find<TabControl>(screen, "tabs").TabPages.Cast<TabPage>().Select(t => t.Text));
+                Save(screen);
+                Save(screen);
+                Assert.Equal("Sell:1:10,ReturnSell:2:3", TestDb.Scalar(Name, "SELECT GROUP_CONCAT(CONCAT(i.invoiceType, ':', d.StoreId, ':', ROUND(d.Quantity)) ORDER BY i.InvoiceId) " +
+                    $"FROM invoices AS i JOIN invoicesdet AS d ON d.theInvoiceId = i.InvoiceId WHERE i.theAccountId = '{customer}'"));
+                Assert.Equal(-14.0, SelveLor.Classes.Accounts.TotalMoney(customer));
+                AdminProgram.Home.TabClose(false);
+                AdminProgram.Home.TabClose(false);
+            }
+            finally
+            {
+                SystemOptions.StoreOneOption("Sales-Man-Import", "N");
+            }
+        }
     }
 
     // A second copy of the program in an AppDomain of its own (its own statics, as in its own process): its user,

@@ -55,7 +55,6 @@ namespace SelveLor.Admin
 }
 namespace SelveLor.Android
 {
-    public class SalesManAndroid : Home.NotJoinedYet { public SalesManAndroid(string a0) { } }
 }
 namespace SelveLor.Attachments
 {
