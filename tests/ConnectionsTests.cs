@@ -461,8 +461,10 @@ namespace Enterprise.Tests
                 Assert.Equal(TestDb.Scalar(serverDb, "SELECT COUNT(*) FROM accounts"), TestDb.Scalar(Name, "SELECT COUNT(*) FROM accounts"));
 
                 var voucher = CoreDatabase.Voucher(DateTime.Today, CoreDatabase.Line("1001", 75, 0), CoreDatabase.Line("6500", 0, 75));
+                // The other tests' vouchers count as sent; this one is named apart.
+                TestDb.Exec(TestDb.Open(Name), $"UPDATE money SET MonayHand = '$$$' WHERE MoneyId <> {voucher.MoneyId}; UPDATE money SET MoneyString = 'سند الفرع' WHERE MoneyId = {voucher.MoneyId};");
                 string Sent(string db) => TestDb.Scalar(db, "SELECT GROUP_CONCAT(CONCAT(d.theAccountId, ':', d.MoneyPos, '/', d.MoneyNeg) ORDER BY d.DetId) FROM money AS m " +
-                    "JOIN moneydet AS d ON d.MoneyId = m.MoneyId WHERE m.MonayHand = '$$$' AND m.MoneyString = 'سند قبض'") as string;
+                    "JOIN moneydet AS d ON d.MoneyId = m.MoneyId WHERE m.MonayHand = '$$$' AND m.MoneyString = 'سند الفرع'") as string;
                 // Another server's id is refused: nothing goes, nothing is marked.
                 SystemOptions.StoreOneOption("C#-ID-Sync-Web", "99999");
                 AdminProgram.AnsweringOk(() => Save(screen, "btn_Export"));
@@ -473,7 +475,7 @@ namespace Enterprise.Tests
                 Assert.Equal("1001:75/0,6500:0/75", Sent(Name));
                 // Sent once only.
                 AdminProgram.AnsweringOk(() => Save(screen, "btn_Export"));
-                Assert.Equal(1L, Convert.ToInt64(TestDb.Scalar(serverDb, "SELECT COUNT(*) FROM money WHERE MonayHand = '$$$'")));
+                Assert.Equal(1L, Convert.ToInt64(TestDb.Scalar(serverDb, "SELECT COUNT(*) FROM money")));
                 AdminProgram.Home.TabClose(false);
             }
         }

@@ -21,7 +21,7 @@ namespace SelveLor.Connections
         public Panel PP = new Panel { Dock = DockStyle.Fill, RightToLeft = RightToLeft.Yes };
         readonly ComboBox cmb_SMS = new ComboBox { Name = "cmb_SMS", DropDownStyle = ComboBoxStyle.DropDownList, Bounds = new Rectangle(560, 55, 300, 25) };
         readonly TextBox txt_Text = new TextBox { Name = "txt_Text", Multiline = true, Bounds = new Rectangle(20, 85, 840, 70) };
-        readonly TextBox txt_Account = new TextBox { Name = "txt_Account", Bounds = new Rectangle(560, 165, 300, 25) };
+        readonly TextBox txt_Account = new TextBox { Name = "txt_Account", Bounds = new Rectangle(560, 165, 240, 25) };
         readonly Label lbl_AccId = new Label { Name = "lbl_AccId", Visible = false };
         readonly TextBox txt_Phone = new TextBox { Name = "txt_Phone", Bounds = new Rectangle(300, 165, 200, 25) };
         readonly DataGridView dgv = new DataGridView { Name = "dgv", AllowUserToAddRows = false, Bounds = new Rectangle(20, 200, 840, 280) };
@@ -33,7 +33,7 @@ namespace SelveLor.Connections
             PP.Controls.Add(LLL);
             ControlsStyle.HeaderLabelStyle(LLL, PP);
             PP.Controls.Add(new Label { Text = "الرسالة", ForeColor = Color.White, Bounds = new Rectangle(460, 58, 90, 25) });
-            PP.Controls.Add(new Label { Text = "الحساب", ForeColor = Color.White, Bounds = new Rectangle(860, 168, 30, 25) });
+            PP.Controls.Add(new Label { Text = "الحساب", ForeColor = Color.White, Bounds = new Rectangle(805, 168, 60, 25) });
             PP.Controls.Add(new Label { Text = "رقم", ForeColor = Color.White, Bounds = new Rectangle(505, 168, 50, 25) });
             foreach (Classes.SMS sms in Classes.SMS.GetSMS())
                 cmb_SMS.Items.Add(new SmsItem(sms));

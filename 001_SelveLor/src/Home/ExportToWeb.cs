@@ -20,9 +20,9 @@ namespace SelveLor.Home
     public class ExportToWeb : Form
     {
         public Panel PP = new Panel { Dock = DockStyle.Fill, RightToLeft = RightToLeft.Yes };
-        readonly TextBox txt_Item = new TextBox { Name = "txt_Item", Bounds = new Rectangle(560, 55, 300, 25) };
+        readonly TextBox txt_Item = new TextBox { Name = "txt_Item", Bounds = new Rectangle(560, 55, 240, 25) };
         readonly Label lbl_ItemId = new Label { Name = "lbl_ItemId", Visible = false };
-        readonly TextBox txt_Value = new TextBox { Name = "txt_Value", Bounds = new Rectangle(200, 55, 350, 25) };
+        readonly TextBox txt_Value = new TextBox { Name = "txt_Value", Bounds = new Rectangle(200, 55, 300, 25) };
         readonly DataGridView dgv = new DataGridView { Name = "dgv", ReadOnly = true, AllowUserToAddRows = false, Bounds = new Rectangle(20, 90, 840, 390) };
 
         public ExportToWeb()
@@ -31,6 +31,8 @@ namespace SelveLor.Home
             Label LLL = new Label { Text = "تصدير الأصناف إلى الموقع الإلكتروني", Bounds = new Rectangle(0, 10, 890, 30) };
             PP.Controls.Add(LLL);
             ControlsStyle.HeaderLabelStyle(LLL, PP);
+            PP.Controls.Add(new Label { Text = "الصنف", ForeColor = Color.White, Bounds = new Rectangle(805, 58, 60, 25) });
+            PP.Controls.Add(new Label { Text = "النص", ForeColor = Color.White, Bounds = new Rectangle(505, 58, 50, 25) });
             Button btn_Add = new Button { Name = "btn_Add", Text = "إضافة", Bounds = new Rectangle(110, 53, 80, 28), FlatStyle = FlatStyle.Flat, ForeColor = Color.White };
             btn_Add.Click += (s, e) => Add();
             new A_Searcher(PP, PP, txt_Item, lbl_ItemId, lbl_ItemId, txt_Value, "Item", 4, 4, 0);
