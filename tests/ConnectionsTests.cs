@@ -208,7 +208,7 @@ namespace Enterprise.Tests
 
                 // A copy that leaves the chat leaves the lists; a message to it says so.
                 copy.Leave();
-                AdminProgram.Pump(() => SelveLor.Connections.ChatNew.ChatManagerNew.Members.Count == 1, 5000);
+                AdminProgram.Pump(() => Find<ListBox>(screen, "list_Members").Items.Count == 0, 5000);
                 Assert.Empty(Find<ListBox>(screen, "list_Members").Items);
                 Find<TextBox>(box, "txt_Input").Text = "هل أنت هنا؟";
                 Find<Button>(box, "btn_Send").PerformClick();
@@ -248,6 +248,278 @@ namespace Enterprise.Tests
             Save(screen);
             Assert.EndsWith("█" + first[2] + "█", Style());
             AdminProgram.Home.TabClose(false);
+        }
+        // Runs act while the text panels that it opens (ScreenMessages.GetPanelEditText) are answered with the texts, in turn.
+        static void Answering(Action act, params string[] texts)
+        {
+            int next = 0;
+            using (var timer = new System.Windows.Forms.Timer { Interval = 200 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Controls["txt_ItemStr"] != null).ToList())
+                    {
+                        f.Controls["txt_ItemStr"].Text = next < texts.Length ? texts[next++] : "";
+                        ((Button)f.Controls["btn_Ok"]).PerformClick();
+                    }
+                };
+                timer.Start();
+                act();
+            }
+        }
+
+        const string AndroidData = "{'cMoney':{'listMoney':[{'MoneyId':1,'MoneyString':'سند قبض'},{'MoneyId':2,'MoneyString':'سند صرف'}]," +
+            "'listMoneyDet':[{'MoneyId':1,'theAccountId':'1001','MoneyPos':50.5}],'ImageMoney':null},'listUsers':null}";
+
+        [Fact]
+        public void TheAdminPanelShowsAnAndroidDevicesDataAndWritesItToExcel()
+        {
+            Control admin = AdminProgram.Open("adminpanel");
+            Answering(() => Find<Button>(admin, "B36").PerformClick(), "$@" + AndroidData.Replace('\'', '"'));
+            Control screen = AdminProgram.Screen;
+            var tabs = Find<TabControl>(screen, "tabs");
+            Assert.Equal(new[] { "cMoney.listMoney (2)", "cMoney.listMoneyDet (1)" }, tabs.TabPages.Cast<TabPage>().Select(t => t.Text));
+            var money = Find<DataGridView>(screen, "dgv_cMoney.listMoney");
+            Assert.Equal(RightToLeft.Yes, money.RightToLeft);
+            Assert.Equal("سند صرف", ((System.Data.DataTable)money.DataSource).Rows[1]["MoneyString"]);
+
+            Save(screen, "btn_Excel");
+            string file = Directory.GetFiles(Path.Combine(program.Dir, "UserFiles", "Excel"), "Android *.xlsx").Single();
+            var excel = new Microsoft.Office.Interop.Excel.Application();
+            var sheet = excel.Workbooks.Open(file).Worksheets[1];
+            Assert.Equal(new[] { "cMoney.listMoney", "MoneyId", "1", "سند صرف", "cMoney.listMoneyDet", "50.5" },
+                new object[] { sheet.Cells[1, 1].Value, sheet.Cells[2, 1].Value, sheet.Cells[3, 1].Value, sheet.Cells[4, 2].Value, sheet.Cells[6, 1].Value, sheet.Cells[8, 3].Value }.Select(v => v.ToString()));
+            excel.Quit();
+            File.Delete(file);
+            AdminProgram.Home.TabClose(false);
+
+            // Data that is no JSON: a row a line, its columns between '|'; no Excel without '@'.
+            Answering(() => Find<Button>(admin, "B36").PerformClick(), "x|Ahmad|0591111111\nx|Sami|0592222222");
+            screen = AdminProgram.Screen;
+            Assert.Equal("Sami", ((System.Data.DataTable)Find<DataGridView>(screen, "dgv_data").DataSource).Rows[1][1]);
+            Assert.False(Find<Control>(screen, "btn_Excel").Visible);
+            AdminProgram.Home.TabClose(false);
+            AdminProgram.Home.TabClose(false);
+        }
+
+        static string Json(HttpHolderJson message) => Newtonsoft.Json.JsonConvert.SerializeObject(message);
+
+        static string Post(int port, HttpHolderJson message) =>
+            new System.Net.WebClient { Encoding = System.Text.Encoding.UTF8 }.UploadString($"http://127.0.0.1:{port}/", Json(message));
+
+        public class HttpHolderJson
+        {
+            public string CustomerId = "10001";
+            public int UserId = 1;
+            public string HttpOperationType;
+            public string Data;
+        }
+
+        [Fact]
+        public void TheProgramsOwnLinkServerAnswersTheDevicesAndShowsTheDataTheySend()
+        {
+            SelveLor.Home.MainForm.openedChat = false;
+            Control screen = AdminProgram.Open("ITQANHTTPSERVER");
+            int port = Folder.FreePort();
+            Find<TextBox>(screen, "txt_Port").Text = port.ToString();
+            Save(screen, "btn_Start");
+            try
+            {
+                JObject answer = JObject.Parse(Post(port, new HttpHolderJson { HttpOperationType = "SELECT", Data = "SELECT UserString FROM users WHERE UserId = 1" }));
+                Assert.Equal(2, (int)answer["HttpOperationType"]);
+                Assert.Equal("admin", (string)JArray.Parse((string)answer["Data"])[0]["UserString"]);
+
+                // An Android device's data is taken, kept and shown in a tab of its own.
+                string data = AndroidData.Replace('\'', '"');
+                answer = JObject.Parse(Post(port, new HttpHolderJson { HttpOperationType = "AND_EXPORT", Data = data }));
+                Assert.Equal("تم قبول البيانات", (string)answer["Data"]);
+                Assert.Equal(data, File.ReadAllText(Path.Combine(program.Dir, "UserFiles", "CommingData", "1", "1.json")));
+                AdminProgram.Pump(() => AdminProgram.Screen.Controls.Find("tabs", true).Any(), 5000);
+                Assert.Equal(new[] { "cMoney.listMoney (2)", "cMoney.listMoneyDet (1)" }, Find<TabControl>(AdminProgram.Screen, "tabs").TabPages.Cast<TabPage>().Select(t => t.Text));
+                AdminProgram.Home.TabClose(false);
+
+                // Another licence id is refused and runs nothing.
+                answer = JObject.Parse(Post(port, new HttpHolderJson { CustomerId = "4242", HttpOperationType = "DELETE", Data = "DELETE FROM users" }));
+                Assert.Equal(1, (int)answer["HttpOperationType"]);
+                Assert.NotEqual(0L, Convert.ToInt64(TestDb.Scalar(Name, "SELECT COUNT(*) FROM users")));
+                AdminProgram.Pump(() => Find<ListBox>(screen, "list_Log").Items.Count == 3, 2000);
+                Assert.Contains("DELETE -> UNREG", (string)Find<ListBox>(screen, "list_Log").Items[0]);
+            }
+            finally
+            {
+                AdminProgram.Home.tabControl1.SelectedTab = (TabPage)screen.Parent;
+                AdminProgram.Home.TabClose(false);
+                Directory.Delete(Path.Combine(program.Dir, "UserFiles", "CommingData"), true);
+            }
+        }
+
+        [Fact]
+        public void TheProgramLinksToTheRelayAndAnswersItsMessages()
+        {
+            int port = Folder.FreePort();
+            using (var relay = new Stubs.Relay.Relay(port))
+            {
+                Control screen = AdminProgram.Open("ClientHttpServer");
+                Find<TextBox>(screen, "txt_Server").Text = $"ws://127.0.0.1:{port}/";
+                Save(screen, "btn_Connect");
+                AdminProgram.Pump(() => relay.Registration != null, 10000);
+                Assert.Equal("10001", (string)JObject.Parse(relay.Registration)["CustomerId"]);
+                Assert.Equal($"ws://127.0.0.1:{port}/", SystemOptions.GetVal("HTTP-Web-Server"));
+                JObject answer = JObject.Parse(relay.Forward(Json(new HttpHolderJson { HttpOperationType = "INSERT", Data = "INSERT INTO sms (SMSTitle, SMSText) VALUES ('Relay', 'By the relay')" })));
+                Assert.Equal(2, (int)answer["HttpOperationType"]);
+                Assert.Equal("By the relay", TestDb.Scalar(Name, "SELECT SMSText FROM sms WHERE Id = " + (string)answer["Data"]));
+                AdminProgram.Pump(() => Find<Label>(screen, "lbl_State").Text == "متصل", 3000);
+                Assert.Equal("متصل", Find<Label>(screen, "lbl_State").Text);
+                AdminProgram.Pump(() => Find<ListBox>(screen, "list_Log").Items.Cast<string>().Any(l => l.Contains("INSERT")), 3000);
+                Assert.Contains(Find<ListBox>(screen, "list_Log").Items.Cast<string>(), l => l.Contains("INSERT"));
+
+                // Closed, the link stays closed.
+                Save(screen, "btn_Close");
+                AdminProgram.Pump(null, 3000);
+                Assert.Equal("غير متصل", Find<Label>(screen, "lbl_State").Text);
+                AdminProgram.Home.TabClose(false);
+            }
+        }
+
+        [Fact]
+        public void TheStartLinksThePhonesThroughTheWebAsTheServerId()
+        {
+            int port = Folder.FreePort();
+            using (var relay = new Stubs.Relay.Relay(port))
+            {
+                File.WriteAllText(Path.Combine(program.Dir, "ConfigFiles", "WebBased.txt"), "");
+                TestDb.Exec(TestDb.Open(Name), $"UPDATE systemoptions SET OptionVal = 'ws://127.0.0.1:{port}/' WHERE OptionDesc = 'HTTP-Web-Server';" +
+                    "UPDATE systemoptions SET OptionVal = '777' WHERE OptionDesc = 'Server-ID';");
+                try
+                {
+                    MySQLClass.ConnectNewDB(SelveLor.Welcome.StartForm.ReadSettings());
+                    Assert.NotNull(SelveLor.Welcome.StartForm.myMain.WebBasedAnd);
+                    // It dials once a user has logged in.
+                    AdminProgram.Pump(null, 2500);
+                    Assert.Null(relay.Registration);
+                    AdminProgram.LogIn();
+                    AdminProgram.Pump(() => relay.Registration != null, 10000);
+                    Assert.Equal("777", (string)JObject.Parse(relay.Registration)["CustomerId"]);
+                    JObject answer = JObject.Parse(relay.Forward(Json(new HttpHolderJson { CustomerId = "777", HttpOperationType = "SELECT", Data = "SELECT OptionVal FROM systemoptions WHERE OptionDesc = 'Server-ID'" })));
+                    Assert.Equal("777", (string)JArray.Parse((string)answer["Data"])[0]["OptionVal"]);
+                }
+                finally
+                {
+                    File.Delete(Path.Combine(program.Dir, "ConfigFiles", "WebBased.txt"));
+                    SelveLor.Welcome.StartForm.myMain.WebBasedAnd?.CloseConnection();
+                    SelveLor.Welcome.StartForm.myMain.WebBasedAnd = null;
+                    TestDb.Exec(TestDb.Open(Name), "UPDATE systemoptions SET OptionVal = '' WHERE OptionDesc = 'Server-ID';");
+                    SystemOptions.loadOptions();
+                }
+            }
+        }
+        [Fact]
+        public void TheWebsitesItemsAreKeptAndSentWithTheirPrices()
+        {
+            CoreDatabase.NewItem("9101", "قميص");
+            CoreDatabase.NewItem("9102", "بنطال");
+            TestDb.Exec(TestDb.Open(Name), "INSERT INTO itemsprices (PriceListId, ItemId, SellPrice, BuyPrice, ItemUnit, Equation) VALUES (1, '9101', 35, 20, 'حبة', '');");
+            File.WriteAllText(Path.Combine(program.Dir, "ConfigFiles", "prefix.txt"), "shop");
+            Control screen = AdminProgram.Open("ExportToWeb");
+            // Without an item nothing is added.
+            Save(screen, "btn_Add");
+            foreach (var item in new[] { ("9101", "Cotton shirt"), ("9102", "Jeans") })
+            {
+                Find<TextBox>(screen, "txt_Item").Text = "x";
+                Find<Label>(screen, "lbl_ItemId").Text = item.Item1;
+                Find<TextBox>(screen, "txt_Value").Text = item.Item2;
+                Save(screen, "btn_Add");
+            }
+            Assert.Equal("9101:Cotton shirt,9102:Jeans", TestDb.Scalar(Name, "SELECT GROUP_CONCAT(CONCAT(theItemId, ':', Value) ORDER BY theItemId) FROM itemsweb"));
+            var dgv = Find<DataGridView>(screen, "dgv");
+            dgv.ClearSelection();
+            dgv.Rows[1].Selected = true;
+            Save(screen, "btn_Delete");
+            Assert.Equal("9101", TestDb.Scalar(Name, "SELECT GROUP_CONCAT(theItemId) FROM itemsweb"));
+
+            Save(screen, "btn_Export");
+            JObject sent = (JObject)program.Sent("websync/shop.WebItems.json").Single();
+            Assert.Equal(new[] { "9101", "قميص", "35", "0", "Cotton shirt" }, new[] { "ItemId", "ItemString", "SellPrice", "Quantity", "Value" }.Select(f => sent[f].ToString()));
+            File.Delete(Path.Combine(program.Dir, "ConfigFiles", "prefix.txt"));
+            AdminProgram.Home.TabClose(false);
+        }
+        [Fact]
+        public void AClientCopyTakesTheServersAccountsAndItemsAndSendsItsVouchersThroughTheWeb()
+        {
+            // The server copy's side of the link: the service beside its own database, registered with the relay.
+            using (var server = new ServiceFixture())
+            {
+                string serverDb = ServiceFixture.Database;
+                TestDb.Exec(TestDb.Open(serverDb), "INSERT INTO accounts (AccountId, ParentId, AccountString, AccountType) VALUES ('6500', '6', 'زبون السيرفر', 1);" +
+                    "INSERT INTO items (ItemId, ItemString, ItemType) VALUES ('7700', 'صنف السيرفر', 'a_store');");
+                SystemOptions.StoreOneOption("HTTP-Web-Server", (string)TestDb.Scalar(serverDb, "SELECT OptionVal FROM systemoptions WHERE OptionDesc = 'HTTP-Web-Server'"));
+                SystemOptions.StoreOneOption("C#-ID-Sync-Web", server.Registration.CustomerId);
+                Control screen = AdminProgram.Open("ClientImport");
+                AdminProgram.AnsweringOk(() => Save(screen, "btn_Import"));
+                Assert.Equal("زبون السيرفر", TestDb.Scalar(Name, "SELECT AccountString FROM accounts WHERE AccountId = '6500'"));
+                Assert.Equal("صنف السيرفر", TestDb.Scalar(Name, "SELECT GROUP_CONCAT(ItemString) FROM items"));
+                Assert.Equal(TestDb.Scalar(serverDb, "SELECT COUNT(*) FROM accounts"), TestDb.Scalar(Name, "SELECT COUNT(*) FROM accounts"));
+
+                var voucher = CoreDatabase.Voucher(DateTime.Today, CoreDatabase.Line("1001", 75, 0), CoreDatabase.Line("6500", 0, 75));
+                // The other tests' vouchers count as sent; this one is named apart.
+                TestDb.Exec(TestDb.Open(Name), $"UPDATE money SET MonayHand = '$$$' WHERE MoneyId <> {voucher.MoneyId}; UPDATE money SET MoneyString = 'سند الفرع' WHERE MoneyId = {voucher.MoneyId};");
+                string Sent(string db) => TestDb.Scalar(db, "SELECT GROUP_CONCAT(CONCAT(d.theAccountId, ':', d.MoneyPos, '/', d.MoneyNeg) ORDER BY d.DetId) FROM money AS m " +
+                    "JOIN moneydet AS d ON d.MoneyId = m.MoneyId WHERE m.MonayHand = '$$$' AND m.MoneyString = 'سند الفرع'") as string;
+                // Another server's id is refused: nothing goes, nothing is marked.
+                SystemOptions.StoreOneOption("C#-ID-Sync-Web", "99999");
+                AdminProgram.AnsweringOk(() => Save(screen, "btn_Export"));
+                Assert.Null(Sent(Name));
+                SystemOptions.StoreOneOption("C#-ID-Sync-Web", server.Registration.CustomerId);
+                AdminProgram.AnsweringOk(() => new SelveLor.Home.ClientImportForm().Export(true));
+                Assert.Equal("1001:75/0,6500:0/75", Sent(serverDb));
+                Assert.Equal("1001:75/0,6500:0/75", Sent(Name));
+                // Sent once only.
+                AdminProgram.AnsweringOk(() => Save(screen, "btn_Export"));
+                Assert.Equal(1L, Convert.ToInt64(TestDb.Scalar(serverDb, "SELECT COUNT(*) FROM money")));
+                AdminProgram.Home.TabClose(false);
+            }
+        }
+        [Fact]
+        public void ASalesmansExportedInvoicesAndVouchersAreTakenOnceWithTheReturnsInTheirStore()
+        {
+            string customer = CoreDatabase.NewAccount("6", "زبون المندوب");
+            CoreDatabase.NewItem("8801", "عصير");
+            var det = new Func<long, int, SelveLor.Classes.InvoicesDet>((invoice, qnt) => new SelveLor.Classes.InvoicesDet { theInvoiceId = invoice, DetId = 1, theItemId = "8801", Quantity = qnt, Price = 2, StoreId = 1 });
+            var export = new SelveLor.Connections.ItqanServer.ClassesHolder
+            {
+                cInvoice = new SelveLor.Connections.ItqanServer.CInvoice
+                {
+                    listinvoice = new[] { ("Sell", 50L), ("ReturnSell", 51L) }.Select(i => new SelveLor.Classes.Invoices { InvoiceId = i.Item2, invoiceType = i.Item1, theAccountId = customer, InvoiceDate = DateTime.Today, GetDate = DateTime.Today }).ToList(),
+                    listinvoicesdets = new System.Collections.Generic.List<SelveLor.Classes.InvoicesDet> { det(50, 10), det(51, 3) }
+                },
+                cMoney = new SelveLor.Connections.ItqanServer.CMoney
+                {
+                    listMoney = new System.Collections.Generic.List<SelveLor.Classes.Money> { new SelveLor.Classes.Money { MoneyId = 9, MoneyType = "MoneyIn", MoneyString = "قبض المندوب", MoneyDate = DateTime.Today, isActive = 'Y' } },
+                    listMoneyDet = new System.Collections.Generic.List<SelveLor.Classes.MoneyDet> { CoreDatabase.Line("1001", 14, 0), CoreDatabase.Line(customer, 0, 14) }
+                }
+            };
+            export.cMoney.listMoneyDet.ForEach(d => d.MoneyId = 9);
+            SystemOptions.StoreOneOption("Sales-Man-Import", "Y");
+            SystemOptions.StoreOneOption("Sales-Man-ReturnSell-StoreId", "2");
+            try
+            {
+                Control admin = AdminProgram.Open("adminpanel");
+                Answering(() => Find<Button>(admin, "B36").PerformClick(), "ExportSalesMan" + Newtonsoft.Json.JsonConvert.SerializeObject(export));
+                AdminProgram.Pump(() => AdminProgram.Screen.Controls.Find("btn_Save", true).Any(), 5000);
+                Control screen = AdminProgram.Screen;
+                Assert.Contains("cInvoice.listinvoice (2)", Find<TabControl>(screen, "tabs").TabPages.Cast<TabPage>().Select(t => t.Text));
+                Save(screen);
+                Save(screen);
+                Assert.Equal("Sell:1:10,ReturnSell:2:3", TestDb.Scalar(Name, "SELECT GROUP_CONCAT(CONCAT(i.invoiceType, ':', d.StoreId, ':', ROUND(d.Quantity)) ORDER BY i.InvoiceId) " +
+                    $"FROM invoices AS i JOIN invoicesdet AS d ON d.theInvoiceId = i.InvoiceId WHERE i.theAccountId = '{customer}'"));
+                Assert.Equal(-14.0, SelveLor.Classes.Accounts.TotalMoney(customer));
+                AdminProgram.Home.TabClose(false);
+                AdminProgram.Home.TabClose(false);
+            }
+            finally
+            {
+                SystemOptions.StoreOneOption("Sales-Man-Import", "N");
+            }
         }
     }
 

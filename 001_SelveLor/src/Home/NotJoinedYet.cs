@@ -21,8 +21,6 @@ namespace SelveLor.Home
         }
     }
 
-    public class ClientImportForm : NotJoinedYet { public void Export(bool a0) { } }
-    public class ExportToWeb : NotJoinedYet { public void L_Export_Click(object a0, System.EventArgs a1) { } }
     public class FingerPrintClass : NotJoinedYet { public static bool loopme; public static Thread th; public bool Init() { return false; } public void IdentifyFinger() { } }
 }
 namespace SelveLor.Welcome
@@ -48,9 +46,6 @@ namespace SelveLor.Admin
 }
 namespace SelveLor.Android
 {
-    public class DisplayDataIn : Home.NotJoinedYet { public DisplayDataIn(string a0, bool a1, bool a2) { } public static bool olddata, olddata1; }
-    public class SalesManAndroid : Home.NotJoinedYet { public SalesManAndroid(string a0) { } }
-    public class WebBased : Home.NotJoinedYet { public void CloseConnection() { } }
 }
 namespace SelveLor.Attachments
 {
@@ -75,12 +70,9 @@ namespace SelveLor.Connections.ChatNew
 }
 namespace SelveLor.Connections.HTTPServer
 {
-    public class ClientHttpServer : Home.NotJoinedYet { }
 }
 namespace SelveLor.Connections.ItqanServer
 {
-    public class DisplayCommingData : Home.NotJoinedYet { public DisplayCommingData(string a0, int a1) { } }
-    public class ITQANHTTPSERVER : Home.NotJoinedYet { }
 }
 namespace SelveLor.Employees
 {
