@@ -293,5 +293,125 @@ namespace Enterprise.Tests
             }
             finally { SelveLor.Classes.Database.SystemOptions.StoreOneOption("Attendance-IP", saved); }
         }
+        // A finger placed on the scanner stand-in (Fingerprint/): its picture, of grey levels
+        // given by the point's place.
+        static void PlaceFinger(string name, Func<int, int, int> grey)
+        {
+            using (var picture = new System.Drawing.Bitmap(64, 64))
+            {
+                for (int x = 0; x < 64; x++)
+                    for (int y = 0; y < 64; y++) picture.SetPixel(x, y, System.Drawing.Color.FromArgb(grey(x, y), grey(x, y), grey(x, y)));
+                picture.Save(System.IO.Path.Combine("Fingerprint", name + ".png"));
+            }
+            System.IO.File.SetLastWriteTimeUtc(System.IO.Path.Combine("Fingerprint", name + ".png"), DateTime.UtcNow.AddSeconds(System.IO.Directory.GetFiles("Fingerprint").Length));
+        }
+
+        static long SubscriptionType(string name, double price)
+        {
+            var type = new SelveLor.Classes.ParticipationType { PTString = name, PTType = 0, POC = 1, PMVisit = 12, PMonth = 1, PPirce = price };
+            Assert.True(type.insert());
+            return type.Id;
+        }
+
+        // The subscription opened by the main window as a voucher opens it (FingerPrintAdd).
+        static Control Subscription(string pid)
+        {
+            Screens.Show(new Panel()).Dispose();
+            // The main window shows (its handle made), as the program's does.
+            Assert.NotEqual(IntPtr.Zero, SelveLor.Welcome.StartForm.myHome.Handle);
+            SelveLor.Welcome.StartForm.myHome.TabMethod("new", "FingerPrintAdd" + pid, "إشتراك");
+            Screens.Pump();
+            return Screens.Current();
+        }
+
+        // A new subscription takes its kind's months, visits and price, the member's finger, its
+        // charge and first payment; a second payment and a visit are added to it; the list of the
+        // subscriptions shows what was paid and what is left. A finger of too little contrast is
+        // not taken.
+        [Fact]
+        public void SubscriptionIsSavedWithItsFingerChargeAndPaymentsAndListed()
+        {
+            long type = SubscriptionType("اشتراك شهري", 200);
+            string member = CoreDatabase.NewAccount("6", "مشترك البصمة");
+            long pid = 0;
+            Folder.Run(dir =>
+            {
+                System.IO.Directory.CreateDirectory("Fingerprint");
+                System.IO.File.WriteAllText("Fingerprint/scanner.txt", "SFR300|S1|desk");
+                Control screen = Subscription("");
+                Screens.Find<Label>(screen, "lbl_AccId").Text = member;
+                Screens.Find<DateTimePicker>(screen, "dtp_Start").Value = new DateTime(2023, 8, 1);
+                ComboBox types = Screens.Find<ComboBox>(screen, "cmb_Type");
+                types.SelectedIndex = types.Items.IndexOf("اشتراك شهري");
+                Assert.Equal("200|12|2023-09-01", Screens.Find<TextBox>(screen, "txt_Cost").Text + "|" + Screens.Find<TextBox>(screen, "txt_Visits").Text + "|" + Screens.Find<DateTimePicker>(screen, "dtp_End").Value.ToString("yyyy-MM-dd"));
+
+                PlaceFinger("flat", (x, y) => 128);
+                Screens.Click(Screens.Find<CustomButton>(screen, "btn_Finger"));
+                PlaceFinger("finger", (x, y) => x * 4);
+                Screens.Click(Screens.Find<CustomButton>(screen, "btn_Finger"));
+                Screens.Find<TextBox>(screen, "txt_Pay").Text = "50";
+                Screens.Click(Screens.Find<CustomButton>(screen, "btn_Save"));
+                pid = Convert.ToInt64(Scalar($"SELECT PId FROM participation WHERE AccountId = '{member}'"));
+                Assert.Equal($"{type}|200|12|256|2023-09-01", Scalar($"SELECT CONCAT(PType, '|', Cost, '|', NumVisit, '|', fingersize, '|', DATE(EndDate)) FROM participation WHERE PId = {pid}"));
+                Assert.Equal("ByHand|200", Scalar($"SELECT CONCAT(m.MoneyType, '|', d.MoneyPos) FROM money m JOIN moneydet d ON d.MoneyId = m.MoneyId AND d.theAccountId = '{member}' WHERE m.FileId = {pid} AND m.MoneyType = 'ByHand'"));
+
+                Screens.Find<TextBox>(screen, "txt_Pay").Text = "30";
+                Screens.Click(Screens.Find<CustomButton>(screen, "btn_Pay"));
+                Screens.Click(Screens.Find<CustomButton>(screen, "btn_Visit"));
+                Assert.Equal(new[] { "50", "30" }, GridRows(screen).Select(r => r["الدفعات"].ToString()));
+            });
+            Assert.Equal(80.0, Convert.ToDouble(Scalar($"SELECT SUM(d.MoneyNeg) FROM money m JOIN moneydet d ON d.MoneyId = m.MoneyId WHERE m.FileId = {pid} AND m.MoneyType = 'MoneyIn' AND d.theAccountId = '{member}'")));
+            Assert.Equal(1L, Convert.ToInt64(Scalar($"SELECT COUNT(*) FROM participationvisit WHERE PVID = {pid}")));
+
+            Control list = Screens.Open("FingerPrintAll");
+            Screens.Find<DateTimePicker>(list, "dtp_From").Value = new DateTime(2023, 8, 1);
+            Screens.Find<DateTimePicker>(list, "dtp_To").Value = new DateTime(2023, 8, 31);
+            Screens.Click(Screens.Find<CustomButton>(list, "btn_Show"));
+            DataRow row = GridRows(list).Single(r => r["PId"].ToString() == pid.ToString());
+            Assert.Equal("مشترك البصمة|11|80.00|120", string.Join("|", row["اسم المشترك"], row["باقي زيارات"], row["الدفعات"], row["المتبقي"]));
+            Screens.Click(Screens.Find<CustomButton>(list, "btn_Open"));
+            Screens.Pump();
+            Assert.Equal("إشتراك رقم " + pid, Screens.Find<Label>(Screens.Current(), "LLL").Text);
+        }
+
+        // The home page's reader matches a finger placed against the members' fingers and records
+        // that member's visit; a finger of no member records none.
+        [Fact]
+        public void FingerReaderRecordsTheVisitOfTheMemberWhoseFingerIsPlaced()
+        {
+            string[] members = { CoreDatabase.NewAccount("6", "عضو الإصبع 1"), CoreDatabase.NewAccount("6", "عضو الإصبع 2") };
+            Screens.Show(new Panel()).Dispose();
+            Folder.Run(dir =>
+            {
+                System.IO.Directory.CreateDirectory("Fingerprint");
+                System.IO.File.WriteAllText("Fingerprint/scanner.txt", "SFR300|S1|desk");
+                var fingers = new Func<int, int, int>[] { (x, y) => x * 4, (x, y) => y * 4 };
+                var device = new Suprema.UFScannerManager(null);
+                device.Init();
+                for (int i = 0; i < 2; i++)
+                {
+                    PlaceFinger("member" + i, fingers[i]);
+                    byte[] template = new byte[1024];
+                    device.Scanners[0].CaptureSingleImage();
+                    device.Scanners[0].ExtractEx(1024, template, out int size, out int quality);
+                    Assert.True(new SelveLor.Classes.Participation { AccountId = members[i], fingerprint = template, fingersize = size }.insert());
+                }
+                var reader = new SelveLor.Home.FingerPrintClass();
+                Assert.True(reader.Init());
+                SelveLor.Home.FingerPrintClass.loopme = true;
+                var thread = new System.Threading.Thread(reader.IdentifyFinger);
+                thread.Start();
+                try
+                {
+                    PlaceFinger("unknown", (x, y) => (x / 8 + y / 8) % 2 * 255);
+                    PlaceFinger("visit", fingers[1]);
+                    for (int i = 0; i < 500 && Convert.ToInt64(Scalar($"SELECT COUNT(*) FROM fingerprintvisit WHERE accid = '{members[1]}'")) == 0; i++) Screens.Pump();
+                }
+                finally { SelveLor.Home.FingerPrintClass.loopme = false; }
+                for (int i = 0; i < 500 && thread.IsAlive; i++) Screens.Pump();
+            });
+            Assert.Equal(1L, Convert.ToInt64(Scalar($"SELECT COUNT(*) FROM fingerprintvisit WHERE accid = '{members[1]}'")));
+            Assert.Equal(0L, Convert.ToInt64(Scalar($"SELECT COUNT(*) FROM fingerprintvisit WHERE accid = '{members[0]}'")));
+        }
     }
 }

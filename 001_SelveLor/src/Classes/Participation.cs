@@ -341,7 +341,7 @@ namespace SelveLor.Classes
             return r;
         }
         /// <summary>
-        /// Returns three parallel arrays: [0] templates, [1] sizes, [2] account names,
+        /// Returns three parallel arrays: [0] templates, [1] sizes, [2] account ids,
         /// index-aligned per membership.
         /// </summary>
         public object[] retreiveAllTemplatesAndSize()
@@ -358,7 +358,7 @@ namespace SelveLor.Classes
             try
             {
                 // cmd3 is used instead of cmd1 so this can run while cmd1 is busy elsewhere.
-                Classes.Database.MySQLClass.cmd3.CommandText = "SELECT AccountString,fingerprint,fingersize " +
+                Classes.Database.MySQLClass.cmd3.CommandText = "SELECT p.AccountId,fingerprint,fingersize " +
                     "FROM participation as p Join Accounts as ac on ac.AccountId = p.AccountId;";
                 Reader = Classes.Database.MySQLClass.cmd3.ExecuteReader();
 

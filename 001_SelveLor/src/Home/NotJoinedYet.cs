@@ -23,7 +23,6 @@ namespace SelveLor.Home
 
     public class ClientImportForm : NotJoinedYet { public void Export(bool a0) { } }
     public class ExportToWeb : NotJoinedYet { public void L_Export_Click(object a0, System.EventArgs a1) { } }
-    public class FingerPrintClass : NotJoinedYet { public static bool loopme; public static Thread th; public bool Init() { return false; } public void IdentifyFinger() { } }
     public class OptionPanel : NotJoinedYet { public void SetupShowOptionPanel(string a0, string a1, string a2, int a3, long a4) { } }
     public class Privileges : NotJoinedYet { }
     public class ScreenCapture : NotJoinedYet { public PictureBox pictureBox1 = new PictureBox(); }
@@ -114,8 +113,6 @@ namespace SelveLor.Files
 }
 namespace SelveLor.FingerPrint
 {
-    public class FingerPrint : Home.NotJoinedYet { public FingerPrint(string a0) { } }
-    public class ParticipationAll : Home.NotJoinedYet { }
 }
 namespace SelveLor.Forms24
 {

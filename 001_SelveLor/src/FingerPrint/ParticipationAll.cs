@@ -1,0 +1,54 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using SelveLor.Classes;
+using SelveLor.HrAttendance;
+
+namespace SelveLor.FingerPrint
+{
+    /// <summary>
+    /// The subscriptions that start in a period (Participation.getParticipations), of one kind or
+    /// all, or those of the members who came on the first day ("زوار اليوم"): each with its member,
+    /// kind, dates, visits made and left, days left, payments and what remains to pay. "فتح" (or a
+    /// double click) opens the chosen subscription, "جديد" a new one.
+    /// </summary>
+    public class ParticipationAll : HrScreen
+    {
+        readonly List<ParticipationType> types = ParticipationType.AllParticipation(true);
+        readonly DateTimePicker dtp_From = new DateTimePicker { Name = "dtp_From" }, dtp_To = new DateTimePicker { Name = "dtp_To" };
+        readonly ComboBox cmb_Type = new ComboBox { Name = "cmb_Type", DropDownStyle = ComboBoxStyle.DropDownList };
+        readonly CheckBox chk_Today = new CheckBox { Name = "chk_Today", Text = "زوار اليوم" };
+
+        public ParticipationAll() : base("الإشتراكات")
+        {
+            dtp_From.Value = DateTime.Today.AddDays(1 - DateTime.Today.Day);
+            cmb_Type.Items.AddRange(types.Select(t => t.PTString).ToArray());
+            cmb_Type.SelectedIndex = 0;
+            Box(dtp_From, "من", 120);
+            Box(dtp_To, "إلى", 120);
+            Box(cmb_Type, "نوع الاشتراك", 160);
+            Box(chk_Today, "", 120);
+            AddButton("btn_Show", "عرض", Properties.Resources.FunSearch, (s, e) => LoadRows());
+            AddButton("btn_Open", "فتح", Properties.Resources.File, (s, e) => Open(dgv.CurrentRow?.Cells[0].Value.ToString()));
+            AddButton("btn_New", "جديد", Properties.Resources.FunNew, (s, e) => Open(""));
+            dgv.CellDoubleClick += (s, e) => Open(dgv.CurrentRow?.Cells[0].Value.ToString());
+            PlaceGrid();
+            LoadRows();
+        }
+
+        void LoadRows()
+        {
+            dgv.DataSource = Participation.getParticipations(dtp_From.Value.ToString("yyyy-MM-dd"), dtp_To.Value.ToString("yyyy-MM-dd"),
+                cmb_Type.SelectedIndex < 0 ? -1 : types[cmb_Type.SelectedIndex].Id, chk_Today.Checked);
+            if (dgv.Columns.Contains("CC")) dgv.Columns["CC"].HeaderText = "الزيارات";
+            if (dgv.Columns.Contains("PId")) dgv.Columns["PId"].HeaderText = "الرقم";
+        }
+
+        void Open(string pid)
+        {
+            if (pid == null) return;
+            Welcome.StartForm.myHome.TabMethod("new", "FingerPrintAdd" + pid, pid == "" ? "إشتراك جديد" : "إشتراك رقم " + pid);
+        }
+    }
+}
