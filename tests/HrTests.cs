@@ -413,5 +413,35 @@ namespace Enterprise.Tests
             Assert.Equal(1L, Convert.ToInt64(Scalar($"SELECT COUNT(*) FROM fingerprintvisit WHERE accid = '{members[1]}'")));
             Assert.Equal(0L, Convert.ToInt64(Scalar($"SELECT COUNT(*) FROM fingerprintvisit WHERE accid = '{members[0]}'")));
         }
+        // A new group is saved with two accounts joined (one of them twice, refused), one taken
+        // out; the groups' list opens it.
+        [Fact]
+        public void GroupIsSavedWithItsAccountsAndOpenedFromTheList()
+        {
+            string[] accounts = { CoreDatabase.NewAccount("6", "عضو المجموعة 1"), CoreDatabase.NewAccount("6", "عضو المجموعة 2") };
+            Control screen = Screens.Open("Groups");
+            Screens.Find<TextBox>(screen, "txt_Name").Text = "مجموعة الاختبار";
+            Screens.Find<TextBox>(screen, "txt_Desc").Text = "زبائن";
+            Screens.Click(Screens.Find<CustomButton>(screen, "btn_Save"));
+            string id = Scalar("SELECT GroupId FROM `groups` WHERE GroupString = 'مجموعة الاختبار'").ToString();
+            foreach (string account in accounts.Concat(accounts.Take(1)))
+            {
+                Screens.Find<Label>(screen, "lbl_AccId").Text = account;
+                Screens.Click(Screens.Find<CustomButton>(screen, "btn_Join"));
+            }
+            Assert.Equal(accounts, GridRows(screen).Select(r => r[0].ToString()).OrderBy(a => a));
+            DataGridView dgv = Screens.Find<DataGridView>(screen, "dgv");
+            dgv.CurrentCell = dgv.Rows.Cast<DataGridViewRow>().Single(r => r.Cells[0].Value.ToString() == accounts[0]).Cells[0];
+            Screens.Click(Screens.Find<CustomButton>(screen, "btn_Remove"));
+            Assert.Equal(accounts[1], Scalar($"SELECT GROUP_CONCAT(AccountId) FROM groupjoins WHERE GroupId = {id}"));
+
+            Control list = Screens.Open("GroupsAll");
+            dgv = Screens.Find<DataGridView>(list, "dgv");
+            dgv.CurrentCell = dgv.Rows.Cast<DataGridViewRow>().Single(r => r.Cells[0].Value.ToString() == id).Cells[0];
+            Screens.Click(Screens.Find<CustomButton>(list, "btn_Open"));
+            Control card = Screens.Current();
+            Assert.Equal("زبائن", Screens.Find<TextBox>(card, "txt_Desc").Text);
+            Assert.Equal(new[] { accounts[1] }, GridRows(card).Select(r => r[0].ToString()));
+        }
     }
 }

@@ -132,8 +132,6 @@ namespace SelveLor.GerashiFile
 }
 namespace SelveLor.Groups
 {
-    public class Group : Home.NotJoinedYet { public Group(string a0, bool a1) { } }
-    public class GroupAll : Home.NotJoinedYet { }
 }
 namespace SelveLor.Home
 {
