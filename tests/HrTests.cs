@@ -443,5 +443,41 @@ namespace Enterprise.Tests
             Assert.Equal("زبائن", Screens.Find<TextBox>(card, "txt_Desc").Text);
             Assert.Equal(new[] { accounts[1] }, GridRows(card).Select(r => r[0].ToString()));
         }
+        // Vacations are asked for two employees (one dropped again); the board accepts one and
+        // refuses the other, and the first's balance of the year counts the accepted one.
+        [Fact]
+        public void VacationsAreAskedAndTheBoardAcceptsOrRefusesThem()
+        {
+            string[] ids = TwoEmployees("موظف الإجازة 1", "موظف الإجازة 2");
+            int system = HrSystem("نظام الإجازات");
+            TestDb.Exec(TestDb.Open(Db), $"UPDATE hrattsystems SET NumVacDay = 14 WHERE SysId = {system}; UPDATE employees SET AttendanceID = {system} WHERE EmployeeId IN ('{ids[0]}', '{ids[1]}')");
+            foreach (string id in ids) Assert.True(new SelveLor.Classes.EmployeesLog { EmpID = id, EOpName = "0", EValue = 1000, VacNormal = 3 }.insert());
+            int year = DateTime.Today.Year;
+            Control screen = Screens.Open("HrAttVacations");
+            foreach (var (id, type, day) in new[] { (ids[0], 0, 5), (ids[0], 0, 6), (ids[1], 1, 5) })
+            {
+                Choose(screen, "cmb_Employee", id);
+                Screens.Find<ComboBox>(screen, "cmb_Type").SelectedIndex = type;
+                Screens.Find<DateTimePicker>(screen, "dtp_From").Value = new DateTime(year, 1, day, 8, 0, 0);
+                Screens.Find<DateTimePicker>(screen, "dtp_To").Value = new DateTime(year, 1, day, 16, 0, 0);
+                Screens.Click(Screens.Find<CustomButton>(screen, "btn_Add"));
+            }
+            Choose(screen, "cmb_Employee", ids[0]);
+            DataGridView dgv = Screens.Find<DataGridView>(screen, "dgv");
+            dgv.CurrentCell = dgv.Rows.Cast<DataGridViewRow>().Single(r => r.Cells["من تاريخ"].Value.ToString() == $"{year}-01-06").Cells[1];
+            Screens.Click(Screens.Find<CustomButton>(screen, "btn_Delete"));
+            Assert.Equal($"{year}-01-05 08:00|Def|0", Scalar($"SELECT GROUP_CONCAT(DATE_FORMAT(TransInfo1, '%Y-%m-%d %H:%i'), '|', type, '|', Accepted) FROM vacationsdays WHERE EmpID = '{ids[0]}'"));
+
+            Control board = Screens.Open("VacationsDashBoard");
+            dgv = Screens.Find<DataGridView>(board, "dgv");
+            foreach (var (id, button) in new[] { (ids[0], "btn_Accept"), (ids[1], "btn_Refuse") })
+            {
+                dgv.CurrentCell = dgv.Rows.Cast<DataGridViewRow>().Single(r => r.Cells["EMPID"].Value.ToString() == id).Cells[1];
+                Screens.Click(Screens.Find<CustomButton>(board, button));
+            }
+            Assert.Equal("1|2", Scalar($"SELECT GROUP_CONCAT(Accepted ORDER BY EmpID = '{ids[1]}' SEPARATOR '|') FROM vacationsdays WHERE EmpID IN ('{ids[0]}', '{ids[1]}')"));
+            var balance = ((DataTable)Screens.Find<DataGridView>(board, "dgv_Balance").DataSource).Rows.Cast<DataRow>();
+            Assert.Equal(new[] { "17|1|16", "17|0|17" }, ids.Select(id => balance.Single(r => r["الرقم"].ToString() == id)).Select(r => $"{r["مجموع الاجازات"]}|{r["اجازات المأخوذة"]}|{r["المتبقي"]}"));
+        }
     }
 }

@@ -141,8 +141,6 @@ namespace SelveLor.HrAttendance
     public class HrAttAddtional : Home.NotJoinedYet { }
     public class HrGroupOut : Home.NotJoinedYet { }
     public class VacationSystem : Home.NotJoinedYet { }
-    public class Vacations : Home.NotJoinedYet { }
-    public class VacationsDashBoard : Home.NotJoinedYet { }
 }
 namespace SelveLor.HrAttendance.Additions
 {
