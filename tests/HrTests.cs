@@ -479,5 +479,43 @@ namespace Enterprise.Tests
             var balance = ((DataTable)Screens.Find<DataGridView>(board, "dgv_Balance").DataSource).Rows.Cast<DataRow>();
             Assert.Equal(new[] { "17|1|16", "17|0|17" }, ids.Select(id => balance.Single(r => r["الرقم"].ToString() == id)).Select(r => $"{r["مجموع الاجازات"]}|{r["اجازات المأخوذة"]}|{r["المتبقي"]}"));
         }
+        // Two vacation systems are added from the card; two employees join the first, one is
+        // taken out again.
+        [Fact]
+        public void VacationSystemsAreAddedWithTheirEmployees()
+        {
+            string[] ids = TwoEmployees("موظف نظام الإجازة 1", "موظف نظام الإجازة 2");
+            Control screen = Screens.Open("HrVacationSystem");
+            foreach (var (name, days) in new[] { ("إجازات الإداريين", "21"), ("إجازات العمال", "14") })
+            {
+                Screens.Click(Screens.Find<CustomButton>(screen, "btn_New"));
+                Screens.Find<TextBox>(screen, "txt_Name").Text = name;
+                Screens.Find<TextBox>(screen, "txt_Vac").Text = days;
+                Screens.Find<TextBox>(screen, "txt_Sick").Text = "7";
+                Screens.Click(Screens.Find<CustomButton>(screen, "btn_Save"));
+                Screens.Pump();
+            }
+            Assert.Equal("21|7", Scalar("SELECT CONCAT(NumOfVac, '|', NumOfVacSick) FROM vacationsystem WHERE SystemName = 'إجازات الإداريين'"));
+            string system = Scalar("SELECT Id FROM vacationsystem WHERE SystemName = 'إجازات الإداريين'").ToString();
+
+            DataGridView dgv = Screens.Find<DataGridView>(screen, "dgv");
+            dgv.CurrentCell = dgv.Rows.Cast<DataGridViewRow>().Single(r => r.Cells[0].Value.ToString() == system).Cells[1];
+            CellClick(dgv);
+            Screens.Pump();
+            foreach (string id in ids)
+            {
+                Choose(screen, "cmb_Employee", id);
+                Screens.Find<DateTimePicker>(screen, "dtp_Start").Value = new DateTime(2023, 1, 1);
+                Screens.Find<TextBox>(screen, "txt_PreVac").Text = "2";
+                Screens.Click(Screens.Find<CustomButton>(screen, "btn_Join"));
+                Screens.Pump();
+            }
+            DataGridView employees = Screens.Find<DataGridView>(screen, "dgv_Employees");
+            Assert.Equal(ids, employees.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["رقم الموظف"].Value.ToString()));
+            employees.CurrentCell = employees.Rows[0].Cells[1];
+            Screens.Click(Screens.Find<CustomButton>(screen, "btn_Remove"));
+            Screens.Pump();
+            Assert.Equal(ids[1] + "|2023-01-01|2", Scalar($"SELECT GROUP_CONCAT(EmpID, '|', StartDate, '|', PreVac) FROM vacationsystememployees WHERE SystemId = {system}"));
+        }
     }
 }

@@ -140,7 +140,6 @@ namespace SelveLor.HrAttendance
 {
     public class HrAttAddtional : Home.NotJoinedYet { }
     public class HrGroupOut : Home.NotJoinedYet { }
-    public class VacationSystem : Home.NotJoinedYet { }
 }
 namespace SelveLor.HrAttendance.Additions
 {
