@@ -517,5 +517,52 @@ namespace Enterprise.Tests
             Screens.Pump();
             Assert.Equal(ids[1] + "|2023-01-01|2", Scalar($"SELECT GROUP_CONCAT(EmpID, '|', StartDate, '|', PreVac) FROM vacationsystememployees WHERE SystemId = {system}"));
         }
+        // An employee's allowance and deduction of the table's kinds are kept, fixed or of the
+        // month; a value emptied is dropped.
+        [Fact]
+        public void AllowancesAndDeductionsOfAnEmployeeAreKeptAndDropped()
+        {
+            string[] ids = TwoEmployees("موظف البدلات 1", "موظف البدلات 2");
+            var kinds = new[] { new SelveLor.Classes.HrAddDisc { ANAME = "بدل مواصلات", AType = true, APer = 0 }, new SelveLor.Classes.HrAddDisc { ANAME = "خصم سلفة", AType = false, APer = 0 } };
+            foreach (var k in kinds) { typeof(SelveLor.Classes.HrAddDisc).GetProperty("AVal").SetValue(k, "0"); Assert.True(k.insert()); }
+            Control screen = Screens.Open("HrAttAdditionalNew");
+            Choose(screen, "cmb_Employee", ids[0]);
+            Screens.Find<ComboBox>(screen, "cmb_Kind").SelectedIndex = 1;
+            Screens.Find<DateTimePicker>(screen, "dtp_Month").Value = new DateTime(2023, 9, 15);
+            DataRow[] rows = GridRows(screen);
+            rows.Single(r => r["البند"].ToString() == "بدل مواصلات")["القيمة"] = 120;
+            rows.Single(r => r["البند"].ToString() == "خصم سلفة")["القيمة"] = 75;
+            Screens.Click(Screens.Find<CustomButton>(screen, "btn_Save"));
+            string Values() => Convert.ToString(Scalar($"SELECT GROUP_CONCAT(d.ANAME, '|', n.Val, '|', n.isActive, '|', n.HRDate ORDER BY n.Id) FROM hrattadditionalnew n JOIN hradddisc d ON d.Id = n.ADId WHERE n.EmpId = '{ids[0]}'"));
+            Assert.Equal("خصم سلفة|75|D|2023-09-15,بدل مواصلات|120|D|2023-09-15", Values());
+
+            GridRows(screen).Single(r => r["البند"].ToString() == "خصم سلفة")["القيمة"] = 0;
+            Screens.Click(Screens.Find<CustomButton>(screen, "btn_Save"));
+            Assert.Equal("بدل مواصلات|120|D|2023-09-15", Values());
+            // The fixed values are apart from the month's.
+            Screens.Find<ComboBox>(screen, "cmb_Kind").SelectedIndex = 0;
+            Assert.All(GridRows(screen), r => Assert.Equal(0.0, (double)r["القيمة"]));
+        }
+
+        // The older additions of the employees' months: an addition and a deduction are added to
+        // two employees, one is dropped.
+        [Fact]
+        public void MonthAdditionsAreAddedAndDropped()
+        {
+            string[] ids = TwoEmployees("موظف الإضافة 1", "موظف الإضافة 2");
+            Control screen = Screens.Open("HrAttAddtional");
+            Screens.Find<DateTimePicker>(screen, "dtp_Date").Value = new DateTime(2023, 10, 3);
+            foreach (var (id, value) in new[] { (ids[0], "40"), (ids[1], "-15") })
+            {
+                Choose(screen, "cmb_Employee", id);
+                Screens.Find<TextBox>(screen, "txt_Value").Text = value;
+                Screens.Click(Screens.Find<CustomButton>(screen, "btn_Add"));
+            }
+            Choose(screen, "cmb_Employee", "");
+            Assert.Equal(new[] { ids[0] + "|40", ids[1] + "|-15" }, GridRows(screen).Where(r => ids.Contains(r["رقم الموظف"].ToString())).Select(r => r["رقم الموظف"] + "|" + r["القيمة"]));
+            Choose(screen, "cmb_Employee", ids[0]);
+            Screens.Click(Screens.Find<CustomButton>(screen, "btn_Delete"));
+            Assert.Equal(ids[1] + "|2023-10-03|-15", Scalar($"SELECT GROUP_CONCAT(EmpId, '|', HRDate, '|', Val) FROM hrattaddtional WHERE EmpId IN ('{ids[0]}', '{ids[1]}')"));
+        }
     }
 }

@@ -138,12 +138,10 @@ namespace SelveLor.Home
 }
 namespace SelveLor.HrAttendance
 {
-    public class HrAttAddtional : Home.NotJoinedYet { }
     public class HrGroupOut : Home.NotJoinedYet { }
 }
 namespace SelveLor.HrAttendance.Additions
 {
-    public class HrAttAdditionalNew : Home.NotJoinedYet { }
 }
 namespace SelveLor.Items
 {
