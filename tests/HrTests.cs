@@ -564,5 +564,52 @@ namespace Enterprise.Tests
             Screens.Click(Screens.Find<CustomButton>(screen, "btn_Delete"));
             Assert.Equal(ids[1] + "|2023-10-03|-15", Scalar($"SELECT GROUP_CONCAT(EmpId, '|', HRDate, '|', Val) FROM hrattaddtional WHERE EmpId IN ('{ids[0]}', '{ids[1]}')"));
         }
+        // The month's evaluation opens the chosen employee's marks of that month on each
+        // criterion (the table of the evaluation's details), his saved mark in its row.
+        [Fact]
+        public void EvaluationOpensTheMarksOfTheChosenEmployeeAndMonth()
+        {
+            string[] ids = TwoEmployees("موظف التقييم 1", "موظف التقييم 2");
+            var par = new SelveLor.Classes.EmployeesEvaluationPar { ParString = "الالتزام", ParDescription = "", ParWieght = 100, isActive = 'Y' };
+            Assert.True(par.insert());
+            Assert.True(new SelveLor.Classes.EmployeesEvaluationDetails { EmpID = ids[1], month = 3, ParId = par.ParId, ParValue = 8, Note = "جيد" }.insert());
+            Control screen = Screens.Open("EmployeesEvaluationDetails");
+            Screens.Find<ComboBox>(screen, "cmb_Month").SelectedIndex = 2;
+            DataGridView dgv = Screens.Find<DataGridView>(screen, "dgv");
+            dgv.CurrentCell = dgv.Rows.Cast<DataGridViewRow>().Single(r => r.Cells["رقم الموظف"].Value.ToString() == ids[1]).Cells[1];
+            Screens.Click(Screens.Find<CustomButton>(screen, "btn_Evaluate"));
+            Control details = Screens.Current();
+            Assert.Equal("موظف التقييم 2", Screens.Find<Label>(details, "LLL").Text);
+            Control row = details.Controls.Find("ParString", true).Single(c => c.Text == "الالتزام").Parent;
+            Assert.Equal("8|جيد", row.Controls["ParValue"].Text + "|" + row.Controls["Note"].Text);
+        }
+
+        // The evaluation report: the month's results of the employees, best first; their marks on
+        // one criterion; and with an end month their average over the months.
+        [Fact]
+        public void EvaluationReportShowsResultsMarksAndAverages()
+        {
+            string[] ids = TwoEmployees("موظف التقرير 1", "موظف التقرير 2");
+            var par = new SelveLor.Classes.EmployeesEvaluationPar { ParString = "الدقة", ParDescription = "", ParWieght = 100, isActive = 'Y' };
+            Assert.True(par.insert());
+            foreach (var (id, month, result) in new[] { (ids[0], 4, 60.0), (ids[1], 4, 90.0), (ids[0], 5, 80.0) })
+                Assert.True(new SelveLor.Classes.EmployeesEvaluationResults { EmpID = id, month = month, Result = result, Pos = "", Neg = "" }.insert());
+            Assert.True(new SelveLor.Classes.EmployeesEvaluationDetails { EmpID = ids[0], month = 4, ParId = par.ParId, ParValue = 6, Note = "" }.insert());
+            Control screen = Screens.Open("EmployeesEvaluationReport");
+            var report = Screens.Find<Microsoft.Reporting.WinForms.ReportViewer>(screen, "report");
+            string[] Shown() => ((DataTable)report.LocalReport.DataSources[0].Value).Rows.Cast<DataRow>().Where(r => ids.Contains(r[0].ToString())).Select(r => r[0] + "|" + r[2]).ToArray();
+
+            Screens.Find<ComboBox>(screen, "cmb_Month").SelectedItem = "4";
+            Screens.Click(Screens.Find<CustomButton>(screen, "btn_Show"));
+            Assert.Equal(new[] { ids[1] + "|90", ids[0] + "|60" }, Shown());
+
+            Choose(screen, "cmb_Par", par.ParId);
+            Screens.Click(Screens.Find<CustomButton>(screen, "btn_Show"));
+            Assert.Equal(new[] { ids[0] + "|6", ids[1] + "|0" }, Shown());
+
+            Screens.Find<ComboBox>(screen, "cmb_EndMonth").SelectedItem = "5";
+            Screens.Click(Screens.Find<CustomButton>(screen, "btn_Show"));
+            Assert.Equal(new[] { ids[1] + "|90.00", ids[0] + "|70.00" }, Shown());
+        }
     }
 }

@@ -405,7 +405,7 @@ namespace SelveLor.Home
                 if (arg.Equals("EvaluationDetails"))
                     tabControl1.SelectedTab.Controls.Add(new Employees.EmployeesEvaluationDetails().PP);
                 else if (arg.Equals("EvaluationPar"))
-                    tabControl1.SelectedTab.Controls.Add(new Employees.EmployeesEvaluationPar().PP);
+                    tabControl1.SelectedTab.Controls.Add(new Tables.All(11).PP);
                 else if (arg.Equals("Log"))
                     tabControl1.SelectedTab.Controls.Add(new Employees.EmployeeLog("").PP);
 

@@ -102,9 +102,6 @@ namespace SelveLor.Connections.ItqanServer
 namespace SelveLor.Employees
 {
     public class Emp_Show_Res : Home.NotJoinedYet { }
-    public class EmployeesEvaluationDetails : Home.NotJoinedYet { }
-    public class EmployeesEvaluationPar : Home.NotJoinedYet { }
-    public class EmployeesEvaluationReport : Home.NotJoinedYet { }
 }
 namespace SelveLor.Files
 {
