@@ -611,5 +611,116 @@ namespace Enterprise.Tests
             Screens.Click(Screens.Find<CustomButton>(screen, "btn_Show"));
             Assert.Equal(new[] { ids[1] + "|90.00", ids[0] + "|70.00" }, Shown());
         }
+        // The attendance systems of the attendance days, one a kind: a system by shifts and one by
+        // hours are added, the first is changed, a second of the same kind is refused, the other
+        // retired.
+        [Fact]
+        public void AttendanceDaySystemsAreOneAKind()
+        {
+            TestDb.Exec(TestDb.Open(Db), "DELETE FROM attendancesystems");
+            Control screen = Screens.Open("AttendanceSystem");
+            void Add(string name, int type)
+            {
+                Screens.Click(Screens.Find<CustomButton>(screen, "btn_New"));
+                Screens.Find<TextBox>(screen, "txt_Name").Text = name;
+                Screens.Find<ComboBox>(screen, "cmb_Type").SelectedIndex = type;
+                Screens.Find<TextBox>(screen, "txt_Start").Text = "08:00";
+                Screens.Find<TextBox>(screen, "txt_End").Text = "16:00";
+                Screens.Find<TextBox>(screen, "txt_BreakStart").Text = "12:00";
+                Screens.Find<TextBox>(screen, "txt_BreakEnd").Text = "12:30";
+                Screens.Find<TextBox>(screen, "txt_Minutes").Text = "450";
+                Screens.Click(Screens.Find<CustomButton>(screen, "btn_Save"));
+            }
+            Add("ورديات المصنع", 0);
+            Add("ساعات المكتب", 1);
+            Add("ورديات أخرى", 0);
+            Assert.Equal("ورديات المصنع|0|08:00:00|12:30:00|450|Y,ساعات المكتب|1|08:00:00|12:30:00|450|Y",
+                Scalar("SELECT GROUP_CONCAT(AttendanceString, '|', AttendanceType, '|', StartHour, '|', EndBreak, '|', TotalMinutes, '|', isActive ORDER BY AttendanceID) FROM attendancesystems"));
+
+            DataGridView dgv = Screens.Find<DataGridView>(screen, "dgv");
+            dgv.CurrentCell = dgv.Rows.Cast<DataGridViewRow>().Single(r => r.Cells["اسم النظام"].Value.ToString() == "ورديات المصنع").Cells[1];
+            CellClick(dgv);
+            Screens.Find<TextBox>(screen, "txt_Minutes").Text = "420";
+            Screens.Click(Screens.Find<CustomButton>(screen, "btn_Save"));
+            dgv.CurrentCell = dgv.Rows.Cast<DataGridViewRow>().Single(r => r.Cells["اسم النظام"].Value.ToString() == "ساعات المكتب").Cells[1];
+            CellClick(dgv);
+            Screens.Click(Screens.Find<CustomButton>(screen, "btn_Delete"));
+            Assert.Equal("ورديات المصنع|420|Y,ساعات المكتب|450|N", Scalar("SELECT GROUP_CONCAT(AttendanceString, '|', TotalMinutes, '|', isActive ORDER BY AttendanceID) FROM attendancesystems"));
+            Assert.Equal(new[] { "ورديات المصنع" }, GridRows(screen).Select(r => r["اسم النظام"].ToString()));
+        }
+
+        // The attendance days: the clock's punches of two employees are read into
+        // attendancenotready (an unknown number left out) and made into days; a day's end corrected
+        // in the list replaces its punches (marked edited); the days shown are approved.
+        [Fact]
+        public void AttendanceDaysAreReadCorrectedAndApproved()
+        {
+            string[] ids = TwoEmployees("موظف الأيام 1", "موظف الأيام 2");
+            string saved = SelveLor.Classes.Database.SystemOptions.GetVal("Attendance-IP");
+            SelveLor.Classes.Database.SystemOptions.StoreOneOption("Attendance-IP", "127.0.0.1");
+            try
+            {
+                Folder.Run(dir =>
+                {
+                    System.IO.Directory.CreateDirectory("zkem");
+                    System.IO.File.WriteAllLines("zkem/127.0.0.1.txt", new[] { $"{ids[0]}|2023-11-06 08:00:00|0", $"{ids[0]}|2023-11-06 12:00:00|1", $"{ids[0]}|2023-11-06 12:30:00|0",
+                        $"{ids[0]}|2023-11-06 16:30:00|1", $"{ids[1]}|2023-11-06 09:00:00|0", $"{ids[1]}|2023-11-06 16:00:00|1", "999778|2023-11-06 09:00:00|0" });
+                    Screens.Click(Screens.Find<CustomButton>(Screens.Open("AttendanceHome"), "btn_Read"));
+                });
+            }
+            finally { SelveLor.Classes.Database.SystemOptions.StoreOneOption("Attendance-IP", saved); }
+            Assert.Equal(6L, Convert.ToInt64(Scalar($"SELECT COUNT(*) FROM attendancenotready WHERE EmpID IN ('{ids[0]}', '{ids[1]}') AND Edited = 'N' AND Processed = 'N'")));
+            Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM attendancenotready WHERE EmpID = '999778'")));
+
+            Control screen = Screens.Open("AttendanceView");
+            Screens.Find<DateTimePicker>(screen, "dtp_From").Value = new DateTime(2023, 11, 6);
+            Screens.Find<DateTimePicker>(screen, "dtp_To").Value = new DateTime(2023, 11, 6);
+            Screens.Click(Screens.Find<CustomButton>(screen, "btn_Show"));
+            string Day(DataRow r) => string.Join("|", r.ItemArray.Skip(4));
+            DataRow[] days = GridRows(screen).Where(r => ids.Contains(r[0].ToString())).ToArray();
+            Assert.Equal(new[] { "08:00|12:00|12:30|16:30|08:30|Y|N|N", "09:00|||16:00|07:00|N|N|N" }, days.Select(Day));
+
+            days[1]["الخروج"] = "17:15";
+            Screens.Click(Screens.Find<CustomButton>(screen, "btn_Save"));
+            Assert.Equal("2023-11-06 09:00:00|Y,2023-11-06 17:15:00|Y", Scalar($"SELECT GROUP_CONCAT(TransInfo, '|', Edited ORDER BY TransInfo) FROM attendancenotready WHERE EmpID = '{ids[1]}'"));
+            Screens.Click(Screens.Find<CustomButton>(screen, "btn_Approve"));
+            Assert.Equal(0L, Convert.ToInt64(Scalar($"SELECT COUNT(*) FROM attendancenotready WHERE EmpID IN ('{ids[0]}', '{ids[1]}') AND Processed <> 'Y'")));
+            Assert.Equal("09:00|||17:15|08:15|N|Y|Y", Day(GridRows(screen).Single(r => r[0].ToString() == ids[1])));
+        }
+
+        // The results of the days under the employees' systems: by shifts, the break of the system
+        // taken off and the time over counted; by hours, the time worked; and their totals. The
+        // complete days' report counts the days with a break.
+        [Fact]
+        public void AttendanceResultsFollowTheEmployeesSystems()
+        {
+            string[] ids = TwoEmployees("موظف النتائج 1", "موظف النتائج 2");
+            TestDb.Exec(TestDb.Open(Db), "DELETE FROM attendancesystems");
+            var shifts = new SelveLor.Classes.AttendanceSystems { AttendanceString = "ورديات", AttendanceType = 0, StartHour = new TimeSpan(8, 0, 0), EndHour = new TimeSpan(16, 0, 0),
+                StartBreak = new TimeSpan(12, 0, 0), EndBreak = new TimeSpan(12, 30, 0), ForceBreak = true, TotalMinutes = 450 };
+            var hours = new SelveLor.Classes.AttendanceSystems { AttendanceString = "ساعات", AttendanceType = 1, TotalMinutes = 480 };
+            Assert.True(shifts.Insert() && hours.Insert());
+            TestDb.Exec(TestDb.Open(Db), $"UPDATE employees SET AttendanceID = {shifts.AttendanceID} WHERE EmployeeId = '{ids[0]}'; UPDATE employees SET AttendanceID = {hours.AttendanceID} WHERE EmployeeId = '{ids[1]}';" +
+                $"INSERT INTO attendancenotready VALUES ('{ids[0]}', '2023-12-04 08:00', 'N', 'N'), ('{ids[0]}', '2023-12-04 12:00', 'N', 'N'), ('{ids[0]}', '2023-12-04 12:30', 'N', 'N'), ('{ids[0]}', '2023-12-04 16:30', 'N', 'N')," +
+                $"('{ids[1]}', '2023-12-04 09:00', 'N', 'N'), ('{ids[1]}', '2023-12-04 16:00', 'N', 'N')");
+            Control screen = Screens.Open("AttendanceViewResults");
+            Screens.Find<DateTimePicker>(screen, "dtp_From").Value = new DateTime(2023, 12, 4);
+            Screens.Find<DateTimePicker>(screen, "dtp_To").Value = new DateTime(2023, 12, 4);
+            Choose(screen, "cmb_Employee", ids[0]);
+            Screens.Click(Screens.Find<CustomButton>(screen, "btn_Show"));
+            string Results(DataRow r) => string.Join("|", r["ساعات العمل"], r["الإضافي"], r["النقص"]);
+            Assert.Equal(new[] { "07:30|00:30|00:00", "07:30|00:30|00:00" }, GridRows(screen).Select(Results));
+            Choose(screen, "cmb_Employee", ids[1]);
+            Screens.Click(Screens.Find<CustomButton>(screen, "btn_Show"));
+            Assert.Equal(new[] { "07:00|00:00|00:00", "07:00|00:00|00:00" }, GridRows(screen).Select(Results));
+
+            Control complete = Screens.Open("AttendanceR_Complete");
+            Screens.Find<DateTimePicker>(complete, "dtp_From").Value = new DateTime(2023, 12, 1);
+            Screens.Find<DateTimePicker>(complete, "dtp_To").Value = new DateTime(2023, 12, 31);
+            Screens.Click(Screens.Find<CustomButton>(complete, "btn_Show"));
+            var report = Screens.Find<Microsoft.Reporting.WinForms.ReportViewer>(complete, "report");
+            Assert.Equal(new[] { ids[0] + "|1|1|", ids[1] + "|1|0|04-12-2023" }, ((DataTable)report.LocalReport.DataSources[0].Value).Rows.Cast<DataRow>()
+                .Where(r => ids.Contains(r[0].ToString())).Select(r => $"{r[0]}|{r[2]}|{r[3]}|{r[4]}"));
+        }
     }
 }

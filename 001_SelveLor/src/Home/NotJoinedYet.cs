@@ -73,14 +73,7 @@ namespace SelveLor.Attachments
 }
 namespace SelveLor.Attendance
 {
-    public class AttendanceAddNotReady : Home.NotJoinedYet { }
     public class AttendanceFormat : Home.NotJoinedYet { }
-    public class AttendanceHome : Home.NotJoinedYet { }
-    public class AttendanceR_Complete : Home.NotJoinedYet { public AttendanceR_Complete(System.DateTime a0, System.DateTime a1, System.Collections.Generic.List<SelveLor.Classes.Accounts> a2) { } }
-    public class AttendanceSystem : Home.NotJoinedYet { public AttendanceSystem(int a0) { } }
-    public class AttendanceView : Home.NotJoinedYet { }
-    public class AttendanceViewReport : Home.NotJoinedYet { }
-    public class AttendanceViewResults : Home.NotJoinedYet { }
 }
 namespace SelveLor.Connections
 {
