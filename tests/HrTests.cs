@@ -14,7 +14,12 @@ namespace Enterprise.Tests
     {
         static readonly string Db = MoneyDatabase.Name;
 
-        public HrTests(MoneyDatabase db) { }
+        // The salaries' and subscriptions' numbers are their vouchers' files (FileId): they are
+        // kept apart from the other tests' files (notes, money files) of the shared database.
+        public HrTests(MoneyDatabase db)
+        {
+            TestDb.Exec(TestDb.Open(Db), "ALTER TABLE employeessalaries AUTO_INCREMENT = 900000; ALTER TABLE participation AUTO_INCREMENT = 900000;");
+        }
 
         public void Dispose() => Screens.CloseMainWindow();
 
@@ -721,6 +726,43 @@ namespace Enterprise.Tests
             var report = Screens.Find<Microsoft.Reporting.WinForms.ReportViewer>(complete, "report");
             Assert.Equal(new[] { ids[0] + "|1|1|", ids[1] + "|1|0|04-12-2023" }, ((DataTable)report.LocalReport.DataSources[0].Value).Rows.Cast<DataRow>()
                 .Where(r => ids.Contains(r[0].ToString())).Select(r => $"{r[0]}|{r[2]}|{r[3]}|{r[4]}"));
+        }
+        // What the HR screens refuse: hours or salaries without the account to charge them to, an
+        // employee's number that another employee has, a vacation that ends before it starts, a
+        // subscription without its member; nothing of them is saved.
+        [Fact]
+        public void HrScreensRefuseWhatTheyCannotSave()
+        {
+            string[] ids = TwoEmployees("موظف الرفض 1", "موظف الرفض 2");
+            Control daily = Screens.Open("EmployeesPayment");
+            Screens.Find<DateTimePicker>(daily, "dtp_Date").Value = new DateTime(2023, 2, 7);
+            GridRows(daily).Single(r => r["رقم الموظف"].ToString() == ids[0])["عدد الساعات"] = 5;
+            Screens.Click(Screens.Find<CustomButton>(daily, "btn_Save"));
+            Assert.Equal(0L, Convert.ToInt64(Scalar($"SELECT COUNT(*) FROM employeepayment WHERE EmployeeId = '{ids[0]}'")));
+
+            Control salaries = Screens.Open("EmployeesSalaries");
+            Screens.Find<DateTimePicker>(salaries, "dtp_Date").Value = new DateTime(2023, 2, 28);
+            Screens.Click(Screens.Find<CustomButton>(salaries, "btn_Save"));
+            Assert.Equal(0L, Convert.ToInt64(Scalar($"SELECT COUNT(*) FROM employeessalaries WHERE EmpId = '{ids[0]}'")));
+
+            string account = CoreDatabase.NewAccount("8", "موظف برقم مكرر");
+            Control card = Screens.Open("EmployeesCard" + account);
+            Screens.Find<TextBox>(card, "txt_EmpNum").Text = ids[1];
+            Screens.Click(Screens.Find<CustomButton>(card, "btn_Save"));
+            Assert.Equal("0", Scalar($"SELECT EmployeeId FROM accounts WHERE AccountId = '{account}'"));
+            Assert.Equal("موظف الرفض 2", Scalar($"SELECT EmployeeString FROM employees WHERE EmployeeId = '{ids[1]}'"));
+
+            Control vacations = Screens.Open("HrAttVacations");
+            Choose(vacations, "cmb_Employee", ids[0]);
+            Screens.Find<DateTimePicker>(vacations, "dtp_From").Value = new DateTime(2023, 3, 2, 16, 0, 0);
+            Screens.Find<DateTimePicker>(vacations, "dtp_To").Value = new DateTime(2023, 3, 2, 8, 0, 0);
+            Screens.Click(Screens.Find<CustomButton>(vacations, "btn_Add"));
+            Assert.Equal(0L, Convert.ToInt64(Scalar($"SELECT COUNT(*) FROM vacationsdays WHERE EmpID = '{ids[0]}'")));
+
+            long before = Convert.ToInt64(Scalar("SELECT COUNT(*) FROM participation"));
+            Control subscription = Subscription("");
+            Screens.Click(Screens.Find<CustomButton>(subscription, "btn_Save"));
+            Assert.Equal(before, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM participation")));
         }
     }
 }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using SelveLor.Classes;
 using SelveLor.HrAttendance;
-using zkemkeeper;
 
 namespace SelveLor.Attendance
 {
@@ -36,23 +35,8 @@ namespace SelveLor.Attendance
         public static string ReadClocks()
         {
             List<string> employees = Employee.allEmployees() ?? new List<string>();
-            string message = "";
-            int total = 0;
-            foreach (string[] device in HrDevicesForm.Devices())
-            {
-                var clock = new CZKEMClass();
-                if (!clock.Connect_Net(device[0], device[1] == "" ? 4370 : int.Parse(device[1])))
-                {
-                    message += "تأكد من توصيل الساعة (" + device[0] + ") ";
-                    continue;
-                }
-                int workCode = 0;
-                while (clock.SSR_GetGeneralLogData(1, out string enroll, out int verify, out int inOut, out int year, out int month, out int day, out int hour, out int minute, out int second, ref workCode))
-                    if (employees.Contains(enroll) && new AttendanceNotReady { EmpID = enroll, TransInfo = new DateTime(year, month, day, hour, minute, second), Edited = 'N', Processed = 'N' }.insert())
-                        total++;
-                clock.Disconnect();
-            }
-            return message + "تمت قراءة (" + total + ") سجلات بنجاح";
+            return HrAttendanceHome.ReadPunches((enroll, time) =>
+                employees.Contains(enroll) && new AttendanceNotReady { EmpID = enroll, TransInfo = time, Edited = 'N', Processed = 'N' }.insert());
         }
     }
 }

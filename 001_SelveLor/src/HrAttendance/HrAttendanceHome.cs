@@ -59,6 +59,22 @@ namespace SelveLor.HrAttendance
         {
             Dictionary<string, Employee> employees = Employee.AllEmployees();
             Dictionary<int, HrAttSystem> systems = HrAttSystem.GetAvailableAttendanceSystemsDic();
+            string message = ReadPunches((enroll, time) =>
+            {
+                if (!employees.TryGetValue(enroll, out Employee employee)) return false;
+                systems.TryGetValue(employee.AttendanceID, out HrAttSystem system);
+                return new HrAttNotReady { EmpID = enroll, TransInfo = time, ShiftMinutes = system?.ShiftMinutes ?? 0, Edited = "User", Processed = 'N', sysid = employee.AttendanceID }.insert(null);
+            });
+            if (SystemOptions.GetVal("Hr-Attendance-Auto-Process") == "Y") Functions.Processing();
+            return message;
+        }
+
+        /// <summary>
+        /// Hands each punch of every clock (ZKTeco, the devices of HrDevicesForm) to save, which
+        /// tells whether it kept it; the message tells how many were kept, or which clock did not answer.
+        /// </summary>
+        public static string ReadPunches(Func<string, DateTime, bool> save)
+        {
             string message = "";
             int total = 0;
             foreach (string[] device in HrDevicesForm.Devices())
@@ -71,17 +87,9 @@ namespace SelveLor.HrAttendance
                 }
                 int workCode = 0;
                 while (clock.SSR_GetGeneralLogData(1, out string enroll, out int verify, out int inOut, out int year, out int month, out int day, out int hour, out int minute, out int second, ref workCode))
-                {
-                    if (!employees.TryGetValue(enroll, out Employee employee)) continue;
-                    HrAttSystem system;
-                    systems.TryGetValue(employee.AttendanceID, out system);
-                    var punch = new HrAttNotReady { EmpID = enroll, TransInfo = new DateTime(year, month, day, hour, minute, second), ShiftMinutes = system?.ShiftMinutes ?? 0,
-                        Edited = "User", Processed = 'N', sysid = employee.AttendanceID };
-                    if (punch.insert(null)) total++;
-                }
+                    if (save(enroll, new DateTime(year, month, day, hour, minute, second))) total++;
                 clock.Disconnect();
             }
-            if (SystemOptions.GetVal("Hr-Attendance-Auto-Process") == "Y") Functions.Processing();
             return message + "تمت قراءة (" + total + ") سجلات بنجاح";
         }
     }
