@@ -14,7 +14,12 @@ namespace Enterprise.Tests
     {
         static readonly string Db = MoneyDatabase.Name;
 
-        public HrTests(MoneyDatabase db) { }
+        // The salaries' and subscriptions' numbers are their vouchers' files (FileId): they are
+        // kept apart from the other tests' files (notes, money files) of the shared database.
+        public HrTests(MoneyDatabase db)
+        {
+            TestDb.Exec(TestDb.Open(Db), "ALTER TABLE employeessalaries AUTO_INCREMENT = 900000; ALTER TABLE participation AUTO_INCREMENT = 900000;");
+        }
 
         public void Dispose() => Screens.CloseMainWindow();
 
@@ -292,6 +297,472 @@ namespace Enterprise.Tests
                 Assert.Equal(1L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM hrattnotready WHERE EmpID = '88991'")));
             }
             finally { SelveLor.Classes.Database.SystemOptions.StoreOneOption("Attendance-IP", saved); }
+        }
+        // A finger placed on the scanner stand-in (Fingerprint/): its picture, of grey levels
+        // given by the point's place.
+        static void PlaceFinger(string name, Func<int, int, int> grey)
+        {
+            using (var picture = new System.Drawing.Bitmap(64, 64))
+            {
+                for (int x = 0; x < 64; x++)
+                    for (int y = 0; y < 64; y++) picture.SetPixel(x, y, System.Drawing.Color.FromArgb(grey(x, y), grey(x, y), grey(x, y)));
+                picture.Save(System.IO.Path.Combine("Fingerprint", name + ".png"));
+            }
+            System.IO.File.SetLastWriteTimeUtc(System.IO.Path.Combine("Fingerprint", name + ".png"), DateTime.UtcNow.AddSeconds(System.IO.Directory.GetFiles("Fingerprint").Length));
+        }
+
+        static long SubscriptionType(string name, double price)
+        {
+            var type = new SelveLor.Classes.ParticipationType { PTString = name, PTType = 0, POC = 1, PMVisit = 12, PMonth = 1, PPirce = price };
+            Assert.True(type.insert());
+            return type.Id;
+        }
+
+        // The subscription opened by the main window as a voucher opens it (FingerPrintAdd).
+        static Control Subscription(string pid)
+        {
+            Screens.Show(new Panel()).Dispose();
+            // The main window shows (its handle made), as the program's does.
+            Assert.NotEqual(IntPtr.Zero, SelveLor.Welcome.StartForm.myHome.Handle);
+            SelveLor.Welcome.StartForm.myHome.TabMethod("new", "FingerPrintAdd" + pid, "إشتراك");
+            Screens.Pump();
+            return Screens.Current();
+        }
+
+        // A new subscription takes its kind's months, visits and price, the member's finger, its
+        // charge and first payment; a second payment and a visit are added to it; the list of the
+        // subscriptions shows what was paid and what is left. A finger of too little contrast is
+        // not taken.
+        [Fact]
+        public void SubscriptionIsSavedWithItsFingerChargeAndPaymentsAndListed()
+        {
+            long type = SubscriptionType("اشتراك شهري", 200);
+            string member = CoreDatabase.NewAccount("6", "مشترك البصمة");
+            long pid = 0;
+            Folder.Run(dir =>
+            {
+                System.IO.Directory.CreateDirectory("Fingerprint");
+                System.IO.File.WriteAllText("Fingerprint/scanner.txt", "SFR300|S1|desk");
+                Control screen = Subscription("");
+                Screens.Find<Label>(screen, "lbl_AccId").Text = member;
+                Screens.Find<DateTimePicker>(screen, "dtp_Start").Value = new DateTime(2023, 8, 1);
+                ComboBox types = Screens.Find<ComboBox>(screen, "cmb_Type");
+                types.SelectedIndex = types.Items.IndexOf("اشتراك شهري");
+                Assert.Equal("200|12|2023-09-01", Screens.Find<TextBox>(screen, "txt_Cost").Text + "|" + Screens.Find<TextBox>(screen, "txt_Visits").Text + "|" + Screens.Find<DateTimePicker>(screen, "dtp_End").Value.ToString("yyyy-MM-dd"));
+
+                PlaceFinger("flat", (x, y) => 128);
+                Screens.Click(Screens.Find<CustomButton>(screen, "btn_Finger"));
+                PlaceFinger("finger", (x, y) => x * 4);
+                Screens.Click(Screens.Find<CustomButton>(screen, "btn_Finger"));
+                Screens.Find<TextBox>(screen, "txt_Pay").Text = "50";
+                Screens.Click(Screens.Find<CustomButton>(screen, "btn_Save"));
+                pid = Convert.ToInt64(Scalar($"SELECT PId FROM participation WHERE AccountId = '{member}'"));
+                Assert.Equal($"{type}|200|12|256|2023-09-01", Scalar($"SELECT CONCAT(PType, '|', Cost, '|', NumVisit, '|', fingersize, '|', DATE(EndDate)) FROM participation WHERE PId = {pid}"));
+                Assert.Equal("ByHand|200", Scalar($"SELECT CONCAT(m.MoneyType, '|', d.MoneyPos) FROM money m JOIN moneydet d ON d.MoneyId = m.MoneyId AND d.theAccountId = '{member}' WHERE m.FileId = {pid} AND m.MoneyType = 'ByHand'"));
+
+                Screens.Find<TextBox>(screen, "txt_Pay").Text = "30";
+                Screens.Click(Screens.Find<CustomButton>(screen, "btn_Pay"));
+                Screens.Click(Screens.Find<CustomButton>(screen, "btn_Visit"));
+                Assert.Equal(new[] { "50", "30" }, GridRows(screen).Select(r => r["الدفعات"].ToString()));
+            });
+            Assert.Equal(80.0, Convert.ToDouble(Scalar($"SELECT SUM(d.MoneyNeg) FROM money m JOIN moneydet d ON d.MoneyId = m.MoneyId WHERE m.FileId = {pid} AND m.MoneyType = 'MoneyIn' AND d.theAccountId = '{member}'")));
+            Assert.Equal(1L, Convert.ToInt64(Scalar($"SELECT COUNT(*) FROM participationvisit WHERE PVID = {pid}")));
+
+            Control list = Screens.Open("FingerPrintAll");
+            Screens.Find<DateTimePicker>(list, "dtp_From").Value = new DateTime(2023, 8, 1);
+            Screens.Find<DateTimePicker>(list, "dtp_To").Value = new DateTime(2023, 8, 31);
+            Screens.Click(Screens.Find<CustomButton>(list, "btn_Show"));
+            DataRow row = GridRows(list).Single(r => r["PId"].ToString() == pid.ToString());
+            Assert.Equal("مشترك البصمة|11|80.00|120", string.Join("|", row["اسم المشترك"], row["باقي زيارات"], row["الدفعات"], row["المتبقي"]));
+            Screens.Click(Screens.Find<CustomButton>(list, "btn_Open"));
+            Screens.Pump();
+            Assert.Equal("إشتراك رقم " + pid, Screens.Find<Label>(Screens.Current(), "LLL").Text);
+        }
+
+        // The home page's reader matches a finger placed against the members' fingers and records
+        // that member's visit; a finger of no member records none.
+        [Fact]
+        public void FingerReaderRecordsTheVisitOfTheMemberWhoseFingerIsPlaced()
+        {
+            string[] members = { CoreDatabase.NewAccount("6", "عضو الإصبع 1"), CoreDatabase.NewAccount("6", "عضو الإصبع 2") };
+            Screens.Show(new Panel()).Dispose();
+            Folder.Run(dir =>
+            {
+                System.IO.Directory.CreateDirectory("Fingerprint");
+                System.IO.File.WriteAllText("Fingerprint/scanner.txt", "SFR300|S1|desk");
+                var fingers = new Func<int, int, int>[] { (x, y) => x * 4, (x, y) => y * 4 };
+                var device = new Suprema.UFScannerManager(null);
+                device.Init();
+                for (int i = 0; i < 2; i++)
+                {
+                    PlaceFinger("member" + i, fingers[i]);
+                    byte[] template = new byte[1024];
+                    device.Scanners[0].CaptureSingleImage();
+                    device.Scanners[0].ExtractEx(1024, template, out int size, out int quality);
+                    Assert.True(new SelveLor.Classes.Participation { AccountId = members[i], fingerprint = template, fingersize = size }.insert());
+                }
+                var reader = new SelveLor.Home.FingerPrintClass();
+                Assert.True(reader.Init());
+                SelveLor.Home.FingerPrintClass.loopme = true;
+                var thread = new System.Threading.Thread(reader.IdentifyFinger);
+                thread.Start();
+                try
+                {
+                    PlaceFinger("unknown", (x, y) => (x / 8 + y / 8) % 2 * 255);
+                    PlaceFinger("visit", fingers[1]);
+                    for (int i = 0; i < 500 && Convert.ToInt64(Scalar($"SELECT COUNT(*) FROM fingerprintvisit WHERE accid = '{members[1]}'")) == 0; i++) Screens.Pump();
+                }
+                finally { SelveLor.Home.FingerPrintClass.loopme = false; }
+                for (int i = 0; i < 500 && thread.IsAlive; i++) Screens.Pump();
+            });
+            Assert.Equal(1L, Convert.ToInt64(Scalar($"SELECT COUNT(*) FROM fingerprintvisit WHERE accid = '{members[1]}'")));
+            Assert.Equal(0L, Convert.ToInt64(Scalar($"SELECT COUNT(*) FROM fingerprintvisit WHERE accid = '{members[0]}'")));
+        }
+        // A new group is saved with two accounts joined (one of them twice, refused), one taken
+        // out; the groups' list opens it.
+        [Fact]
+        public void GroupIsSavedWithItsAccountsAndOpenedFromTheList()
+        {
+            string[] accounts = { CoreDatabase.NewAccount("6", "عضو المجموعة 1"), CoreDatabase.NewAccount("6", "عضو المجموعة 2") };
+            Control screen = Screens.Open("Groups");
+            Screens.Find<TextBox>(screen, "txt_Name").Text = "مجموعة الاختبار";
+            Screens.Find<TextBox>(screen, "txt_Desc").Text = "زبائن";
+            Screens.Click(Screens.Find<CustomButton>(screen, "btn_Save"));
+            string id = Scalar("SELECT GroupId FROM `groups` WHERE GroupString = 'مجموعة الاختبار'").ToString();
+            foreach (string account in accounts.Concat(accounts.Take(1)))
+            {
+                Screens.Find<Label>(screen, "lbl_AccId").Text = account;
+                Screens.Click(Screens.Find<CustomButton>(screen, "btn_Join"));
+            }
+            Assert.Equal(accounts, GridRows(screen).Select(r => r[0].ToString()).OrderBy(a => a));
+            DataGridView dgv = Screens.Find<DataGridView>(screen, "dgv");
+            dgv.CurrentCell = dgv.Rows.Cast<DataGridViewRow>().Single(r => r.Cells[0].Value.ToString() == accounts[0]).Cells[0];
+            Screens.Click(Screens.Find<CustomButton>(screen, "btn_Remove"));
+            Assert.Equal(accounts[1], Scalar($"SELECT GROUP_CONCAT(AccountId) FROM groupjoins WHERE GroupId = {id}"));
+
+            Control list = Screens.Open("GroupsAll");
+            dgv = Screens.Find<DataGridView>(list, "dgv");
+            dgv.CurrentCell = dgv.Rows.Cast<DataGridViewRow>().Single(r => r.Cells[0].Value.ToString() == id).Cells[0];
+            Screens.Click(Screens.Find<CustomButton>(list, "btn_Open"));
+            Control card = Screens.Current();
+            Assert.Equal("زبائن", Screens.Find<TextBox>(card, "txt_Desc").Text);
+            Assert.Equal(new[] { accounts[1] }, GridRows(card).Select(r => r[0].ToString()));
+        }
+        // Vacations are asked for two employees (one dropped again); the board accepts one and
+        // refuses the other, and the first's balance of the year counts the accepted one.
+        [Fact]
+        public void VacationsAreAskedAndTheBoardAcceptsOrRefusesThem()
+        {
+            string[] ids = TwoEmployees("موظف الإجازة 1", "موظف الإجازة 2");
+            int system = HrSystem("نظام الإجازات");
+            TestDb.Exec(TestDb.Open(Db), $"UPDATE hrattsystems SET NumVacDay = 14 WHERE SysId = {system}; UPDATE employees SET AttendanceID = {system} WHERE EmployeeId IN ('{ids[0]}', '{ids[1]}')");
+            foreach (string id in ids) Assert.True(new SelveLor.Classes.EmployeesLog { EmpID = id, EOpName = "0", EValue = 1000, VacNormal = 3 }.insert());
+            int year = DateTime.Today.Year;
+            Control screen = Screens.Open("HrAttVacations");
+            foreach (var (id, type, day) in new[] { (ids[0], 0, 5), (ids[0], 0, 6), (ids[1], 1, 5) })
+            {
+                Choose(screen, "cmb_Employee", id);
+                Screens.Find<ComboBox>(screen, "cmb_Type").SelectedIndex = type;
+                Screens.Find<DateTimePicker>(screen, "dtp_From").Value = new DateTime(year, 1, day, 8, 0, 0);
+                Screens.Find<DateTimePicker>(screen, "dtp_To").Value = new DateTime(year, 1, day, 16, 0, 0);
+                Screens.Click(Screens.Find<CustomButton>(screen, "btn_Add"));
+            }
+            Choose(screen, "cmb_Employee", ids[0]);
+            DataGridView dgv = Screens.Find<DataGridView>(screen, "dgv");
+            dgv.CurrentCell = dgv.Rows.Cast<DataGridViewRow>().Single(r => r.Cells["من تاريخ"].Value.ToString() == $"{year}-01-06").Cells[1];
+            Screens.Click(Screens.Find<CustomButton>(screen, "btn_Delete"));
+            Assert.Equal($"{year}-01-05 08:00|Def|0", Scalar($"SELECT GROUP_CONCAT(DATE_FORMAT(TransInfo1, '%Y-%m-%d %H:%i'), '|', type, '|', Accepted) FROM vacationsdays WHERE EmpID = '{ids[0]}'"));
+
+            Control board = Screens.Open("VacationsDashBoard");
+            dgv = Screens.Find<DataGridView>(board, "dgv");
+            foreach (var (id, button) in new[] { (ids[0], "btn_Accept"), (ids[1], "btn_Refuse") })
+            {
+                dgv.CurrentCell = dgv.Rows.Cast<DataGridViewRow>().Single(r => r.Cells["EMPID"].Value.ToString() == id).Cells[1];
+                Screens.Click(Screens.Find<CustomButton>(board, button));
+            }
+            Assert.Equal("1|2", Scalar($"SELECT GROUP_CONCAT(Accepted ORDER BY EmpID = '{ids[1]}' SEPARATOR '|') FROM vacationsdays WHERE EmpID IN ('{ids[0]}', '{ids[1]}')"));
+            var balance = ((DataTable)Screens.Find<DataGridView>(board, "dgv_Balance").DataSource).Rows.Cast<DataRow>();
+            Assert.Equal(new[] { "17|1|16", "17|0|17" }, ids.Select(id => balance.Single(r => r["الرقم"].ToString() == id)).Select(r => $"{r["مجموع الاجازات"]}|{r["اجازات المأخوذة"]}|{r["المتبقي"]}"));
+        }
+        // Two vacation systems are added from the card; two employees join the first, one is
+        // taken out again.
+        [Fact]
+        public void VacationSystemsAreAddedWithTheirEmployees()
+        {
+            string[] ids = TwoEmployees("موظف نظام الإجازة 1", "موظف نظام الإجازة 2");
+            Control screen = Screens.Open("HrVacationSystem");
+            foreach (var (name, days) in new[] { ("إجازات الإداريين", "21"), ("إجازات العمال", "14") })
+            {
+                Screens.Click(Screens.Find<CustomButton>(screen, "btn_New"));
+                Screens.Find<TextBox>(screen, "txt_Name").Text = name;
+                Screens.Find<TextBox>(screen, "txt_Vac").Text = days;
+                Screens.Find<TextBox>(screen, "txt_Sick").Text = "7";
+                Screens.Click(Screens.Find<CustomButton>(screen, "btn_Save"));
+                Screens.Pump();
+            }
+            Assert.Equal("21|7", Scalar("SELECT CONCAT(NumOfVac, '|', NumOfVacSick) FROM vacationsystem WHERE SystemName = 'إجازات الإداريين'"));
+            string system = Scalar("SELECT Id FROM vacationsystem WHERE SystemName = 'إجازات الإداريين'").ToString();
+
+            DataGridView dgv = Screens.Find<DataGridView>(screen, "dgv");
+            dgv.CurrentCell = dgv.Rows.Cast<DataGridViewRow>().Single(r => r.Cells[0].Value.ToString() == system).Cells[1];
+            CellClick(dgv);
+            Screens.Pump();
+            foreach (string id in ids)
+            {
+                Choose(screen, "cmb_Employee", id);
+                Screens.Find<DateTimePicker>(screen, "dtp_Start").Value = new DateTime(2023, 1, 1);
+                Screens.Find<TextBox>(screen, "txt_PreVac").Text = "2";
+                Screens.Click(Screens.Find<CustomButton>(screen, "btn_Join"));
+                Screens.Pump();
+            }
+            DataGridView employees = Screens.Find<DataGridView>(screen, "dgv_Employees");
+            Assert.Equal(ids, employees.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["رقم الموظف"].Value.ToString()));
+            employees.CurrentCell = employees.Rows[0].Cells[1];
+            Screens.Click(Screens.Find<CustomButton>(screen, "btn_Remove"));
+            Screens.Pump();
+            Assert.Equal(ids[1] + "|2023-01-01|2", Scalar($"SELECT GROUP_CONCAT(EmpID, '|', StartDate, '|', PreVac) FROM vacationsystememployees WHERE SystemId = {system}"));
+        }
+        // An employee's allowance and deduction of the table's kinds are kept, fixed or of the
+        // month; a value emptied is dropped.
+        [Fact]
+        public void AllowancesAndDeductionsOfAnEmployeeAreKeptAndDropped()
+        {
+            string[] ids = TwoEmployees("موظف البدلات 1", "موظف البدلات 2");
+            var kinds = new[] { new SelveLor.Classes.HrAddDisc { ANAME = "بدل مواصلات", AType = true, APer = 0 }, new SelveLor.Classes.HrAddDisc { ANAME = "خصم سلفة", AType = false, APer = 0 } };
+            foreach (var k in kinds) { typeof(SelveLor.Classes.HrAddDisc).GetProperty("AVal").SetValue(k, "0"); Assert.True(k.insert()); }
+            Control screen = Screens.Open("HrAttAdditionalNew");
+            Choose(screen, "cmb_Employee", ids[0]);
+            Screens.Find<ComboBox>(screen, "cmb_Kind").SelectedIndex = 1;
+            Screens.Find<DateTimePicker>(screen, "dtp_Month").Value = new DateTime(2023, 9, 15);
+            DataRow[] rows = GridRows(screen);
+            rows.Single(r => r["البند"].ToString() == "بدل مواصلات")["القيمة"] = 120;
+            rows.Single(r => r["البند"].ToString() == "خصم سلفة")["القيمة"] = 75;
+            Screens.Click(Screens.Find<CustomButton>(screen, "btn_Save"));
+            string Values() => Convert.ToString(Scalar($"SELECT GROUP_CONCAT(d.ANAME, '|', n.Val, '|', n.isActive, '|', n.HRDate ORDER BY n.Id) FROM hrattadditionalnew n JOIN hradddisc d ON d.Id = n.ADId WHERE n.EmpId = '{ids[0]}'"));
+            Assert.Equal("خصم سلفة|75|D|2023-09-15,بدل مواصلات|120|D|2023-09-15", Values());
+
+            GridRows(screen).Single(r => r["البند"].ToString() == "خصم سلفة")["القيمة"] = 0;
+            Screens.Click(Screens.Find<CustomButton>(screen, "btn_Save"));
+            Assert.Equal("بدل مواصلات|120|D|2023-09-15", Values());
+            // The fixed values are apart from the month's.
+            Screens.Find<ComboBox>(screen, "cmb_Kind").SelectedIndex = 0;
+            Assert.All(GridRows(screen), r => Assert.Equal(0.0, (double)r["القيمة"]));
+        }
+
+        // The older additions of the employees' months: an addition and a deduction are added to
+        // two employees, one is dropped.
+        [Fact]
+        public void MonthAdditionsAreAddedAndDropped()
+        {
+            string[] ids = TwoEmployees("موظف الإضافة 1", "موظف الإضافة 2");
+            Control screen = Screens.Open("HrAttAddtional");
+            Screens.Find<DateTimePicker>(screen, "dtp_Date").Value = new DateTime(2023, 10, 3);
+            foreach (var (id, value) in new[] { (ids[0], "40"), (ids[1], "-15") })
+            {
+                Choose(screen, "cmb_Employee", id);
+                Screens.Find<TextBox>(screen, "txt_Value").Text = value;
+                Screens.Click(Screens.Find<CustomButton>(screen, "btn_Add"));
+            }
+            Choose(screen, "cmb_Employee", "");
+            Assert.Equal(new[] { ids[0] + "|40", ids[1] + "|-15" }, GridRows(screen).Where(r => ids.Contains(r["رقم الموظف"].ToString())).Select(r => r["رقم الموظف"] + "|" + r["القيمة"]));
+            Choose(screen, "cmb_Employee", ids[0]);
+            Screens.Click(Screens.Find<CustomButton>(screen, "btn_Delete"));
+            Assert.Equal(ids[1] + "|2023-10-03|-15", Scalar($"SELECT GROUP_CONCAT(EmpId, '|', HRDate, '|', Val) FROM hrattaddtional WHERE EmpId IN ('{ids[0]}', '{ids[1]}')"));
+        }
+        // The month's evaluation opens the chosen employee's marks of that month on each
+        // criterion (the table of the evaluation's details), his saved mark in its row.
+        [Fact]
+        public void EvaluationOpensTheMarksOfTheChosenEmployeeAndMonth()
+        {
+            string[] ids = TwoEmployees("موظف التقييم 1", "موظف التقييم 2");
+            var par = new SelveLor.Classes.EmployeesEvaluationPar { ParString = "الالتزام", ParDescription = "", ParWieght = 100, isActive = 'Y' };
+            Assert.True(par.insert());
+            Assert.True(new SelveLor.Classes.EmployeesEvaluationDetails { EmpID = ids[1], month = 3, ParId = par.ParId, ParValue = 8, Note = "جيد" }.insert());
+            Control screen = Screens.Open("EmployeesEvaluationDetails");
+            Screens.Find<ComboBox>(screen, "cmb_Month").SelectedIndex = 2;
+            DataGridView dgv = Screens.Find<DataGridView>(screen, "dgv");
+            dgv.CurrentCell = dgv.Rows.Cast<DataGridViewRow>().Single(r => r.Cells["رقم الموظف"].Value.ToString() == ids[1]).Cells[1];
+            Screens.Click(Screens.Find<CustomButton>(screen, "btn_Evaluate"));
+            Control details = Screens.Current();
+            Assert.Equal("موظف التقييم 2", Screens.Find<Label>(details, "LLL").Text);
+            Control row = details.Controls.Find("ParString", true).Single(c => c.Text == "الالتزام").Parent;
+            Assert.Equal("8|جيد", row.Controls["ParValue"].Text + "|" + row.Controls["Note"].Text);
+        }
+
+        // The evaluation report: the month's results of the employees, best first; their marks on
+        // one criterion; and with an end month their average over the months.
+        [Fact]
+        public void EvaluationReportShowsResultsMarksAndAverages()
+        {
+            string[] ids = TwoEmployees("موظف التقرير 1", "موظف التقرير 2");
+            var par = new SelveLor.Classes.EmployeesEvaluationPar { ParString = "الدقة", ParDescription = "", ParWieght = 100, isActive = 'Y' };
+            Assert.True(par.insert());
+            foreach (var (id, month, result) in new[] { (ids[0], 4, 60.0), (ids[1], 4, 90.0), (ids[0], 5, 80.0) })
+                Assert.True(new SelveLor.Classes.EmployeesEvaluationResults { EmpID = id, month = month, Result = result, Pos = "", Neg = "" }.insert());
+            Assert.True(new SelveLor.Classes.EmployeesEvaluationDetails { EmpID = ids[0], month = 4, ParId = par.ParId, ParValue = 6, Note = "" }.insert());
+            Control screen = Screens.Open("EmployeesEvaluationReport");
+            var report = Screens.Find<Microsoft.Reporting.WinForms.ReportViewer>(screen, "report");
+            string[] Shown() => ((DataTable)report.LocalReport.DataSources[0].Value).Rows.Cast<DataRow>().Where(r => ids.Contains(r[0].ToString())).Select(r => r[0] + "|" + r[2]).ToArray();
+
+            Screens.Find<ComboBox>(screen, "cmb_Month").SelectedItem = "4";
+            Screens.Click(Screens.Find<CustomButton>(screen, "btn_Show"));
+            Assert.Equal(new[] { ids[1] + "|90", ids[0] + "|60" }, Shown());
+
+            Choose(screen, "cmb_Par", par.ParId);
+            Screens.Click(Screens.Find<CustomButton>(screen, "btn_Show"));
+            Assert.Equal(new[] { ids[0] + "|6", ids[1] + "|0" }, Shown());
+
+            Screens.Find<ComboBox>(screen, "cmb_EndMonth").SelectedItem = "5";
+            Screens.Click(Screens.Find<CustomButton>(screen, "btn_Show"));
+            Assert.Equal(new[] { ids[1] + "|90.00", ids[0] + "|70.00" }, Shown());
+        }
+        // The attendance systems of the attendance days, one a kind: a system by shifts and one by
+        // hours are added, the first is changed, a second of the same kind is refused, the other
+        // retired.
+        [Fact]
+        public void AttendanceDaySystemsAreOneAKind()
+        {
+            TestDb.Exec(TestDb.Open(Db), "DELETE FROM attendancesystems");
+            Control screen = Screens.Open("AttendanceSystem");
+            void Add(string name, int type)
+            {
+                Screens.Click(Screens.Find<CustomButton>(screen, "btn_New"));
+                Screens.Find<TextBox>(screen, "txt_Name").Text = name;
+                Screens.Find<ComboBox>(screen, "cmb_Type").SelectedIndex = type;
+                Screens.Find<TextBox>(screen, "txt_Start").Text = "08:00";
+                Screens.Find<TextBox>(screen, "txt_End").Text = "16:00";
+                Screens.Find<TextBox>(screen, "txt_BreakStart").Text = "12:00";
+                Screens.Find<TextBox>(screen, "txt_BreakEnd").Text = "12:30";
+                Screens.Find<TextBox>(screen, "txt_Minutes").Text = "450";
+                Screens.Click(Screens.Find<CustomButton>(screen, "btn_Save"));
+            }
+            Add("ورديات المصنع", 0);
+            Add("ساعات المكتب", 1);
+            Add("ورديات أخرى", 0);
+            Assert.Equal("ورديات المصنع|0|08:00:00|12:30:00|450|Y,ساعات المكتب|1|08:00:00|12:30:00|450|Y",
+                Scalar("SELECT GROUP_CONCAT(AttendanceString, '|', AttendanceType, '|', StartHour, '|', EndBreak, '|', TotalMinutes, '|', isActive ORDER BY AttendanceID) FROM attendancesystems"));
+
+            DataGridView dgv = Screens.Find<DataGridView>(screen, "dgv");
+            dgv.CurrentCell = dgv.Rows.Cast<DataGridViewRow>().Single(r => r.Cells["اسم النظام"].Value.ToString() == "ورديات المصنع").Cells[1];
+            CellClick(dgv);
+            Screens.Find<TextBox>(screen, "txt_Minutes").Text = "420";
+            Screens.Click(Screens.Find<CustomButton>(screen, "btn_Save"));
+            dgv.CurrentCell = dgv.Rows.Cast<DataGridViewRow>().Single(r => r.Cells["اسم النظام"].Value.ToString() == "ساعات المكتب").Cells[1];
+            CellClick(dgv);
+            Screens.Click(Screens.Find<CustomButton>(screen, "btn_Delete"));
+            Assert.Equal("ورديات المصنع|420|Y,ساعات المكتب|450|N", Scalar("SELECT GROUP_CONCAT(AttendanceString, '|', TotalMinutes, '|', isActive ORDER BY AttendanceID) FROM attendancesystems"));
+            Assert.Equal(new[] { "ورديات المصنع" }, GridRows(screen).Select(r => r["اسم النظام"].ToString()));
+        }
+
+        // The attendance days: the clock's punches of two employees are read into
+        // attendancenotready (an unknown number left out) and made into days; a day's end corrected
+        // in the list replaces its punches (marked edited); the days shown are approved.
+        [Fact]
+        public void AttendanceDaysAreReadCorrectedAndApproved()
+        {
+            string[] ids = TwoEmployees("موظف الأيام 1", "موظف الأيام 2");
+            string saved = SelveLor.Classes.Database.SystemOptions.GetVal("Attendance-IP");
+            SelveLor.Classes.Database.SystemOptions.StoreOneOption("Attendance-IP", "127.0.0.1");
+            try
+            {
+                Folder.Run(dir =>
+                {
+                    System.IO.Directory.CreateDirectory("zkem");
+                    System.IO.File.WriteAllLines("zkem/127.0.0.1.txt", new[] { $"{ids[0]}|2023-11-06 08:00:00|0", $"{ids[0]}|2023-11-06 12:00:00|1", $"{ids[0]}|2023-11-06 12:30:00|0",
+                        $"{ids[0]}|2023-11-06 16:30:00|1", $"{ids[1]}|2023-11-06 09:00:00|0", $"{ids[1]}|2023-11-06 16:00:00|1", "999778|2023-11-06 09:00:00|0" });
+                    Screens.Click(Screens.Find<CustomButton>(Screens.Open("AttendanceHome"), "btn_Read"));
+                });
+            }
+            finally { SelveLor.Classes.Database.SystemOptions.StoreOneOption("Attendance-IP", saved); }
+            Assert.Equal(6L, Convert.ToInt64(Scalar($"SELECT COUNT(*) FROM attendancenotready WHERE EmpID IN ('{ids[0]}', '{ids[1]}') AND Edited = 'N' AND Processed = 'N'")));
+            Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM attendancenotready WHERE EmpID = '999778'")));
+
+            Control screen = Screens.Open("AttendanceView");
+            Screens.Find<DateTimePicker>(screen, "dtp_From").Value = new DateTime(2023, 11, 6);
+            Screens.Find<DateTimePicker>(screen, "dtp_To").Value = new DateTime(2023, 11, 6);
+            Screens.Click(Screens.Find<CustomButton>(screen, "btn_Show"));
+            string Day(DataRow r) => string.Join("|", r.ItemArray.Skip(4));
+            DataRow[] days = GridRows(screen).Where(r => ids.Contains(r[0].ToString())).ToArray();
+            Assert.Equal(new[] { "08:00|12:00|12:30|16:30|08:30|Y|N|N", "09:00|||16:00|07:00|N|N|N" }, days.Select(Day));
+
+            days[1]["الخروج"] = "17:15";
+            Screens.Click(Screens.Find<CustomButton>(screen, "btn_Save"));
+            Assert.Equal("2023-11-06 09:00:00|Y,2023-11-06 17:15:00|Y", Scalar($"SELECT GROUP_CONCAT(TransInfo, '|', Edited ORDER BY TransInfo) FROM attendancenotready WHERE EmpID = '{ids[1]}'"));
+            Screens.Click(Screens.Find<CustomButton>(screen, "btn_Approve"));
+            Assert.Equal(0L, Convert.ToInt64(Scalar($"SELECT COUNT(*) FROM attendancenotready WHERE EmpID IN ('{ids[0]}', '{ids[1]}') AND Processed <> 'Y'")));
+            Assert.Equal("09:00|||17:15|08:15|N|Y|Y", Day(GridRows(screen).Single(r => r[0].ToString() == ids[1])));
+        }
+
+        // The results of the days under the employees' systems: by shifts, the break of the system
+        // taken off and the time over counted; by hours, the time worked; and their totals. The
+        // complete days' report counts the days with a break.
+        [Fact]
+        public void AttendanceResultsFollowTheEmployeesSystems()
+        {
+            string[] ids = TwoEmployees("موظف النتائج 1", "موظف النتائج 2");
+            TestDb.Exec(TestDb.Open(Db), "DELETE FROM attendancesystems");
+            var shifts = new SelveLor.Classes.AttendanceSystems { AttendanceString = "ورديات", AttendanceType = 0, StartHour = new TimeSpan(8, 0, 0), EndHour = new TimeSpan(16, 0, 0),
+                StartBreak = new TimeSpan(12, 0, 0), EndBreak = new TimeSpan(12, 30, 0), ForceBreak = true, TotalMinutes = 450 };
+            var hours = new SelveLor.Classes.AttendanceSystems { AttendanceString = "ساعات", AttendanceType = 1, TotalMinutes = 480 };
+            Assert.True(shifts.Insert() && hours.Insert());
+            TestDb.Exec(TestDb.Open(Db), $"UPDATE employees SET AttendanceID = {shifts.AttendanceID} WHERE EmployeeId = '{ids[0]}'; UPDATE employees SET AttendanceID = {hours.AttendanceID} WHERE EmployeeId = '{ids[1]}';" +
+                $"INSERT INTO attendancenotready VALUES ('{ids[0]}', '2023-12-04 08:00', 'N', 'N'), ('{ids[0]}', '2023-12-04 12:00', 'N', 'N'), ('{ids[0]}', '2023-12-04 12:30', 'N', 'N'), ('{ids[0]}', '2023-12-04 16:30', 'N', 'N')," +
+                $"('{ids[1]}', '2023-12-04 09:00', 'N', 'N'), ('{ids[1]}', '2023-12-04 16:00', 'N', 'N')");
+            Control screen = Screens.Open("AttendanceViewResults");
+            Screens.Find<DateTimePicker>(screen, "dtp_From").Value = new DateTime(2023, 12, 4);
+            Screens.Find<DateTimePicker>(screen, "dtp_To").Value = new DateTime(2023, 12, 4);
+            Choose(screen, "cmb_Employee", ids[0]);
+            Screens.Click(Screens.Find<CustomButton>(screen, "btn_Show"));
+            string Results(DataRow r) => string.Join("|", r["ساعات العمل"], r["الإضافي"], r["النقص"]);
+            Assert.Equal(new[] { "07:30|00:30|00:00", "07:30|00:30|00:00" }, GridRows(screen).Select(Results));
+            Choose(screen, "cmb_Employee", ids[1]);
+            Screens.Click(Screens.Find<CustomButton>(screen, "btn_Show"));
+            Assert.Equal(new[] { "07:00|00:00|00:00", "07:00|00:00|00:00" }, GridRows(screen).Select(Results));
+
+            Control complete = Screens.Open("AttendanceR_Complete");
+            Screens.Find<DateTimePicker>(complete, "dtp_From").Value = new DateTime(2023, 12, 1);
+            Screens.Find<DateTimePicker>(complete, "dtp_To").Value = new DateTime(2023, 12, 31);
+            Screens.Click(Screens.Find<CustomButton>(complete, "btn_Show"));
+            var report = Screens.Find<Microsoft.Reporting.WinForms.ReportViewer>(complete, "report");
+            Assert.Equal(new[] { ids[0] + "|1|1|", ids[1] + "|1|0|04-12-2023" }, ((DataTable)report.LocalReport.DataSources[0].Value).Rows.Cast<DataRow>()
+                .Where(r => ids.Contains(r[0].ToString())).Select(r => $"{r[0]}|{r[2]}|{r[3]}|{r[4]}"));
+        }
+        // What the HR screens refuse: hours or salaries without the account to charge them to, an
+        // employee's number that another employee has, a vacation that ends before it starts, a
+        // subscription without its member; nothing of them is saved.
+        [Fact]
+        public void HrScreensRefuseWhatTheyCannotSave()
+        {
+            string[] ids = TwoEmployees("موظف الرفض 1", "موظف الرفض 2");
+            Control daily = Screens.Open("EmployeesPayment");
+            Screens.Find<DateTimePicker>(daily, "dtp_Date").Value = new DateTime(2023, 2, 7);
+            GridRows(daily).Single(r => r["رقم الموظف"].ToString() == ids[0])["عدد الساعات"] = 5;
+            Screens.Click(Screens.Find<CustomButton>(daily, "btn_Save"));
+            Assert.Equal(0L, Convert.ToInt64(Scalar($"SELECT COUNT(*) FROM employeepayment WHERE EmployeeId = '{ids[0]}'")));
+
+            Control salaries = Screens.Open("EmployeesSalaries");
+            Screens.Find<DateTimePicker>(salaries, "dtp_Date").Value = new DateTime(2023, 2, 28);
+            Screens.Click(Screens.Find<CustomButton>(salaries, "btn_Save"));
+            Assert.Equal(0L, Convert.ToInt64(Scalar($"SELECT COUNT(*) FROM employeessalaries WHERE EmpId = '{ids[0]}'")));
+
+            string account = CoreDatabase.NewAccount("8", "موظف برقم مكرر");
+            Control card = Screens.Open("EmployeesCard" + account);
+            Screens.Find<TextBox>(card, "txt_EmpNum").Text = ids[1];
+            Screens.Click(Screens.Find<CustomButton>(card, "btn_Save"));
+            Assert.Equal("0", Scalar($"SELECT EmployeeId FROM accounts WHERE AccountId = '{account}'"));
+            Assert.Equal("موظف الرفض 2", Scalar($"SELECT EmployeeString FROM employees WHERE EmployeeId = '{ids[1]}'"));
+
+            Control vacations = Screens.Open("HrAttVacations");
+            Choose(vacations, "cmb_Employee", ids[0]);
+            Screens.Find<DateTimePicker>(vacations, "dtp_From").Value = new DateTime(2023, 3, 2, 16, 0, 0);
+            Screens.Find<DateTimePicker>(vacations, "dtp_To").Value = new DateTime(2023, 3, 2, 8, 0, 0);
+            Screens.Click(Screens.Find<CustomButton>(vacations, "btn_Add"));
+            Assert.Equal(0L, Convert.ToInt64(Scalar($"SELECT COUNT(*) FROM vacationsdays WHERE EmpID = '{ids[0]}'")));
+
+            long before = Convert.ToInt64(Scalar("SELECT COUNT(*) FROM participation"));
+            Control subscription = Subscription("");
+            Screens.Click(Screens.Find<CustomButton>(subscription, "btn_Save"));
+            Assert.Equal(before, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM participation")));
         }
     }
 }

@@ -21,7 +21,6 @@ namespace SelveLor.Home
         }
     }
 
-    public class FingerPrintClass : NotJoinedYet { public static bool loopme; public static Thread th; public bool Init() { return false; } public void IdentifyFinger() { } }
 }
 namespace SelveLor.Welcome
 {
@@ -53,14 +52,7 @@ namespace SelveLor.Attachments
 }
 namespace SelveLor.Attendance
 {
-    public class AttendanceAddNotReady : Home.NotJoinedYet { }
     public class AttendanceFormat : Home.NotJoinedYet { }
-    public class AttendanceHome : Home.NotJoinedYet { }
-    public class AttendanceR_Complete : Home.NotJoinedYet { public AttendanceR_Complete(System.DateTime a0, System.DateTime a1, System.Collections.Generic.List<SelveLor.Classes.Accounts> a2) { } }
-    public class AttendanceSystem : Home.NotJoinedYet { public AttendanceSystem(int a0) { } }
-    public class AttendanceView : Home.NotJoinedYet { }
-    public class AttendanceViewReport : Home.NotJoinedYet { }
-    public class AttendanceViewResults : Home.NotJoinedYet { }
 }
 namespace SelveLor.Connections
 {
@@ -77,9 +69,6 @@ namespace SelveLor.Connections.ItqanServer
 namespace SelveLor.Employees
 {
     public class Emp_Show_Res : Home.NotJoinedYet { }
-    public class EmployeesEvaluationDetails : Home.NotJoinedYet { }
-    public class EmployeesEvaluationPar : Home.NotJoinedYet { }
-    public class EmployeesEvaluationReport : Home.NotJoinedYet { }
 }
 namespace SelveLor.Files
 {
@@ -87,8 +76,6 @@ namespace SelveLor.Files
 }
 namespace SelveLor.FingerPrint
 {
-    public class FingerPrint : Home.NotJoinedYet { public FingerPrint(string a0) { } }
-    public class ParticipationAll : Home.NotJoinedYet { }
 }
 namespace SelveLor.Forms24
 {
@@ -108,23 +95,16 @@ namespace SelveLor.GerashiFile
 }
 namespace SelveLor.Groups
 {
-    public class Group : Home.NotJoinedYet { public Group(string a0, bool a1) { } }
-    public class GroupAll : Home.NotJoinedYet { }
 }
 namespace SelveLor.Home
 {
 }
 namespace SelveLor.HrAttendance
 {
-    public class HrAttAddtional : Home.NotJoinedYet { }
     public class HrGroupOut : Home.NotJoinedYet { }
-    public class VacationSystem : Home.NotJoinedYet { }
-    public class Vacations : Home.NotJoinedYet { }
-    public class VacationsDashBoard : Home.NotJoinedYet { }
 }
 namespace SelveLor.HrAttendance.Additions
 {
-    public class HrAttAdditionalNew : Home.NotJoinedYet { }
 }
 namespace SelveLor.Items
 {
