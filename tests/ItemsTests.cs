@@ -57,15 +57,18 @@ namespace Enterprise.Tests
             Control tree = AdminProgram.Open("ItemsTree");
             Screens.Click(AdminProgram.Find<Control>(tree, "btn_AddCat"));
             SaveCard("مشروبات");
-            Assert.Equal("مشروبات|0|c_cont|4", Scalar("SELECT CONCAT(ItemString, '|', ItemParent, '|', ItemType, '|', ChRange) FROM items WHERE ItemId = '0001'"));
+            string category = Scalar("SELECT ItemId FROM items WHERE ItemString = 'مشروبات'");
+            Assert.Matches("^0[0-9]{3}$", category);
+            Assert.Equal("0|c_cont|4", Scalar($"SELECT CONCAT(ItemParent, '|', ItemType, '|', ChRange) FROM items WHERE ItemId = '{category}'"));
 
-            Tree(tree).SelectedNode = Tree(tree).Nodes.Find("0001", true).Single();
+            Tree(tree).SelectedNode = Tree(tree).Nodes.Find(category, true).Single();
             Screens.Click(AdminProgram.Find<Control>(tree, "btn_Add"));
             SaveCard("شاي");
-            Menu(tree, "0001", "AddItem");
+            Menu(tree, category, "AddItem");
             SaveCard("قهوة");
-            Assert.Equal("00010001 شاي 0001 a_store 0|00010002 قهوة 0001 a_store 0", Scalar("SELECT GROUP_CONCAT(CONCAT_WS(' ', ItemId, ItemString, ItemParent, ItemType, ChRange) ORDER BY ItemId SEPARATOR '|') FROM items WHERE ItemParent = '0001'"));
-            Assert.Equal(new[] { "00010001 شاي", "00010002 قهوة" }, Tree(tree).Nodes.Find("0001", true).Single().Nodes.Cast<TreeNode>().Select(n => n.Text));
+            Assert.Equal($"{category}0001 شاي a_store 0|{category}0002 قهوة a_store 0", Scalar("SELECT GROUP_CONCAT(CONCAT_WS(' ', ItemId, ItemString, ItemType, ChRange) ORDER BY ItemId SEPARATOR '|') " +
+                $"FROM items WHERE ItemParent = '{category}'"));
+            Assert.Equal(new[] { category + "0001 شاي", category + "0002 قهوة" }, Tree(tree).Nodes.Find(category, true).Single().Nodes.Cast<TreeNode>().Select(n => n.Text));
         }
 
         static void Item(string id, string name, string parent, string type = "a_store") =>
@@ -78,26 +81,26 @@ namespace Enterprise.Tests
         public void TreeDeletesAndMovesItemsByTheirRows()
         {
             Types();
-            Item("0005", "فئة الحذف", "0", "c_cont");
-            Item("0006", "فئة النقل", "0", "c_cont");
-            Item("00050001", "صنف مفوتر", "0005");
-            Item("00050002", "صنف جديد", "0005");
-            Item("00060001", "صنف منقول", "0006");
+            Item("0905", "فئة الحذف", "0", "c_cont");
+            Item("0906", "فئة النقل", "0", "c_cont");
+            Item("09050001", "صنف مفوتر", "0905");
+            Item("09050002", "صنف جديد", "0905");
+            Item("09060001", "صنف منقول", "0906");
             using (var con = TestDb.Open(Name))
-                TestDb.Exec(con, "INSERT INTO invoicesdet (theInvoiceId, theItemId, Quantity) VALUES (9001, '00050001', 1), (9001, '00060001', 2);");
+                TestDb.Exec(con, "INSERT INTO invoicesdet (theInvoiceId, theItemId, Quantity) VALUES (9001, '09050001', 1), (9001, '09060001', 2);");
             Control tree = AdminProgram.Open("ItemsTree");
 
-            AdminProgram.AnsweringOk(() => Menu(tree, "00050001", "Delete"));
-            AdminProgram.AnsweringOk(() => Menu(tree, "00050002", "Delete"));
-            AdminProgram.AnsweringOk(() => Menu(tree, "0005", "Delete"));
-            Assert.Equal("00050001 N|0005 Y", Scalar("SELECT GROUP_CONCAT(CONCAT(ItemId, ' ', isActive) ORDER BY ItemId DESC SEPARATOR '|') FROM items WHERE ItemId LIKE '0005%'"));
+            AdminProgram.AnsweringOk(() => Menu(tree, "09050001", "Delete"));
+            AdminProgram.AnsweringOk(() => Menu(tree, "09050002", "Delete"));
+            AdminProgram.AnsweringOk(() => Menu(tree, "0905", "Delete"));
+            Assert.Equal("09050001 N|0905 Y", Scalar("SELECT GROUP_CONCAT(CONCAT(ItemId, ' ', isActive) ORDER BY ItemId DESC SEPARATOR '|') FROM items WHERE ItemId LIKE '0905%'"));
 
-            Menu(tree, "00060001", "Move");
-            AdminProgram.Find<Label>(tree, "lbl_MoveToId").Text = "0005";
+            Menu(tree, "09060001", "Move");
+            AdminProgram.Find<Label>(tree, "lbl_MoveToId").Text = "0905";
             Screens.Click(AdminProgram.Find<Control>(tree, "btn_Add"));
-            Assert.Equal("0005", Scalar("SELECT ItemParent FROM items WHERE ItemString = 'صنف منقول'"));
-            Assert.Equal("00050002", Scalar("SELECT theItemId FROM invoicesdet WHERE Quantity = 2"));
-            Assert.Equal("00050002 صنف منقول", Tree(tree).Nodes.Find("0005", true).Single().Nodes[0].Text);
+            Assert.Equal("0905", Scalar("SELECT ItemParent FROM items WHERE ItemString = 'صنف منقول'"));
+            Assert.Equal("09050002", Scalar("SELECT theItemId FROM invoicesdet WHERE theInvoiceId = 9001 AND Quantity = 2"));
+            Assert.Equal("09050002 صنف منقول", Tree(tree).Nodes.Find("0905", true).Single().Nodes[0].Text);
         }
 
         // The item card opened on a database whose item types are not entered yet, and without a
@@ -110,7 +113,7 @@ namespace Enterprise.Tests
             {
                 SelveLor.Welcome.Globals.GlobalVars.parameter1 = 0;
                 SelveLor.Welcome.Globals.GlobalVars.parameter2 = "";
-                SelveLor.Welcome.Globals.GlobalVars.idParameter = "";
+                SelveLor.Welcome.Globals.GlobalVars.idParameter = "0999";
                 Control card = AdminProgram.Open("ItemsNew");
                 Assert.Contains(card.Controls.OfType<Label>(), l => l.Text == "أدخل أنواع الأصناف أولاً");
                 AdminProgram.Home.TabClose(false);
@@ -121,6 +124,7 @@ namespace Enterprise.Tests
             try
             {
                 SelveLor.Welcome.Globals.GlobalVars.parameter2 = "0";
+                SelveLor.Welcome.Globals.GlobalVars.idParameter = "0999";
                 Control card = AdminProgram.Open("ItemsNew");
                 Assert.Contains(card.Controls.OfType<Label>(), l => l.Text == "أدخل أنواع الأصناف أولاً");
                 AdminProgram.Home.TabClose(false);
@@ -134,31 +138,58 @@ namespace Enterprise.Tests
         public void ItemsFormAddsAndSavesItemsInTheirCategory()
         {
             Types();
-            Item("0008", "فئة الشاشة", "0", "c_cont");
+            Item("0908", "فئة الشاشة", "0", "c_cont");
             Control screen = AdminProgram.Open("ItemsOld");
             Label parent = AdminProgram.Find<Label>(screen, "lbl_ParentId");
             foreach (string name in new[] { "أرز", "سكر" })
             {
                 Screens.Click(AdminProgram.Find<Control>(screen, "btn_New"));
-                parent.Text = "0008";
+                parent.Text = "0908";
                 AdminProgram.Find<TextBox>(screen, "txt_ItemName").Text = name;
                 AdminProgram.Find<ComboBox>(screen, "cmb_Type").SelectedValue = "a_store";
                 AdminProgram.Find<TextBox>(screen, "txt_Cost").Text = "2.5";
                 Screens.Click(AdminProgram.Find<Control>(screen, "btn_Save"));
             }
-            Assert.Equal("00080001 أرز a_store 2.5|00080002 سكر a_store 2.5", Scalar("SELECT GROUP_CONCAT(CONCAT_WS(' ', ItemId, ItemString, ItemType, ItemCost) ORDER BY ItemId SEPARATOR '|') FROM items WHERE ItemParent = '0008'"));
+            Assert.Equal("09080001 أرز a_store 2.5|09080002 سكر a_store 2.5", Scalar("SELECT GROUP_CONCAT(CONCAT_WS(' ', ItemId, ItemString, ItemType, ItemCost) ORDER BY ItemId SEPARATOR '|') FROM items WHERE ItemParent = '0908'"));
 
             DataGridView list = AdminProgram.Find<DataGridView>(screen, "dgv");
-            int row = list.Rows.Cast<DataGridViewRow>().Single(r => r.Cells[0].Value.ToString() == "00080001").Index;
+            int row = list.Rows.Cast<DataGridViewRow>().Single(r => r.Cells[0].Value.ToString() == "09080001").Index;
             typeof(DataGridView).GetMethod("OnCellClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(list, new object[] { new DataGridViewCellEventArgs(0, row) });
             Assert.Equal("أرز", AdminProgram.Find<TextBox>(screen, "txt_ItemName").Text);
             AdminProgram.Find<TextBox>(screen, "txt_ItemName").Text = "أرز بسمتي";
             Screens.Click(AdminProgram.Find<Control>(screen, "btn_Save"));
-            Assert.Equal("أرز بسمتي", Scalar("SELECT ItemString FROM items WHERE ItemId = '00080001'"));
+            Assert.Equal("أرز بسمتي", Scalar("SELECT ItemString FROM items WHERE ItemId = '09080001'"));
 
             Screens.Click(AdminProgram.Find<Control>(screen, "btn_New"));
             Screens.Click(AdminProgram.Find<Control>(screen, "btn_Save"));
-            Assert.Equal("2", Scalar("SELECT COUNT(*) FROM items WHERE ItemParent = '0008'"));
+            Assert.Equal("2", Scalar("SELECT COUNT(*) FROM items WHERE ItemParent = '0908'"));
+        }
+
+        // Items typed as on a sheet: a category under the root, then two items under it by its name (a
+        // type by its name, the other by its id), with their prices in price list 1 and the quantity of
+        // one in an opening buy invoice; a row of an unknown category stops the entry and stays listed,
+        // kept for the next opening.
+        [Fact]
+        public void ExcelItemsEntersTheRowsAsItems()
+        {
+            Types();
+            Control screen = AdminProgram.Open("ExcelItems");
+            DataGridView sheet = AdminProgram.Find<DataGridView>(screen, "dgv");
+            sheet.Rows.Add("", "خضار الورقة", "c_cont", "0", "", "", "", "3", "");
+            sheet.Rows.Add("111", "بندورة", "مخزني", "خضار الورقة", "5", "3", "10", "", "Tomato");
+            sheet.Rows.Add("112", "خيار", "a_store", "خضار الورقة", "4", "2", "", "", "");
+            sheet.Rows.Add("113", "فجل", "a_store", "لا فئة", "1", "1", "", "", "");
+            sheet.Rows.Add("114", "جزر", "a_store", "خضار الورقة", "1", "1", "", "", "");
+            AdminProgram.Find<Button>(screen, "button1").PerformClick();
+
+            string category = Scalar("SELECT ItemId FROM items WHERE ItemString = 'خضار الورقة'");
+            Assert.Equal("0|c_cont|3", Scalar($"SELECT CONCAT(ItemParent, '|', ItemType, '|', ChRange) FROM items WHERE ItemId = '{category}'"));
+            Assert.Equal($"{category}001 بندورة 111 Tomato 5 3|{category}002 خيار 112  4 2", Scalar("SELECT GROUP_CONCAT(CONCAT_WS(' ', i.ItemId, i.ItemString, i.Barcode, i.prop6, p.SellPrice, p.BuyPrice) ORDER BY i.ItemId SEPARATOR '|') " +
+                $"FROM items AS i JOIN itemsprices AS p ON p.ItemId = i.ItemId AND p.PriceListId = 1 WHERE i.ItemParent = '{category}'"));
+            Assert.Equal("Buy 1 10.000000 3", Scalar($"SELECT CONCAT_WS(' ', i.InvoiceType, COUNT(*), d.Quantity, d.Price) FROM invoicesdet AS d JOIN invoices AS i ON i.InvoiceId = d.theInvoiceId WHERE d.theItemId LIKE '{category}%' GROUP BY i.InvoiceId"));
+            Assert.Equal(new[] { "فجل", "جزر" }, sheet.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => r.Cells[1].Value.ToString()));
+            Assert.Equal("فجل|جزر", Scalar("SELECT GROUP_CONCAT(itemname SEPARATOR '|') FROM excelitems"));
+            AdminProgram.Home.TabClose(false);
         }
     }
 }

@@ -45,7 +45,7 @@ namespace SelveLor.Classes
                 "INSERT IGNORE INTO projects (ProjectId,ProjectString,ProjectDescription,ProjectAcc,isActive) VALUES (1,'عام','','0','Y');" +
                 "INSERT IGNORE INTO stores (StoreId,StoreString,DefAccount,SDefAccount,RBDefAccount,RSDefAccount,FDefAccount,isActive) VALUES (1,'المخزن','5001','4001','4002','5002','3001','Y');" +
                 // The root of the items' tree (the users' ItemsRoot '0'): its categories' ids are its id and 3 digits.
-                "INSERT IGNORE INTO items (ItemId,ItemString,Barcode,ItemCost,ItemDefStore,ItemMax,ItemMin1,ItemMin2,ExpDays,ChRange,isActive) VALUES ('0','الأصناف','',0,1,0,0,0,0,3,'Y');";
+                "INSERT IGNORE INTO items (ItemId,ItemString,Barcode,ItemCost,ItemDefStore,ItemMax,ItemMin1,ItemMin2,ExpDays,ChRange,isActive) VALUES ('0','شجرة الأصناف','',0,1,0,0,0,0,3,'Y');";
             cmd.ExecuteNonQuery();
         }
 
