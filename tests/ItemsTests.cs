@@ -191,5 +191,33 @@ namespace Enterprise.Tests
             Assert.Equal("فجل|جزر", Scalar("SELECT GROUP_CONCAT(itemname SEPARATOR '|') FROM excelitems"));
             AdminProgram.Home.TabClose(false);
         }
+
+        // A category and an item are added to the items whose price is not the account's last price:
+        // the category's items are covered by it; the item switched off in the list, or taken off it, is not.
+        [Fact]
+        public void LastPriceExceptionsCoverAnItemOrACategorysItems()
+        {
+            Item("0910", "فئة السعر", "0", "c_cont");
+            Item("09100001", "صنف الفئة", "0910");
+            Item("09110001", "صنف وحده", "0");
+            Control screen = AdminProgram.Open("ItemLastPriceManage");
+            Label id = AdminProgram.Find<Label>(screen, "lbl_ItemId");
+            foreach (string item in new[] { "0910", "09110001" })
+            {
+                id.Text = item;
+                Screens.Click(AdminProgram.Find<Control>(screen, "btn_Add"));
+            }
+            Assert.Equal("0910 1|09110001 1", Scalar("SELECT GROUP_CONCAT(CONCAT_WS(' ', theItemId, isActive) ORDER BY theItemId SEPARATOR '|') FROM itemlastpricemanage"));
+            Assert.False(SelveLor.Classes.ItemLastPriceManage.Item_Privilage("09100001"));
+
+            DataGridView list = AdminProgram.Find<DataGridView>(screen, "dgv");
+            list.Rows.Cast<DataGridViewRow>().Single(r => r.Cells[0].Value.ToString() == "09110001").Cells[2].Value = false;
+            Assert.Equal("0", Scalar("SELECT CONCAT(isActive) FROM itemlastpricemanage WHERE theItemId = '09110001'"));
+            Assert.True(SelveLor.Classes.ItemLastPriceManage.Item_Privilage("09110001"));
+            list.CurrentCell = list.Rows.Cast<DataGridViewRow>().Single(r => r.Cells[0].Value.ToString() == "0910").Cells[0];
+            Screens.Click(AdminProgram.Find<Control>(screen, "btn_Delete"));
+            Assert.Equal("09110001", Scalar("SELECT GROUP_CONCAT(theItemId) FROM itemlastpricemanage"));
+            Assert.True(SelveLor.Classes.ItemLastPriceManage.Item_Privilage("09100001"));
+        }
     }
 }

@@ -188,7 +188,6 @@ namespace SelveLor.Items.ItemHesba
 }
 namespace SelveLor.Items.ItemLastPriceManage
 {
-    public class ItemLastPriceManage : Home.NotJoinedYet { }
 }
 namespace SelveLor.Items.ItemLink
 {
