@@ -219,5 +219,42 @@ namespace Enterprise.Tests
             Assert.Equal("09110001", Scalar("SELECT GROUP_CONCAT(theItemId) FROM itemlastpricemanage"));
             Assert.True(SelveLor.Classes.ItemLastPriceManage.Item_Privilage("09100001"));
         }
+
+        // An offer of two items (2 of one, 1 of the other) at 10 is saved with its two lines, which the
+        // invoices find (Offers.IsOffer); saved again without a line and ending yesterday, the invoices
+        // no longer find it; deleted, its lines go.
+        [Fact]
+        public void OfferIsSavedWithItsLinesAndEnds()
+        {
+            Item("09120001", "صنف العرض 1", "0");
+            Item("09120002", "صنف العرض 2", "0");
+            string both = "(itemid = '09120001' AND Quantity = '2' AND UnitId = '0') OR (itemid = '09120002' AND Quantity = '1' AND UnitId = '0')";
+            Control screen = AdminProgram.Open("Offers");
+            AdminProgram.Find<TextBox>(screen, "txt_Name").Text = "عرض الصيف";
+            AdminProgram.Find<TextBox>(screen, "txt_Price").Text = "10";
+            foreach (var line in new[] { ("09120001", "2"), ("09120002", "1") })
+            {
+                AdminProgram.Find<Label>(screen, "lbl_ItemId").Text = line.Item1;
+                AdminProgram.Find<TextBox>(screen, "txt_Quantity").Text = line.Item2;
+                AdminProgram.Find<Button>(screen, "btn_AddLine").PerformClick();
+            }
+            Screens.Click(AdminProgram.Find<Control>(screen, "btn_Save"));
+            long id = SelveLor.Classes.Offers.IsOffer(both);
+            Assert.NotEqual(0, id);
+            Assert.Equal("09120001 2 10 عرض الصيف|09120002 1 10 عرض الصيف", Scalar($"SELECT GROUP_CONCAT(CONCAT_WS(' ', ItemId, Quantity, Price, Name) ORDER BY DetId SEPARATOR '|') FROM offers WHERE Id = {id}"));
+
+            DataGridView lines = AdminProgram.Find<DataGridView>(screen, "dgv_Lines");
+            lines.Rows.RemoveAt(1);
+            DateTimePicker date = AdminProgram.Find<DateTimePicker>(screen, "dtp_Date");
+            date.Checked = true;
+            date.Value = DateTime.Today.AddDays(-1);
+            Screens.Click(AdminProgram.Find<Control>(screen, "btn_Save"));
+            Assert.Equal("1", Scalar($"SELECT COUNT(*) FROM offers WHERE Id = {id}"));
+            Assert.Equal(0, SelveLor.Classes.Offers.IsOffer("(itemid = '09120001' AND Quantity = '2' AND UnitId = '0')"));
+            Assert.Equal(id, SelveLor.Classes.Offers.IsOffer("(itemid = '09120001' AND Quantity = '2' AND UnitId = '0')", false));
+
+            AdminProgram.AnsweringOk(() => Screens.Click(AdminProgram.Find<Control>(screen, "btn_Delete")));
+            Assert.Equal("0", Scalar($"SELECT COUNT(*) FROM offers WHERE Id = {id}"));
+        }
     }
 }

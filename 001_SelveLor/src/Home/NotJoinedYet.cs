@@ -195,7 +195,6 @@ namespace SelveLor.Items.ItemLink
 }
 namespace SelveLor.Items.ItemOffers
 {
-    public class Offers : Home.NotJoinedYet { }
 }
 namespace SelveLor.Items.ItemPairs
 {
