@@ -111,7 +111,6 @@ namespace SelveLor.Items
     public class ClientPriceList : Home.NotJoinedYet { }
     public class EarningsByItems : Home.NotJoinedYet { public EarningsByItems(int a0, string a1) { } }
     public class EarningsByItemsColorSize : Home.NotJoinedYet { public EarningsByItemsColorSize(int a0, string a1) { } }
-    public class ExcelItems : Home.NotJoinedYet { }
     public class ItemAccount : Home.NotJoinedYet { }
     public class ItemColSizeReport : Home.NotJoinedYet { public ItemColSizeReport(string a0) { } }
     public class ItemCostRepair : Home.NotJoinedYet { }
@@ -133,7 +132,6 @@ namespace SelveLor.Items.ItemHesba
 }
 namespace SelveLor.Items.ItemLastPriceManage
 {
-    public class ItemLastPriceManage : Home.NotJoinedYet { }
 }
 namespace SelveLor.Items.ItemLink
 {
@@ -141,7 +139,6 @@ namespace SelveLor.Items.ItemLink
 }
 namespace SelveLor.Items.ItemOffers
 {
-    public class Offers : Home.NotJoinedYet { }
 }
 namespace SelveLor.Items.ItemPairs
 {
