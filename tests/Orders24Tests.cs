@@ -23,7 +23,7 @@ namespace Enterprise.Tests
     // logged in, and the 2024 screens opened from the main window's TabMethod as the menus open them.
     public class Itqan2024Program : IDisposable
     {
-        public const string Name = "selvelor_itqan_test";
+        public static readonly string Name = TestDb.Own("selvelor_itqan_test");
         public readonly StartForm Start;
         readonly string dir0 = Environment.CurrentDirectory;
         readonly string[] saved = { GlobalVars.theDBHost, GlobalVars.theDBName, GlobalVars.theDBUser, GlobalVars.theDBPassword, GlobalVars.TheLogDbName };

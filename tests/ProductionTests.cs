@@ -139,3 +139,87 @@ namespace Enterprise.Tests
         }
     }
 }
+
+namespace Enterprise.Tests
+{
+    // The 2024 screens of Forms24 (production runs, cost links), opened from the main window of the
+    // started program of the 2024 tests.
+    [Collection("SelveLor database")]
+    public class Production24Tests : IClassFixture<Itqan2024Program>
+    {
+        readonly Itqan2024Program program;
+        public Production24Tests(Itqan2024Program program) { this.program = program; }
+
+        static object Scalar(string sql) => TestDb.Scalar(Itqan2024Program.Name, sql);
+
+        static Control Open(string name)
+        {
+            SelveLor.Welcome.StartForm.myHome.TabMethod("new", name, name);
+            return SelveLor.Welcome.StartForm.myHome.tabControl1.SelectedTab.Controls[0];
+        }
+
+        // A saved 2024 invoice of the line (closed when close: its costs linked).
+        long Invoice(string screen, string account, string item, string quantity, string price, bool close = false)
+        {
+            SelveLor.Itqan2024.Orders24 form = program.Open(screen);
+            form.lbl_AccId.Text = account;
+            Itqan2024Program.FillLine(form, 0, item, quantity, price);
+            Screens.Click(form.btn_Save);
+            Itqan2024Program.Pump(() => form.ProcessType == SelveLor.Itqan2024.Global24.ProcessType.Edit);
+            if (close)
+            {
+                Itqan2024Program.AnswerYes();
+                Screens.Click(form.btn_CLose);
+                Itqan2024Program.Pump(() => SelveLor.Itqan2024.Helper24.Helpers.InvoiceCloseFun.IsInvoiceClosed(form));
+            }
+            return screen.StartsWith("Orders") ? form.order.OrderId : form.invoice.InvoiceId;
+        }
+
+        // The list of runs starts the production of a sell order: its run at stage 1, the order
+        // opened on it, and the run listed.
+        [Fact]
+        public void AProductionRunIsStartedFromTheRunsList()
+        {
+            long order = Invoice("OrdersSell2024", program.Customer, program.Item1, "2", "20");
+            Control list = Open("ProductionAll24");
+            Screens.Find<Label>(list, "lbl_OrderId").Text = order.ToString();
+            Screens.Click(Screens.Find<CustomButton>(list, "btn_Start"));
+            Assert.Equal("Stage1", Scalar($"SELECT ProdStatus FROM production24 WHERE OrderId1 = {order}").ToString(), ignoreCase: true);
+            Assert.Contains(order.ToString(), SelveLor.Welcome.StartForm.myHome.tabControl1.SelectedTab.Text);
+            Assert.NotNull(program.Open("OrdersSell2024|" + order + "|").production);
+
+            list = Open("ProductionAll24");
+            var dgv = Screens.Find<DataGridView>(list, "dgv");
+            Itqan2024Program.Pump(() => dgv.Rows.Count > 0);
+            Assert.Contains(dgv.Rows.Cast<DataGridViewRow>(), r => r.Cells["orderid"].Value.ToString() == order.ToString());
+            // A buy order has no production.
+            long buyOrder = Invoice("OrdersBuy2024", program.Supplier, program.Item1, "1", "5");
+            Screens.Find<Label>(list, "lbl_OrderId").Text = buyOrder.ToString();
+            Screens.Click(Screens.Find<CustomButton>(list, "btn_Start"));
+            Assert.Equal(0L, Convert.ToInt64(Scalar($"SELECT COUNT(*) FROM production24 WHERE OrderId1 = {buyOrder}")));
+        }
+
+        // Closing the invoices links their costs; the cost links of a sale show the purchase it took its items from with its profit; the
+        // purchase shows the sale and what of it is not sold yet.
+        [Fact]
+        public void TheCostLinksOfASaleAndItsPurchaseShowTheProfitAndWhatIsLeft()
+        {
+            long buy = Invoice("InvoicesBuy2024", program.Supplier, program.Item2, "10", "4", true);
+            long sell = Invoice("InvoicesSell2024", program.Customer, program.Item2, "3", "10", true);
+            Control screen = Open("CostLinking" + sell);
+            var dgv = Screens.Find<DataGridView>(screen, "dgv");
+            var row = dgv.Rows.Cast<DataGridViewRow>().Single();
+            Assert.Equal(buy.ToString(), row.Cells["InvId"].Value.ToString());
+            Assert.Equal(18.0, Convert.ToDouble(row.Cells["الربح"].Value));
+            Assert.EndsWith("18", Screens.Find<Label>(screen, "lbl_Total").Text);
+
+            Screens.Find<TextBox>(screen, "txt_InvoiceId").Text = buy.ToString();
+            Screens.Click(Screens.Find<CustomButton>(screen, "btn_Show"));
+            Assert.Equal(sell.ToString(), dgv.Rows.Cast<DataGridViewRow>().Single().Cells["InvId"].Value.ToString());
+            Assert.EndsWith("28", Screens.Find<Label>(screen, "lbl_LeftTotal").Text);
+            Screens.Find<TextBox>(screen, "txt_InvoiceId").Text = "999999";
+            Screens.Click(Screens.Find<CustomButton>(screen, "btn_Show"));
+            Assert.Equal("الفاتورة غير موجودة", Screens.Find<Label>(screen, "lbl_Invoice").Text);
+        }
+    }
+}

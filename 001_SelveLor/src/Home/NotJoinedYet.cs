@@ -124,9 +124,7 @@ namespace SelveLor.FingerPrint
 }
 namespace SelveLor.Forms24
 {
-    public class CostLinkingForm : Home.NotJoinedYet { public CostLinkingForm(string a0) { } }
     public class InventoryValue : Home.NotJoinedYet { }
-    public class ProductionAll24 : Home.NotJoinedYet { }
     public class SubItemExcel : Home.NotJoinedYet { }
 }
 namespace SelveLor.Forms24.QrCodeGenerator

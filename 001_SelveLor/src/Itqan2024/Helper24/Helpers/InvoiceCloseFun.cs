@@ -32,7 +32,8 @@ namespace SelveLor.Itqan2024.Helper24.Helpers
         }
 
         /// <summary>
-        /// Asks, then marks the saved invoice closed. Returns whether it is closed.
+        /// Asks, then closes the saved invoice: its costs are linked (CostLinkingHelper.DoCostLinking,
+        /// the entry point of closing an invoice) and it is marked closed. Returns whether it is closed.
         /// </summary>
         public async Task<bool> CloseInvoice()
         {
@@ -40,15 +41,10 @@ namespace SelveLor.Itqan2024.Helper24.Helpers
                 return false;
             if (BeautifulDialog.Show("تأكيد !", "إغلاق الفاتورة؟", DialogType.Warning, true, RightToLeft.Yes) != true)
                 return false;
+            var linked = await Classes.Helper.CostLinkingHelper.DoCostLinking(form.invoice, form.DB24.cmd24);
             await LoadInvoiceClosed();
-            if (invoiceClosed == null)
-                invoiceClosed = new InvoiceClosed { InvoiceType = form.opType.ToString(), theInvoiceId = form.invoice.InvoiceId };
-            invoiceClosed.IsClosed = true;
-            invoiceClosed.DateOfClosed = System.DateTime.Now;
-            bool saved = invoiceClosed.Id == 0 ? await invoiceClosed.Insert(form.DB24.cmd24) : await invoiceClosed.Update(form.DB24.cmd24);
-            if (!saved)
+            if (linked.Success != true || invoiceClosed == null || !invoiceClosed.IsClosed)
             {
-                invoiceClosed.IsClosed = false;
                 Messages.ShowError(form, "أعد المحاولة");
                 return false;
             }
