@@ -200,9 +200,9 @@ namespace Enterprise.Tests
         }
 
         // Closing the invoices links their costs; the cost links of a sale show the purchase it took its items from with its profit; the
-        // purchase shows the sale and what of it is not sold yet.
+        // purchase shows the sale and what of it is not sold yet, which is the stock's value.
         [Fact]
-        public void TheCostLinksOfASaleAndItsPurchaseShowTheProfitAndWhatIsLeft()
+        public void TheCostLinksOfASaleAndItsPurchaseAndTheStocksValueShowTheProfitAndWhatIsLeft()
         {
             long buy = Invoice("InvoicesBuy2024", program.Supplier, program.Item2, "10", "4", true);
             long sell = Invoice("InvoicesSell2024", program.Customer, program.Item2, "3", "10", true);
@@ -220,6 +220,11 @@ namespace Enterprise.Tests
             Screens.Find<TextBox>(screen, "txt_InvoiceId").Text = "999999";
             Screens.Click(Screens.Find<CustomButton>(screen, "btn_Show"));
             Assert.Equal("الفاتورة غير موجودة", Screens.Find<Label>(screen, "lbl_Invoice").Text);
+
+            // The stock's value holds what is unsold at its cost.
+            var value = Screens.Find<DataGridView>(Open("InventoryValue"), "dgv").Rows.Cast<DataGridViewRow>().Single(r => r.Cells["رقم الصنف"].Value.ToString() == program.Item2);
+            Assert.Equal(7.0, Convert.ToDouble(value.Cells["الكمية"].Value));
+            Assert.Equal(28.0, Convert.ToDouble(value.Cells["القيمة"].Value));
         }
     }
 }

@@ -124,7 +124,6 @@ namespace SelveLor.FingerPrint
 }
 namespace SelveLor.Forms24
 {
-    public class InventoryValue : Home.NotJoinedYet { }
     public class SubItemExcel : Home.NotJoinedYet { }
 }
 namespace SelveLor.Forms24.QrCodeGenerator
