@@ -104,7 +104,7 @@ namespace Enterprise.Tests
         }
 
 
-        // Runs act while the file dialog it opens is answered with the path (the name typed, then Open).
+        // Runs act while the file dialog it opens is answered with the path (the name typed, then Open or Save).
         public static void ChoosingFile(string path, Action act)
         {
             using (var timer = new System.Windows.Forms.Timer { Interval = 200 })
@@ -116,7 +116,7 @@ namespace Enterprise.Tests
                     timer.Stop();
                     var all = Descendants(dialog).ToList();
                     all.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
-                    all.OfType<Button>().First(b => b.Text.Replace("&", "") == "Open").PerformClick();
+                    all.OfType<Button>().First(b => b.Text.Replace("&", "") == "Open" || b.Text.Replace("&", "") == "Save").PerformClick();
                 };
                 timer.Start();
                 act();

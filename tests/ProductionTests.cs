@@ -85,6 +85,23 @@ namespace Enterprise.Tests
             typeof(DataGridView).GetMethod("OnCellDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
                 .Invoke(row.DataGridView, new object[] { new DataGridViewCellEventArgs(0, row.Index) });
 
+        // The QR code of a text is made and saved as a picture that reads back as the text; no text makes none.
+        [Fact]
+        public void AQrCodeOfATextIsMadeAndSavedAsAPicture()
+        {
+            Control screen = Screens.Open("QrCodeGenerator");
+            Screens.Find<TextBox>(screen, "txt_Text").Text = "ITQAN-2024";
+            Click(screen, "btn_Generate");
+            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), TestDb.Own("qrcode") + ".png");
+            System.IO.File.Delete(file);
+            AdminProgram.ChoosingFile(file, () => Click(screen, "btn_Save"));
+            using (var picture = new System.Drawing.Bitmap(file))
+                Assert.Equal("ITQAN-2024", new ZXing.BarcodeReader().Decode(picture).Text);
+            Screens.Find<TextBox>(screen, "txt_Text").Text = " ";
+            Click(screen, "btn_Generate");
+            Assert.Null(Screens.Find<PictureBox>(screen, "pic_Code").Image);
+        }
+
         // A production that lacks a material is not saved; one sent to production waits in the
         // production tables, finishes in parts (the items made with their share of the materials) and
         // a finished one is deleted with its invoices, giving its materials back.

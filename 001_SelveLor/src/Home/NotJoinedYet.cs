@@ -128,7 +128,6 @@ namespace SelveLor.Forms24
 }
 namespace SelveLor.Forms24.QrCodeGenerator
 {
-    public class QrCodeGenerator : Home.NotJoinedYet { }
 }
 namespace SelveLor.GerashiFile
 {
