@@ -85,6 +85,101 @@ namespace Enterprise.Tests
             typeof(DataGridView).GetMethod("OnCellDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
                 .Invoke(row.DataGridView, new object[] { new DataGridViewCellEventArgs(0, row.Index) });
 
+        // A store beside store 1, and items bought into store 1.
+        static (long store, string pen, string ink) Stores2(string mark)
+        {
+            var store = new Stores { StoreString = "مخزن " + mark, DefAccount = "5001", FDefAccount = "3001" };
+            Assert.True(store.Insert());
+            string pen = CoreDatabase.NewItem(mark + "-pen", "قلم"), ink = CoreDatabase.NewItem(mark + "-ink", "حبر");
+            CoreDatabase.Invoice("Buy", CoreDatabase.NewAccount("7", "مورد " + mark), (pen, 10, 2), (ink, 6, 5));
+            return (store.StoreId, pen, ink);
+        }
+
+        static long LastTransfer() => Convert.ToInt64(Scalar("SELECT IFNULL(MAX(TransferItemId), 0) FROM transferitems"));
+
+        // A transfer of two items from store 1 to another store: they leave the first at their cost
+        // and come into the second at it, with the transfer's vouchers, and the transfers' list shows it.
+        [Fact]
+        public void ATransferMovesItemsToAnotherStoreAtTheirCost()
+        {
+            var t = Stores2("trn");
+            Control screen = Screens.Open("TransferItems");
+            Screens.Find<Label>(screen, "lbl_StoreTo").Text = t.store.ToString();
+            AddLine(screen, "Lines", t.pen, "4");
+            AddLine(screen, "Lines", t.ink, "1");
+            Click(screen, "btn_Save");
+
+            long id = LastTransfer();
+            Assert.Equal("Y", Scalar($"SELECT IsActive FROM transferitems WHERE TransferItemId = {id}"));
+            long buy = Convert.ToInt64(Scalar($"SELECT InvoiceBuyId FROM transferitems WHERE TransferItemId = {id}"));
+            Assert.Equal(6.0, InvoicesDet.FreeQuantityItem(t.pen, 1));
+            Assert.Equal(4.0, InvoicesDet.FreeQuantityItem(t.pen, t.store));
+            Assert.Equal(1.0, InvoicesDet.FreeQuantityItem(t.ink, t.store));
+            Assert.Equal(2.0, Number($"SELECT Price FROM invoicesdet WHERE theInvoiceId = {buy} AND theItemId = '{t.pen}'"));
+            Assert.Equal("Invoice_BT", Scalar($"SELECT MoneyType FROM money WHERE MoneyId = (SELECT MAX(MoneyId) FROM moneydet WHERE theInvoiceId = {buy})"));
+
+            Control list = Screens.Open("TransferItemsAll");
+            Screens.Find<Label>(list, "lbl_StoreTo").Text = t.store.ToString();
+            Assert.Equal(id.ToString(), Screens.Find<DataGridView>(list, "dgv").Rows.Cast<DataGridViewRow>().Single().Cells[0].Value.ToString());
+        }
+
+        // A transfer needs two stores and what it moves in the first; one sent waits (no stock moves)
+        // until it is received; a posted one is deleted with its stock given back; the stores'
+        // minimums hand a transfer of what the second store lacks to the screen.
+        [Fact]
+        public void ATransferIsRefusedSentReceivedDeletedAndMadeByTheStoresMinimums()
+        {
+            var t = Stores2("trs");
+            long before = LastTransfer();
+            Control screen = Screens.Open("TransferItems");
+            AddLine(screen, "Lines", t.pen, "4");
+            Screens.Find<Label>(screen, "lbl_StoreTo").Text = "1";
+            Click(screen, "btn_Save");
+            Screens.Find<Label>(screen, "lbl_StoreTo").Text = t.store.ToString();
+            AddLine(screen, "Lines", t.ink, "7");
+            Click(screen, "btn_Save");
+            Assert.Equal(before, LastTransfer());
+
+            screen = Screens.Open("TransferItemsSend");
+            Screens.Find<Label>(screen, "lbl_StoreTo").Text = t.store.ToString();
+            AddLine(screen, "Lines", t.pen, "3");
+            Click(screen, "btn_Save");
+            long sent = LastTransfer();
+            Assert.Equal("N", Scalar($"SELECT IsActive FROM transferitems WHERE TransferItemId = {sent}"));
+            Assert.Equal(10.0, InvoicesDet.FreeQuantityItem(t.pen, 1));
+            Control list = Screens.Open("TransferItemsAll");
+            Screens.Find<CheckBox>(list, "chk_Sent").Checked = true;
+            Assert.Contains(Screens.Find<DataGridView>(list, "dgv").Rows.Cast<DataGridViewRow>(), r => r.Cells[0].Value.ToString() == sent.ToString());
+
+            screen = Screens.Open("TransferItems" + sent);
+            Click(screen, "btn_Save");
+            Assert.Equal("Y", Scalar($"SELECT IsActive FROM transferitems WHERE TransferItemId = {sent}"));
+            Assert.Equal(3.0, InvoicesDet.FreeQuantityItem(t.pen, t.store));
+            Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM invoicesdetproduction WHERE theItemId = '" + t.pen + "'")));
+
+            screen = Screens.Open("TransferItems" + sent);
+            AdminProgram.AnsweringOk(() => Click(screen, "btn_Delete"));
+            Assert.Equal(0L, Convert.ToInt64(Scalar($"SELECT COUNT(*) FROM transferitems WHERE TransferItemId = {sent}")));
+            Assert.Equal(10.0, InvoicesDet.FreeQuantityItem(t.pen, 1));
+            Assert.Equal(0.0, InvoicesDet.FreeQuantityItem(t.pen, t.store));
+            Assert.Equal(0.0, Number($"SELECT Used FROM invoicesdet WHERE theItemId = '{t.pen}' AND Quantity > 0"));
+
+            // The second store should hold at least 3 pens (minimum 2), up to 5 (minimum 1).
+            using (var con = TestDb.Open(MoneyDatabase.Name))
+                TestDb.Exec(con, $"UPDATE items SET ItemMin1 = 5, ItemMin2 = 3 WHERE ItemId = '{t.pen}'");
+            Control minimums = Screens.Open("OrdersMinimum");
+            Screens.Find<Label>(minimums, "lbl_storeId1").Text = t.store.ToString();
+            Screens.Find<Label>(minimums, "lbl_StoreId2").Text = "1";
+            Screens.Find<RadioButton>(minimums, "rdb_InnerTransfer").Checked = true;
+            Screens.Click(Screens.Find<Control>(minimums, "btn_Save"));
+            screen = Screens.Current();
+            Assert.Equal(5.0, Screens.Find<ItemLines>(screen, "Lines").Lines.Single(l => l.Key == t.pen).Value);
+            Click(screen, "btn_Save");
+            Assert.Equal(5.0, InvoicesDet.FreeQuantityItem(t.pen, t.store));
+            using (var con = TestDb.Open(MoneyDatabase.Name))
+                TestDb.Exec(con, $"UPDATE items SET ItemMin1 = 0, ItemMin2 = 0 WHERE ItemId = '{t.pen}'");
+        }
+
         // The QR code of a text is made and saved as a picture that reads back as the text; no text makes none.
         [Fact]
         public void AQrCodeOfATextIsMadeAndSavedAsAPicture()

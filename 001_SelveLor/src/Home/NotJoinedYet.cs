@@ -234,8 +234,6 @@ namespace SelveLor.Items.Serials
 }
 namespace SelveLor.Items.TransferOfItems
 {
-    public class TransferItemsAll : Home.NotJoinedYet { }
-    public class TransferItemsNew : Home.NotJoinedYet { public TransferItemsNew(string a0, bool a1 = false, bool a2 = false) { } }
 }
 namespace SelveLor.Kasia
 {

@@ -266,6 +266,7 @@ namespace SelveLor.Orders
                             invoicesDet.theItemId = item.ItemId;
                             invoicesDet.Used = 0;
                             TransferItem.InvoiceBuy.InvoiceDetailList.Add(invoicesDet);
+                            invoicesDet = (Classes.InvoicesDet)invoicesDet.Clone();
                             invoicesDet.StoreId = (int)strId2;
                             invoicesDet.Status = "B";
                             // The sell side carries the same quantity negated so that it leaves
@@ -288,6 +289,7 @@ namespace SelveLor.Orders
                         invoicesDet.theItemId = item.ItemId;
                         invoicesDet.Used = 0;
                         TransferItem.InvoiceBuy.InvoiceDetailList.Add(invoicesDet);
+                        invoicesDet = (Classes.InvoicesDet)invoicesDet.Clone();
                         invoicesDet.StoreId = (int)strId2;
                         invoicesDet.Status = "B";
                         invoicesDet.Quantity = quant * -1;
@@ -357,6 +359,7 @@ namespace SelveLor.Orders
                 invoicesDet.theItemId = item.ItemId;
                 invoicesDet.Used = 0;
                 transferItem.InvoiceBuy.InvoiceDetailList.Add(invoicesDet);
+                invoicesDet = (Classes.InvoicesDet)invoicesDet.Clone();
                 invoicesDet.StoreId = (int)storeId2;
                 invoicesDet.Status = "B";
                 invoicesDet.Quantity = quant * -1;
