@@ -180,6 +180,55 @@ namespace Enterprise.Tests
                 TestDb.Exec(con, $"UPDATE items SET ItemMin1 = 0, ItemMin2 = 0 WHERE ItemId = '{t.pen}'");
         }
 
+        // An invoice of one line of the item in store 1, saved with its voucher as the invoice screens save it.
+        static Invoices Posted(string type, string account, string item, double quantity, double price)
+        {
+            var invoice = new Invoices { invoiceType = type, theAccountId = account, totValue = Math.Abs(quantity) * price };
+            invoice.InvoiceDetailList.Add(new InvoicesDet { theItemId = item, Quantity = quantity, Price = price, StoreId = 1 });
+            invoice.InsertInvoice(SelveLor.Global.Enums.FormType._ADD);
+            return invoice;
+        }
+
+        static string[] Serials(Control screen)
+        {
+            Click(screen, "btn_Show");
+            return Screens.Find<DataGridView>(screen, "dgv").Rows.Cast<DataGridViewRow>().Select(r => r.Cells["رقم السيريال"].Value.ToString()).ToArray();
+        }
+
+        // Two serials bought, one sold: the reports list the one in stock and the one sold (its
+        // warranty running), and the sold one's movement shows its two invoices; the 2024 screens'
+        // serials are listed when they are on.
+        [Fact]
+        public void TheSerialReportsListTheSerialsInStockAndSoldAndASerialsMovement()
+        {
+            string supplier = CoreDatabase.NewAccount("7", "مورد الهواتف"), customer = CoreDatabase.NewAccount("6", "زبون الهواتف");
+            Assert.True(new Items { ItemId = "ser-phone", ItemString = "هاتف", ItemType = "a_SerialNumber" }.insert());
+            using (var con = TestDb.Open(MoneyDatabase.Name))
+                TestDb.Exec(con, "UPDATE items SET ExpDays = 365 WHERE ItemId = 'ser-phone'");
+            Invoices buy = Posted("Buy", supplier, "ser-phone", 3, 100), sell = Posted("Sell", customer, "ser-phone", -1, 150);
+            Assert.True(new ItemSerial { SerialString = "SN-1", InvoiceId = buy.InvoiceId, InvoiceDetId = 1, ItemId = "ser-phone", Status = "Buy", EndDate = DateTime.Today, UsedInvoice = sell.InvoiceId, UsedInvoiceDetId = 1 }.Insert());
+            Assert.True(new ItemSerial { SerialString = "SN-2", InvoiceId = buy.InvoiceId, InvoiceDetId = 1, ItemId = "ser-phone", Status = "Buy", EndDate = DateTime.Today }.Insert());
+            Assert.True(new ItemSerial { SerialString = "SN-1", InvoiceId = sell.InvoiceId, InvoiceDetId = 1, ItemId = "ser-phone", Status = "Sell", EndDate = DateTime.Today }.Insert());
+            bool was = SelveLor.Global.Vars.ITQAN2024;
+            try
+            {
+                SelveLor.Global.Vars.ITQAN2024 = false;
+                Control screen = Screens.Open("ItemsSerialReportser-phone");
+                Assert.Equal(new[] { "SN-2" }, Serials(screen));
+                Screens.Find<ComboBox>(screen, "cmb_Type").SelectedIndex = 1;
+                Assert.Equal(new[] { "SN-1" }, Serials(screen));
+                Screens.Find<ComboBox>(screen, "cmb_Type").SelectedIndex = 2;
+                Assert.Empty(Serials(screen));
+                var movement = Screens.Find<DataGridView>(Screens.Open("ItemsSerialMovementser-phone*SN-1"), "dgv").Rows.Cast<DataGridViewRow>().Select(r => r.Cells["invoiceid"].Value.ToString());
+                Assert.Equal(new[] { buy.InvoiceId.ToString(), sell.InvoiceId.ToString() }, movement);
+
+                SelveLor.Global.Vars.ITQAN2024 = true;
+                Assert.True(new ItemSerialNew { SerialString = "SN-3", InvId = buy.InvoiceId, DetId = 1, ItemId = "ser-phone", Quantity = 1, InvType = "Buy", EndDate = DateTime.Today }.Insert().GetAwaiter().GetResult());
+                Assert.Equal(new[] { "SN-3" }, Serials(Screens.Open("ItemsSerialReportser-phone")));
+            }
+            finally { SelveLor.Global.Vars.ITQAN2024 = was; }
+        }
+
         // The QR code of a text is made and saved as a picture that reads back as the text; no text makes none.
         [Fact]
         public void AQrCodeOfATextIsMadeAndSavedAsAPicture()

@@ -229,8 +229,6 @@ namespace SelveLor.Items.Production
 }
 namespace SelveLor.Items.Serials
 {
-    public class ItemSerialReports : Home.NotJoinedYet { public enum ItemSerialType { Remaining, Sell, SellExpired, ReturnBuy } public ItemSerialReports(string a0) { } }
-    public class SerialMovement : Home.NotJoinedYet { public SerialMovement(string a0) { } }
 }
 namespace SelveLor.Items.TransferOfItems
 {

@@ -1,0 +1,117 @@
+using System;
+using System.Data;
+using System.Drawing;
+using System.Windows.Forms;
+using SelveLor.Classes;
+using SelveLor.Style;
+
+namespace SelveLor.Items.Serials
+{
+    /// <summary>
+    /// The serial numbers of the items (of the item itemId, or the one chosen): those in stock, sold
+    /// with their warranty running or ended, or returned to the supplier, of the invoices of the
+    /// chosen days, whose serial holds the searched text; from the 2024 invoices' serials
+    /// (ItemSerialNew) when the 2024 screens are on, else from the invoices' serials (ItemSerial).
+    /// </summary>
+    public class ItemSerialReports : Form
+    {
+        public enum ItemSerialType { Remaining, Sell, SellExpired, ReturnBuy }
+
+        public Panel PP = new Panel { Dock = DockStyle.Fill, RightToLeft = RightToLeft.Yes };
+        public readonly DataGridView dgv = new DataGridView { Name = "dgv", Bounds = new Rectangle(20, 110, 850, 370) };
+        public readonly TextBox txt_Item = new TextBox { Name = "txt_Item" }, txt_Search = new TextBox { Name = "txt_Search" };
+        public readonly Label lbl_ItemId = new Label { Name = "lbl_ItemId", Visible = false };
+        public readonly ComboBox cmb_Type = new ComboBox { Name = "cmb_Type", DropDownStyle = ComboBoxStyle.DropDownList };
+        public readonly DateTimePicker dtp_From = new DateTimePicker { Name = "dtp_From", Format = DateTimePickerFormat.Short };
+        public readonly DateTimePicker dtp_To = new DateTimePicker { Name = "dtp_To", Format = DateTimePickerFormat.Short };
+        public readonly CheckBox chk_Date = new CheckBox { Name = "chk_Date", Text = "بالتاريخ", ForeColor = Color.White };
+
+        public ItemSerialReports(string itemId)
+        {
+            ControlsStyle.PanelBackground(PP, 0);
+            Panel P1 = new Panel { Name = "P1", Bounds = new Rectangle(20, 45, 850, 60) };
+            Label LLL = new Label { Text = "تقارير الأرقام التسلسلية" };
+            PP.Controls.AddRange(new Control[] { LLL, P1, dgv });
+            ControlsStyle.PanelBackground(P1, 1, 4);
+            ControlsStyle.HeaderLabelStyle(LLL, P1);
+            cmb_Type.Items.AddRange(new object[] { "رصيد متاح", "مباع لم تنته كفالته", "مباع منتهي كفالته", "مرتجع مشتريات" });
+            cmb_Type.SelectedIndex = 0;
+            dtp_From.Value = DateTime.Today.AddMonths(-1);
+            lbl_ItemId.Text = itemId ?? "";
+            txt_Item.Text = string.IsNullOrWhiteSpace(itemId) ? "" : Classes.Items.retreiveItemString(itemId);
+            int x = 840;
+            foreach (var field in new[] { Tuple.Create("الصنف", (Control)txt_Item, 180), Tuple.Create("التقرير", (Control)cmb_Type, 140), Tuple.Create("الرقم التسلسلي", (Control)txt_Search, 120),
+                Tuple.Create("", (Control)chk_Date, 70), Tuple.Create("من تاريخ", (Control)dtp_From, 110), Tuple.Create("إلى تاريخ", (Control)dtp_To, 110) })
+            {
+                P1.Controls.Add(new Label { Text = field.Item1, Bounds = new Rectangle(x - field.Item3, 3, field.Item3, 22), ForeColor = Color.White });
+                field.Item2.Bounds = new Rectangle(x - field.Item3, 27, field.Item3, 25);
+                P1.Controls.Add(field.Item2);
+                x -= field.Item3 + 10;
+            }
+            P1.Controls.Add(lbl_ItemId);
+            ControlsStyle.DateTimePicker_LangProblem(dtp_From);
+            ControlsStyle.DateTimePicker_LangProblem(dtp_To);
+            new A_Searcher(P1, PP, txt_Item, lbl_ItemId, lbl_ItemId, null, "Item");
+            ControlsStyle.FormatDgv(dgv, false, false, false, true);
+            CustomButton btn_Show = new CustomButton { Name = "btn_Show", labelText = "عرض", Icon = Properties.Resources.FunSearch, Location = new Point(810, 488) };
+            CustomButton btn_Back = new CustomButton { Name = "btn_Back", labelText = "رجوع", Icon = Properties.Resources.FunBack, Location = new Point(730, 488) };
+            btn_Show.Click += (s, e) => ShowRows();
+            btn_Back.Click += (s, e) => Welcome.StartForm.myHome.TabClose(false);
+            PP.Controls.AddRange(new Control[] { btn_Show, btn_Back });
+        }
+
+        public void ShowRows()
+        {
+            string from = dtp_From.Value.ToString("yyyy-MM-dd"), to = dtp_To.Value.ToString("yyyy-MM-dd");
+            DataTable rows = Global.Vars.ITQAN2024
+                ? ItemSerialNew.GetDTOfAvailableItemserial(lbl_ItemId.Text, from, to, (ItemSerialType)cmb_Type.SelectedIndex, txt_Search.Text.Trim(), chk_Date.Checked)
+                : ItemSerial.GetDTOfAvailableItemserial(lbl_ItemId.Text, from, to, cmb_Type.SelectedIndex, txt_Search.Text.Trim(), chk_Date.Checked);
+            dgv.DataSource = rows;
+            if (dgv.Columns.Contains("invoiceid")) dgv.Columns["invoiceid"].HeaderText = "رقم الفاتورة";
+        }
+    }
+
+    /// <summary>
+    /// The invoices that moved a serial number of an item, oldest first ("itemId" or
+    /// "itemId*serial"); from the 2024 invoices' serials when the 2024 screens are on.
+    /// </summary>
+    public class SerialMovement : Form
+    {
+        public Panel PP = new Panel { Dock = DockStyle.Fill, RightToLeft = RightToLeft.Yes };
+        public readonly DataGridView dgv = new DataGridView { Name = "dgv", Bounds = new Rectangle(20, 110, 850, 370) };
+        public readonly TextBox txt_Item = new TextBox { Name = "txt_Item", Bounds = new Rectangle(640, 27, 200, 25) };
+        public readonly TextBox txt_Serial = new TextBox { Name = "txt_Serial", Bounds = new Rectangle(420, 27, 200, 25) };
+        public readonly Label lbl_ItemId = new Label { Name = "lbl_ItemId", Visible = false };
+
+        public SerialMovement(string item)
+        {
+            ControlsStyle.PanelBackground(PP, 0);
+            Panel P1 = new Panel { Name = "P1", Bounds = new Rectangle(20, 45, 850, 60) };
+            Label LLL = new Label { Text = "حركة الرقم التسلسلي" };
+            PP.Controls.AddRange(new Control[] { LLL, P1, dgv });
+            ControlsStyle.PanelBackground(P1, 1, 4);
+            ControlsStyle.HeaderLabelStyle(LLL, P1);
+            string[] parts = (item ?? "").Split('*');
+            lbl_ItemId.Text = parts[0];
+            txt_Item.Text = parts[0] == "" ? "" : Classes.Items.retreiveItemString(parts[0]);
+            txt_Serial.Text = parts.Length > 1 ? parts[1] : "";
+            P1.Controls.AddRange(new Control[] { new Label { Text = "الصنف", Bounds = new Rectangle(640, 3, 200, 22), ForeColor = Color.White }, txt_Item,
+                new Label { Text = "الرقم التسلسلي", Bounds = new Rectangle(420, 3, 200, 22), ForeColor = Color.White }, txt_Serial, lbl_ItemId });
+            new A_Searcher(P1, PP, txt_Item, lbl_ItemId, lbl_ItemId, txt_Serial, "Item");
+            txt_Serial.KeyDown += (s, e) => { if (e.KeyCode == Keys.Return) ShowRows(); };
+            ControlsStyle.FormatDgv(dgv, false, false, false, true);
+            CustomButton btn_Show = new CustomButton { Name = "btn_Show", labelText = "عرض", Icon = Properties.Resources.FunSearch, Location = new Point(810, 488) };
+            CustomButton btn_Back = new CustomButton { Name = "btn_Back", labelText = "رجوع", Icon = Properties.Resources.FunBack, Location = new Point(730, 488) };
+            btn_Show.Click += (s, e) => ShowRows();
+            btn_Back.Click += (s, e) => Welcome.StartForm.myHome.TabClose(false);
+            PP.Controls.AddRange(new Control[] { btn_Show, btn_Back });
+            if (txt_Serial.Text != "") ShowRows();
+        }
+
+        public void ShowRows()
+        {
+            dgv.DataSource = Global.Vars.ITQAN2024 ? ItemSerialNew.SerialMovement(lbl_ItemId.Text, txt_Serial.Text.Trim()) : ItemSerial.SerialMovement(lbl_ItemId.Text, txt_Serial.Text.Trim());
+            if (dgv.Columns.Contains("invoiceid")) dgv.Columns["invoiceid"].HeaderText = "رقم الفاتورة";
+        }
+    }
+}
