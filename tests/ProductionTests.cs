@@ -229,6 +229,56 @@ namespace Enterprise.Tests
             finally { SelveLor.Global.Vars.ITQAN2024 = was; }
         }
 
+        static long LastPartition() => Convert.ToInt64(Scalar("SELECT IFNULL(MAX(PartitionId), 0) FROM itempartition"));
+
+        // Two cartons split into 24 pieces and 2 boxes: the cartons leave the store at their cost, the
+        // parts come in at that cost shared by their quantities, and the partitions' list shows it.
+        [Fact]
+        public void APartitionSplitsItemsIntoTheirPartsAtTheirCost()
+        {
+            string carton = CoreDatabase.NewItem("prt-carton", "كرتونة"), piece = CoreDatabase.NewItem("prt-piece", "حبة"), box = CoreDatabase.NewItem("prt-box", "علبة");
+            CoreDatabase.Invoice("Buy", CoreDatabase.NewAccount("7", "مورد الكراتين"), (carton, 5, 13));
+            Control screen = Screens.Open("ItemsNewPartition");
+            AddLine(screen, "Items", carton, "2");
+            AddLine(screen, "Parts", piece, "24");
+            AddLine(screen, "Parts", box, "2");
+            Click(screen, "btn_Save");
+
+            long id = LastPartition();
+            long buy = Convert.ToInt64(Scalar($"SELECT InvoiceBuyId FROM itempartition WHERE PartitionId = {id}"));
+            Assert.Equal(3.0, InvoicesDet.FreeQuantityItem(carton, 1));
+            Assert.Equal(24.0, InvoicesDet.FreeQuantityItem(piece, 1));
+            Assert.Equal(1.0, Number($"SELECT Price FROM invoicesdet WHERE theInvoiceId = {buy} AND theItemId = '{box}'"));
+            Assert.Equal("Invoice_BT", Scalar($"SELECT MoneyType FROM money WHERE MoneyId = (SELECT MAX(MoneyId) FROM moneydet WHERE theInvoiceId = {buy})"));
+            Assert.Contains(Screens.Find<DataGridView>(Screens.Open("ItemsPartitionAll"), "dgv").Rows.Cast<DataGridViewRow>(), r => r.Cells[0].Value.ToString() == id.ToString());
+        }
+
+        // A partition needs its parts and what it splits in the store; a saved one is deleted with
+        // its stock given back.
+        [Fact]
+        public void APartitionIsRefusedWithoutPartsOrStockAndDeleted()
+        {
+            string carton = CoreDatabase.NewItem("prp-carton", "كرتونة"), piece = CoreDatabase.NewItem("prp-piece", "حبة");
+            CoreDatabase.Invoice("Buy", CoreDatabase.NewAccount("7", "مورد الكراتين 2"), (carton, 1, 12));
+            long before = LastPartition();
+            Control screen = Screens.Open("ItemsNewPartition");
+            AddLine(screen, "Items", carton, "2");
+            Click(screen, "btn_Save");
+            AddLine(screen, "Parts", piece, "12");
+            Click(screen, "btn_Save");
+            Assert.Equal(before, LastPartition());
+            Screens.Find<ItemLines>(screen, "Items").Load(new[] { new InvoicesDet { theItemId = carton, Quantity = 1 } });
+            Click(screen, "btn_Save");
+            long id = LastPartition();
+            Assert.Equal(12.0, InvoicesDet.FreeQuantityItem(piece, 1));
+
+            screen = Screens.Open("ItemsNewPartition" + id);
+            AdminProgram.AnsweringOk(() => Click(screen, "btn_Delete"));
+            Assert.Equal(before, LastPartition());
+            Assert.Equal(1.0, InvoicesDet.FreeQuantityItem(carton, 1));
+            Assert.Equal(0.0, InvoicesDet.FreeQuantityItem(piece, 1));
+        }
+
         // The QR code of a text is made and saved as a picture that reads back as the text; no text makes none.
         [Fact]
         public void AQrCodeOfATextIsMadeAndSavedAsAPicture()

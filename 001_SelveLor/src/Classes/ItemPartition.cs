@@ -1,3 +1,8 @@
+using System;
+using System.Data;
+using MySql.Data.MySqlClient;
+using SelveLor.Classes.Database;
+
 namespace SelveLor.Classes
 {
     /// <summary>
@@ -6,10 +11,75 @@ namespace SelveLor.Classes
     /// </summary>
     public class ItemPartition
     {
+        public long PartitionId { get; set; }
+        public string PartitionString { get; set; } = "";
+        public Invoices InvoiceSell { get; set; } = new Invoices();
+        public Invoices InvoiceBuy { get; set; } = new Invoices();
+        public DateTime PartitionDate { get; set; } = DateTime.Now;
+        public string Note { get; set; } = "";
+
         public static string CreatePartitionMYSQLQuery()
         {
             return "CREATE TABLE IF NOT EXISTS itempartition(PartitionId BIGINT AUTO_INCREMENT,PartitionString VARCHAR(300),InvoiceBuyId BIGINT,InvoiceSellId BIGINT," +
                 "CostMoneyId BIGINT,PartitionDate DATETIME,Note TEXT,IsActive CHAR(1),PRIMARY KEY(PartitionId)) ENGINE=MyISAM DEFAULT CHARSET=utf8;";
+        }
+
+        public bool Insert()
+        {
+            MySQLClass.cmd1.Parameters.Clear();
+            MySQLClass.cmd1.Parameters.AddWithValue("@PartitionString", PartitionString ?? "");
+            MySQLClass.cmd1.Parameters.AddWithValue("@InvoiceBuyId", InvoiceBuy.InvoiceId);
+            MySQLClass.cmd1.Parameters.AddWithValue("@InvoiceSellId", InvoiceSell.InvoiceId);
+            MySQLClass.cmd1.Parameters.AddWithValue("@PartitionDate", PartitionDate);
+            MySQLClass.cmd1.Parameters.AddWithValue("@Note", Note ?? "");
+            MySQLClass.cmd1.CommandText = "INSERT INTO itempartition (PartitionString,InvoiceBuyId,InvoiceSellId,CostMoneyId,PartitionDate,Note,IsActive) " +
+                "VALUES (@PartitionString,@InvoiceBuyId,@InvoiceSellId,0,@PartitionDate,@Note,'Y');SELECT LAST_INSERT_ID();";
+            PartitionId = Convert.ToInt64(MySQLClass.cmd1.ExecuteScalar());
+            MySQLClass.cmd1.Parameters.Clear();
+            return PartitionId > 0;
+        }
+
+        public bool Delete()
+        {
+            MySQLClass.cmd1.Parameters.Clear();
+            MySQLClass.cmd1.Parameters.AddWithValue("@PartitionId", PartitionId);
+            MySQLClass.cmd1.CommandText = "DELETE FROM itempartition WHERE PartitionId = @PartitionId;";
+            return MySQLClass.cmd1.ExecuteNonQuery() > 0;
+        }
+
+        /// <summary>The partition of the id with its invoices; null when there is none.</summary>
+        public static ItemPartition RetrievePartition(long id)
+        {
+            ItemPartition partition = null;
+            long buyId = 0, sellId = 0;
+            MySQLClass.cmd1.Parameters.Clear();
+            MySQLClass.cmd1.Parameters.AddWithValue("@PartitionId", id);
+            MySQLClass.cmd1.CommandText = "SELECT PartitionString, InvoiceBuyId, InvoiceSellId, PartitionDate, Note FROM itempartition WHERE PartitionId = @PartitionId;";
+            using (MySqlDataReader reader = MySQLClass.cmd1.ExecuteReader())
+                if (reader.Read())
+                {
+                    partition = new ItemPartition { PartitionId = id, PartitionString = reader.GetValue<string>(0), PartitionDate = reader.GetDateTime(3), Note = reader.GetValue<string>(4) };
+                    buyId = reader.GetInt64(1);
+                    sellId = reader.GetInt64(2);
+                }
+            if (partition == null) return null;
+            partition.InvoiceBuy = SelveLor.Items.ItemMovement.Retrieve(buyId, false);
+            partition.InvoiceSell = SelveLor.Items.ItemMovement.Retrieve(sellId, false);
+            return partition;
+        }
+
+        /// <summary>The partitions of the days from from to to (their number, name, date and note), the newest first.</summary>
+        public static DataTable AllPartitions(DateTime from, DateTime to)
+        {
+            MySQLClass.cmd1.Parameters.Clear();
+            MySQLClass.cmd1.Parameters.AddWithValue("@From", from.Date);
+            MySQLClass.cmd1.Parameters.AddWithValue("@To", to.Date);
+            MySQLClass.cmd1.CommandText = "SELECT PartitionId AS 'رقم العملية', PartitionString AS 'البيان', DATE_FORMAT(PartitionDate, '%d-%m-%Y') AS 'التاريخ', Note AS 'ملاحظات' " +
+                "FROM itempartition WHERE DATE(PartitionDate) BETWEEN @From AND @To ORDER BY PartitionDate DESC, PartitionId DESC;";
+            DataTable table = new DataTable();
+            new MySqlDataAdapter(MySQLClass.cmd1).Fill(table);
+            MySQLClass.cmd1.Parameters.Clear();
+            return table;
         }
     }
 }

@@ -203,8 +203,6 @@ namespace SelveLor.Items.ItemPairs
 }
 namespace SelveLor.Items.ItemPartition
 {
-    public class ItemPartition : Home.NotJoinedYet { public ItemPartition(string a0) { } }
-    public class ItemPartitionAll : Home.NotJoinedYet { }
 }
 namespace SelveLor.Items.ItemProduction
 {
