@@ -79,14 +79,10 @@ namespace SelveLor.FingerPrint
 }
 namespace SelveLor.Forms24
 {
-    public class CostLinkingForm : Home.NotJoinedYet { public CostLinkingForm(string a0) { } }
-    public class InventoryValue : Home.NotJoinedYet { }
-    public class ProductionAll24 : Home.NotJoinedYet { }
     public class SubItemExcel : Home.NotJoinedYet { }
 }
 namespace SelveLor.Forms24.QrCodeGenerator
 {
-    public class QrCodeGenerator : Home.NotJoinedYet { }
 }
 namespace SelveLor.GerashiFile
 {
@@ -146,8 +142,6 @@ namespace SelveLor.Items.ItemPairs
 }
 namespace SelveLor.Items.ItemPartition
 {
-    public class ItemPartition : Home.NotJoinedYet { public ItemPartition(string a0) { } }
-    public class ItemPartitionAll : Home.NotJoinedYet { }
 }
 namespace SelveLor.Items.ItemProduction
 {
@@ -172,13 +166,9 @@ namespace SelveLor.Items.Production
 }
 namespace SelveLor.Items.Serials
 {
-    public class ItemSerialReports : Home.NotJoinedYet { public enum ItemSerialType { Remaining, Sell, SellExpired, ReturnBuy } public ItemSerialReports(string a0) { } }
-    public class SerialMovement : Home.NotJoinedYet { public SerialMovement(string a0) { } }
 }
 namespace SelveLor.Items.TransferOfItems
 {
-    public class TransferItemsAll : Home.NotJoinedYet { }
-    public class TransferItemsNew : Home.NotJoinedYet { public TransferItemsNew(string a0, bool a1 = false, bool a2 = false) { } }
 }
 namespace SelveLor.Kasia
 {
