@@ -371,5 +371,44 @@ namespace Enterprise.Tests
             Assert.Equal(0L, Scalar($"SELECT COUNT(*) FROM generalinsurances WHERE InsuranceId = {id}"));
             Assert.Equal(0, Accounts.TotalMoney(client));
         }
+
+        static string NewResource(string name)
+        {
+            using (var con = TestDb.Open(MoneyDatabase.Name))
+                TestDb.Exec(con, $"INSERT INTO resources (ResourceString, ResourceType, ResourceProject, isActive) VALUES ('{name}', 'Car', 0, 'Y')");
+            return Text("SELECT MAX(ResourceId) FROM resources");
+        }
+
+        // A car's maintenance is refused without its car; saved, its cost is charged to the
+        // customer, its status logged with the company, and the open orders' list shows it; its
+        // new status is logged again and closed it leaves the open orders.
+        [Fact]
+        public void CarMaintenanceChargesTheCustomerAndLogsItsStatus()
+        {
+            string car = NewResource("سيارة الصيانة"), customer = CoreDatabase.NewAccount("6", "زبون صيانة السيارة");
+            Control card = Screens.Open("MaintenanceCar");
+            Screens.Find<Label>(card, "lbl_AccId").Text = customer;
+            Screens.Click(Screens.Find<Control>(card, "btn_Save"));
+            Assert.Equal("اختر السيارة والزبون", MessageOf(card).Text);
+            Screens.Find<TextBox>(card, "txt_CarId").Text = "سيارة الصيانة";
+            Screens.Find<Label>(card, "lbl_CarId").Text = car;
+            Screens.Find<TextBox>(card, "txt_Status").Text = "في الكراج";
+            Screens.Find<TextBox>(card, "txt_Company").Text = "كراج النور";
+            Screens.Find<TextBox>(card, "txt_Cost").Text = "250";
+            Screens.Click(Screens.Find<Control>(card, "btn_Save"));
+            long id = Scalar($"SELECT MaintenanceId FROM maintenancecar WHERE AccId = '{customer}'");
+            Assert.Equal("مفتوح|سيارة الصيانة|MaintCar", Text($"SELECT CONCAT(c.State, '|', c.ResourceString, '|', m.MoneyType) FROM maintenancecar AS c JOIN money AS m ON m.MoneyId = c.MoneyId WHERE c.MaintenanceId = {id}"));
+            Assert.Equal(250, Accounts.TotalMoney(customer));
+            Assert.Contains("زبون صيانة السيارة", Column(Screens.Open("MaintenanceAllCar"), "اسم الزبون"));
+
+            Control again = Screens.Open("MaintenanceCar" + id);
+            Assert.Equal("كراج النور", Screens.Find<TextBox>(again, "txt_Company").Text);
+            Screens.Find<TextBox>(again, "txt_Status").Text = "جاهزة";
+            Screens.Find<ComboBox>(again, "cmb_State").SelectedIndex = 1;
+            Screens.Click(Screens.Find<Control>(again, "btn_Save"));
+            Assert.Equal("جاهزة,في الكراج", Text($"SELECT GROUP_CONCAT(Status ORDER BY Id DESC) FROM maintenancelog WHERE MaintId = {id} AND ItemId = '{car}'"));
+            Assert.DoesNotContain("زبون صيانة السيارة", Column(Screens.Open("MaintenanceAllCar"), "اسم الزبون"));
+            Assert.Equal(250, Accounts.TotalMoney(customer));
+        }
     }
 }

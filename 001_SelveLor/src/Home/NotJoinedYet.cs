@@ -287,7 +287,6 @@ namespace SelveLor.Money.Maintenance
 }
 namespace SelveLor.Money.MaintenanceCar
 {
-    public class MaintenanceCar : Home.NotJoinedYet { public MaintenanceCar(string a0) { } }
 }
 namespace SelveLor.Money.MaintenanceNew
 {

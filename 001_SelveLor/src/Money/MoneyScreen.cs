@@ -154,6 +154,22 @@ namespace SelveLor.Money
             return rows;
         }
 
+        /// <summary>
+        /// Saves (inserts or updates) an entry of two lines of value: the first account's line debits
+        /// it (firstDebit) or credits it, the second's does the other; the statement on both.
+        /// </summary>
+        protected static bool SaveEntry(Classes.Money money, string type, string statement, DateTime date, string first, bool firstDebit, string second, double value)
+        {
+            money.MoneyType = type;
+            money.MoneyString = statement;
+            money.MoneyDate = date;
+            money.MoneyDetailList.Clear();
+            string kind = Global.Enums.MoneyDetailType.Cash.ToString();
+            money.MoneyDetailList.Add(new MoneyDet { theAccountId = first, MoneyPos = firstDebit ? value : 0, MoneyNeg = firstDebit ? 0 : value, MoneyDetType = kind, MoneyDetString = statement });
+            money.MoneyDetailList.Add(new MoneyDet { theAccountId = second, MoneyPos = firstDebit ? 0 : value, MoneyNeg = firstDebit ? value : 0, MoneyDetType = kind, MoneyDetString = statement });
+            return money.MoneyId == 0 ? money.Insert() : money.Update();
+        }
+
         /// <summary>A double click on a row of the grid.</summary>
         protected virtual void RowOpened(DataGridViewRow row) { }
 

@@ -79,10 +79,10 @@ namespace SelveLor.Money.Insurances
             string statement = "تأمين " + txt_String.Text;
             // The insurance's entry: the customer owes the amount to the insurance's account.
             Classes.Money charge = insurance.MoneyInsurance ?? new Classes.Money();
-            Entry(charge, Enums.MoneyType.ByHand, statement, lbl_Client.Text, lbl_Income.Text, amount);
+            SaveEntry(charge, Enums.MoneyType.ByHand.ToString(), statement, txt_Date.Value, lbl_Client.Text, true, lbl_Income.Text, amount);
             // The first installment, paid by the customer into the box.
             Classes.Money paid = insurance.MoneyIn ?? new Classes.Money();
-            if (installment > 0) Entry(paid, Enums.MoneyType.MoneyIn, statement, box, lbl_Client.Text, installment);
+            if (installment > 0) SaveEntry(paid, Enums.MoneyType.MoneyIn.ToString(), statement, txt_Date.Value, lbl_Client.Text, false, box, installment);
             else if (paid.MoneyId != 0) { paid.PermenantDeleteMoney(); paid = new Classes.Money(); }
             insurance.MoneyInsurance = charge;
             insurance.MoneyIn = paid;
@@ -92,19 +92,6 @@ namespace SelveLor.Money.Insurances
             if (!saved) { Message("لم يتم الحفظ"); return; }
             LLL.Text = "تأمين رقم " + insurance.InsuranceId;
             Message("تم الحفظ", false);
-        }
-
-        /// <summary>Saves an entry of the insurance: debit to one account, credit to the other.</summary>
-        void Entry(Classes.Money money, Enums.MoneyType type, string statement, string debit, string credit, double value)
-        {
-            money.MoneyType = type.ToString();
-            money.MoneyString = statement;
-            money.MoneyDate = txt_Date.Value;
-            money.MoneyDetailList.Clear();
-            string kind = Enums.MoneyDetailType.Cash.ToString();
-            money.MoneyDetailList.Add(new MoneyDet { theAccountId = type == Enums.MoneyType.MoneyIn ? credit : debit, MoneyPos = type == Enums.MoneyType.MoneyIn ? 0 : value, MoneyNeg = type == Enums.MoneyType.MoneyIn ? value : 0, MoneyDetType = kind, MoneyDetString = statement });
-            money.MoneyDetailList.Add(new MoneyDet { theAccountId = type == Enums.MoneyType.MoneyIn ? debit : credit, MoneyPos = type == Enums.MoneyType.MoneyIn ? value : 0, MoneyNeg = type == Enums.MoneyType.MoneyIn ? 0 : value, MoneyDetType = kind, MoneyDetString = statement });
-            if (money.MoneyId == 0) money.Insert(); else money.Update();
         }
 
         void Delete()
