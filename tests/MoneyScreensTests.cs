@@ -410,5 +410,75 @@ namespace Enterprise.Tests
             Assert.DoesNotContain("زبون صيانة السيارة", Column(Screens.Open("MaintenanceAllCar"), "اسم الزبون"));
             Assert.Equal(250, Accounts.TotalMoney(customer));
         }
+
+        // An item's maintenance order takes the customer's sale invoice ticked as its own, puts the
+        // order on the customer's statement (Maint) and logs its status; the orders' list finds it
+        // by its serial, its log shows the status; unticked, the invoice is of no order again.
+        [Fact]
+        public void ItemMaintenanceOrderTakesTheTickedInvoice()
+        {
+            string customer = CoreDatabase.NewAccount("6", "زبون أمر الصيانة"), item = CoreDatabase.NewItem("77001", "طابعة الصيانة");
+            Invoices sale = CoreDatabase.Invoice("Sell", customer, (item, 1, 90));
+            // Its entry, as the invoice screen saves it.
+            var entry = new Money();
+            Money.putMoneyData(entry, sale, SelveLor.Classes.Database.MySQLClass.cmd1, sale.totValue);
+            Assert.True(entry.Insert());
+            long invoice = sale.InvoiceId;
+            Control card = Screens.Open("MaintenanceForm");
+            Screens.Find<TextBox>(card, "txt_ItemId").Text = "طابعة الصيانة";
+            Screens.Find<Label>(card, "lbl_ItemId").Text = item;
+            Screens.Find<TextBox>(card, "txt_Serial").Text = "SN-7781";
+            Screens.Find<TextBox>(card, "txt_Status").Text = "مستلمة";
+            Screens.Find<Label>(card, "lbl_AccId").Text = customer;
+            Tick(card, "InvoiceId", invoice.ToString());
+            Screens.Click(Screens.Find<Control>(card, "btn_Save"));
+            long id = Scalar($"SELECT MaintenanceId FROM maintenancenew WHERE AccId = '{customer}'");
+            Assert.Equal($"{id}", Text($"SELECT MaintenanceId FROM invoices WHERE InvoiceId = {invoice}"));
+            Assert.Equal($"Maint|{customer}", Text($"SELECT CONCAT(m.MoneyType, '|', d.theAccountId) FROM maintenancenew AS n JOIN money AS m ON m.MoneyId = n.MoneyId JOIN moneydet AS d ON d.MoneyId = m.MoneyId WHERE n.MaintenanceId = {id}"));
+
+            Control list = Screens.Open("MaintenanceAllFormSN-7781");
+            Assert.Equal(new[] { id.ToString() }, Column(list, "MaintenanceId"));
+            Assert.Equal(new[] { "مستلمة" }, Column(Screens.Open("MaintenanceItemSerialLog" + id), "الحالة"));
+
+            Control again = Screens.Open("MaintenanceForm" + id);
+            var row = Screens.Find<DataGridView>(again, "dgv").Rows.Cast<DataGridViewRow>().Single(r => r.Cells["InvoiceId"].Value.ToString() == invoice.ToString());
+            Assert.True((bool)row.Cells["اختار"].Value);
+            row.Cells["اختار"].Value = false;
+            Screens.Click(Screens.Find<Control>(again, "btn_Save"));
+            Assert.Equal("0", Text($"SELECT MaintenanceId FROM invoices WHERE InvoiceId = {invoice}"));
+        }
+
+        // A machine's maintenance is refused without its machine; saved, a worker's hours are
+        // added to it (refused while they end before they start); the maintenances' list shows it
+        // and opens it with its worker.
+        [Fact]
+        public void MachineMaintenanceKeepsItsWorkersHours()
+        {
+            string machine = NewResource("ماكنة الصيانة");
+            Control card = Screens.Open("MaintenanceNew");
+            Screens.Click(Screens.Find<Control>(card, "btn_Save"));
+            Assert.Equal("اختر الماكنة", MessageOf(card).Text);
+            Screens.Find<Label>(card, "lbl_Machine").Text = machine;
+            Screens.Find<TextBox>(card, "txt_Problem").Text = "تسريب زيت";
+            Screens.Click(Screens.Find<Control>(card, "btn_Save"));
+            long id = Scalar($"SELECT MAX(MaintenanceId) FROM maintenance WHERE ResourceId = {machine}");
+            Screens.Find<Label>(card, "lbl_EmpId").Text = "88";
+            Screens.Find<TextBox>(card, "txt_From").Text = "12:00";
+            Screens.Find<TextBox>(card, "txt_To").Text = "09:00";
+            Screens.Click(Screens.Find<Control>(card, "btn_AddWork"));
+            Assert.Equal("أدخل الساعات", MessageOf(card).Text);
+            Screens.Find<TextBox>(card, "txt_From").Text = "08:00";
+            Screens.Find<TextBox>(card, "txt_WorkCost").Text = "45";
+            Screens.Click(Screens.Find<Control>(card, "btn_AddWork"));
+            Assert.Equal("88|08:00:00|09:00:00|45", Text($"SELECT CONCAT(EmpID, '|', StartHour, '|', EndHour, '|', TCost) FROM maintenanceemployees WHERE MaintenanceId = {id}"));
+
+            Control list = Screens.Open("TableEmployees");
+            var row = Screens.Find<DataGridView>(list, "dgv").Rows.Cast<DataGridViewRow>().Single(r => r.Cells["رقم الحركة"].Value.ToString() == id.ToString());
+            Assert.Equal("ماكنة الصيانة", row.Cells["اسم الماكنة"].Value);
+            DoubleClick(row);
+            Control again = Screens.Current();
+            Assert.Equal("تسريب زيت", Screens.Find<TextBox>(again, "txt_Problem").Text);
+            Assert.Equal(new[] { "45" }, Column(again, "التكلفة"));
+        }
     }
 }

@@ -255,8 +255,6 @@ namespace SelveLor.Money
     public class CloseCashReport : Home.NotJoinedYet { }
     public class IncomesOutcomes : Home.NotJoinedYet { public IncomesOutcomes(int a0, int a1) { } }
     public class Lessons : Home.NotJoinedYet { }
-    public class MaintenanceAll : Home.NotJoinedYet { }
-    public class TestTab : Home.NotJoinedYet { public TestTab(int a0) { } }
     public class TransmitMoney2Account : Home.NotJoinedYet { }
 }
 namespace SelveLor.Money.ChecksOperation
@@ -290,9 +288,6 @@ namespace SelveLor.Money.MaintenanceCar
 }
 namespace SelveLor.Money.MaintenanceNew
 {
-    public class MaintenaceItemSerialLog : Home.NotJoinedYet { public MaintenaceItemSerialLog(string a0) { } }
-    public class MaintenanceAllForm : Home.NotJoinedYet { public MaintenanceAllForm(string a0) { } }
-    public class MaintenanceForm : Home.NotJoinedYet { public MaintenanceForm(string a0) { } }
 }
 namespace SelveLor.Money.Masroof
 {
