@@ -480,5 +480,45 @@ namespace Enterprise.Tests
             Assert.Equal("تسريب زيت", Screens.Find<TextBox>(again, "txt_Problem").Text);
             Assert.Equal(new[] { "45" }, Column(again, "التكلفة"));
         }
+
+        // A car rented for two days at 100 a day, with 20 for kilometres and VAT of 10%, charges
+        // the renter 242 and keeps its breakdown; the same car over the same days is refused to
+        // another renter; the rentals' list shows the rental and opens it.
+        [Fact]
+        public void CarRentalChargesTheRenterAndRefusesABusyCar()
+        {
+            string car = NewResource("سيارة التأجير"), renter = CoreDatabase.NewAccount("6", "مستأجر السيارة");
+            Control card = Screens.Open("CarRenting");
+            Screens.Find<TextBox>(card, "txt_CarId").Text = "سيارة التأجير";
+            Screens.Find<Label>(card, "lbl_CarId").Text = car;
+            Screens.Find<Label>(card, "lbl_AccId").Text = renter;
+            Screens.Find<ComboBox>(card, "cmb_Type").SelectedIndex = 1;
+            var from = Screens.Find<DateTimePicker>(card, "txt_From");
+            from.Value = DateTime.Today.AddHours(9);
+            Screens.Find<DateTimePicker>(card, "txt_To").Value = from.Value.AddDays(2);
+            Screens.Find<TextBox>(card, "txt_Daily").Text = "100";
+            Screens.Find<TextBox>(card, "txt_KM").Text = "20";
+            Screens.Find<TextBox>(card, "txt_Vat").Text = "10";
+            Screens.Click(Screens.Find<Control>(card, "btn_Save"));
+            long id = Scalar($"SELECT ID FROM carrent WHERE AccId = '{renter}'");
+            Assert.Equal("48|1|N", Text($"SELECT CONCAT(noofhours, '|', CType, '|', rentstatus) FROM carrent WHERE ID = {id}"));
+            Assert.Equal("200|20|220|22", Text($"SELECT CONCAT(InsteadOfRenting, '|', InsteadKM, '|', TotBeforeVat, '|', Vat) FROM moneyrent WHERE CarRentId = {id}"));
+            Assert.Equal(242, Accounts.TotalMoney(renter));
+
+            Control other = Screens.Open("CarRenting");
+            Screens.Find<TextBox>(other, "txt_CarId").Text = "سيارة التأجير";
+            Screens.Find<Label>(other, "lbl_CarId").Text = car;
+            Screens.Find<Label>(other, "lbl_AccId").Text = CoreDatabase.NewAccount("6", "مستأجر آخر");
+            Screens.Find<DateTimePicker>(other, "txt_From").Value = DateTime.Today.AddDays(1).AddHours(9);
+            Screens.Find<DateTimePicker>(other, "txt_To").Value = DateTime.Today.AddDays(3).AddHours(9);
+            Screens.Click(Screens.Find<Control>(other, "btn_Save"));
+            Assert.Equal("السيارة محجوزة في هذه الأيام", MessageOf(other).Text);
+
+            Control list = Screens.Open("MoneyAllRent");
+            Screens.Find<Label>(list, "lbl_AccId").Text = renter;
+            Screens.Click(Screens.Find<Control>(list, "btn_Show"));
+            DoubleClick(Screens.Find<DataGridView>(list, "dgv").Rows.Cast<DataGridViewRow>().Single());
+            Assert.Equal("242.00", Screens.Find<TextBox>(Screens.Current(), "txt_Total").Text);
+        }
     }
 }

@@ -376,8 +376,6 @@ namespace SelveLor.Orders.Transport
 }
 namespace SelveLor.RentingCars
 {
-    public class MoneyAllRent : Home.NotJoinedYet { }
-    public class MoneyRent : Home.NotJoinedYet { public MoneyRent(int a0, string a1) { } }
 }
 namespace SelveLor.Report.ItemTemplate
 {
