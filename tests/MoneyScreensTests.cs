@@ -520,5 +520,44 @@ namespace Enterprise.Tests
             DoubleClick(Screens.Find<DataGridView>(list, "dgv").Rows.Cast<DataGridViewRow>().Single());
             Assert.Equal("242.00", Screens.Find<TextBox>(Screens.Current(), "txt_Total").Text);
         }
+
+        // An expense of 75 owed to a supplier and an income of 40 paid into the box: refused with
+        // one account on both sides; saved as their entries; the list of incomes and expenses
+        // shows both, of the kind chosen only the expense, which opened takes a new amount.
+        [Fact]
+        public void IncomesAndExpensesAreSavedListedAndChanged()
+        {
+            string expense = CoreDatabase.NewAccount("5", "مصروف الكهرباء"), supplier = CoreDatabase.NewAccount("7", "شركة الكهرباء"), income = CoreDatabase.NewAccount("4", "إيراد الإيجار");
+            double box = Accounts.TotalMoney("1001");
+            Control card = Screens.Open("MoneyOutcomesNew");
+            Screens.Find<Label>(card, "lbl_KindAcc").Text = expense;
+            Screens.Find<Label>(card, "lbl_AccId").Text = expense;
+            Screens.Find<TextBox>(card, "txt_Value").Text = "75";
+            Screens.Click(Screens.Find<Control>(card, "btn_Save"));
+            Assert.Equal("الحسابان متشابهان", MessageOf(card).Text);
+            Screens.Find<Label>(card, "lbl_AccId").Text = supplier;
+            Screens.Click(Screens.Find<Control>(card, "btn_Save"));
+            Control paid = Screens.Open("MoneyIncomesNewOne");
+            Screens.Find<Label>(paid, "lbl_KindAcc").Text = income;
+            Screens.Find<TextBox>(paid, "txt_Value").Text = "40";
+            Screens.Click(Screens.Find<Control>(paid, "btn_Save"));
+            Assert.Equal(75, Accounts.TotalMoney(expense));
+            Assert.Equal(-75, Accounts.TotalMoney(supplier));
+            Assert.Equal(-40, Accounts.TotalMoney(income));
+            Assert.Equal(box + 40, Accounts.TotalMoney("1001"));
+
+            Control list = Screens.Open("MoneyIncomes");
+            Screens.Pump();
+            Assert.Contains("MasrofOut", Column(list, "MoneyType"));
+            Assert.Contains("InWithMony", Column(list, "MoneyType"));
+            Screens.Find<ComboBox>(list, "cmb_Kind").SelectedIndex = 1;
+            Screens.Pump();
+            Assert.DoesNotContain(Column(list, "MoneyType"), t => t != "MasrofOut");
+            DoubleClick(Screens.Find<DataGridView>(list, "dgv").Rows.Cast<DataGridViewRow>().Single(r => r.Cells["Value"].Value.ToString() == "75"));
+            Control again = Screens.Current();
+            Screens.Find<TextBox>(again, "txt_Value").Text = "80";
+            Screens.Click(Screens.Find<Control>(again, "btn_Save"));
+            Assert.Equal(80, Accounts.TotalMoney(expense));
+        }
     }
 }

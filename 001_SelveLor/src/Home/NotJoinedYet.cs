@@ -253,7 +253,6 @@ namespace SelveLor.Kasia
 namespace SelveLor.Money
 {
     public class CloseCashReport : Home.NotJoinedYet { }
-    public class IncomesOutcomes : Home.NotJoinedYet { public IncomesOutcomes(int a0, int a1) { } }
     public class Lessons : Home.NotJoinedYet { }
     public class TransmitMoney2Account : Home.NotJoinedYet { }
 }
@@ -262,8 +261,6 @@ namespace SelveLor.Money.ChecksOperation
 }
 namespace SelveLor.Money.IncomeOutcome
 {
-    public class IncomesOutcomes : Home.NotJoinedYet { public IncomesOutcomes(int a0, string a1, int a2) { } }
-    public class IncomesOutcomesOneTOne : Home.NotJoinedYet { public IncomesOutcomesOneTOne(int a0, string a1, int a2) { } }
 }
 namespace SelveLor.Money.Insurances
 {

@@ -77,6 +77,8 @@ namespace SelveLor.Money
                 Open(kind + id, "تعديل قيد");
             else if (kind == Enums.MoneyType.MoneyChckI.ToString() || kind == Enums.MoneyType.MoneyChckB.ToString())
                 Open("ChecksOperations" + id, "حركات الشيكات");
+            else if (IncomeOutcome.IncomesOutcomes.Screens.ContainsKey(kind))
+                Open(IncomeOutcome.IncomesOutcomes.Screens[kind] + id, "تعديل قيد");
             else if (kind == Enums.MoneyType.Conversion.ToString())
                 Open("MoneyCurrencyConversion" + id, "تحويل عملة");
             else if (kind.StartsWith("Invoice"))
