@@ -910,7 +910,7 @@ namespace SelveLor.Home
                     else if (money1.StartsWith("All"))
                         tabControl1.SelectedTab.Controls.Add(new Money.MLessons.LessonAll().PP);
                     else
-                        tabControl1.SelectedTab.Controls.Add(new Money.Lessons().PP);
+                        tabControl1.SelectedTab.Controls.Add(new Money.MLessons.LessonAll().PP);
                 }
                 else if (money.StartsWith("NewYear"))
                 {

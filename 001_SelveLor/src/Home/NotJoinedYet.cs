@@ -253,7 +253,6 @@ namespace SelveLor.Kasia
 namespace SelveLor.Money
 {
     public class CloseCashReport : Home.NotJoinedYet { }
-    public class Lessons : Home.NotJoinedYet { }
     public class TransmitMoney2Account : Home.NotJoinedYet { }
 }
 namespace SelveLor.Money.ChecksOperation
