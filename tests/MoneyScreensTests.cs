@@ -559,5 +559,53 @@ namespace Enterprise.Tests
             Screens.Click(Screens.Find<Control>(again, "btn_Save"));
             Assert.Equal(80, Accounts.TotalMoney(expense));
         }
+
+        // Two tanks are added, the first one's price changed and the second deleted; a tank with
+        // no name is refused.
+        [Fact]
+        public void TanksAreAddedChangedAndDeleted()
+        {
+            Control screen = Screens.Open("Tanks");
+            Screens.Click(Screens.Find<Control>(screen, "btn_Save"));
+            Assert.Equal("أدخل اسم الصهريج", MessageOf(screen).Text);
+            foreach (var (name, price) in new[] { ("صهريج الشمال", "3.5"), ("صهريج الجنوب", "4") })
+            {
+                Screens.Click(Screens.Find<Control>(screen, "btn_New"));
+                Screens.Find<TextBox>(screen, "txt_Name").Text = name;
+                Screens.Find<TextBox>(screen, "txt_Price").Text = price;
+                Screens.Click(Screens.Find<Control>(screen, "btn_Save"));
+            }
+            var rows = Screens.Find<DataGridView>(screen, "dgv").Rows.Cast<DataGridViewRow>();
+            DoubleClick(rows.Single(r => r.Cells["اسم الصهريج"].Value.ToString() == "صهريج الشمال"));
+            Screens.Find<TextBox>(screen, "txt_Price").Text = "3.8";
+            Screens.Click(Screens.Find<Control>(screen, "btn_Save"));
+            DoubleClick(Screens.Find<DataGridView>(screen, "dgv").Rows.Cast<DataGridViewRow>().Single(r => r.Cells["اسم الصهريج"].Value.ToString() == "صهريج الجنوب"));
+            Screens.Click(Screens.Find<Control>(screen, "btn_Delete"));
+            Assert.Equal("صهريج الشمال|3.8", Text("SELECT GROUP_CONCAT(CONCAT(TanksString, '|', Price)) FROM tanks WHERE TanksString LIKE 'صهريج %'"));
+        }
+
+        // The cash closing report of a cashier: a receipt of 120 and a payment of 50 of the day,
+        // and the accounts that took them.
+        [Fact]
+        public void CashClosingReportSumsTheCashiersVouchers()
+        {
+            Assert.True(new Users { UserString = "أمين الصندوق", UserPassword = "", theCategoryId = 1, isActive = 'Y' }.insert());
+            int cashier = (int)Scalar("SELECT MAX(UserId) FROM users");
+            string customer = CoreDatabase.NewAccount("6", "زبون الصندوق"), supplier = CoreDatabase.NewAccount("7", "مورد الصندوق"), box = CoreDatabase.NewAccount("1", "صندوق أمين");
+            foreach (var (type, debit, credit, value) in new[] { ("MoneyIn", box, customer, 120.0), ("MoneyOut", supplier, box, 50.0) })
+            {
+                var money = new Money { MoneyType = type, MoneyString = type == "MoneyIn" ? "سند قبض" : "سند صرف", MoneyUserId = cashier };
+                money.MoneyDetailList.AddRange(new[] { CoreDatabase.Line(credit, 0, value), CoreDatabase.Line(debit, value, 0) });
+                Assert.True(money.Insert());
+            }
+            Control screen = Screens.Open("MoneyCloseCash");
+            Screens.Find<Label>(screen, "lbl_UserId").Text = cashier.ToString();
+            Screens.Click(Screens.Find<Control>(screen, "btn_Show"));
+            var report = Screens.Find<Microsoft.Reporting.WinForms.ReportViewer>(screen, "report").LocalReport;
+            var vouchers = (DataTable)report.DataSources.Single(d => d.Name == "DS").Value;
+            Assert.Equal(new[] { "زبون الصندوق|قبض|120", "صندوق أمين|صرف|50" }, vouchers.Rows.Cast<DataRow>().Select(r => $"{r["C2"]}|{r["C3"]}|{r["C4"]}"));
+            var boxes = (DataTable)report.DataSources.Single(d => d.Name == "DS1").Value;
+            Assert.Equal(new[] { "صندوق أمين|120", "مورد الصندوق|50" }, boxes.Rows.Cast<DataRow>().Select(r => $"{r["C2"]}|{r["C4"]}"));
+        }
     }
 }

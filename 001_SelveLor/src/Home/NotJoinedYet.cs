@@ -136,7 +136,6 @@ namespace SelveLor.Forms24.QrCodeGenerator
 namespace SelveLor.GerashiFile
 {
     public class CloseInBox : Home.NotJoinedYet { }
-    public class TanksGrsh : Home.NotJoinedYet { }
 }
 namespace SelveLor.Groups
 {
@@ -252,7 +251,6 @@ namespace SelveLor.Kasia
 }
 namespace SelveLor.Money
 {
-    public class CloseCashReport : Home.NotJoinedYet { }
     public class TransmitMoney2Account : Home.NotJoinedYet { }
 }
 namespace SelveLor.Money.ChecksOperation
