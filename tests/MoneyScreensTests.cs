@@ -607,5 +607,50 @@ namespace Enterprise.Tests
             var boxes = (DataTable)report.DataSources.Single(d => d.Name == "DS1").Value;
             Assert.Equal(new[] { "صندوق أمين|120", "مورد الصندوق|50" }, boxes.Rows.Cast<DataRow>().Select(r => $"{r["C2"]}|{r["C4"]}"));
         }
+
+        // An account's balance of 300 is transmitted to another account whole, then a credit
+        // balance back; one account on both sides is refused.
+        [Fact]
+        public void BalanceIsTransmittedToAnotherAccount()
+        {
+            string from = CoreDatabase.NewAccount("6", "زبون التحويل"), to = CoreDatabase.NewAccount("6", "زبون المحول إليه");
+            CoreDatabase.Voucher(DateTime.Now, CoreDatabase.Line(from, 300, 0), CoreDatabase.Line("1001", 0, 300));
+            Control screen = Screens.Open("TransmitMoney2Account");
+            Screens.Find<Label>(screen, "lbl_From").Text = from;
+            Assert.Equal("300", Screens.Find<TextBox>(screen, "txt_Value").Text);
+            Screens.Find<Label>(screen, "lbl_To").Text = from;
+            Screens.Click(Screens.Find<Control>(screen, "btn_Save"));
+            Assert.Equal("الحسابان متشابهان", MessageOf(screen).Text);
+            Screens.Find<Label>(screen, "lbl_To").Text = to;
+            Screens.Click(Screens.Find<Control>(screen, "btn_Save"));
+            Assert.Equal(0, Accounts.TotalMoney(from));
+            Assert.Equal(300, Accounts.TotalMoney(to));
+            Screens.Find<TextBox>(screen, "txt_Value").Text = "-50";
+            Screens.Click(Screens.Find<Control>(screen, "btn_Save"));
+            Assert.Equal(50, Accounts.TotalMoney(from));
+            Assert.Equal(250, Accounts.TotalMoney(to));
+        }
+
+        // Two expenses paid from the box are saved and listed with their total; none without an
+        // amount.
+        [Fact]
+        public void ExpensesPaidFromTheBoxAreListed()
+        {
+            string expense = CoreDatabase.NewAccount("5", "مصروف الضيافة");
+            double box = Accounts.TotalMoney("1001");
+            Control screen = Screens.Open("MasroofDof3a");
+            Screens.Find<Label>(screen, "lbl_Expense").Text = expense;
+            Screens.Click(Screens.Find<Control>(screen, "btn_Save"));
+            Assert.Equal("أدخل المبلغ", MessageOf(screen).Text);
+            foreach (string value in new[] { "12", "8" })
+            {
+                Screens.Find<TextBox>(screen, "txt_Value").Text = value;
+                Screens.Click(Screens.Find<Control>(screen, "btn_Save"));
+            }
+            Screens.Pump();
+            Assert.Equal(2, Column(screen, "#").Count(id => Text($"SELECT COUNT(*) FROM moneydet WHERE MoneyId = {id} AND theAccountId = '{expense}'") == "1"));
+            Assert.Equal(20, Accounts.TotalMoney(expense));
+            Assert.Equal(box - 20, Accounts.TotalMoney("1001"));
+        }
     }
 }

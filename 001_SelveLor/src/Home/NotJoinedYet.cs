@@ -251,7 +251,6 @@ namespace SelveLor.Kasia
 }
 namespace SelveLor.Money
 {
-    public class TransmitMoney2Account : Home.NotJoinedYet { }
 }
 namespace SelveLor.Money.ChecksOperation
 {
@@ -285,7 +284,6 @@ namespace SelveLor.Money.MaintenanceNew
 }
 namespace SelveLor.Money.Masroof
 {
-    public class MasroofDof3a : Home.NotJoinedYet { }
 }
 namespace SelveLor.Money.MoneyCollection
 {
