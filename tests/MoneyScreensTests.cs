@@ -371,5 +371,286 @@ namespace Enterprise.Tests
             Assert.Equal(0L, Scalar($"SELECT COUNT(*) FROM generalinsurances WHERE InsuranceId = {id}"));
             Assert.Equal(0, Accounts.TotalMoney(client));
         }
+
+        static string NewResource(string name)
+        {
+            using (var con = TestDb.Open(MoneyDatabase.Name))
+                TestDb.Exec(con, $"INSERT INTO resources (ResourceString, ResourceType, ResourceProject, isActive) VALUES ('{name}', 'Car', 0, 'Y')");
+            return Text("SELECT MAX(ResourceId) FROM resources");
+        }
+
+        // A car's maintenance is refused without its car; saved, its cost is charged to the
+        // customer, its status logged with the company, and the open orders' list shows it; its
+        // new status is logged again and closed it leaves the open orders.
+        [Fact]
+        public void CarMaintenanceChargesTheCustomerAndLogsItsStatus()
+        {
+            string car = NewResource("سيارة الصيانة"), customer = CoreDatabase.NewAccount("6", "زبون صيانة السيارة");
+            Control card = Screens.Open("MaintenanceCar");
+            Screens.Find<Label>(card, "lbl_AccId").Text = customer;
+            Screens.Click(Screens.Find<Control>(card, "btn_Save"));
+            Assert.Equal("اختر السيارة والزبون", MessageOf(card).Text);
+            Screens.Find<TextBox>(card, "txt_CarId").Text = "سيارة الصيانة";
+            Screens.Find<Label>(card, "lbl_CarId").Text = car;
+            Screens.Find<TextBox>(card, "txt_Status").Text = "في الكراج";
+            Screens.Find<TextBox>(card, "txt_Company").Text = "كراج النور";
+            Screens.Find<TextBox>(card, "txt_Cost").Text = "250";
+            Screens.Click(Screens.Find<Control>(card, "btn_Save"));
+            long id = Scalar($"SELECT MaintenanceId FROM maintenancecar WHERE AccId = '{customer}'");
+            Assert.Equal("مفتوح|سيارة الصيانة|MaintCar", Text($"SELECT CONCAT(c.State, '|', c.ResourceString, '|', m.MoneyType) FROM maintenancecar AS c JOIN money AS m ON m.MoneyId = c.MoneyId WHERE c.MaintenanceId = {id}"));
+            Assert.Equal(250, Accounts.TotalMoney(customer));
+            Assert.Contains("زبون صيانة السيارة", Column(Screens.Open("MaintenanceAllCar"), "اسم الزبون"));
+
+            Control again = Screens.Open("MaintenanceCar" + id);
+            Assert.Equal("كراج النور", Screens.Find<TextBox>(again, "txt_Company").Text);
+            Screens.Find<TextBox>(again, "txt_Status").Text = "جاهزة";
+            Screens.Find<ComboBox>(again, "cmb_State").SelectedIndex = 1;
+            Screens.Click(Screens.Find<Control>(again, "btn_Save"));
+            Assert.Equal("جاهزة,في الكراج", Text($"SELECT GROUP_CONCAT(Status ORDER BY Id DESC) FROM maintenancelog WHERE MaintId = {id} AND ItemId = '{car}'"));
+            Assert.DoesNotContain("زبون صيانة السيارة", Column(Screens.Open("MaintenanceAllCar"), "اسم الزبون"));
+            Assert.Equal(250, Accounts.TotalMoney(customer));
+        }
+
+        // An item's maintenance order takes the customer's sale invoice ticked as its own, puts the
+        // order on the customer's statement (Maint) and logs its status; the orders' list finds it
+        // by its serial, its log shows the status; unticked, the invoice is of no order again.
+        [Fact]
+        public void ItemMaintenanceOrderTakesTheTickedInvoice()
+        {
+            string customer = CoreDatabase.NewAccount("6", "زبون أمر الصيانة"), item = CoreDatabase.NewItem("77001", "طابعة الصيانة");
+            Invoices sale = CoreDatabase.Invoice("Sell", customer, (item, 1, 90));
+            // Its entry, as the invoice screen saves it.
+            var entry = new Money();
+            Money.putMoneyData(entry, sale, SelveLor.Classes.Database.MySQLClass.cmd1, sale.totValue);
+            Assert.True(entry.Insert());
+            long invoice = sale.InvoiceId;
+            Control card = Screens.Open("MaintenanceForm");
+            Screens.Find<TextBox>(card, "txt_ItemId").Text = "طابعة الصيانة";
+            Screens.Find<Label>(card, "lbl_ItemId").Text = item;
+            Screens.Find<TextBox>(card, "txt_Serial").Text = "SN-7781";
+            Screens.Find<TextBox>(card, "txt_Status").Text = "مستلمة";
+            Screens.Find<Label>(card, "lbl_AccId").Text = customer;
+            Tick(card, "InvoiceId", invoice.ToString());
+            Screens.Click(Screens.Find<Control>(card, "btn_Save"));
+            long id = Scalar($"SELECT MaintenanceId FROM maintenancenew WHERE AccId = '{customer}'");
+            Assert.Equal($"{id}", Text($"SELECT MaintenanceId FROM invoices WHERE InvoiceId = {invoice}"));
+            Assert.Equal($"Maint|{customer}", Text($"SELECT CONCAT(m.MoneyType, '|', d.theAccountId) FROM maintenancenew AS n JOIN money AS m ON m.MoneyId = n.MoneyId JOIN moneydet AS d ON d.MoneyId = m.MoneyId WHERE n.MaintenanceId = {id}"));
+
+            Control list = Screens.Open("MaintenanceAllFormSN-7781");
+            Assert.Equal(new[] { id.ToString() }, Column(list, "MaintenanceId"));
+            Assert.Equal(new[] { "مستلمة" }, Column(Screens.Open("MaintenanceItemSerialLog" + id), "الحالة"));
+
+            Control again = Screens.Open("MaintenanceForm" + id);
+            var row = Screens.Find<DataGridView>(again, "dgv").Rows.Cast<DataGridViewRow>().Single(r => r.Cells["InvoiceId"].Value.ToString() == invoice.ToString());
+            Assert.True((bool)row.Cells["اختار"].Value);
+            row.Cells["اختار"].Value = false;
+            Screens.Click(Screens.Find<Control>(again, "btn_Save"));
+            Assert.Equal("0", Text($"SELECT MaintenanceId FROM invoices WHERE InvoiceId = {invoice}"));
+        }
+
+        // A machine's maintenance is refused without its machine; saved, a worker's hours are
+        // added to it (refused while they end before they start); the maintenances' list shows it
+        // and opens it with its worker.
+        [Fact]
+        public void MachineMaintenanceKeepsItsWorkersHours()
+        {
+            string machine = NewResource("ماكنة الصيانة");
+            Control card = Screens.Open("MaintenanceNew");
+            Screens.Click(Screens.Find<Control>(card, "btn_Save"));
+            Assert.Equal("اختر الماكنة", MessageOf(card).Text);
+            Screens.Find<Label>(card, "lbl_Machine").Text = machine;
+            Screens.Find<TextBox>(card, "txt_Problem").Text = "تسريب زيت";
+            Screens.Click(Screens.Find<Control>(card, "btn_Save"));
+            long id = Scalar($"SELECT MAX(MaintenanceId) FROM maintenance WHERE ResourceId = {machine}");
+            Screens.Find<Label>(card, "lbl_EmpId").Text = "88";
+            Screens.Find<TextBox>(card, "txt_From").Text = "12:00";
+            Screens.Find<TextBox>(card, "txt_To").Text = "09:00";
+            Screens.Click(Screens.Find<Control>(card, "btn_AddWork"));
+            Assert.Equal("أدخل الساعات", MessageOf(card).Text);
+            Screens.Find<TextBox>(card, "txt_From").Text = "08:00";
+            Screens.Find<TextBox>(card, "txt_WorkCost").Text = "45";
+            Screens.Click(Screens.Find<Control>(card, "btn_AddWork"));
+            Assert.Equal("88|08:00:00|09:00:00|45", Text($"SELECT CONCAT(EmpID, '|', StartHour, '|', EndHour, '|', TCost) FROM maintenanceemployees WHERE MaintenanceId = {id}"));
+
+            Control list = Screens.Open("TableEmployees");
+            var row = Screens.Find<DataGridView>(list, "dgv").Rows.Cast<DataGridViewRow>().Single(r => r.Cells["رقم الحركة"].Value.ToString() == id.ToString());
+            Assert.Equal("ماكنة الصيانة", row.Cells["اسم الماكنة"].Value);
+            DoubleClick(row);
+            Control again = Screens.Current();
+            Assert.Equal("تسريب زيت", Screens.Find<TextBox>(again, "txt_Problem").Text);
+            Assert.Equal(new[] { "45" }, Column(again, "التكلفة"));
+        }
+
+        // A car rented for two days at 100 a day, with 20 for kilometres and VAT of 10%, charges
+        // the renter 242 and keeps its breakdown; the same car over the same days is refused to
+        // another renter; the rentals' list shows the rental and opens it.
+        [Fact]
+        public void CarRentalChargesTheRenterAndRefusesABusyCar()
+        {
+            string car = NewResource("سيارة التأجير"), renter = CoreDatabase.NewAccount("6", "مستأجر السيارة");
+            Control card = Screens.Open("CarRenting");
+            Screens.Find<TextBox>(card, "txt_CarId").Text = "سيارة التأجير";
+            Screens.Find<Label>(card, "lbl_CarId").Text = car;
+            Screens.Find<Label>(card, "lbl_AccId").Text = renter;
+            Screens.Find<ComboBox>(card, "cmb_Type").SelectedIndex = 1;
+            var from = Screens.Find<DateTimePicker>(card, "txt_From");
+            from.Value = DateTime.Today.AddHours(9);
+            Screens.Find<DateTimePicker>(card, "txt_To").Value = from.Value.AddDays(2);
+            Screens.Find<TextBox>(card, "txt_Daily").Text = "100";
+            Screens.Find<TextBox>(card, "txt_KM").Text = "20";
+            Screens.Find<TextBox>(card, "txt_Vat").Text = "10";
+            Screens.Click(Screens.Find<Control>(card, "btn_Save"));
+            long id = Scalar($"SELECT ID FROM carrent WHERE AccId = '{renter}'");
+            Assert.Equal("48|1|N", Text($"SELECT CONCAT(noofhours, '|', CType, '|', rentstatus) FROM carrent WHERE ID = {id}"));
+            Assert.Equal("200|20|220|22", Text($"SELECT CONCAT(InsteadOfRenting, '|', InsteadKM, '|', TotBeforeVat, '|', Vat) FROM moneyrent WHERE CarRentId = {id}"));
+            Assert.Equal(242, Accounts.TotalMoney(renter));
+
+            Control other = Screens.Open("CarRenting");
+            Screens.Find<TextBox>(other, "txt_CarId").Text = "سيارة التأجير";
+            Screens.Find<Label>(other, "lbl_CarId").Text = car;
+            Screens.Find<Label>(other, "lbl_AccId").Text = CoreDatabase.NewAccount("6", "مستأجر آخر");
+            Screens.Find<DateTimePicker>(other, "txt_From").Value = DateTime.Today.AddDays(1).AddHours(9);
+            Screens.Find<DateTimePicker>(other, "txt_To").Value = DateTime.Today.AddDays(3).AddHours(9);
+            Screens.Click(Screens.Find<Control>(other, "btn_Save"));
+            Assert.Equal("السيارة محجوزة في هذه الأيام", MessageOf(other).Text);
+
+            Control list = Screens.Open("MoneyAllRent");
+            Screens.Find<Label>(list, "lbl_AccId").Text = renter;
+            Screens.Click(Screens.Find<Control>(list, "btn_Show"));
+            DoubleClick(Screens.Find<DataGridView>(list, "dgv").Rows.Cast<DataGridViewRow>().Single());
+            Assert.Equal("242.00", Screens.Find<TextBox>(Screens.Current(), "txt_Total").Text);
+        }
+
+        // An expense of 75 owed to a supplier and an income of 40 paid into the box: refused with
+        // one account on both sides; saved as their entries; the list of incomes and expenses
+        // shows both, of the kind chosen only the expense, which opened takes a new amount.
+        [Fact]
+        public void IncomesAndExpensesAreSavedListedAndChanged()
+        {
+            string expense = CoreDatabase.NewAccount("5", "مصروف الكهرباء"), supplier = CoreDatabase.NewAccount("7", "شركة الكهرباء"), income = CoreDatabase.NewAccount("4", "إيراد الإيجار");
+            double box = Accounts.TotalMoney("1001");
+            Control card = Screens.Open("MoneyOutcomesNew");
+            Screens.Find<Label>(card, "lbl_KindAcc").Text = expense;
+            Screens.Find<Label>(card, "lbl_AccId").Text = expense;
+            Screens.Find<TextBox>(card, "txt_Value").Text = "75";
+            Screens.Click(Screens.Find<Control>(card, "btn_Save"));
+            Assert.Equal("الحسابان متشابهان", MessageOf(card).Text);
+            Screens.Find<Label>(card, "lbl_AccId").Text = supplier;
+            Screens.Click(Screens.Find<Control>(card, "btn_Save"));
+            Control paid = Screens.Open("MoneyIncomesNewOne");
+            Screens.Find<Label>(paid, "lbl_KindAcc").Text = income;
+            Screens.Find<TextBox>(paid, "txt_Value").Text = "40";
+            Screens.Click(Screens.Find<Control>(paid, "btn_Save"));
+            Assert.Equal(75, Accounts.TotalMoney(expense));
+            Assert.Equal(-75, Accounts.TotalMoney(supplier));
+            Assert.Equal(-40, Accounts.TotalMoney(income));
+            Assert.Equal(box + 40, Accounts.TotalMoney("1001"));
+
+            Control list = Screens.Open("MoneyIncomes");
+            Screens.Pump();
+            Assert.Contains("MasrofOut", Column(list, "MoneyType"));
+            Assert.Contains("InWithMony", Column(list, "MoneyType"));
+            Screens.Find<ComboBox>(list, "cmb_Kind").SelectedIndex = 1;
+            Screens.Pump();
+            Assert.DoesNotContain(Column(list, "MoneyType"), t => t != "MasrofOut");
+            DoubleClick(Screens.Find<DataGridView>(list, "dgv").Rows.Cast<DataGridViewRow>().Single(r => r.Cells["Value"].Value.ToString() == "75"));
+            Control again = Screens.Current();
+            Screens.Find<TextBox>(again, "txt_Value").Text = "80";
+            Screens.Click(Screens.Find<Control>(again, "btn_Save"));
+            Assert.Equal(80, Accounts.TotalMoney(expense));
+        }
+
+        // Two tanks are added, the first one's price changed and the second deleted; a tank with
+        // no name is refused.
+        [Fact]
+        public void TanksAreAddedChangedAndDeleted()
+        {
+            Control screen = Screens.Open("Tanks");
+            Screens.Click(Screens.Find<Control>(screen, "btn_Save"));
+            Assert.Equal("أدخل اسم الصهريج", MessageOf(screen).Text);
+            foreach (var (name, price) in new[] { ("صهريج الشمال", "3.5"), ("صهريج الجنوب", "4") })
+            {
+                Screens.Click(Screens.Find<Control>(screen, "btn_New"));
+                Screens.Find<TextBox>(screen, "txt_Name").Text = name;
+                Screens.Find<TextBox>(screen, "txt_Price").Text = price;
+                Screens.Click(Screens.Find<Control>(screen, "btn_Save"));
+            }
+            var rows = Screens.Find<DataGridView>(screen, "dgv").Rows.Cast<DataGridViewRow>();
+            DoubleClick(rows.Single(r => r.Cells["اسم الصهريج"].Value.ToString() == "صهريج الشمال"));
+            Screens.Find<TextBox>(screen, "txt_Price").Text = "3.8";
+            Screens.Click(Screens.Find<Control>(screen, "btn_Save"));
+            DoubleClick(Screens.Find<DataGridView>(screen, "dgv").Rows.Cast<DataGridViewRow>().Single(r => r.Cells["اسم الصهريج"].Value.ToString() == "صهريج الجنوب"));
+            Screens.Click(Screens.Find<Control>(screen, "btn_Delete"));
+            Assert.Equal("صهريج الشمال|3.8", Text("SELECT GROUP_CONCAT(CONCAT(TanksString, '|', Price)) FROM tanks WHERE TanksString LIKE 'صهريج %'"));
+        }
+
+        // The cash closing report of a cashier: a receipt of 120 and a payment of 50 of the day,
+        // and the accounts that took them.
+        [Fact]
+        public void CashClosingReportSumsTheCashiersVouchers()
+        {
+            Assert.True(new Users { UserString = "أمين الصندوق", UserPassword = "", theCategoryId = 1, isActive = 'Y' }.insert());
+            int cashier = (int)Scalar("SELECT MAX(UserId) FROM users");
+            string customer = CoreDatabase.NewAccount("6", "زبون الصندوق"), supplier = CoreDatabase.NewAccount("7", "مورد الصندوق"), box = CoreDatabase.NewAccount("1", "صندوق أمين");
+            foreach (var (type, debit, credit, value) in new[] { ("MoneyIn", box, customer, 120.0), ("MoneyOut", supplier, box, 50.0) })
+            {
+                var money = new Money { MoneyType = type, MoneyString = type == "MoneyIn" ? "سند قبض" : "سند صرف", MoneyUserId = cashier };
+                money.MoneyDetailList.AddRange(new[] { CoreDatabase.Line(credit, 0, value), CoreDatabase.Line(debit, value, 0) });
+                Assert.True(money.Insert());
+            }
+            Control screen = Screens.Open("MoneyCloseCash");
+            Screens.Find<Label>(screen, "lbl_UserId").Text = cashier.ToString();
+            Screens.Click(Screens.Find<Control>(screen, "btn_Show"));
+            var report = Screens.Find<Microsoft.Reporting.WinForms.ReportViewer>(screen, "report").LocalReport;
+            var vouchers = (DataTable)report.DataSources.Single(d => d.Name == "DS").Value;
+            Assert.Equal(new[] { "زبون الصندوق|قبض|120", "صندوق أمين|صرف|50" }, vouchers.Rows.Cast<DataRow>().Select(r => $"{r["C2"]}|{r["C3"]}|{r["C4"]}"));
+            var boxes = (DataTable)report.DataSources.Single(d => d.Name == "DS1").Value;
+            Assert.Equal(new[] { "صندوق أمين|120", "مورد الصندوق|50" }, boxes.Rows.Cast<DataRow>().Select(r => $"{r["C2"]}|{r["C4"]}"));
+        }
+
+        // An account's balance of 300 is transmitted to another account whole, then a credit
+        // balance back; one account on both sides is refused.
+        [Fact]
+        public void BalanceIsTransmittedToAnotherAccount()
+        {
+            string from = CoreDatabase.NewAccount("6", "زبون التحويل"), to = CoreDatabase.NewAccount("6", "زبون المحول إليه");
+            CoreDatabase.Voucher(DateTime.Now, CoreDatabase.Line(from, 300, 0), CoreDatabase.Line("1001", 0, 300));
+            Control screen = Screens.Open("TransmitMoney2Account");
+            Screens.Find<Label>(screen, "lbl_From").Text = from;
+            Assert.Equal("300", Screens.Find<TextBox>(screen, "txt_Value").Text);
+            Screens.Find<Label>(screen, "lbl_To").Text = from;
+            Screens.Click(Screens.Find<Control>(screen, "btn_Save"));
+            Assert.Equal("الحسابان متشابهان", MessageOf(screen).Text);
+            Screens.Find<Label>(screen, "lbl_To").Text = to;
+            Screens.Click(Screens.Find<Control>(screen, "btn_Save"));
+            Assert.Equal(0, Accounts.TotalMoney(from));
+            Assert.Equal(300, Accounts.TotalMoney(to));
+            Screens.Find<TextBox>(screen, "txt_Value").Text = "-50";
+            Screens.Click(Screens.Find<Control>(screen, "btn_Save"));
+            Assert.Equal(50, Accounts.TotalMoney(from));
+            Assert.Equal(250, Accounts.TotalMoney(to));
+        }
+
+        // Two expenses paid from the box are saved and listed with their total; none without an
+        // amount.
+        [Fact]
+        public void ExpensesPaidFromTheBoxAreListed()
+        {
+            string expense = CoreDatabase.NewAccount("5", "مصروف الضيافة");
+            double box = Accounts.TotalMoney("1001");
+            Control screen = Screens.Open("MasroofDof3a");
+            Screens.Find<Label>(screen, "lbl_Expense").Text = expense;
+            Screens.Click(Screens.Find<Control>(screen, "btn_Save"));
+            Assert.Equal("أدخل المبلغ", MessageOf(screen).Text);
+            foreach (string value in new[] { "12", "8" })
+            {
+                Screens.Find<TextBox>(screen, "txt_Value").Text = value;
+                Screens.Click(Screens.Find<Control>(screen, "btn_Save"));
+            }
+            Screens.Pump();
+            Assert.Equal(2, Column(screen, "#").Count(id => Text($"SELECT COUNT(*) FROM moneydet WHERE MoneyId = {id} AND theAccountId = '{expense}'") == "1"));
+            Assert.Equal(20, Accounts.TotalMoney(expense));
+            Assert.Equal(box - 20, Accounts.TotalMoney("1001"));
+        }
     }
 }

@@ -87,7 +87,6 @@ namespace SelveLor.Forms24.QrCodeGenerator
 namespace SelveLor.GerashiFile
 {
     public class CloseInBox : Home.NotJoinedYet { }
-    public class TanksGrsh : Home.NotJoinedYet { }
 }
 namespace SelveLor.Groups
 {
@@ -175,20 +174,12 @@ namespace SelveLor.Kasia
 }
 namespace SelveLor.Money
 {
-    public class CloseCashReport : Home.NotJoinedYet { }
-    public class IncomesOutcomes : Home.NotJoinedYet { public IncomesOutcomes(int a0, int a1) { } }
-    public class Lessons : Home.NotJoinedYet { }
-    public class MaintenanceAll : Home.NotJoinedYet { }
-    public class TestTab : Home.NotJoinedYet { public TestTab(int a0) { } }
-    public class TransmitMoney2Account : Home.NotJoinedYet { }
 }
 namespace SelveLor.Money.ChecksOperation
 {
 }
 namespace SelveLor.Money.IncomeOutcome
 {
-    public class IncomesOutcomes : Home.NotJoinedYet { public IncomesOutcomes(int a0, string a1, int a2) { } }
-    public class IncomesOutcomesOneTOne : Home.NotJoinedYet { public IncomesOutcomesOneTOne(int a0, string a1, int a2) { } }
 }
 namespace SelveLor.Money.Insurances
 {
@@ -210,17 +201,12 @@ namespace SelveLor.Money.Maintenance
 }
 namespace SelveLor.Money.MaintenanceCar
 {
-    public class MaintenanceCar : Home.NotJoinedYet { public MaintenanceCar(string a0) { } }
 }
 namespace SelveLor.Money.MaintenanceNew
 {
-    public class MaintenaceItemSerialLog : Home.NotJoinedYet { public MaintenaceItemSerialLog(string a0) { } }
-    public class MaintenanceAllForm : Home.NotJoinedYet { public MaintenanceAllForm(string a0) { } }
-    public class MaintenanceForm : Home.NotJoinedYet { public MaintenanceForm(string a0) { } }
 }
 namespace SelveLor.Money.Masroof
 {
-    public class MasroofDof3a : Home.NotJoinedYet { }
 }
 namespace SelveLor.Money.MoneyCollection
 {
@@ -290,8 +276,6 @@ namespace SelveLor.Orders.Transport
 }
 namespace SelveLor.RentingCars
 {
-    public class MoneyAllRent : Home.NotJoinedYet { }
-    public class MoneyRent : Home.NotJoinedYet { public MoneyRent(int a0, string a1) { } }
 }
 namespace SelveLor.Report.ItemTemplate
 {
