@@ -81,7 +81,7 @@ namespace SelveLor.Money.MaintenanceNew
             txt_Problem.Text = order.Problem;
             txt_Solution.Text = order.Solution;
             txt_Notes.Text = order.Notes;
-            DataTable log = MaintenanceLog.AllMaintenanceLog(id);
+            DataTable log = MaintenaceItemSerialLog.Log(id);
             txt_Company.Text = company = log.Rows.Count > 0 ? log.Rows[0]["الشركة"].ToString() : "";
             ShowInvoices();
         }
