@@ -413,5 +413,72 @@ namespace Enterprise.Tests
             Assert.Equal("Login", Main.tabControl1.TabPages[0].Controls[0].Tag);
             AdminProgram.LogIn();
         }
+    
+        [Fact]
+        public void TheFileServersPortsAndPrefixAreSavedWhenThePortsAreNumbers()
+        {
+            Control screen = AdminProgram.Open("Admin_UploadOptions");
+            string Options() => Scalar("SELECT GROUP_CONCAT(OptionVal ORDER BY OptionDesc) FROM systemoptions WHERE OptionDesc IN ('Upload-Port', 'Http-Port', 'Directory-Files-Prefix')");
+            string before = Options();
+            Find<TextBox>(screen, "txt_UploadPort").Text = "port";
+            Find<TextBox>(screen, "txt_HttpPort").Text = "8091";
+            Find<TextBox>(screen, "txt_Prefix").Text = "_b";
+            Screens.Click(Find<Control>(screen, "btn_Save"));
+            Assert.Equal(before, Options());
+            Find<TextBox>(screen, "txt_UploadPort").Text = "8090";
+            Screens.Click(Find<Control>(screen, "btn_Save"));
+            Assert.Equal("_b,8091,8090", Options());
+            Assert.Equal(8090, Vars.UPLOADPORT);
+            Assert.Equal("_b", Vars.DirPrefix);
+            Find<TextBox>(screen, "txt_UploadPort").Text = Find<TextBox>(screen, "txt_HttpPort").Text = "0";
+            Find<TextBox>(screen, "txt_Prefix").Text = "";
+            Screens.Click(Find<Control>(screen, "btn_Save"));
+            Close();
+        }
+
+        [Fact]
+        public void TheSettingsFilesAreMadeWrittenAndDeleted()
+        {
+            Control screen = AdminProgram.Open("TextFiles");
+            ListBox files = Find<ListBox>(screen, "lst_Files");
+            Assert.Contains("dbname.txt", files.Items.Cast<string>());
+            foreach (string name in new[] { "prefix", "home.txt", "../outside" })
+                Screens.Answering(() => Screens.Click(Find<Control>(screen, "btn_New")), f => Find<TextBox>(f, "txt_ItemStr").Text = name);
+            // A name with a folder in it makes no file.
+            Assert.False(File.Exists("outside.txt"));
+            files.SelectedItem = "prefix.txt";
+            Find<TextBox>(screen, "txt_Text").Text = "SHOP1";
+            Screens.Click(Find<Control>(screen, "btn_Save"));
+            Assert.Equal("SHOP1", File.ReadAllText(Path.Combine("ConfigFiles", "prefix.txt")));
+            files.SelectedItem = "home.txt";
+            AdminProgram.AnsweringOk(() => Screens.Click(Find<Control>(screen, "btn_Delete")));
+            Assert.False(File.Exists(Path.Combine("ConfigFiles", "home.txt")));
+            Assert.DoesNotContain("home.txt", files.Items.Cast<string>());
+            File.Delete(Path.Combine("ConfigFiles", "prefix.txt"));
+            Close();
+        }
+
+        [Fact]
+        public void TheSpokenCallOfAnOrderIsSavedOrSwitchedOff()
+        {
+            Control screen = AdminProgram.Open("TextToSpeech");
+            CheckBox on = Find<CheckBox>(screen, "chk_On");
+            Assert.False(on.Checked);
+            on.Checked = true;
+            Find<ComboBox>(screen, "cmb_Voice").Text = "Microsoft Hoda";
+            Find<NumericUpDown>(screen, "num_Rate").Value = 3;
+            Find<TextBox>(screen, "txt_Text").Text = "طلبية رقم invoiceid";
+            Screens.Click(Find<Control>(screen, "btn_Save"));
+            string Option() => Scalar("SELECT OptionVal FROM systemoptions WHERE OptionDesc = 'TextToSpeech'");
+            Assert.Equal("Microsoft Hoda|3|طلبية رقم invoiceid", Option());
+            // Without a text nothing is saved; switched off it is N.
+            Find<TextBox>(screen, "txt_Text").Text = "";
+            Screens.Click(Find<Control>(screen, "btn_Save"));
+            Assert.Equal("Microsoft Hoda|3|طلبية رقم invoiceid", Option());
+            on.Checked = false;
+            Screens.Click(Find<Control>(screen, "btn_Save"));
+            Assert.Equal("N", Option());
+            Close();
+        }
     }
 }

@@ -45,13 +45,10 @@ namespace SelveLor.Accounts
 }
 namespace SelveLor.Admin
 {
-    public class Admin_UploadOptions : Home.NotJoinedYet { }
     public class RegForm : Home.NotJoinedYet { }
     public class SMS_API : Home.NotJoinedYet { public SMS_API(string a0) { } }
     public class SMS_Options : Home.NotJoinedYet { }
     public class SmallAdminPanel : Home.NotJoinedYet { }
-    public class TextFiles : Home.NotJoinedYet { }
-    public class TextToSpeech : Home.NotJoinedYet { }
 }
 namespace SelveLor.Android
 {
