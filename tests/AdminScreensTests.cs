@@ -28,6 +28,11 @@ namespace Enterprise.Tests
             AdminProgram.Pump(null, 100);
         }
 
+        static void Exec(string sql)
+        {
+            using (var con = TestDb.Open(Name)) TestDb.Exec(con, sql);
+        }
+
         static string Scalar(string sql) => Convert.ToString(TestDb.Scalar(Name, sql));
 
         [Fact]
@@ -172,7 +177,7 @@ namespace Enterprise.Tests
             Assert.Empty(Directory.Exists(folder) ? Directory.GetFiles(folder) : new string[0]);
 
             Directory.CreateDirectory(bin);
-            TestDb.Exec(TestDb.Open(), $"INSERT INTO `{Name}`.words (WordId, LangId, WordString, type) VALUES ('BackUpMark', 'ar', 'x', '')");
+            Exec($"INSERT INTO words (WordId, LangId, WordString, type) VALUES ('BackUpMark', 'ar', 'x', '')");
             System.Diagnostics.Process.Start("ln", $"-s /usr/bin/mysqldump \"{Path.Combine(bin, "mysqldump.exe")}\"").WaitForExit();
             Screens.Click(Find<Control>(screen, "btn_BackUp"));
             System.Threading.Thread.Sleep(1100);
@@ -189,7 +194,7 @@ namespace Enterprise.Tests
         [Fact]
         public void TheSearchPanelsChoicesOpenTheFoundAccountsStatementAndCard()
         {
-            TestDb.Exec(TestDb.Open(Name), "INSERT INTO participation (PType, AccountId, StartDate, EndDate, NumVisit, Cost, fingerprint, fingersize) VALUES (1, '1001', '2020-01-01', '2020-02-01', 0, 0, '', 0)");
+            Exec("INSERT INTO participation (PType, AccountId, StartDate, EndDate, NumVisit, Cost, fingerprint, fingersize) VALUES (1, '1001', '2020-01-01', '2020-02-01', 0, 0, '', 0)");
             Main.tabControl1.SelectedIndex = 0;
             Control home = Main.tabControl1.TabPages[0].Controls[0];
             var search = Find<TextBox>(home, "tbSearch");
@@ -275,7 +280,7 @@ namespace Enterprise.Tests
             // Saved again without a password, the password stays.
             Screens.Click(Find<Control>(screen, "btn_Save"));
             Assert.Equal("abc:3001:4002:5001", User());
-            TestDb.Exec(TestDb.Open(Name), "UPDATE users SET UserPassword = '' WHERE UserId = 1");
+            Exec("UPDATE users SET UserPassword = '' WHERE UserId = 1");
             Close();
         }
     
@@ -330,7 +335,7 @@ namespace Enterprise.Tests
             list.SelectedItem = "btn_Save";
             Screens.Click(Find<Control>(screen, "btn_Delete"));
             Assert.Equal("btn_Execute", Scalar("SELECT GROUP_CONCAT(ComponentName) FROM privilegesmanager"));
-            TestDb.Exec(TestDb.Open(Name), "DELETE FROM privilegesmanager");
+            Exec("DELETE FROM privilegesmanager");
             Close();
         }
     
@@ -402,7 +407,7 @@ namespace Enterprise.Tests
         [Fact]
         public void AnUpdateFrom2025TakesTheDatabaseToTheCurrentVersionAndOpensTheLogin()
         {
-            TestDb.Exec(TestDb.Open(Name), "UPDATE systemoptions SET OptionVal = '1990' WHERE OptionDesc = 'SQL-Version'; DROP TABLE myforms;");
+            Exec("UPDATE systemoptions SET OptionVal = '1990' WHERE OptionDesc = 'SQL-Version'; DROP TABLE myforms;");
             // The start's connect sequence: a version of 1981 or later opens the newer update.
             SelveLor.Classes.Database.MySQLClass.ConnectNewDB(SelveLor.Welcome.StartForm.ReadSettings());
             Control update = Main.tabControl1.TabPages[0].Controls[0];
