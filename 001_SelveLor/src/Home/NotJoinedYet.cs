@@ -37,11 +37,8 @@ namespace SelveLor.Accounts
 }
 namespace SelveLor.Admin
 {
-    public class Admin_UploadOptions : Home.NotJoinedYet { }
     public class RegForm : Home.NotJoinedYet { }
     public class SmallAdminPanel : Home.NotJoinedYet { }
-    public class TextFiles : Home.NotJoinedYet { }
-    public class TextToSpeech : Home.NotJoinedYet { }
 }
 namespace SelveLor.Android
 {
