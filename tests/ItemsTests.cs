@@ -256,5 +256,28 @@ namespace Enterprise.Tests
             AdminProgram.AnsweringOk(() => Screens.Click(AdminProgram.Find<Control>(screen, "btn_Delete")));
             Assert.Equal("0", Scalar($"SELECT COUNT(*) FROM offers WHERE Id = {id}"));
         }
+
+        // Two twins of an item are paired both ways; one taken off the list is unpaired both ways, and
+        // an item is not its own twin.
+        [Fact]
+        public void TwinItemsArePairedBothWays()
+        {
+            Item("09130001", "صنف أصل", "0");
+            Item("09130002", "توأم 1", "0");
+            Item("09130003", "توأم 2", "0");
+            Control screen = AdminProgram.Open("ItemsPairs");
+            AdminProgram.Find<Label>(screen, "lbl_ItemId").Text = "09130001";
+            foreach (string twin in new[] { "09130002", "09130003", "09130001" })
+            {
+                AdminProgram.Find<Label>(screen, "lbl_PairId").Text = twin;
+                Screens.Click(AdminProgram.Find<Control>(screen, "btn_Add"));
+            }
+            string pairs = "SELECT GROUP_CONCAT(CONCAT(ItemId, '>', theItemId) ORDER BY ItemId, theItemId SEPARATOR '|') FROM itemspairs WHERE ItemId LIKE '0913%'";
+            Assert.Equal("09130001>09130002|09130001>09130003|09130002>09130001|09130003>09130001", Scalar(pairs));
+            DataGridView list = AdminProgram.Find<DataGridView>(screen, "dgv");
+            list.CurrentCell = list.Rows.Cast<DataGridViewRow>().Single(r => r.Cells[1].Value.ToString() == "09130003").Cells[1];
+            Screens.Click(AdminProgram.Find<Control>(screen, "btn_Delete"));
+            Assert.Equal("09130001>09130002|09130002>09130001", Scalar(pairs));
+        }
     }
 }

@@ -198,7 +198,6 @@ namespace SelveLor.Items.ItemOffers
 }
 namespace SelveLor.Items.ItemPairs
 {
-    public class ItemPairs : Home.NotJoinedYet { }
 }
 namespace SelveLor.Items.ItemPartition
 {
