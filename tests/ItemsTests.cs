@@ -279,5 +279,29 @@ namespace Enterprise.Tests
             Screens.Click(AdminProgram.Find<Control>(screen, "btn_Delete"));
             Assert.Equal("09130001>09130002|09130002>09130001", Scalar(pairs));
         }
+
+        // Two items of a supplier are listed as his, an item is not listed twice, and one taken off is no
+        // longer his.
+        [Fact]
+        public void SupplierItemsAreAddedAndTakenOff()
+        {
+            Item("09140001", "صنف المورد 1", "0");
+            Item("09140002", "صنف المورد 2", "0");
+            string supplier = CoreDatabase.NewAccount("7", "مورد الأصناف");
+            Control screen = AdminProgram.Open("ItemSupplierAccounts");
+            AdminProgram.Find<Label>(screen, "lbl_AccountId").Text = supplier;
+            foreach (string item in new[] { "09140001", "09140002", "09140002" })
+            {
+                AdminProgram.Find<Label>(screen, "lbl_ItemId").Text = item;
+                Screens.Click(AdminProgram.Find<Control>(screen, "btn_Add"));
+            }
+            string rows = $"SELECT GROUP_CONCAT(theItemId ORDER BY theItemId) FROM itemsupplieraccounts WHERE itemaccountid = '{supplier}'";
+            Assert.Equal("09140001,09140002", Scalar(rows));
+            DataGridView list = AdminProgram.Find<DataGridView>(screen, "dgv");
+            Assert.Equal(2, list.Rows.Count);
+            list.CurrentCell = list.Rows.Cast<DataGridViewRow>().Single(r => r.Cells[2].Value.ToString() == "صنف المورد 1").Cells[1];
+            Screens.Click(AdminProgram.Find<Control>(screen, "btn_Delete"));
+            Assert.Equal("09140002", Scalar(rows));
+        }
     }
 }

@@ -219,7 +219,6 @@ namespace SelveLor.Items.ItemShoesColorMap
 }
 namespace SelveLor.Items.ItemSupplierAccount
 {
-    public class SupplierAccount : Home.NotJoinedYet { }
 }
 namespace SelveLor.Items.MultiItemProduction
 {

@@ -47,6 +47,7 @@ namespace SelveLor.Items.ItemPairs
             new A_Searcher(P1, PP, txt_Item, lbl_ItemId, lbl_ItemId, txt_Pair, "item");
             new A_Searcher(P1, PP, txt_Pair, lbl_PairId, lbl_PairId, btn_Add, "item");
             lbl_ItemId.TextChanged += (s, e) => Fill();
+            dgv.DataBindingComplete += (s, e) => dgv.Columns[0].Visible = false;
             btn_Add.Click += (s, e) => Add();
             btn_Delete.Click += (s, e) => Delete();
             btn_Back.Click += (s, e) => StartForm.myHome.TabClose(false);
@@ -62,7 +63,6 @@ namespace SelveLor.Items.ItemPairs
             foreach (ItemsPairs pair in ItemsPairs.AllItemsPairs(lbl_ItemId.Text))
                 dt.Rows.Add(pair.Id, pair.theItemId, Classes.Items.retreiveItemString(pair.theItemId));
             dgv.DataSource = dt;
-            dgv.Columns[0].Visible = false;
         }
 
         void Add()
