@@ -303,5 +303,32 @@ namespace Enterprise.Tests
             Screens.Click(AdminProgram.Find<Control>(screen, "btn_Delete"));
             Assert.Equal("09140002", Scalar(rows));
         }
+
+        // Two items of a supplier are kept with his note and price; saved again, one takes the new price;
+        // taken off his list, another supplier keeps it.
+        [Fact]
+        public void SuppliersItemsKeepTheirNoteAndPrice()
+        {
+            Item("09150001", "صنف السعر 1", "0");
+            Item("09150002", "صنف السعر 2", "0");
+            string supplier = CoreDatabase.NewAccount("7", "مورد الأسعار"), other = CoreDatabase.NewAccount("7", "مورد آخر");
+            new ItemAccounts { ItemAccountId = other, theItemId = "09150001", ItemNote = "", ItemPrice = 7 }.insert();
+            Control screen = AdminProgram.Open("ItemsAccount");
+            AdminProgram.Find<Label>(screen, "lbl_AccountId").Text = supplier;
+            foreach (var row in new[] { ("09150001", "علبة", "4.5"), ("09150002", "كيس", "2"), ("09150002", "كيس", "2.25") })
+            {
+                AdminProgram.Find<Label>(screen, "lbl_ItemId").Text = row.Item1;
+                AdminProgram.Find<TextBox>(screen, "txt_Note").Text = row.Item2;
+                AdminProgram.Find<TextBox>(screen, "txt_Price").Text = row.Item3;
+                Screens.Click(AdminProgram.Find<Control>(screen, "btn_Add"));
+            }
+            string rows = $"SELECT GROUP_CONCAT(CONCAT_WS(' ', theItemId, itemnote, itemprice) ORDER BY theItemId SEPARATOR '|') FROM itemaccounts WHERE itemaccountid = '{supplier}'";
+            Assert.Equal("09150001 علبة 4.5|09150002 كيس 2.25", Scalar(rows));
+            DataGridView list = AdminProgram.Find<DataGridView>(screen, "dgv");
+            list.CurrentCell = list.Rows.Cast<DataGridViewRow>().Single(r => r.Cells[0].Value.ToString() == "09150001").Cells[0];
+            Screens.Click(AdminProgram.Find<Control>(screen, "btn_Delete"));
+            Assert.Equal("09150002 كيس 2.25", Scalar(rows));
+            Assert.Equal("7", Scalar($"SELECT itemprice FROM itemaccounts WHERE itemaccountid = '{other}' AND theItemId = '09150001'"));
+        }
     }
 }

@@ -167,7 +167,6 @@ namespace SelveLor.Items
     public class ClientPriceList : Home.NotJoinedYet { }
     public class EarningsByItems : Home.NotJoinedYet { public EarningsByItems(int a0, string a1) { } }
     public class EarningsByItemsColorSize : Home.NotJoinedYet { public EarningsByItemsColorSize(int a0, string a1) { } }
-    public class ItemAccount : Home.NotJoinedYet { }
     public class ItemColSizeReport : Home.NotJoinedYet { public ItemColSizeReport(string a0) { } }
     public class ItemCostRepair : Home.NotJoinedYet { }
     public class ItemDateReports : Home.NotJoinedYet { public ItemDateReports(string a0, string a1) { } }
