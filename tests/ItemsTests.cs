@@ -330,5 +330,32 @@ namespace Enterprise.Tests
             Assert.Equal("09150002 كيس 2.25", Scalar(rows));
             Assert.Equal("7", Scalar($"SELECT itemprice FROM itemaccounts WHERE itemaccountid = '{other}' AND theItemId = '09150001'"));
         }
+
+        // The earnings of an item bought at 5 and sold twice at 9 (4 and 2): each sale with its cost and
+        // profit, and the totals; the same report of a colour finds only the sale in that colour.
+        [Fact]
+        public void ItemsEarningsShowEachSaleWithItsCostAndProfit()
+        {
+            Item("09160001", "صنف الربح", "0");
+            string supplier = CoreDatabase.NewAccount("7", "مورد الربح"), customer = CoreDatabase.NewAccount("6", "زبون الربح");
+            Invoices buy = CoreDatabase.Invoice("Buy", supplier, ("09160001", 10, 5));
+            Invoices sale = CoreDatabase.Invoice("Sell", customer, ("09160001", 4, 9));
+            Invoices red = CoreDatabase.Invoice("Sell", customer, ("09160001", 2, 9));
+            // The costs of the sales, as the invoice screen keeps them (costsdet), from the purchase.
+            using (var con = TestDb.Open(Name))
+                TestDb.Exec(con, $"UPDATE invoicesdet SET Color = 'أحمر' WHERE theInvoiceId = {red.InvoiceId};" +
+                    $"INSERT INTO costsdet (theInvoiceId, Quantity, Cost, Price, theItemId, relatedInvoiceId, relatedDetId) VALUES ({sale.InvoiceId}, 4, 5, 9, '09160001', {buy.InvoiceId}, 1), ({red.InvoiceId}, 2, 5, 9, '09160001', {buy.InvoiceId}, 1);");
+            Control screen = AdminProgram.Open("ItemsEarningsAll09160001");
+            Screens.Click(AdminProgram.Find<Control>(screen, "btn_Show"));
+            DataGridView rows = AdminProgram.Find<DataGridView>(screen, "dgv");
+            Assert.Equal(new[] { "2|18|10|8", "4|36|20|16" }, rows.Rows.Cast<DataGridViewRow>().Select(r => string.Join("|", r.Cells["الكمية"].Value, r.Cells["السعر الكلي"].Value,
+                r.Cells["التكلفة الكلية"].Value, r.Cells["صافي الربح"].Value)).OrderBy(r => r));
+            Assert.Equal("الكمية: 6.0    المبيعات: 54.0    التكلفة: 30.0    صافي الربح: 24.0", AdminProgram.Find<Label>(screen, "lbl_Total").Text);
+
+            screen = AdminProgram.Open("ItemsEarningsAllColorSize09160001");
+            AdminProgram.Find<TextBox>(screen, "txt_Color").Text = "أحمر";
+            Screens.Click(AdminProgram.Find<Control>(screen, "btn_Show"));
+            Assert.Equal("الكمية: 2.0    المبيعات: 18.0    التكلفة: 10.0    صافي الربح: 8.0", AdminProgram.Find<Label>(screen, "lbl_Total").Text);
+        }
     }
 }

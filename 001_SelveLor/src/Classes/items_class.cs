@@ -366,7 +366,7 @@ namespace SelveLor.Classes
                 // Read the raw type before it is replaced by its translated label. Both the totals
                 // and langTable lookup depend on the raw value.
                 rsell = dr[1].ToString().Equals("ReturnSell");
-                dr[1] = Welcome.Globals.GlobalVars.langTable[dr[1].ToString()].ToString();
+                dr[1] = SelveLor.Global.Functions.getLangStr(dr[1].ToString());
                 // Rows with zero quantity are dropped and do not count toward any total.
                 var Quantity = double.Parse(dr["الكمية"].ToString());
                 if (Quantity == 0)

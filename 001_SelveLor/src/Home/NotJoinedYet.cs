@@ -165,8 +165,6 @@ namespace SelveLor.HrAttendance.Additions
 namespace SelveLor.Items
 {
     public class ClientPriceList : Home.NotJoinedYet { }
-    public class EarningsByItems : Home.NotJoinedYet { public EarningsByItems(int a0, string a1) { } }
-    public class EarningsByItemsColorSize : Home.NotJoinedYet { public EarningsByItemsColorSize(int a0, string a1) { } }
     public class ItemColSizeReport : Home.NotJoinedYet { public ItemColSizeReport(string a0) { } }
     public class ItemCostRepair : Home.NotJoinedYet { }
     public class ItemDateReports : Home.NotJoinedYet { public ItemDateReports(string a0, string a1) { } }

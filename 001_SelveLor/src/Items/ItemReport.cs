@@ -1,0 +1,94 @@
+using System;
+using System.Data;
+using System.Drawing;
+using System.Windows.Forms;
+using MySql.Data.MySqlClient;
+using SelveLor.Classes;
+using SelveLor.Classes.Database;
+using SelveLor.Global;
+using SelveLor.Style;
+using SelveLor.Welcome;
+
+namespace SelveLor.Items
+{
+    /// <summary>
+    /// The look that the item reports written for the port share, as the joined reports lay it out:
+    /// the filters on P1, the rows in dgv under them, a line of totals (lbl_Total), "عرض" (btn_Show,
+    /// which runs ShowRows) and "رجوع".
+    /// </summary>
+    public class ItemReport : Form
+    {
+        public Panel PP = new Panel { Name = "PP", Dock = DockStyle.Fill, RightToLeft = RightToLeft.Yes };
+        protected readonly Panel P1 = new Panel { Name = "P1" };
+        protected readonly DataGridView dgv = new DataGridView { Name = "dgv", ReadOnly = true, AllowUserToAddRows = false, SelectionMode = DataGridViewSelectionMode.FullRowSelect };
+        protected readonly Label lbl_Total = new Label { Name = "lbl_Total", ForeColor = Color.White };
+        protected readonly CustomButton btn_Show = new CustomButton { Name = "btn_Show", Icon = Properties.Resources.FunSearch };
+        protected readonly CustomButton btn_Back = new CustomButton { Name = "btn_Back", Icon = Properties.Resources.FunBack };
+
+        protected ItemReport(int filtersHeight = 100)
+        {
+            PP.BackColor = ControlsStyle.getColor(0, 0);
+            P1.Bounds = new Rectangle(20, 20, 850, filtersHeight);
+            ControlsStyle.PanelBackground(P1, 1, 4);
+            dgv.Bounds = new Rectangle(20, P1.Bottom + 10, 850, 450 - filtersHeight);
+            ControlsStyle.FormatDgv(dgv, true, false, false, true, 1, false, RightToLeft.Yes);
+            lbl_Total.Bounds = new Rectangle(200, 490, 490, 40);
+            lbl_Total.Font = ControlsStyle.coconFont[4];
+            btn_Show.labelText = "عرض";
+            btn_Back.labelText = Functions.getLangStr("Back", "");
+            PP.Controls.AddRange(new Control[] { P1, dgv, lbl_Total, btn_Show, btn_Back });
+            ControlsStyle.ArrangeButtons(870, 488, 20, btn_Show, btn_Back);
+            btn_Show.Click += (s, e) => ShowRows();
+            btn_Back.Click += (s, e) => StartForm.myHome.TabClose(false);
+        }
+
+        /// <summary>Fills dgv with the rows that the filters choose.</summary>
+        protected virtual void ShowRows() { }
+
+        /// <summary>
+        /// A filter on P1 in column column (0 the right one, up to 2) of row row (0 up): the control 190
+        /// wide, its caption on its right.
+        /// </summary>
+        protected T Filter<T>(string caption, T control, int column, int row) where T : Control
+        {
+            int x = 565 - 280 * column, y = 10 + 40 * row;
+            P1.Controls.Add(new Label { Text = caption, Bounds = new Rectangle(x + 195, y + 3, 85, 25), ForeColor = Color.White, Font = ControlsStyle.coconFont[2] });
+            control.Bounds = new Rectangle(x, y, 190, 30);
+            control.Font = ControlsStyle.coconFont[4];
+            P1.Controls.Add(control);
+            return control;
+        }
+
+        /// <summary>A search box of the kind type (A_Searcher) as a filter; the chosen row's id is in the returned label.</summary>
+        protected Label Searcher(string caption, string name, string type, int column, int row)
+        {
+            TextBox box = Filter(caption, new TextBox { Name = "txt_" + name }, column, row);
+            Label id = new Label { Name = "lbl_" + name, Visible = false };
+            P1.Controls.Add(id);
+            new A_Searcher(P1, PP, box, id, id, btn_Show, type);
+            return id;
+        }
+
+        /// <summary>A date filter in the program's date language.</summary>
+        protected DateTimePicker DateFilter(string caption, string name, DateTime value, int column, int row)
+        {
+            DateTimePicker date = Filter(caption, new DateTimePicker { Name = name }, column, row);
+            ControlsStyle.DateTimePicker_LangProblem(date);
+            date.Value = value;
+            return date;
+        }
+
+        /// <summary>The rows of the query, its values given as parameters.</summary>
+        protected static DataTable Table(string sql, params (string name, object value)[] parameters)
+        {
+            MySqlCommand cmd = MySQLClass.cmd1;
+            cmd.Parameters.Clear();
+            foreach (var p in parameters) cmd.Parameters.AddWithValue(p.name, p.value ?? "");
+            cmd.CommandText = sql;
+            DataTable dt = new DataTable();
+            new MySqlDataAdapter(cmd).Fill(dt);
+            cmd.Parameters.Clear();
+            return dt;
+        }
+    }
+}
