@@ -357,5 +357,46 @@ namespace Enterprise.Tests
             Screens.Click(AdminProgram.Find<Control>(screen, "btn_Show"));
             Assert.Equal("الكمية: 2.0    المبيعات: 18.0    التكلفة: 10.0    صافي الربح: 8.0", AdminProgram.Find<Label>(screen, "lbl_Total").Text);
         }
+
+        static string[] Rows(Control screen, params string[] columns) => AdminProgram.Find<DataGridView>(screen, "dgv").Rows.Cast<DataGridViewRow>()
+            .Select(r => string.Join("|", columns.Select(c => r.Cells[c].Value))).ToArray();
+
+        // An item's movement: a purchase of 10 two months ago is the balance before the month shown,
+        // then a sale of 4 to one customer and of 2 to another; of one customer only his sale, his own
+        // balance.
+        [Fact]
+        public void ItemMovementShowsEachLineWithTheBalanceAfterIt()
+        {
+            Item("09170001", "صنف الحركة", "0");
+            string supplier = CoreDatabase.NewAccount("7", "مورد الحركة"), customer = CoreDatabase.NewAccount("6", "زبون الحركة"), other = CoreDatabase.NewAccount("6", "زبون آخر");
+            Invoices buy = CoreDatabase.Invoice("Buy", supplier, ("09170001", 10, 5));
+            CoreDatabase.Invoice("Sell", customer, ("09170001", -4, 9));
+            CoreDatabase.Invoice("Sell", other, ("09170001", -2, 9));
+            using (var con = TestDb.Open(Name)) TestDb.Exec(con, $"UPDATE invoices SET InvoiceDate = DATE_SUB(NOW(), INTERVAL 2 MONTH) WHERE InvoiceId = {buy.InvoiceId};");
+            Control screen = AdminProgram.Open("ItemsDetails");
+            AdminProgram.Find<Label>(screen, "lbl_Item").Text = "09170001";
+            Screens.Click(AdminProgram.Find<Control>(screen, "btn_Show"));
+            Assert.Equal(new[] { "||10", "زبون الحركة|4|6", "زبون آخر|2|4" }, Rows(screen, "الحساب", "صادر", "الرصيد"));
+
+            SelveLor.Welcome.Globals.GlobalVars.idParameter = "D09170001";
+            screen = AdminProgram.Open("ItemsDetailsEdit" + customer);
+            Assert.Equal(new[] { "|0", "4|-4" }, Rows(screen, "صادر", "الرصيد"));
+        }
+
+        // The free quantity of an item bought into two stores, in each of them; with the orders'
+        // view, what each kind of invoice moved and the total.
+        [Fact]
+        public void ItemStoresShowTheQuantityInEachStore()
+        {
+            Item("09180001", "صنف المخازن", "0");
+            using (var con = TestDb.Open(Name)) TestDb.Exec(con, "INSERT IGNORE INTO stores (StoreId, StoreString, isActive) VALUES (2, 'المخزن الثاني', 'Y');");
+            string supplier = CoreDatabase.NewAccount("7", "مورد المخازن");
+            Invoices buy = CoreDatabase.Invoice("Buy", supplier, ("09180001", 10, 5), ("09180001", 3, 5));
+            using (var con = TestDb.Open(Name)) TestDb.Exec(con, $"UPDATE invoicesdet SET StoreId = 2 WHERE theInvoiceId = {buy.InvoiceId} AND Quantity = 3;");
+            Control screen = AdminProgram.Open("ItemsStores09180001");
+            Assert.Equal(new[] { "المخزن|10", "المخزن الثاني|3" }, Rows(screen, "المخزن", "الكمية"));
+            screen = AdminProgram.Open("ItemsStoresOrder09180001");
+            Assert.Equal(new[] { "Buy|13", "المجموع|13" }, Rows(screen, "النوع", "الكمية").Select(r => r.Replace(".000000", "")).ToArray());
+        }
     }
 }

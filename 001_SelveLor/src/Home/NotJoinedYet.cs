@@ -168,8 +168,6 @@ namespace SelveLor.Items
     public class ItemColSizeReport : Home.NotJoinedYet { public ItemColSizeReport(string a0) { } }
     public class ItemCostRepair : Home.NotJoinedYet { }
     public class ItemDateReports : Home.NotJoinedYet { public ItemDateReports(string a0, string a1) { } }
-    public class ItemDetails : Home.NotJoinedYet { public ItemDetails(string a0, string a1) { } }
-    public class ItemStores : Home.NotJoinedYet { public ItemStores(string a0, bool a1 = false) { } }
     public class ItemsDeleted : Home.NotJoinedYet { }
 }
 namespace SelveLor.Items.CashDelivery

@@ -1,0 +1,57 @@
+using System;
+using System.Data;
+using System.Windows.Forms;
+using SelveLor.Global;
+
+namespace SelveLor.Items
+{
+    /// <summary>
+    /// An item's movement (حركة صنف, MainForm's "ItemsDetails" and "ItemsDetailsEdit" + an account; the
+    /// invoices' line menus open it for "D" + the item's id): each invoice line of the item between two
+    /// dates, of one account or all, with what came in and went out and the balance after it, starting
+    /// from the balance before the first date.
+    /// </summary>
+    public class ItemDetails : ItemReport
+    {
+        readonly Label lbl_ItemId, lbl_AccountId;
+        readonly DateTimePicker dtp_From, dtp_To;
+
+        public ItemDetails(string itemId, string accountId)
+        {
+            lbl_ItemId = Searcher("الصنف", "Item", "item", 0, 0);
+            lbl_AccountId = Searcher(Functions.getLangStr("AccountName", ""), "Account", "Account", 1, 0);
+            dtp_From = DateFilter("من تاريخ", "dtp_From", DateTime.Today.AddMonths(-1), 0, 1);
+            dtp_To = DateFilter("إلى تاريخ", "dtp_To", DateTime.Today.AddDays(1).AddSeconds(-1), 1, 1);
+            itemId = itemId ?? "";
+            lbl_ItemId.Text = itemId.StartsWith("D") ? itemId.Substring(1) : itemId;
+            P1.Controls["txt_Item"].Text = Classes.Items.retreiveItemString(lbl_ItemId.Text);
+            lbl_AccountId.Text = accountId ?? "";
+            P1.Controls["txt_Account"].Text = Classes.Accounts.RetreiveAccountString(lbl_AccountId.Text);
+            if (lbl_ItemId.Text != "") ShowRows();
+        }
+
+        protected override void ShowRows()
+        {
+            const string filter = "FROM invoicesdet AS d JOIN invoices AS i ON i.InvoiceId = d.theInvoiceId WHERE d.theItemId = @item AND (@acc = '' OR i.theAccountId = @acc) ";
+            var item = ("@item", (object)lbl_ItemId.Text);
+            var account = ("@acc", (object)lbl_AccountId.Text);
+            var from = ("@from", (object)dtp_From.Value);
+            double balance = Convert.ToDouble(Table("SELECT IFNULL(SUM(d.Quantity), 0) " + filter + "AND i.InvoiceDate < @from;", item, account, from).Rows[0][0]);
+            DataTable lines = Table("SELECT i.InvoiceId, DATE_FORMAT(i.InvoiceDate, '%Y-%m-%d'), i.InvoiceType, IFNULL(a.AccountString, ''), d.Quantity, d.Price " +
+                filter.Replace("WHERE", "LEFT JOIN accounts AS a ON a.AccountId = i.theAccountId WHERE") + "AND i.InvoiceDate BETWEEN @from AND @to ORDER BY i.InvoiceDate, i.InvoiceId, d.DetId;",
+                item, account, from, ("@to", dtp_To.Value));
+            DataTable dt = new DataTable();
+            foreach (string c in new[] { "رقم الفاتورة", "التاريخ", "النوع", "الحساب", "وارد", "صادر", "السعر", "الرصيد" }) dt.Columns.Add(c);
+            dt.Rows.Add("", "", "رصيد سابق", "", "", "", "", Math.Round(balance, 3));
+            foreach (DataRow r in lines.Rows)
+            {
+                double quantity = Convert.ToDouble(r[4]);
+                balance += quantity;
+                dt.Rows.Add(r[0], r[1], Functions.getLangStr(r[2].ToString()), r[3], quantity > 0 ? Math.Round(quantity, 3).ToString() : "",
+                    quantity < 0 ? Math.Round(-quantity, 3).ToString() : "", r[5], Math.Round(balance, 3));
+            }
+            dgv.DataSource = dt;
+            lbl_Total.Text = "الرصيد: " + Math.Round(balance, 3);
+        }
+    }
+}

@@ -1,0 +1,35 @@
+using System.Windows.Forms;
+using MySql.Data.MySqlClient;
+
+namespace SelveLor.Items
+{
+    /// <summary>
+    /// Where an item's quantity stands (MainForm's "ItemsStores" + the item, as the invoices' "stores"
+    /// menu shows it): its free quantity in each store (Items.ItemsParentStores), or with order (for
+    /// "ItemsStoresOrder") what each kind of invoice moved and the open orders hold
+    /// (Items.ItemQuantityOrderInvoice).
+    /// </summary>
+    public class ItemStores : ItemReport
+    {
+        readonly Label lbl_ItemId;
+        readonly bool order;
+
+        public ItemStores(string itemId, bool order = false) : base(60)
+        {
+            this.order = order;
+            lbl_ItemId = Searcher("الصنف", "Item", "item", 0, 0);
+            lbl_ItemId.Text = itemId ?? "";
+            P1.Controls["txt_Item"].Text = Classes.Items.retreiveItemString(lbl_ItemId.Text);
+            lbl_ItemId.TextChanged += (s, e) => ShowRows();
+            // The store's id (the third column) is not shown.
+            dgv.DataBindingComplete += (s, e) => { if (!this.order && dgv.Columns.Count > 2) dgv.Columns[2].Visible = false; };
+            if (lbl_ItemId.Text != "") ShowRows();
+        }
+
+        protected override void ShowRows()
+        {
+            dgv.DataSource = order ? Classes.Items.ItemQuantityOrderInvoice(lbl_ItemId.Text)
+                : Classes.Items.ItemsParentStores("'" + MySqlHelper.EscapeString(lbl_ItemId.Text) + "'");
+        }
+    }
+}
