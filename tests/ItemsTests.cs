@@ -256,5 +256,147 @@ namespace Enterprise.Tests
             AdminProgram.AnsweringOk(() => Screens.Click(AdminProgram.Find<Control>(screen, "btn_Delete")));
             Assert.Equal("0", Scalar($"SELECT COUNT(*) FROM offers WHERE Id = {id}"));
         }
+
+        // Two twins of an item are paired both ways; one taken off the list is unpaired both ways, and
+        // an item is not its own twin.
+        [Fact]
+        public void TwinItemsArePairedBothWays()
+        {
+            Item("09130001", "صنف أصل", "0");
+            Item("09130002", "توأم 1", "0");
+            Item("09130003", "توأم 2", "0");
+            Control screen = AdminProgram.Open("ItemsPairs");
+            AdminProgram.Find<Label>(screen, "lbl_ItemId").Text = "09130001";
+            foreach (string twin in new[] { "09130002", "09130003", "09130001" })
+            {
+                AdminProgram.Find<Label>(screen, "lbl_PairId").Text = twin;
+                Screens.Click(AdminProgram.Find<Control>(screen, "btn_Add"));
+            }
+            string pairs = "SELECT GROUP_CONCAT(CONCAT(ItemId, '>', theItemId) ORDER BY ItemId, theItemId SEPARATOR '|') FROM itemspairs WHERE ItemId LIKE '0913%'";
+            Assert.Equal("09130001>09130002|09130001>09130003|09130002>09130001|09130003>09130001", Scalar(pairs));
+            DataGridView list = AdminProgram.Find<DataGridView>(screen, "dgv");
+            list.CurrentCell = list.Rows.Cast<DataGridViewRow>().Single(r => r.Cells[1].Value.ToString() == "09130003").Cells[1];
+            Screens.Click(AdminProgram.Find<Control>(screen, "btn_Delete"));
+            Assert.Equal("09130001>09130002|09130002>09130001", Scalar(pairs));
+        }
+
+        // Two items of a supplier are listed as his, an item is not listed twice, and one taken off is no
+        // longer his.
+        [Fact]
+        public void SupplierItemsAreAddedAndTakenOff()
+        {
+            Item("09140001", "صنف المورد 1", "0");
+            Item("09140002", "صنف المورد 2", "0");
+            string supplier = CoreDatabase.NewAccount("7", "مورد الأصناف");
+            Control screen = AdminProgram.Open("ItemSupplierAccounts");
+            AdminProgram.Find<Label>(screen, "lbl_AccountId").Text = supplier;
+            foreach (string item in new[] { "09140001", "09140002", "09140002" })
+            {
+                AdminProgram.Find<Label>(screen, "lbl_ItemId").Text = item;
+                Screens.Click(AdminProgram.Find<Control>(screen, "btn_Add"));
+            }
+            string rows = $"SELECT GROUP_CONCAT(theItemId ORDER BY theItemId) FROM itemsupplieraccounts WHERE itemaccountid = '{supplier}'";
+            Assert.Equal("09140001,09140002", Scalar(rows));
+            DataGridView list = AdminProgram.Find<DataGridView>(screen, "dgv");
+            Assert.Equal(2, list.Rows.Count);
+            list.CurrentCell = list.Rows.Cast<DataGridViewRow>().Single(r => r.Cells[2].Value.ToString() == "صنف المورد 1").Cells[1];
+            Screens.Click(AdminProgram.Find<Control>(screen, "btn_Delete"));
+            Assert.Equal("09140002", Scalar(rows));
+        }
+
+        // Two items of a supplier are kept with his note and price; saved again, one takes the new price;
+        // taken off his list, another supplier keeps it.
+        [Fact]
+        public void SuppliersItemsKeepTheirNoteAndPrice()
+        {
+            Item("09150001", "صنف السعر 1", "0");
+            Item("09150002", "صنف السعر 2", "0");
+            string supplier = CoreDatabase.NewAccount("7", "مورد الأسعار"), other = CoreDatabase.NewAccount("7", "مورد آخر");
+            new ItemAccounts { ItemAccountId = other, theItemId = "09150001", ItemNote = "", ItemPrice = 7 }.insert();
+            Control screen = AdminProgram.Open("ItemsAccount");
+            AdminProgram.Find<Label>(screen, "lbl_AccountId").Text = supplier;
+            foreach (var row in new[] { ("09150001", "علبة", "4.5"), ("09150002", "كيس", "2"), ("09150002", "كيس", "2.25") })
+            {
+                AdminProgram.Find<Label>(screen, "lbl_ItemId").Text = row.Item1;
+                AdminProgram.Find<TextBox>(screen, "txt_Note").Text = row.Item2;
+                AdminProgram.Find<TextBox>(screen, "txt_Price").Text = row.Item3;
+                Screens.Click(AdminProgram.Find<Control>(screen, "btn_Add"));
+            }
+            string rows = $"SELECT GROUP_CONCAT(CONCAT_WS(' ', theItemId, itemnote, itemprice) ORDER BY theItemId SEPARATOR '|') FROM itemaccounts WHERE itemaccountid = '{supplier}'";
+            Assert.Equal("09150001 علبة 4.5|09150002 كيس 2.25", Scalar(rows));
+            DataGridView list = AdminProgram.Find<DataGridView>(screen, "dgv");
+            list.CurrentCell = list.Rows.Cast<DataGridViewRow>().Single(r => r.Cells[0].Value.ToString() == "09150001").Cells[0];
+            Screens.Click(AdminProgram.Find<Control>(screen, "btn_Delete"));
+            Assert.Equal("09150002 كيس 2.25", Scalar(rows));
+            Assert.Equal("7", Scalar($"SELECT itemprice FROM itemaccounts WHERE itemaccountid = '{other}' AND theItemId = '09150001'"));
+        }
+
+        // The earnings of an item bought at 5 and sold twice at 9 (4 and 2): each sale with its cost and
+        // profit, and the totals; the same report of a colour finds only the sale in that colour.
+        [Fact]
+        public void ItemsEarningsShowEachSaleWithItsCostAndProfit()
+        {
+            Item("09160001", "صنف الربح", "0");
+            string supplier = CoreDatabase.NewAccount("7", "مورد الربح"), customer = CoreDatabase.NewAccount("6", "زبون الربح");
+            Invoices buy = CoreDatabase.Invoice("Buy", supplier, ("09160001", 10, 5));
+            Invoices sale = CoreDatabase.Invoice("Sell", customer, ("09160001", 4, 9));
+            Invoices red = CoreDatabase.Invoice("Sell", customer, ("09160001", 2, 9));
+            // The costs of the sales, as the invoice screen keeps them (costsdet), from the purchase.
+            using (var con = TestDb.Open(Name))
+                TestDb.Exec(con, $"UPDATE invoicesdet SET Color = 'أحمر' WHERE theInvoiceId = {red.InvoiceId};" +
+                    $"INSERT INTO costsdet (theInvoiceId, Quantity, Cost, Price, theItemId, relatedInvoiceId, relatedDetId) VALUES ({sale.InvoiceId}, 4, 5, 9, '09160001', {buy.InvoiceId}, 1), ({red.InvoiceId}, 2, 5, 9, '09160001', {buy.InvoiceId}, 1);");
+            Control screen = AdminProgram.Open("ItemsEarningsAll09160001");
+            Screens.Click(AdminProgram.Find<Control>(screen, "btn_Show"));
+            DataGridView rows = AdminProgram.Find<DataGridView>(screen, "dgv");
+            Assert.Equal(new[] { "2|18|10|8", "4|36|20|16" }, rows.Rows.Cast<DataGridViewRow>().Select(r => string.Join("|", r.Cells["الكمية"].Value, r.Cells["السعر الكلي"].Value,
+                r.Cells["التكلفة الكلية"].Value, r.Cells["صافي الربح"].Value)).OrderBy(r => r));
+            Assert.Equal("الكمية: 6.0    المبيعات: 54.0    التكلفة: 30.0    صافي الربح: 24.0", AdminProgram.Find<Label>(screen, "lbl_Total").Text);
+
+            screen = AdminProgram.Open("ItemsEarningsAllColorSize09160001");
+            AdminProgram.Find<TextBox>(screen, "txt_Color").Text = "أحمر";
+            Screens.Click(AdminProgram.Find<Control>(screen, "btn_Show"));
+            Assert.Equal("الكمية: 2.0    المبيعات: 18.0    التكلفة: 10.0    صافي الربح: 8.0", AdminProgram.Find<Label>(screen, "lbl_Total").Text);
+        }
+
+        static string[] Rows(Control screen, params string[] columns) => AdminProgram.Find<DataGridView>(screen, "dgv").Rows.Cast<DataGridViewRow>()
+            .Select(r => string.Join("|", columns.Select(c => r.Cells[c].Value))).ToArray();
+
+        // An item's movement: a purchase of 10 two months ago is the balance before the month shown,
+        // then a sale of 4 to one customer and of 2 to another; of one customer only his sale, his own
+        // balance.
+        [Fact]
+        public void ItemMovementShowsEachLineWithTheBalanceAfterIt()
+        {
+            Item("09170001", "صنف الحركة", "0");
+            string supplier = CoreDatabase.NewAccount("7", "مورد الحركة"), customer = CoreDatabase.NewAccount("6", "زبون الحركة"), other = CoreDatabase.NewAccount("6", "زبون آخر");
+            Invoices buy = CoreDatabase.Invoice("Buy", supplier, ("09170001", 10, 5));
+            CoreDatabase.Invoice("Sell", customer, ("09170001", -4, 9));
+            CoreDatabase.Invoice("Sell", other, ("09170001", -2, 9));
+            using (var con = TestDb.Open(Name)) TestDb.Exec(con, $"UPDATE invoices SET InvoiceDate = DATE_SUB(NOW(), INTERVAL 2 MONTH) WHERE InvoiceId = {buy.InvoiceId};");
+            Control screen = AdminProgram.Open("ItemsDetails");
+            AdminProgram.Find<Label>(screen, "lbl_Item").Text = "09170001";
+            Screens.Click(AdminProgram.Find<Control>(screen, "btn_Show"));
+            Assert.Equal(new[] { "||10", "زبون الحركة|4|6", "زبون آخر|2|4" }, Rows(screen, "الحساب", "صادر", "الرصيد"));
+
+            SelveLor.Welcome.Globals.GlobalVars.idParameter = "D09170001";
+            screen = AdminProgram.Open("ItemsDetailsEdit" + customer);
+            Assert.Equal(new[] { "|0", "4|-4" }, Rows(screen, "صادر", "الرصيد"));
+        }
+
+        // The free quantity of an item bought into two stores, in each of them; with the orders'
+        // view, what each kind of invoice moved and the total.
+        [Fact]
+        public void ItemStoresShowTheQuantityInEachStore()
+        {
+            Item("09180001", "صنف المخازن", "0");
+            using (var con = TestDb.Open(Name)) TestDb.Exec(con, "INSERT IGNORE INTO stores (StoreId, StoreString, isActive) VALUES (2, 'المخزن الثاني', 'Y');");
+            string supplier = CoreDatabase.NewAccount("7", "مورد المخازن");
+            Invoices buy = CoreDatabase.Invoice("Buy", supplier, ("09180001", 10, 5), ("09180001", 3, 5));
+            using (var con = TestDb.Open(Name)) TestDb.Exec(con, $"UPDATE invoicesdet SET StoreId = 2 WHERE theInvoiceId = {buy.InvoiceId} AND Quantity = 3;");
+            Control screen = AdminProgram.Open("ItemsStores09180001");
+            Assert.Equal(new[] { "المخزن|10", "المخزن الثاني|3" }, Rows(screen, "المخزن", "الكمية"));
+            screen = AdminProgram.Open("ItemsStoresOrder09180001");
+            Assert.Equal(new[] { "Buy|13", "المجموع|13" }, Rows(screen, "النوع", "الكمية").Select(r => r.Replace(".000000", "")).ToArray());
+        }
     }
 }

@@ -101,14 +101,9 @@ namespace SelveLor.HrAttendance.Additions
 namespace SelveLor.Items
 {
     public class ClientPriceList : Home.NotJoinedYet { }
-    public class EarningsByItems : Home.NotJoinedYet { public EarningsByItems(int a0, string a1) { } }
-    public class EarningsByItemsColorSize : Home.NotJoinedYet { public EarningsByItemsColorSize(int a0, string a1) { } }
-    public class ItemAccount : Home.NotJoinedYet { }
     public class ItemColSizeReport : Home.NotJoinedYet { public ItemColSizeReport(string a0) { } }
     public class ItemCostRepair : Home.NotJoinedYet { }
     public class ItemDateReports : Home.NotJoinedYet { public ItemDateReports(string a0, string a1) { } }
-    public class ItemDetails : Home.NotJoinedYet { public ItemDetails(string a0, string a1) { } }
-    public class ItemStores : Home.NotJoinedYet { public ItemStores(string a0, bool a1 = false) { } }
     public class ItemsDeleted : Home.NotJoinedYet { }
 }
 namespace SelveLor.Items.CashDelivery
@@ -134,7 +129,6 @@ namespace SelveLor.Items.ItemOffers
 }
 namespace SelveLor.Items.ItemPairs
 {
-    public class ItemPairs : Home.NotJoinedYet { }
 }
 namespace SelveLor.Items.ItemPartition
 {
@@ -152,7 +146,6 @@ namespace SelveLor.Items.ItemShoesColorMap
 }
 namespace SelveLor.Items.ItemSupplierAccount
 {
-    public class SupplierAccount : Home.NotJoinedYet { }
 }
 namespace SelveLor.Items.MultiItemProduction
 {
