@@ -148,7 +148,7 @@ namespace Enterprise.Tests
         [Fact]
         public void UpdateFormTakesAnOldDatabaseToTheCurrentVersionAndOpensTheLogin()
         {
-            TestDb.Exec(TestDb.Open(Name), "UPDATE systemoptions SET OptionVal = '1194' WHERE OptionDesc = 'SQL-Version'; DROP TABLE queryexecution;");
+            TestDb.Exec(Name, "UPDATE systemoptions SET OptionVal = '1194' WHERE OptionDesc = 'SQL-Version'; DROP TABLE queryexecution;");
             // The start's connect sequence: an older SQL-Version replaces the login by the update.
             MySQLClass.ConnectNewDB(StartForm.ReadSettings());
             Control update = AdminProgram.Home.tabControl1.TabPages[0].Controls[0];

@@ -21,7 +21,7 @@ namespace Enterprise.Tests
         {
             if (Directory.Exists(ServerDir)) Directory.Delete(ServerDir, true);
             Server = new HelperServers.Server(Port, Directory.CreateDirectory(ServerDir).FullName);
-            TestDb.Exec(TestDb.Open(Name), $"UPDATE systemoptions SET OptionVal = 'http://127.0.0.1:{Port}' WHERE OptionDesc = 'SMS-Server';" +
+            TestDb.Exec(Name, $"UPDATE systemoptions SET OptionVal = 'http://127.0.0.1:{Port}' WHERE OptionDesc = 'SMS-Server';" +
                 $"UPDATE systemoptions SET OptionVal = '127.0.0.1:{Port}' WHERE OptionDesc = 'Web-Server-IP';");
             SystemOptions.loadOptions();
         }
@@ -58,7 +58,7 @@ namespace Enterprise.Tests
         [Fact]
         public void TheSmsTableSavesEditsAndDeletesTheTextsAndRefusesOneWithoutTitle()
         {
-            TestDb.Exec(TestDb.Open(Name), "DELETE FROM sms;");
+            TestDb.Exec(Name, "DELETE FROM sms;");
             Control screen = AdminProgram.Open("TableSMS");
             Control Row(int i) => Find<Panel>(screen, "P2").Controls[i];
             Find<TextBox>(Row(0), "SMSTitle").Text = "Balance";
@@ -106,7 +106,7 @@ namespace Enterprise.Tests
         {
             SystemOptions.StoreOneOption("SMS-Login", "shop█secret█Shop");
             string a = CoreDatabase.NewAccount("6", "زبون رسالة 1"), b = CoreDatabase.NewAccount("6", "زبون رسالة 2"), c = CoreDatabase.NewAccount("6", "زبون بلا هاتف");
-            TestDb.Exec(TestDb.Open(Name), $"UPDATE accounts SET Tel1 = '0591111111' WHERE AccountId = '{a}'; UPDATE accounts SET Tel1 = '0592222222' WHERE AccountId = '{b}';");
+            TestDb.Exec(Name, $"UPDATE accounts SET Tel1 = '0591111111' WHERE AccountId = '{a}'; UPDATE accounts SET Tel1 = '0592222222' WHERE AccountId = '{b}';");
             CoreDatabase.Voucher(DateTime.Now, CoreDatabase.Line("1001", 0, 40), CoreDatabase.Line(a, 40, 0));
             Control screen = AdminProgram.Open("SMSHome");
             Find<TextBox>(screen, "txt_Text").Text = "Balance Val";
@@ -388,7 +388,7 @@ namespace Enterprise.Tests
             using (var relay = new Stubs.Relay.Relay(port))
             {
                 File.WriteAllText(Path.Combine(program.Dir, "ConfigFiles", "WebBased.txt"), "");
-                TestDb.Exec(TestDb.Open(Name), $"UPDATE systemoptions SET OptionVal = 'ws://127.0.0.1:{port}/' WHERE OptionDesc = 'HTTP-Web-Server';" +
+                TestDb.Exec(Name, $"UPDATE systemoptions SET OptionVal = 'ws://127.0.0.1:{port}/' WHERE OptionDesc = 'HTTP-Web-Server';" +
                     "UPDATE systemoptions SET OptionVal = '777' WHERE OptionDesc = 'Server-ID';");
                 try
                 {
@@ -408,7 +408,7 @@ namespace Enterprise.Tests
                     File.Delete(Path.Combine(program.Dir, "ConfigFiles", "WebBased.txt"));
                     SelveLor.Welcome.StartForm.myMain.WebBasedAnd?.CloseConnection();
                     SelveLor.Welcome.StartForm.myMain.WebBasedAnd = null;
-                    TestDb.Exec(TestDb.Open(Name), "UPDATE systemoptions SET OptionVal = '' WHERE OptionDesc = 'Server-ID';");
+                    TestDb.Exec(Name, "UPDATE systemoptions SET OptionVal = '' WHERE OptionDesc = 'Server-ID';");
                     SystemOptions.loadOptions();
                 }
             }
@@ -418,7 +418,7 @@ namespace Enterprise.Tests
         {
             CoreDatabase.NewItem("9101", "قميص");
             CoreDatabase.NewItem("9102", "بنطال");
-            TestDb.Exec(TestDb.Open(Name), "INSERT INTO itemsprices (PriceListId, ItemId, SellPrice, BuyPrice, ItemUnit, Equation) VALUES (1, '9101', 35, 20, 'حبة', '');");
+            TestDb.Exec(Name, "INSERT INTO itemsprices (PriceListId, ItemId, SellPrice, BuyPrice, ItemUnit, Equation) VALUES (1, '9101', 35, 20, 'حبة', '');");
             File.WriteAllText(Path.Combine(program.Dir, "ConfigFiles", "prefix.txt"), "shop");
             Control screen = AdminProgram.Open("ExportToWeb");
             // Without an item nothing is added.
@@ -450,19 +450,19 @@ namespace Enterprise.Tests
             using (var server = new ServiceFixture())
             {
                 string serverDb = ServiceFixture.Database;
-                TestDb.Exec(TestDb.Open(serverDb), "INSERT INTO accounts (AccountId, ParentId, AccountString, AccountType) VALUES ('6500', '6', 'زبون السيرفر', 1);" +
+                TestDb.Exec(serverDb, "INSERT INTO accounts (AccountId, ParentId, AccountString, AccountType) VALUES ('6500', '6', 'زبون السيرفر', 1);" +
                     "INSERT INTO items (ItemId, ItemString, ItemType) VALUES ('7700', 'صنف السيرفر', 'a_store');");
                 SystemOptions.StoreOneOption("HTTP-Web-Server", (string)TestDb.Scalar(serverDb, "SELECT OptionVal FROM systemoptions WHERE OptionDesc = 'HTTP-Web-Server'"));
                 SystemOptions.StoreOneOption("C#-ID-Sync-Web", server.Registration.CustomerId);
                 Control screen = AdminProgram.Open("ClientImport");
                 AdminProgram.AnsweringOk(() => Save(screen, "btn_Import"));
                 Assert.Equal("زبون السيرفر", TestDb.Scalar(Name, "SELECT AccountString FROM accounts WHERE AccountId = '6500'"));
-                Assert.Equal("صنف السيرفر", TestDb.Scalar(Name, "SELECT GROUP_CONCAT(ItemString) FROM items"));
+                Assert.Equal(TestDb.Scalar(serverDb, "SELECT GROUP_CONCAT(ItemString ORDER BY ItemId) FROM items"), TestDb.Scalar(Name, "SELECT GROUP_CONCAT(ItemString ORDER BY ItemId) FROM items"));
                 Assert.Equal(TestDb.Scalar(serverDb, "SELECT COUNT(*) FROM accounts"), TestDb.Scalar(Name, "SELECT COUNT(*) FROM accounts"));
 
                 var voucher = CoreDatabase.Voucher(DateTime.Today, CoreDatabase.Line("1001", 75, 0), CoreDatabase.Line("6500", 0, 75));
                 // The other tests' vouchers count as sent; this one is named apart.
-                TestDb.Exec(TestDb.Open(Name), $"UPDATE money SET MonayHand = '$$$' WHERE MoneyId <> {voucher.MoneyId}; UPDATE money SET MoneyString = 'سند الفرع' WHERE MoneyId = {voucher.MoneyId};");
+                TestDb.Exec(Name, $"UPDATE money SET MonayHand = '$$$' WHERE MoneyId <> {voucher.MoneyId}; UPDATE money SET MoneyString = 'سند الفرع' WHERE MoneyId = {voucher.MoneyId};");
                 string Sent(string db) => TestDb.Scalar(db, "SELECT GROUP_CONCAT(CONCAT(d.theAccountId, ':', d.MoneyPos, '/', d.MoneyNeg) ORDER BY d.DetId) FROM money AS m " +
                     "JOIN moneydet AS d ON d.MoneyId = m.MoneyId WHERE m.MonayHand = '$$$' AND m.MoneyString = 'سند الفرع'") as string;
                 // Another server's id is refused: nothing goes, nothing is marked.

@@ -18,7 +18,7 @@ namespace Enterprise.Tests
         // kept apart from the other tests' files (notes, money files) of the shared database.
         public HrTests(MoneyDatabase db)
         {
-            TestDb.Exec(TestDb.Open(Db), "ALTER TABLE employeessalaries AUTO_INCREMENT = 900000; ALTER TABLE participation AUTO_INCREMENT = 900000;");
+            TestDb.Exec(Db, "ALTER TABLE employeessalaries AUTO_INCREMENT = 900000; ALTER TABLE participation AUTO_INCREMENT = 900000;");
         }
 
         public void Dispose() => Screens.CloseMainWindow();
@@ -150,7 +150,7 @@ namespace Enterprise.Tests
         {
             string[] ids = TwoEmployees("موظف السجل 1", "موظف السجل 2");
             int system = HrSystem("نظام السجل");
-            TestDb.Exec(TestDb.Open(Db), $"UPDATE employees SET AttendanceID = {system} WHERE EmployeeId IN ('{ids[0]}', '{ids[1]}')");
+            TestDb.Exec(Db, $"UPDATE employees SET AttendanceID = {system} WHERE EmployeeId IN ('{ids[0]}', '{ids[1]}')");
             Control screen = Screens.Open("EmployeesLog");
             Choose(screen, "cmb_Employee", ids[0]);
             foreach (var (operation, value) in new[] { (0, "1200"), (2, "1350") })
@@ -239,7 +239,7 @@ namespace Enterprise.Tests
         {
             string[] ids = TwoEmployees("موظف الساعة 1", "موظف الساعة 2");
             int system = HrSystem("نظام الساعة");
-            TestDb.Exec(TestDb.Open(Db), $"UPDATE employees SET AttendanceID = {system} WHERE EmployeeId IN ('{ids[0]}', '{ids[1]}')");
+            TestDb.Exec(Db, $"UPDATE employees SET AttendanceID = {system} WHERE EmployeeId IN ('{ids[0]}', '{ids[1]}')");
             string saved = SelveLor.Classes.Database.SystemOptions.GetVal("Attendance-IP");
             SelveLor.Classes.Database.SystemOptions.StoreOneOption("Attendance-IP", "127.0.0.1");
             try
@@ -274,7 +274,7 @@ namespace Enterprise.Tests
         {
             string[] ids = TwoEmployees("موظف الوجه 1", "موظف الوجه 2");
             int system = HrSystem("نظام الوجه");
-            TestDb.Exec(TestDb.Open(Db), $"UPDATE employees SET AttendanceID = {system} WHERE EmployeeId IN ('{ids[0]}', '{ids[1]}')");
+            TestDb.Exec(Db, $"UPDATE employees SET AttendanceID = {system} WHERE EmployeeId IN ('{ids[0]}', '{ids[1]}')");
             string saved = SelveLor.Classes.Database.SystemOptions.GetVal("Attendance-IP");
             SelveLor.Classes.Database.SystemOptions.StoreOneOption("Attendance-IP", "127.0.0.1,127.0.0.9");
             try
@@ -455,7 +455,7 @@ namespace Enterprise.Tests
         {
             string[] ids = TwoEmployees("موظف الإجازة 1", "موظف الإجازة 2");
             int system = HrSystem("نظام الإجازات");
-            TestDb.Exec(TestDb.Open(Db), $"UPDATE hrattsystems SET NumVacDay = 14 WHERE SysId = {system}; UPDATE employees SET AttendanceID = {system} WHERE EmployeeId IN ('{ids[0]}', '{ids[1]}')");
+            TestDb.Exec(Db, $"UPDATE hrattsystems SET NumVacDay = 14 WHERE SysId = {system}; UPDATE employees SET AttendanceID = {system} WHERE EmployeeId IN ('{ids[0]}', '{ids[1]}')");
             foreach (string id in ids) Assert.True(new SelveLor.Classes.EmployeesLog { EmpID = id, EOpName = "0", EValue = 1000, VacNormal = 3 }.insert());
             int year = DateTime.Today.Year;
             Control screen = Screens.Open("HrAttVacations");
@@ -622,7 +622,7 @@ namespace Enterprise.Tests
         [Fact]
         public void AttendanceDaySystemsAreOneAKind()
         {
-            TestDb.Exec(TestDb.Open(Db), "DELETE FROM attendancesystems");
+            TestDb.Exec(Db, "DELETE FROM attendancesystems");
             Control screen = Screens.Open("AttendanceSystem");
             void Add(string name, int type)
             {
@@ -700,12 +700,12 @@ namespace Enterprise.Tests
         public void AttendanceResultsFollowTheEmployeesSystems()
         {
             string[] ids = TwoEmployees("موظف النتائج 1", "موظف النتائج 2");
-            TestDb.Exec(TestDb.Open(Db), "DELETE FROM attendancesystems");
+            TestDb.Exec(Db, "DELETE FROM attendancesystems");
             var shifts = new SelveLor.Classes.AttendanceSystems { AttendanceString = "ورديات", AttendanceType = 0, StartHour = new TimeSpan(8, 0, 0), EndHour = new TimeSpan(16, 0, 0),
                 StartBreak = new TimeSpan(12, 0, 0), EndBreak = new TimeSpan(12, 30, 0), ForceBreak = true, TotalMinutes = 450 };
             var hours = new SelveLor.Classes.AttendanceSystems { AttendanceString = "ساعات", AttendanceType = 1, TotalMinutes = 480 };
             Assert.True(shifts.Insert() && hours.Insert());
-            TestDb.Exec(TestDb.Open(Db), $"UPDATE employees SET AttendanceID = {shifts.AttendanceID} WHERE EmployeeId = '{ids[0]}'; UPDATE employees SET AttendanceID = {hours.AttendanceID} WHERE EmployeeId = '{ids[1]}';" +
+            TestDb.Exec(Db, $"UPDATE employees SET AttendanceID = {shifts.AttendanceID} WHERE EmployeeId = '{ids[0]}'; UPDATE employees SET AttendanceID = {hours.AttendanceID} WHERE EmployeeId = '{ids[1]}';" +
                 $"INSERT INTO attendancenotready VALUES ('{ids[0]}', '2023-12-04 08:00', 'N', 'N'), ('{ids[0]}', '2023-12-04 12:00', 'N', 'N'), ('{ids[0]}', '2023-12-04 12:30', 'N', 'N'), ('{ids[0]}', '2023-12-04 16:30', 'N', 'N')," +
                 $"('{ids[1]}', '2023-12-04 09:00', 'N', 'N'), ('{ids[1]}', '2023-12-04 16:00', 'N', 'N')");
             Control screen = Screens.Open("AttendanceViewResults");

@@ -20,7 +20,7 @@ namespace Enterprise.Tests
             if (Directory.Exists(ServerDir)) Directory.Delete(ServerDir, true);
             int port = Folder.FreePort();
             Server = new HelperServers.Server(port, Directory.CreateDirectory(ServerDir).FullName);
-            TestDb.Exec(TestDb.Open(Name), $"UPDATE systemoptions SET OptionVal = '127.0.0.1:{port}' WHERE OptionDesc = 'Web-Server-IP';" +
+            TestDb.Exec(Name, $"UPDATE systemoptions SET OptionVal = '127.0.0.1:{port}' WHERE OptionDesc = 'Web-Server-IP';" +
                 $"UPDATE systemoptions SET OptionVal = 'http://127.0.0.1:{port}' WHERE OptionDesc IN ('Orders-Link-Server', 'Update-Server');");
             SystemOptions.loadOptions();
         }
@@ -198,7 +198,7 @@ namespace Enterprise.Tests
             AdminProgram.AnsweringOk(() => AdminProgram.Find<Button>(export, "B_ExportAccounts").PerformClick());
             AdminProgram.AnsweringOk(() => AdminProgram.Find<Button>(export, "B_ExportItems").PerformClick());
             AdminProgram.Home.TabClose(false);
-            TestDb.Exec(TestDb.Open(Name), "DELETE FROM accounts WHERE AccountId = '1001'; TRUNCATE itemunitequivalent; TRUNCATE itemsprices; UPDATE items SET ItemString = 'Salt';");
+            TestDb.Exec(Name, "DELETE FROM accounts WHERE AccountId = '1001'; TRUNCATE itemunitequivalent; TRUNCATE itemsprices; UPDATE items SET ItemString = 'Salt';");
 
             Control import = AdminProgram.Open("ImportAccountsItemsWeb");
             AdminProgram.AnsweringOk(() => AdminProgram.Find<Button>(import, "B_ImportAccounts").PerformClick());

@@ -69,7 +69,7 @@ namespace Enterprise.Tests
         {
             string customer = CoreDatabase.NewAccount("6", "زبون الدفعات");
             Invoices invoice = CoreDatabase.Invoice("Sell", customer, ("money-pen", 4, 5));
-            TestDb.Exec(TestDb.Open(StartedProgram.Name), $"INSERT INTO moneydet (MoneyId, DetId, theAccountId, MoneyPos, MoneyNeg, MoneyDetType, theinvoiceid) VALUES (900, 1, '{customer}', 0, 15, 'dofaaAcc', {invoice.InvoiceId})");
+            TestDb.Exec(StartedProgram.Name, $"INSERT INTO moneydet (MoneyId, DetId, theAccountId, MoneyPos, MoneyNeg, MoneyDetType, theinvoiceid) VALUES (900, 1, '{customer}', 0, 15, 'dofaaAcc', {invoice.InvoiceId})");
             Control pp = Open("InvoicesMoney");
             DataGridView dgv = Find<DataGridView>(pp, "dgv");
             DataGridViewRow row = dgv.Rows.Cast<DataGridViewRow>().Single(r => r.Cells[0].Value.ToString() == invoice.InvoiceId.ToString());
@@ -185,7 +185,7 @@ namespace Enterprise.Tests
         {
             string customer = CoreDatabase.NewAccount("6", "زبون الضريبة");
             CoreDatabase.NewItem("tax-pen", "قلم الضريبة");
-            TestDb.Exec(TestDb.Open(StartedProgram.Name), "INSERT INTO taxes (TaxValue, AccountId, TaxType, TaxString, isActive) VALUES ('10%', '1001', 1, 'ضريبة العشرة', 'Y');" +
+            TestDb.Exec(StartedProgram.Name, "INSERT INTO taxes (TaxValue, AccountId, TaxType, TaxString, isActive) VALUES ('10%', '1001', 1, 'ضريبة العشرة', 'Y');" +
                 "INSERT INTO discounts (DiscountValue, BuyAccountId, SellAccountId, DiscountType, DiscountString, isActive) VALUES ('5', '4001', '4001', 0, 'خصم الخمسة', 'Y');");
             Control pp = Open("InvoicesSellNew");
             Find<Label>(pp, "lbl_AccountId").Text = customer;

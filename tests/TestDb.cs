@@ -45,6 +45,12 @@ namespace Enterprise.Tests
 
         public static void Exec(MySqlConnection con, string sql) => new MySqlCommand(sql, con).ExecuteNonQuery();
 
+        // Runs statements in a database on a connection of their own, closed afterwards.
+        public static void Exec(string database, string sql)
+        {
+            using (var con = Open(database)) Exec(con, sql);
+        }
+
         // Runs a program of the solution the way its user starts it: under Mono, in the given folder.
         public static int RunProgram(string exe, string workingDirectory, params string[] args)
         {
