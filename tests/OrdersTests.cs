@@ -267,6 +267,7 @@ namespace Enterprise.Tests
             Assert.Equal("6", Find<TextBox>(pp, "total").Text);
             typeof(MainForm).GetMethod("MainForm_KeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(home, new object[] { null, new KeyEventArgs(Keys.NumPad1) });
             Assert.True(Find<Panel>(pp, "NumbersP").Visible);
+            Assert.True(pp.Controls.GetChildIndex(Find<Panel>(pp, "NumbersP")) < pp.Controls.GetChildIndex(Find<Panel>(pp, "PItemsAll")));
             Assert.Equal("1.0", Find<TextBox>(pp, "p_Payment").Text);
             Find<TextBox>(pp, "p_Payment").Text = "10";
             Assert.Equal("4.0", Find<TextBox>(pp, "p_Back").Text);

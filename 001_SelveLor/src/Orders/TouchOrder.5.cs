@@ -391,6 +391,7 @@ namespace SelveLor.Orders
             this.PItemsAll.Controls.Add(this.TWeight);
             this.PP.Controls.Add(this.P_Salat);
             this.PP.Controls.Add(this.NumbersP);
+            this.NumbersP.BringToFront();
             this.NumbersP.Controls.Add(this.label4);
             this.NumbersP.Controls.Add(this.p_Payment);
             this.NumbersP.Controls.Add(this.label5);
