@@ -485,5 +485,39 @@ namespace Enterprise.Tests
             Assert.Equal("N", Option());
             Close();
         }
+    
+        [Fact]
+        public void TheFilesTreeAddsFoldersAndAnUploadedFileRenamesAndDeletesAFolderWithAllItHolds()
+        {
+            Control screen = AdminProgram.Open("FilesTree");
+            TreeView tree = Find<TreeView>(screen, "tv_Files");
+            void Ask(string button, string answer) => Screens.Answering(() => Screens.Click(Find<Control>(screen, button)), f => Find<TextBox>(f, "txt_ItemStr").Text = answer);
+            Ask("btn_NewDir", "Contracts");
+            Ask("btn_NewDir", "2024");
+            // A file of this computer goes to the file server.
+            string local = Path.Combine(program.Dir, "deal.pdf");
+            File.WriteAllText(local, "PDF");
+            var server = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            server.Start();
+            int port = Vars.UPLOADPORT;
+            Vars.UPLOADPORT = ((System.Net.IPEndPoint)server.LocalEndpoint).Port;
+            try
+            {
+                AdminProgram.ChoosingFile(local, () => Screens.Click(Find<Control>(screen, "btn_AddFile")));
+                using (var client = server.AcceptTcpClient())
+                using (var read = new StreamReader(client.GetStream()))
+                    Assert.EndsWith("Files/10101.pdfPDF", read.ReadToEnd().Replace("\0", ""));
+            }
+            finally { server.Stop(); Vars.UPLOADPORT = port; }
+            string Files() => Scalar("SELECT GROUP_CONCAT(CONCAT(FileId, ':', FileString, ':', FileParent, ':', FileType) ORDER BY FileId) FROM dirfiles");
+            Assert.Equal("0:الملفات::Dir,1:Contracts:0:Dir,101:2024:1:Dir,10101:deal.pdf:101:pdf", Files());
+            tree.SelectedNode = tree.Nodes.Find("101", true).Single();
+            Screens.Answering(() => Screens.Click(Find<Control>(screen, "btn_Rename")), f => Find<TextBox>(f, "txt_ItemStr").Text = "2025");
+            Assert.Equal("2025", Scalar("SELECT FileString FROM dirfiles WHERE FileId = '101'"));
+            tree.SelectedNode = tree.Nodes.Find("1", true).Single();
+            AdminProgram.AnsweringOk(() => Screens.Click(Find<Control>(screen, "btn_Delete")));
+            Assert.Equal("0:الملفات::Dir", Files());
+            Close();
+        }
     }
 }

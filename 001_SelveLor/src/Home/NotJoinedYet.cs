@@ -103,7 +103,6 @@ namespace SelveLor.Employees
 }
 namespace SelveLor.Files
 {
-    public class FilesTree : Home.NotJoinedYet { }
     public class FtpServerDownload : Home.NotJoinedYet { }
 }
 namespace SelveLor.FingerPrint
