@@ -519,5 +519,45 @@ namespace Enterprise.Tests
             Assert.Equal("0:الملفات::Dir", Files());
             Close();
         }
+    
+        [Fact]
+        public void AnAttachmentIsSavedForAnAccountWithItsFileUploadedThenDeleted()
+        {
+            Control screen = AdminProgram.Open("attachment");
+            Find<TextBox>(screen, "txt_Account").Text = "1001";
+            typeof(Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(Find<TextBox>(screen, "txt_Account"), new object[] { new KeyEventArgs(Keys.Return) });
+            // No description, nothing saved.
+            Screens.Click(Find<Control>(screen, "btn_Save"));
+            Assert.Equal("0", Scalar("SELECT COUNT(*) FROM files"));
+            Find<TextBox>(screen, "txt_Desc").Text = "Lease";
+            Screens.Click(Find<Control>(screen, "btn_Save"));
+            Screens.Click(Find<Control>(screen, "btn_Save"));
+            string id = Scalar("SELECT GROUP_CONCAT(FileId) FROM files");
+            Assert.Equal("Lease:1001:", Scalar("SELECT CONCAT(FileDesc, ':', AccountId, ':', FileExt) FROM files"));
+            Close();
+
+            // Opened again (the attachments' list opens "attachment_" + its id), a file is chosen and uploaded.
+            screen = AdminProgram.Open("attachment_" + id);
+            Assert.Equal("Lease", Find<TextBox>(screen, "txt_Desc").Text);
+            string local = Path.Combine(program.Dir, "lease.txt");
+            File.WriteAllText(local, "DATA");
+            var server = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            server.Start();
+            int port = Vars.UPLOADPORT;
+            Vars.UPLOADPORT = ((System.Net.IPEndPoint)server.LocalEndpoint).Port;
+            try
+            {
+                AdminProgram.ChoosingFile(local, () => Screens.Click(Find<Control>(screen, "btn_Choose")));
+                Screens.Click(Find<Control>(screen, "btn_Save"));
+                using (var client = server.AcceptTcpClient())
+                using (var read = new StreamReader(client.GetStream()))
+                    Assert.EndsWith("files/" + id + ".txtDATA", read.ReadToEnd());
+            }
+            finally { server.Stop(); Vars.UPLOADPORT = port; }
+            Assert.Equal("Lease:1001:txt", Scalar("SELECT CONCAT(FileDesc, ':', AccountId, ':', FileExt) FROM files"));
+            AdminProgram.AnsweringOk(() => Screens.Click(Find<Control>(screen, "btn_Delete")));
+            Assert.Equal("0", Scalar("SELECT COUNT(*) FROM files"));
+            AdminProgram.Pump(null, 100);
+        }
     }
 }

@@ -59,7 +59,6 @@ namespace SelveLor.Android
 }
 namespace SelveLor.Attachments
 {
-    public class FileAdd : Home.NotJoinedYet { public FileAdd(string a0) { } }
 }
 namespace SelveLor.Attendance
 {
