@@ -257,15 +257,9 @@ namespace Enterprise.Tests
         public void TheUsersOptionsSaveTheDefaultsAndAPasswordTypedTwiceTheSame()
         {
             Control screen = AdminProgram.Open("UserOptions");
-            void Choose(string box, string text)
-            {
-                TextBox t = Find<TextBox>(screen, box);
-                t.Text = text;
-                typeof(Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(t, new object[] { new KeyEventArgs(Keys.Return) });
-            }
             Assert.False(Find<ComboBox>(screen, "cmb_User").Enabled);
-            Choose("txt_DefMoneyBox", "3001");
-            Choose("txt_DefSellBox", "مردودات المشتريات");
+            Choose(screen, "txt_DefMoneyBox", "3001");
+            Choose(screen, "txt_DefSellBox", "مردودات المشتريات");
             Find<TextBox>(screen, "txt_Pass").Text = "abc";
             Find<TextBox>(screen, "txt_RepPass").Text = "abd";
             // Two passwords that differ save nothing.
@@ -524,8 +518,7 @@ namespace Enterprise.Tests
         public void AnAttachmentIsSavedForAnAccountWithItsFileUploadedThenDeleted()
         {
             Control screen = AdminProgram.Open("attachment");
-            Find<TextBox>(screen, "txt_Account").Text = "1001";
-            typeof(Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(Find<TextBox>(screen, "txt_Account"), new object[] { new KeyEventArgs(Keys.Return) });
+            Choose(screen, "txt_Account", "1001");
             // No description, nothing saved.
             Screens.Click(Find<Control>(screen, "btn_Save"));
             Assert.Equal("0", Scalar("SELECT COUNT(*) FROM files"));
@@ -558,6 +551,37 @@ namespace Enterprise.Tests
             AdminProgram.AnsweringOk(() => Screens.Click(Find<Control>(screen, "btn_Delete")));
             Assert.Equal("0", Scalar("SELECT COUNT(*) FROM files"));
             AdminProgram.Pump(null, 100);
+        }
+    
+        // The item or account typed in a searcher's box and taken with Enter, as the user takes it.
+        static void Choose(Control screen, string box, string text)
+        {
+            TextBox t = Find<TextBox>(screen, box);
+            t.Text = text;
+            typeof(Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(t, new object[] { new KeyEventArgs(Keys.Return) });
+        }
+
+        [Fact]
+        public void AProductionTemplateTakesEachItemOnceWithAQuantity()
+        {
+            Exec("INSERT INTO items (ItemId, ItemString, ItemParent) VALUES ('99501', 'Flour', '0'), ('99502', 'Sugar', '0');");
+            Control screen = AdminProgram.Open("ProductionTemplates");
+            Find<ComboBox>(screen, "cmb_Template").Text = "Cake";
+            foreach (var line in new[] { new[] { "Flour", "2" }, new[] { "Sugar", "0.5" }, new[] { "Flour", "3" }, new[] { "Sugar", "0" } })
+            {
+                Choose(screen, "txt_Item", line[0]);
+                Find<TextBox>(screen, "txt_Quantity").Text = line[1];
+                Screens.Click(Find<Control>(screen, "btn_Add"));
+            }
+            string Lines() => Scalar("SELECT GROUP_CONCAT(CONCAT(TempString, ':', theitemid, ':', Quantity) ORDER BY Id) FROM productiontemplates");
+            // An item already in the template, or no quantity, adds no line.
+            Assert.Equal("Cake:99501:2,Cake:99502:0.5", Lines());
+            DataGridView dgv = Find<DataGridView>(screen, "dgv");
+            Assert.Equal("Sugar", dgv.Rows[1].Cells[2].Value);
+            dgv.CurrentCell = dgv.Rows[1].Cells[2];
+            Screens.Click(Find<Control>(screen, "btn_Delete"));
+            Assert.Equal("Cake:99501:2", Lines());
+            Close();
         }
     }
 }

@@ -387,7 +387,6 @@ namespace SelveLor.RentingCars
 }
 namespace SelveLor.Report.ItemTemplate
 {
-    public class ProductionTemplates : Home.NotJoinedYet { }
 }
 namespace SelveLor.Report.WordTemplate
 {
