@@ -583,5 +583,36 @@ namespace Enterprise.Tests
             Assert.Equal("Cake:99501:2", Lines());
             Close();
         }
+    
+        [Fact]
+        public void ThePoliceRecordKeepsTheDaysCustomersAndReportsThemBetweenTwoDays()
+        {
+            Control screen = AdminProgram.Open("TablePoliceReport");
+            void Save(string name, string identity, string items)
+            {
+                Find<TextBox>(screen, "txt_Name").Text = name;
+                Find<TextBox>(screen, "txt_Identity").Text = identity;
+                Find<TextBox>(screen, "txt_Items").Text = items;
+                Screens.Click(Find<Control>(screen, "btn_Save"));
+            }
+            Save("Omar", "", "ring");
+            Save("Omar", "901", "ring 21k");
+            Save("Huda", "902", "chain");
+            string Rows() => Scalar("SELECT GROUP_CONCAT(CONCAT(AccountString, ':', Identity, ':', Items, ':', DATE(InvoiceDate) = CURDATE()) ORDER BY Id) FROM policereport");
+            // A row without an identity is not saved.
+            Assert.Equal("Omar:901:ring 21k:1,Huda:902:chain:1", Rows());
+            DataGridView dgv = Find<DataGridView>(screen, "dgv");
+            typeof(DataGridView).GetMethod("OnCellClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(dgv, new object[] { new DataGridViewCellEventArgs(1, 1) });
+            Save("Huda", "902", "chain 18k");
+            Assert.Equal("Omar:901:ring 21k:1,Huda:902:chain 18k:1", Rows());
+            Screens.Click(Find<Control>(screen, "btn_Report"));
+            var report = Find<Microsoft.Reporting.WinForms.ReportViewer>(screen, "report");
+            var rows = (DataTable)report.LocalReport.DataSources.Single().Value;
+            Assert.Equal(new[] { "Omar", "Huda" }, rows.Rows.Cast<DataRow>().Select(r => r["C2"].ToString()));
+            // The next day lists none of them.
+            Find<DateTimePicker>(screen, "dtp_Date").Value = DateTime.Today.AddDays(1);
+            Assert.Empty(((DataTable)dgv.DataSource).Rows);
+            Close();
+        }
     }
 }

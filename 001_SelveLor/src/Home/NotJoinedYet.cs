@@ -398,7 +398,6 @@ namespace SelveLor.Style
 }
 namespace SelveLor.Tables.Police
 {
-    public class PoliceReport : Home.NotJoinedYet { }
 }
 namespace SelveLor.Tables.SMS
 {
