@@ -614,5 +614,32 @@ namespace Enterprise.Tests
             Assert.Empty(((DataTable)dgv.DataSource).Rows);
             Close();
         }
+    
+        [Fact]
+        public void AWordTemplateKeepsEachVariableOnceWithItsValue()
+        {
+            Control screen = AdminProgram.Open("WordTemplates");
+            Find<ComboBox>(screen, "cmb_Template").Text = "Contract";
+            DataGridView dgv = Find<DataGridView>(screen, "dgv");
+            var fields = (DataTable)dgv.DataSource;
+            fields.Rows.Add(null, "«name»", "AccountString", "الاسم");
+            fields.Rows.Add(null, "«phone»", "Tel1", "الهاتف");
+            fields.Rows.Add(null, "«name»", "AccountId", "");
+            string Fields() => Scalar("SELECT GROUP_CONCAT(CONCAT(TempString, ':', WordVariable, ':', WordValue) ORDER BY Id) FROM wordtemplates");
+            // A variable twice saves nothing.
+            Screens.Click(Find<Control>(screen, "btn_Save"));
+            Assert.Equal("", Fields());
+            fields.Rows.RemoveAt(2);
+            Screens.Click(Find<Control>(screen, "btn_Save"));
+            Assert.Equal("Contract:«name»:AccountString,Contract:«phone»:Tel1", Fields());
+            fields = (DataTable)dgv.DataSource;
+            fields.Rows[1][2] = "Tel2";
+            Screens.Click(Find<Control>(screen, "btn_Save"));
+            Assert.Equal("Contract:«name»:AccountString,Contract:«phone»:Tel2", Fields());
+            dgv.CurrentCell = dgv.Rows[0].Cells[1];
+            Screens.Click(Find<Control>(screen, "btn_Delete"));
+            Assert.Equal("Contract:«phone»:Tel2", Fields());
+            Close();
+        }
     }
 }

@@ -390,7 +390,6 @@ namespace SelveLor.Report.ItemTemplate
 }
 namespace SelveLor.Report.WordTemplate
 {
-    public class WordTemplates : Home.NotJoinedYet { }
 }
 namespace SelveLor.Style
 {
