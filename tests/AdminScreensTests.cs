@@ -257,15 +257,9 @@ namespace Enterprise.Tests
         public void TheUsersOptionsSaveTheDefaultsAndAPasswordTypedTwiceTheSame()
         {
             Control screen = AdminProgram.Open("UserOptions");
-            void Choose(string box, string text)
-            {
-                TextBox t = Find<TextBox>(screen, box);
-                t.Text = text;
-                typeof(Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(t, new object[] { new KeyEventArgs(Keys.Return) });
-            }
             Assert.False(Find<ComboBox>(screen, "cmb_User").Enabled);
-            Choose("txt_DefMoneyBox", "3001");
-            Choose("txt_DefSellBox", "مردودات المشتريات");
+            Choose(screen, "txt_DefMoneyBox", "3001");
+            Choose(screen, "txt_DefSellBox", "مردودات المشتريات");
             Find<TextBox>(screen, "txt_Pass").Text = "abc";
             Find<TextBox>(screen, "txt_RepPass").Text = "abd";
             // Two passwords that differ save nothing.
@@ -483,6 +477,168 @@ namespace Enterprise.Tests
             on.Checked = false;
             Screens.Click(Find<Control>(screen, "btn_Save"));
             Assert.Equal("N", Option());
+            Close();
+        }
+    
+        [Fact]
+        public void TheFilesTreeAddsFoldersAndAnUploadedFileRenamesAndDeletesAFolderWithAllItHolds()
+        {
+            Control screen = AdminProgram.Open("FilesTree");
+            TreeView tree = Find<TreeView>(screen, "tv_Files");
+            void Ask(string button, string answer) => Screens.Answering(() => Screens.Click(Find<Control>(screen, button)), f => Find<TextBox>(f, "txt_ItemStr").Text = answer);
+            Ask("btn_NewDir", "Contracts");
+            Ask("btn_NewDir", "2024");
+            // A file of this computer goes to the file server.
+            string local = Path.Combine(program.Dir, "deal.pdf");
+            File.WriteAllText(local, "PDF");
+            var server = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            server.Start();
+            int port = Vars.UPLOADPORT;
+            Vars.UPLOADPORT = ((System.Net.IPEndPoint)server.LocalEndpoint).Port;
+            try
+            {
+                AdminProgram.ChoosingFile(local, () => Screens.Click(Find<Control>(screen, "btn_AddFile")));
+                using (var client = server.AcceptTcpClient())
+                using (var read = new StreamReader(client.GetStream()))
+                    Assert.EndsWith("Files/10101.pdfPDF", read.ReadToEnd().Replace("\0", ""));
+            }
+            finally { server.Stop(); Vars.UPLOADPORT = port; }
+            string Files() => Scalar("SELECT GROUP_CONCAT(CONCAT(FileId, ':', FileString, ':', FileParent, ':', FileType) ORDER BY FileId) FROM dirfiles");
+            Assert.Equal("0:الملفات::Dir,1:Contracts:0:Dir,101:2024:1:Dir,10101:deal.pdf:101:pdf", Files());
+            tree.SelectedNode = tree.Nodes.Find("101", true).Single();
+            Screens.Answering(() => Screens.Click(Find<Control>(screen, "btn_Rename")), f => Find<TextBox>(f, "txt_ItemStr").Text = "2025");
+            Assert.Equal("2025", Scalar("SELECT FileString FROM dirfiles WHERE FileId = '101'"));
+            tree.SelectedNode = tree.Nodes.Find("1", true).Single();
+            AdminProgram.AnsweringOk(() => Screens.Click(Find<Control>(screen, "btn_Delete")));
+            Assert.Equal("0:الملفات::Dir", Files());
+            Close();
+        }
+    
+        [Fact]
+        public void AnAttachmentIsSavedForAnAccountWithItsFileUploadedThenDeleted()
+        {
+            Control screen = AdminProgram.Open("attachment");
+            Choose(screen, "txt_Account", "1001");
+            // No description, nothing saved.
+            Screens.Click(Find<Control>(screen, "btn_Save"));
+            Assert.Equal("0", Scalar("SELECT COUNT(*) FROM files"));
+            Find<TextBox>(screen, "txt_Desc").Text = "Lease";
+            Screens.Click(Find<Control>(screen, "btn_Save"));
+            Screens.Click(Find<Control>(screen, "btn_Save"));
+            string id = Scalar("SELECT GROUP_CONCAT(FileId) FROM files");
+            Assert.Equal("Lease:1001:", Scalar("SELECT CONCAT(FileDesc, ':', AccountId, ':', FileExt) FROM files"));
+            Close();
+
+            // Opened again (the attachments' list opens "attachment_" + its id), a file is chosen and uploaded.
+            screen = AdminProgram.Open("attachment_" + id);
+            Assert.Equal("Lease", Find<TextBox>(screen, "txt_Desc").Text);
+            string local = Path.Combine(program.Dir, "lease.txt");
+            File.WriteAllText(local, "DATA");
+            var server = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            server.Start();
+            int port = Vars.UPLOADPORT;
+            Vars.UPLOADPORT = ((System.Net.IPEndPoint)server.LocalEndpoint).Port;
+            try
+            {
+                AdminProgram.ChoosingFile(local, () => Screens.Click(Find<Control>(screen, "btn_Choose")));
+                Screens.Click(Find<Control>(screen, "btn_Save"));
+                using (var client = server.AcceptTcpClient())
+                using (var read = new StreamReader(client.GetStream()))
+                    Assert.EndsWith("files/" + id + ".txtDATA", read.ReadToEnd());
+            }
+            finally { server.Stop(); Vars.UPLOADPORT = port; }
+            Assert.Equal("Lease:1001:txt", Scalar("SELECT CONCAT(FileDesc, ':', AccountId, ':', FileExt) FROM files"));
+            AdminProgram.AnsweringOk(() => Screens.Click(Find<Control>(screen, "btn_Delete")));
+            Assert.Equal("0", Scalar("SELECT COUNT(*) FROM files"));
+            AdminProgram.Pump(null, 100);
+        }
+    
+        // The item or account typed in a searcher's box and taken with Enter, as the user takes it.
+        static void Choose(Control screen, string box, string text)
+        {
+            TextBox t = Find<TextBox>(screen, box);
+            t.Text = text;
+            typeof(Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(t, new object[] { new KeyEventArgs(Keys.Return) });
+        }
+
+        [Fact]
+        public void AProductionTemplateTakesEachItemOnceWithAQuantity()
+        {
+            Exec("INSERT INTO items (ItemId, ItemString, ItemParent) VALUES ('99501', 'Flour', '0'), ('99502', 'Sugar', '0');");
+            Control screen = AdminProgram.Open("ProductionTemplates");
+            Find<ComboBox>(screen, "cmb_Template").Text = "Cake";
+            foreach (var line in new[] { new[] { "Flour", "2" }, new[] { "Sugar", "0.5" }, new[] { "Flour", "3" }, new[] { "Sugar", "0" } })
+            {
+                Choose(screen, "txt_Item", line[0]);
+                Find<TextBox>(screen, "txt_Quantity").Text = line[1];
+                Screens.Click(Find<Control>(screen, "btn_Add"));
+            }
+            string Lines() => Scalar("SELECT GROUP_CONCAT(CONCAT(TempString, ':', theitemid, ':', Quantity) ORDER BY Id) FROM productiontemplates");
+            // An item already in the template, or no quantity, adds no line.
+            Assert.Equal("Cake:99501:2,Cake:99502:0.5", Lines());
+            DataGridView dgv = Find<DataGridView>(screen, "dgv");
+            Assert.Equal("Sugar", dgv.Rows[1].Cells[2].Value);
+            dgv.CurrentCell = dgv.Rows[1].Cells[2];
+            Screens.Click(Find<Control>(screen, "btn_Delete"));
+            Assert.Equal("Cake:99501:2", Lines());
+            Close();
+        }
+    
+        [Fact]
+        public void ThePoliceRecordKeepsTheDaysCustomersAndReportsThemBetweenTwoDays()
+        {
+            Control screen = AdminProgram.Open("TablePoliceReport");
+            void Save(string name, string identity, string items)
+            {
+                Find<TextBox>(screen, "txt_Name").Text = name;
+                Find<TextBox>(screen, "txt_Identity").Text = identity;
+                Find<TextBox>(screen, "txt_Items").Text = items;
+                Screens.Click(Find<Control>(screen, "btn_Save"));
+            }
+            Save("Omar", "", "ring");
+            Save("Omar", "901", "ring 21k");
+            Save("Huda", "902", "chain");
+            string Rows() => Scalar("SELECT GROUP_CONCAT(CONCAT(AccountString, ':', Identity, ':', Items, ':', DATE(InvoiceDate) = CURDATE()) ORDER BY Id) FROM policereport");
+            // A row without an identity is not saved.
+            Assert.Equal("Omar:901:ring 21k:1,Huda:902:chain:1", Rows());
+            DataGridView dgv = Find<DataGridView>(screen, "dgv");
+            typeof(DataGridView).GetMethod("OnCellClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(dgv, new object[] { new DataGridViewCellEventArgs(1, 1) });
+            Save("Huda", "902", "chain 18k");
+            Assert.Equal("Omar:901:ring 21k:1,Huda:902:chain 18k:1", Rows());
+            Screens.Click(Find<Control>(screen, "btn_Report"));
+            var report = Find<Microsoft.Reporting.WinForms.ReportViewer>(screen, "report");
+            var rows = (DataTable)report.LocalReport.DataSources.Single().Value;
+            Assert.Equal(new[] { "Omar", "Huda" }, rows.Rows.Cast<DataRow>().Select(r => r["C2"].ToString()));
+            // The next day lists none of them.
+            Find<DateTimePicker>(screen, "dtp_Date").Value = DateTime.Today.AddDays(1);
+            Assert.Empty(((DataTable)dgv.DataSource).Rows);
+            Close();
+        }
+    
+        [Fact]
+        public void AWordTemplateKeepsEachVariableOnceWithItsValue()
+        {
+            Control screen = AdminProgram.Open("WordTemplates");
+            Find<ComboBox>(screen, "cmb_Template").Text = "Contract";
+            DataGridView dgv = Find<DataGridView>(screen, "dgv");
+            var fields = (DataTable)dgv.DataSource;
+            fields.Rows.Add(null, "«name»", "AccountString", "الاسم");
+            fields.Rows.Add(null, "«phone»", "Tel1", "الهاتف");
+            fields.Rows.Add(null, "«name»", "AccountId", "");
+            string Fields() => Scalar("SELECT GROUP_CONCAT(CONCAT(TempString, ':', WordVariable, ':', WordValue) ORDER BY Id) FROM wordtemplates");
+            // A variable twice saves nothing.
+            Screens.Click(Find<Control>(screen, "btn_Save"));
+            Assert.Equal("", Fields());
+            fields.Rows.RemoveAt(2);
+            Screens.Click(Find<Control>(screen, "btn_Save"));
+            Assert.Equal("Contract:«name»:AccountString,Contract:«phone»:Tel1", Fields());
+            fields = (DataTable)dgv.DataSource;
+            fields.Rows[1][2] = "Tel2";
+            Screens.Click(Find<Control>(screen, "btn_Save"));
+            Assert.Equal("Contract:«name»:AccountString,Contract:«phone»:Tel2", Fields());
+            dgv.CurrentCell = dgv.Rows[0].Cells[1];
+            Screens.Click(Find<Control>(screen, "btn_Delete"));
+            Assert.Equal("Contract:«phone»:Tel2", Fields());
             Close();
         }
     }

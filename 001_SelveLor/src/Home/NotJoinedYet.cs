@@ -45,7 +45,6 @@ namespace SelveLor.Android
 }
 namespace SelveLor.Attachments
 {
-    public class FileAdd : Home.NotJoinedYet { public FileAdd(string a0) { } }
 }
 namespace SelveLor.Attendance
 {
@@ -69,7 +68,6 @@ namespace SelveLor.Employees
 }
 namespace SelveLor.Files
 {
-    public class FilesTree : Home.NotJoinedYet { }
 }
 namespace SelveLor.FingerPrint
 {
@@ -269,11 +267,9 @@ namespace SelveLor.RentingCars
 }
 namespace SelveLor.Report.ItemTemplate
 {
-    public class ProductionTemplates : Home.NotJoinedYet { }
 }
 namespace SelveLor.Report.WordTemplate
 {
-    public class WordTemplates : Home.NotJoinedYet { }
 }
 namespace SelveLor.Style
 {
@@ -281,7 +277,6 @@ namespace SelveLor.Style
 }
 namespace SelveLor.Tables.Police
 {
-    public class PoliceReport : Home.NotJoinedYet { }
 }
 namespace SelveLor.Tables.SMS
 {
