@@ -398,5 +398,51 @@ namespace Enterprise.Tests
             screen = AdminProgram.Open("ItemsStoresOrder09180001");
             Assert.Equal(new[] { "Buy|13", "المجموع|13" }, Rows(screen, "النوع", "الكمية").Select(r => r.Replace(".000000", "")).ToArray());
         }
+
+        // A deleted item that documents name is listed among the deleted items; given back, it is active
+        // and no longer listed.
+        [Fact]
+        public void DeletedItemIsListedAndGivenBack()
+        {
+            Item("09190001", "صنف محذوف", "0");
+            Assert.True(Items.Temporarydelete("09190001"));
+            Control screen = AdminProgram.Open("ItemsDeleted");
+            AdminProgram.Find<TextBox>(screen, "txt_SearchString").Text = "محذوف";
+            DataGridView list = AdminProgram.Find<DataGridView>(screen, "dgv");
+            Assert.Equal("09190001", list.Rows.Cast<DataGridViewRow>().Single().Cells[0].Value);
+            list.CurrentCell = list.Rows[0].Cells[0];
+            Screens.Click(AdminProgram.Find<Control>(screen, "btn_Restore"));
+            Assert.Equal("Y", Scalar("SELECT isActive FROM items WHERE ItemId = '09190001'"));
+            Assert.Empty(list.Rows.Cast<DataGridViewRow>());
+        }
+
+        // The batches of a dated item that expire within the month: the one still in stock; with the
+        // sold ones, the sold-out batch too; not the batch that expires later.
+        [Fact]
+        public void ExpiryReportListsTheBatchesThatExpireByTheDate()
+        {
+            Item("09200001", "صنف التاريخ", "0", "a_storeDate");
+            using (var con = TestDb.Open(Name))
+                TestDb.Exec(con, "INSERT INTO itemdate (INum, IDate, ItemId, UsedINum) VALUES (10, DATE_ADD(CURDATE(), INTERVAL 10 DAY), '09200001', 4), " +
+                    "(5, DATE_ADD(CURDATE(), INTERVAL 5 DAY), '09200001', 5), (3, DATE_ADD(CURDATE(), INTERVAL 60 DAY), '09200001', 0);");
+            Control screen = AdminProgram.Open("ItemsDateReport09200001");
+            Assert.Equal(new[] { "10|6" }, Rows(screen, "العدد الكلي", "العدد المتبقي").Select(r => r.Replace(".00", "")).ToArray());
+            AdminProgram.Find<CheckBox>(screen, "chk_Sold").Checked = true;
+            Screens.Click(AdminProgram.Find<Control>(screen, "btn_Show"));
+            Assert.Equal(new[] { "5|0", "10|6" }, Rows(screen, "العدد الكلي", "العدد المتبقي").Select(r => r.Replace(".00", "")).ToArray());
+        }
+
+        // An item's quantity by colour and size: red in sizes 40 (5 bought, 1 sold) and 42, blue in 40.
+        [Fact]
+        public void ColourSizeReportSumsTheQuantityOfEachColourAndSize()
+        {
+            Item("09210001", "حذاء", "0", "a_Shoes");
+            using (var con = TestDb.Open(Name))
+                TestDb.Exec(con, "INSERT INTO invoicesdet (theInvoiceId, theItemId, Quantity, Color, Size) VALUES (9210, '09210001', 5, '1█أحمر', '40'), (9210, '09210001', 3, '1█أحمر', '42'), " +
+                    "(9210, '09210001', 2, '2█أزرق', '40'), (9211, '09210001', -1, '1█أحمر', '40');");
+            Control screen = AdminProgram.Open("ItemsSizeCol09210001");
+            Assert.Equal(new[] { "أحمر|4|3|7", "أزرق|2||2" }, Rows(screen, "اللون", "40", "42", "المجموع"));
+            Assert.Equal("المجموع: 9", AdminProgram.Find<Label>(screen, "lbl_Total").Text);
+        }
     }
 }

@@ -165,10 +165,7 @@ namespace SelveLor.HrAttendance.Additions
 namespace SelveLor.Items
 {
     public class ClientPriceList : Home.NotJoinedYet { }
-    public class ItemColSizeReport : Home.NotJoinedYet { public ItemColSizeReport(string a0) { } }
     public class ItemCostRepair : Home.NotJoinedYet { }
-    public class ItemDateReports : Home.NotJoinedYet { public ItemDateReports(string a0, string a1) { } }
-    public class ItemsDeleted : Home.NotJoinedYet { }
 }
 namespace SelveLor.Items.CashDelivery
 {
