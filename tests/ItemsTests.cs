@@ -444,5 +444,79 @@ namespace Enterprise.Tests
             Assert.Equal(new[] { "أحمر|4|3|7", "أزرق|2||2" }, Rows(screen, "اللون", "40", "42", "المجموع"));
             Assert.Equal("المجموع: 9", AdminProgram.Find<Label>(screen, "lbl_Total").Text);
         }
+
+        // The cost of an item bought at 4 and then at 6 (10 each) put right: their average with the
+        // option Item-Costs-Added-Factor "Y-1" (a new database's), the last purchase's price without it.
+        [Fact]
+        public void CostRepairWorksTheCostOutFromThePurchases()
+        {
+            Item("09220001", "صنف التكلفة", "0");
+            string supplier = CoreDatabase.NewAccount("7", "مورد التكلفة");
+            CoreDatabase.Invoice("Buy", supplier, ("09220001", 10, 4));
+            CoreDatabase.Invoice("Buy", supplier, ("09220001", 10, 6));
+            Control screen = AdminProgram.Open("ItemsCostRepair");
+            AdminProgram.Find<Label>(screen, "lbl_Item").Text = "09220001";
+            Screens.Click(AdminProgram.Find<Control>(screen, "btn_Repair"));
+            Assert.Equal("5", Scalar("SELECT ItemCost FROM items WHERE ItemId = '09220001'"));
+            SelveLor.Classes.Database.SystemOptions.StoreOneOption("Item-Costs-Added-Factor", "N-1");
+            try { Screens.Click(AdminProgram.Find<Control>(screen, "btn_Repair")); }
+            finally { SelveLor.Classes.Database.SystemOptions.StoreOneOption("Item-Costs-Added-Factor", "Y-1"); }
+            Assert.Equal("6", Scalar("SELECT ItemCost FROM items WHERE ItemId = '09220001'"));
+            Assert.Equal(new[] { "09220001|6" }, Rows(screen, "رقم الصنف", "التكلفة"));
+        }
+
+        // A customer's price list: the items priced in the list that his account sells at (2), not
+        // those of list 1.
+        [Fact]
+        public void ClientPriceListShowsTheItemsOfTheCustomersList()
+        {
+            Item("09230001", "صنف القائمة 1", "0");
+            Item("09230002", "صنف القائمة 2", "0");
+            string customer = CoreDatabase.NewAccount("6", "زبون القائمة");
+            using (var con = TestDb.Open(Name))
+                TestDb.Exec(con, $"UPDATE accounts SET DefPrc = 2 WHERE AccountId = '{customer}';" +
+                    "INSERT INTO itemsprices (PriceListId, ItemId, SellPrice, BuyPrice, ItemUnit) VALUES (2, '09230001', 11, 0, ''), (2, '09230002', 12, 0, ''), (1, '09230001', 10, 0, '');");
+            Control screen = AdminProgram.Open("ClientPriceList");
+            AdminProgram.Find<Label>(screen, "lbl_Account").Text = customer;
+            Assert.Equal("2", AdminProgram.Find<Label>(screen, "lbl_PriceList").Text);
+            Screens.Click(AdminProgram.Find<Control>(screen, "btn_Show"));
+            Assert.Equal(new[] { "09230001|11", "09230002|12" }, Rows(screen, "رقم الصنف", "السعر").Where(r => r.StartsWith("0923")).ToArray());
+        }
+
+        // The sales of a produce-market item: two sale invoices (3 and 2 at 5), not its purchase.
+        [Fact]
+        public void HesbaInvoicesListTheItemsSales()
+        {
+            Item("09240001", "بندورة الحسبة", "0", "a_VegetableMarket");
+            string farmer = CoreDatabase.NewAccount("7", "مزارع"), buyer = CoreDatabase.NewAccount("6", "تاجر");
+            CoreDatabase.Invoice("Buy", farmer, ("09240001", 5, 4));
+            CoreDatabase.Invoice("Sell", buyer, ("09240001", -3, 5));
+            CoreDatabase.Invoice("Sell", buyer, ("09240001", -2, 5));
+            Control screen = AdminProgram.Open("ItemsHesbaAccountsInvoice");
+            AdminProgram.Find<Label>(screen, "lbl_Item").Text = "09240001";
+            Assert.Equal(new[] { "تاجر|3|15", "تاجر|2|10" }, Rows(screen, "الحساب", "الكمية", "القيمة"));
+            Assert.Equal("الكمية: 5    القيمة: 25", AdminProgram.Find<Label>(screen, "lbl_Total").Text);
+        }
+
+        // A shoe item's barcodes by colour and size are kept and read back as the invoices read a
+        // scanned barcode; a barcode that another item holds is refused.
+        [Fact]
+        public void ShoeBarcodesAreKeptWithTheirColourAndSize()
+        {
+            Item("09250001", "حذاء الباركود", "0", "a_Shoes");
+            Item("09250002", "حذاء آخر", "0", "a_Shoes");
+            new ItemsShoesMap { Barcode = "925-OTHER", Color = 1, Size = 41, RefItemId = "09250002" }.insert();
+            Control screen = AdminProgram.Open("ItemsShoesColorMap09250001");
+            DataGridView rows = AdminProgram.Find<DataGridView>(screen, "dgv");
+            rows.Rows.Add("925-RED-40", "3", "40");
+            rows.Rows.Add("925-RED-42", "3", "42");
+            Screens.Click(AdminProgram.Find<Control>(screen, "btn_Save"));
+            Assert.Equal("925-RED-40 3 40|925-RED-42 3 42", Scalar("SELECT GROUP_CONCAT(CONCAT_WS(' ', Barcode, Color, Size) ORDER BY Barcode SEPARATOR '|') FROM itemsshoesmap WHERE RefItemId = '09250001'"));
+            Assert.Equal(42, ItemsShoesMap.GetItemsMap("925-RED-42").Size);
+            rows.Rows.Add("925-OTHER", "1", "41");
+            Screens.Click(AdminProgram.Find<Control>(screen, "btn_Save"));
+            Assert.Equal("09250002", Scalar("SELECT RefItemId FROM itemsshoesmap WHERE Barcode = '925-OTHER'"));
+            Assert.Equal("2", Scalar("SELECT COUNT(*) FROM itemsshoesmap WHERE RefItemId = '09250001'"));
+        }
     }
 }

@@ -164,8 +164,6 @@ namespace SelveLor.HrAttendance.Additions
 }
 namespace SelveLor.Items
 {
-    public class ClientPriceList : Home.NotJoinedYet { }
-    public class ItemCostRepair : Home.NotJoinedYet { }
 }
 namespace SelveLor.Items.CashDelivery
 {
@@ -176,7 +174,6 @@ namespace SelveLor.Items.ItemAccountAllowed
 namespace SelveLor.Items.ItemHesba
 {
     public class HesbaAccounts : Home.NotJoinedYet { }
-    public class HesbaAccountsInvoice : Home.NotJoinedYet { }
 }
 namespace SelveLor.Items.ItemLastPriceManage
 {
@@ -207,7 +204,6 @@ namespace SelveLor.Items.ItemQuantityComparator
 }
 namespace SelveLor.Items.ItemShoesColorMap
 {
-    public class ItemShoesColorMap : Home.NotJoinedYet { public ItemShoesColorMap(string a0) { } }
 }
 namespace SelveLor.Items.ItemSupplierAccount
 {

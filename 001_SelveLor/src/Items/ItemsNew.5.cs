@@ -607,6 +607,12 @@ namespace SelveLor.Items
             StartForm.myHome.TabMethod("new", "ItemsNew", Functions.getLangStr("AddItem"));
         }
 
+        /// <summary>The barcodes of the shoe item's colours and sizes (ItemShoesColorMap), in a new tab.</summary>
+        private void btn_MapShoes_Click(object sender, EventArgs e)
+        {
+            StartForm.myHome.TabMethod("new", "ItemsShoesColorMap" + txt_ItemId.Text, btn_MapShoes.labelText);
+        }
+
         /// <summary>Leaves the card: the search text that opened it is forgotten and its tab closed.</summary>
         private void FunBack(object sender, EventArgs e)
         {

@@ -1382,6 +1382,7 @@ namespace SelveLor.Items
             this.btn_Add.Click += new System.EventHandler(this.btn_Add_Click);
             this.btn_Save.Click += new System.EventHandler(this.btn_Save_Click);
             this.btn_Back.Click += new System.EventHandler(this.FunBack);
+            this.btn_MapShoes.Click += new System.EventHandler(this.btn_MapShoes_Click);
             this.btn_new.Click += new System.EventHandler(this.btn_new_Click);
             this.btn_NewCont.Click += new System.EventHandler(this.btn_new_Click);
             this.Chk_ItemsMoneyAcc.CheckedChanged += new System.EventHandler(this.Chk_ItemsMoneyAcc_CheckedChanged);
