@@ -518,5 +518,34 @@ namespace Enterprise.Tests
             Assert.Equal("09250002", Scalar("SELECT RefItemId FROM itemsshoesmap WHERE Barcode = '925-OTHER'"));
             Assert.Equal("2", Scalar("SELECT COUNT(*) FROM itemsshoesmap WHERE RefItemId = '09250001'"));
         }
+
+        // The home search's "add item" goes down the tree from the root: a category chosen there opens the
+        // item card under it with its next number (the root item 0 gives the categories' numbers).
+        [Fact]
+        public void HomeSearchAddsAnItemUnderAChosenCategory()
+        {
+            Types();
+            Item("0926", "فئة البحث", "0", "c_cont");
+            AdminProgram.Home.tabControl1.SelectedIndex = 0;
+            Control home = AdminProgram.Home.tabControl1.TabPages[0].Controls[0];
+            var search = AdminProgram.Find<TextBox>(home, "tbSearch");
+            var list = AdminProgram.Find<ListView>(home, "listView1");
+            typeof(SelveLor.Home.MainForm).GetMethod("MainForm_KeyDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(AdminProgram.Home, new object[] { null, new KeyEventArgs(Keys.S) });
+            search.Text = "صنف البحث الجديد";
+            var click = typeof(Control).GetMethod("OnMouseClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            foreach (string tag in new[] { "***IT0", "***IT0926" })
+            {
+                ListViewItem entry = list.Items.Cast<ListViewItem>().Single(it => it.Tag.ToString() == tag);
+                list.SelectedItems.Clear();
+                entry.Selected = true;
+                click.Invoke(list, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
+            }
+            AdminProgram.Pump(null, 300);
+            Control card = AdminProgram.Screen;
+            Assert.Equal("0926", AdminProgram.Find<Label>(card, "lblParentId").Text);
+            Assert.Equal("09260001", AdminProgram.Find<TextBox>(card, "txt_ItemId").Text);
+            AdminProgram.Home.TabClose(false);
+        }
     }
 }
