@@ -398,5 +398,154 @@ namespace Enterprise.Tests
             screen = AdminProgram.Open("ItemsStoresOrder09180001");
             Assert.Equal(new[] { "Buy|13", "المجموع|13" }, Rows(screen, "النوع", "الكمية").Select(r => r.Replace(".000000", "")).ToArray());
         }
+
+        // A deleted item that documents name is listed among the deleted items; given back, it is active
+        // and no longer listed.
+        [Fact]
+        public void DeletedItemIsListedAndGivenBack()
+        {
+            Item("09190001", "صنف محذوف", "0");
+            Assert.True(Items.Temporarydelete("09190001"));
+            Control screen = AdminProgram.Open("ItemsDeleted");
+            AdminProgram.Find<TextBox>(screen, "txt_SearchString").Text = "محذوف";
+            DataGridView list = AdminProgram.Find<DataGridView>(screen, "dgv");
+            Assert.Equal("09190001", list.Rows.Cast<DataGridViewRow>().Single().Cells[0].Value);
+            list.CurrentCell = list.Rows[0].Cells[0];
+            Screens.Click(AdminProgram.Find<Control>(screen, "btn_Restore"));
+            Assert.Equal("Y", Scalar("SELECT isActive FROM items WHERE ItemId = '09190001'"));
+            Assert.Empty(list.Rows.Cast<DataGridViewRow>());
+        }
+
+        // The batches of a dated item that expire within the month: the one still in stock; with the
+        // sold ones, the sold-out batch too; not the batch that expires later.
+        [Fact]
+        public void ExpiryReportListsTheBatchesThatExpireByTheDate()
+        {
+            Item("09200001", "صنف التاريخ", "0", "a_storeDate");
+            using (var con = TestDb.Open(Name))
+                TestDb.Exec(con, "INSERT INTO itemdate (INum, IDate, ItemId, UsedINum) VALUES (10, DATE_ADD(CURDATE(), INTERVAL 10 DAY), '09200001', 4), " +
+                    "(5, DATE_ADD(CURDATE(), INTERVAL 5 DAY), '09200001', 5), (3, DATE_ADD(CURDATE(), INTERVAL 60 DAY), '09200001', 0);");
+            Control screen = AdminProgram.Open("ItemsDateReport09200001");
+            Assert.Equal(new[] { "10|6" }, Rows(screen, "العدد الكلي", "العدد المتبقي").Select(r => r.Replace(".00", "")).ToArray());
+            AdminProgram.Find<CheckBox>(screen, "chk_Sold").Checked = true;
+            Screens.Click(AdminProgram.Find<Control>(screen, "btn_Show"));
+            Assert.Equal(new[] { "5|0", "10|6" }, Rows(screen, "العدد الكلي", "العدد المتبقي").Select(r => r.Replace(".00", "")).ToArray());
+        }
+
+        // An item's quantity by colour and size: red in sizes 40 (5 bought, 1 sold) and 42, blue in 40.
+        [Fact]
+        public void ColourSizeReportSumsTheQuantityOfEachColourAndSize()
+        {
+            Item("09210001", "حذاء", "0", "a_Shoes");
+            using (var con = TestDb.Open(Name))
+                TestDb.Exec(con, "INSERT INTO invoicesdet (theInvoiceId, theItemId, Quantity, Color, Size) VALUES (9210, '09210001', 5, '1█أحمر', '40'), (9210, '09210001', 3, '1█أحمر', '42'), " +
+                    "(9210, '09210001', 2, '2█أزرق', '40'), (9211, '09210001', -1, '1█أحمر', '40');");
+            Control screen = AdminProgram.Open("ItemsSizeCol09210001");
+            Assert.Equal(new[] { "أحمر|4|3|7", "أزرق|2||2" }, Rows(screen, "اللون", "40", "42", "المجموع"));
+            Assert.Equal("المجموع: 9", AdminProgram.Find<Label>(screen, "lbl_Total").Text);
+        }
+
+        // The cost of an item bought at 4 and then at 6 (10 each) put right: their average with the
+        // option Item-Costs-Added-Factor "Y-1" (a new database's), the last purchase's price without it.
+        [Fact]
+        public void CostRepairWorksTheCostOutFromThePurchases()
+        {
+            Item("09220001", "صنف التكلفة", "0");
+            string supplier = CoreDatabase.NewAccount("7", "مورد التكلفة");
+            CoreDatabase.Invoice("Buy", supplier, ("09220001", 10, 4));
+            CoreDatabase.Invoice("Buy", supplier, ("09220001", 10, 6));
+            Control screen = AdminProgram.Open("ItemsCostRepair");
+            AdminProgram.Find<Label>(screen, "lbl_Item").Text = "09220001";
+            Screens.Click(AdminProgram.Find<Control>(screen, "btn_Repair"));
+            Assert.Equal("5", Scalar("SELECT ItemCost FROM items WHERE ItemId = '09220001'"));
+            SelveLor.Classes.Database.SystemOptions.StoreOneOption("Item-Costs-Added-Factor", "N-1");
+            try { Screens.Click(AdminProgram.Find<Control>(screen, "btn_Repair")); }
+            finally { SelveLor.Classes.Database.SystemOptions.StoreOneOption("Item-Costs-Added-Factor", "Y-1"); }
+            Assert.Equal("6", Scalar("SELECT ItemCost FROM items WHERE ItemId = '09220001'"));
+            Assert.Equal(new[] { "09220001|6" }, Rows(screen, "رقم الصنف", "التكلفة"));
+        }
+
+        // A customer's price list: the items priced in the list that his account sells at (2), not
+        // those of list 1.
+        [Fact]
+        public void ClientPriceListShowsTheItemsOfTheCustomersList()
+        {
+            Item("09230001", "صنف القائمة 1", "0");
+            Item("09230002", "صنف القائمة 2", "0");
+            string customer = CoreDatabase.NewAccount("6", "زبون القائمة");
+            using (var con = TestDb.Open(Name))
+                TestDb.Exec(con, $"UPDATE accounts SET DefPrc = 2 WHERE AccountId = '{customer}';" +
+                    "INSERT INTO itemsprices (PriceListId, ItemId, SellPrice, BuyPrice, ItemUnit) VALUES (2, '09230001', 11, 0, ''), (2, '09230002', 12, 0, ''), (1, '09230001', 10, 0, '');");
+            Control screen = AdminProgram.Open("ClientPriceList");
+            AdminProgram.Find<Label>(screen, "lbl_Account").Text = customer;
+            Assert.Equal("2", AdminProgram.Find<Label>(screen, "lbl_PriceList").Text);
+            Screens.Click(AdminProgram.Find<Control>(screen, "btn_Show"));
+            Assert.Equal(new[] { "09230001|11", "09230002|12" }, Rows(screen, "رقم الصنف", "السعر").Where(r => r.StartsWith("0923")).ToArray());
+        }
+
+        // The sales of a produce-market item: two sale invoices (3 and 2 at 5), not its purchase.
+        [Fact]
+        public void HesbaInvoicesListTheItemsSales()
+        {
+            Item("09240001", "بندورة الحسبة", "0", "a_VegetableMarket");
+            string farmer = CoreDatabase.NewAccount("7", "مزارع"), buyer = CoreDatabase.NewAccount("6", "تاجر");
+            CoreDatabase.Invoice("Buy", farmer, ("09240001", 5, 4));
+            CoreDatabase.Invoice("Sell", buyer, ("09240001", -3, 5));
+            CoreDatabase.Invoice("Sell", buyer, ("09240001", -2, 5));
+            Control screen = AdminProgram.Open("ItemsHesbaAccountsInvoice");
+            AdminProgram.Find<Label>(screen, "lbl_Item").Text = "09240001";
+            Assert.Equal(new[] { "تاجر|3|15", "تاجر|2|10" }, Rows(screen, "الحساب", "الكمية", "القيمة"));
+            Assert.Equal("الكمية: 5    القيمة: 25", AdminProgram.Find<Label>(screen, "lbl_Total").Text);
+        }
+
+        // A shoe item's barcodes by colour and size are kept and read back as the invoices read a
+        // scanned barcode; a barcode that another item holds is refused.
+        [Fact]
+        public void ShoeBarcodesAreKeptWithTheirColourAndSize()
+        {
+            Item("09250001", "حذاء الباركود", "0", "a_Shoes");
+            Item("09250002", "حذاء آخر", "0", "a_Shoes");
+            new ItemsShoesMap { Barcode = "925-OTHER", Color = 1, Size = 41, RefItemId = "09250002" }.insert();
+            Control screen = AdminProgram.Open("ItemsShoesColorMap09250001");
+            DataGridView rows = AdminProgram.Find<DataGridView>(screen, "dgv");
+            rows.Rows.Add("925-RED-40", "3", "40");
+            rows.Rows.Add("925-RED-42", "3", "42");
+            Screens.Click(AdminProgram.Find<Control>(screen, "btn_Save"));
+            Assert.Equal("925-RED-40 3 40|925-RED-42 3 42", Scalar("SELECT GROUP_CONCAT(CONCAT_WS(' ', Barcode, Color, Size) ORDER BY Barcode SEPARATOR '|') FROM itemsshoesmap WHERE RefItemId = '09250001'"));
+            Assert.Equal(42, ItemsShoesMap.GetItemsMap("925-RED-42").Size);
+            rows.Rows.Add("925-OTHER", "1", "41");
+            Screens.Click(AdminProgram.Find<Control>(screen, "btn_Save"));
+            Assert.Equal("09250002", Scalar("SELECT RefItemId FROM itemsshoesmap WHERE Barcode = '925-OTHER'"));
+            Assert.Equal("2", Scalar("SELECT COUNT(*) FROM itemsshoesmap WHERE RefItemId = '09250001'"));
+        }
+
+        // The home search's "add item" goes down the tree from the root: a category chosen there opens the
+        // item card under it with its next number (the root item 0 gives the categories' numbers).
+        [Fact]
+        public void HomeSearchAddsAnItemUnderAChosenCategory()
+        {
+            Types();
+            Item("0926", "فئة البحث", "0", "c_cont");
+            AdminProgram.Home.tabControl1.SelectedIndex = 0;
+            Control home = AdminProgram.Home.tabControl1.TabPages[0].Controls[0];
+            var search = AdminProgram.Find<TextBox>(home, "tbSearch");
+            var list = AdminProgram.Find<ListView>(home, "listView1");
+            typeof(SelveLor.Home.MainForm).GetMethod("MainForm_KeyDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(AdminProgram.Home, new object[] { null, new KeyEventArgs(Keys.S) });
+            search.Text = "صنف البحث الجديد";
+            var click = typeof(Control).GetMethod("OnMouseClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            foreach (string tag in new[] { "***IT0", "***IT0926" })
+            {
+                ListViewItem entry = list.Items.Cast<ListViewItem>().Single(it => it.Tag.ToString() == tag);
+                list.SelectedItems.Clear();
+                entry.Selected = true;
+                click.Invoke(list, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
+            }
+            AdminProgram.Pump(null, 300);
+            Control card = AdminProgram.Screen;
+            Assert.Equal("0926", AdminProgram.Find<Label>(card, "lblParentId").Text);
+            Assert.Equal("09260001", AdminProgram.Find<TextBox>(card, "txt_ItemId").Text);
+            AdminProgram.Home.TabClose(false);
+        }
     }
 }

@@ -98,11 +98,6 @@ namespace SelveLor.HrAttendance.Additions
 }
 namespace SelveLor.Items
 {
-    public class ClientPriceList : Home.NotJoinedYet { }
-    public class ItemColSizeReport : Home.NotJoinedYet { public ItemColSizeReport(string a0) { } }
-    public class ItemCostRepair : Home.NotJoinedYet { }
-    public class ItemDateReports : Home.NotJoinedYet { public ItemDateReports(string a0, string a1) { } }
-    public class ItemsDeleted : Home.NotJoinedYet { }
 }
 namespace SelveLor.Items.CashDelivery
 {
@@ -113,7 +108,6 @@ namespace SelveLor.Items.ItemAccountAllowed
 namespace SelveLor.Items.ItemHesba
 {
     public class HesbaAccounts : Home.NotJoinedYet { }
-    public class HesbaAccountsInvoice : Home.NotJoinedYet { }
 }
 namespace SelveLor.Items.ItemLastPriceManage
 {
@@ -140,7 +134,6 @@ namespace SelveLor.Items.ItemQuantityComparator
 }
 namespace SelveLor.Items.ItemShoesColorMap
 {
-    public class ItemShoesColorMap : Home.NotJoinedYet { public ItemShoesColorMap(string a0) { } }
 }
 namespace SelveLor.Items.ItemSupplierAccount
 {
