@@ -24,7 +24,8 @@ namespace SelveLor.Items.ItemProduction
     {
         public static Classes.Production dumpProduction;
         public readonly ItemLines Products, Materials;
-        public readonly CustomButton btn_Materials = new CustomButton { Name = "btn_Materials", labelText = "المواد الخام", Icon = Properties.Resources.Process, Location = new Point(570, 488) };
+        /// <summary>Fills the materials (F6 on the main window, for a screen tagged "Production").</summary>
+        public readonly Button BtnCostsFill = new Button { Name = "BtnCostsFill", Text = "المواد الخام", FlatStyle = FlatStyle.Flat, ForeColor = Color.White };
         readonly Label lbl_StoreId;
         readonly char send;
         Classes.Production production;
@@ -40,11 +41,13 @@ namespace SelveLor.Items.ItemProduction
             dumpProduction = null;
             InvoicesDet first = production?.InvoiceBuy?.InvoiceDetailList.FirstOrDefault() ?? production?.InvoiceSell?.InvoiceDetailList.FirstOrDefault();
             lbl_StoreId = StoreField("المخزن", "Store", first != null ? first.StoreId.ToString() : UserParameter.CurrentUser.DefStore);
-            Field("ملاحظات", txt_Note, 0);
+            Field("ملاحظات", txt_Note, 300);
+            Field("", BtnCostsFill, 0);
+            PP.Tag = "Production";
             Products = new ItemLines("Products", "الأصناف المنتجة", PP, new Rectangle(450, 110, 420, 370));
             Materials = new ItemLines("Materials", "المواد الخام", PP, new Rectangle(20, 110, 420, 370));
-            PP.Controls.AddRange(new Control[] { Products, Materials, btn_Materials });
-            btn_Materials.Click += (s, e) => FillMaterials();
+            PP.Controls.AddRange(new Control[] { Products, Materials });
+            BtnCostsFill.Click += (s, e) => FillMaterials();
             txt_String.Text = "إنتاج رقم " + (production != null && production.ProductionId > 0 ? production.ProductionId.ToString()
                 : (int.Parse(Functions.GetVal1(Classes.Database.MySQLClass.cmd1, "COUNT(productionid)", "production", "", true)) + 1).ToString());
             if (production == null) return;
@@ -53,7 +56,7 @@ namespace SelveLor.Items.ItemProduction
             dtp_Date.Value = production.ProductionDate;
             Products.Load(production.InvoiceBuy?.InvoiceDetailList ?? new List<InvoicesDet>());
             Materials.Load(production.InvoiceSell?.InvoiceDetailList ?? new List<InvoicesDet>());
-            if (Posted) Lock(Products, Materials, btn_Materials, P1);
+            if (Posted) Lock(Products, Materials, P1);
         }
 
         bool Draft => production != null && production.ProductionId > 0 && production.IsActive == 'N';
@@ -149,7 +152,7 @@ namespace SelveLor.Items.ItemProduction
             if (production.ProductionId == 0) Keep(new Invoices(), new Invoices(), 'Y');
             ItemMovement.Post(sell, buy, "Production", production.ProductionId.ToString());
             Keep(sell, buy, 'Y');
-            Lock(Products, Materials, btn_Materials, P1);
+            Lock(Products, Materials, P1);
             return true;
         }
 
