@@ -493,5 +493,37 @@ namespace Enterprise.Tests
             Assert.Equal("2017-05-25|الاستقلال", Scalar($"SELECT GROUP_CONCAT(CONCAT(Date, '|', Description)) FROM holidays WHERE SysId = {system}"));
             AdminProgram.Home.TabClose(false);
         }
+            // Three suit bookings (one cancelled): the list of all shows the two live ones with their count and total price;
+        // the cancelled list shows the third; the list of a suit shows its bookings, and a text narrows to a customer.
+        [Fact]
+        public void TheWeddingListsShowTheBookingsOfTheirKind()
+        {
+            string customer = CoreDatabase.NewAccount("6", "عريس القائمة");
+            long Booking(string suit, double price, char state, string title)
+            {
+                var note = new SelveLor.Classes.Notes('N') { NoteTitle = title, NoteF3 = suit, NoteF4 = price.ToString(), NoteF = state,
+                    NoteF1 = "0799" + SelveLor.Welcome.Globals.GlobalVars.SEP, NoteDate2 = new DateTime(2018, 7, 20), NoteDate3 = new DateTime(2018, 7, 22) };
+                Assert.True(note.insert());
+                return note.NoteId;
+            }
+            long first = Booking("suit-77", 300, 'A', customer), second = Booking("suit-88", 200, 'T', "ضيف القائمة"), cancelled = Booking("suit-77", 150, 'C', customer);
+            Control all = AdminProgram.Open("NoteWeddingsAll");
+            DataGridView dgv = Find<DataGridView>(all, "dgv");
+            Assert.Equal(new[] { first.ToString(), second.ToString() }, Ids(all));
+            Assert.Equal(new[] { "2", "500.0" }, new[] { Find<TextBox>(all, "txt_Count").Text, Find<TextBox>(all, "txt_Total").Text });
+            Assert.Equal("عريس القائمة", dgv.Rows[0].Cells[4].Value);
+            Assert.False(dgv.Columns[3].Visible);
+            Find<TextBox>(all, "txt_Search").Text = "ضيف";
+            Screens.Click(Find<Control>(all, "btn_Show"));
+            Assert.Equal(new[] { second.ToString() }, Ids(all));
+            AdminProgram.Home.TabClose(false);
+
+            Assert.Equal(new[] { cancelled.ToString() }, Ids(AdminProgram.Open("NoteWeddingsCanceled")));
+            AdminProgram.Home.TabClose(false);
+            Assert.Equal(new[] { first.ToString() }, Ids(AdminProgram.Open("NoteWeddingsSearchBySuitIdsuit-77")));
+            AdminProgram.Home.TabClose(false);
+        }
+
+        static string[] Ids(Control screen) => Find<DataGridView>(screen, "dgv").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value.ToString()).ToArray();
     }
 }

@@ -332,7 +332,6 @@ namespace SelveLor.Money.TouchMoney
 namespace SelveLor.Notes
 {
     public class AddMemo2 : Home.NotJoinedYet { public static int whichTab; }
-    public class NoteWeddingsAll : Home.NotJoinedYet { public NoteWeddingsAll(int a0, string a1, string a2, int[] a3, char a4, string a5) { } }
     public class NotesTypes : Home.NotJoinedYet { }
     public class PrivilegesManager : Home.NotJoinedYet { }
 }

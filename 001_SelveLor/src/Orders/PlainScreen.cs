@@ -20,6 +20,7 @@ namespace SelveLor.Orders
             SelectionMode = DataGridViewSelectionMode.FullRowSelect, RowHeadersVisible = false };
         protected readonly Panel P1 = new Panel { Name = "P1" };
         int boxes, buttons;
+        bool binding;
 
         public PlainScreen(string title, int cardLines = 2)
         {
@@ -32,6 +33,14 @@ namespace SelveLor.Orders
             dgv.Bounds = new Rectangle(20, P1.Bottom + 8, 850, 480 - P1.Bottom - 8);
             ControlsStyle.FormatDgv(dgv);
             dgv.CellClick += (s, e) => { if (e.RowIndex >= 0) RowChosen(dgv.Rows[e.RowIndex]); };
+            // The grid makes its columns once it is bound (shown in its tab).
+            dgv.DataBindingComplete += (s, e) =>
+            {
+                if (binding) return;
+                binding = true;
+                try { Bound(); }
+                finally { binding = false; }
+            };
             PP.Controls.AddRange(new Control[] { P1, dgv });
         }
 
@@ -81,9 +90,11 @@ namespace SelveLor.Orders
 
         protected static bool Confirm(string text) => ScreenMessages.GetPanel(Global.Functions.getLangStr("Confirm"), text, true, true);
 
-        protected void Show(DataTable rows)
+        protected void Show(DataTable rows) => dgv.DataSource = rows;
+
+        /// <summary>The columns of the bound rows: the first (the rows' id) is hidden.</summary>
+        protected virtual void Bound()
         {
-            dgv.DataSource = rows;
             if (dgv.Columns.Count > 0) dgv.Columns[0].Visible = false;
         }
 

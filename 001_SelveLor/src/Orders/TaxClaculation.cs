@@ -49,6 +49,9 @@ namespace SelveLor.Orders
             LoadMonth();
         }
 
+        // Every column shows: the first is the tick.
+        protected override void Bound() { }
+
         string Month => (cmb_Month.SelectedIndex + 1).ToString();
 
         void LoadMonth()

@@ -33,6 +33,9 @@ namespace SelveLor.Orders
             Button("btn_Back", Functions.getLangStr("Back"), Resources.FunBack, () => Welcome.StartForm.myHome.TabClose(false));
         }
 
+        // Every column shows: the first is the account's id.
+        protected override void Bound() { }
+
         void ShowRows()
         {
             if (lbl_AccountId.Text == "")
