@@ -208,7 +208,6 @@ namespace SelveLor.Money.TouchMoney
 namespace SelveLor.Notes
 {
     public class AddMemo2 : Home.NotJoinedYet { public static int whichTab; }
-    public class NoteWeddingsAll : Home.NotJoinedYet { public NoteWeddingsAll(int a0, string a1, string a2, int[] a3, char a4, string a5) { } }
 }
 namespace SelveLor.Orders
 {
