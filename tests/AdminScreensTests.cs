@@ -641,5 +641,42 @@ namespace Enterprise.Tests
             Assert.Equal("Contract:«phone»:Tel2", Fields());
             Close();
         }
+    
+        [Fact]
+        public void ThePainterDrawsInTheChosenColoursAndSavesThePicture()
+        {
+            Control screen = AdminProgram.Open("PaintForm");
+            PictureBox page = Find<PictureBox>(screen, "pic_Page");
+            void Mouse(string what, int x, int y) => typeof(Control).GetMethod("OnMouse" + what, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(page, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
+            Screens.Click(Find<Label>(screen, "clr1"));
+            Mouse("Down", 10, 10); Mouse("Move", 60, 10); Mouse("Up", 100, 10);
+            Screens.Click(Find<Label>(screen, "clr3"));
+            Mouse("Down", 10, 50); Mouse("Up", 10, 150);
+            string file = Path.Combine(program.Dir, "drawing.png");
+            var answer = new System.Windows.Forms.Timer { Interval = 200 };
+            answer.Tick += (s, e) =>
+            {
+                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.GetType().FullName.Contains("CommonDialog"));
+                if (dialog == null) return;
+                answer.Stop();
+                var all = new System.Collections.Generic.List<Control> { dialog };
+                for (int i = 0; i < all.Count; i++) all.AddRange(all[i].Controls.Cast<Control>());
+                all.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+                all.OfType<Button>().First(b => b.Text.Replace("&", "") == "Save").PerformClick();
+            };
+            answer.Start();
+            Screens.Click(Find<Control>(screen, "btn_Save"));
+            answer.Dispose();
+            using (var saved = new System.Drawing.Bitmap(file))
+            {
+                Assert.Equal(System.Drawing.Color.Red.ToArgb(), saved.GetPixel(80, 10).ToArgb());
+                Assert.Equal(System.Drawing.Color.Blue.ToArgb(), saved.GetPixel(10, 100).ToArgb());
+                Assert.Equal(System.Drawing.Color.White.ToArgb(), saved.GetPixel(80, 100).ToArgb());
+            }
+            Screens.Click(Find<Control>(screen, "btn_Clear"));
+            Assert.Equal(System.Drawing.Color.White.ToArgb(), ((System.Drawing.Bitmap)page.Image).GetPixel(80, 10).ToArgb());
+            Close();
+        }
     }
 }

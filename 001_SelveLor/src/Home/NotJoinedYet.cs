@@ -407,7 +407,6 @@ namespace SelveLor.Tables.Users
 }
 namespace SelveLor.Utility
 {
-    public class PaintForm : Home.NotJoinedYet { }
 }
 namespace SelveLor.Welcome
 {
