@@ -278,7 +278,6 @@ namespace SelveLor.Tables.Users
 }
 namespace SelveLor.Utility
 {
-    public class PaintForm : Home.NotJoinedYet { }
 }
 namespace SelveLor.Welcome
 {
