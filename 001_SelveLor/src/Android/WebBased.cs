@@ -31,7 +31,8 @@ namespace SelveLor.Android
         public void CloseConnection()
         {
             waitForUser.Dispose();
-            ClientAsyncHttpServer.CloseAsync().Wait(5000);
+            // Closed away from the window's thread, which waits for it.
+            System.Threading.Tasks.Task.Run(() => ClientAsyncHttpServer.CloseAsync()).Wait(5000);
         }
     }
 }
