@@ -525,5 +525,28 @@ namespace Enterprise.Tests
         }
 
         static string[] Ids(Control screen) => Find<DataGridView>(screen, "dgv").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value.ToString()).ToArray();
+            // The points of two employees on two sales between the dates (one 2 + 3, the other 1): 5 and 1, 6 in all; of a
+        // store where the sales have no line, none.
+        [Fact]
+        public void TheEmployeesPointsOnTheInvoicesAreTotalled()
+        {
+            string customer = CoreDatabase.NewAccount("6", "زبون النقاط");
+            CoreDatabase.NewItem("pts-pen", "قلم النقاط");
+            Invoices first = CoreDatabase.Invoice("Sell", customer, ("pts-pen", -1, 4)), second = CoreDatabase.Invoice("Sell", customer, ("pts-pen", -1, 6));
+            Exec("INSERT INTO employees (EmployeeId, EmployeeString) VALUES ('pts-e1', 'موظف أول'), ('pts-e2', 'موظف ثان');" +
+                $"INSERT INTO money (MoneyId, MoneyType, MoneyString, MoneyDate, isActive) VALUES (9400, 'Invoice_S', 'فاتورة', NOW(), 'Y'), (9401, 'Invoice_S', 'فاتورة', NOW(), 'Y');" +
+                $"INSERT INTO moneydet (MoneyId, DetId, theAccountId, MoneyPos, MoneyNeg, theInvoiceId) VALUES (9400, 1, '{customer}', 4, 0, {first.InvoiceId}), (9401, 1, '{customer}', 6, 0, {second.InvoiceId});");
+            foreach (var (emp, invoice, points) in new[] { ("pts-e1", first, 2.0), ("pts-e1", second, 3.0), ("pts-e2", second, 1.0) })
+                Assert.True(new InvoiceEmployee { theEmpID = emp, theInvoiceId = invoice.InvoiceId, Points = points }.insert());
+            Control screen = AdminProgram.Open("InvoicesEmployees");
+            Screens.Click(Find<Control>(screen, "btn_Show"));
+            DataGridView dgv = Find<DataGridView>(screen, "dgv");
+            Assert.Equal(new[] { "pts-e1|5", "pts-e2|1" }, dgv.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value + "|" + r.Cells[3].Value).ToArray());
+            Assert.Equal("6.0", Find<TextBox>(screen, "txt_Total").Text);
+            Pick(screen, "txt_StoreStr", "lbl_StoreId", "2", "مخزن آخر");
+            Screens.Click(Find<Control>(screen, "btn_Show"));
+            Assert.Equal(0, dgv.Rows.Count);
+            AdminProgram.Home.TabClose(false);
+        }
     }
 }
