@@ -678,5 +678,20 @@ namespace Enterprise.Tests
             Assert.Equal(System.Drawing.Color.White.ToArgb(), ((System.Drawing.Bitmap)page.Image).GetPixel(80, 10).ToArgb());
             Close();
         }
+    
+        [Fact]
+        public void F1ListsTheKeysOfTheMainWindowAndOfTheScreenShown()
+        {
+            AdminProgram.Open("FullSearch");
+            string[] keys = null;
+            Screens.Answering(() => typeof(MainForm).GetMethod("MainForm_KeyDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(Main, new object[] { null, new KeyEventArgs(Keys.F1) }),
+                f => keys = Find<DataGridView>(f, "dgv").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value + ":" + r.Cells[1].Value).ToArray());
+            Assert.Contains("Ctrl+Shift+W:إغلاق جميع الصفحات", keys);
+            Assert.Contains("F2:فتح المختار", keys);
+            // Not the keys of another screen.
+            Assert.DoesNotContain("F8:شيك", keys);
+            Close();
+        }
     }
 }

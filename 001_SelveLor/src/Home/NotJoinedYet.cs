@@ -393,7 +393,6 @@ namespace SelveLor.Report.WordTemplate
 }
 namespace SelveLor.Style
 {
-    public class ShortcutsModernPopup : Home.NotJoinedYet { public ShortcutsModernPopup(string a0) { } }
 }
 namespace SelveLor.Tables.Police
 {
