@@ -22,10 +22,7 @@ namespace SelveLor.Items
         {
             lbl_ItemId = Searcher("الصنف", "Item", "item", 0, 0);
             lbl_CategoryId = Searcher("الفئة", "Category", "ItemParent", 1, 0);
-            CustomButton btn_Repair = new CustomButton { Name = "btn_Repair", Icon = Properties.Resources.Process, labelText = "تعديل التكلفة" };
-            btn_Repair.Location = new System.Drawing.Point(btn_Back.Left - btn_Repair.Width - 20, btn_Back.Top);
-            btn_Repair.Click += (s, e) => Repair();
-            PP.Controls.Add(btn_Repair);
+            AddButton("btn_Repair", "تعديل التكلفة", Properties.Resources.Process, Repair);
             ShowRows();
         }
 

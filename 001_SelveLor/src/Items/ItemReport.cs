@@ -12,9 +12,10 @@ using SelveLor.Welcome;
 namespace SelveLor.Items
 {
     /// <summary>
-    /// The look that the item reports written for the port share, as the joined reports lay it out:
-    /// the filters on P1, the rows in dgv under them, a line of totals (lbl_Total), "عرض" (btn_Show,
-    /// which runs ShowRows) and "رجوع".
+    /// The look that the item reports and lists written for the port share, as the joined reports lay
+    /// it out: the filters on P1, the rows in dgv under them, a line of totals (lbl_Total), and the
+    /// buttons along the bottom from the right: "عرض" (btn_Show, which runs ShowRows; a list without it
+    /// has its own buttons, AddButton) and "رجوع" last.
     /// </summary>
     public class ItemReport : Form
     {
@@ -24,8 +25,9 @@ namespace SelveLor.Items
         protected readonly Label lbl_Total = new Label { Name = "lbl_Total", ForeColor = Color.White };
         protected readonly CustomButton btn_Show = new CustomButton { Name = "btn_Show", Icon = Properties.Resources.FunSearch };
         protected readonly CustomButton btn_Back = new CustomButton { Name = "btn_Back", Icon = Properties.Resources.FunBack };
+        readonly System.Collections.Generic.List<Control> buttons = new System.Collections.Generic.List<Control>();
 
-        protected ItemReport(int filtersHeight = 100)
+        protected ItemReport(int filtersHeight = 100, bool show = true)
         {
             PP.BackColor = ControlsStyle.getColor(0, 0);
             P1.Bounds = new Rectangle(20, 20, 850, filtersHeight);
@@ -36,11 +38,25 @@ namespace SelveLor.Items
             lbl_Total.Font = ControlsStyle.coconFont[4];
             btn_Show.labelText = "عرض";
             btn_Back.labelText = Functions.getLangStr("Back", "");
-            PP.Controls.AddRange(new Control[] { P1, dgv, lbl_Total, btn_Show, btn_Back });
-            ControlsStyle.ArrangeButtons(870, 488, 20, btn_Show, btn_Back);
-            btn_Show.Click += (s, e) => ShowRows();
+            PP.Controls.AddRange(new Control[] { P1, dgv, lbl_Total, btn_Back });
+            buttons.Add(btn_Back);
+            ControlsStyle.ArrangeButtons(870, 488, 20, btn_Back);
+            if (show) AddButton(btn_Show, ShowRows);
             btn_Back.Click += (s, e) => StartForm.myHome.TabClose(false);
         }
+
+        /// <summary>A button before "رجوع", that runs click.</summary>
+        protected CustomButton AddButton(CustomButton button, Action click)
+        {
+            button.Click += (s, e) => click();
+            PP.Controls.Add(button);
+            buttons.Insert(buttons.Count - 1, button);
+            ControlsStyle.ArrangeButtons(870, 488, 20, buttons.ToArray());
+            return button;
+        }
+
+        protected CustomButton AddButton(string name, string caption, Image icon, Action click) =>
+            AddButton(new CustomButton { Name = name, labelText = caption, Icon = icon }, click);
 
         /// <summary>Fills dgv with the rows that the filters choose.</summary>
         protected virtual void ShowRows() { }
@@ -59,12 +75,18 @@ namespace SelveLor.Items
             return control;
         }
 
-        /// <summary>A search box of the kind type (A_Searcher) as a filter; the chosen row's id is in the returned label.</summary>
-        protected Label Searcher(string caption, string name, string type, int column, int row)
+        /// <summary>
+        /// A search box of the kind type (A_Searcher) as a filter; the chosen row's id is in the returned
+        /// label (id, when two boxes choose one id).
+        /// </summary>
+        protected Label Searcher(string caption, string name, string type, int column, int row, Label id = null)
         {
             TextBox box = Filter(caption, new TextBox { Name = "txt_" + name }, column, row);
-            Label id = new Label { Name = "lbl_" + name, Visible = false };
-            P1.Controls.Add(id);
+            if (id == null)
+            {
+                id = new Label { Name = "lbl_" + name, Visible = false };
+                P1.Controls.Add(id);
+            }
             new A_Searcher(P1, PP, box, id, id, btn_Show, type);
             return id;
         }

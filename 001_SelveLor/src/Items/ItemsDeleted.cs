@@ -13,15 +13,12 @@ namespace SelveLor.Items
     {
         readonly TextBox txt_SearchString;
 
-        public ItemsDeleted() : base(60)
+        public ItemsDeleted() : base(60, false)
         {
             txt_SearchString = Filter(Functions.getLangStr("searchWords", ""), new TextBox { Name = "txt_SearchString" }, 0, 0);
             txt_SearchString.TextChanged += (s, e) => ShowRows();
             // The list follows the search as it is typed; the button gives the chosen item back.
-            CustomButton btn_Restore = new CustomButton { Name = "btn_Restore", Icon = Properties.Resources.Refresh, labelText = "استرداد", Location = btn_Show.Location };
-            btn_Show.Visible = false;
-            btn_Restore.Click += (s, e) => Restore();
-            PP.Controls.Add(btn_Restore);
+            AddButton("btn_Restore", "استرداد", Properties.Resources.Refresh, Restore);
             ShowRows();
         }
 

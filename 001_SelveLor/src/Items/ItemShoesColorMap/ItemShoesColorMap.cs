@@ -1,11 +1,8 @@
-using System;
-using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using SelveLor.Classes;
 using SelveLor.Global;
 using SelveLor.Style;
-using SelveLor.Welcome;
 
 namespace SelveLor.Items.ItemShoesColorMap
 {
@@ -15,44 +12,25 @@ namespace SelveLor.Items.ItemShoesColorMap
     /// numbers, which the invoices read when the barcode is scanned (ItemsShoesMap.GetItemsMap). Saving
     /// keeps the rows of the list as the item's barcodes; a barcode that another item holds is refused.
     /// </summary>
-    public class ItemShoesColorMap : Form
+    public class ItemShoesColorMap : ItemReport
     {
-        public Panel PP = new Panel { Name = "PP", Dock = DockStyle.Fill, RightToLeft = RightToLeft.Yes };
-        readonly Panel P1 = new Panel { Name = "P1" };
-        readonly TextBox txt_Item = new TextBox { Name = "txt_Item" };
-        readonly Label lbl_ItemId = new Label { Name = "lbl_ItemId", Visible = false };
-        readonly DataGridView dgv = new DataGridView { Name = "dgv", AllowUserToAddRows = true, AllowUserToDeleteRows = true };
-        readonly CustomButton btn_Save = new CustomButton { Name = "btn_Save", Icon = Properties.Resources.FunSave };
-        readonly CustomButton btn_Back = new CustomButton { Name = "btn_Back", Icon = Properties.Resources.FunBack };
+        readonly Label lbl_ItemId;
 
-        public ItemShoesColorMap(string itemId)
+        public ItemShoesColorMap(string itemId) : base(60, false)
         {
-            PP.BackColor = ControlsStyle.getColor(0, 0);
-            P1.Bounds = new Rectangle(20, 20, 850, 60);
-            ControlsStyle.PanelBackground(P1, 1, 4);
-            P1.Controls.Add(new Label { Text = Functions.getLangStr("ItemName", ""), Bounds = new Rectangle(730, 18, 110, 25), ForeColor = Color.White, Font = ControlsStyle.coconFont[3] });
-            txt_Item.Bounds = new Rectangle(440, 15, 280, 30);
-            txt_Item.Font = ControlsStyle.coconFont[4];
-            P1.Controls.AddRange(new Control[] { txt_Item, lbl_ItemId });
-            dgv.Bounds = new Rectangle(20, 90, 850, 385);
-            ControlsStyle.FormatDgv(dgv, true, true, false, true, 1, false, RightToLeft.Yes);
+            lbl_ItemId = Searcher(Functions.getLangStr("ItemName", ""), "ItemId", "item", 0, 0);
             dgv.ReadOnly = false;
+            dgv.AllowUserToAddRows = dgv.AllowUserToDeleteRows = true;
             dgv.Columns.Add("Barcode", Functions.getLangStr("Barcode", ""));
             dgv.Columns.Add("Color", "اللون");
             dgv.Columns.Add("Size", "المقاس");
-            btn_Save.labelText = Functions.getLangStr("Save", "");
-            btn_Back.labelText = Functions.getLangStr("Back", "");
-            PP.Controls.AddRange(new Control[] { P1, dgv, btn_Save, btn_Back });
-            ControlsStyle.ArrangeButtons(870, 488, 20, btn_Save, btn_Back);
-            new A_Searcher(P1, PP, txt_Item, lbl_ItemId, lbl_ItemId, dgv, "item");
-            lbl_ItemId.TextChanged += (s, e) => Fill();
-            btn_Save.Click += (s, e) => Save();
-            btn_Back.Click += (s, e) => StartForm.myHome.TabClose(false);
+            lbl_ItemId.TextChanged += (s, e) => ShowRows();
+            AddButton("btn_Save", Functions.getLangStr("Save", ""), Properties.Resources.FunSave, Save);
             lbl_ItemId.Text = itemId ?? "";
-            txt_Item.Text = Classes.Items.retreiveItemString(lbl_ItemId.Text);
+            P1.Controls["txt_ItemId"].Text = Classes.Items.retreiveItemString(lbl_ItemId.Text);
         }
 
-        void Fill()
+        protected override void ShowRows()
         {
             dgv.Rows.Clear();
             foreach (ItemsShoesMap map in ItemsShoesMap.retreiveItemsShoesMap(lbl_ItemId.Text))
@@ -78,7 +56,7 @@ namespace SelveLor.Items.ItemShoesColorMap
             ItemsShoesMap.delete(lbl_ItemId.Text);
             rows.ForEach(r => r.insert());
             ControlsStyle.StatusBarStyle(PP, "تم الحفظ", false, 20, 850, 60, 488, 2000);
-            Fill();
+            ShowRows();
         }
     }
 }
