@@ -548,5 +548,42 @@ namespace Enterprise.Tests
             Assert.Equal(0, dgv.Rows.Count);
             AdminProgram.Home.TabClose(false);
         }
+            // Two ready orders of a customer are given to a car for a day from the free orders, one is taken off again; the
+        // list of the day's cars shows the other with its car.
+        [Fact]
+        public void OrdersAreGivenToACarForADay()
+        {
+            var ready = new SelveLor.Classes.OrderStatus { StatusStr = "جاهزة للتوصيل" };
+            Assert.True(ready.insert());
+            var car = new Resources { ResourceString = "سيارة التوصيل", ResourceType = "Car" };
+            Assert.True(car.insert());
+            string customer = CoreDatabase.NewAccount("6", "زبون التوصيل");
+            CoreDatabase.NewItem("car-box", "صندوق التوصيل");
+            long[] orders = { Order(customer, "car-box"), Order(customer, "car-box") };
+            Exec($"UPDATE orders SET orderstatus = {ready.ID} WHERE OrderId IN ({orders[0]}, {orders[1]});");
+            Control screen = AdminProgram.Open("OrdersCarDayLocation");
+            Find<DateTimePicker>(screen, "txt_Date").Value = new DateTime(2019, 8, 1);
+            Pick(screen, "txt_AccStr", "lbl_AccId", customer, "زبون التوصيل");
+            Pick(screen, "txt_CarStr", "lbl_CarId", car.ResourceId.ToString(), "سيارة التوصيل");
+            DataGridView free = Find<DataGridView>(screen, "dgv"), taken = Find<DataGridView>(screen, "dgv_Car");
+            Assert.Equal(orders.Select(o => o.ToString()), Ids(screen));
+            for (int i = 0; i < 2; i++)
+            {
+                free.CurrentCell = free.Rows[0].Cells[1];
+                Screens.Click(Find<Control>(screen, "btn_Add"));
+            }
+            Assert.Equal($"{orders[0]}|{car.ResourceId}|2019-08-01,{orders[1]}|{car.ResourceId}|2019-08-01", Scalar($"SELECT GROUP_CONCAT(CONCAT(OrderId, '|', ResId, '|', DATE(DayDate)) ORDER BY OrderId) FROM ordercarlocation WHERE OrderId IN ({orders[0]}, {orders[1]})"));
+            Assert.Equal(0, free.Rows.Count);
+            taken.CurrentCell = taken.Rows.Cast<DataGridViewRow>().Single(r => r.Cells[0].Value.ToString() == orders[0].ToString()).Cells[1];
+            Screens.Click(Find<Control>(screen, "btn_Remove"));
+            Assert.Equal(orders[1].ToString(), Scalar($"SELECT GROUP_CONCAT(OrderId) FROM ordercarlocation WHERE OrderId IN ({orders[0]}, {orders[1]})"));
+            AdminProgram.Home.TabClose(false);
+
+            Control all = AdminProgram.Open("AllOrderCarDayLocation");
+            Find<DateTimePicker>(all, "txt_Date").Value = new DateTime(2019, 8, 1);
+            DataGridView day = Find<DataGridView>(all, "dgv_Car");
+            Assert.Equal(new[] { orders[1] + "|سيارة التوصيل" }, day.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value + "|" + r.Cells[7].Value).ToArray());
+            AdminProgram.Home.TabClose(false);
+        }
     }
 }

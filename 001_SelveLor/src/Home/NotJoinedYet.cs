@@ -343,8 +343,6 @@ namespace SelveLor.Orders
 }
 namespace SelveLor.Orders.CarDayLocation
 {
-    public class AllOrderCarDayLocation : Home.NotJoinedYet { }
-    public class OrderCarDayLocation : Home.NotJoinedYet { }
 }
 namespace SelveLor.Orders.ConsignmentInvoice
 {
