@@ -585,5 +585,30 @@ namespace Enterprise.Tests
             Assert.Equal(new[] { orders[1] + "|سيارة التوصيل" }, day.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value + "|" + r.Cells[7].Value).ToArray());
             AdminProgram.Home.TabClose(false);
         }
+            // Two items bought from two suppliers at several prices: the best prices' report lists each item's prices with
+        // their supplier; for one supplier only his.
+        [Fact]
+        public void TheBestPricesOfItemsAreReportedWithTheirSuppliers()
+        {
+            string first = CoreDatabase.NewAccount("5", "مورد السعر الأول"), second = CoreDatabase.NewAccount("5", "مورد السعر الثاني");
+            CoreDatabase.NewItem("9101", "صنف السعر أ");
+            CoreDatabase.NewItem("9102", "صنف السعر ب");
+            foreach (var (supplier, item, price) in new[] { (first, "9101", 5.0), (first, "9101", 6.0), (second, "9101", 4.0), (second, "9102", 10.0) })
+                CoreDatabase.Invoice("Buy", supplier, (item, 1, price));
+            Control screen = AdminProgram.Open("OrdersBestPrice");
+            foreach (string item in new[] { "9101", "9102" }) Pick(screen, "txt_ItemStr", "lbl_ItemId", item);
+            Assert.Equal(new[] { "9101", "9102" }, Find<DataGridView>(screen, "dgv").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value.ToString()).ToArray());
+            var report = Find<Microsoft.Reporting.WinForms.ReportViewer>(screen, "report");
+            string[] Rows() => ((System.Data.DataTable)report.LocalReport.DataSources.Single(d => d.Name == "DS").Value).Rows.Cast<System.Data.DataRow>()
+                .Select(r => $"{r["C2"]}|{r["C3"]}|{r["C4"]}").OrderBy(r => r).ToArray();
+            Screens.Click(Find<Control>(screen, "btn_Show"));
+            Assert.True(report.Visible);
+            Assert.Equal(new[] { "صنف السعر أ|4.00|مورد السعر الثاني", "صنف السعر أ|5.00|مورد السعر الأول", "صنف السعر أ|6.00|مورد السعر الأول", "صنف السعر ب|10.00|مورد السعر الثاني" }, Rows());
+            Pick(screen, "txt_AccStr", "lbl_AccId", first);
+            Screens.Click(Find<Control>(screen, "btn_Show"));
+            Assert.Equal(new[] { "صنف السعر أ|5.00|مورد السعر الأول", "صنف السعر أ|6.00|مورد السعر الأول" }, Rows());
+            Screens.Click(Find<Control>(screen, "btn_Back"));
+            AdminProgram.Home.TabClose(false);
+        }
     }
 }

@@ -362,7 +362,6 @@ namespace SelveLor.Orders.Gold
 }
 namespace SelveLor.Orders.OrderBestPrice
 {
-    public class OrderBestPrice : Home.NotJoinedYet { }
 }
 namespace SelveLor.Orders.OrderReports
 {
