@@ -610,5 +610,25 @@ namespace Enterprise.Tests
             Screens.Click(Find<Control>(screen, "btn_Back"));
             AdminProgram.Home.TabClose(false);
         }
+            // Two payments of a customer (30 and 20) into the money box: two receipt vouchers, the customer credited and the
+        // box debited, his balance -50 and his two receipts listed; a payment of 0 is refused.
+        [Fact]
+        public void ACustomersPaymentsAreReceivedIntoTheMoneyBox()
+        {
+            string customer = CoreDatabase.NewAccount("6", "زبون الدفعة");
+            Control screen = AdminProgram.Open("CustomerPayment");
+            Pick(screen, "txt_AccStr", "lbl_AccId", customer, "زبون الدفعة");
+            Pick(screen, "txt_BoxStr", "lbl_BoxId", "1001", "الصندوق");
+            foreach (string amount in new[] { "30", "20", "0" })
+            {
+                Find<TextBox>(screen, "txt_Amount").Text = amount;
+                Screens.Click(Find<Control>(screen, "btn_Save"));
+            }
+            Assert.Equal("MoneyIn|30|30,MoneyIn|20|20", Scalar($"SELECT GROUP_CONCAT(CONCAT(m.MoneyType, '|', c.MoneyNeg, '|', b.MoneyPos) ORDER BY m.MoneyId) FROM money AS m " +
+                $"JOIN moneydet AS c ON c.MoneyId = m.MoneyId AND c.theAccountId = '{customer}' JOIN moneydet AS b ON b.MoneyId = m.MoneyId AND b.theAccountId = '1001'"));
+            Assert.Equal("-50.00", Find<TextBox>(screen, "txt_Balance").Text);
+            Assert.Equal(2, Find<DataGridView>(screen, "dgv").Rows.Count);
+            AdminProgram.Home.TabClose(false);
+        }
     }
 }

@@ -350,7 +350,6 @@ namespace SelveLor.Orders.ConsignmentInvoice
 }
 namespace SelveLor.Orders.CustomerPayment
 {
-    public class CustomerPayment : Home.NotJoinedYet { }
 }
 namespace SelveLor.Orders.EasyOrder
 {
