@@ -630,5 +630,40 @@ namespace Enterprise.Tests
             Assert.Equal(2, Find<DataGridView>(screen, "dgv").Rows.Count);
             AdminProgram.Home.TabClose(false);
         }
+            // The invoice of one item: two purchases of 4 at 2.5 and 1 at 3 are saved with their lines and vouchers (the
+        // supplier is owed the totals); a sale takes its quantity out; without an item nothing is saved.
+        [Fact]
+        public void InvoicesOfOneItemAreSavedWithTheirVouchers()
+        {
+            string supplier = CoreDatabase.NewAccount("5", "مورد الصنف الواحد"), customer = CoreDatabase.NewAccount("6", "زبون الصنف الواحد");
+            CoreDatabase.NewItem("easy-pen", "قلم الصنف الواحد");
+            Control buy = AdminProgram.Open("EasyOrderBuy");
+            Pick(buy, "txt_AccStr", "lbl_AccId", supplier);
+            Pick(buy, "txt_ItemStr", "lbl_ItemId", "easy-pen");
+            foreach (var (quantity, price) in new[] { ("4", "2.5"), ("1", "3") })
+            {
+                Find<TextBox>(buy, "txt_Quantity").Text = quantity;
+                Find<TextBox>(buy, "txt_Price").Text = price;
+                Screens.Click(Find<Control>(buy, "btn_Save"));
+            }
+            Assert.Equal("10|4.000000|2.5,3|1.000000|3", Scalar($"SELECT GROUP_CONCAT(CONCAT(i.totValue, '|', d.Quantity, '|', d.Price) ORDER BY i.InvoiceId) FROM invoices AS i JOIN invoicesdet AS d ON d.theInvoiceId = i.InvoiceId WHERE i.theAccountId = '{supplier}' AND i.InvoiceType = 'Buy'"));
+            Assert.Equal("13", Scalar($"SELECT SUM(MoneyNeg) FROM moneydet WHERE theAccountId = '{supplier}'"));
+            Assert.Equal(2, Find<DataGridView>(buy, "dgv").Rows.Cast<DataGridViewRow>().Count(r => r.Cells[2].Value.ToString() == "مورد الصنف الواحد"));
+            AdminProgram.Home.TabClose(false);
+
+            Control sell = AdminProgram.Open("EasyOrderSell");
+            Pick(sell, "txt_AccStr", "lbl_AccId", customer);
+            Find<TextBox>(sell, "txt_Quantity").Text = "2";
+            Find<TextBox>(sell, "txt_Price").Text = "5";
+            Screens.Click(Find<Control>(sell, "btn_Save"));
+            Pick(sell, "txt_ItemStr", "lbl_ItemId", "easy-pen");
+            Find<TextBox>(sell, "txt_Quantity").Text = "2";
+            Find<TextBox>(sell, "txt_Price").Text = "5";
+            Assert.Equal("10", Find<TextBox>(sell, "txt_Total").Text);
+            Screens.Click(Find<Control>(sell, "btn_Save"));
+            Assert.Equal("10|-2.000000", Scalar($"SELECT GROUP_CONCAT(CONCAT(i.totValue, '|', d.Quantity)) FROM invoices AS i JOIN invoicesdet AS d ON d.theInvoiceId = i.InvoiceId WHERE i.theAccountId = '{customer}' AND i.InvoiceType = 'Sell'"));
+            Assert.Equal("10", Scalar($"SELECT SUM(MoneyPos) FROM moneydet WHERE theAccountId = '{customer}'"));
+            AdminProgram.Home.TabClose(false);
+        }
     }
 }

@@ -353,7 +353,6 @@ namespace SelveLor.Orders.CustomerPayment
 }
 namespace SelveLor.Orders.EasyOrder
 {
-    public class EOrder : Home.NotJoinedYet { public EOrder(bool a0) { } }
 }
 namespace SelveLor.Orders.Gold
 {
