@@ -548,5 +548,122 @@ namespace Enterprise.Tests
             Assert.Equal(0, dgv.Rows.Count);
             AdminProgram.Home.TabClose(false);
         }
+            // Two ready orders of a customer are given to a car for a day from the free orders, one is taken off again; the
+        // list of the day's cars shows the other with its car.
+        [Fact]
+        public void OrdersAreGivenToACarForADay()
+        {
+            var ready = new SelveLor.Classes.OrderStatus { StatusStr = "جاهزة للتوصيل" };
+            Assert.True(ready.insert());
+            var car = new Resources { ResourceString = "سيارة التوصيل", ResourceType = "Car" };
+            Assert.True(car.insert());
+            string customer = CoreDatabase.NewAccount("6", "زبون التوصيل");
+            CoreDatabase.NewItem("car-box", "صندوق التوصيل");
+            long[] orders = { Order(customer, "car-box"), Order(customer, "car-box") };
+            Exec($"UPDATE orders SET orderstatus = {ready.ID} WHERE OrderId IN ({orders[0]}, {orders[1]});");
+            Control screen = AdminProgram.Open("OrdersCarDayLocation");
+            Find<DateTimePicker>(screen, "txt_Date").Value = new DateTime(2019, 8, 1);
+            Pick(screen, "txt_AccStr", "lbl_AccId", customer, "زبون التوصيل");
+            Pick(screen, "txt_CarStr", "lbl_CarId", car.ResourceId.ToString(), "سيارة التوصيل");
+            DataGridView free = Find<DataGridView>(screen, "dgv"), taken = Find<DataGridView>(screen, "dgv_Car");
+            Assert.Equal(orders.Select(o => o.ToString()), Ids(screen));
+            for (int i = 0; i < 2; i++)
+            {
+                free.CurrentCell = free.Rows[0].Cells[1];
+                Screens.Click(Find<Control>(screen, "btn_Add"));
+            }
+            Assert.Equal($"{orders[0]}|{car.ResourceId}|2019-08-01,{orders[1]}|{car.ResourceId}|2019-08-01", Scalar($"SELECT GROUP_CONCAT(CONCAT(OrderId, '|', ResId, '|', DATE(DayDate)) ORDER BY OrderId) FROM ordercarlocation WHERE OrderId IN ({orders[0]}, {orders[1]})"));
+            Assert.Equal(0, free.Rows.Count);
+            taken.CurrentCell = taken.Rows.Cast<DataGridViewRow>().Single(r => r.Cells[0].Value.ToString() == orders[0].ToString()).Cells[1];
+            Screens.Click(Find<Control>(screen, "btn_Remove"));
+            Assert.Equal(orders[1].ToString(), Scalar($"SELECT GROUP_CONCAT(OrderId) FROM ordercarlocation WHERE OrderId IN ({orders[0]}, {orders[1]})"));
+            AdminProgram.Home.TabClose(false);
+
+            Control all = AdminProgram.Open("AllOrderCarDayLocation");
+            Find<DateTimePicker>(all, "txt_Date").Value = new DateTime(2019, 8, 1);
+            DataGridView day = Find<DataGridView>(all, "dgv_Car");
+            Assert.Equal(new[] { orders[1] + "|سيارة التوصيل" }, day.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value + "|" + r.Cells[7].Value).ToArray());
+            AdminProgram.Home.TabClose(false);
+        }
+            // Two items bought from two suppliers at several prices: the best prices' report lists each item's prices with
+        // their supplier; for one supplier only his.
+        [Fact]
+        public void TheBestPricesOfItemsAreReportedWithTheirSuppliers()
+        {
+            string first = CoreDatabase.NewAccount("5", "مورد السعر الأول"), second = CoreDatabase.NewAccount("5", "مورد السعر الثاني");
+            CoreDatabase.NewItem("9101", "صنف السعر أ");
+            CoreDatabase.NewItem("9102", "صنف السعر ب");
+            foreach (var (supplier, item, price) in new[] { (first, "9101", 5.0), (first, "9101", 6.0), (second, "9101", 4.0), (second, "9102", 10.0) })
+                CoreDatabase.Invoice("Buy", supplier, (item, 1, price));
+            Control screen = AdminProgram.Open("OrdersBestPrice");
+            foreach (string item in new[] { "9101", "9102" }) Pick(screen, "txt_ItemStr", "lbl_ItemId", item);
+            Assert.Equal(new[] { "9101", "9102" }, Find<DataGridView>(screen, "dgv").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value.ToString()).ToArray());
+            var report = Find<Microsoft.Reporting.WinForms.ReportViewer>(screen, "report");
+            string[] Rows() => ((System.Data.DataTable)report.LocalReport.DataSources.Single(d => d.Name == "DS").Value).Rows.Cast<System.Data.DataRow>()
+                .Select(r => $"{r["C2"]}|{r["C3"]}|{r["C4"]}").OrderBy(r => r).ToArray();
+            Screens.Click(Find<Control>(screen, "btn_Show"));
+            Assert.True(report.Visible);
+            Assert.Equal(new[] { "صنف السعر أ|4.00|مورد السعر الثاني", "صنف السعر أ|5.00|مورد السعر الأول", "صنف السعر أ|6.00|مورد السعر الأول", "صنف السعر ب|10.00|مورد السعر الثاني" }, Rows());
+            Pick(screen, "txt_AccStr", "lbl_AccId", first);
+            Screens.Click(Find<Control>(screen, "btn_Show"));
+            Assert.Equal(new[] { "صنف السعر أ|5.00|مورد السعر الأول", "صنف السعر أ|6.00|مورد السعر الأول" }, Rows());
+            Screens.Click(Find<Control>(screen, "btn_Back"));
+            AdminProgram.Home.TabClose(false);
+        }
+            // Two payments of a customer (30 and 20) into the money box: two receipt vouchers, the customer credited and the
+        // box debited, his balance -50 and his two receipts listed; a payment of 0 is refused.
+        [Fact]
+        public void ACustomersPaymentsAreReceivedIntoTheMoneyBox()
+        {
+            string customer = CoreDatabase.NewAccount("6", "زبون الدفعة");
+            Control screen = AdminProgram.Open("CustomerPayment");
+            Pick(screen, "txt_AccStr", "lbl_AccId", customer, "زبون الدفعة");
+            Pick(screen, "txt_BoxStr", "lbl_BoxId", "1001", "الصندوق");
+            foreach (string amount in new[] { "30", "20", "0" })
+            {
+                Find<TextBox>(screen, "txt_Amount").Text = amount;
+                Screens.Click(Find<Control>(screen, "btn_Save"));
+            }
+            Assert.Equal("MoneyIn|30|30,MoneyIn|20|20", Scalar($"SELECT GROUP_CONCAT(CONCAT(m.MoneyType, '|', c.MoneyNeg, '|', b.MoneyPos) ORDER BY m.MoneyId) FROM money AS m " +
+                $"JOIN moneydet AS c ON c.MoneyId = m.MoneyId AND c.theAccountId = '{customer}' JOIN moneydet AS b ON b.MoneyId = m.MoneyId AND b.theAccountId = '1001'"));
+            Assert.Equal("-50.00", Find<TextBox>(screen, "txt_Balance").Text);
+            Assert.Equal(2, Find<DataGridView>(screen, "dgv").Rows.Count);
+            AdminProgram.Home.TabClose(false);
+        }
+            // The invoice of one item: two purchases of 4 at 2.5 and 1 at 3 are saved with their lines and vouchers (the
+        // supplier is owed the totals); a sale takes its quantity out; without an item nothing is saved.
+        [Fact]
+        public void InvoicesOfOneItemAreSavedWithTheirVouchers()
+        {
+            string supplier = CoreDatabase.NewAccount("5", "مورد الصنف الواحد"), customer = CoreDatabase.NewAccount("6", "زبون الصنف الواحد");
+            CoreDatabase.NewItem("easy-pen", "قلم الصنف الواحد");
+            Control buy = AdminProgram.Open("EasyOrderBuy");
+            Pick(buy, "txt_AccStr", "lbl_AccId", supplier);
+            Pick(buy, "txt_ItemStr", "lbl_ItemId", "easy-pen");
+            foreach (var (quantity, price) in new[] { ("4", "2.5"), ("1", "3") })
+            {
+                Find<TextBox>(buy, "txt_Quantity").Text = quantity;
+                Find<TextBox>(buy, "txt_Price").Text = price;
+                Screens.Click(Find<Control>(buy, "btn_Save"));
+            }
+            Assert.Equal("10|4.000000|2.5,3|1.000000|3", Scalar($"SELECT GROUP_CONCAT(CONCAT(i.totValue, '|', d.Quantity, '|', d.Price) ORDER BY i.InvoiceId) FROM invoices AS i JOIN invoicesdet AS d ON d.theInvoiceId = i.InvoiceId WHERE i.theAccountId = '{supplier}' AND i.InvoiceType = 'Buy'"));
+            Assert.Equal("13", Scalar($"SELECT SUM(MoneyNeg) FROM moneydet WHERE theAccountId = '{supplier}'"));
+            Assert.Equal(2, Find<DataGridView>(buy, "dgv").Rows.Cast<DataGridViewRow>().Count(r => r.Cells[2].Value.ToString() == "مورد الصنف الواحد"));
+            AdminProgram.Home.TabClose(false);
+
+            Control sell = AdminProgram.Open("EasyOrderSell");
+            Pick(sell, "txt_AccStr", "lbl_AccId", customer);
+            Find<TextBox>(sell, "txt_Quantity").Text = "2";
+            Find<TextBox>(sell, "txt_Price").Text = "5";
+            Screens.Click(Find<Control>(sell, "btn_Save"));
+            Pick(sell, "txt_ItemStr", "lbl_ItemId", "easy-pen");
+            Find<TextBox>(sell, "txt_Quantity").Text = "2";
+            Find<TextBox>(sell, "txt_Price").Text = "5";
+            Assert.Equal("10", Find<TextBox>(sell, "txt_Total").Text);
+            Screens.Click(Find<Control>(sell, "btn_Save"));
+            Assert.Equal("10|-2.000000", Scalar($"SELECT GROUP_CONCAT(CONCAT(i.totValue, '|', d.Quantity)) FROM invoices AS i JOIN invoicesdet AS d ON d.theInvoiceId = i.InvoiceId WHERE i.theAccountId = '{customer}' AND i.InvoiceType = 'Sell'"));
+            Assert.Equal("10", Scalar($"SELECT SUM(MoneyPos) FROM moneydet WHERE theAccountId = '{customer}'"));
+            AdminProgram.Home.TabClose(false);
+        }
     }
 }

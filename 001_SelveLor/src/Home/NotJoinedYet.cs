@@ -217,8 +217,6 @@ namespace SelveLor.Orders
 }
 namespace SelveLor.Orders.CarDayLocation
 {
-    public class AllOrderCarDayLocation : Home.NotJoinedYet { }
-    public class OrderCarDayLocation : Home.NotJoinedYet { }
 }
 namespace SelveLor.Orders.ConsignmentInvoice
 {
@@ -226,11 +224,9 @@ namespace SelveLor.Orders.ConsignmentInvoice
 }
 namespace SelveLor.Orders.CustomerPayment
 {
-    public class CustomerPayment : Home.NotJoinedYet { }
 }
 namespace SelveLor.Orders.EasyOrder
 {
-    public class EOrder : Home.NotJoinedYet { public EOrder(bool a0) { } }
 }
 namespace SelveLor.Orders.Gold
 {
@@ -238,7 +234,6 @@ namespace SelveLor.Orders.Gold
 }
 namespace SelveLor.Orders.OrderBestPrice
 {
-    public class OrderBestPrice : Home.NotJoinedYet { }
 }
 namespace SelveLor.Orders.OrderReports
 {
