@@ -665,5 +665,32 @@ namespace Enterprise.Tests
             Assert.Equal("10", Scalar($"SELECT SUM(MoneyPos) FROM moneydet WHERE theAccountId = '{customer}'"));
             AdminProgram.Home.TabClose(false);
         }
+            // The touch screen's sale order: two teas and a coffee tapped from their category are saved as a sale order of two
+        // lines (no invoice), and the screen empties for the next one.
+        [Fact]
+        public void ATouchSaleOrderIsSavedAsAnOrder()
+        {
+            Assert.True(new Items { ItemId = "tso-cat", ItemString = "مشروبات الطلبية", ItemType = "c_cont" }.insert());
+            foreach (var (id, name, price) in new[] { ("tso-tea", "شاي الطلبية", 3.0), ("tso-coffee", "قهوة الطلبية", 4.0) })
+            {
+                Assert.True(new Items { ItemId = id, ItemString = name, ItemType = "a_store", ItemParent = "tso-cat" }.insert());
+                new ItemsPrices { PriceListId = 1, ItemId = id, SellPrice = price, BuyPrice = 1, itemunit = "" }.insert();
+            }
+            SelveLor.Classes.Database.SystemOptions.StoreOneOption("Touch-Orders-Price-List", "1");
+            SelveLor.Orders.TouchOrder.ResetVars();
+            Control pp = AdminProgram.Open("OrdersTouchSell");
+            Screens.Click(Find<Panel>(pp, "PCats").Controls.OfType<Label>().Single(l => l.Tag is Items i && i.ItemId == "tso-cat"));
+            Control Tile(string id) => Find<Panel>(pp, "PItems").Controls.OfType<Label>().Single(l => l.Tag.ToString().StartsWith(id));
+            MouseDown(Tile("tso-tea"));
+            MouseDown(Tile("tso-tea"));
+            MouseDown(Tile("tso-coffee"));
+            Screens.Click(Find<Control>(pp, "btnReport"));
+            string order = Scalar("SELECT MAX(theOrderId) FROM ordersdet WHERE theItemId = 'tso-tea'");
+            Assert.Equal("Sell", Scalar($"SELECT orderType FROM orders WHERE OrderId = {order}"));
+            Assert.Equal("tso-coffee|-1.000000|4,tso-tea|-2.000000|3", Scalar($"SELECT GROUP_CONCAT(CONCAT(theItemId, '|', Quantity, '|', Price) ORDER BY theItemId) FROM ordersdet WHERE theOrderId = {order}"));
+            Assert.Equal("0", Scalar("SELECT COUNT(*) FROM invoicesdet WHERE theItemId LIKE 'tso-%'"));
+            Assert.Equal(0, Find<DataGridView>(pp, "dgvItems").Rows.Count);
+            AdminProgram.Home.TabClose(false);
+        }
     }
 }

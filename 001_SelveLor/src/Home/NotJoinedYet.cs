@@ -338,7 +338,6 @@ namespace SelveLor.Notes
 namespace SelveLor.Orders
 {
     public class PointOfSale : Home.NotJoinedYet { public PointOfSale(int a0) { } }
-    public class Touch_Order_Sell : Home.NotJoinedYet { }
     public class testSlider : Home.NotJoinedYet { }
 }
 namespace SelveLor.Orders.CarDayLocation

@@ -296,7 +296,7 @@ namespace SelveLor.Orders
         /// the lines not sent yet, a line already sent marked in Col4. onTable keeps the table in
         /// ResourceId; a paid order frees it.
         /// </summary>
-        private void FillInvoice(Invoices target, List<DataGridViewRow> lines, bool onTable)
+        internal void FillInvoice(Invoices target, List<DataGridViewRow> lines, bool onTable)
         {
             int store = StoreId();
             target.InvoiceDetailList = new List<InvoicesDet>();
