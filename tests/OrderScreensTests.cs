@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using SelveLor.Classes;
+using SelveLor.Global;
 using Xunit;
 
 namespace Enterprise.Tests
@@ -692,5 +693,41 @@ namespace Enterprise.Tests
             Assert.Equal(0, Find<DataGridView>(pp, "dgvItems").Rows.Count);
             AdminProgram.Home.TabClose(false);
         }
+            // The point of sale worked by its designed buttons: a pen tapped twice and a book once (their items' buttons),
+        // the book's quantity raised and lowered again, then saved for a customer: a paid sale of 2 pens at 3 and a book at 4 (10), its
+        // voucher taking the 10 into the money box; the screen empties.
+        [Fact]
+        public void ThePointOfSaleSellsWithItsDesignedButtons()
+        {
+            long list = long.Parse(UserParameter.CurrentUser.MinPriceList);
+            foreach (var (id, price) in new[] { ("pos-pen", 3.0), ("pos-book", 4.0) })
+            {
+                CoreDatabase.NewItem(id, id);
+                new ItemsPrices { PriceListId = list, ItemId = id, SellPrice = price, BuyPrice = 1, itemunit = "" }.insert();
+            }
+            var designed = new[] { ("قلم", ButtonActionOf("ItemsList"), "pos-pen"), ("دفتر", ButtonActionOf("ItemsList"), "pos-book"), ("+", ButtonActionOf("AddQuantity"), ""),
+                ("-", ButtonActionOf("SubtractQuantity"), ""), ("حفظ", ButtonActionOf("SAVE"), "") };
+            int col = 0;
+            foreach (var (text, action, item) in designed)
+                Assert.True(new POSButtons { Text = text, Row = 0, Col = col++, ColSpan = 1, RowSpan = 1, Action = action, ItemId = item }.Insert());
+            try
+            {
+                Control screen = AdminProgram.Open("OrdersPointOfSale");
+                Pick(screen, "txt_AccStr", "lbl_AccId", CoreDatabase.NewAccount("6", "زبون نقطة البيع"));
+                Control Button(string text) => Find<TableLayoutPanel>(screen, "P_Buttons").Controls.Cast<Control>().Single(b => ((POSButtons)b.Tag).Text == text);
+                foreach (string text in new[] { "قلم", "قلم", "دفتر", "+", "-" }) ((Button)Button(text)).PerformClick();
+                Assert.Equal("10", Find<TextBox>(screen, "txt_Total").Text);
+                ((Button)Button("حفظ")).PerformClick();
+                string invoice = Scalar("SELECT MAX(theInvoiceId) FROM invoicesdet WHERE theItemId = 'pos-pen'");
+                Assert.Equal("pos-book|-1.000000|4,pos-pen|-2.000000|3", Scalar($"SELECT GROUP_CONCAT(CONCAT(theItemId, '|', Quantity, '|', Price) ORDER BY theItemId) FROM invoicesdet WHERE theInvoiceId = {invoice}"));
+                Assert.Equal("10|Sell", Scalar($"SELECT CONCAT(totValue, '|', InvoiceType) FROM invoices WHERE InvoiceId = {invoice}"));
+                Assert.Equal("10", Scalar($"SELECT SUM(MoneyPos) FROM moneydet WHERE theInvoiceId = {invoice} AND theAccountId = '{UserParameter.CurrentUser.DefMoneyBox}'"));
+                Assert.Equal(0, Find<DataGridView>(screen, "dgv").Rows.Count);
+                AdminProgram.Home.TabClose(false);
+            }
+            finally { Exec("DELETE FROM posbuttons;"); }
+        }
+
+        static SelveLor.Global.Enums.ButtonAction ButtonActionOf(string name) => (SelveLor.Global.Enums.ButtonAction)Enum.Parse(typeof(SelveLor.Global.Enums.ButtonAction), name);
     }
 }

@@ -337,7 +337,6 @@ namespace SelveLor.Notes
 }
 namespace SelveLor.Orders
 {
-    public class PointOfSale : Home.NotJoinedYet { public PointOfSale(int a0) { } }
     public class testSlider : Home.NotJoinedYet { }
 }
 namespace SelveLor.Orders.CarDayLocation
