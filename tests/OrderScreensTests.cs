@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using SelveLor.Classes;
+using SelveLor.Global;
 using Xunit;
 
 namespace Enterprise.Tests
@@ -665,5 +666,68 @@ namespace Enterprise.Tests
             Assert.Equal("10", Scalar($"SELECT SUM(MoneyPos) FROM moneydet WHERE theAccountId = '{customer}'"));
             AdminProgram.Home.TabClose(false);
         }
+            // The touch screen's sale order: two teas and a coffee tapped from their category are saved as a sale order of two
+        // lines (no invoice), and the screen empties for the next one.
+        [Fact]
+        public void ATouchSaleOrderIsSavedAsAnOrder()
+        {
+            Assert.True(new Items { ItemId = "tso-cat", ItemString = "مشروبات الطلبية", ItemType = "c_cont" }.insert());
+            foreach (var (id, name, price) in new[] { ("tso-tea", "شاي الطلبية", 3.0), ("tso-coffee", "قهوة الطلبية", 4.0) })
+            {
+                Assert.True(new Items { ItemId = id, ItemString = name, ItemType = "a_store", ItemParent = "tso-cat" }.insert());
+                new ItemsPrices { PriceListId = 1, ItemId = id, SellPrice = price, BuyPrice = 1, itemunit = "" }.insert();
+            }
+            SelveLor.Classes.Database.SystemOptions.StoreOneOption("Touch-Orders-Price-List", "1");
+            SelveLor.Orders.TouchOrder.ResetVars();
+            Control pp = AdminProgram.Open("OrdersTouchSell");
+            Screens.Click(Find<Panel>(pp, "PCats").Controls.OfType<Label>().Single(l => l.Tag is Items i && i.ItemId == "tso-cat"));
+            Control Tile(string id) => Find<Panel>(pp, "PItems").Controls.OfType<Label>().Single(l => l.Tag.ToString().StartsWith(id));
+            MouseDown(Tile("tso-tea"));
+            MouseDown(Tile("tso-tea"));
+            MouseDown(Tile("tso-coffee"));
+            Screens.Click(Find<Control>(pp, "btnReport"));
+            string order = Scalar("SELECT MAX(theOrderId) FROM ordersdet WHERE theItemId = 'tso-tea'");
+            Assert.Equal("Sell", Scalar($"SELECT orderType FROM orders WHERE OrderId = {order}"));
+            Assert.Equal("tso-coffee|-1.000000|4,tso-tea|-2.000000|3", Scalar($"SELECT GROUP_CONCAT(CONCAT(theItemId, '|', Quantity, '|', Price) ORDER BY theItemId) FROM ordersdet WHERE theOrderId = {order}"));
+            Assert.Equal("0", Scalar("SELECT COUNT(*) FROM invoicesdet WHERE theItemId LIKE 'tso-%'"));
+            Assert.Equal(0, Find<DataGridView>(pp, "dgvItems").Rows.Count);
+            AdminProgram.Home.TabClose(false);
+        }
+            // The point of sale worked by its designed buttons: a pen tapped twice and a book once (their items' buttons),
+        // the book's quantity raised and lowered again, then saved for a customer: a paid sale of 2 pens at 3 and a book at 4 (10), its
+        // voucher taking the 10 into the money box; the screen empties.
+        [Fact]
+        public void ThePointOfSaleSellsWithItsDesignedButtons()
+        {
+            long list = long.Parse(UserParameter.CurrentUser.MinPriceList);
+            foreach (var (id, price) in new[] { ("pos-pen", 3.0), ("pos-book", 4.0) })
+            {
+                CoreDatabase.NewItem(id, id);
+                new ItemsPrices { PriceListId = list, ItemId = id, SellPrice = price, BuyPrice = 1, itemunit = "" }.insert();
+            }
+            var designed = new[] { ("قلم", ButtonActionOf("ItemsList"), "pos-pen"), ("دفتر", ButtonActionOf("ItemsList"), "pos-book"), ("+", ButtonActionOf("AddQuantity"), ""),
+                ("-", ButtonActionOf("SubtractQuantity"), ""), ("حفظ", ButtonActionOf("SAVE"), "") };
+            int col = 0;
+            foreach (var (text, action, item) in designed)
+                Assert.True(new POSButtons { Text = text, Row = 0, Col = col++, ColSpan = 1, RowSpan = 1, Action = action, ItemId = item }.Insert());
+            try
+            {
+                Control screen = AdminProgram.Open("OrdersPointOfSale");
+                Pick(screen, "txt_AccStr", "lbl_AccId", CoreDatabase.NewAccount("6", "زبون نقطة البيع"));
+                Control Button(string text) => Find<TableLayoutPanel>(screen, "P_Buttons").Controls.Cast<Control>().Single(b => ((POSButtons)b.Tag).Text == text);
+                foreach (string text in new[] { "قلم", "قلم", "دفتر", "+", "-" }) ((Button)Button(text)).PerformClick();
+                Assert.Equal("10", Find<TextBox>(screen, "txt_Total").Text);
+                ((Button)Button("حفظ")).PerformClick();
+                string invoice = Scalar("SELECT MAX(theInvoiceId) FROM invoicesdet WHERE theItemId = 'pos-pen'");
+                Assert.Equal("pos-book|-1.000000|4,pos-pen|-2.000000|3", Scalar($"SELECT GROUP_CONCAT(CONCAT(theItemId, '|', Quantity, '|', Price) ORDER BY theItemId) FROM invoicesdet WHERE theInvoiceId = {invoice}"));
+                Assert.Equal("10|Sell", Scalar($"SELECT CONCAT(totValue, '|', InvoiceType) FROM invoices WHERE InvoiceId = {invoice}"));
+                Assert.Equal("10", Scalar($"SELECT SUM(MoneyPos) FROM moneydet WHERE theInvoiceId = {invoice} AND theAccountId = '{UserParameter.CurrentUser.DefMoneyBox}'"));
+                Assert.Equal(0, Find<DataGridView>(screen, "dgv").Rows.Count);
+                AdminProgram.Home.TabClose(false);
+            }
+            finally { Exec("DELETE FROM posbuttons;"); }
+        }
+
+        static SelveLor.Global.Enums.ButtonAction ButtonActionOf(string name) => (SelveLor.Global.Enums.ButtonAction)Enum.Parse(typeof(SelveLor.Global.Enums.ButtonAction), name);
     }
 }
