@@ -220,7 +220,8 @@ namespace Enterprise.Tests
                 Screens.Find<ComboBox>(screen, "cmb_Type").SelectedIndex = 2;
                 Assert.Empty(Serials(screen));
                 var movement = Screens.Find<DataGridView>(Screens.Open("ItemsSerialMovementser-phone*SN-1"), "dgv").Rows.Cast<DataGridViewRow>().Select(r => r.Cells["invoiceid"].Value.ToString());
-                Assert.Equal(new[] { buy.InvoiceId.ToString(), sell.InvoiceId.ToString() }, movement);
+                // Both invoices are of today: the movement lists them by date, in no order between them.
+                Assert.Equal(new[] { buy.InvoiceId.ToString(), sell.InvoiceId.ToString() }, movement.OrderBy(id => long.Parse(id)));
 
                 SelveLor.Global.Vars.ITQAN2024 = true;
                 Assert.True(new ItemSerialNew { SerialString = "SN-3", InvId = buy.InvoiceId, DetId = 1, ItemId = "ser-phone", Quantity = 1, InvType = "Buy", EndDate = DateTime.Today }.Insert().GetAwaiter().GetResult());
