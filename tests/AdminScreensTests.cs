@@ -89,6 +89,21 @@ namespace Enterprise.Tests
             Close();
         }
     
+        // A style chosen on the start page (its tile opens "StyleDefault" in a new tab) gives the home page
+        // its tiles and goes back to it: no empty tab stays, on which any key closed the program.
+        [Fact]
+        public void AStyleChosenOnTheStartPageGivesTheHomePageItsTiles()
+        {
+            Main.tabControl1.SelectedIndex = 0;
+            int tabs = Main.tabControl1.TabCount;
+            Main.TabMethod("new", "StyleDefault", "البرنامج العام");
+            AdminProgram.Pump(null, 300);
+            Assert.Equal(tabs, Main.tabControl1.TabCount);
+            Assert.Equal(0, Main.tabControl1.SelectedIndex);
+            Assert.Contains(Main.home.PP.Controls.Cast<Control>(), c => c.Tag is Styling s && s.FORM == "AccountsTree" && s.Page == 0);
+            Assert.Equal("0", Scalar("SELECT COUNT(*) FROM styling WHERE StyleId = 'admin' AND Page = -1"));
+        }
+
         [Fact]
         public void TheLanguageSettingsSaveWordsOfTwoLanguagesThatTheCaptionsRead()
         {

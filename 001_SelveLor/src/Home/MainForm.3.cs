@@ -1786,9 +1786,10 @@ namespace SelveLor.Home
                     }
                 }
                 // The styling is applied after any cost-mode change, and the home icons are
-                // reloaded afterwards.
+                // reloaded afterwards; the style's tab holds no screen, so it closes onto the home page.
                 Classes.Styling.ImportStylingWithChoose(txt, false);
                 home.LoadIcon();
+                if (tabControl1.SelectedIndex > 0) TabCloseFunction();
             }
 
             // Transfer of Items - تحويل مواد
