@@ -331,7 +331,7 @@ namespace Enterprise.Tests
         }
 
         // A wedding booking (payments as vouchers of the customer, option Dress-Account-Searcher) is
-        // saved with its first payment: the rental voucher charges the price, the payment voucher
+        // saved (Ctrl+S) with its first payment: the rental voucher charges the price, the payment voucher
         // credits the payment, both kept under the booking (FileId).
         [Fact]
         public void WeddingBookingIsSavedWithItsPayment()
@@ -340,14 +340,19 @@ namespace Enterprise.Tests
             try
             {
                 string customer = CoreDatabase.NewAccount("6", "عريس الحجز");
+                Screens.Show(new Panel()).Dispose();
+                var home = SelveLor.Welcome.StartForm.myHome;
+                home.Show();
                 UserParameter.CurrentUser.DefMoneyBox = "1001";
-                Control booking = Screens.Open("NoteWeddingsAdd");
+                home.TabMethod("new", "NoteWeddingsAdd", "NoteWeddingsAdd");
+                Screens.Pump();
+                Control booking = home.tabControl1.SelectedTab.Controls[0];
                 Screens.Find<Label>(booking, "lbl_AccId").Text = customer;
                 Screens.Find<TextBox>(booking, "txt_AccountName").Text = "عريس الحجز";
                 Screens.Find<TextBox>(booking, "txt_suID").Text = "55";
                 Screens.Find<TextBox>(booking, "price").Text = "400";
                 Screens.Find<TextBox>(booking, "firstPay").Text = "150";
-                Screens.Click(Screens.Find<Control>(booking, "btn_Add"));
+                typeof(SelveLor.Home.MainForm).GetMethod("MainForm_KeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(home, new object[] { null, new KeyEventArgs(Keys.Control | Keys.S) });
 
                 string note = Convert.ToString(TestDb.Scalar(MoneyDatabase.Name, "SELECT MAX(NoteId) FROM notes"));
                 Assert.Equal($"{customer}|55|400", TestDb.Scalar(MoneyDatabase.Name, $"SELECT CONCAT(NoteTitle, '|', NoteF3, '|', NoteF4) FROM notes WHERE NoteId = {note}"));

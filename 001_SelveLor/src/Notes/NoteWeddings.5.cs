@@ -14,6 +14,7 @@ namespace SelveLor.Notes
             this.components = new System.ComponentModel.Container();
             this.PP = new System.Windows.Forms.Panel();
             this.PP.Name = "PP";
+            this.PP.AccessibleDescription = "NoteWeddings";
             this.L_Date = new System.Windows.Forms.Label();
             this.L_Date.Name = "L_Date";
             this.L_Date.AutoSize = false;
