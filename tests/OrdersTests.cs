@@ -129,7 +129,7 @@ namespace Enterprise.Tests
         static void Call(object o, string name, params object[] args) => o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).Invoke(o, args);
 
         // A PlayStation station is opened, played for half an hour at 60 an hour, stopped and
-        // saved: its invoice bills the time.
+        // saved (Ctrl+S): its invoice bills the time.
         [Fact]
         public void APlayStationSessionIsTimedAndBilled()
         {
@@ -147,7 +147,8 @@ namespace Enterprise.Tests
             time.Rows[0].Cells["start"].Value = DateTime.Now.AddMinutes(-30).ToString("hh:mm:ss tt");
             Find<Button>(pp, "btn_StopTime").PerformClick();
             Assert.Equal(30, double.Parse(Find<TextBox>(pp, "txt_TotTime").Text), 0);
-            Screens.Click(Find<Control>(pp, "btn_Save"));
+            // Ctrl+S on the main window saves it.
+            typeof(MainForm).GetMethod("MainForm_KeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(home, new object[] { null, new KeyEventArgs(Keys.Control | Keys.S) });
             // A sell invoice of the station: its value and its line of the time item (sold
             // quantities are negative).
             Assert.Equal("30|-30", Scalar("SELECT CONCAT(ROUND(i.totValue), '|', ROUND(SUM(d.Quantity * d.Price))) FROM invoicesdet AS d JOIN invoices AS i ON i.InvoiceId = d.theInvoiceId JOIN resources AS r ON r.ResourceId = i.ResourceId WHERE r.ResourceString = 'شاشة 1' AND d.theItemId = 'ps-time' GROUP BY i.InvoiceId"));

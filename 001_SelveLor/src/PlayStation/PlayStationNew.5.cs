@@ -62,6 +62,7 @@ namespace SelveLor.PlayStation
             this.timer2 = new System.Windows.Forms.Timer(this.components);
             this.TimerAll = new System.Windows.Forms.Timer(this.components);
             this.PP.Name = "PP";
+            this.PP.AccessibleDescription = "PlayStationNew";
             this.PP.Bounds = new System.Drawing.Rectangle(0, 0, 1000, 600);
             this.LTables.Name = "LTables";
             this.LTables.Bounds = new System.Drawing.Rectangle(600, 5, 220, 40);
