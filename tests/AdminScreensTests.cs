@@ -109,6 +109,17 @@ namespace Enterprise.Tests
         {
             Control screen = AdminProgram.Open("LangAll");
             DataGridView dgv = Find<DataGridView>(screen, "dgv");
+            // A word typed in the grid's new row is saved while its row is still being edited.
+            dgv.Focus();
+            dgv.CurrentCell = dgv.Rows[dgv.Rows.Count - 1].Cells[0];
+            dgv.BeginEdit(true);
+            dgv.EditingControl.Text = "Typed1";
+            dgv.CurrentCell = dgv.Rows[dgv.CurrentCell.RowIndex].Cells["ar"];
+            dgv.BeginEdit(true);
+            dgv.EditingControl.Text = "مكتوبة";
+            Screens.Click(Find<Control>(screen, "btn_Save"));
+            Assert.Equal("مكتوبة", Scalar("SELECT WordString FROM words WHERE WordId = 'Typed1' AND LangId = 'ar'"));
+
             Screens.Answering(() => Screens.Click(Find<Control>(screen, "btn_NewLang")), f => Find<TextBox>(f, "txt_ItemStr").Text = "en");
             var table = (DataTable)dgv.DataSource;
             Assert.Equal(new[] { "WordId", "ar", "en" }, table.Columns.Cast<DataColumn>().Select(c => c.ColumnName).OrderBy(n => n != "WordId").ThenBy(n => n));

@@ -72,6 +72,8 @@ namespace SelveLor.Admin
         void Save()
         {
             dgv.EndEdit();
+            // The row being typed goes into the table.
+            dgv.BindingContext[words].EndCurrentEdit();
             foreach (DataRow row in words.Rows.Cast<DataRow>().Where(r => r.RowState != DataRowState.Deleted))
             {
                 string id = row[0].ToString().Trim();
