@@ -104,6 +104,27 @@ namespace Enterprise.Tests
             Assert.Equal("0", Scalar("SELECT COUNT(*) FROM styling WHERE StyleId = 'admin' AND Page = -1"));
         }
 
+        // The buttons of the screens, laid out before their tab gives them their size, stay in sight once it
+        // does; so do the tile editor's fields (its screen, caption, icon, size and colours).
+        [Fact]
+        public void TheScreensButtonsAndTheTileEditorsFieldsLieInsideThem()
+        {
+            foreach (string name in new[] { "LangAll", "UsersLog", "TextFiles", "TextToSpeech", "Admin_UploadOptions", "Privileges", "BackUpForm", "FullSearch",
+                "TablePoliceReport", "PaintForm", "FilesTree", "attachment", "ProductionTemplates", "WordTemplates", "PrivilegesManager", "NotesTypes" })
+            {
+                Control screen = AdminProgram.Open(name);
+                foreach (Control button in screen.Controls.OfType<SelveLor.Style.CustomButton>().Where(b => b.Visible))
+                    Assert.True(screen.ClientRectangle.Contains(button.Bounds), name + " " + button.Name + " " + button.Bounds);
+                Close();
+            }
+            Main.tabControl1.SelectedIndex = 0;
+            Screens.Click(Find<Control>(Main, "P05"));
+            Panel editor = Find<Panel>(Main.home.PP, "PImages");
+            foreach (string field in new[] { "cmb_Form", "txt_Caption", "cmb_Icon", "cmb_Size", "P_Colors" })
+                Assert.True(editor.ClientRectangle.Contains(Find<Control>(editor, field).Bounds), field);
+            Screens.Click(Find<Control>(Main, "P05"));
+        }
+
         [Fact]
         public void TheLanguageSettingsSaveWordsOfTwoLanguagesThatTheCaptionsRead()
         {

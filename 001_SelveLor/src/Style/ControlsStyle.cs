@@ -164,7 +164,8 @@ namespace SelveLor.Style
 
         /// <summary>
         /// Like ArrangeButtons, for buttons on PP; null buttons are left out and hidden ones too when
-        /// visibleOnly; the buttons are anchored to PP's bottom right.
+        /// visibleOnly; the buttons are anchored to PP's bottom right (PP, not yet sized by its tab, first
+        /// grows to hold them, else the anchors would carry them out of sight as it grows).
         /// </summary>
         public static void ArrangeButtonsNew(Control PP, int right, int top, int gap, bool visibleOnly, params Control[] buttons)
         {
@@ -172,6 +173,7 @@ namespace SelveLor.Style
             {
                 if (b == null || (visibleOnly && !b.Visible && b.Parent != null && b.Parent.Visible)) continue;
                 if (b.Parent == null) PP.Controls.Add(b);
+                PP.Size = new Size(Math.Max(PP.Width, right + gap), Math.Max(PP.Height, top + b.Height + gap));
                 b.Location = new Point(right - b.Width, top);
                 b.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
                 right -= b.Width + gap;

@@ -42,8 +42,9 @@ namespace SelveLor.Style
             int[] widths = { 220, 160, 120, 60, 260 };
             for (int i = 0, right = 10; i < boxes.Length; right += widths[i] + 10, i++)
             {
-                titles[i].Bounds = new Rectangle(right, 8, widths[i], 22);
-                boxes[i].Bounds = new Rectangle(right, 32, widths[i], 26);
+                // Placed from the right edge (right is the distance to it), where their anchor keeps them.
+                titles[i].Bounds = new Rectangle(PP.Width - right - widths[i], 8, widths[i], 22);
+                boxes[i].Bounds = new Rectangle(PP.Width - right - widths[i], 32, widths[i], 26);
                 boxes[i].Font = ControlsStyle.coconFont[4];
                 titles[i].Anchor = boxes[i].Anchor = AnchorStyles.Top | AnchorStyles.Right;
             }
