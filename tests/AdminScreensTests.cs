@@ -52,6 +52,9 @@ namespace Enterprise.Tests
             Screens.Click(Find<Control>(Main, "P05"));
             Panel editor = Find<Panel>(home, "PImages");
             Assert.True(editor.Visible);
+            // A letter typed while the editor is open goes to its fields, not to the home page's search.
+            typeof(MainForm).GetMethod("MainForm_KeyDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(Main, new object[] { null, new KeyEventArgs(Keys.Q) });
+            Assert.False(Find<TextBox>(home, "tbSearch").Parent.Visible);
             ComboBox forms = Find<ComboBox>(editor, "cmb_Form");
             // The screens to choose from: those of the home tiles.
             forms.SelectedItem = forms.Items.Cast<MyForms>().Single(f => f.FormString == "MoneyIn");
