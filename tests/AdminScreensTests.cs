@@ -52,6 +52,9 @@ namespace Enterprise.Tests
             Screens.Click(Find<Control>(Main, "P05"));
             Panel editor = Find<Panel>(home, "PImages");
             Assert.True(editor.Visible);
+            // A letter typed while the editor is open goes to its fields, not to the home page's search.
+            typeof(MainForm).GetMethod("MainForm_KeyDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(Main, new object[] { null, new KeyEventArgs(Keys.Q) });
+            Assert.False(Find<TextBox>(home, "tbSearch").Parent.Visible);
             ComboBox forms = Find<ComboBox>(editor, "cmb_Form");
             // The screens to choose from: those of the home tiles.
             forms.SelectedItem = forms.Items.Cast<MyForms>().Single(f => f.FormString == "MoneyIn");
@@ -89,11 +92,58 @@ namespace Enterprise.Tests
             Close();
         }
     
+        // A style chosen on the start page (its tile opens "StyleDefault" in a new tab) gives the home page
+        // its tiles and goes back to it: no empty tab stays, on which any key closed the program.
+        [Fact]
+        public void AStyleChosenOnTheStartPageGivesTheHomePageItsTiles()
+        {
+            Main.tabControl1.SelectedIndex = 0;
+            int tabs = Main.tabControl1.TabCount;
+            Main.TabMethod("new", "StyleDefault", "البرنامج العام");
+            AdminProgram.Pump(null, 300);
+            Assert.Equal(tabs, Main.tabControl1.TabCount);
+            Assert.Equal(0, Main.tabControl1.SelectedIndex);
+            Assert.Contains(Main.home.PP.Controls.Cast<Control>(), c => c.Tag is Styling s && s.FORM == "AccountsTree" && s.Page == 0);
+            Assert.Equal("0", Scalar("SELECT COUNT(*) FROM styling WHERE StyleId = 'admin' AND Page = -1"));
+        }
+
+        // The buttons of the screens, laid out before their tab gives them their size, stay in sight once it
+        // does; so do the tile editor's fields (its screen, caption, icon, size and colours).
+        [Fact]
+        public void TheScreensButtonsAndTheTileEditorsFieldsLieInsideThem()
+        {
+            foreach (string name in new[] { "LangAll", "UsersLog", "TextFiles", "TextToSpeech", "Admin_UploadOptions", "Privileges", "BackUpForm", "FullSearch",
+                "TablePoliceReport", "PaintForm", "FilesTree", "attachment", "ProductionTemplates", "WordTemplates", "PrivilegesManager", "NotesTypes" })
+            {
+                Control screen = AdminProgram.Open(name);
+                foreach (Control button in screen.Controls.OfType<SelveLor.Style.CustomButton>().Where(b => b.Visible))
+                    Assert.True(screen.ClientRectangle.Contains(button.Bounds), name + " " + button.Name + " " + button.Bounds);
+                Close();
+            }
+            Main.tabControl1.SelectedIndex = 0;
+            Screens.Click(Find<Control>(Main, "P05"));
+            Panel editor = Find<Panel>(Main.home.PP, "PImages");
+            foreach (string field in new[] { "cmb_Form", "txt_Caption", "cmb_Icon", "cmb_Size", "P_Colors" })
+                Assert.True(editor.ClientRectangle.Contains(Find<Control>(editor, field).Bounds), field);
+            Screens.Click(Find<Control>(Main, "P05"));
+        }
+
         [Fact]
         public void TheLanguageSettingsSaveWordsOfTwoLanguagesThatTheCaptionsRead()
         {
             Control screen = AdminProgram.Open("LangAll");
             DataGridView dgv = Find<DataGridView>(screen, "dgv");
+            // A word typed in the grid's new row is saved while its row is still being edited.
+            dgv.Focus();
+            dgv.CurrentCell = dgv.Rows[dgv.Rows.Count - 1].Cells[0];
+            dgv.BeginEdit(true);
+            dgv.EditingControl.Text = "Typed1";
+            dgv.CurrentCell = dgv.Rows[dgv.CurrentCell.RowIndex].Cells["ar"];
+            dgv.BeginEdit(true);
+            dgv.EditingControl.Text = "مكتوبة";
+            Screens.Click(Find<Control>(screen, "btn_Save"));
+            Assert.Equal("مكتوبة", Scalar("SELECT WordString FROM words WHERE WordId = 'Typed1' AND LangId = 'ar'"));
+
             Screens.Answering(() => Screens.Click(Find<Control>(screen, "btn_NewLang")), f => Find<TextBox>(f, "txt_ItemStr").Text = "en");
             var table = (DataTable)dgv.DataSource;
             Assert.Equal(new[] { "WordId", "ar", "en" }, table.Columns.Cast<DataColumn>().Select(c => c.ColumnName).OrderBy(n => n != "WordId").ThenBy(n => n));
