@@ -379,6 +379,33 @@ namespace Enterprise.Tests
             Assert.Equal("إشتراك رقم " + pid, Screens.Find<Label>(Screens.Current(), "LLL").Text);
         }
 
+        // The employees' fingerprint screen keeps the finger placed as the finger of the employee
+        // chosen by his name (an employee's account, as the employees' screens make it), and then
+        // names him when his finger is placed again.
+        [Fact]
+        public void EmployeeFingerIsEnrolledToTheEmployeeChosenAndIdentified()
+        {
+            string[] ids = TwoEmployees("موظف الإصبع 1", "موظف الإصبع 2");
+            Folder.Run(dir =>
+            {
+                System.IO.Directory.CreateDirectory("Fingerprint");
+                System.IO.File.WriteAllText("Fingerprint/scanner.txt", "SFR300|S1|desk");
+                Control screen = Screens.Open("FingerPrint");
+                PlaceFinger("enrol", (x, y) => (x + y) * 2);
+                Screens.Answering(() => Screens.Click(Screens.Find<Button>(screen, "btn_Enroll")), dialog =>
+                {
+                    TextBox name = Screens.Find<TextBox>(dialog, "txt_EmpStr");
+                    name.Text = "موظف الإصبع 2";
+                    typeof(Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(name, new object[] { new KeyEventArgs(Keys.Return) });
+                });
+                Assert.Equal("0|256", Scalar($"SELECT GROUP_CONCAT(fingersize ORDER BY EmployeeId = '{ids[1]}') FROM employees WHERE EmployeeId IN ('{ids[0]}', '{ids[1]}')").ToString().Replace(",", "|"));
+
+                PlaceFinger("identify", (x, y) => (x + y) * 2);
+                Screens.Click(Screens.Find<Button>(screen, "Identify"));
+                Assert.Equal("موظف الإصبع 2", Screens.Find<Label>(screen, "lbl_EmpName").Text);
+            });
+        }
+
         // The home page's reader matches a finger placed against the members' fingers and records
         // that member's visit; a finger of no member records none.
         [Fact]

@@ -305,7 +305,7 @@ namespace SelveLor.HrAttendance
                     }
 
                     Employee emp = new Employee();
-                    emp.retreiveEmployee(emp_name_Form.UserID, null);
+                    emp.retreiveEmployee(Classes.Accounts.GetAccountByAccountId(emp_name_Form.UserID)?.EmployeeId ?? "", null);
 
                     // The whole 1024-byte buffer is stored, and fingersize marks how much of it is
                     // template. For example, a size of 384 means only the first 384 bytes count.

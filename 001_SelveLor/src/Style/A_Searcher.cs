@@ -166,7 +166,7 @@ namespace SelveLor.Classes
             {
                 string q = "SELECT AccountId, AccountString, Tel1 FROM accounts WHERE IFNULL(IsActive, 'Y') <> 'N' AND IFNULL(AccountType, 1) <> 2";
                 if (t == "Employee")
-                    return q + " AND AccountType IN (SELECT AccountTypeId FROM accounttypes WHERE isEmp = 'Y')";
+                    return q + " AND (AccountType IN (SELECT AccountTypeId FROM accounttypes WHERE isEmp = 'Y') OR IFNULL(EmployeeId, '0') NOT IN ('0', ''))";
                 string searcher = t.StartsWith("AccountChild") ? t.Substring("AccountChild".Length) : t;
                 string types = searcher == "" ? "" : AccountSearchers.retriveSearcher(searcher).SearcherType;
                 if (types.StartsWith("N")) return q + " AND AccountType NOT IN " + types.Substring(1);
