@@ -298,6 +298,35 @@ namespace Enterprise.Tests
             }
             finally { SelveLor.Classes.Database.SystemOptions.StoreOneOption("Attendance-IP", saved); }
         }
+        // Under a system whose shift moves the day by 60 minutes, the same punches give the same
+        // day from the fingerprint clock and from the face clock: each punch moved back once.
+        [Fact]
+        public void BothClocksPunchesAreMovedOnceByTheShift()
+        {
+            string[] ids = TwoEmployees("موظف الوردية 1", "موظف الوردية 2");
+            int system = HrSystem("نظام الوردية");
+            TestDb.Exec(Db, $"UPDATE hrattsystems SET ShiftMinutes = 60 WHERE SysId = {system}; UPDATE employees SET AttendanceID = {system} WHERE EmployeeId IN ('{ids[0]}', '{ids[1]}')");
+            string saved = SelveLor.Classes.Database.SystemOptions.GetVal("Attendance-IP");
+            SelveLor.Classes.Database.SystemOptions.StoreOneOption("Attendance-IP", "127.0.0.1");
+            try
+            {
+                Folder.Run(dir =>
+                {
+                    System.IO.Directory.CreateDirectory("zkem");
+                    System.IO.File.WriteAllLines("zkem/127.0.0.1.txt", new[] { $"{ids[0]}|2023-07-05 08:00:00|0", $"{ids[0]}|2023-07-05 16:00:00|1" });
+                    System.IO.Directory.CreateDirectory("faceclock");
+                    System.IO.File.WriteAllText("faceclock/127.0.0.1.json", $"[{{\"EmpId\":{ids[1]},\"TransDate\":\"2023-07-05 08:00:00\"}},{{\"EmpId\":{ids[1]},\"TransDate\":\"2023-07-05 16:00:00\"}}]");
+                    Screens.Click(Screens.Find<CustomButton>(Screens.Open("HrAttendanceHome"), "btn_Read"));
+                    Control face = Screens.Open("HrAttendanceNew");
+                    Screens.Click(Screens.Find<CustomButton>(face, "btn_Read"));
+                    for (int i = 0; i < 300 && !Screens.Find<CustomButton>(face, "btn_Read").Enable; i++) Screens.Pump();
+                });
+                Screens.Click(Screens.Find<CustomButton>(Screens.Open("HrAttendanceHome"), "btn_Process"));
+                Assert.Equal(new[] { "07:00|15:00", "07:00|15:00" }, ids.Select(id => Scalar($"SELECT CONCAT(TIME_FORMAT(StartHour, '%H:%i'), '|', TIME_FORMAT(EndHour, '%H:%i')) FROM hrattready WHERE EmpID = '{id}' AND TDate = '2023-07-05'")));
+            }
+            finally { SelveLor.Classes.Database.SystemOptions.StoreOneOption("Attendance-IP", saved); }
+        }
+
         // A finger placed on the scanner stand-in (Fingerprint/): its picture, of grey levels
         // given by the point's place.
         static void PlaceFinger(string name, Func<int, int, int> grey)

@@ -164,10 +164,8 @@ namespace SelveLor.HrAttendance.Helper
 
 
 
-                            // The stored start is the punch time minus the shift length, e.g. a
-                            // punch at 16:00 with 480 shift minutes gives 08:00.
-                            DateTime Startdatetime = TransDate - TimeSpan.FromMinutes(shifttime);
-                            ANR.TransInfo = Startdatetime;
+                            // The punch is kept as read: the processing moves it back by its shift minutes.
+                            ANR.TransInfo = TransDate;
                             ANR.ShiftMinutes = shifttime;
 
                             ANR.Edited = "CL";
