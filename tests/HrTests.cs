@@ -645,6 +645,29 @@ namespace Enterprise.Tests
             Assert.Equal("8|جيد", row.Controls["ParValue"].Text + "|" + row.Controls["Note"].Text);
         }
 
+        // The marks given to an employee are saved with his month's result worked out from them
+        // (each mark by its criterion's weight), which the month's evaluation lists.
+        [Fact]
+        public void EvaluationIsSavedWithTheResultOfTheMarksGiven()
+        {
+            string[] ids = TwoEmployees("موظف النتيجة 1", "موظف النتيجة 2");
+            var par = new SelveLor.Classes.EmployeesEvaluationPar { ParString = "السرعة", ParDescription = "", ParWieght = 50, isActive = 'Y' };
+            Assert.True(par.insert());
+            Control screen = Screens.Open("EmployeesEvaluationDetails");
+            Screens.Find<ComboBox>(screen, "cmb_Month").SelectedIndex = 5;
+            DataGridView dgv = Screens.Find<DataGridView>(screen, "dgv");
+            dgv.CurrentCell = dgv.Rows.Cast<DataGridViewRow>().Single(r => r.Cells["رقم الموظف"].Value.ToString() == ids[0]).Cells[1];
+            Screens.Click(Screens.Find<CustomButton>(screen, "btn_Evaluate"));
+            Control details = Screens.Current();
+            details.Controls.Find("ParString", true).Single(c => c.Text == "السرعة").Parent.Controls["ParValue"].Text = "80";
+            Screens.Click(Screens.Find<CustomButton>(details, "btn_Save"));
+            Assert.Equal(40.0, Convert.ToDouble(Scalar($"SELECT Result FROM employeesevaluationresults WHERE EmployeeId = '{ids[0]}' AND Month = 6")));
+
+            screen = Screens.Open("EmployeesEvaluationDetails");
+            Screens.Find<ComboBox>(screen, "cmb_Month").SelectedIndex = 5;
+            Assert.Equal(40.0, Convert.ToDouble(GridRows(screen).Single(r => r["رقم الموظف"].ToString() == ids[0])["النتيجة"]));
+        }
+
         // The evaluation report: the month's results of the employees, best first; their marks on
         // one criterion; and with an end month their average over the months.
         [Fact]

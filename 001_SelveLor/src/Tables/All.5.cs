@@ -493,6 +493,8 @@ namespace SelveLor.Tables
             EmployeesEvaluationResults R = new EmployeesEvaluationResults();
             R.EmpID = EvaluationDetails.EvaluationDetailsControl.EmpID;
             R.month = EvaluationDetails.EvaluationDetailsControl.month;
+            // The result of the marks as they stand (else it stays the one worked out when the table opened).
+            resButton_Click(null, null);
             // double.Parse throws on empty or non-numeric text, before anything is saved.
             R.Result = double.Parse(result.Text);
             R.Pos = Pos.Text;
