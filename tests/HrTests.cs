@@ -298,6 +298,35 @@ namespace Enterprise.Tests
             }
             finally { SelveLor.Classes.Database.SystemOptions.StoreOneOption("Attendance-IP", saved); }
         }
+        // Under a system whose shift moves the day by 60 minutes, the same punches give the same
+        // day from the fingerprint clock and from the face clock: each punch moved back once.
+        [Fact]
+        public void BothClocksPunchesAreMovedOnceByTheShift()
+        {
+            string[] ids = TwoEmployees("موظف الوردية 1", "موظف الوردية 2");
+            int system = HrSystem("نظام الوردية");
+            TestDb.Exec(Db, $"UPDATE hrattsystems SET ShiftMinutes = 60 WHERE SysId = {system}; UPDATE employees SET AttendanceID = {system} WHERE EmployeeId IN ('{ids[0]}', '{ids[1]}')");
+            string saved = SelveLor.Classes.Database.SystemOptions.GetVal("Attendance-IP");
+            SelveLor.Classes.Database.SystemOptions.StoreOneOption("Attendance-IP", "127.0.0.1");
+            try
+            {
+                Folder.Run(dir =>
+                {
+                    System.IO.Directory.CreateDirectory("zkem");
+                    System.IO.File.WriteAllLines("zkem/127.0.0.1.txt", new[] { $"{ids[0]}|2023-07-05 08:00:00|0", $"{ids[0]}|2023-07-05 16:00:00|1" });
+                    System.IO.Directory.CreateDirectory("faceclock");
+                    System.IO.File.WriteAllText("faceclock/127.0.0.1.json", $"[{{\"EmpId\":{ids[1]},\"TransDate\":\"2023-07-05 08:00:00\"}},{{\"EmpId\":{ids[1]},\"TransDate\":\"2023-07-05 16:00:00\"}}]");
+                    Screens.Click(Screens.Find<CustomButton>(Screens.Open("HrAttendanceHome"), "btn_Read"));
+                    Control face = Screens.Open("HrAttendanceNew");
+                    Screens.Click(Screens.Find<CustomButton>(face, "btn_Read"));
+                    for (int i = 0; i < 300 && !Screens.Find<CustomButton>(face, "btn_Read").Enable; i++) Screens.Pump();
+                });
+                Screens.Click(Screens.Find<CustomButton>(Screens.Open("HrAttendanceHome"), "btn_Process"));
+                Assert.Equal(new[] { "07:00|15:00", "07:00|15:00" }, ids.Select(id => Scalar($"SELECT CONCAT(TIME_FORMAT(StartHour, '%H:%i'), '|', TIME_FORMAT(EndHour, '%H:%i')) FROM hrattready WHERE EmpID = '{id}' AND TDate = '2023-07-05'")));
+            }
+            finally { SelveLor.Classes.Database.SystemOptions.StoreOneOption("Attendance-IP", saved); }
+        }
+
         // A finger placed on the scanner stand-in (Fingerprint/): its picture, of grey levels
         // given by the point's place.
         static void PlaceFinger(string name, Func<int, int, int> grey)
@@ -377,6 +406,33 @@ namespace Enterprise.Tests
             Screens.Click(Screens.Find<CustomButton>(list, "btn_Open"));
             Screens.Pump();
             Assert.Equal("إشتراك رقم " + pid, Screens.Find<Label>(Screens.Current(), "LLL").Text);
+        }
+
+        // The employees' fingerprint screen keeps the finger placed as the finger of the employee
+        // chosen by his name (an employee's account, as the employees' screens make it), and then
+        // names him when his finger is placed again.
+        [Fact]
+        public void EmployeeFingerIsEnrolledToTheEmployeeChosenAndIdentified()
+        {
+            string[] ids = TwoEmployees("موظف الإصبع 1", "موظف الإصبع 2");
+            Folder.Run(dir =>
+            {
+                System.IO.Directory.CreateDirectory("Fingerprint");
+                System.IO.File.WriteAllText("Fingerprint/scanner.txt", "SFR300|S1|desk");
+                Control screen = Screens.Open("FingerPrint");
+                PlaceFinger("enrol", (x, y) => (x + y) * 2);
+                Screens.Answering(() => Screens.Click(Screens.Find<Button>(screen, "btn_Enroll")), dialog =>
+                {
+                    TextBox name = Screens.Find<TextBox>(dialog, "txt_EmpStr");
+                    name.Text = "موظف الإصبع 2";
+                    typeof(Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(name, new object[] { new KeyEventArgs(Keys.Return) });
+                });
+                Assert.Equal("0|256", Scalar($"SELECT GROUP_CONCAT(fingersize ORDER BY EmployeeId = '{ids[1]}') FROM employees WHERE EmployeeId IN ('{ids[0]}', '{ids[1]}')").ToString().Replace(",", "|"));
+
+                PlaceFinger("identify", (x, y) => (x + y) * 2);
+                Screens.Click(Screens.Find<Button>(screen, "Identify"));
+                Assert.Equal("موظف الإصبع 2", Screens.Find<Label>(screen, "lbl_EmpName").Text);
+            });
         }
 
         // The home page's reader matches a finger placed against the members' fingers and records
@@ -587,6 +643,29 @@ namespace Enterprise.Tests
             Assert.Equal("موظف التقييم 2", Screens.Find<Label>(details, "LLL").Text);
             Control row = details.Controls.Find("ParString", true).Single(c => c.Text == "الالتزام").Parent;
             Assert.Equal("8|جيد", row.Controls["ParValue"].Text + "|" + row.Controls["Note"].Text);
+        }
+
+        // The marks given to an employee are saved with his month's result worked out from them
+        // (each mark by its criterion's weight), which the month's evaluation lists.
+        [Fact]
+        public void EvaluationIsSavedWithTheResultOfTheMarksGiven()
+        {
+            string[] ids = TwoEmployees("موظف النتيجة 1", "موظف النتيجة 2");
+            var par = new SelveLor.Classes.EmployeesEvaluationPar { ParString = "السرعة", ParDescription = "", ParWieght = 50, isActive = 'Y' };
+            Assert.True(par.insert());
+            Control screen = Screens.Open("EmployeesEvaluationDetails");
+            Screens.Find<ComboBox>(screen, "cmb_Month").SelectedIndex = 5;
+            DataGridView dgv = Screens.Find<DataGridView>(screen, "dgv");
+            dgv.CurrentCell = dgv.Rows.Cast<DataGridViewRow>().Single(r => r.Cells["رقم الموظف"].Value.ToString() == ids[0]).Cells[1];
+            Screens.Click(Screens.Find<CustomButton>(screen, "btn_Evaluate"));
+            Control details = Screens.Current();
+            details.Controls.Find("ParString", true).Single(c => c.Text == "السرعة").Parent.Controls["ParValue"].Text = "80";
+            Screens.Click(Screens.Find<CustomButton>(details, "btn_Save"));
+            Assert.Equal(40.0, Convert.ToDouble(Scalar($"SELECT Result FROM employeesevaluationresults WHERE EmployeeId = '{ids[0]}' AND Month = 6")));
+
+            screen = Screens.Open("EmployeesEvaluationDetails");
+            Screens.Find<ComboBox>(screen, "cmb_Month").SelectedIndex = 5;
+            Assert.Equal(40.0, Convert.ToDouble(GridRows(screen).Single(r => r["رقم الموظف"].ToString() == ids[0])["النتيجة"]));
         }
 
         // The evaluation report: the month's results of the employees, best first; their marks on
