@@ -132,6 +132,33 @@ namespace Enterprise.Tests
             finally { Types(); }
         }
 
+        // An item's card from the tree when the category's type comes first in the types (as a user enters
+        // them): the card shows the item's name caption, its price tab and its Add button inside the tab
+        // (not what the category's type hides while it is chosen first), and saves the price typed there.
+        [Fact]
+        public void ItemCardAfterTheCategoryTypeShowsThePricesAndSavesThem()
+        {
+            Types();
+            var list = new PriceLists { PriceListString = "جمهور الشجرة", PriceListDesc = "", PriceListType = '1', isActive = 'Y' };
+            list.insert();
+            long listId = Convert.ToInt64(Scalar("SELECT MAX(PriceListId) FROM pricelists"));
+            Control tree = AdminProgram.Open("ItemsTree");
+            Tree(tree).SelectedNode = Tree(tree).Nodes[0];
+            Screens.Click(AdminProgram.Find<Control>(tree, "btn_Add"));
+            AdminProgram.Pump(null, 300);
+            Control card = AdminProgram.Screen;
+            Assert.Equal("ItemName", AdminProgram.Find<Label>(card, "L_TextName").Text);
+            var row = AdminProgram.Find<Panel>(card, "PPrices").Controls.OfType<SelveLor.Items.PriceListInfo>().Single(r => r.getItemsPrices().PriceListId == listId);
+            Assert.True(row.txt_SellPrice.Visible);
+            Control add = AdminProgram.Find<Control>(card, "btn_Add");
+            Assert.True(card.ClientRectangle.Contains(card.RectangleToClient(add.RectangleToScreen(add.ClientRectangle))));
+            AdminProgram.Find<TextBox>(card, "txt_ItemName").Text = "سكر الشجرة";
+            row.txt_SellPrice.Text = "4.5";
+            Screens.Click(add);
+            AdminProgram.Home.TabClose(false);
+            Assert.Equal("4.5", Scalar($"SELECT p.SellPrice + 0 FROM itemsprices AS p JOIN items AS i ON i.ItemId = p.ItemId WHERE i.ItemString = 'سكر الشجرة' AND p.PriceListId = {listId}"));
+        }
+
         // The older items' screen: two items added in the chosen category take its next numbers, one is
         // renamed from the list, and an item without a name is not saved.
         [Fact]

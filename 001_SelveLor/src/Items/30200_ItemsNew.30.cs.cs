@@ -239,6 +239,9 @@ namespace SelveLor.Items
             // Every optional field is hidden here, and the switch below shows only the fields the
             // chosen type uses.
             lblCHRange.Visible = cbChRange.Visible = lblItemLength.Visible = tbItemLength.Visible = lblWeight.Visible = tbWeight.Visible = lbl_Height.Visible = txt_Height.Visible = lblExp.Visible = tbExpDays.Visible = lblItemCost.Visible = txt_ItemCost.Visible = lblroof.Visible = tbRoof.Visible = lblColor.Visible = tbColor.Visible = false;
+            // What the category's case below hides or renames is shown again for the other types.
+            PTab.Visible = lblBarCode.Visible = true;
+            L_TextName.Text = Functions.getLangStr("ItemName", "");
 
             AddImageColorTab();
 

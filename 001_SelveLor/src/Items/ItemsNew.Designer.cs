@@ -643,7 +643,7 @@ namespace SelveLor.Items
             this.PP.Controls.Add(this.LLL);
             this.Pup.Bounds = new System.Drawing.Rectangle(10, 40, 1080, 180);
             this.PP.Controls.Add(this.Pup);
-            this.PTab.Bounds = new System.Drawing.Rectangle(10, 225, 1080, 400);
+            this.PTab.Bounds = new System.Drawing.Rectangle(10, 225, 1080, 380);
             this.PTab.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
             this.PP.Controls.Add(this.PTab);
             this.L_TextName.Bounds = new System.Drawing.Rectangle(930, 13, 140, 24);
