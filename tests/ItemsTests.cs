@@ -136,7 +136,7 @@ namespace Enterprise.Tests
         // them): the card shows the item's name caption, its price tab and its Add button inside the tab
         // (not what the category's type hides while it is chosen first), and saves the price typed there.
         [Fact]
-        public void ItemCardAfterTheCategoryTypeShowsThePricesAndSavesThem()
+        public void ItemCardAfterTheCategoryTypeSavesThePriceAndOpensTheNextItem()
         {
             Types();
             var list = new PriceLists { PriceListString = "جمهور الشجرة", PriceListDesc = "", PriceListType = '1', isActive = 'Y' };
@@ -155,8 +155,16 @@ namespace Enterprise.Tests
             AdminProgram.Find<TextBox>(card, "txt_ItemName").Text = "سكر الشجرة";
             row.txt_SellPrice.Text = "4.5";
             Screens.Click(add);
-            AdminProgram.Home.TabClose(false);
             Assert.Equal("4.5", Scalar($"SELECT p.SellPrice + 0 FROM itemsprices AS p JOIN items AS i ON i.ItemId = p.ItemId WHERE i.ItemString = 'سكر الشجرة' AND p.PriceListId = {listId}"));
+
+            // "New" on the saved item's card opens the next item's card, numbered in its category as the tree numbers it.
+            Screens.Click(AdminProgram.Find<Control>(card, "btn_new"));
+            AdminProgram.Pump(null, 300);
+            Items.IsFullTree("0", out string next);
+            Assert.Matches("^0[0-9]{3}$", next);
+            Assert.Equal(next, AdminProgram.Find<TextBox>(AdminProgram.Screen, "txt_ItemId").Text);
+            AdminProgram.Home.TabClose(false);
+            AdminProgram.Home.TabClose(false);
         }
 
         // The older items' screen: two items added in the chosen category take its next numbers, one is

@@ -603,7 +603,13 @@ namespace SelveLor.Items
             string parent = typesIds[cmb_ItemType.SelectedIndex] == "c_cont" && sender == btn_NewCont ? txt_ItemId.Text : lblParentId.Text;
             GlobalVars.parameter1 = 0;
             GlobalVars.parameter2 = parent;
-            GlobalVars.idParameter = Classes.Items.getNextItemId(parent);
+            // The parent's next free number, padded as the tree numbers its items.
+            if (Classes.Items.IsFullTree(parent, out string next) || next == "")
+            {
+                ControlsStyle.StatusBarStyle(PP, "لا يمكن اضافة اصناف اضافية في هذه الفئة لانها ممتلئة", true);
+                return;
+            }
+            GlobalVars.idParameter = next;
             StartForm.myHome.TabMethod("new", "ItemsNew", Functions.getLangStr("AddItem"));
         }
 
