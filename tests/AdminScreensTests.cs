@@ -108,9 +108,10 @@ namespace Enterprise.Tests
         }
 
         // The buttons of the screens, laid out before their tab gives them their size, stay in sight once it
-        // does; so do the tile editor's fields (its screen, caption, icon, size and colours).
+        // does, and the selected row of their lists can be read; so do the tile editor's fields (its screen,
+        // caption, icon, size and colours) lie in sight.
         [Fact]
-        public void TheScreensButtonsAndTheTileEditorsFieldsLieInsideThem()
+        public void TheScreensButtonsFieldsAndSelectedRowsCanBeReachedAndRead()
         {
             foreach (string name in new[] { "LangAll", "UsersLog", "TextFiles", "TextToSpeech", "Admin_UploadOptions", "Privileges", "BackUpForm", "FullSearch",
                 "TablePoliceReport", "PaintForm", "FilesTree", "attachment", "ProductionTemplates", "WordTemplates", "PrivilegesManager", "NotesTypes" })
@@ -118,6 +119,8 @@ namespace Enterprise.Tests
                 Control screen = AdminProgram.Open(name);
                 foreach (Control button in screen.Controls.OfType<SelveLor.Style.CustomButton>().Where(b => b.Visible))
                     Assert.True(screen.ClientRectangle.Contains(button.Bounds), name + " " + button.Name + " " + button.Bounds);
+                foreach (DataGridView grid in screen.Controls.OfType<DataGridView>())
+                    Assert.NotEqual(grid.DefaultCellStyle.SelectionBackColor.ToArgb(), grid.DefaultCellStyle.SelectionForeColor.ToArgb());
                 Close();
             }
             Main.tabControl1.SelectedIndex = 0;

@@ -260,7 +260,8 @@ namespace SelveLor.Style
             dgv.ColumnHeadersDefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
             dgv.DefaultCellStyle.Font = coconFont[4];
             dgv.DefaultCellStyle.SelectionBackColor = DGVColor.ToArgb() == 0 ? getColor(0, 40) : DGVColor;
-            dgv.DefaultCellStyle.SelectionForeColor = Color.Black;
+            // Light text on a dark selection (the option DGV-Selection-Color is Black on a new database).
+            dgv.DefaultCellStyle.SelectionForeColor = dgv.DefaultCellStyle.SelectionBackColor.GetBrightness() < 0.4 ? Color.White : Color.Black;
             dgv.AlternatingRowsDefaultCellStyle.BackColor = getColor(9, 60);
             if (IsLastColumnFill && dgv.Columns.Count > 0)
                 // Mono finds no visible column in a grid that is not shown yet: the last column is taken then.
