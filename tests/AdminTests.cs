@@ -362,7 +362,9 @@ namespace Enterprise.Tests
             Control home = AdminProgram.Home.tabControl1.TabPages[0].Controls[0];
             var search = AdminProgram.Find<TextBox>(home, "tbSearch");
             Assert.False(search.Parent.Visible);
-            // A letter typed on the home page opens its search panel.
+            // A function key does not open it (F1's code reads as the letter p); a letter typed on the home page does.
+            typeof(MainForm).GetMethod("MainForm_KeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(AdminProgram.Home, new object[] { null, new KeyEventArgs(Keys.F2) });
+            Assert.False(search.Parent.Visible);
             typeof(MainForm).GetMethod("MainForm_KeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(AdminProgram.Home, new object[] { null, new KeyEventArgs(Keys.S) });
             Assert.True(search.Visible);
             search.Text = "الصندوق";

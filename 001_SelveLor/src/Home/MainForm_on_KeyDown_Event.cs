@@ -156,9 +156,10 @@ namespace SelveLor.Home
                 tabControl1.SelectedTab.Controls[0].Controls["P1"].Controls["txt_SearchString"].Focus();
             }
             else if (!e.Control && !e.Alt && searchPanel != null && !searchPanel.Visible && tabControl1.SelectedTab.Controls[0] == searchPanel.Parent
-                     && char.IsLetterOrDigit((char)e.KeyValue) && !GlobalVars.formEdit)
+                     && char.IsLetterOrDigit((char)e.KeyValue) && e.KeyCode <= Keys.Z && !GlobalVars.formEdit)
             {
-                // On the home page a typed letter or digit opens its search panel and is typed there
+                // On the home page a typed letter or digit (not F1-F11 or the keypad, whose codes read as letters)
+                // opens its search panel and is typed there
                 // (not while the tile editor is open: its fields take the letters).
                 searchPanel.Visible = true;
                 newlyFocused = true;
