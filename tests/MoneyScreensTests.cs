@@ -124,8 +124,8 @@ namespace Enterprise.Tests
         }
 
         // A cheque found by its number is returned (راجع) to the returned cheques' box: it shows
-        // among the customer's returned cheques, and given back to its owner it charges the
-        // customer again and leaves that list.
+        // among the customer's returned cheques, and given back to its owner (only the tick box of
+        // that list changes) it charges the customer again and leaves that list.
         [Fact]
         public void ReturnedChequeIsFoundReturnedAndGivenBackToItsOwner()
         {
@@ -148,6 +148,7 @@ namespace Enterprise.Tests
             Assert.Equal("80.00", Screens.Find<Label>(returned, "lbl_Total").Text);
 
             Control back = Screens.Open("ChecksBack");
+            Assert.True(Screens.Find<DataGridView>(back, "dgv").Columns["القيمة"].ReadOnly);
             Tick(back, "رقم الشيك", "6201");
             Screens.Click(Screens.Find<Control>(back, "btn_Back2Owner"));
             Assert.Equal(0, Accounts.TotalMoney(returnedBox));
@@ -156,7 +157,7 @@ namespace Enterprise.Tests
         }
 
         // The customer's cheques not yet collected are those still held and due from the date
-        // chosen on: one due yesterday is left out.
+        // chosen on: one due yesterday is left out; their ids are not shown.
         [Fact]
         public void NotCollectedChequesAreThoseDueFromTheDate()
         {
@@ -164,6 +165,7 @@ namespace Enterprise.Tests
             ReceiptOfCheques(customer, box, ("6301", 70, DateTime.Today.AddDays(3)), ("6302", 30, DateTime.Today.AddDays(-1)));
             Control screen = Screens.Open("ChecksNotCollectedN" + customer);
             Assert.Equal(new[] { "6301" }, Column(screen, "رقم الشيك"));
+            Assert.False(Screens.Find<DataGridView>(screen, "dgv").Columns["CheckId"].Visible);
             Assert.Equal("70.00", Screens.Find<Label>(screen, "lbl_Total").Text);
         }
 

@@ -23,6 +23,7 @@ namespace SelveLor.Money
         protected readonly Label lbl_Message = new Label { Name = "lbl_Message", ForeColor = Color.White, TextAlign = ContentAlignment.MiddleCenter };
         int fields, buttons;
         readonly int gridTop;
+        string[] hidden = new string[0];
 
         /// <param name="rows">the rows of fields of the card (0: no card)</param>
         /// <param name="grid">whether the screen lists rows</param>
@@ -41,6 +42,7 @@ namespace SelveLor.Money
             ControlsStyle.FormatDgv(dgv, false, false, false, true, 1, false, RightToLeft.Yes);
             dgv.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
             dgv.CellDoubleClick += (s, e) => { if (e.RowIndex >= 0) RowOpened(dgv.Rows[e.RowIndex]); };
+            dgv.DataBindingComplete += (s, e) => Columns();
             lbl_Message.Bounds = new Rectangle(20, 488, 400, 30);
             lbl_Message.Font = ControlsStyle.coconFont[5];
             lbl_Message.Visible = false;
@@ -130,9 +132,22 @@ namespace SelveLor.Money
         /// <summary>Lists the rows; the columns named in hidden are not shown.</summary>
         protected void Fill(DataTable rows, params string[] hidden)
         {
+            this.hidden = hidden;
             dgv.DataSource = rows;
-            foreach (string c in hidden)
-                if (dgv.Columns.Contains(c)) dgv.Columns[c].Visible = false;
+            Columns();
+        }
+
+        /// <summary>
+        /// Hides the columns named in hidden; in a ticked list only the tick box changes. Again when the
+        /// grid makes its columns anew, as it does when a list filled before its tab shows is first bound.
+        /// </summary>
+        void Columns()
+        {
+            foreach (DataGridViewColumn c in dgv.Columns)
+            {
+                if (Array.IndexOf(hidden, c.Name) >= 0) c.Visible = false;
+                if (!dgv.ReadOnly) c.ReadOnly = c.Name != "اختار";
+            }
         }
 
         /// <summary>Lists the rows with a tick box (اختار) before them: the only cell the user changes.</summary>
@@ -142,7 +157,6 @@ namespace SelveLor.Money
             foreach (DataRow r in rows.Rows) if (r["اختار"] == DBNull.Value) r["اختار"] = false;
             dgv.ReadOnly = false;
             Fill(rows, hidden);
-            foreach (DataGridViewColumn c in dgv.Columns) c.ReadOnly = c.Name != "اختار";
         }
 
         /// <summary>The rows whose tick box is ticked.</summary>
