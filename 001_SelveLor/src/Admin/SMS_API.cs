@@ -25,6 +25,7 @@ namespace SelveLor.Admin
             Label LLL = new Label { Text = ("إعدادات خدمة الرسائل " + api).Trim(), Bounds = new Rectangle(0, 10, 890, 30) };
             PP.Controls.Add(LLL);
             ControlsStyle.HeaderLabelStyle(LLL, PP);
+            LLL.Width = 890;
             string[] login = SystemOptions.GetVal("SMS-Login").Split(GlobalVars.SEP);
             TextBox[] boxes = { txt_User, txt_Password, txt_Sender, txt_Server, txt_TestNumber };
             string[] titles = { "اسم المستخدم", "كلمة المرور", "اسم المرسل", "عنوان الخدمة", "رقم للتجربة" };

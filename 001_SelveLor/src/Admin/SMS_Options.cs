@@ -24,6 +24,7 @@ namespace SelveLor.Admin
             Label LLL = new Label { Text = "خيارات الرسائل النصية", Bounds = new Rectangle(0, 10, 890, 30) };
             PP.Controls.Add(LLL);
             ControlsStyle.HeaderLabelStyle(LLL, PP);
+            LLL.Width = 890;
             int top = 0;
             foreach (SystemOptions option in SystemOptions.GetAllSysOptions("SMS"))
             {

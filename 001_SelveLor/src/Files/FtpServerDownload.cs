@@ -31,6 +31,7 @@ namespace SelveLor.Files
             Label LLL = new Label { Text = "تنزيل الملفات من السيرفر", Bounds = new Rectangle(0, 10, 890, 30) };
             PP.Controls.Add(LLL);
             ControlsStyle.HeaderLabelStyle(LLL, PP);
+            LLL.Width = 890;
             TextBox[] boxes = { txt_Server, txt_User, txt_Password, txt_Folder };
             string[] titles = { "السيرفر", "المستخدم", "كلمة المرور", "المجلد المحلي" };
             for (int i = 0; i < boxes.Length; i++)

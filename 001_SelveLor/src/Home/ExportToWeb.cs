@@ -31,6 +31,7 @@ namespace SelveLor.Home
             Label LLL = new Label { Text = "تصدير الأصناف إلى الموقع الإلكتروني", Bounds = new Rectangle(0, 10, 890, 30) };
             PP.Controls.Add(LLL);
             ControlsStyle.HeaderLabelStyle(LLL, PP);
+            LLL.Width = 890;
             PP.Controls.Add(new Label { Text = "الصنف", ForeColor = Color.White, Bounds = new Rectangle(805, 58, 60, 25) });
             PP.Controls.Add(new Label { Text = "النص", ForeColor = Color.White, Bounds = new Rectangle(505, 58, 50, 25) });
             Button btn_Add = new Button { Name = "btn_Add", Text = "إضافة", Bounds = new Rectangle(110, 53, 80, 28), FlatStyle = FlatStyle.Flat, ForeColor = Color.White };
