@@ -435,6 +435,32 @@ namespace Enterprise.Tests
             });
         }
 
+        // A subscription's payments are its own vouchers: an employee's salary voucher of the same
+        // number (salary row) is neither listed with them nor deleted with the subscription.
+        [Fact]
+        public void SubscriptionKeepsToItsOwnVouchersOfItsNumber()
+        {
+            SubscriptionType("اشتراك الرقم", 100);
+            string member = CoreDatabase.NewAccount("6", "مشترك الرقم"), employee = CoreDatabase.NewAccount("8", "موظف الرقم"), salaries = CoreDatabase.NewAccount("5", "رواتب الرقم");
+            Control screen = Subscription("");
+            Screens.Find<Label>(screen, "lbl_AccId").Text = member;
+            ComboBox types = Screens.Find<ComboBox>(screen, "cmb_Type");
+            types.SelectedIndex = types.Items.IndexOf("اشتراك الرقم");
+            Screens.Find<TextBox>(screen, "txt_Pay").Text = "40";
+            Screens.Click(Screens.Find<CustomButton>(screen, "btn_Save"));
+            long pid = Convert.ToInt64(Scalar($"SELECT PId FROM participation WHERE AccountId = '{member}'"));
+            var salary = new SelveLor.Classes.Money { MoneyType = "EmpSalary", MoneyString = "راتب موظف الرقم", MoneyDate = DateTime.Today, FileId = pid };
+            salary.MoneyDetailList = new System.Collections.Generic.List<SelveLor.Classes.MoneyDet> {
+                new SelveLor.Classes.MoneyDet { theAccountId = salaries, MoneyPos = 700, MoneyNeg = 0, MoneyDetString = salary.MoneyString },
+                new SelveLor.Classes.MoneyDet { theAccountId = employee, MoneyPos = 0, MoneyNeg = 700, MoneyDetString = salary.MoneyString } };
+            Assert.True(salary.Insert());
+
+            screen = Subscription(pid.ToString());
+            Assert.Equal(new[] { "40" }, GridRows(screen).Select(r => r["الدفعات"].ToString()));
+            Screens.Click(Screens.Find<CustomButton>(screen, "btn_Delete"));
+            Assert.Equal("EmpSalary", Scalar($"SELECT GROUP_CONCAT(MoneyType) FROM money WHERE FileId = {pid}"));
+        }
+
         // The home page's reader matches a finger placed against the members' fingers and records
         // that member's visit; a finger of no member records none.
         [Fact]

@@ -112,7 +112,8 @@ namespace SelveLor.Classes
         }
 
         /// <summary>
-        /// Removes the membership, its money rows keyed by fileid and all fingerprint visits of the
+        /// Removes the membership, its charge and payments (its number's ByHand and MoneyIn vouchers:
+        /// other files' vouchers may bear the same number) and all fingerprint visits of the
         /// account in one batch; errors are swallowed, so the caller gets no signal of partial
         /// failure.
         /// </summary>
@@ -120,7 +121,7 @@ namespace SelveLor.Classes
         {
             try
             {
-                Classes.Database.MySQLClass.cmd1.CommandText = "Delete From participation where pid = ?id;Delete From money where fileid = ?id"
+                Classes.Database.MySQLClass.cmd1.CommandText = "Delete From participation where pid = ?id;Delete From money where fileid = ?id AND moneytype IN ('ByHand', 'MoneyIn')"
                     + ";Delete From fingerprintvisit where accid = ?accid;";
                 Classes.Database.MySQLClass.cmd1.Parameters.Clear();
                 Classes.Database.MySQLClass.cmd1.Parameters.AddWithValue("id", id);
@@ -456,7 +457,7 @@ namespace SelveLor.Classes
             Classes.Database.MySQLClass.cmd1.CommandText = " SELECT concat(m.moneyid,''),concat(m.moneydate,'') AS 'التاريخ',concat(mdet.moneyneg,'') AS 'الدفعات',concat(mdet.detid,'') as 'detid' " +
                 " FROM participation AS p JOIN money AS m ON m.fileid = p.PId " +
                 " JOIN moneydet as mdet on mdet.moneyid = m .moneyid " +
-                " WHERE p.pid = ?id AND mdet.moneyneg !=0;";
+                " WHERE p.pid = ?id AND mdet.moneyneg !=0 AND m.moneytype IN ('ByHand', 'MoneyIn');";
             Classes.Database.MySQLClass.cmd1.Parameters.Clear();
             Classes.Database.MySQLClass.cmd1.Parameters.AddWithValue("id", Id);
 
