@@ -410,7 +410,8 @@ namespace Enterprise.Tests
 
         // The employees' fingerprint screen keeps the finger placed as the finger of the employee
         // chosen by his name (an employee's account, as the employees' screens make it), and then
-        // names him when his finger is placed again.
+        // names him when his finger is placed again (a finger whose bytes, two by two, made chars
+        // that the text column does not keep).
         [Fact]
         public void EmployeeFingerIsEnrolledToTheEmployeeChosenAndIdentified()
         {
@@ -420,7 +421,7 @@ namespace Enterprise.Tests
                 System.IO.Directory.CreateDirectory("Fingerprint");
                 System.IO.File.WriteAllText("Fingerprint/scanner.txt", "SFR300|S1|desk");
                 Control screen = Screens.Open("FingerPrint");
-                PlaceFinger("enrol", (x, y) => (x + y) * 2);
+                PlaceFinger("enrol", (x, y) => x / 4 % 2 == 0 ? 20 : 220);
                 Screens.Answering(() => Screens.Click(Screens.Find<Button>(screen, "btn_Enroll")), dialog =>
                 {
                     TextBox name = Screens.Find<TextBox>(dialog, "txt_EmpStr");
@@ -429,7 +430,7 @@ namespace Enterprise.Tests
                 });
                 Assert.Equal("0|256", Scalar($"SELECT GROUP_CONCAT(fingersize ORDER BY EmployeeId = '{ids[1]}') FROM employees WHERE EmployeeId IN ('{ids[0]}', '{ids[1]}')").ToString().Replace(",", "|"));
 
-                PlaceFinger("identify", (x, y) => (x + y) * 2);
+                PlaceFinger("identify", (x, y) => x / 4 % 2 == 0 ? 20 : 220);
                 Screens.Click(Screens.Find<Button>(screen, "Identify"));
                 Assert.Equal("موظف الإصبع 2", Screens.Find<Label>(screen, "lbl_EmpName").Text);
             });

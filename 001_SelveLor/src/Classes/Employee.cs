@@ -100,12 +100,12 @@ namespace SelveLor.Classes
         {
             byte[] bytes = new byte[1024];
             if (!str.Trim().Equals(""))
-                Buffer.BlockCopy(str.ToCharArray(), 0, bytes, 0, bytes.Length);
+                for (int i = 0; i < bytes.Length && i < str.Length; i++) bytes[i] = (byte)str[i];
             return bytes;
         }
         /// <summary>
-        /// This is the reverse of GetBytes. It packs the bytes two per char into a 1024-char
-        /// string, so 1024 bytes become 512 chars followed by zero chars.
+        /// This is the reverse of GetBytes: a char a byte, which the text column keeps (two bytes a
+        /// char made chars that it cannot hold, the surrogates, and it put another in their place).
         /// </summary>
         string GetString(byte[] bytes)
         {
@@ -113,8 +113,7 @@ namespace SelveLor.Classes
             if (bytes == null)
                 return "";
             char[] chars = new char[1024];
-            // The copy throws if the array holds more than 2048 bytes.
-            Buffer.BlockCopy(bytes, 0, chars, 0, bytes.Length);
+            for (int i = 0; i < bytes.Length && i < chars.Length; i++) chars[i] = (char)bytes[i];
             return (new string(chars));
         }
         public static bool Delete(string EmpID)
