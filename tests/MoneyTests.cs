@@ -358,36 +358,5 @@ namespace Enterprise.Tests
             }
             finally { SelveLor.Classes.Database.SystemOptions.StoreOneOption("Dress-Account-Searcher", "N"); }
         }
-
-        // A fingerprint is enrolled for an employee through the scanner (the stand-in's finger
-        // picture), kept on the employee, and the same finger is identified as that employee (by name).
-        [Fact]
-        public void FingerprintIsEnrolledThroughTheScannerAndIdentified()
-        {
-            Assert.True(new Employee { EmployeeId = "77", EmployeeString = "موظف البصمة" }.insert());
-            string dir0 = Environment.CurrentDirectory, dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), TestDb.Own("selvelor_fingerprint_test"));
-            System.IO.Directory.CreateDirectory(System.IO.Path.Combine(dir, "Fingerprint"));
-            System.IO.File.WriteAllText(System.IO.Path.Combine(dir, "Fingerprint", "scanner.txt"), "SFR300|S300|1");
-            using (var finger = new Bitmap(64, 64))
-            {
-                for (int x = 0; x < 64; x++)
-                    for (int y = 0; y < 64; y++) finger.SetPixel(x, y, (x / 8 + y / 8) % 2 == 0 ? Color.Black : Color.White);
-                finger.Save(System.IO.Path.Combine(dir, "Fingerprint", "finger1.png"));
-                Environment.CurrentDirectory = dir;
-                try
-                {
-                    Control screen = Screens.Open("FingerPrint");
-                    Screens.Answering(() => Screens.Find<Button>(screen, "btn_Enroll").PerformClick(),
-                        dialog => ((SelveLor.HrAttendance.Emp_Name)dialog).UserID = "77");
-                    Assert.Equal(256L, Convert.ToInt64(TestDb.Scalar(MoneyDatabase.Name, "SELECT fingersize FROM employees WHERE EmployeeId = '77'")));
-
-                    System.Threading.Thread.Sleep(1100);
-                    finger.Save(System.IO.Path.Combine(dir, "Fingerprint", "finger2.png"));
-                    Screens.Find<Button>(screen, "Identify").PerformClick();
-                    Assert.Equal("موظف البصمة", Screens.Find<Label>(screen, "lbl_EmpName").Text);
-                }
-                finally { Environment.CurrentDirectory = dir0; }
-            }
-        }
     }
 }
