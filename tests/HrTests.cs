@@ -410,7 +410,8 @@ namespace Enterprise.Tests
 
         // The employees' fingerprint screen keeps the finger placed as the finger of the employee
         // chosen by his name (an employee's account, as the employees' screens make it), and then
-        // names him when his finger is placed again.
+        // names him when his finger is placed again (a finger whose bytes, two by two, made chars
+        // that the text column does not keep).
         [Fact]
         public void EmployeeFingerIsEnrolledToTheEmployeeChosenAndIdentified()
         {
@@ -420,7 +421,7 @@ namespace Enterprise.Tests
                 System.IO.Directory.CreateDirectory("Fingerprint");
                 System.IO.File.WriteAllText("Fingerprint/scanner.txt", "SFR300|S1|desk");
                 Control screen = Screens.Open("FingerPrint");
-                PlaceFinger("enrol", (x, y) => (x + y) * 2);
+                PlaceFinger("enrol", (x, y) => x / 4 % 2 == 0 ? 20 : 220);
                 Screens.Answering(() => Screens.Click(Screens.Find<Button>(screen, "btn_Enroll")), dialog =>
                 {
                     TextBox name = Screens.Find<TextBox>(dialog, "txt_EmpStr");
@@ -429,10 +430,36 @@ namespace Enterprise.Tests
                 });
                 Assert.Equal("0|256", Scalar($"SELECT GROUP_CONCAT(fingersize ORDER BY EmployeeId = '{ids[1]}') FROM employees WHERE EmployeeId IN ('{ids[0]}', '{ids[1]}')").ToString().Replace(",", "|"));
 
-                PlaceFinger("identify", (x, y) => (x + y) * 2);
+                PlaceFinger("identify", (x, y) => x / 4 % 2 == 0 ? 20 : 220);
                 Screens.Click(Screens.Find<Button>(screen, "Identify"));
                 Assert.Equal("موظف الإصبع 2", Screens.Find<Label>(screen, "lbl_EmpName").Text);
             });
+        }
+
+        // A subscription's payments are its own vouchers: an employee's salary voucher of the same
+        // number (salary row) is neither listed with them nor deleted with the subscription.
+        [Fact]
+        public void SubscriptionKeepsToItsOwnVouchersOfItsNumber()
+        {
+            SubscriptionType("اشتراك الرقم", 100);
+            string member = CoreDatabase.NewAccount("6", "مشترك الرقم"), employee = CoreDatabase.NewAccount("8", "موظف الرقم"), salaries = CoreDatabase.NewAccount("5", "رواتب الرقم");
+            Control screen = Subscription("");
+            Screens.Find<Label>(screen, "lbl_AccId").Text = member;
+            ComboBox types = Screens.Find<ComboBox>(screen, "cmb_Type");
+            types.SelectedIndex = types.Items.IndexOf("اشتراك الرقم");
+            Screens.Find<TextBox>(screen, "txt_Pay").Text = "40";
+            Screens.Click(Screens.Find<CustomButton>(screen, "btn_Save"));
+            long pid = Convert.ToInt64(Scalar($"SELECT PId FROM participation WHERE AccountId = '{member}'"));
+            var salary = new SelveLor.Classes.Money { MoneyType = "EmpSalary", MoneyString = "راتب موظف الرقم", MoneyDate = DateTime.Today, FileId = pid };
+            salary.MoneyDetailList = new System.Collections.Generic.List<SelveLor.Classes.MoneyDet> {
+                new SelveLor.Classes.MoneyDet { theAccountId = salaries, MoneyPos = 700, MoneyNeg = 0, MoneyDetString = salary.MoneyString },
+                new SelveLor.Classes.MoneyDet { theAccountId = employee, MoneyPos = 0, MoneyNeg = 700, MoneyDetString = salary.MoneyString } };
+            Assert.True(salary.Insert());
+
+            screen = Subscription(pid.ToString());
+            Assert.Equal(new[] { "40" }, GridRows(screen).Select(r => r["الدفعات"].ToString()));
+            Screens.Click(Screens.Find<CustomButton>(screen, "btn_Delete"));
+            Assert.Equal("EmpSalary", Scalar($"SELECT GROUP_CONCAT(MoneyType) FROM money WHERE FileId = {pid}"));
         }
 
         // The home page's reader matches a finger placed against the members' fingers and records
