@@ -191,6 +191,8 @@ namespace Enterprise.Tests
             int row = list.Rows.Cast<DataGridViewRow>().Single(r => r.Cells[0].Value.ToString() == "09080001").Index;
             typeof(DataGridView).GetMethod("OnCellClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(list, new object[] { new DataGridViewCellEventArgs(0, row) });
             Assert.Equal("أرز", AdminProgram.Find<TextBox>(screen, "txt_ItemName").Text);
+            // The item's category is shown without its searcher's list over the cost and note.
+            Assert.DoesNotContain(screen.Controls.OfType<ListBox>(), l => l.Visible);
             AdminProgram.Find<TextBox>(screen, "txt_ItemName").Text = "أرز بسمتي";
             Screens.Click(AdminProgram.Find<Control>(screen, "btn_Save"));
             Assert.Equal("أرز بسمتي", Scalar("SELECT ItemString FROM items WHERE ItemId = '09080001'"));

@@ -32,6 +32,7 @@ namespace SelveLor.Items
         readonly CustomButton btn_Delete = new CustomButton { Name = "btn_Delete", Icon = Properties.Resources.DeleteIco };
         readonly CustomButton btn_Back = new CustomButton { Name = "btn_Back", Icon = Properties.Resources.FunBack };
         Classes.Items item;
+        readonly A_Searcher parentSearcher;
 
         public ItemsForm(string itemId)
         {
@@ -60,7 +61,7 @@ namespace SelveLor.Items
             cmb_Type.ValueMember = "ItemTypeId";
             cmb_Type.DataSource = Vars.ITQAN2024 ? ItemsTypes24.AllItemsType().Select(t => new { t.ItemTypeId, t.ItemTypeString }).ToList()
                 : ItemsTypes.AllItemsType().Select(t => new { t.ItemTypeId, t.ItemTypeString }).ToList();
-            new A_Searcher(P2, PP, txt_Parent, lbl_ParentId, lbl_ParentId, txt_Cost, "ItemParent");
+            parentSearcher = new A_Searcher(P2, PP, txt_Parent, lbl_ParentId, lbl_ParentId, txt_Cost, "ItemParent");
             btn_New.labelText = Functions.getLangStr("New", "");
             btn_Save.labelText = Functions.getLangStr("Save", "");
             btn_Delete.labelText = Functions.getLangStr("Delete", "");
@@ -98,6 +99,8 @@ namespace SelveLor.Items
             {
                 string parent = shown?.ItemParent ?? "0";
                 txt_Parent.Text = Classes.Items.retreiveItemString(parent);
+                // The category is written in its box, not chosen: its searcher's list is not left over the fields below.
+                parentSearcher.HideLPanel();
                 lbl_ParentId.Text = parent;
             }
             if (shown != null) cmb_Type.SelectedValue = shown.ItemType ?? "";
