@@ -36,7 +36,7 @@ namespace SelveLor.Items
             txt_Item.Bounds = new Rectangle(Width - 205, 30, 200, 25);
             txt_Quantity.Bounds = new Rectangle(Width - 290, 30, 80, 25);
             btn_Add.Location = new Point(Width - 420, 27);
-            dgv.Bounds = new Rectangle(5, 62, Width - 10, Height - 67);
+            dgv.Bounds = new Rectangle(5, 92, Width - 10, Height - 97);
             Controls.AddRange(new Control[] { L, txt_Item, lbl_ItemId, txt_Quantity, btn_Add, dgv });
             ControlsStyle.PanelBackground(this, 1, 4);
             rows.Columns.Add("رقم الصنف");
