@@ -691,6 +691,11 @@ namespace Enterprise.Tests
             Assert.Equal("tso-coffee|-1.000000|4,tso-tea|-2.000000|3", Scalar($"SELECT GROUP_CONCAT(CONCAT(theItemId, '|', Quantity, '|', Price) ORDER BY theItemId) FROM ordersdet WHERE theOrderId = {order}"));
             Assert.Equal("0", Scalar("SELECT COUNT(*) FROM invoicesdet WHERE theItemId LIKE 'tso-%'"));
             Assert.Equal(0, Find<DataGridView>(pp, "dgvItems").Rows.Count);
+            // The main window's saving key (F5) saves an order too, not a paid invoice.
+            MouseDown(Tile("tso-tea"));
+            typeof(SelveLor.Home.MainForm).GetMethod("MainForm_KeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(AdminProgram.Home, new object[] { null, new KeyEventArgs(Keys.F5) });
+            Assert.Equal("2", Scalar("SELECT COUNT(DISTINCT theOrderId) FROM ordersdet WHERE theItemId = 'tso-tea'"));
+            Assert.Equal("0", Scalar("SELECT COUNT(*) FROM invoicesdet WHERE theItemId LIKE 'tso-%'"));
             AdminProgram.Home.TabClose(false);
         }
             // The point of sale worked by its designed buttons: a pen tapped twice and a book once (their items' buttons),

@@ -19,6 +19,8 @@ namespace SelveLor.Orders
         {
             btnReport.Click -= btnReport_Click;
             btnReport.Click += (s, e) => SaveOrder();
+            // The main window's F5 saves through btnReport's Tag: an order too.
+            btnReport.Tag = new EventHandler((s, e) => SaveOrder());
         }
 
         void SaveOrder()
