@@ -259,7 +259,12 @@ namespace Enterprise.Tests
             Assert.Equal("1|2|أبيض|10,1|2|أسود|10", Scalar("SELECT GROUP_CONCAT(CONCAT(cmb1, '|', cmb7, '|', dhan, '|', DQnt) ORDER BY theOrderId) FROM orderquality"));
             Assert.Equal("2", Scalar("SELECT COUNT(DISTINCT Id) FROM orderquality"));
 
-            Pick(screen, "txt_OrderStr", "lbl_OrderId", first.ToString(), first.ToString());
+            // The order is found in its searcher by its manual number, as the user chooses it.
+            Exec($"UPDATE orders SET ManualId = 'quality-first' WHERE OrderId = {first};");
+            TextBox orderBox = Find<TextBox>(screen, "txt_OrderStr");
+            orderBox.Text = "quality-first";
+            typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(orderBox, new object[] { new KeyEventArgs(Keys.Return) });
+            Assert.Equal(first.ToString(), Find<Label>(screen, "lbl_OrderId").Text);
             Assert.Equal("أبيض", Find<TextBox>(screen, "txt_dhan").Text);
             Find<TextBox>(screen, "txt_DQnt").Text = "12";
             Screens.Click(Find<Control>(screen, "btn_Save"));

@@ -186,7 +186,8 @@ namespace SelveLor.Classes
                 case "Discount": return "SELECT DiscountId, DiscountString, DiscountValue FROM discounts WHERE IFNULL(IsActive, 'Y') <> 'N'";
                 case "pricelist": return "SELECT PriceListId, PriceListString, PriceListType FROM pricelists WHERE IFNULL(IsActive, 'Y') <> 'N'";
                 case "ParticipationType": return "SELECT id, PTString, PPirce FROM participationtype WHERE 1 = 1";
-                case "Order": return "SELECT OrderId, CONCAT(OrderId, ' ', IFNULL(ManualId, '')), theAccountId FROM orders WHERE 1 = 1";
+                // The display in a derived column: Search splits the columns at their commas.
+                case "Order": return "SELECT OrderId, OrderLabel, theAccountId FROM (SELECT *, CONCAT(OrderId, ' ', IFNULL(ManualId, '')) AS OrderLabel FROM orders) AS o WHERE 1 = 1";
                 case "myforms": return "SELECT FormString, Formtext, Id FROM myforms WHERE 1 = 1";
                 case "TReports": return "SELECT Id, TReportString, TReportDesc FROM treports WHERE isActive = 'Y'";
                 case "TComponents": return "SELECT Id, TComponentString, ReportId FROM tcomponents WHERE isActive = 'Y'";
