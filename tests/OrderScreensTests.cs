@@ -339,26 +339,29 @@ namespace Enterprise.Tests
             Assert.Equal(0, dgv.Rows.Count);
             AdminProgram.Home.TabClose(false);
         }
-            // Two sales of an item whose costs are linked to a purchase (costsdet, the supplier on the purchase's voucher):
-        // the earnings of the customer's sales list both lines with their totals (sales 22, costs 10, profit 12); the
-        // sales of another customer are none of them.
+            // Two sales of a pen and one of a book whose costs are linked to a purchase (costsdet, the supplier on the
+        // purchase's voucher): the earnings of the customer's sales list the three lines with their totals (sales 1522,
+        // costs 910, profit 612: a line of 1,500 counts as such); the sales of another customer are none of them.
         [Fact]
         public void SalesEarningsTotalTheSalesByTheirCosts()
         {
             string supplier = CoreDatabase.NewAccount("5", "مورد الأرباح"), customer = CoreDatabase.NewAccount("6", "زبون الأرباح");
             CoreDatabase.NewItem("earn-pen", "قلم الأرباح");
+            CoreDatabase.NewItem("earn-book", "كتاب الأرباح");
             Invoices buy = CoreDatabase.Invoice("Buy", supplier, ("earn-pen", 10, 2));
-            Invoices first = CoreDatabase.Invoice("Sell", customer, ("earn-pen", -2, 5)), second = CoreDatabase.Invoice("Sell", customer, ("earn-pen", -3, 4));
-            Exec($"DELETE FROM costsdet WHERE theInvoiceId IN ({first.InvoiceId}, {second.InvoiceId});" +
+            Invoices first = CoreDatabase.Invoice("Sell", customer, ("earn-pen", -2, 5)), second = CoreDatabase.Invoice("Sell", customer, ("earn-pen", -3, 4)),
+                third = CoreDatabase.Invoice("Sell", customer, ("earn-book", -1, 1500));
+            Exec($"DELETE FROM costsdet WHERE theInvoiceId IN ({first.InvoiceId}, {second.InvoiceId}, {third.InvoiceId});" +
                 $"INSERT INTO moneydet (MoneyId, DetId, theAccountId, MoneyPos, MoneyNeg, theInvoiceId) VALUES (9100, 1, '{supplier}', 0, 20, {buy.InvoiceId});" +
                 $"INSERT INTO costsdet (theInvoiceId, Quantity, Cost, Price, theItemId, relatedInvoiceId, relatedDetId) VALUES " +
-                $"({first.InvoiceId}, 2, 2, 5, 'earn-pen', {buy.InvoiceId}, 1), ({second.InvoiceId}, 3, 2, 4, 'earn-pen', {buy.InvoiceId}, 1);");
+                $"({first.InvoiceId}, 2, 2, 5, 'earn-pen', {buy.InvoiceId}, 1), ({second.InvoiceId}, 3, 2, 4, 'earn-pen', {buy.InvoiceId}, 1), ({third.InvoiceId}, 1, 900, 1500, 'earn-book', {buy.InvoiceId}, 1);");
             Control screen = AdminProgram.Open("SalesEarnings");
             Pick(screen, "txt_FilterStr", "lbl_FilterId", customer, "زبون الأرباح");
             Screens.Click(Find<Control>(screen, "btn_Show"));
             DataGridView dgv = Find<DataGridView>(screen, "dgv");
-            Assert.Equal(new[] { first.InvoiceId.ToString(), second.InvoiceId.ToString() }, dgv.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value.ToString()).OrderBy(i => i).ToArray());
-            Assert.Equal(new[] { "22.00", "10.00", "12.00" }, new[] { "txt_Total", "txt_Cost", "txt_Profit" }.Select(n => Find<TextBox>(screen, n).Text).ToArray());
+            string[] Totals() => new[] { "txt_Total", "txt_Cost", "txt_Profit" }.Select(n => Find<TextBox>(screen, n).Text).ToArray();
+            Assert.Equal(new[] { first.InvoiceId, second.InvoiceId, third.InvoiceId }.Select(i => i.ToString()), dgv.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value.ToString()).OrderBy(i => long.Parse(i)).ToArray());
+            Assert.Equal(new[] { "1522.00", "910.00", "612.00" }, Totals());
             Pick(screen, "txt_FilterStr", "lbl_FilterId", supplier, "مورد الأرباح");
             Screens.Click(Find<Control>(screen, "btn_Show"));
             Assert.Equal(0, dgv.Rows.Count);

@@ -494,7 +494,7 @@ namespace SelveLor.Classes
                       @" @inval := FORMAT(cost.Quantity * cost.Price,2) AS 'السعر الكلي', " + e +
                       @" CONCAT(IFNULL(FORMAT((cost.Price -  cost.Cost ) * 100 / cost.Cost,1),0) , '%') AS 'نسبة الربح', " + e +
                       @" @incost := FORMAT(cost.Cost * cost.Quantity,2) AS 'التكلفة الكلية', " + e +
-                      @" ((SELECT @inval) - (SELECT @incost)) AS 'صافي الربح', " + e +
+                      @" (cost.Quantity * (cost.Price - cost.Cost)) AS 'صافي الربح', " + e +
                       @" DATE_FORMAT(invoice.InvoiceDate,'%Y-%m-%d') AS 'تاريخ الفاتورة'  " + e +
                       @" FROM invoices AS invoice JOIN invoicesdet AS idet ON idet.theinvoiceid = invoiceid " + e +
                       @" JOIN accounts AS acc ON invoice.theAccountId = acc.AccountId " + e +
