@@ -341,7 +341,8 @@ namespace Enterprise.Tests
         }
             // Two sales of a pen and one of a book whose costs are linked to a purchase (costsdet, the supplier on the
         // purchase's voucher): the earnings of the customer's sales list the three lines with their totals (sales 1522,
-        // costs 910, profit 612: a line of 1,500 counts as such); the sales of another customer are none of them.
+        // costs 910, profit 612: a line of 1,500 counts as such); of the book alone, its line; the sales of another
+        // customer are none of them.
         [Fact]
         public void SalesEarningsTotalTheSalesByTheirCosts()
         {
@@ -362,6 +363,10 @@ namespace Enterprise.Tests
             string[] Totals() => new[] { "txt_Total", "txt_Cost", "txt_Profit" }.Select(n => Find<TextBox>(screen, n).Text).ToArray();
             Assert.Equal(new[] { first.InvoiceId, second.InvoiceId, third.InvoiceId }.Select(i => i.ToString()), dgv.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value.ToString()).OrderBy(i => long.Parse(i)).ToArray());
             Assert.Equal(new[] { "1522.00", "910.00", "612.00" }, Totals());
+            Pick(screen, "txt_ItemStr", "lbl_ItemId", "earn-book");
+            Screens.Click(Find<Control>(screen, "btn_Show"));
+            Assert.Equal(new[] { third.InvoiceId.ToString() }, dgv.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value.ToString()).ToArray());
+            Assert.Equal(new[] { "1500.00", "900.00", "600.00" }, Totals());
             Pick(screen, "txt_FilterStr", "lbl_FilterId", supplier, "مورد الأرباح");
             Screens.Click(Find<Control>(screen, "btn_Show"));
             Assert.Equal(0, dgv.Rows.Count);

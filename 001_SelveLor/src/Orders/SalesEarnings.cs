@@ -69,7 +69,7 @@ namespace SelveLor.Orders
         {
             string filter = filters[cmb_Filter.SelectedIndex];
             string item = lbl_ItemId.Text;
-            DataTable rows = Classes.Items.SalesEarnings(date1.Value, date2.Value, filter, filter == "ManualId" ? "" : lbl_FilterId.Text,
+            DataTable rows = Classes.Items.SalesEarnings(date1.Value, date2.Value, filter, item,
                 filter == "ManualId" ? "" : lbl_FilterId.Text, filter == "ManualId" ? txt_FilterStr.Text.Trim() : "", item == "" ? "" : Classes.Items.retreiveItemType(item));
             Show(rows);
             txt_Total.Text = rows.Rows.Cast<DataRow>().Sum(r => Number(r["السعر الكلي"])).ToString("0.00");
