@@ -600,7 +600,7 @@ namespace Enterprise.Tests
             AdminProgram.Home.TabClose(false);
         }
             // Two items bought from two suppliers at several prices: the best prices' report lists each item's prices with
-        // their supplier; for one supplier only his.
+        // their supplier, as many of each as the count asks (the lowest or the highest first); for one supplier only his.
         [Fact]
         public void TheBestPricesOfItemsAreReportedWithTheirSuppliers()
         {
@@ -618,6 +618,14 @@ namespace Enterprise.Tests
             Screens.Click(Find<Control>(screen, "btn_Show"));
             Assert.True(report.Visible);
             Assert.Equal(new[] { "صنف السعر أ|4.00|مورد السعر الثاني", "صنف السعر أ|5.00|مورد السعر الأول", "صنف السعر أ|6.00|مورد السعر الأول", "صنف السعر ب|10.00|مورد السعر الثاني" }, Rows());
+            Find<TextBox>(screen, "txt_Count").Text = "2";
+            Screens.Click(Find<Control>(screen, "btn_Show"));
+            Assert.Equal(new[] { "صنف السعر أ|4.00|مورد السعر الثاني", "صنف السعر أ|5.00|مورد السعر الأول", "صنف السعر ب|10.00|مورد السعر الثاني" }, Rows());
+            Find<ComboBox>(screen, "cmb_Order").SelectedIndex = 1;
+            Screens.Click(Find<Control>(screen, "btn_Show"));
+            Assert.Equal(new[] { "صنف السعر أ|5.00|مورد السعر الأول", "صنف السعر أ|6.00|مورد السعر الأول", "صنف السعر ب|10.00|مورد السعر الثاني" }, Rows());
+            Find<TextBox>(screen, "txt_Count").Text = "3";
+            Find<ComboBox>(screen, "cmb_Order").SelectedIndex = 0;
             Pick(screen, "txt_AccStr", "lbl_AccId", first);
             Screens.Click(Find<Control>(screen, "btn_Show"));
             Assert.Equal(new[] { "صنف السعر أ|5.00|مورد السعر الأول", "صنف السعر أ|6.00|مورد السعر الأول" }, Rows());

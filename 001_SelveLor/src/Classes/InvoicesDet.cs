@@ -333,15 +333,15 @@ namespace SelveLor.Classes
             cmd1.Parameters.Clear();
             cmd1.Parameters.Add(new MySqlParameter("?AccId", AccId));
 
-            // @q_id is only ever set to 0 and never updated, so rn is 1 on every row unless
-            // theitemid equals 0. The rn <= NumRes filter then keeps every row.
-            cmd1.CommandText = " SET @q_id := 0; " + Environment.NewLine +
+            // rn counts each item's rows in price order (@q_id: the item of the row before), so
+            // rn <= NumRes keeps the first NumRes prices of each item.
+            cmd1.CommandText = " SET @q_id := ''; " + Environment.NewLine +
                 " SET @row_num := 0; " + Environment.NewLine +
                  " SELECT @curRow := @curRow + 1 AS C1, it.itemstring AS C2,FORMAT(idet.price, 2) AS C3, acc.accountstring AS C4,'0' AS C5 " + Environment.NewLine +
                  " FROM items AS it JOIN " + Environment.NewLine +
                  " ( " + Environment.NewLine +
                  " SELECT * FROM (" + Environment.NewLine +
-                 " SELECT @row_num:= CASE WHEN @q_id = theitemid THEN @row_num +1 ELSE 1 END AS rn, RS1.* FROM ( " + Environment.NewLine +
+                 " SELECT @row_num:= CASE WHEN @q_id = theitemid THEN @row_num +1 ELSE 1 END AS rn, @q_id := theitemid AS q_id, RS1.* FROM ( " + Environment.NewLine +
                  " SELECT DISTINCT theitemid, price, theinvoiceid " + Environment.NewLine +
                  " FROM invoicesdet WHERE quantity > 0 AND theitemid IN (" + AddListParameters(cmd1, itemids, "itemid") + ") " + Environment.NewLine +
                  " ORDER BY theitemid, price " + ("DESC".Equals(OrderType?.Trim(), StringComparison.OrdinalIgnoreCase) ? "DESC" : "ASC") + ") AS RS1 " + Environment.NewLine +
