@@ -74,7 +74,7 @@ namespace Enterprise.Tests
 
         // Two consignments of a day typed in the card are saved; "ترحيل" posts each as a journal entry (the debit account
         // owes quantity x price, the credit account takes it) and keeps the voucher on the row. A posted row is not
-        // deleted, and a quantity that is not a number saves nothing.
+        // deleted, and a quantity that is not a number saves nothing. The title spans the card.
         [Fact]
         public void ConsignmentsOfADayAreSavedAndPosted()
         {
@@ -95,6 +95,7 @@ namespace Enterprise.Tests
             Assert.Equal("2|1.5,3|1.5", Scalar("SELECT GROUP_CONCAT(CONCAT(Quantity, '|', Price) ORDER BY Id) FROM consignmentinvoice WHERE DATE(CDate) = '2012-04-05'"));
             DataGridView dgv = Find<DataGridView>(screen, "dgv");
             Assert.Equal(2, dgv.Rows.Count);
+            Assert.Equal(Find<Panel>(screen, "P1").Width, Find<Label>(screen, "LLL").Width);
 
             Screens.Click(Find<Control>(screen, "btn_Post"));
             Assert.Equal("0", Scalar("SELECT COUNT(*) FROM consignmentinvoice WHERE DATE(CDate) = '2012-04-05' AND MoneyId = 0"));

@@ -27,8 +27,8 @@ namespace SelveLor.Orders
             ControlsStyle.PanelBackground(PP, 0);
             Label LLL = new Label { Name = "LLL", Text = title, Bounds = new Rectangle(0, 10, 890, 30) };
             PP.Controls.Add(LLL);
-            ControlsStyle.HeaderLabelStyle(LLL, PP);
             P1.Bounds = new Rectangle(20, 45, 850, 10 + cardLines * 55);
+            ControlsStyle.HeaderLabelStyle(LLL, P1);
             ControlsStyle.PanelBackground(P1, 1, 4);
             dgv.Bounds = new Rectangle(20, P1.Bottom + 8, 850, 480 - P1.Bottom - 8);
             ControlsStyle.FormatDgv(dgv);
