@@ -74,7 +74,7 @@ namespace Enterprise.Tests
 
         // Two consignments of a day typed in the card are saved; "ترحيل" posts each as a journal entry (the debit account
         // owes quantity x price, the credit account takes it) and keeps the voucher on the row. A posted row is not
-        // deleted, and a quantity that is not a number saves nothing.
+        // deleted, and a quantity that is not a number saves nothing. The title spans the card.
         [Fact]
         public void ConsignmentsOfADayAreSavedAndPosted()
         {
@@ -95,6 +95,7 @@ namespace Enterprise.Tests
             Assert.Equal("2|1.5,3|1.5", Scalar("SELECT GROUP_CONCAT(CONCAT(Quantity, '|', Price) ORDER BY Id) FROM consignmentinvoice WHERE DATE(CDate) = '2012-04-05'"));
             DataGridView dgv = Find<DataGridView>(screen, "dgv");
             Assert.Equal(2, dgv.Rows.Count);
+            Assert.Equal(Find<Panel>(screen, "P1").Width, Find<Label>(screen, "LLL").Width);
 
             Screens.Click(Find<Control>(screen, "btn_Post"));
             Assert.Equal("0", Scalar("SELECT COUNT(*) FROM consignmentinvoice WHERE DATE(CDate) = '2012-04-05' AND MoneyId = 0"));
@@ -259,7 +260,12 @@ namespace Enterprise.Tests
             Assert.Equal("1|2|أبيض|10,1|2|أسود|10", Scalar("SELECT GROUP_CONCAT(CONCAT(cmb1, '|', cmb7, '|', dhan, '|', DQnt) ORDER BY theOrderId) FROM orderquality"));
             Assert.Equal("2", Scalar("SELECT COUNT(DISTINCT Id) FROM orderquality"));
 
-            Pick(screen, "txt_OrderStr", "lbl_OrderId", first.ToString(), first.ToString());
+            // The order is found in its searcher by its manual number, as the user chooses it.
+            Exec($"UPDATE orders SET ManualId = 'quality-first' WHERE OrderId = {first};");
+            TextBox orderBox = Find<TextBox>(screen, "txt_OrderStr");
+            orderBox.Text = "quality-first";
+            typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(orderBox, new object[] { new KeyEventArgs(Keys.Return) });
+            Assert.Equal(first.ToString(), Find<Label>(screen, "lbl_OrderId").Text);
             Assert.Equal("أبيض", Find<TextBox>(screen, "txt_dhan").Text);
             Find<TextBox>(screen, "txt_DQnt").Text = "12";
             Screens.Click(Find<Control>(screen, "btn_Save"));
@@ -334,26 +340,34 @@ namespace Enterprise.Tests
             Assert.Equal(0, dgv.Rows.Count);
             AdminProgram.Home.TabClose(false);
         }
-            // Two sales of an item whose costs are linked to a purchase (costsdet, the supplier on the purchase's voucher):
-        // the earnings of the customer's sales list both lines with their totals (sales 22, costs 10, profit 12); the
-        // sales of another customer are none of them.
+            // Two sales of a pen and one of a book whose costs are linked to a purchase (costsdet, the supplier on the
+        // purchase's voucher): the earnings of the customer's sales list the three lines with their totals (sales 1522,
+        // costs 910, profit 612: a line of 1,500 counts as such); of the book alone, its line; the sales of another
+        // customer are none of them.
         [Fact]
         public void SalesEarningsTotalTheSalesByTheirCosts()
         {
             string supplier = CoreDatabase.NewAccount("5", "مورد الأرباح"), customer = CoreDatabase.NewAccount("6", "زبون الأرباح");
             CoreDatabase.NewItem("earn-pen", "قلم الأرباح");
+            CoreDatabase.NewItem("earn-book", "كتاب الأرباح");
             Invoices buy = CoreDatabase.Invoice("Buy", supplier, ("earn-pen", 10, 2));
-            Invoices first = CoreDatabase.Invoice("Sell", customer, ("earn-pen", -2, 5)), second = CoreDatabase.Invoice("Sell", customer, ("earn-pen", -3, 4));
-            Exec($"DELETE FROM costsdet WHERE theInvoiceId IN ({first.InvoiceId}, {second.InvoiceId});" +
+            Invoices first = CoreDatabase.Invoice("Sell", customer, ("earn-pen", -2, 5)), second = CoreDatabase.Invoice("Sell", customer, ("earn-pen", -3, 4)),
+                third = CoreDatabase.Invoice("Sell", customer, ("earn-book", -1, 1500));
+            Exec($"DELETE FROM costsdet WHERE theInvoiceId IN ({first.InvoiceId}, {second.InvoiceId}, {third.InvoiceId});" +
                 $"INSERT INTO moneydet (MoneyId, DetId, theAccountId, MoneyPos, MoneyNeg, theInvoiceId) VALUES (9100, 1, '{supplier}', 0, 20, {buy.InvoiceId});" +
                 $"INSERT INTO costsdet (theInvoiceId, Quantity, Cost, Price, theItemId, relatedInvoiceId, relatedDetId) VALUES " +
-                $"({first.InvoiceId}, 2, 2, 5, 'earn-pen', {buy.InvoiceId}, 1), ({second.InvoiceId}, 3, 2, 4, 'earn-pen', {buy.InvoiceId}, 1);");
+                $"({first.InvoiceId}, 2, 2, 5, 'earn-pen', {buy.InvoiceId}, 1), ({second.InvoiceId}, 3, 2, 4, 'earn-pen', {buy.InvoiceId}, 1), ({third.InvoiceId}, 1, 900, 1500, 'earn-book', {buy.InvoiceId}, 1);");
             Control screen = AdminProgram.Open("SalesEarnings");
             Pick(screen, "txt_FilterStr", "lbl_FilterId", customer, "زبون الأرباح");
             Screens.Click(Find<Control>(screen, "btn_Show"));
             DataGridView dgv = Find<DataGridView>(screen, "dgv");
-            Assert.Equal(new[] { first.InvoiceId.ToString(), second.InvoiceId.ToString() }, dgv.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value.ToString()).OrderBy(i => i).ToArray());
-            Assert.Equal(new[] { "22.00", "10.00", "12.00" }, new[] { "txt_Total", "txt_Cost", "txt_Profit" }.Select(n => Find<TextBox>(screen, n).Text).ToArray());
+            string[] Totals() => new[] { "txt_Total", "txt_Cost", "txt_Profit" }.Select(n => Find<TextBox>(screen, n).Text).ToArray();
+            Assert.Equal(new[] { first.InvoiceId, second.InvoiceId, third.InvoiceId }.Select(i => i.ToString()), dgv.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value.ToString()).OrderBy(i => long.Parse(i)).ToArray());
+            Assert.Equal(new[] { "1522.00", "910.00", "612.00" }, Totals());
+            Pick(screen, "txt_ItemStr", "lbl_ItemId", "earn-book");
+            Screens.Click(Find<Control>(screen, "btn_Show"));
+            Assert.Equal(new[] { third.InvoiceId.ToString() }, dgv.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value.ToString()).ToArray());
+            Assert.Equal(new[] { "1500.00", "900.00", "600.00" }, Totals());
             Pick(screen, "txt_FilterStr", "lbl_FilterId", supplier, "مورد الأرباح");
             Screens.Click(Find<Control>(screen, "btn_Show"));
             Assert.Equal(0, dgv.Rows.Count);
@@ -587,7 +601,7 @@ namespace Enterprise.Tests
             AdminProgram.Home.TabClose(false);
         }
             // Two items bought from two suppliers at several prices: the best prices' report lists each item's prices with
-        // their supplier; for one supplier only his.
+        // their supplier, as many of each as the count asks (the lowest or the highest first); for one supplier only his.
         [Fact]
         public void TheBestPricesOfItemsAreReportedWithTheirSuppliers()
         {
@@ -605,6 +619,14 @@ namespace Enterprise.Tests
             Screens.Click(Find<Control>(screen, "btn_Show"));
             Assert.True(report.Visible);
             Assert.Equal(new[] { "صنف السعر أ|4.00|مورد السعر الثاني", "صنف السعر أ|5.00|مورد السعر الأول", "صنف السعر أ|6.00|مورد السعر الأول", "صنف السعر ب|10.00|مورد السعر الثاني" }, Rows());
+            Find<TextBox>(screen, "txt_Count").Text = "2";
+            Screens.Click(Find<Control>(screen, "btn_Show"));
+            Assert.Equal(new[] { "صنف السعر أ|4.00|مورد السعر الثاني", "صنف السعر أ|5.00|مورد السعر الأول", "صنف السعر ب|10.00|مورد السعر الثاني" }, Rows());
+            Find<ComboBox>(screen, "cmb_Order").SelectedIndex = 1;
+            Screens.Click(Find<Control>(screen, "btn_Show"));
+            Assert.Equal(new[] { "صنف السعر أ|5.00|مورد السعر الأول", "صنف السعر أ|6.00|مورد السعر الأول", "صنف السعر ب|10.00|مورد السعر الثاني" }, Rows());
+            Find<TextBox>(screen, "txt_Count").Text = "3";
+            Find<ComboBox>(screen, "cmb_Order").SelectedIndex = 0;
             Pick(screen, "txt_AccStr", "lbl_AccId", first);
             Screens.Click(Find<Control>(screen, "btn_Show"));
             Assert.Equal(new[] { "صنف السعر أ|5.00|مورد السعر الأول", "صنف السعر أ|6.00|مورد السعر الأول" }, Rows());
@@ -691,6 +713,11 @@ namespace Enterprise.Tests
             Assert.Equal("tso-coffee|-1.000000|4,tso-tea|-2.000000|3", Scalar($"SELECT GROUP_CONCAT(CONCAT(theItemId, '|', Quantity, '|', Price) ORDER BY theItemId) FROM ordersdet WHERE theOrderId = {order}"));
             Assert.Equal("0", Scalar("SELECT COUNT(*) FROM invoicesdet WHERE theItemId LIKE 'tso-%'"));
             Assert.Equal(0, Find<DataGridView>(pp, "dgvItems").Rows.Count);
+            // The main window's saving key (F5) saves an order too, not a paid invoice.
+            MouseDown(Tile("tso-tea"));
+            typeof(SelveLor.Home.MainForm).GetMethod("MainForm_KeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(AdminProgram.Home, new object[] { null, new KeyEventArgs(Keys.F5) });
+            Assert.Equal("2", Scalar("SELECT COUNT(DISTINCT theOrderId) FROM ordersdet WHERE theItemId = 'tso-tea'"));
+            Assert.Equal("0", Scalar("SELECT COUNT(*) FROM invoicesdet WHERE theItemId LIKE 'tso-%'"));
             AdminProgram.Home.TabClose(false);
         }
             // The point of sale worked by its designed buttons: a pen tapped twice and a book once (their items' buttons),
