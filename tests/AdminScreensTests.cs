@@ -193,13 +193,13 @@ namespace Enterprise.Tests
             using (var con = TestDb.Open(Name + "_log"))
             {
                 TestDb.Exec(con, "INSERT INTO userslog (Id, UserId, TDate, Action, OPName, LType) VALUES (901, 1, NOW(), 'Add', 'MoneyIn', 'Money'), " +
-                    "(902, 1, NOW(), 'Edit', 'MoneyIn', 'Money'), (903, 1, NOW(), 'Add', 'MoneyOut', 'Money');" +
+                    "(902, 1, NOW(), 'Edit', 'MoneyIn', 'Money'), (903, 1, NOW(), 'Add', 'MoneyOut', 'Money'), (904, 1, NOW(), 'Edit', 'FilesTree', 'FilesTree');" +
                     "INSERT INTO moneylog (MoneyId, LogId, MoneyType, MoneyString, TypeCNTR) VALUES (71, 901, 'MoneyIn', 'سند قبض', 1), (71, 902, 'MoneyIn', 'سند قبض', 1), (72, 903, 'MoneyOut', 'سند صرف', 1);" +
                     "INSERT INTO moneydetlog (MoneyId, LogId, DetId, MoneyPos) VALUES (71, 901, 1, 100), (71, 902, 1, 150), (72, 903, 1, 40);" +
                     "INSERT INTO logmonitor VALUES (903, 1);");
             }
             string Rows(Control s) => string.Join(",", ((DataTable)Find<DataGridView>(s, "dgv").DataSource).Rows.Cast<DataRow>().Select(r => r[0] + ":" + r[4] + ":" + r[6]));
-            // The voucher's log button: its own entries, newest first.
+            // The voucher's log button: its own entries, newest first (not the files' changes).
             char sep = SelveLor.Welcome.Globals.GlobalVars.SEP;
             Control one = AdminProgram.Open("UserLog|Money" + sep + DateTime.Today.ToString("yyyy-MM-dd") + sep + "71");
             Assert.Equal("902:تعديل:150,901:اضافة:100", Rows(one));

@@ -24,6 +24,8 @@ namespace SelveLor.Admin
         public UserLog(string subname) : base("سجل التعديلات")
         {
             cmb_User.DataSource = new[] { new KeyValuePair<int, string>(0, "الكل") }.Concat(Users.GetUsersForLogin()).ToList();
+            // The lists take their rows now, so that the kind of the log button's transaction is chosen below.
+            cmb_Type.BindingContext = cmb_Action.BindingContext = new BindingContext();
             cmb_Type.DataSource = new Dictionary<string, string> { { "", "الكل" }, { "Money", "السندات" }, { "Invoice", "الفواتير" }, { "Order", "الطلبيات" },
                 { "Note", "الحجوزات" }, { "FilesTree", "الملفات" } }.ToList();
             cmb_Action.DataSource = new Dictionary<string, string> { { "", "الكل" }, { "Add", "اضافة" }, { "Edit", "تعديل" }, { "Print", "طباعة" } }.ToList();
