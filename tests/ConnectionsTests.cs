@@ -224,6 +224,20 @@ namespace Enterprise.Tests
                 SystemOptions.StoreOneOption("ServerChat-Port", "0");
             }
         }
+        // The chat and the program's link server open one at a time; closing either lets either open again.
+        [Fact]
+        public void ClosingTheChatOrTheLinkServerLetsEitherOpenAgain()
+        {
+            SelveLor.Home.MainForm.openedChat = false;
+            foreach (string name in new[] { "ChatManagerNew", "ITQANHTTPSERVER", "ChatManagerNew" })
+            {
+                AdminProgram.Open(name);
+                Assert.True(SelveLor.Home.MainForm.openedChat);
+                AdminProgram.Home.TabClose(false);
+                Assert.False(SelveLor.Home.MainForm.openedChat);
+            }
+        }
+
         [Fact]
         public void TheAndroidHomeButtonsAreReorderedTakenOffAndPutBack()
         {

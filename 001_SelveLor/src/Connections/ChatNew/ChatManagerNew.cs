@@ -25,7 +25,7 @@ namespace SelveLor.Connections.ChatNew
         public static readonly Dictionary<int, List<string>> History = new Dictionary<int, List<string>>();
         static event Action MembersChanged;
 
-        public Panel PP = new Panel { Dock = DockStyle.Fill, RightToLeft = RightToLeft.Yes };
+        public Panel PP = new Panel { Dock = DockStyle.Fill, RightToLeft = RightToLeft.Yes, Tag = "ChatManagerNew" };
         readonly ListBox list_Members = new ListBox { Name = "list_Members", Bounds = new Rectangle(450, 90, 410, 380) };
         readonly Label lbl_Status = new Label { Name = "lbl_Status", ForeColor = Color.White, Bounds = new Rectangle(450, 55, 410, 30) };
 

@@ -20,7 +20,8 @@ namespace SelveLor.Connections.ItqanServer
     /// </summary>
     public class ITQANHTTPSERVER : Form
     {
-        public Panel PP = new Panel { Dock = DockStyle.Fill, RightToLeft = RightToLeft.Yes };
+        // "Chat" in its tag: closing its tab clears the flag that this screen shares with the chat (MainForm.openedChat).
+        public Panel PP = new Panel { Dock = DockStyle.Fill, RightToLeft = RightToLeft.Yes, Tag = "Chat" };
         readonly TextBox txt_Port = new TextBox { Name = "txt_Port", Text = ClientAsyncHttpServer.ServerSidePort.ToString(), Bounds = new Rectangle(560, 55, 150, 25) };
         readonly Label lbl_Status = new Label { Name = "lbl_Status", ForeColor = Color.White, Bounds = new Rectangle(20, 55, 450, 25) };
         readonly ListBox list_Log = new ListBox { Name = "list_Log", Bounds = new Rectangle(20, 90, 850, 390), RightToLeft = RightToLeft.No };
