@@ -81,10 +81,13 @@ namespace Enterprise.Tests
 
         static long CheckIdOf(string number) => Scalar($"SELECT MAX(CheckId) FROM checksdet WHERE ChId = '{number}'");
 
+        // Ticks the row's box as a click does: the box is ticked in the grid's edit, which its screen ends.
         static void Tick(Control screen, string column, string value)
         {
-            var row = Screens.Find<DataGridView>(screen, "dgv").Rows.Cast<DataGridViewRow>().Single(r => Convert.ToString(r.Cells[column].Value) == value);
-            row.Cells["اختار"].Value = true;
+            var dgv = Screens.Find<DataGridView>(screen, "dgv");
+            dgv.CurrentCell = dgv.Rows.Cast<DataGridViewRow>().Single(r => Convert.ToString(r.Cells[column].Value) == value).Cells["اختار"];
+            dgv.BeginEdit(false);
+            ((IDataGridViewEditingCell)dgv.CurrentCell).EditingCellFormattedValue = true;
         }
 
         // Two cheques held in the box are moved to the bank in one transfer: refused while none

@@ -117,6 +117,7 @@ namespace SelveLor.Money.MaintenanceNew
             if (logIt)
                 new MaintenanceLog { MaintId = order.MaintenanceId, AccId = order.AccId, ItemId = order.ItemId, ItemString = order.ItemString, ItemSerial = order.ItemSerial,
                     Status = order.Status, Company = txt_Company.Text, LogDate = DateTime.Now }.insert();
+            dgv.EndEdit();
             foreach (DataGridViewRow r in dgv.Rows)
             {
                 int link = r.Cells["اختار"].Value is bool b && b ? (int)order.MaintenanceId : 0;
