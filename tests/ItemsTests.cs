@@ -257,6 +257,40 @@ namespace Enterprise.Tests
             Assert.True(SelveLor.Classes.ItemLastPriceManage.Item_Privilage("09100001"));
         }
 
+        // An offer of 3 of an item at 5, which the sell invoice applies when the item's barcode is read three
+        // times (option 3rod-More-Than-One-Item): the line costs the offer's price. Each read plays the success
+        // sound of the program's folder (its missing file closed the program under Mono).
+        [Fact]
+        public void TheSellInvoiceAppliesAnOfferToTheItemsReadByBarcode()
+        {
+            Types();
+            Item("0941", "فئة العروض", "0", "c_cont");
+            Assert.True(new Items { ItemId = "09410001", ItemString = "كولا العرض", ItemParent = "0941", ItemType = "a_store", Barcode = "941001", ItemDefStore = 1, isActive = 'Y' }.insert());
+            using (var con = TestDb.Open(Name))
+                TestDb.Exec(con, "INSERT INTO offers (Id, Name, Price, ItemId, Quantity, UnitId) VALUES (941, 'عرض الكولا', 5, '09410001', 3, 0);");
+            System.IO.File.Copy(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "dida.wav"), "dida.wav", true);
+            SelveLor.Classes.Database.SystemOptions.StoreOneOption("3rod-More-Than-One-Item", "Y");
+            try
+            {
+                Control invoice = AdminProgram.Open("InvoicesSellNew");
+                TextBox box = AdminProgram.Find<TextBox>(invoice, "txt_BarCode");
+                Panel line = null;
+                for (int i = 0; i < 3; i++)
+                {
+                    box.Text = "941001";
+                    typeof(Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(box, new object[] { new KeyEventArgs(Keys.Return) });
+                    AdminProgram.Pump(null, 200);
+                    // The item has no price yet: the user types it on its line after the first read.
+                    line = AdminProgram.Find<Panel>(invoice, "PAll").Controls.OfType<Panel>().Single(p => p.Controls["itemId"]?.Text == "09410001");
+                    if (i == 0) line.Controls["T3"].Text = "2";
+                }
+                Assert.Equal(3, double.Parse(line.Controls["T1"].Text));
+                Assert.Equal(5, double.Parse(line.Controls["TPrice"].Text));
+                AdminProgram.Home.TabClose(false);
+            }
+            finally { SelveLor.Classes.Database.SystemOptions.StoreOneOption("3rod-More-Than-One-Item", "N"); }
+        }
+
         // An offer of two items (2 of one, 1 of the other) at 10 is saved with its two lines, which the
         // invoices find (Offers.IsOffer); saved again without a line and ending yesterday, the invoices
         // no longer find it; deleted, its lines go.

@@ -75,6 +75,9 @@ namespace SelveLor.Orders.OrderFunction
                     if (price != 0) { T3.Text = price.ToString(); T3.Tag = T3.Text; }
                 };
             }
+            else
+                // The offers read every line's unit (none: 0), so the line keeps a hidden one.
+                p.Controls.Add(new ComboBox { Name = "cmb_unit", Visible = false, DisplayMember = "ItemUnit" });
             if (form.MStores)
             {
                 ComboBox cmb_store = new ComboBox { Name = "cmb_store", Bounds = new Rectangle(375, 0, 90, 23), DropDownStyle = ComboBoxStyle.DropDownList, DisplayMember = "StoreString" };
