@@ -312,8 +312,8 @@ namespace Enterprise.Tests
             AdminProgram.Home.TabClose(false);
         }
             // Two orders left unsaved in UserFiles/Recovery (the invoice screen's export lines): the recovery screen lists
-        // them; the first opens in a new sale order screen with its account and note and leaves the folder; the second
-        // is deleted.
+        // them; the first opens in a new sale order screen, in a tab of its own, with its account and note and leaves the
+        // folder; the second is deleted.
         [Fact]
         public void UnsavedOrdersAreRecoveredOrDeleted()
         {
@@ -328,8 +328,10 @@ namespace Enterprise.Tests
             DataGridView dgv = Find<DataGridView>(screen, "dgv");
             Assert.Equal(new[] { "1-0-1-1.ord", "2-0-1-1.ord" }, dgv.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].Value.ToString()).ToArray());
             dgv.CurrentCell = dgv.Rows[0].Cells[1];
+            string title = screen.Parent.Text;
             Screens.Click(Find<Control>(screen, "btn_Open"));
             Control order = AdminProgram.Screen;
+            Assert.Equal(title, screen.Parent.Text);
             Assert.Equal(new[] { customer, "طلبية 1" }, new[] { Find<Label>(order, "lbl_AccountId").Text, Find<TextBox>(order, "txt_Note").Text });
             Assert.Equal(1, Find<ComboBox>(order, "comboBox1").SelectedIndex);
             AdminProgram.Home.TabClose(false);

@@ -49,6 +49,11 @@ namespace SelveLor.Orders
             int kind;
             string[] parts = Path.GetFileNameWithoutExtension(file).Split('-');
             if (parts.Length < 3 || !int.TryParse(parts[2], out kind)) kind = 0;
+            // In a new tab of the main window, as TabMethod opens a screen (the screen names the tab it is made in).
+            System.Windows.Forms.TabControl tabs = Welcome.StartForm.myHome.tabControl1;
+            tabs.TabPages.Add(Path.GetFileName(file));
+            tabs.TabPages[tabs.TabPages.Count - 1].Tag = tabs.SelectedTab;
+            tabs.SelectedIndex = tabs.TabPages.Count - 1;
             OrdersByHandExperiment form = new OrdersByHandExperiment(-1, file.EndsWith(".inv"), kind);
             // What the file's lines could not fill (an item that is gone) the import reports itself.
             UsedFunction.ImportInvoice(form, Path.GetFullPath(file));
@@ -56,11 +61,6 @@ namespace SelveLor.Orders
             Directory.CreateDirectory(opened);
             File.Move(file, Path.Combine(opened, Path.GetFileName(file)));
             LoadFiles();
-            // In a new tab of the main window, as TabMethod opens a screen.
-            System.Windows.Forms.TabControl tabs = Welcome.StartForm.myHome.tabControl1;
-            tabs.TabPages.Add(Path.GetFileName(file));
-            tabs.TabPages[tabs.TabPages.Count - 1].Tag = tabs.SelectedTab;
-            tabs.SelectedIndex = tabs.TabPages.Count - 1;
             tabs.SelectedTab.Controls.Add(form.PP);
         }
 
