@@ -339,8 +339,8 @@ namespace Enterprise.Tests
 
         // An insurance of 1200 with an installment of 100: refused while the installment passes
         // the amount; saved, the customer owes the amount to the insurer and pays the installment
-        // into the box; listed by its customer and opened, its new amount changes its entry;
-        // deleted with its entries.
+        // into the box; listed by its customer and opened (no picker's list left open over its
+        // fields), its new amount changes its entry; deleted with its entries.
         [Fact]
         public void InsuranceChargesTheCustomerAndTakesTheFirstInstallment()
         {
@@ -367,6 +367,7 @@ namespace Enterprise.Tests
             DoubleClick(Screens.Find<DataGridView>(list, "dgv").Rows.Cast<DataGridViewRow>().Single());
             Control again = Screens.Current();
             Assert.Equal("1200", Screens.Find<TextBox>(again, "txt_Amount").Text);
+            Assert.DoesNotContain(again.Controls.OfType<ListBox>(), l => l.Visible);
             Screens.Find<TextBox>(again, "txt_Amount").Text = "1500";
             Screens.Click(Screens.Find<Control>(again, "btn_Save"));
             Assert.Equal(1400, Accounts.TotalMoney(client));

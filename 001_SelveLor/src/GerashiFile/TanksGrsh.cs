@@ -52,8 +52,7 @@ namespace SelveLor.GerashiFile
             txt_Price.Text = t.Price.ToString();
             txt_Omola.Text = t.Omola.ToString();
             SetAccount(lbl_AccId, t.AccId);
-            ((TextBox)lbl_ItemId.Tag).Text = t.ItemId == "" ? "" : Functions.GetVal("ItemString", "items", "ItemId", t.ItemId);
-            lbl_ItemId.Text = t.ItemId;
+            SetAccount(lbl_ItemId, t.ItemId, t.ItemId == "" ? "" : Functions.GetVal("ItemString", "items", "ItemId", t.ItemId));
             txt_Date.Value = t.CDate;
         }
 

@@ -20,8 +20,7 @@ namespace SelveLor.Money
         public CloseCashReport() : base("كشف حساب الصندوق", 1, false)
         {
             lbl_UserId = Account("UserId", "المستخدم", "User");
-            ((TextBox)lbl_UserId.Tag).Text = Global.UserParameter.CurrentUser.UserString;
-            lbl_UserId.Text = Global.UserParameter.CurrentUser.UserId.ToString();
+            SetAccount(lbl_UserId, Global.UserParameter.CurrentUser.UserId.ToString(), Global.UserParameter.CurrentUser.UserString);
             txt_Date1 = Date("txt_Date1", "من تاريخ", DateTime.Today);
             txt_Date2 = Date("txt_Date2", "إلى تاريخ", DateTime.Today);
             report.Bounds = dgv.Bounds;

@@ -92,14 +92,20 @@ namespace SelveLor.Money
             Label lbl = new Label { Name = "lbl_" + name, Visible = false, Tag = txt, Text = id };
             P1.Controls.Add(lbl);
             if (id != "") txt.Text = type.StartsWith("Account") || type == "Employee" ? Classes.Accounts.RetreiveAccountString(id) : id;
-            new A_Searcher(P1, PP, txt, lbl, lbl, txt, type, 4, 4, 0, false, false, true, false, (PictureBox)null, null, null, null);
+            txt.Tag = new A_Searcher(P1, PP, txt, lbl, lbl, txt, type, 4, 4, 0, false, false, true, false, (PictureBox)null, null, null, null);
             return lbl;
         }
 
-        /// <summary>Sets an account picker to the account id (its name in the box).</summary>
-        protected static void SetAccount(Label lbl, string id)
+        /// <summary>
+        /// Sets a picker to the id, its box to text (by default the account's name), without opening the
+        /// picker's list over the card.
+        /// </summary>
+        protected static void SetAccount(Label lbl, string id, string text = null)
         {
-            ((TextBox)lbl.Tag).Text = string.IsNullOrWhiteSpace(id) ? "" : Classes.Accounts.RetreiveAccountString(id);
+            TextBox txt = (TextBox)lbl.Tag;
+            ((A_Searcher)txt.Tag).DisposeORInitCtrl(true);
+            txt.Text = text ?? (string.IsNullOrWhiteSpace(id) ? "" : Classes.Accounts.RetreiveAccountString(id));
+            ((A_Searcher)txt.Tag).DisposeORInitCtrl(false);
             lbl.Text = id ?? "";
         }
 

@@ -50,8 +50,7 @@ namespace SelveLor.Money
             maintenance.retreiveMaintenance(id);
             if (maintenance.MaintenanceId == 0) return;
             LLL.Text = "صيانة رقم " + id;
-            ((TextBox)lbl_Machine.Tag).Text = Classes.Resources.retreiveResourceString(maintenance.ResourceId.ToString());
-            lbl_Machine.Text = maintenance.ResourceId.ToString();
+            SetAccount(lbl_Machine, maintenance.ResourceId.ToString(), Classes.Resources.retreiveResourceString(maintenance.ResourceId.ToString()));
             cmb_State.SelectedItem = maintenance.State;
             txt_Start.Value = maintenance.StartDate;
             txt_End.Value = maintenance.EndDate;

@@ -86,8 +86,7 @@ namespace SelveLor.RentingCars
             money.RetrieveMoneyRent(rent.ID.ToString());
             entry = Classes.Money.retreiveMoney(rent.MoneyId) ?? new Classes.Money();
             LLL.Text = "تأجير رقم " + rent.ID;
-            ((TextBox)lbl_CarId.Tag).Text = Classes.Resources.retreiveResourceString(rent.ResId.ToString());
-            lbl_CarId.Text = rent.ResId.ToString();
+            SetAccount(lbl_CarId, rent.ResId.ToString(), Classes.Resources.retreiveResourceString(rent.ResId.ToString()));
             SetAccount(lbl_AccId, rent.AccId);
             SetAccount(lbl_Income, entry.MoneyDetailList.FirstOrDefault(d => d.theAccountId != rent.AccId)?.theAccountId ?? lbl_Income.Text);
             cmb_Type.SelectedIndex = rent.CType == 1 ? 1 : 0;

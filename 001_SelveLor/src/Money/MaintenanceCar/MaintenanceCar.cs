@@ -54,8 +54,7 @@ namespace SelveLor.Money.MaintenanceCar
             if (order.MaintenanceId == 0) return;
             money = Classes.Money.retreiveMoney(order.MoneyId) ?? new Classes.Money();
             LLL.Text = "صيانة رقم " + (money.TypeCNTR == 0 ? order.MaintenanceId : money.TypeCNTR);
-            ((TextBox)lbl_CarId.Tag).Text = order.ResourceString;
-            lbl_CarId.Text = order.ResourceId;
+            SetAccount(lbl_CarId, order.ResourceId, order.ResourceString);
             SetAccount(lbl_AccId, order.AccId);
             SetAccount(lbl_Income, money.MoneyDetailList.FirstOrDefault(d => d.theAccountId != order.AccId)?.theAccountId ?? lbl_Income.Text);
             txt_Guarantor.Text = order.Guarantor;

@@ -67,8 +67,7 @@ namespace SelveLor.Money.MaintenanceNew
             if (order.MaintenanceId == 0) return;
             money = Classes.Money.retreiveMoney(order.MoneyId) ?? new Classes.Money();
             LLL.Text = "أمر صيانة رقم " + (money.TypeCNTR == 0 ? order.MaintenanceId : money.TypeCNTR);
-            ((TextBox)lbl_ItemId.Tag).Text = order.ItemString;
-            lbl_ItemId.Text = order.ItemId;
+            SetAccount(lbl_ItemId, order.ItemId, order.ItemString);
             txt_Serial.Text = order.ItemSerial;
             SetAccount(lbl_AccId, order.AccId);
             txt_Guarantor.Text = order.Guarantor;
