@@ -167,6 +167,28 @@ namespace Enterprise.Tests
             AdminProgram.Home.TabClose(false);
         }
 
+        // The name of an item screen typed into the tile editor's screen box (P05) stays in the box: a
+        // letter typed on the home page opens its search panel only when no box of the page has the focus.
+        [Fact]
+        public void AScreenNameTypedInTheTileEditorStaysInItsBox()
+        {
+            AdminProgram.Home.tabControl1.SelectedIndex = 0;
+            Control home = AdminProgram.Home.tabControl1.TabPages[0].Controls[0];
+            typeof(SelveLor.Home.MainForm).GetMethod("P05_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(AdminProgram.Home, new object[] { null, EventArgs.Empty });
+            try
+            {
+                ComboBox box = AdminProgram.Find<ComboBox>(home, "cmb_Form");
+                AdminProgram.Home.ActiveControl = box;
+                typeof(SelveLor.Home.MainForm).GetMethod("MainForm_KeyDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(AdminProgram.Home, new object[] { null, new KeyEventArgs(Keys.I) });
+                Assert.False(AdminProgram.Find<TextBox>(home, "tbSearch").Parent.Visible);
+            }
+            finally
+            {
+                typeof(SelveLor.Home.MainForm).GetMethod("P05_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(AdminProgram.Home, new object[] { null, EventArgs.Empty });
+            }
+        }
+
         // The older items' screen: two items added in the chosen category take its next numbers, one is
         // renamed from the list, and an item without a name is not saved.
         [Fact]

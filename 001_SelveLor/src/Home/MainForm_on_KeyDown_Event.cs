@@ -156,9 +156,10 @@ namespace SelveLor.Home
                 tabControl1.SelectedTab.Controls[0].Controls["P1"].Controls["txt_SearchString"].Focus();
             }
             else if (!e.Control && !e.Alt && searchPanel != null && !searchPanel.Visible && tabControl1.SelectedTab.Controls[0] == searchPanel.Parent
-                     && char.IsLetterOrDigit((char)e.KeyValue))
+                     && char.IsLetterOrDigit((char)e.KeyValue) && !(ActiveControl is TextBoxBase || ActiveControl is ComboBox))
             {
-                // On the home page a typed letter or digit opens its search panel and is typed there.
+                // On the home page a typed letter or digit opens its search panel and is typed there
+                // (not one typed into a box of the page, such as the tile editor's).
                 searchPanel.Visible = true;
                 newlyFocused = true;
                 searchPanel.Controls["tbSearch"].Focus();
