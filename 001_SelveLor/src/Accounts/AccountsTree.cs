@@ -930,7 +930,7 @@ namespace SelveLor.Accounts
 
                     // One request per selected row that has a phone number; "Val" in the text is
                     // replaced by that account's total balance.
-                    Response = "https://sms.example/api.php?u=" + data[0] + "&p=" + data[1] + "&n=" + dgv_Accounts.SelectedRows[i].Cells[Functions.getLangStr("TelNum", "")].Value.ToString() + "&m=" + SMSText.Replace("Val", Classes.Accounts.TotalMoney(dgv_Accounts.SelectedRows[i].Cells[0].Value.ToString(), null).ToString()).Replace("\\n", "\n") + "&s=" + data[2];
+                    Response = Classes.Database.SystemOptions.GetVal("SMS-Server").TrimEnd('/') + "/api.php?u=" + data[0] + "&p=" + data[1] + "&n=" + dgv_Accounts.SelectedRows[i].Cells[Functions.getLangStr("TelNum", "")].Value.ToString() + "&m=" + SMSText.Replace("Val", Classes.Accounts.TotalMoney(dgv_Accounts.SelectedRows[i].Cells[0].Value.ToString(), null).ToString()).Replace("\\n", "\n") + "&s=" + data[2];
 
                     System.Net.ServicePointManager.Expect100Continue = true;
                     System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls

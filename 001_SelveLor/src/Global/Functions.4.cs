@@ -47,7 +47,7 @@ namespace SelveLor.Global
                 return;
             try
             {
-                new WebClient().DownloadStringAsync(new Uri("http://sms-gateway.example/api.php?u=" + Uri.EscapeDataString(login[0]) + "&p=" + Uri.EscapeDataString(login[1]) +
+                new WebClient().DownloadStringAsync(new Uri(Classes.Database.SystemOptions.GetVal("SMS-Server").TrimEnd('/') + "/api.php?u=" + Uri.EscapeDataString(login[0]) + "&p=" + Uri.EscapeDataString(login[1]) +
                     "&n=" + Uri.EscapeDataString(tel) + "&m=" + Uri.EscapeDataString(text) + "&s=" + Uri.EscapeDataString(login[2])));
                 Style.ControlsStyle.StatusBarStyle(PP, "تم الإرسال");
             }

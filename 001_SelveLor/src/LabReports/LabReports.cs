@@ -326,7 +326,7 @@ namespace SelveLor.LabReports
             {
                 try
                 {
-                    string url = "http://sms.example/api.php?u=" + SMSStrs[0] + "&p=" + SMSStrs[1] + "&n=" + Classes.Accounts.RetreiveAccTelNum(accountreport.header.lbl_accid.Text) + "&m=" + SMSText + "&s=" + SMSStrs[2];
+                    string url = Classes.Database.SystemOptions.GetVal("SMS-Server").TrimEnd('/') + "/api.php?u=" + SMSStrs[0] + "&p=" + SMSStrs[1] + "&n=" + Classes.Accounts.RetreiveAccTelNum(accountreport.header.lbl_accid.Text) + "&m=" + SMSText + "&s=" + SMSStrs[2];
 
                     HttpWebRequest request = (HttpWebRequest)HttpWebRequest.Create(url);
 

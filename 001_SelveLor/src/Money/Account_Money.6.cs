@@ -51,7 +51,7 @@ namespace SelveLor.Money
                 for (int i = 0; i < list.Count; i++)
                 {
                     array2 = list[i].Split('|');
-                    empty = "http://sms-gateway.example/api.php?u=" + Uri.EscapeDataString(array[0]) + "&p=" + Uri.EscapeDataString(array[1]) + "&n=" + Uri.EscapeDataString(array2[2]) + "&m=" + Uri.EscapeDataString(SMSText.Replace("Val", array2[1]).Replace("\\n", "\n")) + "&s=" + Uri.EscapeDataString(array[2]);
+                    empty = Classes.Database.SystemOptions.GetVal("SMS-Server").TrimEnd('/') + "/api.php?u=" + Uri.EscapeDataString(array[0]) + "&p=" + Uri.EscapeDataString(array[1]) + "&n=" + Uri.EscapeDataString(array2[2]) + "&m=" + Uri.EscapeDataString(SMSText.Replace("Val", array2[1]).Replace("\\n", "\n")) + "&s=" + Uri.EscapeDataString(array[2]);
                     HttpWebRequest request = (HttpWebRequest)WebRequest.Create(empty);
                     DoWithResponse(request, delegate (HttpWebResponse response)
                     {

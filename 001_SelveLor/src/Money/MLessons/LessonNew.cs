@@ -183,7 +183,7 @@ namespace SelveLor.Money.MLessons
             else
                 sms = "مبروك نجاحك في الإمتحان العملي (التست) نتمنى لك دوام التفوق";
 
-            string uri = "http://sms-gateway.example/api.php?u=" + Uri.EscapeDataString(SchData[0]) + "&p=" + Uri.EscapeDataString(SchData[1]) + "&n=" + Uri.EscapeDataString(stuTel) + "&m=" + Uri.EscapeDataString(sms) + "&s=" + Uri.EscapeDataString(SchData[2]);
+            string uri = Classes.Database.SystemOptions.GetVal("SMS-Server").TrimEnd('/') + "/api.php?u=" + Uri.EscapeDataString(SchData[0]) + "&p=" + Uri.EscapeDataString(SchData[1]) + "&n=" + Uri.EscapeDataString(stuTel) + "&m=" + Uri.EscapeDataString(sms) + "&s=" + Uri.EscapeDataString(SchData[2]);
             System.Net.HttpWebRequest webR = (System.Net.HttpWebRequest)System.Net.WebRequest.Create(uri);
             System.Net.HttpWebResponse webResponse = (System.Net.HttpWebResponse)webR.GetResponse();
 

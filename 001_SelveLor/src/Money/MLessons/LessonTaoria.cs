@@ -122,7 +122,7 @@ namespace SelveLor.Money.MLessons {
             string message = result.Equals("راسب") ? "للأسف لم يحالفك الحظ في اجتياز الامتحان النظري (التؤوريا)" : "مبروك نجاحك في الامتحان النظري (التؤوريا) نتمنى لك دوام التفوق";
             string senderName = lop.Length > 2 ? lop[2] : "";
 
-            string url = "http://sms.example/api.php?u=" + Uri.EscapeDataString(lop[0]) + "&p=" + Uri.EscapeDataString(lop[1]) + "&n=" + Uri.EscapeDataString(Tele) + "&m=" + Uri.EscapeDataString(message) + "&s=" + Uri.EscapeDataString(senderName);
+            string url = Classes.Database.SystemOptions.GetVal("SMS-Server").TrimEnd('/') + "/api.php?u=" + Uri.EscapeDataString(lop[0]) + "&p=" + Uri.EscapeDataString(lop[1]) + "&n=" + Uri.EscapeDataString(Tele) + "&m=" + Uri.EscapeDataString(message) + "&s=" + Uri.EscapeDataString(senderName);
 
             System.Net.HttpWebRequest request = (System.Net.HttpWebRequest)System.Net.WebRequest.Create(url);
             System.Net.HttpWebResponse response = (System.Net.HttpWebResponse)request.GetResponse();
