@@ -110,6 +110,43 @@ namespace Enterprise.Tests
             Screens.Click(Find<PictureBox>(pp, "IMGBTN2"));
             Assert.Equal("3.000000|2.5", Scalar($"SELECT CONCAT(d.Quantity, '|', d.Price) FROM ordersdet AS d JOIN orders AS o ON o.OrderId = d.theOrderId WHERE o.theAccountId = '{customer}' AND d.theItemId = 'form-pen'"));
         }
+
+        // A sale order typed in the invoice/order screen: with no order status entered the status box is hidden and the
+        // order is saved without one; once statuses are entered, the user's default status (privilege 4) is chosen and
+        // saved with the order.
+        [Fact]
+        public void AnOrderTypedInTheOrderScreenIsSavedWithItsDefaultStatus()
+        {
+            string customer = CoreDatabase.NewAccount("6", "زبون حالة الطلبية");
+            CoreDatabase.NewItem("status-pen", "قلم حالة الطلبية");
+            string Save()
+            {
+                Control pp = Open("OrdersSellNew");
+                Find<Label>(pp, "lbl_AccountId").Text = customer;
+                Panel line = Find<Panel>(pp, "PAll").Controls.OfType<Panel>().First();
+                Find<Label>(line, "itemId").Text = "status-pen";
+                Find<TextBox>(line, "T1").Text = "2";
+                Find<TextBox>(line, "T3").Text = "4";
+                Screens.Click(Find<Control>(pp, "btn_Save"));
+                Pump();
+                return Scalar($"SELECT CONCAT(COUNT(*), '|', MAX(orderstatus)) FROM orders WHERE theAccountId = '{customer}' AND OrderId = (SELECT MAX(OrderId) FROM orders WHERE theAccountId = '{customer}')");
+            }
+            Assert.Equal("1|0", Save());
+            var first = new OrderStatus { StatusStr = "جديدة" };
+            var second = new OrderStatus { StatusStr = "مؤكدة" };
+            Assert.True(first.insert() && second.insert());
+            Assert.True(new OrderStatusPrivilege { userid = 1, StatusId = second.ID, OpType = "4" }.insert());
+            try
+            {
+                Assert.Equal("1|" + second.ID, Save());
+            }
+            finally
+            {
+                OrderStatusPrivilege.delete("1");
+                first.delete();
+                second.delete();
+            }
+        }
     
         // A click on a free cell of the POS buttons' designer adds a button to the live preview.
         [Fact]

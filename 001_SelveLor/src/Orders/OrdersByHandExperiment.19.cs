@@ -79,6 +79,7 @@ namespace SelveLor.Orders
             {
                 if (this.isConsignment) consignmentForm();
                 fillData();
+                LoadOrderStatus();
             }
             if (!loaded)
             {
@@ -124,6 +125,27 @@ namespace SelveLor.Orders
                 comboBox1.Items.AddRange(new object[] { Functions.getLangStr("ConsignmentBuy"), Functions.getLangStr("ConsignmentSell") });
             else
                 comboBox1.Items.AddRange(new object[] { Functions.getLangStr("OrderBuy"), Functions.getLangStr("OrderSell") });
+        }
+
+        /// <summary>
+        /// The statuses that an order may take, as Itqan2024's order screen lists them (OrderStatusHelper.LoadOrderStatus):
+        /// with status privileges set, those the user may choose (index 3), the default (index 4) and the order's own;
+        /// the default is chosen on a new order, the saved one on an opened order. With no status entered the box is
+        /// hidden, so that the order saves without one.
+        /// </summary>
+        private void LoadOrderStatus()
+        {
+            string def = Classes.OrderStatusPrivilege.AllorderstatusPriv(4).Split(',')[0];
+            string allowed = Classes.OrderStatusPrivilege.AllorderstatusPriv(-1) == "" ? "" : Classes.OrderStatusPrivilege.AllorderstatusPriv(3);
+            List<Classes.OrderStatus> statuses = Classes.OrderStatus.Allorderstatus(false, allowed == "" ? "" : allowed + "," + def + "," + order?.orderstatus);
+            cmb_status.DisplayMember = "StatusStr";
+            cmb_status.ValueMember = "ID";
+            // Its own binding context: the default stays chosen when the screen's panel goes into its tab.
+            cmb_status.BindingContext = new BindingContext();
+            cmb_status.DataSource = statuses;
+            lbl_state.Visible = cmb_status.Visible = statuses.Count > 0;
+            if (order != null && order.orderstatus != 0) cmb_status.SelectedValue = order.orderstatus;
+            else if (def != "") cmb_status.SelectedValue = long.Parse(def);
         }
 
         /// <summary>What comes in (a buy, a sale's return) is a buy, what goes out (a sale, a buy's return) a sale.</summary>
