@@ -719,6 +719,10 @@ namespace Enterprise.Tests
             MouseDown(Tile("tso-tea"));
             typeof(SelveLor.Home.MainForm).GetMethod("MainForm_KeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(AdminProgram.Home, new object[] { null, new KeyEventArgs(Keys.F5) });
             Assert.Equal("2", Scalar("SELECT COUNT(DISTINCT theOrderId) FROM ordersdet WHERE theItemId = 'tso-tea'"));
+            // So does its other saving key (F2).
+            MouseDown(Tile("tso-tea"));
+            typeof(SelveLor.Home.MainForm).GetMethod("MainForm_KeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(AdminProgram.Home, new object[] { null, new KeyEventArgs(Keys.F2) });
+            Assert.Equal("3", Scalar("SELECT COUNT(DISTINCT theOrderId) FROM ordersdet WHERE theItemId = 'tso-tea'"));
             Assert.Equal("0", Scalar("SELECT COUNT(*) FROM invoicesdet WHERE theItemId LIKE 'tso-%'"));
             AdminProgram.Home.TabClose(false);
         }

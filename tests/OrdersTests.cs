@@ -316,6 +316,33 @@ namespace Enterprise.Tests
             Assert.Equal("6", Scalar($"SELECT SUM(MoneyPos) FROM moneydet WHERE theInvoiceId = {invoiceId} AND MoneyDetType = 'dofaaBox' AND theAccountId = '1001'"));
             Assert.Equal(0, Find<DataGridView>(pp, "dgvItems").Rows.Count);
         }
+            // The touch screen's keys on the main window: F9 asks for the last line's quantity (5 teas make 15), F12 opens
+        // the cash drawer (its pulse goes to the receipt printer, Printer1) and says so, F2 saves the paid sale.
+        [Fact]
+        public void TheTouchScreensKeysEditTheLastLineOpenTheDrawerAndSave()
+        {
+            Assert.True(new Items { ItemId = "keys-cat", ItemString = "مشروبات المفاتيح", ItemType = "c_cont" }.insert());
+            Assert.True(new Items { ItemId = "keys-tea", ItemString = "شاي المفاتيح", ItemType = "a_store", ItemParent = "keys-cat" }.insert());
+            new ItemsPrices { PriceListId = 1, ItemId = "keys-tea", SellPrice = 3, BuyPrice = 1, itemunit = "" }.insert();
+            SelveLor.Classes.Database.SystemOptions.StoreOneOption("Touch-Orders-Price-List", "1");
+            TouchOrder.ResetVars();
+            Control pp = Open("OrdersTouch");
+            Screens.Click(Find<Panel>(pp, "PCats").Controls.OfType<Label>().Single(l => l.Tag is Items i && i.ItemId == "keys-cat"));
+            typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Find<Panel>(pp, "PItems").Controls.OfType<Label>().Single(l => l.Tag.ToString().StartsWith("keys-tea")),
+                new object[] { new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0) });
+            void Key(Keys key) => typeof(MainForm).GetMethod("MainForm_KeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(home, new object[] { null, new KeyEventArgs(key) });
+            Screens.Answering(() => Key(Keys.F9), f => Find<TextBox>(f, "txt_ItemStr").Text = "5");
+            Assert.Equal("15", Find<TextBox>(pp, "total").Text);
+            int jobs = AlveTroTests.Jobs("Printer1");
+            string said = "";
+            Screens.Answering(() => Key(Keys.F12), f => said = f.Controls.Cast<Control>().Select(c => c.Text).FirstOrDefault(t => t == "تم إرسال الأمر"));
+            Assert.True(AlveTroTests.Jobs("Printer1") > jobs);
+            Assert.Equal("تم إرسال الأمر", said);
+            Find<CheckBox>(pp, "checkBox1").Checked = false;
+            Key(Keys.F2);
+            Assert.Equal("-5.000000|3|15", Scalar("SELECT CONCAT(d.Quantity, '|', d.Price, '|', i.totValue) FROM invoicesdet AS d JOIN invoices AS i ON i.InvoiceId = d.theInvoiceId WHERE d.theItemId = 'keys-tea'"));
+            Assert.Equal(0, Find<DataGridView>(pp, "dgvItems").Rows.Count);
+        }
             // The new invoice screen: a line of 2 at 4 chosen on its plain line makes 8; saved for a
         // customer it is a sale of 8 with its voucher.
         [Fact]

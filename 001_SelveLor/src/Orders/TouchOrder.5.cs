@@ -319,7 +319,6 @@ namespace SelveLor.Orders
             this.SAVECLK.Name = "SAVECLK";
             this.SAVECLK.Bounds = new System.Drawing.Rectangle(0, 0, 1, 1);
             this.SAVECLK.Tag = "";
-            this.SAVECLK.Visible = false;
             this.reportViewer1.Name = "reportViewer1";
             this.reportViewer1.Bounds = new System.Drawing.Rectangle(0, 0, 10, 10);
             this.reportViewer1.Visible = false;

@@ -219,7 +219,7 @@ namespace SelveLor.Orders
         /// (its lines sent to the kitchens turn red); saving it again with nothing new to send
         /// pays it and frees the table.
         /// </summary>
-        public void btnReport_Click(object sender, EventArgs e)
+        public virtual void btnReport_Click(object sender, EventArgs e)
         {
             if (Vars.DisplayApp || ProcessRun) return;
             List<DataGridViewRow> lines = dgvItems.Rows.Cast<DataGridViewRow>().Where(r => Convert.ToString(r.Cells[0].Value) != "").ToList();

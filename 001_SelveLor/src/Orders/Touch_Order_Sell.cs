@@ -15,15 +15,8 @@ namespace SelveLor.Orders
     /// </summary>
     public class Touch_Order_Sell : TouchOrder
     {
-        public Touch_Order_Sell()
-        {
-            btnReport.Click -= btnReport_Click;
-            btnReport.Click += (s, e) => SaveOrder();
-            // The main window's F5 saves through btnReport's Tag: an order too.
-            btnReport.Tag = new EventHandler((s, e) => SaveOrder());
-        }
-
-        void SaveOrder()
+        /// <summary>The save of the touch screen (its button, and the main window's F5 and F2): an order.</summary>
+        public override void btnReport_Click(object sender, EventArgs e)
         {
             List<DataGridViewRow> lines = dgvItems.Rows.Cast<DataGridViewRow>().Where(r => Convert.ToString(r.Cells[0].Value) != "").ToList();
             if (lines.Count == 0)
