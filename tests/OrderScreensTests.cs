@@ -63,6 +63,39 @@ namespace Enterprise.Tests
                 notices.Controls.Clear();
             }
         }
+        // A new invoice in invoices2 (its lines printed, "P"), with ConfigFiles/InvSMS.txt: the main window's timer raises
+        // its notice once; a click prints it on the invoices' printer (the user's tab keeps its name) and removes the notice,
+        // which does not come again.
+        [Fact]
+        public void ANewInvoiceInInvoices2RaisesItsNotice()
+        {
+            CoreDatabase.NewItem("new-sms-pen", "قلم الطلب الجديد");
+            Invoices invoice = CoreDatabase.Invoice("Sell", CoreDatabase.NewAccount("6", "زبون الطلب الجديد"), ("new-sms-pen", -2, 3));
+            string id = invoice.InvoiceId.ToString();
+            Exec($"INSERT INTO invoices2 SELECT * FROM invoices WHERE InvoiceId = {id}; INSERT INTO invoicesdet2 SELECT * FROM invoicesdet WHERE theInvoiceId = {id};" +
+                $"UPDATE invoicesdet2 SET Status = 'P' WHERE theInvoiceId = {id};");
+            File.WriteAllText("ConfigFiles/InvSMS.txt", "");
+            Panel notices = AdminProgram.Home.SMSPanel;
+            Control Notice() => notices.Controls.Cast<Control>().SingleOrDefault(c => c.Tag.ToString() == id);
+            try
+            {
+                for (int i = 0; i < 50 && Notice() == null; i++) Screens.Pump();
+                Assert.NotNull(Notice());
+                int jobs = AlveTroTests.Jobs("Printer1");
+                string tab = AdminProgram.Home.tabControl1.SelectedTab.Text;
+                MouseDown(Notice());
+                Assert.True(AlveTroTests.Jobs("Printer1") > jobs);
+                Assert.Equal(tab, AdminProgram.Home.tabControl1.SelectedTab.Text);
+                for (int i = 0; i < 20; i++) Screens.Pump();
+                Assert.Null(Notice());
+            }
+            finally
+            {
+                File.Delete("ConfigFiles/InvSMS.txt");
+                Exec($"DELETE FROM invoices2 WHERE InvoiceId = {id}; DELETE FROM invoicesdet2 WHERE theInvoiceId = {id};");
+                notices.Controls.Clear();
+            }
+        }
             static void ClickRow(DataGridView dgv, int row) =>
             typeof(DataGridView).GetMethod("OnCellClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dgv, new object[] { new DataGridViewCellEventArgs(1, row) });
 

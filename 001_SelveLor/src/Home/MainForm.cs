@@ -907,9 +907,22 @@ namespace SelveLor.Home
             PrevDate = today;
         }
 
-        /// <summary>Logs the user out after Logout-Sleep minutes without a mouse move or a key.</summary>
+        /// <summary>
+        /// With ConfigFiles/InvSMS.txt, a notice of each new invoice (invoices2, its lines printed) that has none yet
+        /// (SMSLIST keeps those noticed); then logs the user out after Logout-Sleep minutes without a mouse move or a key.
+        /// </summary>
         private void DateTimeTimer_Tick(object sender, EventArgs e)
         {
+            if (UserParameter.CurrentUser != null && File.Exists("ConfigFiles/InvSMS.txt"))
+                try
+                {
+                    foreach (Classes.Invoices invoice in Classes.Invoices.liAllInvoicesnew().Where(i => !SMSLIST.Items.Contains(i.InvoiceId)))
+                    {
+                        SMSLIST.Items.Add(invoice.InvoiceId);
+                        addSMS("طلب " + invoice.InvoiceId + "|" + invoice.InvoiceId, 1, invoice);
+                    }
+                }
+                catch { }
             if (timeSleep <= 0 || UserParameter.CurrentUser == null || DateTime.Now.Subtract(GlobalVars.LastDateUsed).TotalMinutes < timeSleep)
                 return;
             UserParameter.CurrentUser = null;

@@ -14,6 +14,9 @@ namespace SelveLor.Orders.Printing
         public bool PrintInvoice(Classes.Invoices invoice)
         {
             if (invoice == null || invoice.InvoiceId <= 0) return false;
+            // The screen names the tab and the title that the user is on; they keep their own names.
+            System.Windows.Forms.TabPage tab = Welcome.StartForm.myHome?.tabControl1.SelectedTab;
+            string tabText = tab?.Text, title = Welcome.StartForm.myHome?.lbl_Title.Text;
             try
             {
                 using (OrdersByHandExperiment form = new OrdersByHandExperiment((int)invoice.InvoiceId, true, 0))
@@ -30,6 +33,11 @@ namespace SelveLor.Orders.Printing
             catch (Exception)
             {
                 return false;
+            }
+            finally
+            {
+                if (tab != null) tab.Text = tabText;
+                if (title != null) Welcome.StartForm.myHome.lbl_Title.Text = title;
             }
         }
     }
