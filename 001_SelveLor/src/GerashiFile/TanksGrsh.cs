@@ -11,7 +11,7 @@ namespace SelveLor.GerashiFile
     /// its item (the fuel it carries) and date; the card adds one, or changes or deletes the one
     /// taken from the list by a double click.
     /// </summary>
-    public class TanksGrsh : Money.MoneyScreen
+    public class TanksGrsh : Style.PlainScreen
     {
         readonly TextBox txt_Name, txt_Size, txt_Price, txt_Omola;
         readonly Label lbl_AccId, lbl_ItemId;

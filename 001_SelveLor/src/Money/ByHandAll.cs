@@ -12,7 +12,7 @@ namespace SelveLor.Money
     /// (the filter: an account id). The search panel's word (GlobalVars.SrchSerial) is searched in
     /// the notes. A double click opens the entry in its own screen.
     /// </summary>
-    public class ByHandAll : MoneyScreen
+    public class ByHandAll : Style.PlainScreen
     {
         public const string _Type1 = "1", _Type2 = "2", _Type3 = "3";
         readonly string type;

@@ -15,7 +15,7 @@ namespace SelveLor.Money
     /// the cheque in GlobalVars.check (the voucher's cheques, the searches), or without one
     /// ("CheckMoreDetail") to find a cheque by its serial.
     /// </summary>
-    public class CheckMoreDetail : MoneyScreen
+    public class CheckMoreDetail : Style.PlainScreen
     {
         Check check;
         readonly TextBox txt_CheckId, txt_ChId, txt_Owner, txt_OwnerNo, txt_Value, txt_Date, txt_Branch, txt_Note, txt_Back, txt_Status;

@@ -11,7 +11,7 @@ namespace SelveLor.Money
     /// payments of the user's vouchers (Money.UserMoney) and the totals of the boxes that took them
     /// (Money.UserMoney1), with the sums in and out, in the report viewer.
     /// </summary>
-    public class CloseCashReport : MoneyScreen
+    public class CloseCashReport : Style.PlainScreen
     {
         readonly Label lbl_UserId;
         readonly DateTimePicker txt_Date1, txt_Date2;

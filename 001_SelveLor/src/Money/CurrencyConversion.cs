@@ -12,7 +12,7 @@ namespace SelveLor.Money
     /// currencies' difference account (DefMExchAcc), as the voucher's conversion does: two entries of
     /// the type Conversion, one in each currency, each pointing at the other (FileId).
     /// </summary>
-    public class CurrencyConversion : MoneyScreen
+    public class CurrencyConversion : Style.PlainScreen
     {
         readonly Label lbl_Acc1, lbl_Acc2;
         readonly ComboBox cmb_Curr1, cmb_Curr2;

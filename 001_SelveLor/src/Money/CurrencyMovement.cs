@@ -9,7 +9,7 @@ namespace SelveLor.Money
     /// value and when, kept in CurrenyMovement by the currencies' table) of one currency or all,
     /// between two dates (CurrenyMovement.DTAllCurrenyMovement).
     /// </summary>
-    public class CurrencyMovement : MoneyScreen
+    public class CurrencyMovement : Style.PlainScreen
     {
         readonly System.Windows.Forms.ComboBox cmb_Curr;
         readonly System.Windows.Forms.DateTimePicker txt_Date1, txt_Date2;

@@ -9,7 +9,7 @@ namespace SelveLor.Money
     /// one kind or all) between two dates, through Money.MoneyBetween, with their total; a double
     /// click opens the entry, the buttons a new one of each kind.
     /// </summary>
-    public class IncomesOutcomes : MoneyScreen
+    public class IncomesOutcomes : Style.PlainScreen
     {
         static readonly string[] types = IncomeOutcome.IncomesOutcomes.Screens.Keys.ToArray();
         readonly ComboBox cmb_Kind;

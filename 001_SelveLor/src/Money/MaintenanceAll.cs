@@ -9,7 +9,7 @@ namespace SelveLor.Money
     /// in their cause, problem, solution, notes or machine (AllMaintenanceSearcher); a double click
     /// opens the maintenance (MaintenanceEdit, its id in GlobalVars.idParameter).
     /// </summary>
-    public class MaintenanceAll : MoneyScreen
+    public class MaintenanceAll : Style.PlainScreen
     {
         readonly ComboBox cmb_State;
         readonly Label lbl_Machine, lbl_Project;

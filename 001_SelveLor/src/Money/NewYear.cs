@@ -16,7 +16,7 @@ namespace SelveLor.Money
     /// ManageChecksOut), or with "بدل الشيكات" also in an entry instead of the cheques; then the
     /// year's entries and cheques give way to them.
     /// </summary>
-    public class NewYear : MoneyScreen
+    public class NewYear : Style.PlainScreen
     {
         readonly DateTimePicker txt_Date;
         readonly Label lbl_Capital;

@@ -12,7 +12,7 @@ namespace SelveLor.Money
     /// (MaintenanceEmployees: a worker, a day, from and to, the cost), which the workers' report
     /// (MaintEmpReport) sums once the maintenance is closed.
     /// </summary>
-    public class TestTab : MoneyScreen
+    public class TestTab : Style.PlainScreen
     {
         readonly Label lbl_Machine, lbl_EmpId;
         readonly ComboBox cmb_State;

@@ -9,7 +9,7 @@ namespace SelveLor.Money
     /// part of it, goes to another account in a journal entry (ByHand): the receiving account takes
     /// what the first one held, debit or credit.
     /// </summary>
-    public class TransmitMoney2Account : MoneyScreen
+    public class TransmitMoney2Account : Style.PlainScreen
     {
         readonly Label lbl_From, lbl_To, lbl_Balance = new Label { Name = "lbl_Balance", ForeColor = System.Drawing.Color.White };
         readonly TextBox txt_Value, txt_Note;

@@ -9,7 +9,7 @@ namespace SelveLor.RentingCars
     /// The cars' bookings and rentals (CarRent.GetAll) over two days, of a renter, back or not, with
     /// their total; a double click opens the rental.
     /// </summary>
-    public class MoneyAllRent : Money.MoneyScreen
+    public class MoneyAllRent : Style.PlainScreen
     {
         readonly Label lbl_AccId;
         readonly ComboBox cmb_Type, cmb_Status;

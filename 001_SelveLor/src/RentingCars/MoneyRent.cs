@@ -15,7 +15,7 @@ namespace SelveLor.RentingCars
     /// the income account. A car booked or rented over the same days is refused. Its payment is a
     /// receipt voucher that the rental keeps (GlobalVars.RentID).
     /// </summary>
-    public class MoneyRent : Money.MoneyScreen
+    public class MoneyRent : Style.PlainScreen
     {
         readonly Label lbl_CarId, lbl_AccId, lbl_Income;
         readonly ComboBox cmb_Type, cmb_Status;

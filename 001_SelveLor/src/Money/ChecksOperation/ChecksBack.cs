@@ -11,7 +11,7 @@ namespace SelveLor.Money.ChecksOperation
     /// (Check.GetCheckInGroupByAcc), each group a cheques' transfer from the holder back to the
     /// owner's account, whose balance takes them again.
     /// </summary>
-    public class ChecksBack : MoneyScreen
+    public class ChecksBack : Style.PlainScreen
     {
         public ChecksBack() : base("إرجاع الشيكات الراجعة لأصحابها", 0)
         {

@@ -8,7 +8,7 @@ namespace SelveLor.Money.ChecksOperation
     /// an account to another (Check.GetChecksMovements, of the cheques that share its first row); a
     /// double click opens the voucher.
     /// </summary>
-    public class ChecksMovements : MoneyScreen
+    public class ChecksMovements : Style.PlainScreen
     {
         public ChecksMovements(string checkId) : base("حركات الشيك", 0)
         {

@@ -12,7 +12,7 @@ namespace SelveLor.Money.ChecksOperation
     /// returned ("ChecksNotCollectedR" + the account: mode 2, Check.ReturnChecks), with their total;
     /// a double click shows the cheque's movements.
     /// </summary>
-    public class ChecksNotCollected : MoneyScreen
+    public class ChecksNotCollected : Style.PlainScreen
     {
         readonly int mode;
         readonly Label lbl_AccId;

@@ -12,7 +12,7 @@ namespace SelveLor.Money.ChecksOperation
     /// cheques that an account holds (Check.ChecksSearcher) are ticked and moved to another account
     /// (a box, a bank, a supplier), returned cheques marked راجع. A saved transfer shows its cheques.
     /// </summary>
-    public class OperationMovements : MoneyScreen
+    public class OperationMovements : Style.PlainScreen
     {
         readonly Label lbl_From, lbl_To;
         readonly DateTimePicker txt_Date;

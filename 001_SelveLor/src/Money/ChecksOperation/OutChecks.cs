@@ -10,7 +10,7 @@ namespace SelveLor.Money.ChecksOperation
     /// an account (the one that gave or took them), searched by owner, bank or account name; a
     /// double click shows the cheque's movements.
     /// </summary>
-    public class OutChecks : MoneyScreen
+    public class OutChecks : Style.PlainScreen
     {
         readonly Label lbl_AccId;
         readonly TextBox txt_Search;

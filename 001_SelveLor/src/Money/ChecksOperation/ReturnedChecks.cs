@@ -16,7 +16,7 @@ namespace SelveLor.Money.ChecksOperation
     /// given back as returned (راجع). The search panel's number (GlobalVars.SrchSerial) is searched
     /// first; filter is the account. A double click shows the cheque's details.
     /// </summary>
-    public class ReturnedChecks : MoneyScreen
+    public class ReturnedChecks : Style.PlainScreen
     {
         readonly bool returned, outPerson;
         readonly TextBox txt_ChId, txt_Owner, txt_Bank, txt_Value;

@@ -12,7 +12,7 @@ namespace SelveLor.Money.IncomeOutcome
     /// + its id (mode 1) or new (mode 0); "with a payment" (IncomesOutcomesOneTOne) the money is
     /// paid at once into or out of a box instead (InWithMony, OutWthMony).
     /// </summary>
-    public class IncomesOutcomes : MoneyScreen
+    public class IncomesOutcomes : Style.PlainScreen
     {
         /// <summary>The screen (MainForm name) of each money type of the incomes and expenses.</summary>
         public static readonly Dictionary<string, string> Screens = new Dictionary<string, string>

@@ -11,7 +11,7 @@ namespace SelveLor.Money.Insurances
     /// installment and dates. Saved, the customer owes the amount to that account (its entry,
     /// MoneyInsurance) and pays the first installment into the user's money box (a receipt, MoneyIn).
     /// </summary>
-    public class GeneralInsurance : MoneyScreen
+    public class GeneralInsurance : Style.PlainScreen
     {
         readonly Label lbl_Client, lbl_Income;
         readonly TextBox txt_String, txt_Type, txt_Amount, txt_Installment, txt_Note;

@@ -9,7 +9,7 @@ namespace SelveLor.Money.Insurances
     /// falls between two days, of a customer, a supplier or a type, with their total; a double
     /// click opens the insurance's card.
     /// </summary>
-    public class InsuranceAll : MoneyScreen
+    public class InsuranceAll : Style.PlainScreen
     {
         static readonly string[] dateTypes = { "InsuranceDate", "StartDate", "EndDate" };
         readonly ComboBox cmb_DateType;

@@ -14,7 +14,7 @@ namespace SelveLor.Money.MaintenanceCar
     /// the type MaintCar against the income account, the entry that the customer's statement shows
     /// with the car and the status.
     /// </summary>
-    public class MaintenanceCar : MoneyScreen
+    public class MaintenanceCar : Style.PlainScreen
     {
         readonly Label lbl_CarId, lbl_AccId, lbl_Income;
         readonly TextBox txt_Guarantor, txt_Status, txt_Company, txt_Cost, txt_Cause, txt_Problem, txt_Solution, txt_Notes;

@@ -7,7 +7,7 @@ namespace SelveLor.Money.MaintenanceNew
     /// item and its serial, the company and when (the log's rows of the order's item and serial: the
     /// cars' orders share the log's numbers).
     /// </summary>
-    public class MaintenaceItemSerialLog : MoneyScreen
+    public class MaintenaceItemSerialLog : Style.PlainScreen
     {
         public MaintenaceItemSerialLog(string maintenanceId) : base("سجل الصيانة", 0)
         {

@@ -8,7 +8,7 @@ namespace SelveLor.Money.MaintenanceNew
     /// started between two days, searched by number, customer, item, serial, status or company
     /// (the text after "MaintenanceAllForm" to begin with); a double click opens the order.
     /// </summary>
-    public class MaintenanceAllForm : MoneyScreen
+    public class MaintenanceAllForm : Style.PlainScreen
     {
         readonly ComboBox cmb_State;
         readonly TextBox txt_Search;

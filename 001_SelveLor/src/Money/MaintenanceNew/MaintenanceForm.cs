@@ -15,7 +15,7 @@ namespace SelveLor.Money.MaintenanceNew
     /// customer's sale invoices ticked in the grid are the order's invoices (invoices.MaintenanceId),
     /// which the statement shows under it.
     /// </summary>
-    public class MaintenanceForm : MoneyScreen
+    public class MaintenanceForm : Style.PlainScreen
     {
         readonly Label lbl_ItemId, lbl_AccId;
         readonly TextBox txt_Serial, txt_Guarantor, txt_Status, txt_Company, txt_Cost, txt_Cause, txt_Problem, txt_Solution, txt_Notes;

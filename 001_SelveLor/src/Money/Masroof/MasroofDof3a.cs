@@ -10,7 +10,7 @@ namespace SelveLor.Money.Masroof
     /// begin with), the amount and the statement; the list shows the expenses paid between two
     /// dates (Money.MoneyBetween) with their total, a double click opens the entry.
     /// </summary>
-    public class MasroofDof3a : MoneyScreen
+    public class MasroofDof3a : Style.PlainScreen
     {
         readonly Label lbl_Expense, lbl_Box, lbl_Total = new Label { Name = "lbl_Total", ForeColor = System.Drawing.Color.White };
         readonly TextBox txt_Value, txt_Statement;

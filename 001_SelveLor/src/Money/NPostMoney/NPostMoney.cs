@@ -10,7 +10,7 @@ namespace SelveLor.Money.NPostMoney
     /// list (NPostMoney.AllMoneyDT) of the due dates between two days, of the chosen account and
     /// state; a double click takes a row into the card, which adds, changes, settles or deletes it.
     /// </summary>
-    public class NPostMoney : MoneyScreen
+    public class NPostMoney : Style.PlainScreen
     {
         readonly Label lbl_AccId;
         readonly ComboBox cmb_Kind, cmb_State;

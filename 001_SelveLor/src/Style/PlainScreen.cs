@@ -3,18 +3,16 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using SelveLor.Classes;
-using SelveLor.Style;
 
-namespace SelveLor.Money
+namespace SelveLor.Style
 {
     /// <summary>
-    /// The plain layout of the money screens written for the port (the lists, cards and reports of
-    /// Money/, RentingCars/ and GerashiFile/ that existed nowhere): the title across the top, the
-    /// card's fields in rows of four (a caption over each box) in P1, the grid of rows (dgv) under
-    /// it, the buttons along the bottom from the right and a message bar (lbl_Message) beside them.
-    /// MainForm.TabLoad puts PP in a tab.
+    /// The plain layout of the list-and-card screens written for the port (money, orders and notes,
+    /// HR, items' lists and reports...): the title across the top, the card's fields in rows of four
+    /// (a caption over each box) in P1, the grid of rows (dgv) under it, the buttons along the bottom
+    /// from the right and a message bar (lbl_Message) beside them. MainForm.TabLoad puts PP in a tab.
     /// </summary>
-    public class MoneyScreen : Form
+    public class PlainScreen : Form
     {
         public Panel PP = new Panel { Dock = DockStyle.Fill, RightToLeft = RightToLeft.Yes, AutoScroll = true };
         protected readonly Label LLL = new Label { Name = "LLL" };
@@ -27,7 +25,7 @@ namespace SelveLor.Money
 
         /// <param name="rows">the rows of fields of the card (0: no card)</param>
         /// <param name="grid">whether the screen lists rows</param>
-        protected MoneyScreen(string title, int rows, bool grid = true)
+        protected PlainScreen(string title, int rows, bool grid = true)
         {
             PP.BackColor = ControlsStyle.getColor(0, 0);
             P1.Bounds = new Rectangle(20, 45, 850, rows * 55 + 5);
