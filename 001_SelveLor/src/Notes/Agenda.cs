@@ -15,7 +15,7 @@ namespace SelveLor.Notes
     /// day and its description; the attendance counts them as days off. Holidays are added, changed
     /// and deleted; the grid lists the chosen system's holidays by date.
     /// </summary>
-    public class Agenda : Orders.PlainScreen
+    public class Agenda : Style.PlainScreen
     {
         readonly ComboBox cmb_System;
         readonly DateTimePicker txt_Date;
@@ -25,15 +25,15 @@ namespace SelveLor.Notes
 
         public Agenda() : base(Functions.getLangStr("Agenda"), 1)
         {
-            cmb_System = List("cmb_System", Functions.getLangStr("AttendanceSystem"));
+            cmb_System = Combo("cmb_System", Functions.getLangStr("AttendanceSystem"));
             cmb_System.Items.AddRange(systems.Select(s => (object)s.SysString).ToArray());
             txt_Date = Date("txt_Date", Functions.getLangStr("Date"));
-            txt_Description = Box("txt_Description", Functions.getLangStr("Description"), 2);
+            txt_Description = Box("txt_Description", Functions.getLangStr("Description"), span: 2);
             txt_Description.MaxLength = 30;
             Button("btn_Save", Functions.getLangStr("Save"), Resources.FunSave, Save);
             Button("btn_New", Functions.getLangStr("New"), Resources.FunNew, Clear);
             Button("btn_Delete", Functions.getLangStr("Delete"), Resources.DeleteIco, Delete);
-            Button("btn_Back", Functions.getLangStr("Back"), Resources.FunBack, () => Welcome.StartForm.myHome.TabClose(false));
+            BackButton(Functions.getLangStr("Back"));
             cmb_System.SelectedIndexChanged += (s, e) => LoadHolidays();
             if (systems.Count > 0) cmb_System.SelectedIndex = 0;
         }
@@ -49,7 +49,7 @@ namespace SelveLor.Notes
                 + Functions.getLangStr("Description").Replace("`", "") + "` FROM holidays WHERE SysId = @SysId ORDER BY Date;";
             DataTable rows = new DataTable();
             new MySqlDataAdapter(cmd).Fill(rows);
-            Show(rows);
+            Fill(rows, rows.Columns[0].ColumnName);
             Clear();
         }
 
@@ -70,14 +70,14 @@ namespace SelveLor.Notes
         {
             if (SysId == 0 || txt_Description.Text.Trim() == "")
             {
-                Status(Functions.getLangStr("FillAllFields"), true);
+                Message(Functions.getLangStr("FillAllFields"));
                 return;
             }
             Classes.Holiday holiday = new Classes.Holiday { HolidayId = current, SysId = SysId, Date = txt_Date.Value, Description = txt_Description.Text.Trim() };
             if (current == 0 ? holiday.insert() : holiday.Update())
-                Status(Functions.getLangStr("SavedSuccessfully"));
+                Message(Functions.getLangStr("SavedSuccessfully"), false);
             else
-                Status(Functions.getLangStr("SaveError"), true);
+                Message(Functions.getLangStr("SaveError"));
             LoadHolidays();
         }
 

@@ -9,7 +9,7 @@ namespace SelveLor.Notes
     /// new reminder ("note") or to change one ("note_" + its id): its title, its date, its type, the
     /// account it is about and its text; saved, and deleted (deactivated: NoteF 'N').
     /// </summary>
-    public class NoteAdd : Orders.PlainScreen
+    public class NoteAdd : Style.PlainScreen
     {
         readonly TextBox txt_Title, txt_Type, txt_AccountStr, txt_Body;
         readonly Label lbl_AccountId = new Label { Name = "lbl_AccountId" };
@@ -18,17 +18,17 @@ namespace SelveLor.Notes
 
         public NoteAdd(long id) : base(Functions.getLangStr(id > 0 ? "NoteEdit" : "NoteAdd"), 3)
         {
-            txt_Title = Box("txt_Title", Functions.getLangStr("NoteTitle"), 2);
+            txt_Title = Box("txt_Title", Functions.getLangStr("NoteTitle"), span: 2);
             txt_Date = Date("txt_Date", Functions.getLangStr("NoteDate"));
             txt_Type = Box("txt_Type", Functions.getLangStr("NoteType"));
             txt_AccountStr = Searcher("txt_AccountStr", Functions.getLangStr("AccountName"), lbl_AccountId, "Account");
-            txt_Body = Box("txt_Body", Functions.getLangStr("noteBody"), 3);
+            txt_Body = Box("txt_Body", Functions.getLangStr("noteBody"), span: 3);
             txt_Body.Multiline = true;
             txt_Body.Height = 80;
             dgv.Visible = false;
             Button("btn_Save", Functions.getLangStr("Save"), Resources.FunSave, Save);
             Button("btn_Delete", Functions.getLangStr("Delete"), Resources.DeleteIco, Delete);
-            Button("btn_Back", Functions.getLangStr("Back"), Resources.FunBack, () => Welcome.StartForm.myHome.TabClose(false));
+            BackButton(Functions.getLangStr("Back"));
             note = new Classes.Notification();
             if (id > 0 && note.retrieve(id))
             {
@@ -51,7 +51,7 @@ namespace SelveLor.Notes
         {
             if (txt_Title.Text.Trim() == "")
             {
-                Status(Functions.getLangStr("FillAllFields"), true);
+                Message(Functions.getLangStr("FillAllFields"));
                 return;
             }
             note.NoteTitle = txt_Title.Text.Trim();
@@ -60,9 +60,9 @@ namespace SelveLor.Notes
             note.NoteBody = txt_Body.Text;
             note.NoteAccountId = lbl_AccountId.Text == "" ? "0" : lbl_AccountId.Text;
             if (note.NoteId == 0 ? note.insert() : note.update())
-                Status(Functions.getLangStr("SavedSuccessfully"));
+                Message(Functions.getLangStr("SavedSuccessfully"), false);
             else
-                Status(Functions.getLangStr("SaveError"), true);
+                Message(Functions.getLangStr("SaveError"));
         }
 
         void Delete()

@@ -24,7 +24,7 @@ namespace SelveLor.Notes
     /// 7 address, 8 user, 9 type, 10 note, 11 wedding, 12 return, 13 first payment, 14 phone, 15 price).
     /// A text filters by customer, phone, suit or manual id; a double click opens the booking.
     /// </summary>
-    public class NoteWeddingsAll : Orders.PlainScreen
+    public class NoteWeddingsAll : Style.PlainScreen
     {
         static readonly string[] titles = { "Id", "BookingDate", "ManualId", "Status", "AccountName", "Suit", "SecondSuit", "Address", "UserString",
             "NoteType", "Note", "WeddingDate", "ReturnDate", "FirstPayment", "TelNum", "Price" };
@@ -43,7 +43,7 @@ namespace SelveLor.Notes
             this.type = type; this.state = state; this.search = search ?? ""; this.columns = columns;
             date1 = Date("date1", Functions.getLangStr("FromDate"));
             date2 = Date("date2", Functions.getLangStr("ToDate"));
-            chk_Dates = Field(new CheckBox { Name = "chk_Dates", Text = Functions.getLangStr("ByDate"), ForeColor = System.Drawing.Color.White }, "");
+            chk_Dates = Field("", new CheckBox { Name = "chk_Dates", Text = Functions.getLangStr("ByDate"), ForeColor = System.Drawing.Color.White });
             txt_Search = Box("txt_Search", Functions.getLangStr("Search"));
             txt_Count = Box("txt_Count", Functions.getLangStr("Count"));
             txt_Total = Box("txt_Total", Functions.getLangStr("TotalPrice"));
@@ -52,7 +52,7 @@ namespace SelveLor.Notes
             if (DateTime.TryParse(from, out d)) { date1.Value = d; chk_Dates.Checked = true; }
             if (DateTime.TryParse(to, out d)) date2.Value = d;
             Button("btn_Show", Functions.getLangStr("Show"), Resources.FunSearch, LoadRows);
-            Button("btn_Back", Functions.getLangStr("Back"), Resources.FunBack, () => Welcome.StartForm.myHome.TabClose(false));
+            BackButton(Functions.getLangStr("Back"));
             dgv.CellDoubleClick += (s, e) =>
             {
                 if (e.RowIndex < 0) return;
@@ -110,7 +110,7 @@ namespace SelveLor.Notes
             for (int i = 0; i < titles.Length; i++) rows.Columns[i].ColumnName = i + " " + titles[i];
             rows.Columns[3].ReadOnly = false;
             foreach (DataRow row in rows.Rows) row[3] = Functions.getLangStr("WeddingState" + row[3]);
-            Show(rows);
+            Fill(rows);
             txt_Count.Text = rows.Rows.Count.ToString();
             txt_Total.Text = rows.Rows.Cast<DataRow>().Sum(r =>
             {

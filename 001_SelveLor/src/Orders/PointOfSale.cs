@@ -21,7 +21,7 @@ namespace SelveLor.Orders
     /// prints the last sale (PrintInvoiceHelper), OpenDrawer opens the cash drawer and EXIT closes the
     /// screen. An item typed in its box is added too.
     /// </summary>
-    public class PointOfSale : PlainScreen
+    public class PointOfSale : Style.PlainScreen
     {
         readonly TextBox txt_AccStr, txt_ItemStr, txt_Total;
         readonly Label lbl_AccId = new Label { Name = "lbl_AccId" }, lbl_ItemId = new Label { Name = "lbl_ItemId" };
@@ -45,7 +45,7 @@ namespace SelveLor.Orders
             PP.ParentChanged += (s, e) => { if (PP.FindForm() != null) PosButtonsUi.Build(P_Buttons, buttons, Act); };
             lbl_ItemId.TextChanged += (s, e) => { if (lbl_ItemId.Text != "") AddItem(lbl_ItemId.Text); };
             Button("btn_Save", Functions.getLangStr("Save"), Properties.Resources.FunSave, () => Act(new POSButtons { Action = ButtonAction.SAVE_OPEN }));
-            Button("btn_Back", Functions.getLangStr("Back"), Properties.Resources.FunBack, () => Welcome.StartForm.myHome.TabClose(false));
+            BackButton(Functions.getLangStr("Back"));
         }
 
         public void Act(POSButtons b)
@@ -123,7 +123,7 @@ namespace SelveLor.Orders
         {
             if (dgv.Rows.Count == 0)
             {
-                Status(Functions.getLangStr("NoItems"), true);
+                Message(Functions.getLangStr("NoItems"));
                 return;
             }
             int store;
@@ -137,7 +137,7 @@ namespace SelveLor.Orders
             invoice.totValue = double.Parse(txt_Total.Text);
             invoice.InsertInvoice(FormType._ADD, "", Classes.Database.MySQLClass.cmd1, 0, 0, "0", "0", 1, 1, 0, store, null, true, true, "", invoice.totValue);
             lastInvoice = invoice.InvoiceId;
-            Status(Functions.getLangStr("SavedSuccessfully") + " " + invoice.InvoiceId);
+            Message(Functions.getLangStr("SavedSuccessfully") + " " + invoice.InvoiceId, false);
             dgv.Rows.Clear();
         }
     }

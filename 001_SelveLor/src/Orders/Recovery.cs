@@ -16,7 +16,7 @@ namespace SelveLor.Orders
     /// invoice or order screen of its kind (UsedFunction.ImportInvoice) and moves it to
     /// UserFiles/Recovery/Opened; "حذف" deletes it.
     /// </summary>
-    public class Recovery : PlainScreen
+    public class Recovery : Style.PlainScreen
     {
         public const string Folder = "UserFiles/Recovery";
 
@@ -24,7 +24,7 @@ namespace SelveLor.Orders
         {
             Button("btn_Open", Functions.getLangStr("Open"), Resources.File, Open);
             Button("btn_Delete", Functions.getLangStr("Delete"), Resources.DeleteIco, Delete);
-            Button("btn_Back", Functions.getLangStr("Back"), Resources.FunBack, () => Welcome.StartForm.myHome.TabClose(false));
+            BackButton(Functions.getLangStr("Back"));
             LoadFiles();
         }
 
@@ -36,7 +36,7 @@ namespace SelveLor.Orders
                 foreach (string file in Directory.GetFiles(Folder).Where(f => f.EndsWith(".inv") || f.EndsWith(".ord")).OrderBy(f => f))
                     rows.Rows.Add(file, Path.GetFileName(file), Functions.getLangStr(file.EndsWith(".inv") ? "Invoice" : "Order"),
                         File.GetLastWriteTime(file).ToString(Welcome.Globals.GlobalVars.DateTimeFormat));
-            Show(rows);
+            Fill(rows, rows.Columns[0].ColumnName);
         }
 
         string Chosen => dgv.CurrentRow == null ? null : Cell(dgv.CurrentRow, 0);

@@ -16,7 +16,7 @@ namespace SelveLor.Orders
     /// first filter), and by an item; the totals of the sales, the costs and the
     /// profit under the rows. A double click opens the invoice.
     /// </summary>
-    public class SalesEarnings : PlainScreen
+    public class SalesEarnings : Style.PlainScreen
     {
         static readonly string[] filters = { "Account", "Supplier", "Project", "Place", "Store", "ManualId" };
         static readonly string[] searchers = { "Account", "Account", "Project", "Place", "Store", "" };
@@ -31,7 +31,7 @@ namespace SelveLor.Orders
             date1 = Date("date1", Functions.getLangStr("FromDate"));
             date2 = Date("date2", Functions.getLangStr("ToDate"));
             date1.Value = DateTime.Today.AddMonths(-1);
-            cmb_Filter = List("cmb_Filter", Functions.getLangStr("SearchBy"));
+            cmb_Filter = Combo("cmb_Filter", Functions.getLangStr("SearchBy"));
             cmb_Filter.Items.AddRange(filters.Select(f => (object)Functions.getLangStr(f)).ToArray());
             txt_FilterStr = Box("txt_FilterStr", "");
             lbl_FilterId.Visible = false;
@@ -49,7 +49,7 @@ namespace SelveLor.Orders
             };
             cmb_Filter.SelectedIndex = Math.Min(Math.Max(filterType, 0), filters.Length - 1);
             Button("btn_Show", Functions.getLangStr("Show"), Resources.FunSearch, ShowRows);
-            Button("btn_Back", Functions.getLangStr("Back"), Resources.FunBack, () => Welcome.StartForm.myHome.TabClose(false));
+            BackButton(Functions.getLangStr("Back"));
             dgv.CellDoubleClick += (s, e) =>
             {
                 if (e.RowIndex < 0) return;
@@ -71,7 +71,7 @@ namespace SelveLor.Orders
             string item = lbl_ItemId.Text;
             DataTable rows = Classes.Items.SalesEarnings(date1.Value, date2.Value, filter, item,
                 filter == "ManualId" ? "" : lbl_FilterId.Text, filter == "ManualId" ? txt_FilterStr.Text.Trim() : "", item == "" ? "" : Classes.Items.retreiveItemType(item));
-            Show(rows);
+            Fill(rows, rows.Columns[0].ColumnName);
             txt_Total.Text = rows.Rows.Cast<DataRow>().Sum(r => Number(r["السعر الكلي"])).ToString("0.00");
             txt_Cost.Text = rows.Rows.Cast<DataRow>().Sum(r => Number(r["التكلفة الكلية"])).ToString("0.00");
             txt_Profit.Text = rows.Rows.Cast<DataRow>().Sum(r => Number(r["صافي الربح"])).ToString("0.00");

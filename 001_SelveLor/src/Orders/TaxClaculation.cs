@@ -17,7 +17,7 @@ namespace SelveLor.Orders
     /// The totals: the sales' tax, the ticked purchases' tax, the ticked entries' tax and what is due
     /// (the sales' less the others).
     /// </summary>
-    public class TaxClaculation : PlainScreen
+    public class TaxClaculation : Style.PlainScreen
     {
         readonly TextBox txt_Year, txt_SellTax, txt_BuyTax, txt_EntriesTax, txt_Due;
         readonly ComboBox cmb_Month, cmb_Kind;
@@ -29,10 +29,10 @@ namespace SelveLor.Orders
         {
             txt_Year = Box("txt_Year", Functions.getLangStr("Year"));
             txt_Year.Text = DateTime.Today.Year.ToString();
-            cmb_Month = List("cmb_Month", Functions.getLangStr("Month"));
+            cmb_Month = Combo("cmb_Month", Functions.getLangStr("Month"));
             cmb_Month.Items.AddRange(Enumerable.Range(1, 12).Select(m => (object)m.ToString()).ToArray());
             cmb_Month.SelectedIndex = DateTime.Today.Month - 1;
-            cmb_Kind = List("cmb_Kind", Functions.getLangStr("Show"));
+            cmb_Kind = Combo("cmb_Kind", Functions.getLangStr("Show"));
             cmb_Kind.Items.AddRange(new object[] { Functions.getLangStr("Sales"), Functions.getLangStr("Purchases"), Functions.getLangStr("TaxEntries") });
             txt_SellTax = Box("txt_SellTax", Functions.getLangStr("SalesTax"));
             txt_BuyTax = Box("txt_BuyTax", Functions.getLangStr("PurchasesTax"));
@@ -42,15 +42,12 @@ namespace SelveLor.Orders
             dgv.ReadOnly = false;
             Button("btn_Show", Functions.getLangStr("Show"), Resources.FunSearch, LoadMonth);
             Button("btn_Save", Functions.getLangStr("Save"), Resources.FunSave, Save);
-            Button("btn_Back", Functions.getLangStr("Back"), Resources.FunBack, () => Welcome.StartForm.myHome.TabClose(false));
+            BackButton(Functions.getLangStr("Back"));
             cmb_Kind.SelectedIndexChanged += (s, e) => ShowKind();
             dgv.CellValueChanged += (s, e) => Totals();
             dgv.CurrentCellDirtyStateChanged += (s, e) => { if (dgv.IsCurrentCellDirty) dgv.CommitEdit(DataGridViewDataErrorContexts.Commit); };
             LoadMonth();
         }
-
-        // Every column shows: the first is the tick.
-        protected override void Bound() { }
 
         string Month => (cmb_Month.SelectedIndex + 1).ToString();
 
@@ -59,7 +56,7 @@ namespace SelveLor.Orders
             int year;
             if (!int.TryParse(txt_Year.Text, out year))
             {
-                Status(Functions.getLangStr("FillAllFields"), true);
+                Message(Functions.getLangStr("FillAllFields"));
                 return;
             }
             sales = Classes.Invoices.GetInvoicesByMonth("Sell", txt_Year.Text, Month);
@@ -114,7 +111,7 @@ namespace SelveLor.Orders
             List<string> buy = Ids(purchases, 1), taxEntries = Ids(entries, 1);
             bool saved = Classes.Invoices.AttatchBuyInvoicesWithDate(buy, buyCounted.Except(buy).ToList(), txt_Year.Text, Month)
                 && Classes.Money.AttatchTransActionWithDate(taxEntries, entriesCounted.Except(taxEntries).ToList(), txt_Year.Text, Month);
-            Status(Functions.getLangStr(saved ? "SavedSuccessfully" : "SaveError"), !saved);
+            Message(Functions.getLangStr(saved ? "SavedSuccessfully" : "SaveError"), !saved);
             LoadMonth();
         }
     }

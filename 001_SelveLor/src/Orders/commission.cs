@@ -15,7 +15,7 @@ namespace SelveLor.Orders
     /// Commission-ItemS-IDs, from their last prices) and their balance as owed to them or by them, with
     /// the totals and the net; accounts with a zero balance only when asked.
     /// </summary>
-    public class commission : PlainScreen
+    public class commission : Style.PlainScreen
     {
         readonly TextBox txt_AccountStr, txt_TotalNeg, txt_TotalPos, txt_Total;
         readonly Label lbl_AccountId = new Label { Name = "lbl_AccountId" };
@@ -24,23 +24,20 @@ namespace SelveLor.Orders
         public commission() : base(Functions.getLangStr("CommissionReport"), 2)
         {
             txt_AccountStr = Searcher("txt_AccountStr", Functions.getLangStr("AccountName"), lbl_AccountId, "AccountParent");
-            chk_Zero = Field(new CheckBox { Name = "chk_Zero", Text = Functions.getLangStr("ClipZero"), ForeColor = System.Drawing.Color.White }, "");
+            chk_Zero = Field("", new CheckBox { Name = "chk_Zero", Text = Functions.getLangStr("ClipZero"), ForeColor = System.Drawing.Color.White });
             txt_TotalNeg = Box("txt_TotalNeg", Functions.getLangStr("TotalSumNeg"));
             txt_TotalPos = Box("txt_TotalPos", Functions.getLangStr("TotalSumPos"));
             txt_Total = Box("txt_Total", Functions.getLangStr("TotalSum"));
             foreach (TextBox box in new[] { txt_TotalNeg, txt_TotalPos, txt_Total }) box.ReadOnly = true;
             Button("btn_Show", Functions.getLangStr("Show"), Resources.FunSearch, ShowRows);
-            Button("btn_Back", Functions.getLangStr("Back"), Resources.FunBack, () => Welcome.StartForm.myHome.TabClose(false));
+            BackButton(Functions.getLangStr("Back"));
         }
-
-        // Every column shows: the first is the account's id.
-        protected override void Bound() { }
 
         void ShowRows()
         {
             if (lbl_AccountId.Text == "")
             {
-                Status(Functions.getLangStr("FillAllFields"), true);
+                Message(Functions.getLangStr("FillAllFields"));
                 return;
             }
             DataTable rows = new DataTable();

@@ -40,7 +40,8 @@ namespace SelveLor.Style
             ControlsStyle.FormatDgv(dgv, false, false, false, true, 1, false, RightToLeft.Yes);
             dgv.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
             dgv.CellDoubleClick += (s, e) => { if (e.RowIndex >= 0) RowOpened(dgv.Rows[e.RowIndex]); };
-            dgv.DataBindingComplete += (s, e) => Columns();
+            dgv.CellClick += (s, e) => { if (e.RowIndex >= 0) RowChosen(dgv.Rows[e.RowIndex]); };
+            dgv.DataBindingComplete += (s, e) => Bound();
             lbl_Message.Bounds = new Rectangle(20, 488, 400, 30);
             lbl_Message.Font = ControlsStyle.coconFont[5];
             lbl_Message.Visible = false;
@@ -59,16 +60,17 @@ namespace SelveLor.Style
             return control;
         }
 
-        protected TextBox Box(string name, string caption, string text = "")
+        protected TextBox Box(string name, string caption, string text = "", int span = 1)
         {
-            return Field(caption, new TextBox { Name = name, Text = text });
+            return Field(caption, new TextBox { Name = name, Text = text }, span);
         }
 
-        protected DateTimePicker Date(string name, string caption, DateTime value)
+        /// <summary>A date box (now unless value is given).</summary>
+        protected DateTimePicker Date(string name, string caption, DateTime value = default)
         {
             DateTimePicker d = Field(caption, new DateTimePicker { Name = name });
             ControlsStyle.DateTimePicker_LangProblem(d, "Date");
-            d.Value = value;
+            if (value != default) d.Value = value;
             return d;
         }
 
@@ -86,12 +88,21 @@ namespace SelveLor.Style
         /// </summary>
         protected Label Account(string name, string caption, string type = "Account", string id = "")
         {
-            TextBox txt = Field(caption, new TextBox { Name = "txt_" + name });
-            Label lbl = new Label { Name = "lbl_" + name, Visible = false, Tag = txt, Text = id };
-            P1.Controls.Add(lbl);
-            if (id != "") txt.Text = type.StartsWith("Account") || type == "Employee" ? Classes.Accounts.RetreiveAccountString(id) : id;
-            txt.Tag = new A_Searcher(P1, PP, txt, lbl, lbl, txt, type, 4, 4, 0, false, false, true, false, (PictureBox)null, null, null, null);
+            Label lbl = new Label { Name = "lbl_" + name };
+            Searcher("txt_" + name, caption, lbl, type);
+            if (id != "") SetAccount(lbl, id, type.StartsWith("Account") || type == "Employee" ? null : id);
             return lbl;
+        }
+
+        /// <summary>A searcher's box (A_Searcher of type) named name; the label id takes the id picked, its Tag the box.</summary>
+        protected TextBox Searcher(string name, string caption, Label id, string type)
+        {
+            TextBox txt = Box(name, caption);
+            id.Visible = false;
+            id.Tag = txt;
+            P1.Controls.Add(id);
+            txt.Tag = new A_Searcher(P1, PP, txt, id, id, txt, type, 4, 4, 0, false, false, true, false, (PictureBox)null, null, null, null);
+            return txt;
         }
 
         /// <summary>
@@ -118,10 +129,12 @@ namespace SelveLor.Style
         }
 
         /// <summary>The back button, that closes the tab.</summary>
-        protected void BackButton()
+        protected void BackButton(string text = "رجوع")
         {
-            Button("btn_Back", "رجوع", Properties.Resources.FunBack, () => Welcome.StartForm.myHome.TabClose(false));
+            Button("btn_Back", text, Properties.Resources.FunBack, () => Welcome.StartForm.myHome.TabClose(false));
         }
+
+        protected static bool Confirm(string text) => ScreenMessages.GetPanel(Global.Functions.getLangStr("Confirm"), text, true, true);
 
         /// <summary>Shows text on the message bar: red for an error (returns false), green otherwise (returns true).</summary>
         protected bool Message(string text, bool error = true)
@@ -138,19 +151,19 @@ namespace SelveLor.Style
         {
             this.hidden = hidden;
             dgv.DataSource = rows;
-            Columns();
+            Bound();
         }
 
         /// <summary>
         /// Hides the columns named in hidden; in a ticked list only the tick box changes. Again when the
         /// grid makes its columns anew, as it does when a list filled before its tab shows is first bound.
         /// </summary>
-        void Columns()
+        protected virtual void Bound()
         {
             foreach (DataGridViewColumn c in dgv.Columns)
             {
                 if (Array.IndexOf(hidden, c.Name) >= 0) c.Visible = false;
-                if (!dgv.ReadOnly) c.ReadOnly = c.Name != "اختار";
+                if (!dgv.ReadOnly && dgv.Columns.Contains("اختار")) c.ReadOnly = c.Name != "اختار";
             }
         }
 
@@ -190,6 +203,11 @@ namespace SelveLor.Style
 
         /// <summary>A double click on a row of the grid.</summary>
         protected virtual void RowOpened(DataGridViewRow row) { }
+
+        /// <summary>A click on a row of the grid.</summary>
+        protected virtual void RowChosen(DataGridViewRow row) { }
+
+        protected static string Cell(DataGridViewRow row, int index) => Convert.ToString(row.Cells[index].Value);
 
         /// <summary>Opens a screen of the main window in a new tab.</summary>
         protected static void Open(string name, string title)

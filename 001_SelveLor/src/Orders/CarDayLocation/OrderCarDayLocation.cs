@@ -15,7 +15,7 @@ namespace SelveLor.Orders.CarDayLocation
     /// car's orders of the day, both filtered by customer, status and place, with their weight. "إضافة"
     /// gives the chosen order to the car for the day, "إزالة" takes the chosen one off it.
     /// </summary>
-    public class OrderCarDayLocation : PlainScreen
+    public class OrderCarDayLocation : Style.PlainScreen
     {
         public DataGridView dgv_Car = new DataGridView { Name = "dgv_Car", ReadOnly = true, AllowUserToAddRows = false, MultiSelect = false,
             SelectionMode = DataGridViewSelectionMode.FullRowSelect, RowHeadersVisible = false };
@@ -32,7 +32,7 @@ namespace SelveLor.Orders.CarDayLocation
             txt_CarStr = Searcher("txt_CarStr", Functions.getLangStr("Car"), lbl_CarId, "Resource");
             txt_Date = Date("txt_Date", Functions.getLangStr("Date"));
             txt_AccStr = Searcher("txt_AccStr", Functions.getLangStr("AccountName"), lbl_AccId, "Account");
-            cmb_Status = List("cmb_Status", Functions.getLangStr("Status"));
+            cmb_Status = Combo("cmb_Status", Functions.getLangStr("Status"));
             cmb_Status.Items.AddRange(statuses.Select(s => (object)s.StatusStr).ToArray());
             txt_PlaceStr = Searcher("txt_PlaceStr", Functions.getLangStr("Address"), lbl_PlaceId, "Place");
             dgv.Width = 420;
@@ -52,7 +52,7 @@ namespace SelveLor.Orders.CarDayLocation
         {
             Button("btn_Add", Functions.getLangStr("Add"), Resources.FunNew, Add);
             Button("btn_Remove", Functions.getLangStr("Remove"), Resources.DeleteIco, Remove);
-            Button("btn_Back", Functions.getLangStr("Back"), Resources.FunBack, () => Welcome.StartForm.myHome.TabClose(false));
+            BackButton(Functions.getLangStr("Back"));
         }
 
         protected string StatusId => cmb_Status.SelectedIndex <= 0 ? "" : statuses[cmb_Status.SelectedIndex].ID.ToString();
@@ -60,7 +60,7 @@ namespace SelveLor.Orders.CarDayLocation
 
         protected virtual void LoadOrders()
         {
-            Show(Classes.Orders.OrderByAddress(lbl_AccId.Text, StatusId, lbl_PlaceId.Text));
+            Fill(Classes.Orders.OrderByAddress(lbl_AccId.Text, StatusId, lbl_PlaceId.Text));
             dgv_Car.DataSource = lbl_CarId.Text == "" ? null : Classes.Orders.OrderByAddress(lbl_AccId.Text, StatusId, lbl_PlaceId.Text, lbl_CarId.Text, Day);
         }
 
@@ -75,7 +75,7 @@ namespace SelveLor.Orders.CarDayLocation
         {
             if (lbl_CarId.Text == "" || dgv.CurrentRow == null)
             {
-                Status(Functions.getLangStr("FillAllFields"), true);
+                Message(Functions.getLangStr("FillAllFields"));
                 return;
             }
             CarLocation.insert(Cell(dgv.CurrentRow, 0), lbl_CarId.Text, txt_Date.Value);

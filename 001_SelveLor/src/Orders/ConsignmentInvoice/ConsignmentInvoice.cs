@@ -15,7 +15,7 @@ namespace SelveLor.Orders.ConsignmentInvoice
     /// (MoneyType ByHand: the debit account owes quantity x price, the credit account takes it) and keeps
     /// the voucher's id on the row; a posted row is no longer changed or deleted.
     /// </summary>
-    public class ConsignmentInvoice : PlainScreen
+    public class ConsignmentInvoice : Style.PlainScreen
     {
         readonly DateTimePicker txt_Date;
         readonly TextBox txt_AccStr, txt_ItemStr, txt_Quantity, txt_Price, txt_DRStr, txt_CRStr;
@@ -23,7 +23,7 @@ namespace SelveLor.Orders.ConsignmentInvoice
             lbl_DRId = new Label { Name = "lbl_DRId" }, lbl_CRId = new Label { Name = "lbl_CRId" };
         Consignment current;
 
-        public ConsignmentInvoice() : base(Functions.getLangStr("ConsignmentInvoice"))
+        public ConsignmentInvoice() : base(Functions.getLangStr("ConsignmentInvoice"), 2)
         {
             txt_Date = Date("txt_Date", Functions.getLangStr("Date"));
             txt_AccStr = Searcher("txt_AccStr", Functions.getLangStr("AccountName"), lbl_AccId, "Account");
@@ -36,7 +36,7 @@ namespace SelveLor.Orders.ConsignmentInvoice
             Button("btn_New", Functions.getLangStr("New"), Resources.FunNew, Clear);
             Button("btn_Delete", Functions.getLangStr("Delete"), Resources.DeleteIco, Delete);
             Button("btn_Post", Functions.getLangStr("Post"), Resources.FunActive, Post);
-            Button("btn_Back", Functions.getLangStr("Back"), Resources.FunBack, () => Welcome.StartForm.myHome.TabClose(false));
+            BackButton(Functions.getLangStr("Back"));
             txt_Date.ValueChanged += (s, e) => LoadDay();
             LoadDay();
         }
@@ -51,7 +51,7 @@ namespace SelveLor.Orders.ConsignmentInvoice
             foreach (Consignment c in Consignment.liConsignmentInv(day, false).Concat(Consignment.liConsignmentInv(day, true)))
                 rows.Rows.Add(c.Id, Classes.Accounts.RetreiveAccountString(c.AccId), Classes.Items.retreiveItemString(c.ItemId), c.Quantity, c.Price,
                     c.Quantity * c.Price, Classes.Accounts.RetreiveAccountString(c.DRId), Classes.Accounts.RetreiveAccountString(c.CRId), c.MoneyId);
-            Show(rows);
+            Fill(rows, rows.Columns[0].ColumnName);
         }
 
         protected override void RowChosen(DataGridViewRow row)
@@ -88,12 +88,12 @@ namespace SelveLor.Orders.ConsignmentInvoice
             if (new[] { lbl_AccId, lbl_ItemId, lbl_DRId, lbl_CRId }.Any(l => l.Text == "") || !double.TryParse(txt_Quantity.Text, out quantity)
                 || !double.TryParse(txt_Price.Text, out price) || quantity <= 0)
             {
-                Status(Functions.getLangStr("FillAllFields"), true);
+                Message(Functions.getLangStr("FillAllFields"));
                 return;
             }
             if (current != null && current.MoneyId != 0)
             {
-                Status(Functions.getLangStr("PostedCannotModified"), true);
+                Message(Functions.getLangStr("PostedCannotModified"));
                 return;
             }
             Consignment row = current ?? new Consignment();
@@ -101,11 +101,11 @@ namespace SelveLor.Orders.ConsignmentInvoice
             row.Quantity = quantity; row.Price = price; row.CDate = txt_Date.Value;
             if (current == null ? row.insert() : row.update())
             {
-                Status(Functions.getLangStr("SavedSuccessfully"));
+                Message(Functions.getLangStr("SavedSuccessfully"), false);
                 Clear();
                 LoadDay();
             }
-            else Status(Functions.getLangStr("SaveError"), true);
+            else Message(Functions.getLangStr("SaveError"));
         }
 
         void Delete()
@@ -113,7 +113,7 @@ namespace SelveLor.Orders.ConsignmentInvoice
             if (current == null) return;
             if (current.MoneyId != 0)
             {
-                Status(Functions.getLangStr("PostedCannotModified"), true);
+                Message(Functions.getLangStr("PostedCannotModified"));
                 return;
             }
             if (!Confirm(Functions.getLangStr("DeleteConfirm"))) return;
@@ -138,7 +138,7 @@ namespace SelveLor.Orders.ConsignmentInvoice
                 row.update();
                 posted++;
             }
-            Status(posted == 0 ? Functions.getLangStr("NothingToPost") : Functions.getLangStr("PostedSuccessfully") + " " + posted, posted == 0);
+            Message(posted == 0 ? Functions.getLangStr("NothingToPost") : Functions.getLangStr("PostedSuccessfully") + " " + posted, posted == 0);
             Clear();
             LoadDay();
         }

@@ -13,7 +13,7 @@ namespace SelveLor.Orders.CustomerPayment
     /// customer credited with the amount and the money box (the user's, or the one chosen) debited.
     /// The customer's balance and his receipts are shown under the card.
     /// </summary>
-    public class CustomerPayment : PlainScreen
+    public class CustomerPayment : Style.PlainScreen
     {
         readonly TextBox txt_AccStr, txt_BoxStr, txt_Amount, txt_Note, txt_Balance;
         readonly Label lbl_AccId = new Label { Name = "lbl_AccId" }, lbl_BoxId = new Label { Name = "lbl_BoxId" };
@@ -27,7 +27,7 @@ namespace SelveLor.Orders.CustomerPayment
             txt_Amount = Box("txt_Amount", Functions.getLangStr("Amount"));
             txt_Date = Date("txt_Date", Functions.getLangStr("Date"));
             txt_BoxStr = Searcher("txt_BoxStr", Functions.getLangStr("MoneyBox"), lbl_BoxId, "Account");
-            txt_Note = Box("txt_Note", Functions.getLangStr("Note"), 3);
+            txt_Note = Box("txt_Note", Functions.getLangStr("Note"), span: 3);
             string box = UserParameter.CurrentUser?.DefMoneyBox ?? "";
             if (box != "")
             {
@@ -37,7 +37,7 @@ namespace SelveLor.Orders.CustomerPayment
                 txt_BoxStr.Enabled = true;
             }
             Button("btn_Save", Functions.getLangStr("Save"), Resources.FunSave, Save);
-            Button("btn_Back", Functions.getLangStr("Back"), Resources.FunBack, () => Welcome.StartForm.myHome.TabClose(false));
+            BackButton(Functions.getLangStr("Back"));
             lbl_AccId.TextChanged += (s, e) => LoadCustomer();
         }
 
@@ -53,7 +53,7 @@ namespace SelveLor.Orders.CustomerPayment
                 "WHERE m.MoneyType = 'MoneyIn' AND m.isActive = 'Y' AND d.theAccountId = @Acc AND d.MoneyNeg <> 0 ORDER BY m.MoneyDate DESC, m.MoneyId DESC;";
             DataTable rows = new DataTable();
             new MySqlDataAdapter(cmd).Fill(rows);
-            Show(rows);
+            Fill(rows, rows.Columns[0].ColumnName);
         }
 
         void Save()
@@ -61,7 +61,7 @@ namespace SelveLor.Orders.CustomerPayment
             double amount;
             if (lbl_AccId.Text == "" || lbl_BoxId.Text == "" || !double.TryParse(txt_Amount.Text, out amount) || amount <= 0)
             {
-                Status(Functions.getLangStr("FillAllFields"), true);
+                Message(Functions.getLangStr("FillAllFields"));
                 return;
             }
             Classes.Money money = new Classes.Money { MoneyType = Enums.MoneyType.MoneyIn.ToString(), MoneyString = Functions.getLangStr("MoneyIn"),
@@ -71,10 +71,10 @@ namespace SelveLor.Orders.CustomerPayment
             money.MoneyDetailList.Add(new Classes.MoneyDet { theAccountId = lbl_BoxId.Text, MoneyPos = amount, MoneyNeg = 0, MoneyDetString = cash, MoneyDetType = type });
             if (money.Insert())
             {
-                Status(Functions.getLangStr("SavedSuccessfully"));
+                Message(Functions.getLangStr("SavedSuccessfully"), false);
                 txt_Amount.Text = txt_Note.Text = "";
             }
-            else Status(Functions.getLangStr("SaveError"), true);
+            else Message(Functions.getLangStr("SaveError"));
             LoadCustomer();
         }
     }

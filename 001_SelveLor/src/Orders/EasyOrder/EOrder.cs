@@ -13,7 +13,7 @@ namespace SelveLor.Orders.EasyOrder
     /// (sell) or a purchase invoice of one line in the user's store, saved with its voucher as the invoice
     /// screens save it (Invoices.InsertInvoice). The day's invoices of the kind are listed under the card.
     /// </summary>
-    public class EOrder : PlainScreen
+    public class EOrder : Style.PlainScreen
     {
         readonly bool sell;
         readonly TextBox txt_AccStr, txt_ItemStr, txt_Quantity, txt_Price, txt_Total;
@@ -31,7 +31,7 @@ namespace SelveLor.Orders.EasyOrder
             txt_Quantity.TextChanged += (s, e) => Total();
             txt_Price.TextChanged += (s, e) => Total();
             Button("btn_Save", Functions.getLangStr("Save"), Resources.FunSave, Save);
-            Button("btn_Back", Functions.getLangStr("Back"), Resources.FunBack, () => Welcome.StartForm.myHome.TabClose(false));
+            BackButton(Functions.getLangStr("Back"));
             dgv.CellDoubleClick += (s, e) =>
             {
                 if (e.RowIndex < 0) return;
@@ -60,7 +60,7 @@ namespace SelveLor.Orders.EasyOrder
                 "WHERE i.InvoiceType = @Type AND DATE(i.InvoiceDate) = CURDATE() ORDER BY i.InvoiceId DESC;";
             DataTable rows = new DataTable();
             new MySqlDataAdapter(cmd).Fill(rows);
-            Show(rows);
+            Fill(rows, rows.Columns[0].ColumnName);
         }
 
         void Save()
@@ -68,7 +68,7 @@ namespace SelveLor.Orders.EasyOrder
             double quantity, price;
             if (lbl_AccId.Text == "" || lbl_ItemId.Text == "" || !double.TryParse(txt_Quantity.Text, out quantity) || quantity <= 0 || !double.TryParse(txt_Price.Text, out price))
             {
-                Status(Functions.getLangStr("FillAllFields"), true);
+                Message(Functions.getLangStr("FillAllFields"));
                 return;
             }
             int store;
@@ -77,7 +77,7 @@ namespace SelveLor.Orders.EasyOrder
             // What goes out is a negative quantity, what comes in a positive one.
             invoice.InvoiceDetailList.Add(new Classes.InvoicesDet { DetId = 1, theItemId = lbl_ItemId.Text, Quantity = sell ? -quantity : quantity, Price = price, StoreId = store });
             invoice.InsertInvoice(Enums.FormType._ADD, "", MySQLClass.cmd1, 0, 0, "0", "0", 1, 1, 0, store);
-            Status(Functions.getLangStr("SavedSuccessfully") + " " + invoice.InvoiceId);
+            Message(Functions.getLangStr("SavedSuccessfully") + " " + invoice.InvoiceId, false);
             txt_Quantity.Text = txt_Price.Text = "";
             LoadDay();
         }

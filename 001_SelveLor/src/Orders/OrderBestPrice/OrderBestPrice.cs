@@ -12,7 +12,7 @@ namespace SelveLor.Orders.OrderBestPrice
     /// by one; the report shows for each the first prices it was bought at (how many: the count), the
     /// lowest or the highest first, each with its supplier, of one supplier when one is chosen.
     /// </summary>
-    public class OrderBestPrice : PlainScreen
+    public class OrderBestPrice : Style.PlainScreen
     {
         readonly TextBox txt_ItemStr, txt_AccStr, txt_Count;
         readonly Label lbl_ItemId = new Label { Name = "lbl_ItemId" }, lbl_AccId = new Label { Name = "lbl_AccId" };
@@ -26,7 +26,7 @@ namespace SelveLor.Orders.OrderBestPrice
             txt_AccStr = Searcher("txt_AccStr", Functions.getLangStr("Supplier"), lbl_AccId, "Account");
             txt_Count = Box("txt_Count", Functions.getLangStr("Count"));
             txt_Count.Text = "3";
-            cmb_Order = List("cmb_Order", Functions.getLangStr("Order"));
+            cmb_Order = Combo("cmb_Order", Functions.getLangStr("Order"));
             cmb_Order.Items.AddRange(new object[] { Functions.getLangStr("LowestPrice"), Functions.getLangStr("HighestPrice") });
             cmb_Order.SelectedIndex = 0;
             dgv.Columns.Add("ItemId", "");
@@ -63,7 +63,7 @@ namespace SelveLor.Orders.OrderBestPrice
             int count;
             if (items.Count == 0 || !int.TryParse(txt_Count.Text, out count) || count < 1)
             {
-                Status(Functions.getLangStr("FillAllFields"), true);
+                Message(Functions.getLangStr("FillAllFields"));
                 return;
             }
             report.Reset();

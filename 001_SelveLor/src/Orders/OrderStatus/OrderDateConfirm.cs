@@ -13,7 +13,7 @@ namespace SelveLor.Orders.OrderStatus
     /// is an item of the order, a date and a note; rows are added, changed and deleted. Without an id
     /// the order is chosen in its box.
     /// </summary>
-    public class OrderDateConfirm : PlainScreen
+    public class OrderDateConfirm : Style.PlainScreen
     {
         readonly TextBox txt_OrderStr, txt_Note;
         readonly Label lbl_OrderId = new Label { Name = "lbl_OrderId" };
@@ -22,16 +22,16 @@ namespace SelveLor.Orders.OrderStatus
         Classes.OrderDateConfirm current;
         readonly System.Collections.Generic.List<string> itemIds = new System.Collections.Generic.List<string>();
 
-        public OrderDateConfirm(string orderId) : base(Functions.getLangStr("OrderDateConfirm"))
+        public OrderDateConfirm(string orderId) : base(Functions.getLangStr("OrderDateConfirm"), 2)
         {
             txt_OrderStr = Searcher("txt_OrderStr", Functions.getLangStr("Order"), lbl_OrderId, "Order");
-            cmb_Item = List("cmb_Item", Functions.getLangStr("ItemName"));
+            cmb_Item = Combo("cmb_Item", Functions.getLangStr("ItemName"));
             txt_Date = Date("txt_Date", Functions.getLangStr("Date"));
             txt_Note = Box("txt_Note", Functions.getLangStr("Note"));
             Button("btn_Save", Functions.getLangStr("Save"), Resources.FunSave, Save);
             Button("btn_New", Functions.getLangStr("New"), Resources.FunNew, Clear);
             Button("btn_Delete", Functions.getLangStr("Delete"), Resources.DeleteIco, Delete);
-            Button("btn_Back", Functions.getLangStr("Back"), Resources.FunBack, () => Welcome.StartForm.myHome.TabClose(false));
+            BackButton(Functions.getLangStr("Back"));
             lbl_OrderId.TextChanged += (s, e) => LoadOrder();
             long id;
             if (long.TryParse(orderId, out id))
@@ -61,7 +61,7 @@ namespace SelveLor.Orders.OrderStatus
                 foreach (Classes.OrderDateConfirm row in Classes.OrderDateConfirm.AllOrderDateConfirm(id.ToString()))
                     rows.Rows.Add(row.ID, Classes.Items.retreiveItemString(row.ItemId), row.IDate.ToString(Welcome.Globals.GlobalVars.DateOnlyFormat), row.INote);
             }
-            Show(rows);
+            Fill(rows, rows.Columns[0].ColumnName);
             current = null;
         }
 
@@ -86,7 +86,7 @@ namespace SelveLor.Orders.OrderStatus
             long id;
             if (!long.TryParse(lbl_OrderId.Text, out id) || cmb_Item.SelectedIndex < 0)
             {
-                Status(Functions.getLangStr("FillAllFields"), true);
+                Message(Functions.getLangStr("FillAllFields"));
                 return;
             }
             Classes.OrderDateConfirm row = current ?? new Classes.OrderDateConfirm();
@@ -95,9 +95,9 @@ namespace SelveLor.Orders.OrderStatus
             row.IDate = txt_Date.Value;
             row.INote = txt_Note.Text.Trim();
             if (current == null ? row.insert() : row.update())
-                Status(Functions.getLangStr("SavedSuccessfully"));
+                Message(Functions.getLangStr("SavedSuccessfully"), false);
             else
-                Status(Functions.getLangStr("SaveError"), true);
+                Message(Functions.getLangStr("SaveError"));
             LoadOrder();
             Clear();
         }

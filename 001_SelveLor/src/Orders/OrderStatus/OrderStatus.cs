@@ -11,7 +11,7 @@ namespace SelveLor.Orders.OrderStatus
     /// screen's status log asks for) and whether it reserves the order's stock. Statuses are added,
     /// changed and deleted.
     /// </summary>
-    public class OrderStatus : PlainScreen
+    public class OrderStatus : Style.PlainScreen
     {
         readonly TextBox txt_StatusStr, txt_ColumnsName;
         readonly CheckBox chk_Reserved;
@@ -20,12 +20,12 @@ namespace SelveLor.Orders.OrderStatus
         public OrderStatus() : base(Functions.getLangStr("OrderStatus"), 1)
         {
             txt_StatusStr = Box("txt_StatusStr", Functions.getLangStr("Status"));
-            txt_ColumnsName = Box("txt_ColumnsName", Functions.getLangStr("Fields"), 2);
-            chk_Reserved = Field(new CheckBox { Name = "chk_Reserved", Text = Functions.getLangStr("Reserved"), ForeColor = System.Drawing.Color.White }, "");
+            txt_ColumnsName = Box("txt_ColumnsName", Functions.getLangStr("Fields"), span: 2);
+            chk_Reserved = Field("", new CheckBox { Name = "chk_Reserved", Text = Functions.getLangStr("Reserved"), ForeColor = System.Drawing.Color.White });
             Button("btn_Save", Functions.getLangStr("Save"), Resources.FunSave, Save);
             Button("btn_New", Functions.getLangStr("New"), Resources.FunNew, Clear);
             Button("btn_Delete", Functions.getLangStr("Delete"), Resources.DeleteIco, Delete);
-            Button("btn_Back", Functions.getLangStr("Back"), Resources.FunBack, () => Welcome.StartForm.myHome.TabClose(false));
+            BackButton(Functions.getLangStr("Back"));
             LoadRows();
         }
 
@@ -35,7 +35,7 @@ namespace SelveLor.Orders.OrderStatus
             foreach (string c in new[] { "Id", "Status", "Fields", "Reserved" }) rows.Columns.Add(Functions.getLangStr(c));
             foreach (Classes.OrderStatus status in Classes.OrderStatus.Allorderstatus())
                 rows.Rows.Add(status.ID, status.StatusStr, status.ColumnsName, status.Reserved ? "✓" : "");
-            Show(rows);
+            Fill(rows, rows.Columns[0].ColumnName);
         }
 
         protected override void RowChosen(DataGridViewRow row)
@@ -58,7 +58,7 @@ namespace SelveLor.Orders.OrderStatus
         {
             if (txt_StatusStr.Text.Trim() == "")
             {
-                Status(Functions.getLangStr("FillAllFields"), true);
+                Message(Functions.getLangStr("FillAllFields"));
                 return;
             }
             Classes.OrderStatus status = current ?? new Classes.OrderStatus();
@@ -66,9 +66,9 @@ namespace SelveLor.Orders.OrderStatus
             status.ColumnsName = txt_ColumnsName.Text.Trim().Trim(',');
             status.Reserved = chk_Reserved.Checked;
             if (current == null ? status.insert() : status.update())
-                Status(Functions.getLangStr("SavedSuccessfully"));
+                Message(Functions.getLangStr("SavedSuccessfully"), false);
             else
-                Status(Functions.getLangStr("SaveError"), true);
+                Message(Functions.getLangStr("SaveError"));
             Clear();
             LoadRows();
         }

@@ -13,7 +13,7 @@ namespace SelveLor.Orders.OrderStatus
     /// each of them, filtered by the projects field as OrderStatusLog.NotificationLog reads it ("*" every
     /// account, "uN" the orders of user N, else project ids, comma separated). Rows are added and deleted.
     /// </summary>
-    public class OrderStatusNotification : PlainScreen
+    public class OrderStatusNotification : Style.PlainScreen
     {
         readonly TextBox txt_UserStr, txt_PrjId;
         readonly Label lbl_UserId = new Label { Name = "lbl_UserId" };
@@ -24,12 +24,12 @@ namespace SelveLor.Orders.OrderStatus
         public OrderStatusNotification() : base(Functions.getLangStr("OrderStatusNotification"), 1)
         {
             txt_UserStr = Searcher("txt_UserStr", Functions.getLangStr("UserString"), lbl_UserId, "User");
-            cmb_Status = List("cmb_Status", Functions.getLangStr("Status"));
+            cmb_Status = Combo("cmb_Status", Functions.getLangStr("Status"));
             cmb_Status.Items.AddRange(statuses.Select(s => (object)s.StatusStr).ToArray());
             txt_PrjId = Box("txt_PrjId", Functions.getLangStr("Projects"));
             Button("btn_Add", Functions.getLangStr("Add"), Resources.FunSave, Add);
             Button("btn_Delete", Functions.getLangStr("Delete"), Resources.DeleteIco, Delete);
-            Button("btn_Back", Functions.getLangStr("Back"), Resources.FunBack, () => Welcome.StartForm.myHome.TabClose(false));
+            BackButton(Functions.getLangStr("Back"));
             lbl_UserId.TextChanged += (s, e) => LoadUser();
         }
 
@@ -41,7 +41,7 @@ namespace SelveLor.Orders.OrderStatus
             if (int.TryParse(lbl_UserId.Text, out user))
                 foreach (Classes.OrderStatusNotification n in Classes.OrderStatusNotification.Allorderstatusnotification(user))
                     rows.Rows.Add(n.Id, statuses.FirstOrDefault(s => s.ID == n.StatusId)?.StatusStr, n.PrjId);
-            Show(rows);
+            Fill(rows, rows.Columns[0].ColumnName);
             current = 0;
         }
 
@@ -52,7 +52,7 @@ namespace SelveLor.Orders.OrderStatus
             int user;
             if (!int.TryParse(lbl_UserId.Text, out user) || cmb_Status.SelectedIndex < 0)
             {
-                Status(Functions.getLangStr("FillAllFields"), true);
+                Message(Functions.getLangStr("FillAllFields"));
                 return;
             }
             new Classes.OrderStatusNotification { UserId = user, StatusId = statuses[cmb_Status.SelectedIndex].ID, PrjId = txt_PrjId.Text.Trim() }.insert();

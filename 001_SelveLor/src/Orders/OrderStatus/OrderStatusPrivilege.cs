@@ -13,7 +13,7 @@ namespace SelveLor.Orders.OrderStatus
     /// status from it (2), chooses it for an order (3), and whether it is the user's default status
     /// (4). The grid holds a line a status; saving replaces the user's privileges.
     /// </summary>
-    public class OrderStatusPrivilege : PlainScreen
+    public class OrderStatusPrivilege : Style.PlainScreen
     {
         static readonly string[] kinds = { "View", "Edit", "ChangeStatus", "Choose", "Default" };
         readonly TextBox txt_UserStr;
@@ -30,7 +30,7 @@ namespace SelveLor.Orders.OrderStatus
             foreach (string kind in kinds)
                 dgv.Columns.Add(new DataGridViewCheckBoxColumn { Name = kind, HeaderText = Functions.getLangStr(kind) });
             Button("btn_Save", Functions.getLangStr("Save"), Resources.FunSave, Save);
-            Button("btn_Back", Functions.getLangStr("Back"), Resources.FunBack, () => Welcome.StartForm.myHome.TabClose(false));
+            BackButton(Functions.getLangStr("Back"));
             lbl_UserId.TextChanged += (s, e) => LoadUser();
         }
 
@@ -52,14 +52,14 @@ namespace SelveLor.Orders.OrderStatus
             int user;
             if (!int.TryParse(lbl_UserId.Text, out user))
             {
-                Status(Functions.getLangStr("FillAllFields"), true);
+                Message(Functions.getLangStr("FillAllFields"));
                 return;
             }
             dgv.EndEdit();
             // Only one status is the default.
             if (dgv.Rows.Cast<DataGridViewRow>().Count(r => true.Equals(r.Cells["Default"].Value)) > 1)
             {
-                Status(Functions.getLangStr("OneDefaultStatus"), true);
+                Message(Functions.getLangStr("OneDefaultStatus"));
                 return;
             }
             Classes.OrderStatusPrivilege.delete(user.ToString());
@@ -67,7 +67,7 @@ namespace SelveLor.Orders.OrderStatus
                 for (int i = 0; i < kinds.Length; i++)
                     if (true.Equals(row.Cells[kinds[i]].Value))
                         new Classes.OrderStatusPrivilege { userid = user, StatusId = long.Parse(row.Cells[0].Value.ToString()), OpType = i.ToString() }.insert();
-            Status(Functions.getLangStr("SavedSuccessfully"));
+            Message(Functions.getLangStr("SavedSuccessfully"), false);
             LoadUser();
         }
     }

@@ -12,7 +12,7 @@ namespace SelveLor.Orders.Quality
     /// production's figures (D fields, kept as typed). An order's sheet is saved (a new sheet takes the
     /// next id), changed and deleted; the grid lists the orders of the sheet.
     /// </summary>
-    public class OrderQuality : PlainScreen
+    public class OrderQuality : Style.PlainScreen
     {
         static readonly string[] texts = { "dhan", "profile", "lamaa", "DId", "DQntIn", "DQntOut", "DCalc", "DQnt", "DJanzer", "DTime" };
         readonly TextBox txt_OrderStr;
@@ -26,13 +26,13 @@ namespace SelveLor.Orders.Quality
             txt_OrderStr = Searcher("txt_OrderStr", Functions.getLangStr("Order"), lbl_OrderId, "Order");
             for (int i = 0; i < checks.Length; i++)
             {
-                checks[i] = List("cmb" + (i + 1), Functions.getLangStr("QualityCheck" + (i + 1)));
+                checks[i] = Combo("cmb" + (i + 1), Functions.getLangStr("QualityCheck" + (i + 1)));
                 checks[i].Items.AddRange(new object[] { "-", Functions.getLangStr("Accepted"), Functions.getLangStr("Rejected") });
             }
             for (int i = 0; i < texts.Length; i++) boxes[i] = Box("txt_" + texts[i], Functions.getLangStr(texts[i]));
             Button("btn_Save", Functions.getLangStr("Save"), Resources.FunSave, Save);
             Button("btn_Delete", Functions.getLangStr("Delete"), Resources.DeleteIco, Delete);
-            Button("btn_Back", Functions.getLangStr("Back"), Resources.FunBack, () => Welcome.StartForm.myHome.TabClose(false));
+            BackButton(Functions.getLangStr("Back"));
             lbl_OrderId.TextChanged += (s, e) => LoadOrder();
             LoadOrder();
         }
@@ -50,7 +50,7 @@ namespace SelveLor.Orders.Quality
             foreach (string c in new[] { "Id", "Order", "AccountName" }) rows.Columns.Add(Functions.getLangStr(c));
             foreach (Classes.OrderQuality q in sheet)
                 rows.Rows.Add(q.Id, q.theOrderId, Classes.Accounts.RetreiveAccountString(Functions.GetVal("theAccountId", "orders", "OrderId", q.theOrderId.ToString())));
-            Show(rows);
+            Fill(rows, rows.Columns[0].ColumnName);
         }
 
         void Save()
@@ -58,16 +58,16 @@ namespace SelveLor.Orders.Quality
             long order;
             if (!long.TryParse(lbl_OrderId.Text, out order))
             {
-                Status(Functions.getLangStr("FillAllFields"), true);
+                Message(Functions.getLangStr("FillAllFields"));
                 return;
             }
             Classes.OrderQuality sheet = current ?? new Classes.OrderQuality { Id = Classes.OrderQuality.getNext() + 1, theOrderId = order };
             for (int i = 0; i < checks.Length; i++) typeof(Classes.OrderQuality).GetProperty("cmb" + (i + 1)).SetValue(sheet, checks[i].SelectedIndex);
             for (int i = 0; i < texts.Length; i++) typeof(Classes.OrderQuality).GetProperty(texts[i]).SetValue(sheet, boxes[i].Text.Trim());
             if (current == null ? sheet.insert() : sheet.update())
-                Status(Functions.getLangStr("SavedSuccessfully"));
+                Message(Functions.getLangStr("SavedSuccessfully"), false);
             else
-                Status(Functions.getLangStr("SaveError"), true);
+                Message(Functions.getLangStr("SaveError"));
             LoadOrder();
         }
 

@@ -14,7 +14,7 @@ namespace SelveLor.Orders.Transport
     /// address, the deposits, the phone, the note and how it is paid (cash or credit). Trips are added
     /// for an invoice, changed and deleted.
     /// </summary>
-    public class Transport : PlainScreen
+    public class Transport : Style.PlainScreen
     {
         readonly TextBox txt_CarStr, txt_InvoiceId, txt_From, txt_To, txt_Address, txt_Deposits, txt_Tel, txt_Note;
         readonly Label lbl_CarId = new Label { Name = "lbl_CarId" };
@@ -28,7 +28,7 @@ namespace SelveLor.Orders.Transport
             txt_CarStr = Searcher("txt_CarStr", Functions.getLangStr("Car"), lbl_CarId, "Resource");
             txt_Date = Date("txt_Date", Functions.getLangStr("Date"));
             txt_InvoiceId = Box("txt_InvoiceId", Functions.getLangStr("theinvoiceid"));
-            cmb_PayType = List("cmb_PayType", Functions.getLangStr("PayType"));
+            cmb_PayType = Combo("cmb_PayType", Functions.getLangStr("PayType"));
             cmb_PayType.Items.AddRange(new object[] { Functions.getLangStr("Cash"), Functions.getLangStr("Credit") });
             cmb_PayType.SelectedIndex = 0;
             txt_From = Box("txt_From", Functions.getLangStr("From"));
@@ -36,11 +36,11 @@ namespace SelveLor.Orders.Transport
             txt_Address = Box("txt_Address", Functions.getLangStr("Address"));
             txt_Deposits = Box("txt_Deposits", Functions.getLangStr("Deposits"));
             txt_Tel = Box("txt_Tel", Functions.getLangStr("TelNum"));
-            txt_Note = Box("txt_Note", Functions.getLangStr("Note"), 3);
+            txt_Note = Box("txt_Note", Functions.getLangStr("Note"), span: 3);
             Button("btn_Save", Functions.getLangStr("Save"), Resources.FunSave, Save);
             Button("btn_New", Functions.getLangStr("New"), Resources.FunNew, Clear);
             Button("btn_Delete", Functions.getLangStr("Delete"), Resources.DeleteIco, Delete);
-            Button("btn_Back", Functions.getLangStr("Back"), Resources.FunBack, () => Welcome.StartForm.myHome.TabClose(false));
+            BackButton(Functions.getLangStr("Back"));
             lbl_CarId.TextChanged += (s, e) => LoadTrips();
             txt_Date.ValueChanged += (s, e) => LoadTrips();
         }
@@ -55,7 +55,7 @@ namespace SelveLor.Orders.Transport
             foreach (Classes.Transport t in trips)
                 rows.Rows.Add(t.Id, t.theInvoiceId, Classes.Accounts.RetreiveAccountString(t.Invoices.theAccountId ?? ""), t.Invoices.totValue, t.TFrom, t.TTo,
                     t.Address, t.Deposits, t.Tel, cmb_PayType.Items[Math.Min(Math.Max(t.PayType, 0), 1)], t.Note);
-            Show(rows);
+            Fill(rows, rows.Columns[0].ColumnName);
             current = null;
         }
 
@@ -81,14 +81,14 @@ namespace SelveLor.Orders.Transport
             long invoice;
             if (lbl_CarId.Text == "" || !long.TryParse(txt_InvoiceId.Text, out invoice))
             {
-                Status(Functions.getLangStr("FillAllFields"), true);
+                Message(Functions.getLangStr("FillAllFields"));
                 return;
             }
             // The trip belongs to an invoice of the car on the day, where its list finds it.
             Classes.Invoices found = Classes.Invoices.retreiveInvoice(invoice);
             if (found == null || found.ResourceId.ToString() != lbl_CarId.Text || found.InvoiceDate.Date != txt_Date.Value.Date)
             {
-                Status(Functions.getLangStr("InvoiceNotFound"), true);
+                Message(Functions.getLangStr("InvoiceNotFound"));
                 return;
             }
             Classes.Transport trip = current ?? new Classes.Transport();
@@ -97,9 +97,9 @@ namespace SelveLor.Orders.Transport
             trip.TFrom = txt_From.Text.Trim(); trip.TTo = txt_To.Text.Trim(); trip.Address = txt_Address.Text.Trim();
             trip.Deposits = txt_Deposits.Text.Trim(); trip.Tel = txt_Tel.Text.Trim(); trip.Note = txt_Note.Text.Trim();
             if (current == null ? trip.Insert() : trip.Update())
-                Status(Functions.getLangStr("SavedSuccessfully"));
+                Message(Functions.getLangStr("SavedSuccessfully"), false);
             else
-                Status(Functions.getLangStr("SaveError"), true);
+                Message(Functions.getLangStr("SaveError"));
             Clear();
             LoadTrips();
         }
