@@ -126,18 +126,19 @@ namespace Enterprise.Tests
             AdminProgram.Home.TabClose(false);
         }
 
-        // The statement of a main account sends each of its accounts with a phone its balance, through the
+        // The statement of a parent account sends each of its accounts with a phone its balance, through the
         // gateway of option SMS-Server.
         [Fact]
         public void TheStatementSendsItsAccountsBalancesThroughTheGatewayOfTheOption()
         {
             SystemOptions.StoreOneOption("SMS-Login", "shop█secret█Shop");
             SystemOptions.StoreOneOption("SMS-Text", "Balance Val");
-            string a = CoreDatabase.NewAccount("6", "زبون كشف الرسائل");
+            SystemOptions.StoreOneOption("SMS-Server", $"http://127.0.0.1:{program.Port}");
+            string group = CoreDatabase.NewAccount("6", "زبائن كشف الرسائل"), a = CoreDatabase.NewAccount(group, "زبون كشف الرسائل");
             TestDb.Exec(Name, $"UPDATE accounts SET Tel1 = '0593333333' WHERE AccountId = '{a}';");
             CoreDatabase.Voucher(DateTime.Now, CoreDatabase.Line("1001", 0, 25), CoreDatabase.Line(a, 25, 0));
             Control screen = AdminProgram.Open("AccountMoney");
-            Find<Label>(screen, "lbl_AccountId").Text = "6";
+            Find<Label>(screen, "lbl_AccountId").Text = group;
             Screens.Answering(() => Save(screen, "btn_SMSD"));
             AdminProgram.Pump(() => program.Kept("sms/sent.json").Any(m => (string)m["n"] == "0593333333"), 10000);
             Assert.Equal("Balance 25", (string)program.Sent("sms/sent.json").Single(m => (string)m["n"] == "0593333333")["m"]);
