@@ -27,10 +27,10 @@ namespace Enterprise.Tests
         static void Choose(Control screen, string name, object id)
         {
             ComboBox list = Screens.Find<ComboBox>(screen, name);
-            list.SelectedItem = list.Items.Cast<SelveLor.HrAttendance.HrScreen.Item>().Single(i => i.Id.ToString() == id.ToString());
+            list.SelectedItem = list.Items.Cast<SelveLor.Style.PlainScreen.Item>().Single(i => i.Id.ToString() == id.ToString());
         }
 
-        static object Chosen(Control screen, string name) => ((SelveLor.HrAttendance.HrScreen.Item)Screens.Find<ComboBox>(screen, name).SelectedItem).Id;
+        static object Chosen(Control screen, string name) => ((SelveLor.Style.PlainScreen.Item)Screens.Find<ComboBox>(screen, name).SelectedItem).Id;
 
         // A click of the user on the current row of the list.
         static void CellClick(DataGridView dgv) =>

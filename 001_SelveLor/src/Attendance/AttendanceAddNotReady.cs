@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using SelveLor.Classes;
-using SelveLor.HrAttendance;
 
 namespace SelveLor.Attendance
 {
@@ -10,25 +9,25 @@ namespace SelveLor.Attendance
     /// employee at the time given, marked edited and not approved; the list shows the employee's
     /// punches of that day, "حذف" drops the chosen one.
     /// </summary>
-    public class AttendanceAddNotReady : HrScreen
+    public class AttendanceAddNotReady : Style.PlainScreen
     {
         readonly ComboBox cmb_Employee = EmployeeList();
         readonly DateTimePicker dtp_Time = new DateTimePicker { Name = "dtp_Time", Format = DateTimePickerFormat.Custom, CustomFormat = "yyyy-MM-dd HH:mm" };
 
-        public AttendanceAddNotReady() : base("إضافة حركة دوام")
+        public AttendanceAddNotReady() : base("إضافة حركة دوام", 1)
         {
-            Box(cmb_Employee, "الموظف", 200);
-            Box(dtp_Time, "الوقت", 150);
+            BackButton();
+            Field("الموظف", cmb_Employee);
+            Field("الوقت", dtp_Time);
             dtp_Time.Format = DateTimePickerFormat.Custom;
             cmb_Employee.SelectedIndexChanged += (s, e) => LoadRows();
             dtp_Time.ValueChanged += (s, e) => LoadRows();
-            AddButton("btn_Add", "إضافة", Properties.Resources.FunNew, (s, e) => AddPunch());
-            AddButton("btn_Delete", "حذف", Properties.Resources.DeleteIco, (s, e) =>
+            Button("btn_Add", "إضافة", Properties.Resources.FunNew, () => AddPunch());
+            Button("btn_Delete", "حذف", Properties.Resources.DeleteIco, () =>
             {
                 if (Current() != null) Execute("DELETE FROM attendancenotready WHERE EmpID = @emp AND TransInfo = @time;", "@emp", Selected(cmb_Employee), "@time", Current()[0]);
                 LoadRows();
             });
-            PlaceGrid();
             LoadRows();
         }
 
@@ -43,11 +42,11 @@ namespace SelveLor.Attendance
             if (Selected(cmb_Employee) == "") return;
             if (!new AttendanceNotReady { EmpID = Selected(cmb_Employee), TransInfo = dtp_Time.Value, Edited = 'Y', Processed = 'N' }.insert())
             {
-                Status("الحركة موجودة سابقا", true);
+                Message("الحركة موجودة سابقا");
                 return;
             }
             LoadRows();
-            Status("تمت إضافة الحركة");
+            Message("تمت إضافة الحركة", false);
         }
     }
 }

@@ -12,14 +12,14 @@ namespace SelveLor.Attendance
     /// report, the complete days' report, a punch by hand and the systems. The list shows the
     /// punches waiting for approval.
     /// </summary>
-    public class AttendanceHome : HrScreen
+    public class AttendanceHome : Style.PlainScreen
     {
-        public AttendanceHome() : base("الدوام")
+        public AttendanceHome() : base("الدوام", 0)
         {
-            AddButton("btn_Read", "قراءة الساعة", Properties.Resources.Refresh, (s, e) => { Status(ReadClocks()); LoadRows(); });
+            BackButton();
+            Button("btn_Read", "قراءة الساعة", Properties.Resources.Refresh, () => { Message(ReadClocks(), false); LoadRows(); });
             foreach (var (screen, text) in new[] { ("View", "الأيام"), ("ViewResults", "النتائج"), ("ViewReport", "التقرير"), ("R_Complete", "الاكتمال"), ("AddNotReady", "حركة يدوية"), ("System", "الأنظمة") })
-                AddButton("btn_" + screen, text, Properties.Resources.File, (s, e) => Welcome.StartForm.myHome.TabMethod("new", "Attendance" + screen, text));
-            PlaceGrid();
+                Button("btn_" + screen, text, Properties.Resources.File, () => Welcome.StartForm.myHome.TabMethod("new", "Attendance" + screen, text));
             LoadRows();
         }
 

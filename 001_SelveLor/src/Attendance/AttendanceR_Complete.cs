@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
-using SelveLor.HrAttendance;
 
 namespace SelveLor.Attendance
 {
@@ -12,21 +11,21 @@ namespace SelveLor.Attendance
     /// employees when none), in the period, his days of punches, how many are complete, and the
     /// dates of those that are not (AttendanceView's days); shown in the report viewer.
     /// </summary>
-    public class AttendanceR_Complete : HrScreen
+    public class AttendanceR_Complete : Style.PlainScreen
     {
         readonly List<string> employees;
         readonly DateTimePicker dtp_From = new DateTimePicker { Name = "dtp_From" }, dtp_To = new DateTimePicker { Name = "dtp_To" };
         readonly Microsoft.Reporting.WinForms.ReportViewer report = new Microsoft.Reporting.WinForms.ReportViewer { Name = "report" };
 
-        public AttendanceR_Complete(DateTime from, DateTime to, List<Classes.Accounts> accounts) : base("تقرير اكتمال الدوام")
+        public AttendanceR_Complete(DateTime from, DateTime to, List<Classes.Accounts> accounts) : base("تقرير اكتمال الدوام", 1)
         {
+            BackButton();
             employees = (accounts ?? new List<Classes.Accounts>()).Select(a => a.EmployeeId).Where(e => e != "" && e != "0").ToList();
             dtp_From.Value = from;
             dtp_To.Value = to;
-            Box(dtp_From, "من", 120);
-            Box(dtp_To, "إلى", 120);
-            AddButton("btn_Show", "عرض", Properties.Resources.FunSearch, (s, e) => ShowReport());
-            PlaceGrid();
+            Field("من", dtp_From);
+            Field("إلى", dtp_To);
+            Button("btn_Show", "عرض", Properties.Resources.FunSearch, () => ShowReport());
             dgv.Visible = false;
             report.Bounds = dgv.Bounds;
             PP.Controls.Add(report);

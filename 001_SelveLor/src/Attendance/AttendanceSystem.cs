@@ -3,7 +3,6 @@ using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using SelveLor.Classes;
-using SelveLor.HrAttendance;
 
 namespace SelveLor.Attendance
 {
@@ -15,7 +14,7 @@ namespace SelveLor.Attendance
     /// over makes up for time missed, and the minutes of a day between two dates (Ramadan). "حفظ"
     /// adds or saves it, "حذف" retires it.
     /// </summary>
-    public class AttendanceSystem : HrScreen
+    public class AttendanceSystem : Style.PlainScreen
     {
         public static readonly string[] Types = { "ورديات", "ساعات" };
         AttendanceSystems system = new AttendanceSystems();
@@ -26,26 +25,26 @@ namespace SelveLor.Attendance
         readonly CheckBox chk_ForceBreak = new CheckBox { Name = "chk_ForceBreak", Text = "استراحة إجبارية" }, chk_Substitute = new CheckBox { Name = "chk_Substitute", Text = "تعويض النقص" };
         readonly DateTimePicker dtp_TempStart = new DateTimePicker { Name = "dtp_TempStart" }, dtp_TempEnd = new DateTimePicker { Name = "dtp_TempEnd" };
 
-        public AttendanceSystem(int id) : base("أنظمة الدوام")
+        public AttendanceSystem(int id) : base("أنظمة الدوام", 4)
         {
+            BackButton();
             cmb_Type.Items.AddRange(Types);
-            Box(txt_Name, "اسم النظام", 150);
-            Box(cmb_Type, "النوع", 90);
-            Box(txt_Start, "بداية الدوام", 70);
-            Box(txt_End, "نهاية الدوام", 70);
-            Box(txt_BreakStart, "بداية الاستراحة", 80);
-            Box(txt_BreakEnd, "نهاية الاستراحة", 80);
-            Box(txt_Minutes, "دقائق العمل", 70);
-            Box(txt_OverTime, "معامل الإضافي", 70);
-            Box(chk_ForceBreak, "", 120);
-            Box(chk_Substitute, "", 120);
-            Box(dtp_TempStart, "من تاريخ (رمضان)", 110);
-            Box(dtp_TempEnd, "إلى تاريخ", 110);
-            Box(txt_TempMinutes, "دقائق العمل فيها", 90);
-            AddButton("btn_Save", "حفظ", Properties.Resources.FunSave, (s, e) => Save());
-            AddButton("btn_New", "جديد", Properties.Resources.FunNew, (s, e) => Show(new AttendanceSystems()));
-            AddButton("btn_Delete", "حذف", Properties.Resources.DeleteIco, (s, e) => { if (system.AttendanceID != 0) system.Delete(); Show(new AttendanceSystems()); LoadRows(); });
-            PlaceGrid();
+            Field("اسم النظام", txt_Name);
+            Field("النوع", cmb_Type);
+            Field("بداية الدوام", txt_Start);
+            Field("نهاية الدوام", txt_End);
+            Field("بداية الاستراحة", txt_BreakStart);
+            Field("نهاية الاستراحة", txt_BreakEnd);
+            Field("دقائق العمل", txt_Minutes);
+            Field("معامل الإضافي", txt_OverTime);
+            Field("", chk_ForceBreak);
+            Field("", chk_Substitute);
+            Field("من تاريخ (رمضان)", dtp_TempStart);
+            Field("إلى تاريخ", dtp_TempEnd);
+            Field("دقائق العمل فيها", txt_TempMinutes);
+            Button("btn_Save", "حفظ", Properties.Resources.FunSave, () => Save());
+            Button("btn_New", "جديد", Properties.Resources.FunNew, () => Show(new AttendanceSystems()));
+            Button("btn_Delete", "حذف", Properties.Resources.DeleteIco, () => { if (system.AttendanceID != 0) system.Delete(); Show(new AttendanceSystems()); LoadRows(); });
             dgv.CellClick += (s, e) => { if (Current() != null) Show(AttendanceSystems.GetAttendanceSystemsByID(Convert.ToInt32(Current()[0]))); };
             Show(id > 0 ? AttendanceSystems.GetAttendanceSystemsByID(id) : system);
             LoadRows();
@@ -84,7 +83,7 @@ namespace SelveLor.Attendance
             if (txt_Name.Text.Trim() == "" || !TimeSpan.TryParse(txt_Start.Text, out start) || !TimeSpan.TryParse(txt_End.Text, out end)
                 || !TimeSpan.TryParse(txt_BreakStart.Text, out breakStart) || !TimeSpan.TryParse(txt_BreakEnd.Text, out breakEnd))
             {
-                Status("أدخل اسم النظام وساعاته (08:00)", true);
+                Message("أدخل اسم النظام وساعاته (08:00)");
                 return;
             }
             system.AttendanceString = txt_Name.Text.Trim();
@@ -103,11 +102,11 @@ namespace SelveLor.Attendance
             if (system.isActive == '\0') system.isActive = 'Y';
             if (!(system.AttendanceID == 0 ? system.Insert() : system.Update()))
             {
-                Status("لم يتم الحفظ (لكل نوع نظام واحد)", true);
+                Message("لم يتم الحفظ (لكل نوع نظام واحد)");
                 return;
             }
             LoadRows();
-            Status("تم الحفظ بنجاح");
+            Message("تم الحفظ بنجاح", false);
         }
     }
 }

@@ -6,7 +6,6 @@ using System.Linq;
 using System.Windows.Forms;
 using SelveLor.Attendance.Helper;
 using SelveLor.Classes;
-using SelveLor.HrAttendance;
 
 namespace SelveLor.Attendance
 {
@@ -18,7 +17,7 @@ namespace SelveLor.Attendance
     /// break. The times can be corrected in the list: "حفظ" puts the day's punches as the row says
     /// (marked edited); "اعتماد" approves the days shown.
     /// </summary>
-    public class AttendanceView : HrScreen
+    public class AttendanceView : Style.PlainScreen
     {
         protected readonly ComboBox cmb_Employee = EmployeeList(true);
         protected readonly DateTimePicker dtp_From = new DateTimePicker { Name = "dtp_From" }, dtp_To = new DateTimePicker { Name = "dtp_To" };
@@ -29,20 +28,20 @@ namespace SelveLor.Attendance
             LoadRows();
         }
 
-        protected AttendanceView(string title) : base(title)
+        protected AttendanceView(string title) : base(title, 1)
         {
+            BackButton();
             dtp_From.Value = DateTime.Today.AddDays(1 - DateTime.Today.Day);
-            Box(cmb_Employee, "الموظف", 200);
-            Box(dtp_From, "من", 120);
-            Box(dtp_To, "إلى", 120);
-            AddButton("btn_Show", "عرض", Properties.Resources.FunSearch, (s, e) => LoadRows());
-            PlaceGrid();
+            Field("الموظف", cmb_Employee);
+            Field("من", dtp_From);
+            Field("إلى", dtp_To);
+            Button("btn_Show", "عرض", Properties.Resources.FunSearch, () => LoadRows());
         }
 
         protected void AddEditButtons()
         {
-            AddButton("btn_Save", "حفظ", Properties.Resources.FunSave, (s, e) => Save());
-            AddButton("btn_Approve", "اعتماد", Properties.Resources.FunActive, (s, e) => Approve());
+            Button("btn_Save", "حفظ", Properties.Resources.FunSave, () => Save());
+            Button("btn_Approve", "اعتماد", Properties.Resources.FunActive, () => Approve());
             dgv.ReadOnly = false;
             dgv.DataBindingComplete += (s, e) => { for (int i = 0; i < dgv.Columns.Count; i++) dgv.Columns[i].ReadOnly = i < 4 || i > 7; };
         }
@@ -87,7 +86,7 @@ namespace SelveLor.Attendance
                     new AttendanceNotReady { EmpID = day.EmpID, TransInfo = day.TDate + time.TimeOfDay, Edited = 'Y', Processed = day.Processed }.insert();
             }
             LoadRows();
-            Status("تم الحفظ بنجاح");
+            Message("تم الحفظ بنجاح", false);
         }
 
         /// <summary>Approves the punches of the days shown.</summary>
@@ -98,7 +97,7 @@ namespace SelveLor.Attendance
             foreach (DataRow r in punches.Rows)
                 new AttendanceNotReady { EmpID = r[0].ToString(), TransInfo = (DateTime)r[1], Edited = r[2].ToString().FirstOrDefault(), Processed = 'Y' }.Update();
             LoadRows();
-            Status("تم الاعتماد");
+            Message("تم الاعتماد", false);
         }
     }
 }

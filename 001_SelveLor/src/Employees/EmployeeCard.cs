@@ -1,7 +1,6 @@
 using System.Data;
 using System.Windows.Forms;
 using SelveLor.Classes;
-using SelveLor.HrAttendance;
 
 namespace SelveLor.Employees
 {
@@ -11,7 +10,7 @@ namespace SelveLor.Employees
     /// the employees table (the account is linked to a new employee under the number given), and his
     /// history (employeeslog) under them.
     /// </summary>
-    public class EmployeeCard : HrScreen
+    public class EmployeeCard : Style.PlainScreen
     {
         readonly Classes.Accounts account;
         readonly Employee employee = new Employee();
@@ -20,8 +19,9 @@ namespace SelveLor.Employees
             txt_Children = new TextBox { Name = "txt_Children" }, txt_Cost = new TextBox { Name = "txt_Cost" };
         readonly ComboBox cmb_System, cmb_Project;
 
-        public EmployeeCard(string accountId) : base("بطاقة موظف")
+        public EmployeeCard(string accountId) : base("بطاقة موظف", 2)
         {
+            BackButton();
             account = new Classes.Accounts(accountId);
             LLL.Text = "بطاقة موظف - " + account.AccountString;
             exists = account.EmployeeId != "" && account.EmployeeId != "0" && employee.retreiveEmployee(account.EmployeeId);
@@ -31,17 +31,16 @@ namespace SelveLor.Employees
             systems.Rows[0].ItemArray = new object[] { -1, "بدون نظام دوام" };
             cmb_System = List("cmb_System", systems);
             cmb_Project = List("cmb_Project", Table("SELECT ProjectId, ProjectString FROM projects WHERE IFNULL(isActive, 'Y') <> 'N' ORDER BY ProjectId;"));
-            Box(txt_EmpNum, "رقم الموظف", 90).Text = employee.EmployeeId;
+            Field("رقم الموظف", txt_EmpNum).Text = employee.EmployeeId;
             txt_EmpNum.ReadOnly = exists;
-            Box(txt_Hierarchy, "التسلسل الوظيفي", 150).Text = employee.hierarchy;
-            Box(txt_Children, "عدد الأولاد", 70).Text = employee.NumOfChildren.ToString();
-            Box(txt_Cost, "سعر الساعة", 90).Text = employee.CostPerHour.ToString();
-            Box(cmb_System, "نظام الدوام", 160);
-            Box(cmb_Project, "المشروع", 160);
+            Field("التسلسل الوظيفي", txt_Hierarchy).Text = employee.hierarchy;
+            Field("عدد الأولاد", txt_Children).Text = employee.NumOfChildren.ToString();
+            Field("سعر الساعة", txt_Cost).Text = employee.CostPerHour.ToString();
+            Field("نظام الدوام", cmb_System);
+            Field("المشروع", cmb_Project);
             Choose(cmb_System, employee.AttendanceID);
             Choose(cmb_Project, employee.ProjectId);
-            AddButton("btn_Save", "حفظ", Properties.Resources.FunSave, (s, e) => Save());
-            PlaceGrid();
+            Button("btn_Save", "حفظ", Properties.Resources.FunSave, () => Save());
             dgv.DataBindingComplete += (s, e) => { if (dgv.Columns.Contains("id")) dgv.Columns["id"].Visible = false; };
             dgv.DataSource = EmployeesLog.getLogs(employee.EmployeeId);
         }
@@ -50,12 +49,12 @@ namespace SelveLor.Employees
         {
             if (account.AccountId == "0" || txt_EmpNum.Text.Trim() == "" || txt_EmpNum.Text.Trim() == "0")
             {
-                Status("رقم الموظف غير مسموح", true);
+                Message("رقم الموظف غير مسموح");
                 return;
             }
             if (!exists && Employee.CheckExistByEmpID(txt_EmpNum.Text.Trim()))
             {
-                Status("رقم الموظف موجود سابقا", true);
+                Message("رقم الموظف موجود سابقا");
                 return;
             }
             employee.EmployeeId = txt_EmpNum.Text.Trim();
@@ -67,12 +66,12 @@ namespace SelveLor.Employees
             employee.ProjectId = Selected(cmb_Project) == "" ? 1 : long.Parse(Selected(cmb_Project));
             if (!(exists ? employee.update() : employee.insert() && Classes.Accounts.UpdateEmpId(employee.EmployeeId, account.AccountId)))
             {
-                Status("لم يتم الحفظ", true);
+                Message("لم يتم الحفظ");
                 return;
             }
             exists = txt_EmpNum.ReadOnly = true;
             dgv.DataSource = EmployeesLog.getLogs(employee.EmployeeId);
-            Status("تم الحفظ بنجاح");
+            Message("تم الحفظ بنجاح", false);
         }
     }
 }

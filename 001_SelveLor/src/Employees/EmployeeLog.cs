@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using SelveLor.Classes;
-using SelveLor.HrAttendance;
 
 namespace SelveLor.Employees
 {
@@ -11,7 +10,7 @@ namespace SelveLor.Employees
     /// (normal, sick); "إضافة" adds one to the chosen employee, "حذف" drops the chosen row. With an
     /// employee's number it shows his history only (his card holds it).
     /// </summary>
-    public class EmployeeLog : HrScreen
+    public class EmployeeLog : Style.PlainScreen
     {
         public static readonly string[] Operations = { "بداية عقد عمل", "نهاية عقد عمل", "تغيير الراتب" };
         readonly string employeeId;
@@ -21,24 +20,24 @@ namespace SelveLor.Employees
         readonly TextBox txt_Value = new TextBox { Name = "txt_Value" }, txt_VacNormal = new TextBox { Name = "txt_VacNormal", Text = "0" },
             txt_VacSick = new TextBox { Name = "txt_VacSick", Text = "0" };
 
-        public EmployeeLog(string empId) : base("سجل الموظفين")
+        public EmployeeLog(string empId) : base("سجل الموظفين", 2)
         {
+            BackButton();
             employeeId = empId ?? "";
             if (employeeId == "")
             {
-                cmb_Employee = Box(EmployeeList(), "الموظف", 200);
+                cmb_Employee = Field("الموظف", EmployeeList());
                 cmb_Employee.SelectedIndexChanged += (s, e) => LoadRows();
             }
             cmb_Operation.Items.AddRange(Operations);
             cmb_Operation.SelectedIndex = 0;
-            Box(cmb_Operation, "الحركة", 140);
-            Box(dtp_Date, "التاريخ", 120);
-            Box(txt_Value, "الراتب", 90);
-            Box(txt_VacNormal, "إجازات عادية", 80);
-            Box(txt_VacSick, "إجازات مرضية", 80);
-            AddButton("btn_Add", "إضافة", Properties.Resources.FunNew, (s, e) => AddRow());
-            AddButton("btn_Delete", "حذف", Properties.Resources.DeleteIco, (s, e) => DeleteRow());
-            PlaceGrid();
+            Field("الحركة", cmb_Operation);
+            Field("التاريخ", dtp_Date);
+            Field("الراتب", txt_Value);
+            Field("إجازات عادية", txt_VacNormal);
+            Field("إجازات مرضية", txt_VacSick);
+            Button("btn_Add", "إضافة", Properties.Resources.FunNew, () => AddRow());
+            Button("btn_Delete", "حذف", Properties.Resources.DeleteIco, () => DeleteRow());
             dgv.DataBindingComplete += (s, e) => { if (dgv.Columns.Contains("id")) dgv.Columns["id"].Visible = false; };
             LoadRows();
         }
@@ -54,18 +53,18 @@ namespace SelveLor.Employees
         {
             if (Employee() == "")
             {
-                Status("اختر الموظف", true);
+                Message("اختر الموظف");
                 return;
             }
             var log = new EmployeesLog { EmpID = Employee(), EOpName = cmb_Operation.SelectedIndex.ToString(), EDate = dtp_Date.Value, EValue = Number(txt_Value.Text),
                 VacNormal = Number(txt_VacNormal.Text), VacSick = Number(txt_VacSick.Text) };
             if (!log.insert())
             {
-                Status("لم تتم الإضافة", true);
+                Message("لم تتم الإضافة");
                 return;
             }
             LoadRows();
-            Status("تمت الإضافة");
+            Message("تمت الإضافة", false);
         }
 
         void DeleteRow()

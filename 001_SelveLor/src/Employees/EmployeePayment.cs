@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 using SelveLor.Classes;
 using SelveLor.Global;
-using SelveLor.HrAttendance;
 
 namespace SelveLor.Employees
 {
@@ -17,18 +16,18 @@ namespace SelveLor.Employees
     /// period's account of each employee (hours, cost, paid, remaining). With addEmployee the screen
     /// also adds an employee (name and hour price) to the day's list.
     /// </summary>
-    public class EmployeePayment : HrScreen
+    public class EmployeePayment : Style.PlainScreen
     {
         readonly bool all;
         readonly DateTimePicker dtp_Date = new DateTimePicker { Name = "dtp_Date" };
-        readonly TextBox txt_WageAcc = new TextBox { Name = "txt_WageAcc" };
         readonly Label lbl_WageAccId = new Label { Name = "lbl_WageAccId", Visible = false };
         readonly ComboBox cmb_Employee;
         readonly TextBox txt_Name = new TextBox { Name = "txt_Name" }, txt_Cost = new TextBox { Name = "txt_Cost" };
         readonly Microsoft.Reporting.WinForms.ReportViewer report = new Microsoft.Reporting.WinForms.ReportViewer { Name = "report", Visible = false };
 
-        public EmployeePayment(string paymentId, bool all, bool addEmployee) : base(all ? "عرض يومية الموظفين" : addEmployee ? "إضافة موظف" : "تسجيل اليومية")
+        public EmployeePayment(string paymentId, bool all, bool addEmployee) : base(all ? "عرض يومية الموظفين" : addEmployee ? "إضافة موظف" : "تسجيل اليومية", 1)
         {
+            BackButton();
             this.all = all;
             if (!string.IsNullOrWhiteSpace(paymentId))
             {
@@ -36,29 +35,26 @@ namespace SelveLor.Employees
                 saved.retreiveEmployeePayment(paymentId);
                 dtp_Date.Value = saved.MDate;
             }
-            Box(dtp_Date, all ? "الشهر" : "التاريخ", 140);
+            Field(all ? "الشهر" : "التاريخ", dtp_Date);
             dtp_Date.ValueChanged += (s, e) => LoadRows();
             if (all)
             {
-                cmb_Employee = Box(EmployeeList(true), "الموظف", 200);
+                cmb_Employee = Field("الموظف", EmployeeList(true));
                 cmb_Employee.SelectedIndexChanged += (s, e) => LoadRows();
-                AddButton("btn_Print", "طباعة", Properties.Resources.FunPrint, (s, e) => PrintPeriod());
+                Button("btn_Print", "طباعة", Properties.Resources.FunPrint, () => PrintPeriod());
             }
             else
             {
-                Box(txt_WageAcc, "حساب الأجور", 220);
-                PP.Controls.Add(lbl_WageAccId);
-                new A_Searcher(PP, PP, txt_WageAcc, lbl_WageAccId, lbl_WageAccId, null, "Account");
+                Searcher("txt_WageAcc", "حساب الأجور", lbl_WageAccId, "Account");
                 if (addEmployee)
                 {
-                    Box(txt_Name, "اسم الموظف", 200);
-                    Box(txt_Cost, "سعر الساعة", 100);
-                    AddButton("btn_AddEmp", "إضافة موظف", Properties.Resources.FunNew, (s, e) => AddEmployee());
+                    Field("اسم الموظف", txt_Name);
+                    Field("سعر الساعة", txt_Cost);
+                    Button("btn_AddEmp", "إضافة موظف", Properties.Resources.FunNew, () => AddEmployee());
                 }
-                AddButton("btn_Save", "حفظ", Properties.Resources.FunSave, (s, e) => Save());
+                Button("btn_Save", "حفظ", Properties.Resources.FunSave, () => Save());
                 dgv.ReadOnly = false;
             }
-            PlaceGrid();
             report.Bounds = dgv.Bounds;
             PP.Controls.Add(report);
             LoadRows();
@@ -104,7 +100,7 @@ namespace SelveLor.Employees
             DataRow[] rows = Rows();
             if (rows.Any(r => Number(r["عدد الساعات"]) > 0) && lbl_WageAccId.Text == "")
             {
-                Status("اختر حساب الأجور", true);
+                Message("اختر حساب الأجور");
                 return;
             }
             int saved = 0;
@@ -126,7 +122,7 @@ namespace SelveLor.Employees
                 string account = Classes.Accounts.GetAccountByEmpId(payment.EmployeeId).AccountId;
                 if (account == "0")
                 {
-                    Status("لا يوجد حساب للموظف " + r["اسم الموظف"], true);
+                    Message("لا يوجد حساب للموظف " + r["اسم الموظف"]);
                     continue;
                 }
                 money = money ?? new Classes.Money();
@@ -143,24 +139,24 @@ namespace SelveLor.Employees
                 if (payment.Id == 0 ? payment.insert() : payment.update()) saved++;
             }
             LoadRows();
-            Status("تم حفظ (" + saved + ") من اليومية");
+            Message("تم حفظ (" + saved + ") من اليومية", false);
         }
 
         void AddEmployee()
         {
             if (txt_Name.Text.Trim() == "")
             {
-                Status("أدخل اسم الموظف", true);
+                Message("أدخل اسم الموظف");
                 return;
             }
             if (NewEmployee("", txt_Name.Text.Trim(), Number(txt_Cost.Text)) == null)
             {
-                Status("لم تتم إضافة الموظف", true);
+                Message("لم تتم إضافة الموظف");
                 return;
             }
             txt_Name.Text = txt_Cost.Text = "";
             LoadRows();
-            Status("تمت إضافة الموظف");
+            Message("تمت إضافة الموظف", false);
         }
 
         /// <summary>The month's account of each employee: his days, hours and cost, what he was paid and what remains.</summary>

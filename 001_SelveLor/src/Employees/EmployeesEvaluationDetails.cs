@@ -3,7 +3,6 @@ using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using SelveLor.Classes;
-using SelveLor.HrAttendance;
 using DetailsRow = SelveLor.Tables.EvaluationDetails.EvaluationDetailsControl;
 
 namespace SelveLor.Employees
@@ -14,19 +13,19 @@ namespace SelveLor.Employees
     /// of the month on each criterion, the table of the evaluation's details (Tables.All 13),
     /// which takes its employee and month from its rows' EvaluationDetailsControl.
     /// </summary>
-    public class EmployeesEvaluationDetails : HrScreen
+    public class EmployeesEvaluationDetails : Style.PlainScreen
     {
         readonly ComboBox cmb_Month = new ComboBox { Name = "cmb_Month", DropDownStyle = ComboBoxStyle.DropDownList };
 
-        public EmployeesEvaluationDetails() : base("تقييم الموظفين")
+        public EmployeesEvaluationDetails() : base("تقييم الموظفين", 1)
         {
+            BackButton();
             cmb_Month.Items.AddRange(Enumerable.Range(1, 12).Select(m => (object)m.ToString()).ToArray());
             cmb_Month.SelectedIndex = DateTime.Today.Month - 1;
-            Box(cmb_Month, "الشهر", 80);
+            Field("الشهر", cmb_Month);
             cmb_Month.SelectedIndexChanged += (s, e) => LoadRows();
-            AddButton("btn_Evaluate", "تقييم", Properties.Resources.FunEdit, (s, e) => Evaluate());
+            Button("btn_Evaluate", "تقييم", Properties.Resources.FunEdit, () => Evaluate());
             dgv.CellDoubleClick += (s, e) => Evaluate();
-            PlaceGrid();
             LoadRows();
         }
 

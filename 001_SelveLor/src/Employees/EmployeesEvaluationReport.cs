@@ -3,7 +3,6 @@ using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using SelveLor.Classes;
-using SelveLor.HrAttendance;
 
 namespace SelveLor.Employees
 {
@@ -13,7 +12,7 @@ namespace SelveLor.Employees
     /// criterion, or with an end month the average of their results over the months between;
     /// shown in the report viewer.
     /// </summary>
-    public class EmployeesEvaluationReport : HrScreen
+    public class EmployeesEvaluationReport : Style.PlainScreen
     {
         readonly ComboBox cmb_Employee = EmployeeList(true), cmb_Project, cmb_Par, cmb_Month = Months("cmb_Month"), cmb_EndMonth = Months("cmb_EndMonth");
         readonly Microsoft.Reporting.WinForms.ReportViewer report = new Microsoft.Reporting.WinForms.ReportViewer { Name = "report" };
@@ -26,19 +25,19 @@ namespace SelveLor.Employees
             return months;
         }
 
-        public EmployeesEvaluationReport() : base("تقرير تقييم الموظفين")
+        public EmployeesEvaluationReport() : base("تقرير تقييم الموظفين", 2)
         {
+            BackButton();
             DataTable projects = Table("SELECT '' AS ProjectId, 'الكل' AS ProjectString UNION ALL SELECT ProjectId, ProjectString FROM projects WHERE IFNULL(isActive, 'Y') <> 'N';");
             cmb_Project = List("cmb_Project", projects);
             cmb_Par = List("cmb_Par", Table("SELECT '' AS ParId, 'النتيجة' AS ParString UNION ALL SELECT ParId, ParString FROM employeesevaluationpar WHERE isActive = 'Y';"));
             cmb_Month.SelectedIndex = DateTime.Today.Month;
-            Box(cmb_Project, "المشروع", 150);
-            Box(cmb_Employee, "الموظف", 180);
-            Box(cmb_Par, "المعيار", 150);
-            Box(cmb_Month, "الشهر", 70);
-            Box(cmb_EndMonth, "إلى الشهر", 70);
-            AddButton("btn_Show", "عرض", Properties.Resources.FunSearch, (s, e) => ShowReport());
-            PlaceGrid();
+            Field("المشروع", cmb_Project);
+            Field("الموظف", cmb_Employee);
+            Field("المعيار", cmb_Par);
+            Field("الشهر", cmb_Month);
+            Field("إلى الشهر", cmb_EndMonth);
+            Button("btn_Show", "عرض", Properties.Resources.FunSearch, () => ShowReport());
             dgv.Visible = false;
             report.Bounds = dgv.Bounds;
             PP.Controls.Add(report);

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Windows.Forms;
 using SelveLor.Classes;
 using SelveLor.Global;
-using SelveLor.HrAttendance;
 
 namespace SelveLor.Employees
 {
@@ -17,15 +16,15 @@ namespace SelveLor.Employees
     /// the salaries' account chosen). "*id" opens the month of that salary row (as a voucher of the
     /// statement does); "حذف" takes the chosen paid salary back with its voucher.
     /// </summary>
-    public class EmployeesSalaries : HrScreen
+    public class EmployeesSalaries : Style.PlainScreen
     {
         readonly string category = "", salaryId = "";
         readonly DateTimePicker dtp_Date = new DateTimePicker { Name = "dtp_Date" };
-        readonly TextBox txt_SalaryAcc = new TextBox { Name = "txt_SalaryAcc" };
         readonly Label lbl_SalaryAccId = new Label { Name = "lbl_SalaryAccId", Visible = false };
 
-        public EmployeesSalaries(string cat) : base("رواتب الموظفين")
+        public EmployeesSalaries(string cat) : base("رواتب الموظفين", 1)
         {
+            BackButton();
             if (cat.StartsWith("*")) salaryId = cat.Substring(1);
             else category = cat;
             if (salaryId != "")
@@ -33,14 +32,11 @@ namespace SelveLor.Employees
                 DataTable saved = Table("SELECT TransDate FROM employeessalaries WHERE Id = @id;", "@id", salaryId);
                 if (saved.Rows.Count > 0) dtp_Date.Value = (DateTime)saved.Rows[0][0];
             }
-            Box(dtp_Date, "الشهر", 140);
-            Box(txt_SalaryAcc, "حساب الرواتب", 220);
-            PP.Controls.Add(lbl_SalaryAccId);
-            new A_Searcher(PP, PP, txt_SalaryAcc, lbl_SalaryAccId, lbl_SalaryAccId, null, "Account");
+            Field("الشهر", dtp_Date);
+            Searcher("txt_SalaryAcc", "حساب الرواتب", lbl_SalaryAccId, "Account");
             dtp_Date.ValueChanged += (s, e) => LoadRows();
-            AddButton("btn_Save", "صرف", Properties.Resources.FunSave, (s, e) => Pay());
-            AddButton("btn_Delete", "حذف", Properties.Resources.DeleteIco, (s, e) => DeleteSalary());
-            PlaceGrid();
+            Button("btn_Save", "صرف", Properties.Resources.FunSave, () => Pay());
+            Button("btn_Delete", "حذف", Properties.Resources.DeleteIco, () => DeleteSalary());
             dgv.ReadOnly = false;
             dgv.DataBindingComplete += (s, e) =>
             {
@@ -72,7 +68,7 @@ namespace SelveLor.Employees
             DataRow[] due = Rows().Where(r => Convert.ToInt64(r["Id"]) == 0 && Number(r["الراتب"]) > 0).ToArray();
             if (due.Length > 0 && lbl_SalaryAccId.Text == "")
             {
-                Status("اختر حساب الرواتب", true);
+                Message("اختر حساب الرواتب");
                 return;
             }
             int paid = 0;
@@ -81,7 +77,7 @@ namespace SelveLor.Employees
                 string account = Classes.Accounts.GetAccountByEmpId(r["رقم الموظف"].ToString()).AccountId;
                 if (account == "0")
                 {
-                    Status("لا يوجد حساب للموظف " + r["اسم الموظف"], true);
+                    Message("لا يوجد حساب للموظف " + r["اسم الموظف"]);
                     continue;
                 }
                 double salary = Number(r["الراتب"]);
@@ -95,7 +91,7 @@ namespace SelveLor.Employees
                 if (money.Insert()) paid++;
             }
             LoadRows();
-            Status("تم صرف (" + paid + ") رواتب");
+            Message("تم صرف (" + paid + ") رواتب", false);
         }
 
         void DeleteSalary()
@@ -106,7 +102,7 @@ namespace SelveLor.Employees
             foreach (Classes.Money money in Classes.Money.RetreiveListEmpSalaryMoney(id)) money.delete();
             Execute("DELETE FROM employeessalaries WHERE Id = @id;", "@id", id);
             LoadRows();
-            Status("تم حذف الراتب");
+            Message("تم حذف الراتب", false);
         }
     }
 }

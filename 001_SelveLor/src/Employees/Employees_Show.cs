@@ -1,7 +1,6 @@
 using System.Data;
 using System.Windows.Forms;
 using SelveLor.Classes;
-using SelveLor.HrAttendance;
 
 namespace SelveLor.Employees
 {
@@ -10,17 +9,17 @@ namespace SelveLor.Employees
     /// ended), found by words of their number or name; "بطاقة" (or a double click) opens the chosen
     /// employee's card.
     /// </summary>
-    public class Employees_Show : HrScreen
+    public class Employees_Show : Style.PlainScreen
     {
         readonly TextBox txt_Search = new TextBox { Name = "txt_Search" };
 
-        public Employees_Show() : base("الموظفون")
+        public Employees_Show() : base("الموظفون", 1)
         {
-            Box(txt_Search, "بحث", 250);
+            BackButton();
+            Field("بحث", txt_Search, 2);
             txt_Search.TextChanged += (s, e) => LoadRows();
-            AddButton("btn_Card", "بطاقة", Properties.Resources.File, (s, e) => OpenCard());
+            Button("btn_Card", "بطاقة", Properties.Resources.File, () => OpenCard());
             dgv.CellDoubleClick += (s, e) => OpenCard();
-            PlaceGrid();
             LoadRows();
         }
 

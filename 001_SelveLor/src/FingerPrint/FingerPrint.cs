@@ -5,7 +5,6 @@ using System.Linq;
 using System.Windows.Forms;
 using SelveLor.Classes;
 using SelveLor.Global;
-using SelveLor.HrAttendance;
 using Suprema;
 
 namespace SelveLor.FingerPrint
@@ -19,42 +18,40 @@ namespace SelveLor.FingerPrint
     /// first payment (a MoneyIn voucher of the subscription into the user's box); "دفعة" adds a
     /// payment, "زيارة" records a visit, "تجميد" a freeze of the dates given, "حذف" drops it all.
     /// </summary>
-    public class FingerPrint : HrScreen
+    public class FingerPrint : Style.PlainScreen
     {
         readonly Participation participation = new Participation();
         readonly List<ParticipationType> types = ParticipationType.AllParticipation(false);
-        readonly TextBox txt_Account = new TextBox { Name = "txt_Account" }, txt_Visits = new TextBox { Name = "txt_Visits" },
+        readonly TextBox txt_Account, txt_Visits = new TextBox { Name = "txt_Visits" },
             txt_Cost = new TextBox { Name = "txt_Cost" }, txt_Pay = new TextBox { Name = "txt_Pay", Text = "0" };
         readonly Label lbl_AccId = new Label { Name = "lbl_AccId", Visible = false }, lbl_Visits = new Label { Name = "lbl_Visits", ForeColor = Color.White };
         readonly ComboBox cmb_Type = new ComboBox { Name = "cmb_Type", DropDownStyle = ComboBoxStyle.DropDownList };
         readonly DateTimePicker dtp_Start = new DateTimePicker { Name = "dtp_Start" }, dtp_End = new DateTimePicker { Name = "dtp_End" },
             dtp_FreezeFrom = new DateTimePicker { Name = "dtp_FreezeFrom" }, dtp_FreezeTo = new DateTimePicker { Name = "dtp_FreezeTo" };
 
-        public FingerPrint(string pid) : base("إشتراك جديد")
+        public FingerPrint(string pid) : base("إشتراك جديد", 3)
         {
+            BackButton();
             if (!string.IsNullOrWhiteSpace(pid)) participation.RetreiveParticipant(pid);
             cmb_Type.Items.AddRange(types.Select(t => t.PTString).ToArray());
-            Box(txt_Account, "المشترك", 200);
-            PP.Controls.Add(lbl_AccId);
-            new A_Searcher(PP, PP, txt_Account, lbl_AccId, lbl_AccId, null, "Account");
-            Box(cmb_Type, "نوع الاشتراك", 150);
-            Box(dtp_Start, "بداية الاشتراك", 110);
-            Box(dtp_End, "نهاية الاشتراك", 110);
-            Box(txt_Visits, "عدد الزيارات", 70);
-            Box(txt_Cost, "التكلفة", 80);
-            Box(txt_Pay, "دفعة", 80);
-            Box(dtp_FreezeFrom, "تجميد من", 110);
-            Box(dtp_FreezeTo, "تجميد إلى", 110);
-            Box(lbl_Visits, "الزيارات", 300);
+            txt_Account = Searcher("txt_Account", "المشترك", lbl_AccId, "Account");
+            Field("نوع الاشتراك", cmb_Type);
+            Field("بداية الاشتراك", dtp_Start);
+            Field("نهاية الاشتراك", dtp_End);
+            Field("عدد الزيارات", txt_Visits);
+            Field("التكلفة", txt_Cost);
+            Field("دفعة", txt_Pay);
+            Field("تجميد من", dtp_FreezeFrom);
+            Field("تجميد إلى", dtp_FreezeTo);
+            Field("الزيارات", lbl_Visits, 2);
             cmb_Type.SelectedIndexChanged += (s, e) => TypeChosen();
             dtp_Start.ValueChanged += (s, e) => TypeChosen();
-            AddButton("btn_Save", "حفظ", Properties.Resources.FunSave, (s, e) => Save());
-            AddButton("btn_Finger", "البصمة", Properties.Resources.FunActive, (s, e) => ReadFinger());
-            AddButton("btn_Pay", "دفعة", Properties.Resources.Send, (s, e) => Pay(Number(txt_Pay.Text)));
-            AddButton("btn_Visit", "زيارة", Properties.Resources.NotesAll, (s, e) => Visit());
-            AddButton("btn_Freeze", "تجميد", Properties.Resources.FunEdit, (s, e) => Freeze());
-            AddButton("btn_Delete", "حذف", Properties.Resources.DeleteIco, (s, e) => Delete());
-            PlaceGrid();
+            Button("btn_Save", "حفظ", Properties.Resources.FunSave, () => Save());
+            Button("btn_Finger", "البصمة", Properties.Resources.FunActive, () => ReadFinger());
+            Button("btn_Pay", "دفعة", Properties.Resources.Send, () => Pay(Number(txt_Pay.Text)));
+            Button("btn_Visit", "زيارة", Properties.Resources.NotesAll, () => Visit());
+            Button("btn_Freeze", "تجميد", Properties.Resources.FunEdit, () => Freeze());
+            Button("btn_Delete", "حذف", Properties.Resources.DeleteIco, () => Delete());
             if (participation.PId != 0) ShowParticipation();
         }
 
@@ -93,7 +90,7 @@ namespace SelveLor.FingerPrint
         {
             if (lbl_AccId.Text == "" || Type() == null)
             {
-                Status("اختر المشترك ونوع الاشتراك", true);
+                Message("اختر المشترك ونوع الاشتراك");
                 return;
             }
             bool isNew = participation.PId == 0;
@@ -105,7 +102,7 @@ namespace SelveLor.FingerPrint
             participation.Cost = Number(txt_Cost.Text);
             if (!(isNew ? participation.insert() : participation.update()))
             {
-                Status("لم يتم الحفظ", true);
+                Message("لم يتم الحفظ");
                 return;
             }
             // The charge of the subscription: the member owes its cost.
@@ -119,7 +116,7 @@ namespace SelveLor.FingerPrint
             if (charge.MoneyId > 0) charge.Update(); else charge.Insert();
             if (isNew && Number(txt_Pay.Text) > 0) Pay(Number(txt_Pay.Text));
             ShowParticipation();
-            Status("تم الحفظ بنجاح");
+            Message("تم الحفظ بنجاح", false);
         }
 
         /// <summary>A payment of the member into the user's box.</summary>
@@ -146,7 +143,7 @@ namespace SelveLor.FingerPrint
         {
             if (participation.PId == 0) return;
             new ParticipationFreeze { Id = participation.PId, StartDate = dtp_FreezeFrom.Value.Date, EndDate = dtp_FreezeTo.Value.Date, Note = "" }.insert();
-            Status("تم التجميد");
+            Message("تم التجميد", false);
         }
 
         void Delete()
@@ -165,7 +162,7 @@ namespace SelveLor.FingerPrint
             UFScanner scanner = manager.Scanners[0];
             if (scanner == null)
             {
-                Status("قم بتوصيل البصمة", true);
+                Message("قم بتوصيل البصمة");
                 return;
             }
             scanner.nTemplateType = 2002;
@@ -175,14 +172,14 @@ namespace SelveLor.FingerPrint
             if (scanner.CaptureSingleImage() != UFS_STATUS.OK || scanner.ExtractEx(1024, template, out size, out quality) != UFS_STATUS.OK || quality < 70)
             {
                 manager.Uninit();
-                Status("أعد المحاولة : دقة البصمة منخفضة", true);
+                Message("أعد المحاولة : دقة البصمة منخفضة");
                 return;
             }
             manager.Uninit();
             participation.fingerprint = template;
             participation.fingersize = size;
             if (participation.PId != 0) participation.update();
-            Status("تمت قراءة البصمة");
+            Message("تمت قراءة البصمة", false);
         }
     }
 }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using SelveLor.Classes;
-using SelveLor.HrAttendance;
 
 namespace SelveLor.FingerPrint
 {
@@ -13,27 +12,27 @@ namespace SelveLor.FingerPrint
     /// kind, dates, visits made and left, days left, payments and what remains to pay. "فتح" (or a
     /// double click) opens the chosen subscription, "جديد" a new one.
     /// </summary>
-    public class ParticipationAll : HrScreen
+    public class ParticipationAll : Style.PlainScreen
     {
         readonly List<ParticipationType> types = ParticipationType.AllParticipation(true);
         readonly DateTimePicker dtp_From = new DateTimePicker { Name = "dtp_From" }, dtp_To = new DateTimePicker { Name = "dtp_To" };
         readonly ComboBox cmb_Type = new ComboBox { Name = "cmb_Type", DropDownStyle = ComboBoxStyle.DropDownList };
         readonly CheckBox chk_Today = new CheckBox { Name = "chk_Today", Text = "زوار اليوم" };
 
-        public ParticipationAll() : base("الإشتراكات")
+        public ParticipationAll() : base("الإشتراكات", 1)
         {
+            BackButton();
             dtp_From.Value = DateTime.Today.AddDays(1 - DateTime.Today.Day);
             cmb_Type.Items.AddRange(types.Select(t => t.PTString).ToArray());
             cmb_Type.SelectedIndex = 0;
-            Box(dtp_From, "من", 120);
-            Box(dtp_To, "إلى", 120);
-            Box(cmb_Type, "نوع الاشتراك", 160);
-            Box(chk_Today, "", 120);
-            AddButton("btn_Show", "عرض", Properties.Resources.FunSearch, (s, e) => LoadRows());
-            AddButton("btn_Open", "فتح", Properties.Resources.File, (s, e) => Open(dgv.CurrentRow?.Cells[0].Value.ToString()));
-            AddButton("btn_New", "جديد", Properties.Resources.FunNew, (s, e) => Open(""));
+            Field("من", dtp_From);
+            Field("إلى", dtp_To);
+            Field("نوع الاشتراك", cmb_Type);
+            Field("", chk_Today);
+            Button("btn_Show", "عرض", Properties.Resources.FunSearch, () => LoadRows());
+            Button("btn_Open", "فتح", Properties.Resources.File, () => Open(dgv.CurrentRow?.Cells[0].Value.ToString()));
+            Button("btn_New", "جديد", Properties.Resources.FunNew, () => Open(""));
             dgv.CellDoubleClick += (s, e) => Open(dgv.CurrentRow?.Cells[0].Value.ToString());
-            PlaceGrid();
             LoadRows();
         }
 

@@ -1,4 +1,3 @@
-using SelveLor.HrAttendance;
 
 namespace SelveLor.Groups
 {
@@ -6,14 +5,14 @@ namespace SelveLor.Groups
     /// The groups of accounts (table groups, Classes.Groups): "فتح" (or a double click) opens the
     /// chosen group's card, "جديد" a new one.
     /// </summary>
-    public class GroupAll : HrScreen
+    public class GroupAll : Style.PlainScreen
     {
-        public GroupAll() : base("المجموعات")
+        public GroupAll() : base("المجموعات", 0)
         {
-            AddButton("btn_Open", "فتح", Properties.Resources.File, (s, e) => Open(dgv.CurrentRow?.Cells[0].Value.ToString()));
-            AddButton("btn_New", "جديد", Properties.Resources.FunNew, (s, e) => Open(""));
+            BackButton();
+            Button("btn_Open", "فتح", Properties.Resources.File, () => Open(dgv.CurrentRow?.Cells[0].Value.ToString()));
+            Button("btn_New", "جديد", Properties.Resources.FunNew, () => Open(""));
             dgv.CellDoubleClick += (s, e) => Open(dgv.CurrentRow?.Cells[0].Value.ToString());
-            PlaceGrid();
             dgv.DataSource = Classes.Groups.GetAllGroups();
         }
 

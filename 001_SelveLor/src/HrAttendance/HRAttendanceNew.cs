@@ -19,7 +19,7 @@ namespace SelveLor.HrAttendance
     /// read is emptied. "معالجة" (shown by the option HrAtt-Calculate-Button, run after each read by
     /// Hr-Attendance-Auto-Process) makes the days of the punches read.
     /// </summary>
-    public class HRAttendanceNew : HrScreen
+    public class HRAttendanceNew : Style.PlainScreen
     {
         static HRAttendanceNew current;
         public List<string> mssgerrors = new List<string>();
@@ -30,16 +30,16 @@ namespace SelveLor.HrAttendance
         readonly CheckBox chk_Delete = new CheckBox { Name = "chk_Delete", Text = "مسح الساعة بعد القراءة" };
         readonly CustomButton btn_Read;
 
-        public HRAttendanceNew() : base("قراءة ساعات الوجه")
+        public HRAttendanceNew() : base("قراءة ساعات الوجه", 1)
         {
+            BackButton();
             current = this;
             chk_Delete.Checked = SystemOptions.GetVal("Clear-HrAtt-Clock") == "Y";
-            Box(chk_Delete, "", 200);
-            Box(lbl_State, "الحالة", 300);
-            btn_Read = AddButton("btn_Read", "قراءة الساعات", Properties.Resources.Refresh, async (s, e) => await ReadClocks());
-            AddButton("btn_Process", "معالجة", Properties.Resources.Process, (s, e) => { Functions.Processing(); settext("تمت المعالجة"); })
+            Field("", chk_Delete);
+            Field("الحالة", lbl_State, 2);
+            btn_Read = Button("btn_Read", "قراءة الساعات", Properties.Resources.Refresh, async () => await ReadClocks());
+            Button("btn_Process", "معالجة", Properties.Resources.Process, () => { Functions.Processing(); settext("تمت المعالجة"); })
                 .Visible = SystemOptions.GetVal("HrAtt-Calculate-Button") == "Y";
-            PlaceGrid();
             txt_Messages.Bounds = new Rectangle(20, dgv.Top, 280, dgv.Height);
             dgv.Bounds = new Rectangle(310, dgv.Top, 560, dgv.Height);
             PP.Controls.Add(txt_Messages);

@@ -9,22 +9,22 @@ namespace SelveLor.HrAttendance
     /// of one employee or all; "إضافة" adds the value given to the chosen employee on the date
     /// given, "حذف" drops the chosen row.
     /// </summary>
-    public class HrAttAddtional : HrScreen
+    public class HrAttAddtional : Style.PlainScreen
     {
         readonly ComboBox cmb_Employee = EmployeeList(true);
         readonly DateTimePicker dtp_Date = new DateTimePicker { Name = "dtp_Date" };
         readonly TextBox txt_Value = new TextBox { Name = "txt_Value" };
 
-        public HrAttAddtional() : base("إضافات الدوام")
+        public HrAttAddtional() : base("إضافات الدوام", 1)
         {
-            Box(cmb_Employee, "الموظف", 200);
-            Box(dtp_Date, "التاريخ", 120);
-            Box(txt_Value, "القيمة", 100);
+            BackButton();
+            Field("الموظف", cmb_Employee);
+            Field("التاريخ", dtp_Date);
+            Field("القيمة", txt_Value);
             cmb_Employee.SelectedIndexChanged += (s, e) => LoadRows();
             dtp_Date.ValueChanged += (s, e) => LoadRows();
-            AddButton("btn_Add", "إضافة", Properties.Resources.FunNew, (s, e) => AddRow());
-            AddButton("btn_Delete", "حذف", Properties.Resources.DeleteIco, (s, e) => { if (Current() != null) Execute("DELETE FROM hrattaddtional WHERE Id = @id;", "@id", Current()["Id"]); LoadRows(); });
-            PlaceGrid();
+            Button("btn_Add", "إضافة", Properties.Resources.FunNew, () => AddRow());
+            Button("btn_Delete", "حذف", Properties.Resources.DeleteIco, () => { if (Current() != null) Execute("DELETE FROM hrattaddtional WHERE Id = @id;", "@id", Current()["Id"]); LoadRows(); });
             dgv.DataBindingComplete += (s, e) => { if (dgv.Columns.Contains("Id")) dgv.Columns["Id"].Visible = false; };
             LoadRows();
         }
@@ -41,7 +41,7 @@ namespace SelveLor.HrAttendance
         {
             if (Selected(cmb_Employee) == "" || Number(txt_Value.Text) == 0)
             {
-                Status("اختر الموظف والقيمة", true);
+                Message("اختر الموظف والقيمة");
                 return;
             }
             Execute("INSERT INTO hrattaddtional (EmpId, HRDate, Val, isActive) VALUES (@emp, @date, @val, 'Y');",

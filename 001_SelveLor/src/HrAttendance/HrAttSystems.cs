@@ -13,7 +13,7 @@ namespace SelveLor.HrAttendance
     /// margins, whether the cost is by month, and the week's days off, Saturday first); "جديد"
     /// empties the card, "حفظ" adds or saves it, "حذف" retires the chosen system.
     /// </summary>
-    public class HrAttSystems : HrScreen
+    public class HrAttSystems : Style.PlainScreen
     {
         public static readonly string[] Kinds = { "", "ساعات", "راتب شهري", "راتب ثابت" };
         static readonly string[] WeekDays = { "السبت", "الأحد", "الاثنين", "الثلاثاء", "الأربعاء", "الخميس", "الجمعة" };
@@ -26,27 +26,27 @@ namespace SelveLor.HrAttendance
         readonly CheckBox chk_ByMonth = new CheckBox { Name = "chk_ByMonth", Text = "التكلفة شهرية" };
         readonly CheckBox[] chk_Days = WeekDays.Select((d, i) => new CheckBox { Name = "chk_Day" + i, Text = d }).ToArray();
 
-        public HrAttSystems() : base("أنظمة الدوام")
+        public HrAttSystems() : base("أنظمة الدوام", 5)
         {
+            BackButton();
             cmb_Kind.Items.AddRange(Kinds.Skip(1).ToArray());
-            Box(txt_Name, "اسم النظام", 150);
-            Box(cmb_Kind, "النوع", 100);
-            Box(txt_Start, "بداية الدوام", 70);
-            Box(txt_End, "نهاية الدوام", 70);
-            Box(txt_Minutes, "دقائق العمل", 70);
-            Box(txt_OverTime, "معامل الإضافي", 70);
-            Box(txt_Days, "أيام الشهر", 70);
-            Box(txt_Vac, "أيام الإجازة", 70);
-            Box(txt_Sick, "الإجازة المرضية", 80);
-            Box(txt_Late, "تأخير بعد (دقيقة)", 90);
-            Box(txt_Extra, "إضافي بعد (دقيقة)", 90);
-            Box(txt_Shift, "إزاحة الوردية (دقيقة)", 110);
-            Box(chk_ByMonth, "", 110);
-            foreach (CheckBox day in chk_Days) Box(day, day == chk_Days[0] ? "العطلة الأسبوعية" : "", 80);
-            AddButton("btn_Save", "حفظ", Properties.Resources.FunSave, (s, e) => Save());
-            AddButton("btn_New", "جديد", Properties.Resources.FunNew, (s, e) => Show(new HrAttSystem()));
-            AddButton("btn_Delete", "حذف", Properties.Resources.DeleteIco, (s, e) => Delete());
-            PlaceGrid();
+            Field("اسم النظام", txt_Name);
+            Field("النوع", cmb_Kind);
+            Field("بداية الدوام", txt_Start);
+            Field("نهاية الدوام", txt_End);
+            Field("دقائق العمل", txt_Minutes);
+            Field("معامل الإضافي", txt_OverTime);
+            Field("أيام الشهر", txt_Days);
+            Field("أيام الإجازة", txt_Vac);
+            Field("الإجازة المرضية", txt_Sick);
+            Field("تأخير بعد (دقيقة)", txt_Late);
+            Field("إضافي بعد (دقيقة)", txt_Extra);
+            Field("إزاحة الوردية (دقيقة)", txt_Shift);
+            Field("", chk_ByMonth);
+            foreach (CheckBox day in chk_Days) Field(day == chk_Days[0] ? "العطلة الأسبوعية" : "", day);
+            Button("btn_Save", "حفظ", Properties.Resources.FunSave, () => Save());
+            Button("btn_New", "جديد", Properties.Resources.FunNew, () => Show(new HrAttSystem()));
+            Button("btn_Delete", "حذف", Properties.Resources.DeleteIco, () => Delete());
             dgv.CellClick += (s, e) => { if (Current() != null) Show(HrAttSystem.GetAttendanceSystemsByID(Convert.ToInt32(Current()[0]))); };
             Show(system);
             LoadRows();
@@ -86,7 +86,7 @@ namespace SelveLor.HrAttendance
             TimeSpan start, end;
             if (txt_Name.Text.Trim() == "" || !TimeSpan.TryParse(txt_Start.Text, out start) || !TimeSpan.TryParse(txt_End.Text, out end))
             {
-                Status("أدخل اسم النظام وساعات الدوام (08:00)", true);
+                Message("أدخل اسم النظام وساعات الدوام (08:00)");
                 return;
             }
             system.SysString = txt_Name.Text.Trim();
@@ -108,11 +108,11 @@ namespace SelveLor.HrAttendance
             if (system.isActive == '\0') system.isActive = 'Y';
             if (!(system.SysId == 0 ? system.Insert() : system.Update()))
             {
-                Status("لم يتم الحفظ", true);
+                Message("لم يتم الحفظ");
                 return;
             }
             LoadRows();
-            Status("تم الحفظ بنجاح");
+            Message("تم الحفظ بنجاح", false);
         }
 
         void Delete()

@@ -16,23 +16,23 @@ namespace SelveLor.HrAttendance
     /// the last the end, the work and break minutes of a complete day). The list shows the days of
     /// the period, of one employee or all, with their hours.
     /// </summary>
-    public class HrAttendanceHome : HrScreen
+    public class HrAttendanceHome : Style.PlainScreen
     {
         readonly DateTimePicker dtp_From = new DateTimePicker { Name = "dtp_From" }, dtp_To = new DateTimePicker { Name = "dtp_To" };
         readonly ComboBox cmb_Employee = EmployeeList(true);
 
-        public HrAttendanceHome() : base("دوام الموظفين")
+        public HrAttendanceHome() : base("دوام الموظفين", 1)
         {
+            BackButton();
             dtp_From.Value = DateTime.Today.AddDays(1 - DateTime.Today.Day);
-            Box(dtp_From, "من", 120);
-            Box(dtp_To, "إلى", 120);
-            Box(cmb_Employee, "الموظف", 200);
+            Field("من", dtp_From);
+            Field("إلى", dtp_To);
+            Field("الموظف", cmb_Employee);
             dtp_From.ValueChanged += (s, e) => LoadRows();
             dtp_To.ValueChanged += (s, e) => LoadRows();
             cmb_Employee.SelectedIndexChanged += (s, e) => LoadRows();
-            AddButton("btn_Read", "قراءة الساعة", Properties.Resources.Refresh, (s, e) => { Status(ReadClocks()); LoadRows(); });
-            AddButton("btn_Process", "معالجة", Properties.Resources.Process, (s, e) => { Functions.Processing(); LoadRows(); Status("تمت المعالجة"); });
-            PlaceGrid();
+            Button("btn_Read", "قراءة الساعة", Properties.Resources.Refresh, () => { Message(ReadClocks(), false); LoadRows(); });
+            Button("btn_Process", "معالجة", Properties.Resources.Process, () => { Functions.Processing(); LoadRows(); Message("تمت المعالجة", false); });
             LoadRows();
         }
 

@@ -10,12 +10,12 @@ namespace SelveLor.HrAttendance
     /// option Attendance-IP as "address:port" separated by commas (an address alone takes the clock's
     /// own port). A row is added at the list's end; "حفظ" keeps the rows that have an address.
     /// </summary>
-    public class HrDevicesForm : HrScreen
+    public class HrDevicesForm : Style.PlainScreen
     {
-        public HrDevicesForm() : base("ساعات الدوام")
+        public HrDevicesForm() : base("ساعات الدوام", 0)
         {
-            AddButton("btn_Save", "حفظ", Properties.Resources.FunSave, (s, e) => Save());
-            PlaceGrid();
+            BackButton();
+            Button("btn_Save", "حفظ", Properties.Resources.FunSave, () => Save());
             dgv.ReadOnly = false;
             dgv.AllowUserToAddRows = true;
             var rows = new DataTable();
@@ -38,7 +38,7 @@ namespace SelveLor.HrAttendance
             SystemOptions.StoreOneOption("Attendance-IP", string.Join(",", ((DataTable)dgv.DataSource).Rows.Cast<DataRow>()
                 .Where(r => r.RowState != DataRowState.Deleted && r[0].ToString().Trim() != "")
                 .Select(r => r[0].ToString().Trim() + (r[1].ToString().Trim() == "" ? "" : ":" + r[1].ToString().Trim()))));
-            Status("تم الحفظ بنجاح");
+            Message("تم الحفظ بنجاح", false);
         }
     }
 }

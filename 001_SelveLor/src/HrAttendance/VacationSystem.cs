@@ -16,7 +16,7 @@ namespace SelveLor.HrAttendance
     /// and under them the employees of the chosen system (vacationsystememployees) from the date
     /// given, with the days left them from before, joined ("إضافة") or taken out ("إزالة").
     /// </summary>
-    public class VacationSystem : HrScreen
+    public class VacationSystem : Style.PlainScreen
     {
         List<Classes.VacationSystem> systems = new List<Classes.VacationSystem>();
         Classes.VacationSystem system = new Classes.VacationSystem();
@@ -26,21 +26,21 @@ namespace SelveLor.HrAttendance
         readonly DateTimePicker dtp_Start = new DateTimePicker { Name = "dtp_Start" };
         readonly DataGridView dgv_Employees = new DataGridView { Name = "dgv_Employees" };
 
-        public VacationSystem() : base("أنظمة الإجازات")
+        public VacationSystem() : base("أنظمة الإجازات", 2)
         {
-            Box(txt_Name, "اسم النظام", 200);
-            Box(txt_Vac, "أيام الإجازة", 90);
-            Box(txt_Sick, "الإجازة المرضية", 90);
+            BackButton();
+            Field("اسم النظام", txt_Name);
+            Field("أيام الإجازة", txt_Vac);
+            Field("الإجازة المرضية", txt_Sick);
             NextLine();
-            Box(cmb_Employee, "الموظف", 200);
-            Box(dtp_Start, "من تاريخ", 120);
-            Box(txt_PreVac, "رصيد سابق", 90);
-            AddButton("btn_Save", "حفظ", Properties.Resources.FunSave, async (s, e) => await Save());
-            AddButton("btn_New", "جديد", Properties.Resources.FunNew, (s, e) => Show(new Classes.VacationSystem()));
-            AddButton("btn_Delete", "حذف", Properties.Resources.DeleteIco, async (s, e) => { if (system.Id != 0) Classes.VacationSystem.Delete(system.Id.ToString()); Show(new Classes.VacationSystem()); await LoadRows(); });
-            AddButton("btn_Join", "إضافة", Properties.Resources.Send, async (s, e) => await Join());
-            AddButton("btn_Remove", "إزالة", Properties.Resources.DeleteIco, async (s, e) => await Remove());
-            PlaceGrid();
+            Field("الموظف", cmb_Employee);
+            Field("من تاريخ", dtp_Start);
+            Field("رصيد سابق", txt_PreVac);
+            Button("btn_Save", "حفظ", Properties.Resources.FunSave, async () => await Save());
+            Button("btn_New", "جديد", Properties.Resources.FunNew, () => Show(new Classes.VacationSystem()));
+            Button("btn_Delete", "حذف", Properties.Resources.DeleteIco, async () => { if (system.Id != 0) Classes.VacationSystem.Delete(system.Id.ToString()); Show(new Classes.VacationSystem()); await LoadRows(); });
+            Button("btn_Join", "إضافة", Properties.Resources.Send, async () => await Join());
+            Button("btn_Remove", "إزالة", Properties.Resources.DeleteIco, async () => await Remove());
             ControlsStyle.FormatDgv(dgv_Employees, false, false, false, true);
             PP.Controls.Add(dgv_Employees);
             dgv.Height = dgv.Height / 2 - 5;
@@ -82,14 +82,14 @@ namespace SelveLor.HrAttendance
         {
             if (txt_Name.Text.Trim() == "")
             {
-                Status("أدخل اسم النظام", true);
+                Message("أدخل اسم النظام");
                 return;
             }
             system.SystemName = txt_Name.Text.Trim();
             system.NumOfVac = Number(txt_Vac.Text);
             system.NumOfVacSick = Number(txt_Sick.Text);
             bool saved = system.Id == 0 ? await system.insert(MySQLClass.cmd1) : await system.update(MySQLClass.cmd1);
-            Status(saved ? "تم الحفظ بنجاح" : "لم يتم الحفظ", !saved);
+            Message(saved ? "تم الحفظ بنجاح" : "لم يتم الحفظ", !saved);
             await LoadRows();
         }
 
@@ -97,7 +97,7 @@ namespace SelveLor.HrAttendance
         {
             if (system.Id == 0 || Selected(cmb_Employee) == "")
             {
-                Status("اختر النظام والموظف", true);
+                Message("اختر النظام والموظف");
                 return;
             }
             await new VacationSystemEmployees { SystemId = system.Id, EmpID = Selected(cmb_Employee), StartDate = dtp_Start.Value, PreVac = Number(txt_PreVac.Text) }.insert(MySQLClass.cmd1);

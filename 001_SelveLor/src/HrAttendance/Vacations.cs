@@ -12,7 +12,7 @@ namespace SelveLor.HrAttendance
     /// times given, with its cause (new until the vacations' board accepts or refuses it); "حذف"
     /// drops the chosen one. The list shows the year's vacations of the employee, or of all.
     /// </summary>
-    public class Vacations : HrScreen
+    public class Vacations : Style.PlainScreen
     {
         public static readonly string[] Types = { "Def", "Sick", "Vac" }, TypeNames = { "إجازة عادية", "إجازة مرضية", "عطلة خاصة" };
         readonly ComboBox cmb_Employee = EmployeeList(true);
@@ -20,24 +20,24 @@ namespace SelveLor.HrAttendance
         readonly DateTimePicker dtp_From = new DateTimePicker { Name = "dtp_From" }, dtp_To = new DateTimePicker { Name = "dtp_To" };
         readonly TextBox txt_Cause = new TextBox { Name = "txt_Cause" };
 
-        public Vacations() : base("الإجازات")
+        public Vacations() : base("الإجازات", 2)
         {
+            BackButton();
             cmb_Type.Items.AddRange(TypeNames);
             cmb_Type.SelectedIndex = 0;
-            Box(cmb_Employee, "الموظف", 180);
-            Box(cmb_Type, "نوع الإجازة", 110);
-            Box(dtp_From, "من", 140);
-            Box(dtp_To, "إلى", 140);
-            Box(txt_Cause, "السبب", 200);
+            Field("الموظف", cmb_Employee);
+            Field("نوع الإجازة", cmb_Type);
+            Field("من", dtp_From);
+            Field("إلى", dtp_To);
+            Field("السبب", txt_Cause);
             dtp_From.Format = dtp_To.Format = DateTimePickerFormat.Custom;
             dtp_From.CustomFormat = dtp_To.CustomFormat = "yyyy-MM-dd HH:mm";
             dtp_From.Value = DateTime.Today.AddHours(8);
             dtp_To.Value = DateTime.Today.AddHours(16);
             cmb_Employee.SelectedIndexChanged += (s, e) => LoadRows();
             dtp_From.ValueChanged += (s, e) => LoadRows();
-            AddButton("btn_Add", "إضافة", Properties.Resources.FunNew, (s, e) => AddVacation());
-            AddButton("btn_Delete", "حذف", Properties.Resources.DeleteIco, (s, e) => DeleteVacation());
-            PlaceGrid();
+            Button("btn_Add", "إضافة", Properties.Resources.FunNew, () => AddVacation());
+            Button("btn_Delete", "حذف", Properties.Resources.DeleteIco, () => DeleteVacation());
             dgv.DataBindingComplete += (s, e) => { foreach (string c in new[] { "accepted", "EMPID" }) if (dgv.Columns.Contains(c)) dgv.Columns[c].Visible = false; };
             LoadRows();
         }
@@ -52,18 +52,18 @@ namespace SelveLor.HrAttendance
         {
             if (Selected(cmb_Employee) == "" || dtp_To.Value <= dtp_From.Value)
             {
-                Status("اختر الموظف ووقتا للإجازة", true);
+                Message("اختر الموظف ووقتا للإجازة");
                 return;
             }
             var vacation = new VacationsDays { EmpID = Selected(cmb_Employee), TransInfo1 = dtp_From.Value, TransInfo2 = dtp_To.Value, type = Types[cmb_Type.SelectedIndex],
                 hierarchy = Global.Functions.GetVal("hierarchy", "employees", "EmployeeId", Selected(cmb_Employee)), Accepted = 0, Cause = txt_Cause.Text };
             if (!vacation.insert())
             {
-                Status("الإجازة موجودة سابقا", true);
+                Message("الإجازة موجودة سابقا");
                 return;
             }
             LoadRows();
-            Status("تمت إضافة الإجازة");
+            Message("تمت إضافة الإجازة", false);
         }
 
         /// <summary>The vacation of a row of the list (VacationsDays.AllvacsDayBetween).</summary>

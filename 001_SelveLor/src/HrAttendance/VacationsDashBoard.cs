@@ -13,17 +13,17 @@ namespace SelveLor.HrAttendance
     /// vacations of his contract and of his system, those taken and those left), and under it the
     /// vacations asked of the year, the new ones to accept ("قبول") or refuse ("رفض").
     /// </summary>
-    public class VacationsDashBoard : HrScreen
+    public class VacationsDashBoard : Style.PlainScreen
     {
         readonly DataGridView dgv_Balance = new DataGridView { Name = "dgv_Balance" };
 
-        public VacationsDashBoard() : base("لوحة الإجازات")
+        public VacationsDashBoard() : base("لوحة الإجازات", 0)
         {
+            BackButton();
             ControlsStyle.FormatDgv(dgv_Balance, false, false, false, true);
             PP.Controls.Add(dgv_Balance);
-            AddButton("btn_Accept", "قبول", Properties.Resources.FunActive, (s, e) => Answer(1));
-            AddButton("btn_Refuse", "رفض", Properties.Resources.DeleteIco, (s, e) => Answer(2));
-            PlaceGrid();
+            Button("btn_Accept", "قبول", Properties.Resources.FunActive, () => Answer(1));
+            Button("btn_Refuse", "رفض", Properties.Resources.DeleteIco, () => Answer(2));
             dgv_Balance.Bounds = new Rectangle(20, dgv.Top, 850, dgv.Height / 2 - 5);
             dgv.Bounds = new Rectangle(20, dgv_Balance.Bottom + 10, 850, dgv.Height - dgv_Balance.Height - 10);
             dgv.DataBindingComplete += (s, e) => { foreach (string c in new[] { "accepted", "EMPID" }) if (dgv.Columns.Contains(c)) dgv.Columns[c].Visible = false; };

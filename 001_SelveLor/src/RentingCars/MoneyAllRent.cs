@@ -38,7 +38,7 @@ namespace SelveLor.RentingCars
                 cmb_Status.SelectedIndex == 0 ? 'N' : cmb_Status.SelectedIndex == 1 ? 'Y' : 'X');
             Fill(rows, "ID");
             double total = 0;
-            foreach (DataRow r in rows.Rows) total += Amount(r["المجموع"]);
+            foreach (DataRow r in rows.Rows) total += Number(r["المجموع"]);
             lbl_Total.Text = total.ToString("0.00");
         }
 

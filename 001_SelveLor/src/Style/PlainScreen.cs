@@ -1,8 +1,11 @@
 using System;
 using System.Data;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
+using MySql.Data.MySqlClient;
 using SelveLor.Classes;
+using SelveLor.Classes.Database;
 
 namespace SelveLor.Style
 {
@@ -39,6 +42,7 @@ namespace SelveLor.Style
             dgv.Visible = grid;
             ControlsStyle.FormatDgv(dgv, false, false, false, true, 1, false, RightToLeft.Yes);
             dgv.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
+            dgv.DataError += (s, e) => e.ThrowException = false;
             dgv.CellDoubleClick += (s, e) => { if (e.RowIndex >= 0) RowOpened(dgv.Rows[e.RowIndex]); };
             dgv.CellClick += (s, e) => { if (e.RowIndex >= 0) RowChosen(dgv.Rows[e.RowIndex]); };
             dgv.DataBindingComplete += (s, e) => Bound();
@@ -55,9 +59,16 @@ namespace SelveLor.Style
             P1.Controls.Add(new Label { Text = caption, Bounds = new Rectangle(left, top, 200 + 212 * (span - 1), 20), ForeColor = Color.White, Font = ControlsStyle.coconFont[4] });
             control.Bounds = new Rectangle(left, top + 22, 200 + 212 * (span - 1), 25);
             control.Font = ControlsStyle.coconFont[4];
+            if (control is DateTimePicker picker) picker.Format = DateTimePickerFormat.Short;
             P1.Controls.Add(control);
             fields += span;
             return control;
+        }
+
+        /// <summary>The next field starts a new row of the card.</summary>
+        protected void NextLine()
+        {
+            fields += (4 - fields % 4) % 4;
         }
 
         protected TextBox Box(string name, string caption, string text = "", int span = 1)
@@ -215,11 +226,12 @@ namespace SelveLor.Style
             Welcome.StartForm.myHome.TabMethod("new", name, title);
         }
 
-        /// <summary>An amount of a grid's cell as the queries format it ("1,250.5"), 0 when empty.</summary>
-        protected static double Amount(object value)
+        /// <summary>A number, or an amount of a grid's cell as the queries format it ("1,250.5"); 0 when empty.</summary>
+        protected static double Number(object value)
         {
-            double.TryParse(Convert.ToString(value), System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out double v);
-            return v;
+            double d;
+            if (value is double || value is int || value is long || value is decimal) return Convert.ToDouble(value);
+            return double.TryParse(Convert.ToString(value), System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out d) ? d : 0;
         }
 
         /// <summary>The number in the box, or 0 (and false) when it holds none.</summary>
@@ -227,5 +239,84 @@ namespace SelveLor.Style
         {
             return double.TryParse(box.Text.Trim(), out value);
         }
+
+        /// <summary>The rows of a query whose values are given as parameters (name, value, ...).</summary>
+        protected static DataTable Table(string sql, params object[] values)
+        {
+            MySqlCommand cmd = MySQLClass.cmd1;
+            cmd.Parameters.Clear();
+            for (int i = 0; i + 1 < values.Length; i += 2)
+                cmd.Parameters.AddWithValue((string)values[i], values[i + 1] ?? "");
+            cmd.CommandText = sql;
+            var table = new DataTable();
+            new MySqlDataAdapter(cmd).Fill(table);
+            cmd.Parameters.Clear();
+            return table;
+        }
+
+        protected static int Execute(string sql, params object[] values)
+        {
+            MySqlCommand cmd = MySQLClass.cmd1;
+            cmd.Parameters.Clear();
+            for (int i = 0; i + 1 < values.Length; i += 2)
+                cmd.Parameters.AddWithValue((string)values[i], values[i + 1] ?? "");
+            cmd.CommandText = sql;
+            int n = cmd.ExecuteNonQuery();
+            cmd.Parameters.Clear();
+            return n;
+        }
+
+        /// <summary>A choice of a list: its id and the text shown.</summary>
+        public class Item
+        {
+            public readonly object Id;
+            readonly string text;
+            public Item(object id, string text) { Id = id; this.text = text; }
+            public override string ToString() => text;
+        }
+
+        /// <summary>A list of the rows' choices: the first column the id, the second the text.</summary>
+        protected static ComboBox List(string name, DataTable rows)
+        {
+            var list = new ComboBox { Name = name, DropDownStyle = ComboBoxStyle.DropDownList };
+            list.Items.AddRange(rows.Rows.Cast<DataRow>().Select(r => (object)new Item(r[0], r[1].ToString())).ToArray());
+            if (list.Items.Count > 0) list.SelectedIndex = 0;
+            return list;
+        }
+
+        /// <summary>A list of the employees (by their numbers); with all, a first choice "الكل" of number "".</summary>
+        protected static ComboBox EmployeeList(bool all = false)
+        {
+            DataTable t = Table("SELECT EmployeeId, EmployeeString FROM employees WHERE EmployeeId <> '0' ORDER BY CAST(EmployeeId AS UNSIGNED), EmployeeId;");
+            if (all) t.Rows.InsertAt(t.NewRow(), 0);
+            if (all) t.Rows[0].ItemArray = new object[] { "", "الكل" };
+            return List("cmb_Employee", t);
+        }
+
+        /// <summary>The id of the list's choice ("" when none).</summary>
+        protected static string Selected(ComboBox list) => Convert.ToString((list?.SelectedItem as Item)?.Id) ?? "";
+
+        protected static void Choose(ComboBox list, object id) =>
+            list.SelectedItem = list.Items.OfType<Item>().FirstOrDefault(i => Convert.ToString(i.Id) == Convert.ToString(id));
+
+        /// <summary>
+        /// A new employee of number empId (the next number when empty) with its account under the
+        /// employees' main account (8), as the account card makes them; null when it can't be saved.
+        /// </summary>
+        protected static Classes.Employee NewEmployee(string empId, string name, double costPerHour)
+        {
+            if (string.IsNullOrWhiteSpace(empId))
+                empId = Global.Functions.GetVal("IFNULL(MAX(CAST(EmployeeId AS UNSIGNED)), 0) + 1", "employees");
+            var account = new Classes.Accounts { AccountId = Classes.Accounts.getNextIdOf("8"), ParentId = "8", AccountString = name, EmployeeId = empId };
+            var employee = new Classes.Employee { EmployeeId = empId, EmployeeString = name, CostPerHour = costPerHour };
+            if (Classes.Employee.CheckExistByEmpID(empId) || !employee.insert()) return null;
+            account.insert();
+            return employee;
+        }
+
+        /// <summary>The grid's rows as a list of the underlying data rows.</summary>
+        protected DataRow[] Rows() => dgv.Rows.Cast<DataGridViewRow>().Select(r => ((DataRowView)r.DataBoundItem).Row).ToArray();
+
+        protected DataRow Current() => dgv.CurrentRow == null ? null : ((DataRowView)dgv.CurrentRow.DataBoundItem).Row;
     }
 }

@@ -13,7 +13,7 @@ namespace SelveLor.HrAttendance.Additions
     /// or deducts, its own value) with the employee's value, fixed ("E", every month) or of the
     /// chosen month only ("D"); the save keeps the values given and drops those emptied.
     /// </summary>
-    public class HrAttAdditionalNew : HrScreen
+    public class HrAttAdditionalNew : Style.PlainScreen
     {
         static readonly string[] Kinds = { "E", "D" };
         readonly ComboBox cmb_Employee = EmployeeList();
@@ -21,18 +21,18 @@ namespace SelveLor.HrAttendance.Additions
         readonly DateTimePicker dtp_Month = new DateTimePicker { Name = "dtp_Month" };
         Dictionary<long, Classes.HrAttAdditionalNew> values = new Dictionary<long, Classes.HrAttAdditionalNew>();
 
-        public HrAttAdditionalNew() : base("الإضافات والخصومات")
+        public HrAttAdditionalNew() : base("الإضافات والخصومات", 1)
         {
+            BackButton();
             cmb_Kind.Items.AddRange(new object[] { "ثابتة كل شهر", "لهذا الشهر" });
             cmb_Kind.SelectedIndex = 0;
-            Box(cmb_Employee, "الموظف", 200);
-            Box(cmb_Kind, "النوع", 120);
-            Box(dtp_Month, "الشهر", 120);
+            Field("الموظف", cmb_Employee);
+            Field("النوع", cmb_Kind);
+            Field("الشهر", dtp_Month);
             cmb_Employee.SelectedIndexChanged += (s, e) => LoadRows();
             cmb_Kind.SelectedIndexChanged += (s, e) => LoadRows();
             dtp_Month.ValueChanged += (s, e) => LoadRows();
-            AddButton("btn_Save", "حفظ", Properties.Resources.FunSave, (s, e) => Save());
-            PlaceGrid();
+            Button("btn_Save", "حفظ", Properties.Resources.FunSave, () => Save());
             dgv.ReadOnly = false;
             dgv.DataBindingComplete += (s, e) =>
             {
@@ -71,7 +71,7 @@ namespace SelveLor.HrAttendance.Additions
                 else if (value.Id != 0) value.delete();
             }
             LoadRows();
-            Status("تم الحفظ بنجاح");
+            Message("تم الحفظ بنجاح", false);
         }
     }
 }

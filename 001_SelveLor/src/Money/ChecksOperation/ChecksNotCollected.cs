@@ -45,7 +45,7 @@ namespace SelveLor.Money.ChecksOperation
                 rows = Check.ReturnChecks(lbl_AccId.Text, "0") ?? new DataTable();
             Fill(rows, "CheckId", "TYPE", "status");
             double total = 0;
-            foreach (DataRow r in rows.Rows) total += Amount(r[mode == 1 ? "المبلغ" : "القيمة"]);
+            foreach (DataRow r in rows.Rows) total += Number(r[mode == 1 ? "المبلغ" : "القيمة"]);
             lbl_Total.Text = total.ToString("0.00");
         }
 

@@ -35,7 +35,7 @@ namespace SelveLor.Money.ChecksOperation
             DataTable rows = Check.OutChecks(lbl_AccId.Text, txt_Search.Text.Trim(), txt_Date1.Value.ToString(f), txt_Date2.Value.ToString(f)) ?? new DataTable();
             Fill(rows);
             double total = 0;
-            foreach (DataRow r in rows.Rows) total += Amount(r["المبلغ"]);
+            foreach (DataRow r in rows.Rows) total += Number(r["المبلغ"]);
             lbl_Total.Text = total.ToString("0.00");
         }
 

@@ -42,7 +42,7 @@ namespace SelveLor.Money.ChecksOperation
 
         void ShowRows()
         {
-            string value = txt_Value.Text.Trim() == "" ? "" : Amount(txt_Value.Text).ToString();
+            string value = txt_Value.Text.Trim() == "" ? "" : Number(txt_Value.Text).ToString();
             DataTable rows = outPerson
                 ? Check.GetPersonalChecksByCheckNum(txt_ChId.Text.Trim(), txt_Owner.Text.Trim(), txt_Bank.Text.Trim(), value, "", "", "", "", "", lbl_AccId.Text, "", Enums.CheckDetailStatus.Out.ToString())
                 : Check.ChecksSearcherByCheckNum(txt_ChId.Text.Trim(), txt_Owner.Text.Trim(), txt_Bank.Text.Trim(), value, "", "", "", "", "", lbl_AccId.Text, "", Enums.CheckDetailStatus.In.ToString());

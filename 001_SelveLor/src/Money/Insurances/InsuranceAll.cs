@@ -39,7 +39,7 @@ namespace SelveLor.Money.Insurances
                 txt_Type.Text.Trim(), lbl_Client.Text, lbl_Income.Text) ?? new DataTable();
             Fill(rows);
             double total = 0;
-            foreach (DataRow r in rows.Rows) total += Amount(r["قيمة التأمين"]);
+            foreach (DataRow r in rows.Rows) total += Number(r["قيمة التأمين"]);
             lbl_Total.Text = total.ToString("0.00");
         }
 
