@@ -9,15 +9,17 @@ namespace SelveLor.Items
     /// account sells at (its DefPrc), or of a price list chosen, of one category or all, with their
     /// units and sell prices (itemsprices).
     /// </summary>
-    public class ClientPriceList : ItemReport
+    public class ClientPriceList : Style.PlainScreen
     {
         readonly Label lbl_AccountId, lbl_PriceListId, lbl_CategoryId;
 
-        public ClientPriceList() : base(100)
+        public ClientPriceList() : base("", 1)
         {
-            lbl_AccountId = Searcher(Functions.getLangStr("AccountName", ""), "Account", "Account", 0, 0);
-            lbl_PriceListId = Searcher("قائمة الأسعار", "PriceList", "pricelist", 1, 0);
-            lbl_CategoryId = Searcher("الفئة", "Category", "ItemParent", 0, 1);
+            lbl_AccountId = Account("Account", Functions.getLangStr("AccountName", ""), "Account");
+            lbl_PriceListId = Account("PriceList", "قائمة الأسعار", "pricelist");
+            lbl_CategoryId = Account("Category", "الفئة", "ItemParent");
+            Button("btn_Show", "عرض", Properties.Resources.FunSearch, ShowRows);
+            BackButton(Functions.getLangStr("Back", ""));
             lbl_AccountId.TextChanged += (s, e) =>
             {
                 if (lbl_AccountId.Text == "") return;
@@ -26,11 +28,11 @@ namespace SelveLor.Items
             };
         }
 
-        protected override void ShowRows()
+        void ShowRows()
         {
             dgv.DataSource = Table("SELECT i.ItemId AS 'رقم الصنف', i.ItemString AS 'اسم الصنف', IFNULL(p.ItemUnit, '') AS 'الوحدة', p.SellPrice AS 'السعر' " +
                 "FROM itemsprices AS p JOIN items AS i ON i.ItemId = p.ItemId WHERE p.PriceListId = @list AND IFNULL(i.isActive, 'Y') = 'Y' AND i.ItemId LIKE CONCAT(@category, '%') " +
-                "ORDER BY i.ItemParent, i.ItemId, p.ItemUnit;", ("@list", lbl_PriceListId.Text), ("@category", lbl_CategoryId.Text));
+                "ORDER BY i.ItemParent, i.ItemId, p.ItemUnit;", "@list", lbl_PriceListId.Text, "@category", lbl_CategoryId.Text);
         }
     }
 }

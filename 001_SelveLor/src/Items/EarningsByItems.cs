@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using SelveLor.Global;
-using SelveLor.Style;
 
 namespace SelveLor.Items
 {
@@ -14,7 +13,7 @@ namespace SelveLor.Items
     /// kind (filterIndex, as the invoices' earnings screen offers them) names; the totals of quantity,
     /// sales, cost and profit under them.
     /// </summary>
-    public class EarningsByItems : ItemReport
+    public class EarningsByItems : Style.PlainScreen
     {
         protected readonly DateTimePicker dtp_From, dtp_To;
         protected readonly ComboBox cmb_Filter;
@@ -23,26 +22,29 @@ namespace SelveLor.Items
         static readonly Dictionary<string, string> Kinds = new Dictionary<string, string>
             { { "اسم الزبون", "Account" }, { "اسم المورد", "Supplier" }, { "اسم المشروع", "Project" }, { "المخزن", "Store" }, { "الرقم اليدوي", "ManualId" } };
 
-        public EarningsByItems(int filterIndex, string itemId) : base(140)
+        public EarningsByItems(int filterIndex, string itemId) : base("", 3)
         {
-            dtp_From = DateFilter("من تاريخ", "dtp_From", DateTime.Today.AddMonths(-1), 0, 0);
-            dtp_To = DateFilter("إلى تاريخ", "dtp_To", DateTime.Today.AddDays(1).AddSeconds(-1), 1, 0);
-            cmb_Filter = Filter("البحث حسب", new ComboBox { Name = "cmb_Filter", DropDownStyle = ComboBoxStyle.DropDownList }, 2, 0);
+            dtp_From = Date("dtp_From", "من تاريخ", DateTime.Today.AddMonths(-1));
+            dtp_To = Date("dtp_To", "إلى تاريخ", DateTime.Today.AddDays(1).AddSeconds(-1));
+            cmb_Filter = Combo("cmb_Filter", "البحث حسب");
             cmb_Filter.Items.AddRange(Kinds.Keys.ToArray());
             cmb_Filter.SelectedIndex = filterIndex >= 0 && filterIndex < Kinds.Count ? filterIndex : 0;
-            lbl_AccountId = Searcher(Functions.getLangStr("AccountName", ""), "Account", "Account", 0, 1);
-            lbl_ProjectId = Searcher(Functions.getLangStr("Project", ""), "Project", "Project", 1, 1);
-            lbl_StoreId = Searcher("المخزن", "Store", "Store", 2, 1);
-            lbl_ItemId = Searcher("الصنف", "Item", "item", 0, 2);
-            lbl_CategoryId = Searcher("الفئة", "Category", "ItemParent", 1, 2);
-            txt_Manual = Filter("الرقم اليدوي", new TextBox { Name = "txt_Manual" }, 2, 2);
+            lbl_AccountId = Account("Account", Functions.getLangStr("AccountName", ""), "Account");
+            lbl_ProjectId = Account("Project", Functions.getLangStr("Project", ""), "Project");
+            lbl_StoreId = Account("Store", "المخزن", "Store");
+            lbl_ItemId = Account("Item", "الصنف", "item");
+            lbl_CategoryId = Account("Category", "الفئة", "ItemParent");
+            txt_Manual = Box("txt_Manual", "الرقم اليدوي");
+            Field("", lbl_Total, 3);
+            Button("btn_Show", "عرض", Properties.Resources.FunSearch, ShowRows);
+            BackButton(Functions.getLangStr("Back", ""));
             lbl_ItemId.Text = itemId ?? "";
         }
 
         protected virtual string Color => "";
         protected virtual string Size => "";
 
-        protected override void ShowRows()
+        void ShowRows()
         {
             string[] totals = Classes.Items.allItemsEarningsBetween(dgv, dtp_From.Value, dtp_To.Value, Kinds[cmb_Filter.SelectedItem.ToString()],
                 lbl_ItemId.Text != "" ? lbl_ItemId.Text : lbl_CategoryId.Text, lbl_AccountId.Text, long.TryParse(lbl_ProjectId.Text, out long project) ? project : 0,

@@ -12,11 +12,11 @@ namespace SelveLor.Items
 
         public EarningsByItemsColorSize(int filterIndex, string itemId) : base(filterIndex, itemId)
         {
-            P1.Height += 40;
-            dgv.Top += 40;
-            dgv.Height -= 40;
-            txt_Color = Filter("اللون", new TextBox { Name = "txt_Color" }, 0, 3);
-            txt_Size = Filter("المقاس", new TextBox { Name = "txt_Size" }, 1, 3);
+            P1.Height += 55;
+            dgv.Top += 55;
+            dgv.Height -= 55;
+            txt_Color = Box("txt_Color", "اللون");
+            txt_Size = Box("txt_Size", "المقاس");
         }
 
         protected override string Color => txt_Color.Text.Trim();

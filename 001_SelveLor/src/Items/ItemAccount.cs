@@ -2,7 +2,6 @@ using System.Linq;
 using System.Windows.Forms;
 using SelveLor.Classes;
 using SelveLor.Global;
-using SelveLor.Style;
 
 namespace SelveLor.Items
 {
@@ -11,30 +10,31 @@ namespace SelveLor.Items
     /// which the item card's suppliers tab also keeps): the items of the chosen account with its note and
     /// price for each; an item added or saved again with them, or taken off.
     /// </summary>
-    public class ItemAccount : ItemReport
+    public class ItemAccount : Style.PlainScreen
     {
         readonly Label lbl_AccountId, lbl_ItemId;
         readonly TextBox txt_Note, txt_Price;
 
-        public ItemAccount() : base(100, false)
+        public ItemAccount() : base("", 1)
         {
-            lbl_AccountId = Searcher(Functions.getLangStr("Supplier", ""), "AccountId", "AccountChild", 0, 0);
-            lbl_ItemId = Searcher(Functions.getLangStr("ItemName", ""), "ItemId", "item", 1, 0);
-            txt_Note = Filter(Functions.getLangStr("Note", ""), new TextBox { Name = "txt_Note" }, 0, 1);
-            txt_Price = Filter(Functions.getLangStr("Price", ""), new TextBox { Name = "txt_Price" }, 1, 1);
+            lbl_AccountId = Account("AccountId", Functions.getLangStr("Supplier", ""), "AccountChild");
+            lbl_ItemId = Account("ItemId", Functions.getLangStr("ItemName", ""), "item");
+            txt_Note = Box("txt_Note", Functions.getLangStr("Note", ""));
+            txt_Price = Box("txt_Price", Functions.getLangStr("Price", ""));
             lbl_AccountId.TextChanged += (s, e) => ShowRows();
-            AddButton("btn_Add", Functions.getLangStr("Save", ""), Properties.Resources.FunNew, Add);
-            AddButton("btn_Delete", Functions.getLangStr("Delete", ""), Properties.Resources.DeleteIco, Delete);
+            Button("btn_Add", Functions.getLangStr("Save", ""), Properties.Resources.FunNew, Add);
+            Button("btn_Delete", Functions.getLangStr("Delete", ""), Properties.Resources.DeleteIco, Delete);
+            BackButton(Functions.getLangStr("Back", ""));
         }
 
-        protected override void ShowRows() => dgv.DataSource = ItemAccounts.GetItemAccount(lbl_AccountId.Text);
+        void ShowRows() => dgv.DataSource = ItemAccounts.GetItemAccount(lbl_AccountId.Text);
 
         void Add()
         {
             double price = 0;
             if (lbl_AccountId.Text == "" || lbl_ItemId.Text == "" || (txt_Price.Text.Trim() != "" && !double.TryParse(txt_Price.Text, out price)))
             {
-                ControlsStyle.StatusBarStyle(PP, "اختر المورد والصنف وسعره", true, 20, 850, 60, 488, 2000);
+                Message("اختر المورد والصنف وسعره");
                 return;
             }
             ItemAccounts row = new ItemAccounts { ItemAccountId = lbl_AccountId.Text, theItemId = lbl_ItemId.Text, ItemNote = txt_Note.Text, ItemPrice = price };

@@ -10,23 +10,26 @@ namespace SelveLor.Items
     /// colour (the colour's name after its mark █, as the invoice lines keep it), a column for each size,
     /// and their totals.
     /// </summary>
-    public class ItemColSizeReport : ItemReport
+    public class ItemColSizeReport : Style.PlainScreen
     {
         readonly Label lbl_ItemId;
 
-        public ItemColSizeReport(string itemId) : base(60)
+        public ItemColSizeReport(string itemId) : base("", 1)
         {
-            lbl_ItemId = Searcher("الصنف", "Item", "item", 0, 0);
+            lbl_ItemId = Account("Item", "الصنف", "item");
+            Field("", lbl_Total);
+            Button("btn_Show", "عرض", Properties.Resources.FunSearch, ShowRows);
+            BackButton(Global.Functions.getLangStr("Back", ""));
             lbl_ItemId.Text = itemId ?? "";
             P1.Controls["txt_Item"].Text = Classes.Items.retreiveItemString(lbl_ItemId.Text);
             lbl_ItemId.TextChanged += (s, e) => ShowRows();
             if (lbl_ItemId.Text != "") ShowRows();
         }
 
-        protected override void ShowRows()
+        void ShowRows()
         {
             DataTable lines = Table("SELECT TRIM(SUBSTR(IFNULL(Color, ''), LOCATE('█', IFNULL(Color, '')) + 1)), IFNULL(Size, ''), SUM(Quantity) FROM invoicesdet " +
-                "WHERE theItemId = @item GROUP BY 1, 2 ORDER BY 1, 2;", ("@item", lbl_ItemId.Text));
+                "WHERE theItemId = @item GROUP BY 1, 2 ORDER BY 1, 2;", "@item", lbl_ItemId.Text);
             DataTable dt = new DataTable();
             dt.Columns.Add("اللون");
             string[] sizes = lines.Rows.Cast<DataRow>().Select(r => r[1].ToString()).Distinct().OrderBy(x => x).ToArray();

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 using MySql.Data.MySqlClient;
 using SelveLor.Classes.Database;
-using SelveLor.Style;
 
 namespace SelveLor.Items
 {
@@ -14,23 +13,25 @@ namespace SelveLor.Items
     /// purchases (Items.UpdateItemsCost: their average with the option Item-Costs-Added-Factor "Y-...",
     /// else its last purchase).
     /// </summary>
-    public class ItemCostRepair : ItemReport
+    public class ItemCostRepair : Style.PlainScreen
     {
         readonly Label lbl_ItemId, lbl_CategoryId;
 
-        public ItemCostRepair() : base(60)
+        public ItemCostRepair() : base("", 1)
         {
-            lbl_ItemId = Searcher("الصنف", "Item", "item", 0, 0);
-            lbl_CategoryId = Searcher("الفئة", "Category", "ItemParent", 1, 0);
-            AddButton("btn_Repair", "تعديل التكلفة", Properties.Resources.Process, Repair);
+            lbl_ItemId = Account("Item", "الصنف", "item");
+            lbl_CategoryId = Account("Category", "الفئة", "ItemParent");
+            Button("btn_Show", "عرض", Properties.Resources.FunSearch, ShowRows);
+            Button("btn_Repair", "تعديل التكلفة", Properties.Resources.Process, Repair);
+            BackButton(Global.Functions.getLangStr("Back", ""));
             ShowRows();
         }
 
         DataTable Listed() => Table("SELECT ItemId AS 'رقم الصنف', ItemString AS 'اسم الصنف', ItemCost AS 'التكلفة' FROM items WHERE ItemId <> '0' AND IFNULL(ItemType, '') <> 'c_cont' " +
             "AND IFNULL(isActive, 'Y') = 'Y' AND (@item = '' OR ItemId = @item) AND ItemId LIKE CONCAT(@category, '%') ORDER BY ItemId;",
-            ("@item", lbl_ItemId.Text), ("@category", lbl_CategoryId.Text));
+            "@item", lbl_ItemId.Text, "@category", lbl_CategoryId.Text);
 
-        protected override void ShowRows() => dgv.DataSource = Listed();
+        void ShowRows() => dgv.DataSource = Listed();
 
         void Repair()
         {
@@ -42,11 +43,11 @@ namespace SelveLor.Items
                 foreach (string id in ids)
                 {
                     object last = Table("SELECT MAX(d.theInvoiceId) FROM invoicesdet AS d JOIN invoices AS i ON i.InvoiceId = d.theInvoiceId " +
-                        "WHERE d.theItemId = @item AND i.InvoiceType = 'Buy' AND i.ManualId != '***';", ("@item", id)).Rows[0][0];
+                        "WHERE d.theItemId = @item AND i.InvoiceType = 'Buy' AND i.ManualId != '***';", "@item", id).Rows[0][0];
                     if (last != DBNull.Value)
                         Classes.Items.UpdateItemsCost("'" + MySqlHelper.EscapeString(id) + "'", last.ToString());
                 }
-            ControlsStyle.StatusBarStyle(PP, "تم تعديل التكلفة بنجاح", false, 20, 850, 60, 488, 2000);
+            Message("تم تعديل التكلفة بنجاح", false);
             ShowRows();
         }
     }

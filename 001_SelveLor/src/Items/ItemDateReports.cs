@@ -10,24 +10,26 @@ namespace SelveLor.Items
     /// their bought, sold and remaining counts (ItemDate.GetStoreItemsDate), the sold-out ones too when
     /// asked. MainForm opens it for "ItemsDateReport" + the item (and "*" and the date).
     /// </summary>
-    public class ItemDateReports : ItemReport
+    public class ItemDateReports : Style.PlainScreen
     {
         readonly Label lbl_ItemId, lbl_CategoryId;
         readonly DateTimePicker dtp_Date;
         readonly CheckBox chk_Sold;
 
-        public ItemDateReports(string itemId, string date) : base(100)
+        public ItemDateReports(string itemId, string date) : base("", 1)
         {
-            lbl_ItemId = Searcher("الصنف", "Item", "item", 0, 0);
-            lbl_CategoryId = Searcher("الفئة", "Category", "ItemParent", 1, 0);
-            dtp_Date = DateFilter("ينتهي حتى", "dtp_Date", DateTime.TryParse(date, out DateTime until) ? until : DateTime.Today.AddMonths(1), 0, 1);
-            chk_Sold = Filter("المباعة أيضاً", new CheckBox { Name = "chk_Sold" }, 1, 1);
+            lbl_ItemId = Account("Item", "الصنف", "item");
+            lbl_CategoryId = Account("Category", "الفئة", "ItemParent");
+            dtp_Date = Date("dtp_Date", "ينتهي حتى", DateTime.TryParse(date, out DateTime until) ? until : DateTime.Today.AddMonths(1));
+            chk_Sold = Field("المباعة أيضاً", new CheckBox { Name = "chk_Sold" });
+            Button("btn_Show", "عرض", Properties.Resources.FunSearch, ShowRows);
+            BackButton(Global.Functions.getLangStr("Back", ""));
             lbl_ItemId.Text = itemId ?? "";
             P1.Controls["txt_Item"].Text = Classes.Items.retreiveItemString(lbl_ItemId.Text);
             if (lbl_ItemId.Text != "") ShowRows();
         }
 
-        protected override void ShowRows()
+        void ShowRows()
         {
             string prefix = lbl_ItemId.Text != "" ? lbl_ItemId.Text : lbl_CategoryId.Text != "" ? lbl_CategoryId.Text : "0";
             dgv.DataSource = ItemDate.GetStoreItemsDate(prefix, dtp_Date.Value, chk_Sold.Checked);

@@ -11,17 +11,20 @@ namespace SelveLor.Items
     /// dates, of one account or all, with what came in and went out and the balance after it, starting
     /// from the balance before the first date.
     /// </summary>
-    public class ItemDetails : ItemReport
+    public class ItemDetails : Style.PlainScreen
     {
         readonly Label lbl_ItemId, lbl_AccountId;
         readonly DateTimePicker dtp_From, dtp_To;
 
-        public ItemDetails(string itemId, string accountId)
+        public ItemDetails(string itemId, string accountId) : base("", 2)
         {
-            lbl_ItemId = Searcher("الصنف", "Item", "item", 0, 0);
-            lbl_AccountId = Searcher(Functions.getLangStr("AccountName", ""), "Account", "Account", 1, 0);
-            dtp_From = DateFilter("من تاريخ", "dtp_From", DateTime.Today.AddMonths(-1), 0, 1);
-            dtp_To = DateFilter("إلى تاريخ", "dtp_To", DateTime.Today.AddDays(1).AddSeconds(-1), 1, 1);
+            lbl_ItemId = Account("Item", "الصنف", "item");
+            lbl_AccountId = Account("Account", Functions.getLangStr("AccountName", ""), "Account");
+            dtp_From = Date("dtp_From", "من تاريخ", DateTime.Today.AddMonths(-1));
+            dtp_To = Date("dtp_To", "إلى تاريخ", DateTime.Today.AddDays(1).AddSeconds(-1));
+            Field("", lbl_Total);
+            Button("btn_Show", "عرض", Properties.Resources.FunSearch, ShowRows);
+            BackButton(Functions.getLangStr("Back", ""));
             itemId = itemId ?? "";
             lbl_ItemId.Text = itemId.StartsWith("D") ? itemId.Substring(1) : itemId;
             P1.Controls["txt_Item"].Text = Classes.Items.retreiveItemString(lbl_ItemId.Text);
@@ -30,16 +33,14 @@ namespace SelveLor.Items
             if (lbl_ItemId.Text != "") ShowRows();
         }
 
-        protected override void ShowRows()
+        void ShowRows()
         {
             const string filter = "FROM invoicesdet AS d JOIN invoices AS i ON i.InvoiceId = d.theInvoiceId WHERE d.theItemId = @item AND (@acc = '' OR i.theAccountId = @acc) ";
-            var item = ("@item", (object)lbl_ItemId.Text);
-            var account = ("@acc", (object)lbl_AccountId.Text);
-            var from = ("@from", (object)dtp_From.Value);
-            double balance = Convert.ToDouble(Table("SELECT IFNULL(SUM(d.Quantity), 0) " + filter + "AND i.InvoiceDate < @from;", item, account, from).Rows[0][0]);
+            object[] values = { "@item", lbl_ItemId.Text, "@acc", lbl_AccountId.Text, "@from", dtp_From.Value, "@to", dtp_To.Value };
+            double balance = Convert.ToDouble(Table("SELECT IFNULL(SUM(d.Quantity), 0) " + filter + "AND i.InvoiceDate < @from;", values).Rows[0][0]);
             DataTable lines = Table("SELECT i.InvoiceId, DATE_FORMAT(i.InvoiceDate, '%Y-%m-%d'), i.InvoiceType, IFNULL(a.AccountString, ''), d.Quantity, d.Price " +
                 filter.Replace("WHERE", "LEFT JOIN accounts AS a ON a.AccountId = i.theAccountId WHERE") + "AND i.InvoiceDate BETWEEN @from AND @to ORDER BY i.InvoiceDate, i.InvoiceId, d.DetId;",
-                item, account, from, ("@to", dtp_To.Value));
+                values);
             DataTable dt = new DataTable();
             foreach (string c in new[] { "رقم الفاتورة", "التاريخ", "النوع", "الحساب", "وارد", "صادر", "السعر", "الرصيد" }) dt.Columns.Add(c);
             dt.Rows.Add("", "", "رصيد سابق", "", "", "", "", Math.Round(balance, 3));

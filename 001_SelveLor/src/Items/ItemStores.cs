@@ -9,15 +9,17 @@ namespace SelveLor.Items
     /// "ItemsStoresOrder") what each kind of invoice moved and the open orders hold
     /// (Items.ItemQuantityOrderInvoice).
     /// </summary>
-    public class ItemStores : ItemReport
+    public class ItemStores : Style.PlainScreen
     {
         readonly Label lbl_ItemId;
         readonly bool order;
 
-        public ItemStores(string itemId, bool order = false) : base(60)
+        public ItemStores(string itemId, bool order = false) : base("", 1)
         {
             this.order = order;
-            lbl_ItemId = Searcher("الصنف", "Item", "item", 0, 0);
+            lbl_ItemId = Account("Item", "الصنف", "item");
+            Button("btn_Show", "عرض", Properties.Resources.FunSearch, ShowRows);
+            BackButton(Global.Functions.getLangStr("Back", ""));
             lbl_ItemId.Text = itemId ?? "";
             P1.Controls["txt_Item"].Text = Classes.Items.retreiveItemString(lbl_ItemId.Text);
             lbl_ItemId.TextChanged += (s, e) => ShowRows();
@@ -26,7 +28,7 @@ namespace SelveLor.Items
             if (lbl_ItemId.Text != "") ShowRows();
         }
 
-        protected override void ShowRows()
+        void ShowRows()
         {
             dgv.DataSource = order ? Classes.Items.ItemQuantityOrderInvoice(lbl_ItemId.Text)
                 : Classes.Items.ItemsParentStores("'" + MySqlHelper.EscapeString(lbl_ItemId.Text) + "'");

@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using SelveLor.Global;
-using SelveLor.Style;
 
 namespace SelveLor.Items
 {
@@ -9,20 +8,21 @@ namespace SelveLor.Items
     /// documents name them), searched as the deleted accounts are; "استرداد" gives the chosen one back
     /// to its category.
     /// </summary>
-    public class ItemsDeleted : ItemReport
+    public class ItemsDeleted : Style.PlainScreen
     {
         readonly TextBox txt_SearchString;
 
-        public ItemsDeleted() : base(60, false)
+        public ItemsDeleted() : base("", 1)
         {
-            txt_SearchString = Filter(Functions.getLangStr("searchWords", ""), new TextBox { Name = "txt_SearchString" }, 0, 0);
+            txt_SearchString = Box("txt_SearchString", Functions.getLangStr("searchWords", ""));
             txt_SearchString.TextChanged += (s, e) => ShowRows();
             // The list follows the search as it is typed; the button gives the chosen item back.
-            AddButton("btn_Restore", "استرداد", Properties.Resources.Refresh, Restore);
+            Button("btn_Restore", "استرداد", Properties.Resources.Refresh, Restore);
+            BackButton(Functions.getLangStr("Back", ""));
             ShowRows();
         }
 
-        protected override void ShowRows()
+        void ShowRows()
         {
             dgv.DataSource = Classes.Items.itemsSearcher(txt_SearchString.Text, 50, false, true, "N");
         }
@@ -34,7 +34,7 @@ namespace SelveLor.Items
             Classes.Items item = Classes.Items.retreiveItem(dgv.CurrentRow.Cells[0].Value.ToString());
             item.isActive = 'Y';
             item.update();
-            ControlsStyle.StatusBarStyle(PP, "تم الاسترداد بنجاح", false, 20, 850, 60, 488, 2000);
+            Message("تم الاسترداد بنجاح", false);
             ShowRows();
         }
     }

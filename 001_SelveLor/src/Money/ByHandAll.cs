@@ -20,7 +20,6 @@ namespace SelveLor.Money
         readonly TextBox txt_Search;
         readonly DateTimePicker txt_Date1, txt_Date2;
         readonly ComboBox cmb_Kind;
-        readonly Label lbl_Total = new Label { Name = "lbl_Total" };
 
         public ByHandAll(string type, string filter) : base("مستندات القيد", 2)
         {
@@ -33,9 +32,7 @@ namespace SelveLor.Money
             cmb_Kind.Enabled = type == _Type2;
             lbl_AccId = Account("AccId", "الحساب", "Account", filter);
             ((TextBox)lbl_AccId.Tag).Enabled = type == _Type2 || type == "الكل";
-            lbl_Total.Bounds = new System.Drawing.Rectangle(P1.Width - 424, 5 + 55 + 22, 200, 25);
-            lbl_Total.ForeColor = System.Drawing.Color.White;
-            P1.Controls.Add(lbl_Total);
+            Field("", lbl_Total);
             Button("btn_Show", "عرض", Properties.Resources.FunSearch, ShowRows);
             Button("btn_New", "جديد", Properties.Resources.FunNew, () =>
                 Open(type == _Type2 ? "MoneyIn" : type == _Type3 ? "ChecksOperations" : "MoneyByHandNew", type == _Type2 ? "سند قبض" : "قيد جديد"));

@@ -15,7 +15,6 @@ namespace SelveLor.Money
         readonly ComboBox cmb_Kind;
         readonly DateTimePicker txt_Date1, txt_Date2;
         readonly TextBox txt_Search;
-        readonly Label lbl_Total = new Label { Name = "lbl_Total", ForeColor = System.Drawing.Color.White };
 
         /// <param name="kind">the kind shown first: 0 to 3 one of the four kinds, any other all</param>
         public IncomesOutcomes(int mode, int kind) : base("الإيرادات والمصاريف", 2)

@@ -14,7 +14,6 @@ namespace SelveLor.RentingCars
         readonly Label lbl_AccId;
         readonly ComboBox cmb_Type, cmb_Status;
         readonly DateTimePicker txt_Date1, txt_Date2;
-        readonly Label lbl_Total = new Label { Name = "lbl_Total", ForeColor = System.Drawing.Color.White };
 
         public MoneyAllRent() : base("التأجيرات", 2)
         {

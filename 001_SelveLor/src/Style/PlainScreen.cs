@@ -22,6 +22,8 @@ namespace SelveLor.Style
         protected readonly Panel P1 = new Panel { Name = "P1" };
         public readonly DataGridView dgv = new DataGridView { Name = "dgv" };
         protected readonly Label lbl_Message = new Label { Name = "lbl_Message", ForeColor = Color.White, TextAlign = ContentAlignment.MiddleCenter };
+        /// <summary>The screen's totals, a field of the card where the screen puts it.</summary>
+        protected readonly Label lbl_Total = new Label { Name = "lbl_Total", ForeColor = Color.White };
         int fields, buttons;
         readonly int gridTop;
         string[] hidden = new string[0];

@@ -11,17 +11,20 @@ namespace SelveLor.Items.ItemHesba
     /// invoice of the item (Invoices.HesbaAllInvoices), to whom it was sold, the item's quantity and
     /// value in it, with their totals.
     /// </summary>
-    public class HesbaAccountsInvoice : ItemReport
+    public class HesbaAccountsInvoice : Style.PlainScreen
     {
         readonly Label lbl_ItemId;
 
-        public HesbaAccountsInvoice() : base(60)
+        public HesbaAccountsInvoice() : base("", 1)
         {
-            lbl_ItemId = Searcher("الصنف", "Item", "item", 0, 0);
+            lbl_ItemId = Account("Item", "الصنف", "item");
+            Field("", lbl_Total, 2);
+            Button("btn_Show", "عرض", Properties.Resources.FunSearch, ShowRows);
+            BackButton(Global.Functions.getLangStr("Back", ""));
             lbl_ItemId.TextChanged += (s, e) => ShowRows();
         }
 
-        protected override void ShowRows()
+        void ShowRows()
         {
             DataTable dt = new DataTable();
             foreach (string c in new[] { "رقم الفاتورة", "التاريخ", "الحساب", "الكمية", "القيمة" }) dt.Columns.Add(c);

@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using SelveLor.Global;
-using SelveLor.Style;
 
 namespace SelveLor.Items.ItemLastPriceManage
 {
@@ -10,14 +9,14 @@ namespace SelveLor.Items.ItemLastPriceManage
     /// the items of the category, Item_Privilage): an item or a category is added, switched on or off in
     /// the list, or taken off it.
     /// </summary>
-    public class ItemLastPriceManage : ItemReport
+    public class ItemLastPriceManage : Style.PlainScreen
     {
         readonly Label lbl_ItemId;
 
-        public ItemLastPriceManage() : base(60, false)
+        public ItemLastPriceManage() : base("", 1)
         {
-            lbl_ItemId = Searcher(Functions.getLangStr("ItemName", ""), "ItemId", "item", 0, 0);
-            Searcher(Functions.getLangStr("Category", ""), "Category", "ItemParent", 1, 0, lbl_ItemId);
+            lbl_ItemId = Account("ItemId", Functions.getLangStr("ItemName", ""), "item");
+            Searcher("txt_Category", Functions.getLangStr("Category", ""), lbl_ItemId, "ItemParent");
             dgv.ReadOnly = false;
             dgv.Columns.Add("theItemId", Functions.getLangStr("ItemId", ""));
             dgv.Columns.Add("ItemString", Functions.getLangStr("ItemName", ""));
@@ -29,12 +28,13 @@ namespace SelveLor.Items.ItemLastPriceManage
                 if (e.RowIndex >= 0 && e.ColumnIndex == 2)
                     Save(dgv.Rows[e.RowIndex].Cells[0].Value.ToString(), (bool)dgv.Rows[e.RowIndex].Cells[2].Value);
             };
-            AddButton("btn_Add", Functions.getLangStr("Add", ""), Properties.Resources.FunNew, Add);
-            AddButton("btn_Delete", Functions.getLangStr("Delete", ""), Properties.Resources.DeleteIco, Delete);
+            Button("btn_Add", Functions.getLangStr("Add", ""), Properties.Resources.FunNew, Add);
+            Button("btn_Delete", Functions.getLangStr("Delete", ""), Properties.Resources.DeleteIco, Delete);
+            BackButton(Functions.getLangStr("Back", ""));
             ShowRows();
         }
 
-        protected override void ShowRows()
+        void ShowRows()
         {
             dgv.Rows.Clear();
             foreach (Classes.ItemLastPriceManage row in Classes.ItemLastPriceManage.AllItemLastPriceManage())
@@ -48,7 +48,7 @@ namespace SelveLor.Items.ItemLastPriceManage
             string id = lbl_ItemId.Text.Trim();
             if (id == "" || Classes.Items.retreiveItem(id) == null)
             {
-                ControlsStyle.StatusBarStyle(PP, "اختر الصنف أو الفئة", true, 20, 850, 60, 488, 2000);
+                Message("اختر الصنف أو الفئة");
                 return;
             }
             Save(id, true);

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Windows.Forms;
 using SelveLor.Classes;
 using SelveLor.Global;
-using SelveLor.Style;
 
 namespace SelveLor.Items.ItemPairs
 {
@@ -12,22 +11,23 @@ namespace SelveLor.Items.ItemPairs
     /// that its card saves (option Update-Item-Pairs). A twin is paired both ways, so that either
     /// card's prices reach the other; taking it off the list unpairs both.
     /// </summary>
-    public class ItemPairs : ItemReport
+    public class ItemPairs : Style.PlainScreen
     {
         readonly Label lbl_ItemId, lbl_PairId;
 
-        public ItemPairs() : base(60, false)
+        public ItemPairs() : base("", 1)
         {
-            lbl_ItemId = Searcher(Functions.getLangStr("ItemName", ""), "ItemId", "item", 0, 0);
-            lbl_PairId = Searcher("الصنف التوأم", "PairId", "item", 1, 0);
+            lbl_ItemId = Account("ItemId", Functions.getLangStr("ItemName", ""), "item");
+            lbl_PairId = Account("PairId", "الصنف التوأم", "item");
             lbl_ItemId.TextChanged += (s, e) => ShowRows();
             dgv.DataBindingComplete += (s, e) => dgv.Columns[0].Visible = false;
-            AddButton("btn_Add", Functions.getLangStr("Add", ""), Properties.Resources.FunNew, Add);
-            AddButton("btn_Delete", Functions.getLangStr("Delete", ""), Properties.Resources.DeleteIco, Delete);
+            Button("btn_Add", Functions.getLangStr("Add", ""), Properties.Resources.FunNew, Add);
+            Button("btn_Delete", Functions.getLangStr("Delete", ""), Properties.Resources.DeleteIco, Delete);
+            BackButton(Functions.getLangStr("Back", ""));
         }
 
         /// <summary>The twins of the chosen item.</summary>
-        protected override void ShowRows()
+        void ShowRows()
         {
             DataTable dt = new DataTable();
             dt.Columns.Add("Id", typeof(long));
@@ -45,7 +45,7 @@ namespace SelveLor.Items.ItemPairs
                 : ItemsPairs.AllItemsPairs(item).Any(p => p.theItemId == twin) ? "الصنف التوأم موجود سابقا" : null;
             if (error != null)
             {
-                ControlsStyle.StatusBarStyle(PP, error, true, 20, 850, 60, 488, 2000);
+                Message(error);
                 return;
             }
             new ItemsPairs { ItemId = item, theItemId = twin }.insert();

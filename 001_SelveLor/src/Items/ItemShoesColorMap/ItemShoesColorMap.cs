@@ -2,7 +2,6 @@ using System.Linq;
 using System.Windows.Forms;
 using SelveLor.Classes;
 using SelveLor.Global;
-using SelveLor.Style;
 
 namespace SelveLor.Items.ItemShoesColorMap
 {
@@ -12,25 +11,26 @@ namespace SelveLor.Items.ItemShoesColorMap
     /// numbers, which the invoices read when the barcode is scanned (ItemsShoesMap.GetItemsMap). Saving
     /// keeps the rows of the list as the item's barcodes; a barcode that another item holds is refused.
     /// </summary>
-    public class ItemShoesColorMap : ItemReport
+    public class ItemShoesColorMap : Style.PlainScreen
     {
         readonly Label lbl_ItemId;
 
-        public ItemShoesColorMap(string itemId) : base(60, false)
+        public ItemShoesColorMap(string itemId) : base("", 1)
         {
-            lbl_ItemId = Searcher(Functions.getLangStr("ItemName", ""), "ItemId", "item", 0, 0);
+            lbl_ItemId = Account("ItemId", Functions.getLangStr("ItemName", ""), "item");
             dgv.ReadOnly = false;
             dgv.AllowUserToAddRows = dgv.AllowUserToDeleteRows = true;
             dgv.Columns.Add("Barcode", Functions.getLangStr("Barcode", ""));
             dgv.Columns.Add("Color", "اللون");
             dgv.Columns.Add("Size", "المقاس");
             lbl_ItemId.TextChanged += (s, e) => ShowRows();
-            AddButton("btn_Save", Functions.getLangStr("Save", ""), Properties.Resources.FunSave, Save);
+            Button("btn_Save", Functions.getLangStr("Save", ""), Properties.Resources.FunSave, Save);
+            BackButton(Functions.getLangStr("Back", ""));
             lbl_ItemId.Text = itemId ?? "";
             P1.Controls["txt_ItemId"].Text = Classes.Items.retreiveItemString(lbl_ItemId.Text);
         }
 
-        protected override void ShowRows()
+        void ShowRows()
         {
             dgv.Rows.Clear();
             foreach (ItemsShoesMap map in ItemsShoesMap.retreiveItemsShoesMap(lbl_ItemId.Text))
@@ -50,12 +50,12 @@ namespace SelveLor.Items.ItemShoesColorMap
                     .Select(m => "الباركود " + m.Barcode + " لصنف آخر").FirstOrDefault();
             if (error != null)
             {
-                ControlsStyle.StatusBarStyle(PP, error, true, 20, 850, 60, 488, 2000);
+                Message(error);
                 return;
             }
             ItemsShoesMap.delete(lbl_ItemId.Text);
             rows.ForEach(r => r.insert());
-            ControlsStyle.StatusBarStyle(PP, "تم الحفظ", false, 20, 850, 60, 488, 2000);
+            Message("تم الحفظ", false);
             ShowRows();
         }
     }

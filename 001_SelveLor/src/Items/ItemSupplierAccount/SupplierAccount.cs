@@ -3,7 +3,6 @@ using System.Linq;
 using System.Windows.Forms;
 using SelveLor.Classes;
 using SelveLor.Global;
-using SelveLor.Style;
 
 namespace SelveLor.Items.ItemSupplierAccount
 {
@@ -12,23 +11,24 @@ namespace SelveLor.Items.ItemSupplierAccount
     /// the chosen account (all the suppliers' rows while none is chosen), an item added to it or a row
     /// taken off.
     /// </summary>
-    public class SupplierAccount : ItemReport
+    public class SupplierAccount : Style.PlainScreen
     {
         readonly Label lbl_AccountId, lbl_ItemId;
 
-        public SupplierAccount() : base(60, false)
+        public SupplierAccount() : base("", 1)
         {
-            lbl_AccountId = Searcher(Functions.getLangStr("Supplier", ""), "AccountId", "AccountChild", 0, 0);
-            lbl_ItemId = Searcher(Functions.getLangStr("ItemName", ""), "ItemId", "item", 1, 0);
+            lbl_AccountId = Account("AccountId", Functions.getLangStr("Supplier", ""), "AccountChild");
+            lbl_ItemId = Account("ItemId", Functions.getLangStr("ItemName", ""), "item");
             lbl_AccountId.TextChanged += (s, e) => ShowRows();
             // The account's id (the list's fourth column) is not shown.
             dgv.DataBindingComplete += (s, e) => { if (dgv.Columns.Count > 3) dgv.Columns[3].Visible = false; };
-            AddButton("btn_Add", Functions.getLangStr("Add", ""), Properties.Resources.FunNew, Add);
-            AddButton("btn_Delete", Functions.getLangStr("Delete", ""), Properties.Resources.DeleteIco, Delete);
+            Button("btn_Add", Functions.getLangStr("Add", ""), Properties.Resources.FunNew, Add);
+            Button("btn_Delete", Functions.getLangStr("Delete", ""), Properties.Resources.DeleteIco, Delete);
+            BackButton(Functions.getLangStr("Back", ""));
             ShowRows();
         }
 
-        protected override void ShowRows() => dgv.DataSource = ItemSupplierAccounts.AllItemsPairsDT(lbl_AccountId.Text);
+        void ShowRows() => dgv.DataSource = ItemSupplierAccounts.AllItemsPairsDT(lbl_AccountId.Text);
 
         void Add()
         {
@@ -37,7 +37,7 @@ namespace SelveLor.Items.ItemSupplierAccount
                 : dgv.Rows.Cast<DataGridViewRow>().Any(r => r.Cells[2].Value.ToString() == Classes.Items.retreiveItemString(item)) ? "الصنف موجود سابقا" : null;
             if (error != null)
             {
-                ControlsStyle.StatusBarStyle(PP, error, true, 20, 850, 60, 488, 2000);
+                Message(error);
                 return;
             }
             new ItemSupplierAccounts { itemaccountid = account, theItemId = item }.insert();

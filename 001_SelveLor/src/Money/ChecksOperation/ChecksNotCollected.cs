@@ -17,7 +17,6 @@ namespace SelveLor.Money.ChecksOperation
         readonly int mode;
         readonly Label lbl_AccId;
         readonly DateTimePicker txt_Date;
-        readonly Label lbl_Total = new Label { Name = "lbl_Total", ForeColor = System.Drawing.Color.White };
 
         public ChecksNotCollected(int mode, string accountId) : base(mode == 1 ? "شيكات غير محصلة" : "شيكات راجعة", 1)
         {

@@ -15,7 +15,6 @@ namespace SelveLor.Money.ChecksOperation
         readonly Label lbl_AccId;
         readonly TextBox txt_Search;
         readonly DateTimePicker txt_Date1, txt_Date2;
-        readonly Label lbl_Total = new Label { Name = "lbl_Total", ForeColor = System.Drawing.Color.White };
 
         public OutChecks() : base("الشيكات المجيرة", 2)
         {

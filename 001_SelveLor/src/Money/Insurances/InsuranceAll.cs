@@ -16,7 +16,6 @@ namespace SelveLor.Money.Insurances
         readonly DateTimePicker txt_Date1, txt_Date2;
         readonly Label lbl_Client, lbl_Income;
         readonly TextBox txt_Type;
-        readonly Label lbl_Total = new Label { Name = "lbl_Total", ForeColor = System.Drawing.Color.White };
 
         public InsuranceAll() : base("التأمينات", 2)
         {

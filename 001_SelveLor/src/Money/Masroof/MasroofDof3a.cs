@@ -12,7 +12,7 @@ namespace SelveLor.Money.Masroof
     /// </summary>
     public class MasroofDof3a : Style.PlainScreen
     {
-        readonly Label lbl_Expense, lbl_Box, lbl_Total = new Label { Name = "lbl_Total", ForeColor = System.Drawing.Color.White };
+        readonly Label lbl_Expense, lbl_Box;
         readonly TextBox txt_Value, txt_Statement;
         readonly DateTimePicker txt_Date, txt_Date1, txt_Date2;
         const string Condition = " money.MoneyType = 'MasroofDof' AND ";
