@@ -21,7 +21,7 @@ namespace SelveLor.Admin
         readonly ComboBox cmb_Action = new ComboBox { Name = "cmb_Action", DropDownStyle = ComboBoxStyle.DropDownList, DisplayMember = "Value", ValueMember = "Key" };
         string transactionId = "";
 
-        public UserLog(string subname) : base("سجل التعديلات")
+        public UserLog(string subname) : base("سجل التعديلات", 2)
         {
             cmb_User.DataSource = new[] { new KeyValuePair<int, string>(0, "الكل") }.Concat(Users.GetUsersForLogin()).ToList();
             // The lists take their rows now, so that the kind of the log button's transaction is chosen below.
@@ -29,8 +29,8 @@ namespace SelveLor.Admin
             cmb_Type.DataSource = new Dictionary<string, string> { { "", "الكل" }, { "Money", "السندات" }, { "Invoice", "الفواتير" }, { "Order", "الطلبيات" },
                 { "Note", "الحجوزات" }, { "FilesTree", "الملفات" } }.ToList();
             cmb_Action.DataSource = new Dictionary<string, string> { { "", "الكل" }, { "Add", "اضافة" }, { "Edit", "تعديل" }, { "Print", "طباعة" } }.ToList();
-            Filter("النوع", cmb_Type, 240, 100);
-            Filter("الاجراء", cmb_Action, 130, 100);
+            Field("النوع", cmb_Type);
+            Field("الاجراء", cmb_Action);
             string[] parts = (subname ?? "").Split(GlobalVars.SEP, '|');
             if (parts[0] == "M") transactionId = "M";
             else if (parts.Length >= 3 && parts[2] != "")

@@ -61,7 +61,7 @@ namespace SelveLor.Style
             P1.Controls.Add(new Label { Text = caption, Bounds = new Rectangle(left, top, 200 + 212 * (span - 1), 20), ForeColor = Color.White, Font = ControlsStyle.coconFont[4] });
             control.Bounds = new Rectangle(left, top + 22, 200 + 212 * (span - 1), 25);
             control.Font = ControlsStyle.coconFont[4];
-            if (control is DateTimePicker picker) picker.Format = DateTimePickerFormat.Short;
+            if (control is DateTimePicker picker && picker.Format == DateTimePickerFormat.Long) picker.Format = DateTimePickerFormat.Short;
             P1.Controls.Add(control);
             fields += span;
             return control;
