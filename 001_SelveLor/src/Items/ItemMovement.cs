@@ -185,41 +185,32 @@ namespace SelveLor.Items
     }
 
     /// <summary>
-    /// The screen of a stock movement: its title, the movement's name, date, stores and note on the
-    /// top panel, and the save, delete and back buttons; the screens put their item lines between.
+    /// The screen of a stock movement, on the plain frame without its list: its title, the movement's
+    /// name, date, stores and note in one strip on the card, and the save, delete and back buttons; the
+    /// screens put their item lines between.
     /// </summary>
-    public class ItemMovementForm : Form
+    public class ItemMovementForm : Style.PlainScreen
     {
-        public Panel PP = new Panel { Dock = DockStyle.Fill, RightToLeft = RightToLeft.Yes };
-        protected readonly Label LLL = new Label { Name = "LLL" };
-        protected readonly Panel P1 = new Panel { Name = "P1", Bounds = new Rectangle(20, 45, 850, 60) };
         public readonly TextBox txt_String = new TextBox { Name = "txt_String" }, txt_Note = new TextBox { Name = "txt_Note" };
         public readonly DateTimePicker dtp_Date = new DateTimePicker { Name = "dtp_Date", Format = DateTimePickerFormat.Short };
-        public readonly CustomButton btn_Save = new CustomButton { Name = "btn_Save", labelText = "حفظ", Icon = Properties.Resources.FunSave, Location = new Point(810, 488) };
-        public readonly CustomButton btn_Delete = new CustomButton { Name = "btn_Delete", labelText = "حذف", Icon = Properties.Resources.DeleteIco, Location = new Point(730, 488) };
-        public readonly CustomButton btn_Back = new CustomButton { Name = "btn_Back", labelText = "رجوع", Icon = Properties.Resources.FunBack, Location = new Point(650, 488) };
+        public readonly CustomButton btn_Save;
         int right = 840;
 
-        protected ItemMovementForm(string title)
+        protected ItemMovementForm(string title) : base(title, 1, false)
         {
-            LLL.Text = title;
-            ControlsStyle.PanelBackground(PP, 0);
-            ControlsStyle.PanelBackground(P1, 1, 4);
-            PP.Controls.AddRange(new Control[] { LLL, P1, btn_Save, btn_Delete, btn_Back });
-            ControlsStyle.HeaderLabelStyle(LLL, P1);
             ControlsStyle.DateTimePicker_LangProblem(dtp_Date);
-            Field("البيان", txt_String, 180);
-            Field("التاريخ", dtp_Date, 110);
-            btn_Save.Click += (s, e) => Save();
-            btn_Delete.Click += (s, e) =>
+            StripField("البيان", txt_String, 180);
+            StripField("التاريخ", dtp_Date, 110);
+            btn_Save = Button("btn_Save", "حفظ", Properties.Resources.FunSave, Save);
+            Button("btn_Delete", "حذف", Properties.Resources.DeleteIco, () =>
             {
                 if (ScreenMessages.GetPanel("حذف", "هل تود حذف العملية؟", true, true, false)) Delete();
-            };
-            btn_Back.Click += (s, e) => Welcome.StartForm.myHome.TabClose(false);
+            });
+            BackButton();
         }
 
-        /// <summary>A box of the top panel under its caption, at the left of the ones before (the rest of the width for 0).</summary>
-        protected void Field(string caption, Control box, int width)
+        /// <summary>A box of the card's strip under its caption, at the left of the ones before (the rest of the width for 0).</summary>
+        protected void StripField(string caption, Control box, int width)
         {
             if (width == 0) width = right - 10;
             P1.Controls.Add(new Label { Text = caption, Bounds = new Rectangle(right - width, 3, width, 22), ForeColor = Color.White });
@@ -235,7 +226,7 @@ namespace SelveLor.Items
             long.TryParse(storeId, out id);
             Label lbl_StoreId = new Label { Name = "lbl_" + name, Visible = false, Text = id > 0 ? id.ToString() : "" };
             TextBox txt_Store = new TextBox { Name = "txt_" + name, Text = id > 0 ? Stores.retreiveStore(id, MySQLClass.cmd1)?.StoreString ?? "" : "" };
-            Field(caption, txt_Store, 160);
+            StripField(caption, txt_Store, 160);
             P1.Controls.Add(lbl_StoreId);
             new A_Searcher(P1, PP, txt_Store, lbl_StoreId, lbl_StoreId, null, "Store");
             return lbl_StoreId;
@@ -256,8 +247,6 @@ namespace SelveLor.Items
             foreach (Control c in controls) c.Enabled = false;
             btn_Save.Visible = false;
         }
-
-        protected void Message(string text, bool negative = true) => ControlsStyle.StatusBarStyle(PP, text, negative);
 
         protected virtual void Save() { }
         protected virtual void Delete() { }

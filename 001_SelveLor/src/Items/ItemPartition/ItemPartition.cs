@@ -24,7 +24,7 @@ namespace SelveLor.Items.ItemPartition
             if (partitionId > 0) partition = Classes.ItemPartition.RetrievePartition(partitionId);
             InvoicesDet first = partition?.InvoiceSell.InvoiceDetailList.FirstOrDefault();
             lbl_StoreId = StoreField("المخزن", "Store", first != null ? first.StoreId.ToString() : UserParameter.CurrentUser.DefStore);
-            Field("ملاحظات", txt_Note, 0);
+            StripField("ملاحظات", txt_Note, 0);
             Items = new ItemLines("Items", "الصنف المجزأ", PP, new Rectangle(450, 110, 420, 370));
             Parts = new ItemLines("Parts", "الأجزاء", PP, new Rectangle(20, 110, 420, 370));
             PP.Controls.AddRange(new System.Windows.Forms.Control[] { Items, Parts });

@@ -41,8 +41,8 @@ namespace SelveLor.Items.ItemProduction
             dumpProduction = null;
             InvoicesDet first = production?.InvoiceBuy?.InvoiceDetailList.FirstOrDefault() ?? production?.InvoiceSell?.InvoiceDetailList.FirstOrDefault();
             lbl_StoreId = StoreField("المخزن", "Store", first != null ? first.StoreId.ToString() : UserParameter.CurrentUser.DefStore);
-            Field("ملاحظات", txt_Note, 220);
-            Field("", BtnCostsFill, 0);
+            StripField("ملاحظات", txt_Note, 220);
+            StripField("", BtnCostsFill, 0);
             PP.Tag = "Production";
             Products = new ItemLines("Products", "الأصناف المنتجة", PP, new Rectangle(450, 110, 420, 370));
             Materials = new ItemLines("Materials", "المواد الخام", PP, new Rectangle(20, 110, 420, 370));

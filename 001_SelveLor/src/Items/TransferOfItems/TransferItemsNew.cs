@@ -40,7 +40,7 @@ namespace SelveLor.Items.TransferOfItems
             InvoicesDet from = transfer?.InvoiceSell?.InvoiceDetailList.FirstOrDefault(), to = transfer?.InvoiceBuy?.InvoiceDetailList.FirstOrDefault();
             lbl_StoreFrom = StoreField("من مخزن", "StoreFrom", from != null ? from.StoreId.ToString() : UserParameter.CurrentUser.DefStore);
             lbl_StoreTo = StoreField("إلى مخزن", "StoreTo", to != null ? to.StoreId.ToString() : "");
-            Field("ملاحظات", txt_Note, 0);
+            StripField("ملاحظات", txt_Note, 0);
             Lines = new ItemLines("Lines", "الأصناف", PP, new Rectangle(20, 110, 850, 370));
             PP.Controls.Add(Lines);
             txt_String.Text = "نقل داخلي";
