@@ -242,29 +242,30 @@ namespace SelveLor.Style
             return double.TryParse(box.Text.Trim(), out value);
         }
 
-        /// <summary>The rows of a query whose values are given as parameters (name, value, ...).</summary>
-        protected static DataTable Table(string sql, params object[] values)
+        /// <summary>The program's command set to the query, its values given as parameters (name, value, ...).</summary>
+        static MySqlCommand Command(string sql, object[] values)
         {
             MySqlCommand cmd = MySQLClass.cmd1;
             cmd.Parameters.Clear();
             for (int i = 0; i + 1 < values.Length; i += 2)
                 cmd.Parameters.AddWithValue((string)values[i], values[i + 1] ?? "");
             cmd.CommandText = sql;
+            return cmd;
+        }
+
+        /// <summary>The rows of a query whose values are given as parameters (name, value, ...).</summary>
+        protected static DataTable Table(string sql, params object[] values)
+        {
             var table = new DataTable();
-            new MySqlDataAdapter(cmd).Fill(table);
-            cmd.Parameters.Clear();
+            new MySqlDataAdapter(Command(sql, values)).Fill(table);
+            MySQLClass.cmd1.Parameters.Clear();
             return table;
         }
 
         protected static int Execute(string sql, params object[] values)
         {
-            MySqlCommand cmd = MySQLClass.cmd1;
-            cmd.Parameters.Clear();
-            for (int i = 0; i + 1 < values.Length; i += 2)
-                cmd.Parameters.AddWithValue((string)values[i], values[i + 1] ?? "");
-            cmd.CommandText = sql;
-            int n = cmd.ExecuteNonQuery();
-            cmd.Parameters.Clear();
+            int n = Command(sql, values).ExecuteNonQuery();
+            MySQLClass.cmd1.Parameters.Clear();
             return n;
         }
 
