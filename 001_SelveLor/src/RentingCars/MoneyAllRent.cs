@@ -14,7 +14,6 @@ namespace SelveLor.RentingCars
         readonly Label lbl_AccId;
         readonly ComboBox cmb_Type, cmb_Status;
         readonly DateTimePicker txt_Date1, txt_Date2;
-        readonly Label lbl_Total = new Label { Name = "lbl_Total", ForeColor = System.Drawing.Color.White };
 
         public MoneyAllRent() : base("التأجيرات", 2)
         {
@@ -38,7 +37,7 @@ namespace SelveLor.RentingCars
                 cmb_Status.SelectedIndex == 0 ? 'N' : cmb_Status.SelectedIndex == 1 ? 'Y' : 'X');
             Fill(rows, "ID");
             double total = 0;
-            foreach (DataRow r in rows.Rows) total += Amount(r["المجموع"]);
+            foreach (DataRow r in rows.Rows) total += Number(r["المجموع"]);
             lbl_Total.Text = total.ToString("0.00");
         }
 

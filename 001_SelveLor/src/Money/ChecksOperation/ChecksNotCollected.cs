@@ -17,7 +17,6 @@ namespace SelveLor.Money.ChecksOperation
         readonly int mode;
         readonly Label lbl_AccId;
         readonly DateTimePicker txt_Date;
-        readonly Label lbl_Total = new Label { Name = "lbl_Total", ForeColor = System.Drawing.Color.White };
 
         public ChecksNotCollected(int mode, string accountId) : base(mode == 1 ? "شيكات غير محصلة" : "شيكات راجعة", 1)
         {
@@ -45,7 +44,7 @@ namespace SelveLor.Money.ChecksOperation
                 rows = Check.ReturnChecks(lbl_AccId.Text, "0") ?? new DataTable();
             Fill(rows, "CheckId", "TYPE", "status");
             double total = 0;
-            foreach (DataRow r in rows.Rows) total += Amount(r[mode == 1 ? "المبلغ" : "القيمة"]);
+            foreach (DataRow r in rows.Rows) total += Number(r[mode == 1 ? "المبلغ" : "القيمة"]);
             lbl_Total.Text = total.ToString("0.00");
         }
 

@@ -15,7 +15,6 @@ namespace SelveLor.Money.ChecksOperation
         readonly Label lbl_AccId;
         readonly TextBox txt_Search;
         readonly DateTimePicker txt_Date1, txt_Date2;
-        readonly Label lbl_Total = new Label { Name = "lbl_Total", ForeColor = System.Drawing.Color.White };
 
         public OutChecks() : base("الشيكات المجيرة", 2)
         {
@@ -35,7 +34,7 @@ namespace SelveLor.Money.ChecksOperation
             DataTable rows = Check.OutChecks(lbl_AccId.Text, txt_Search.Text.Trim(), txt_Date1.Value.ToString(f), txt_Date2.Value.ToString(f)) ?? new DataTable();
             Fill(rows);
             double total = 0;
-            foreach (DataRow r in rows.Rows) total += Amount(r["المبلغ"]);
+            foreach (DataRow r in rows.Rows) total += Number(r["المبلغ"]);
             lbl_Total.Text = total.ToString("0.00");
         }
 

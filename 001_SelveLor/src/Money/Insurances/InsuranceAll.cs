@@ -16,7 +16,6 @@ namespace SelveLor.Money.Insurances
         readonly DateTimePicker txt_Date1, txt_Date2;
         readonly Label lbl_Client, lbl_Income;
         readonly TextBox txt_Type;
-        readonly Label lbl_Total = new Label { Name = "lbl_Total", ForeColor = System.Drawing.Color.White };
 
         public InsuranceAll() : base("التأمينات", 2)
         {
@@ -39,7 +38,7 @@ namespace SelveLor.Money.Insurances
                 txt_Type.Text.Trim(), lbl_Client.Text, lbl_Income.Text) ?? new DataTable();
             Fill(rows);
             double total = 0;
-            foreach (DataRow r in rows.Rows) total += Amount(r["قيمة التأمين"]);
+            foreach (DataRow r in rows.Rows) total += Number(r["قيمة التأمين"]);
             lbl_Total.Text = total.ToString("0.00");
         }
 
