@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 using SelveLor.Classes;
+using SelveLor.Items.ItemControls;
 using Xunit;
 
 namespace Enterprise.Tests
@@ -638,6 +639,68 @@ namespace Enterprise.Tests
             Control card = AdminProgram.Screen;
             Assert.Equal("0926", AdminProgram.Find<Label>(card, "lblParentId").Text);
             Assert.Equal("09260001", AdminProgram.Find<TextBox>(card, "txt_ItemId").Text);
+            AdminProgram.Home.TabClose(false);
+        }
+    
+
+        // A new item's card opened from the tree under the category, its type chosen from the types.
+        static Control NewCard(string category, string typeId, string typeName)
+        {
+            new ItemsTypes { ItemTypeId = typeId, ItemTypeString = typeName, OrderNum = 9, isActive = 'Y' }.insert();
+            Control tree = AdminProgram.Open("ItemsTree");
+            Tree(tree).SelectedNode = Tree(tree).Nodes.Find(category, true).Single();
+            Screens.Click(AdminProgram.Find<Control>(tree, "btn_Add"));
+            AdminProgram.Pump(null, 300);
+            Control card = AdminProgram.Screen;
+            AdminProgram.Find<ComboBox>(card, "cmb_ItemType").SelectedItem = typeName;
+            return card;
+        }
+
+        // The saved item's card again (the tree's Edit), the card before it closed.
+        static Control EditCard(string id)
+        {
+            AdminProgram.Home.TabClose(false);
+            Menu(AdminProgram.Screen, id, "Edit");
+            AdminProgram.Pump(null, 300);
+            return AdminProgram.Screen;
+        }
+
+        static System.Collections.Generic.List<T> Rows<T>(Control card, string panel) => AdminProgram.Find<Panel>(card, panel).Controls.OfType<T>().ToList();
+
+        // The recipe of a made item (type a_ProdAuto): two materials entered in its card's production
+        // tab are saved with it and shown when its card opens again; the production screen's materials
+        // button then fills them for the quantity made.
+        [Fact]
+        public void ARecipeEnteredInTheItemCardFillsTheProductionsMaterials()
+        {
+            Types();
+            Item("0930", "فئة الإنتاج", "0", "c_cont");
+            Item("09300001", "دقيق الكعك", "0930");
+            Item("09300002", "سكر الكعك", "0930");
+            Control card = NewCard("0930", "a_ProdAuto", "منتج");
+            var rows = Rows<ItemProductionControl>(card, "P111");
+            Assert.Equal(4, rows.Count);
+            rows[0].lbl_ItemId.Text = "09300001";
+            rows[0].txt_Quantity.Text = "0.25";
+            rows[1].lbl_ItemId.Text = "09300002";
+            rows[1].txt_Quantity.Text = "2";
+            AdminProgram.Find<TextBox>(card, "txt_ItemName").Text = "كعك";
+            Screens.Click(AdminProgram.Find<Control>(card, "btn_Add"));
+            string cake = Scalar("SELECT ItemId FROM items WHERE ItemString = 'كعك'");
+            Assert.Equal("09300001 0.25|09300002 2", Scalar($"SELECT GROUP_CONCAT(CONCAT(theItemId, ' ', Quantity) ORDER BY theItemId SEPARATOR '|') FROM itemsproduction WHERE RefItemId = '{cake}'"));
+
+            rows = Rows<ItemProductionControl>(EditCard(cake), "P111");
+            Assert.Equal(new[] { "دقيق الكعك 0.25", "سكر الكعك 2" }, rows.Take(2).Select(r => r.txt_ItemStr.Text + " " + r.getItemsProduction().Quantity));
+            AdminProgram.Home.TabClose(false);
+            AdminProgram.Home.TabClose(false);
+
+            Control production = AdminProgram.Open("ItemsProduction");
+            var products = Screens.Find<SelveLor.Items.ItemLines>(production, "Products");
+            products.lbl_ItemId.Text = cake;
+            products.txt_Quantity.Text = "4";
+            Screens.Click(products.btn_Add);
+            Screens.Find<Button>(production, "BtnCostsFill").PerformClick();
+            Assert.Equal(new[] { "09300001 1", "09300002 8" }, Screens.Find<SelveLor.Items.ItemLines>(production, "Materials").Lines.Select(l => l.Key + " " + l.Value).OrderBy(l => l));
             AdminProgram.Home.TabClose(false);
         }
     }

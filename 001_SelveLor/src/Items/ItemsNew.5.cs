@@ -464,6 +464,7 @@ namespace SelveLor.Items
                 SaveUnitEquivalents();
             if (ItemWeb)
                 SaveWebOptions();
+            SaveLists();
             if (PLIST != null && PLIST.Contains(P5) && txt_quant.Visible && (txt_quant.Text.Trim() != "" || !string.IsNullOrEmpty(ItemInvoice)))
             {
                 if (!CheckQuantity(ItemInvoice ?? "", ToDouble(txt_quant.Text), ToDouble(txt_price.Text), int.TryParse(UserParameter.CurrentUser.DefStore, out int store) ? store : 1))
@@ -568,6 +569,24 @@ namespace SelveLor.Items
                         price.insert();
                     else
                         price.update();
+                }
+            }
+        }
+
+        /// <summary>
+        /// The rows of the list tabs that the item's type shows, each list written again through its
+        /// data class: the recipe's materials (P11).
+        /// </summary>
+        private void SaveLists()
+        {
+            if (PLIST == null) return;
+            if (PLIST.Contains(P11))
+            {
+                ItemsProduction.delete(item.ItemId);
+                foreach (ItemsProduction material in IProdVScroll.MyControl.OfType<ItemProductionControl>().Select(r => r.getItemsProduction()).Where(m => m.theItemId != ""))
+                {
+                    material.RefItemId = item.ItemId;
+                    material.insert();
                 }
             }
         }

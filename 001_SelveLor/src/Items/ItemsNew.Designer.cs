@@ -1178,6 +1178,10 @@ namespace SelveLor.Items
             this.label48.Bounds = new System.Drawing.Rectangle(214, 5, 200, 25);
             this.label48.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             this.P11.Controls.Add(this.label48);
+            this.label45.Text = "الصنف";
+            this.label46.Text = "رقم الصنف";
+            this.label47.Text = "الوحدة";
+            this.label48.Text = "الكمية";
             this.label49.Bounds = new System.Drawing.Rectangle(10, 5, 200, 25);
             this.label49.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             this.P11.Controls.Add(this.label49);

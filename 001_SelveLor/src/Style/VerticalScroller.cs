@@ -28,6 +28,7 @@ namespace SelveLor.Style
             { "ItemShoes", "SelveLor.Items.ItemControls.ItemShoesControl" },
             { "ItemShoesNew", "SelveLor.Items.ItemControls.ItemShoesNewControl" },
             { "ItemUnitEquivalent", "SelveLor.Items.ItemControls.ItemUnitEquivalentControl" },
+            { "ItemsProduction", "SelveLor.Items.ItemControls.ItemProductionControl" },
             { "TReports", "SelveLor.LabReports.ReportsController.ReportsControl" },
             { "TComponents", "SelveLor.LabReports.ComponentsController.ComponentsControl" },
             { "TNormalRange", "SelveLor.LabReports.NormalRangeController.NormalRangeControl" },
