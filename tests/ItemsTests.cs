@@ -703,5 +703,51 @@ namespace Enterprise.Tests
             Assert.Equal(new[] { "09300001 1", "09300002 8" }, Screens.Find<SelveLor.Items.ItemLines>(production, "Materials").Lines.Select(l => l.Key + " " + l.Value).OrderBy(l => l));
             AdminProgram.Home.TabClose(false);
         }
+    
+        // The items that a gathered item (type a_Gathering) holds, entered in its card's gathering tab
+        // with their quantity and price, are saved with it (itemsgathering) and shown again; with the
+        // option Items-Collecting an item of another type keeps them as its collecting (itemscollecting).
+        [Fact]
+        public void GatheredItemsAreSavedWithTheirQuantityAndPrice()
+        {
+            Types();
+            Item("0931", "فئة التجميع", "0", "c_cont");
+            Item("09310001", "قلم", "0931");
+            Item("09310002", "دفتر", "0931");
+            Control card = NewCard("0931", "a_Gathering", "تجميع");
+            var rows = Rows<ItemGatheringControl>(card, "P8Gather");
+            rows[0].lbl_ItemId.Text = "09310001";
+            rows[0].txt_Quantity.Text = "3";
+            rows[0].txt_Price.Text = "1.5";
+            rows[1].lbl_ItemId.Text = "09310002";
+            rows[1].txt_Quantity.Text = "1";
+            rows[1].txt_Price.Text = "4";
+            AdminProgram.Find<TextBox>(card, "txt_ItemName").Text = "حقيبة مدرسية";
+            Screens.Click(AdminProgram.Find<Control>(card, "btn_Add"));
+            string bag = Scalar("SELECT ItemId FROM items WHERE ItemString = 'حقيبة مدرسية'");
+            Assert.Equal("09310001 3 1.5|09310002 1 4", Scalar($"SELECT GROUP_CONCAT(CONCAT_WS(' ', theItemId, Quantity, Price) ORDER BY theItemId SEPARATOR '|') FROM itemsgathering WHERE RefItemId = '{bag}'"));
+            rows = Rows<ItemGatheringControl>(EditCard(bag), "P8Gather");
+            Assert.Equal(new[] { "قلم 3", "دفتر 1" }, rows.Take(2).Select(r => r.txt_ItemStr.Text + " " + r.getItemsGathering().Quantity));
+            AdminProgram.Home.TabClose(false);
+            AdminProgram.Home.TabClose(false);
+
+            SelveLor.Classes.Database.SystemOptions.StoreOneOption("Items-Collecting", "Y");
+            try
+            {
+                card = NewCard("0931", "a_store", "مخزني");
+                rows = Rows<ItemGatheringControl>(card, "P8Gather");
+                rows[0].lbl_ItemId.Text = "09310002";
+                rows[0].txt_Quantity.Text = "2";
+                AdminProgram.Find<TextBox>(card, "txt_ItemName").Text = "دفتران";
+                Screens.Click(AdminProgram.Find<Control>(card, "btn_Add"));
+                string pair = Scalar("SELECT ItemId FROM items WHERE ItemString = 'دفتران'");
+                Assert.Equal("09310002 2", Scalar($"SELECT CONCAT_WS(' ', theItemId, Quantity) FROM itemscollecting WHERE RefItemId = '{pair}'"));
+                Assert.Equal("0", Scalar($"SELECT COUNT(*) FROM itemsgathering WHERE RefItemId = '{pair}'"));
+                Assert.Equal("دفتر", Rows<ItemGatheringControl>(EditCard(pair), "P8Gather")[0].txt_ItemStr.Text);
+                AdminProgram.Home.TabClose(false);
+                AdminProgram.Home.TabClose(false);
+            }
+            finally { SelveLor.Classes.Database.SystemOptions.StoreOneOption("Items-Collecting", "N"); }
+        }
     }
 }

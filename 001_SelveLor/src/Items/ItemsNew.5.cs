@@ -575,11 +575,34 @@ namespace SelveLor.Items
 
         /// <summary>
         /// The rows of the list tabs that the item's type shows, each list written again through its
-        /// data class: the recipe's materials (P11).
+        /// data class: the recipe's materials (P11), the gathered items (P8: the item's collecting when
+        /// its rows are, as the tab loaded them).
         /// </summary>
         private void SaveLists()
         {
             if (PLIST == null) return;
+            if (PLIST.Contains(P8))
+            {
+                var rows = ITEMGatherVScroll.MyControl.OfType<ItemGatheringControl>().Where(r => r.lbl_ItemId.Text != "").ToList();
+                if (ITEMGatherVScroll.objects.Length > 0 && ITEMGatherVScroll.objects[0] is bool collecting && collecting)
+                {
+                    ItemsCollecting.delete(item.ItemId);
+                    foreach (ItemsCollecting part in rows.Select(r => r.getItemsCollecting()))
+                    {
+                        part.RefItemId = item.ItemId;
+                        part.insert();
+                    }
+                }
+                else
+                {
+                    ItemsGathering.delete(item.ItemId);
+                    foreach (ItemsGathering part in rows.Select(r => r.getItemsGathering()))
+                    {
+                        part.RefItemId = item.ItemId;
+                        part.insert();
+                    }
+                }
+            }
             if (PLIST.Contains(P11))
             {
                 ItemsProduction.delete(item.ItemId);

@@ -1103,6 +1103,10 @@ namespace SelveLor.Items
             this.label32.Bounds = new System.Drawing.Rectangle(350, 5, 166, 25);
             this.label32.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             this.P8.Controls.Add(this.label32);
+            this.label29.Text = "الصنف";
+            this.label30.Text = "رقم الصنف";
+            this.label31.Text = "الكمية";
+            this.label32.Text = "السعر";
             this.label33.Bounds = new System.Drawing.Rectangle(180, 5, 166, 25);
             this.label33.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             this.P8.Controls.Add(this.label33);

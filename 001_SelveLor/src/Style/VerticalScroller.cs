@@ -29,6 +29,7 @@ namespace SelveLor.Style
             { "ItemShoesNew", "SelveLor.Items.ItemControls.ItemShoesNewControl" },
             { "ItemUnitEquivalent", "SelveLor.Items.ItemControls.ItemUnitEquivalentControl" },
             { "ItemsProduction", "SelveLor.Items.ItemControls.ItemProductionControl" },
+            { "ItemGathering", "SelveLor.Items.ItemControls.ItemGatheringControl" },
             { "TReports", "SelveLor.LabReports.ReportsController.ReportsControl" },
             { "TComponents", "SelveLor.LabReports.ComponentsController.ComponentsControl" },
             { "TNormalRange", "SelveLor.LabReports.NormalRangeController.NormalRangeControl" },
@@ -96,7 +97,8 @@ namespace SelveLor.Style
         {
             Type type = typeof(VerticalScroller).Assembly.GetType(RowTypes[kind]);
             var args = new List<object> { rscindex, panel, item };
-            var ctor = type.GetConstructors().FirstOrDefault(c => c.GetParameters().Length == 3 + objects.Length)
+            // A row of two kinds of item (the gathering's) has a constructor for each.
+            var ctor = type.GetConstructors().OrderBy(c => item != null && !c.GetParameters().Any(p => p.ParameterType.IsInstanceOfType(item))).FirstOrDefault(c => c.GetParameters().Length == 3 + objects.Length)
                 ?? type.GetConstructors().First(c => c.GetParameters().Length == 3);
             args.AddRange(objects.Take(ctor.GetParameters().Length - 3));
             // Each parameter takes the first of these of its type (a row that takes the screen
