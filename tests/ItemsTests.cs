@@ -749,5 +749,32 @@ namespace Enterprise.Tests
             }
             finally { SelveLor.Classes.Database.SystemOptions.StoreOneOption("Items-Collecting", "N"); }
         }
+    
+        // The accessories of an item (type a_storeAccess), entered in its card's accessories tab, are
+        // saved with it (itemsaccessory) and shown again; a row emptied there is taken off.
+        [Fact]
+        public void AccessoriesAreSavedAndTakenOff()
+        {
+            Types();
+            Item("0932", "فئة الملحقات", "0", "c_cont");
+            Item("09320001", "شاحن", "0932");
+            Item("09320002", "سماعة", "0932");
+            Control card = NewCard("0932", "a_storeAccess", "ملحقات");
+            var rows = Rows<ItemAccessoryControl>(card, "P121");
+            rows[0].lbl_ItemId.Text = "09320001";
+            rows[1].lbl_ItemId.Text = "09320002";
+            AdminProgram.Find<TextBox>(card, "txt_ItemName").Text = "هاتف";
+            Screens.Click(AdminProgram.Find<Control>(card, "btn_Add"));
+            string phone = Scalar("SELECT ItemId FROM items WHERE ItemString = 'هاتف'");
+            Assert.Equal("09320001|09320002", Scalar($"SELECT GROUP_CONCAT(theItemId ORDER BY theItemId SEPARATOR '|') FROM itemsaccessory WHERE RefItemId = '{phone}'"));
+            card = EditCard(phone);
+            rows = Rows<ItemAccessoryControl>(card, "P121");
+            Assert.Equal(new[] { "شاحن", "سماعة" }, rows.Take(2).Select(r => r.txt_ItemStr.Text));
+            rows[0].txt_ItemStr.Text = "";
+            Screens.Click(AdminProgram.Find<Control>(card, "btn_Save"));
+            Assert.Equal("09320002", Scalar($"SELECT GROUP_CONCAT(theItemId) FROM itemsaccessory WHERE RefItemId = '{phone}'"));
+            AdminProgram.Home.TabClose(false);
+            AdminProgram.Home.TabClose(false);
+        }
     }
 }

@@ -576,11 +576,20 @@ namespace SelveLor.Items
         /// <summary>
         /// The rows of the list tabs that the item's type shows, each list written again through its
         /// data class: the recipe's materials (P11), the gathered items (P8: the item's collecting when
-        /// its rows are, as the tab loaded them).
+        /// its rows are, as the tab loaded them), the accessories (P12).
         /// </summary>
         private void SaveLists()
         {
             if (PLIST == null) return;
+            if (PLIST.Contains(P12))
+            {
+                ItemsAccessory.delete(item.ItemId);
+                foreach (ItemsAccessory accessory in IAccessoryVScroll.MyControl.OfType<ItemAccessoryControl>().Select(r => r.getItemsAccessory()).Where(a => a.theItemId != ""))
+                {
+                    accessory.RefItemId = item.ItemId;
+                    accessory.insert();
+                }
+            }
             if (PLIST.Contains(P8))
             {
                 var rows = ITEMGatherVScroll.MyControl.OfType<ItemGatheringControl>().Where(r => r.lbl_ItemId.Text != "").ToList();

@@ -1205,6 +1205,8 @@ namespace SelveLor.Items
             this.label51.Bounds = new System.Drawing.Rectangle(520, 5, 251, 25);
             this.label51.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             this.P12.Controls.Add(this.label51);
+            this.label50.Text = "الصنف";
+            this.label51.Text = "رقم الصنف";
             this.label52.Bounds = new System.Drawing.Rectangle(265, 5, 251, 25);
             this.label52.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             this.P12.Controls.Add(this.label52);

@@ -30,6 +30,7 @@ namespace SelveLor.Style
             { "ItemUnitEquivalent", "SelveLor.Items.ItemControls.ItemUnitEquivalentControl" },
             { "ItemsProduction", "SelveLor.Items.ItemControls.ItemProductionControl" },
             { "ItemGathering", "SelveLor.Items.ItemControls.ItemGatheringControl" },
+            { "ItemsAccessory", "SelveLor.Items.ItemControls.ItemAccessoryControl" },
             { "TReports", "SelveLor.LabReports.ReportsController.ReportsControl" },
             { "TComponents", "SelveLor.LabReports.ComponentsController.ComponentsControl" },
             { "TNormalRange", "SelveLor.LabReports.NormalRangeController.NormalRangeControl" },
