@@ -776,5 +776,60 @@ namespace Enterprise.Tests
             AdminProgram.Home.TabClose(false);
             AdminProgram.Home.TabClose(false);
         }
+    
+        // A shoe item (type a_Shoes): its parts with their quantities (itemshoes) and the costs of its
+        // stages, which the card offers from the option Order-Shoes-Stages (itemshoesstages), are saved
+        // with it; when its card opens again a stage takes the parts ticked in its parts' list, and with
+        // Shoes-Multi-Barcode its barcodes by colour and size are saved (itemshoesnew).
+        [Fact]
+        public void ShoePartsStagesAndBarcodesAreSaved()
+        {
+            Types();
+            Item("0933", "فئة الأحذية", "0", "c_cont");
+            Item("09330001", "نعل", "0933");
+            Item("09330002", "جلد", "0933");
+            Control card = NewCard("0933", "a_Shoes", "أحذية");
+            var parts = Rows<ItemShoesControl>(card, "P91");
+            parts[0].Controls.Find("lbl_ItemId", true)[0].Text = "09330001";
+            parts[0].Controls.Find("txt_quantity", true)[0].Text = "1";
+            parts[1].Controls.Find("lbl_ItemId", true)[0].Text = "09330002";
+            parts[1].Controls.Find("txt_quantity", true)[0].Text = "0.5";
+            var stages = Rows<ItemShoesStagesControl>(card, "P101");
+            Assert.Equal("تفصيل", stages[0].txt_Stage.Text);
+            stages[0].txt_Cost.Text = "2.5";
+            stages[4].txt_Stage.Text = "";
+            AdminProgram.Find<TextBox>(card, "txt_ItemName").Text = "حذاء رياضي";
+            Screens.Click(AdminProgram.Find<Control>(card, "btn_Add"));
+            string shoe = Scalar("SELECT ItemId FROM items WHERE ItemString = 'حذاء رياضي'");
+            Assert.Equal("09330001 1|09330002 0.5", Scalar($"SELECT GROUP_CONCAT(CONCAT_WS(' ', theItemId, Quantity) ORDER BY theItemId SEPARATOR '|') FROM itemshoes WHERE RefItemId = '{shoe}'"));
+            Assert.Equal("تفصيل 2.5|ماكنجي 1|كندرجي 1|تلبيس 1", Scalar($"SELECT GROUP_CONCAT(CONCAT_WS(' ', StageName, Cost) ORDER BY ID SEPARATOR '|') FROM itemshoesstages WHERE RefItemId = '{shoe}'"));
+
+            SelveLor.Global.Vars.Shoes_Muti_Barcode = true;
+            try
+            {
+                card = EditCard(shoe);
+                Assert.Equal(2, Rows<ItemShoesControl>(card, "P91").Count(r => r.Controls.Find("lbl_ItemId", true)[0].Text != ""));
+                // The stages' tab chosen (a click on its label), then a stage's parts box.
+                typeof(Control).GetMethod("OnMouseClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(AdminProgram.Find<Panel>(card, "PTab").Controls.OfType<Label>().Single(l => l.Text == "تكلفة القطع"), new object[] { new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
+                AdminProgram.Pump(null, 200);
+                var stage = Rows<ItemShoesStagesControl>(card, "P101")[1];
+                Screens.Click(stage.txt_Items);
+                Assert.Equal(new[] { "نعل", "جلد" }, stage.PartsMenu.Items.Cast<ToolStripItem>().Select(i => i.Text));
+                stage.PartsMenu.Items[0].PerformClick();
+                Assert.Equal("نعل", stage.txt_Items.Text);
+                var barcode = Rows<ItemShoesNewControl>(card, "P131")[0];
+                barcode.Controls.Find("txt_Barcode", true)[0].Text = "933-40";
+                barcode.Controls.Find("txt_Size", true)[0].Text = "40";
+                Screens.Click(AdminProgram.Find<Control>(card, "btn_Save"));
+                Assert.Equal("09330001", Scalar($"SELECT MyItems FROM itemshoesstages WHERE RefItemId = '{shoe}' AND StageName = 'ماكنجي'"));
+                Assert.Equal("4", Scalar($"SELECT COUNT(*) FROM itemshoesstages WHERE RefItemId = '{shoe}'"));
+                Assert.Equal("933-40 40", Scalar($"SELECT CONCAT_WS(' ', Barcode, Size) FROM itemshoesnew WHERE RefItemId = '{shoe}'"));
+                Assert.NotEqual("0", barcode.Controls.Find("lbl_id", true)[0].Text);
+                AdminProgram.Home.TabClose(false);
+                AdminProgram.Home.TabClose(false);
+            }
+            finally { SelveLor.Global.Vars.Shoes_Muti_Barcode = false; }
+        }
     }
 }

@@ -576,11 +576,44 @@ namespace SelveLor.Items
         /// <summary>
         /// The rows of the list tabs that the item's type shows, each list written again through its
         /// data class: the recipe's materials (P11), the gathered items (P8: the item's collecting when
-        /// its rows are, as the tab loaded them), the accessories (P12).
+        /// its rows are, as the tab loaded them), the accessories (P12), a shoe item's parts (P9), the
+        /// costs of its stages (P10) and its barcodes by colour and size (P13).
         /// </summary>
         private void SaveLists()
         {
             if (PLIST == null) return;
+            if (PLIST.Contains(P9))
+            {
+                ItemsShoes.delete(item.ItemId);
+                foreach (ItemsShoes part in IShoesVScroll.MyControl.OfType<ItemShoesControl>().Select(r => r.getItemsShoes()).Where(p => p.theItemId != ""))
+                {
+                    part.RefItemId = item.ItemId;
+                    part.insert();
+                }
+            }
+            if (PLIST.Contains(P10))
+                foreach (ItemsShoesStages stage in IShoesStagesVScroll.MyControl.OfType<ItemShoesStagesControl>().Select(r => r.getItemsShoesStages()))
+                {
+                    if (stage.ID == 0 && stage.StageName != "")
+                    {
+                        stage.RefItemId = item.ItemId;
+                        stage.insert();
+                    }
+                    else if (stage.ID != 0 && stage.StageName == "")
+                        stage.delete();
+                    else if (stage.ID != 0)
+                        stage.update();
+                }
+            if (PLIST.Contains(P13))
+                foreach (ItemShoesNewControl row in IShoes.MyControl.OfType<ItemShoesNewControl>())
+                {
+                    ItemShoesNew barcode = row.getItemsShoes();
+                    barcode.RefItemId = item.ItemId;
+                    if (barcode.ID == 0 && barcode.Barcode.Trim() != "" && barcode.insert())
+                        row.setid(barcode.ID.ToString());
+                    else if (barcode.ID != 0)
+                        barcode.update();
+                }
             if (PLIST.Contains(P12))
             {
                 ItemsAccessory.delete(item.ItemId);

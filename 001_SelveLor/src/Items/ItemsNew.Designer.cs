@@ -1157,6 +1157,9 @@ namespace SelveLor.Items
             this.label42.Bounds = new System.Drawing.Rectangle(265, 5, 251, 25);
             this.label42.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             this.P10.Controls.Add(this.label42);
+            this.label40.Text = "المرحلة";
+            this.label41.Text = "التكلفة";
+            this.label42.Text = "القطع";
             this.label44.Bounds = new System.Drawing.Rectangle(10, 5, 251, 25);
             this.label44.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             this.P10.Controls.Add(this.label44);

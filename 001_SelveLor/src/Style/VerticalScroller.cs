@@ -31,6 +31,7 @@ namespace SelveLor.Style
             { "ItemsProduction", "SelveLor.Items.ItemControls.ItemProductionControl" },
             { "ItemGathering", "SelveLor.Items.ItemControls.ItemGatheringControl" },
             { "ItemsAccessory", "SelveLor.Items.ItemControls.ItemAccessoryControl" },
+            { "ItemShoesStages", "SelveLor.Items.ItemControls.ItemShoesStagesControl" },
             { "TReports", "SelveLor.LabReports.ReportsController.ReportsControl" },
             { "TComponents", "SelveLor.LabReports.ComponentsController.ComponentsControl" },
             { "TNormalRange", "SelveLor.LabReports.NormalRangeController.NormalRangeControl" },
