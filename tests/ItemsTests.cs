@@ -641,7 +641,7 @@ namespace Enterprise.Tests
             Assert.Equal("09260001", AdminProgram.Find<TextBox>(card, "txt_ItemId").Text);
             AdminProgram.Home.TabClose(false);
         }
-    
+
 
         // A new item's card opened from the tree under the category, its type chosen from the types.
         static Control NewCard(string category, string typeId, string typeName)
@@ -703,7 +703,7 @@ namespace Enterprise.Tests
             Assert.Equal(new[] { "09300001 1", "09300002 8" }, Screens.Find<SelveLor.Items.ItemLines>(production, "Materials").Lines.Select(l => l.Key + " " + l.Value).OrderBy(l => l));
             AdminProgram.Home.TabClose(false);
         }
-    
+
         // The items that a gathered item (type a_Gathering) holds, entered in its card's gathering tab
         // with their quantity and price, are saved with it (itemsgathering) and shown again; with the
         // option Items-Collecting an item of another type keeps them as its collecting (itemscollecting).
@@ -749,7 +749,7 @@ namespace Enterprise.Tests
             }
             finally { SelveLor.Classes.Database.SystemOptions.StoreOneOption("Items-Collecting", "N"); }
         }
-    
+
         // The accessories of an item (type a_storeAccess), entered in its card's accessories tab, are
         // saved with it (itemsaccessory) and shown again; a row emptied there is taken off.
         [Fact]
@@ -776,7 +776,7 @@ namespace Enterprise.Tests
             AdminProgram.Home.TabClose(false);
             AdminProgram.Home.TabClose(false);
         }
-    
+
         // A shoe item (type a_Shoes): its parts with their quantities (itemshoes) and the costs of its
         // stages, which the card offers from the option Order-Shoes-Stages (itemshoesstages), are saved
         // with it; when its card opens again a stage takes the parts ticked in its parts' list, and with
@@ -830,6 +830,57 @@ namespace Enterprise.Tests
                 AdminProgram.Home.TabClose(false);
             }
             finally { SelveLor.Global.Vars.Shoes_Muti_Barcode = false; }
+        }
+
+        // With the costs kept by store (STN) and the opening balance editable, the card's opening-balance
+        // tab lists the stores: an item's opening quantity and price in each store go into that store's
+        // opening invoice (the first item's makes it, the next item's joins it) and show again.
+        [Fact]
+        public void OpeningQuantitiesAreSavedInEachStore()
+        {
+            Types();
+            // The second store (as ItemStoresShowTheQuantityInEachStore names it), its opening balance's account 3001.
+            using (var con = TestDb.Open(Name))
+                TestDb.Exec(con, "INSERT IGNORE INTO stores (StoreId, StoreString, isActive) VALUES (2, 'المخزن الثاني', 'Y'); UPDATE stores SET FDefAccount = '3001' WHERE StoreId = 2;");
+            var store = new Stores { StoreId = 2 };
+            Item("0934", "فئة الأرصدة", "0", "c_cont");
+            SelveLor.Global.Functions.ChangeSystemCost("STN");
+            SelveLor.Classes.Database.SystemOptions.StoreOneOption("Edit-Initial-Quantity", "Y");
+            try
+            {
+                string[] ids = new string[2];
+                for (int n = 0; n < 2; n++)
+                {
+                    Control card = NewCard("0934", "a_store", "مخزني");
+                    var rows = Rows<ItemStoresControl>(card, "P_Stores");
+                    var main = rows.Single(r => r.getStores().StoreId == 1);
+                    var branch = rows.Single(r => r.getStores().StoreId == store.StoreId);
+                    main.txt_Quant.Text = n == 0 ? "5" : "0";
+                    main.txt_Price.Text = "2";
+                    branch.txt_Quant.Text = n == 0 ? "3" : "7";
+                    branch.txt_Price.Text = "4";
+                    AdminProgram.Find<TextBox>(card, "txt_ItemName").Text = "رصيد " + n;
+                    Screens.Click(AdminProgram.Find<Control>(card, "btn_Add"));
+                    ids[n] = Scalar($"SELECT ItemId FROM items WHERE ItemString = 'رصيد {n}'");
+                    AdminProgram.Home.TabClose(false);
+                    AdminProgram.Home.TabClose(false);
+                }
+                Assert.Equal(5.0, InvoicesDet.FreeQuantityItem(ids[0], 1));
+                Assert.Equal(3.0, InvoicesDet.FreeQuantityItem(ids[0], store.StoreId));
+                Assert.Equal(7.0, InvoicesDet.FreeQuantityItem(ids[1], store.StoreId));
+                Assert.Equal(0.0, InvoicesDet.FreeQuantityItem(ids[1], 1));
+                Assert.Equal("1", Scalar($"SELECT COUNT(DISTINCT theInvoiceId) FROM invoicesdet WHERE StoreId = {store.StoreId} AND theItemId IN ('{ids[0]}', '{ids[1]}')"));
+                Menu(AdminProgram.Open("ItemsTree"), ids[0], "Edit");
+                AdminProgram.Pump(null, 300);
+                Assert.Equal(new[] { "5", "3" }, Rows<ItemStoresControl>(AdminProgram.Screen, "P_Stores").Select(r => r.getStores().Quant.ToString()));
+                AdminProgram.Home.TabClose(false);
+                AdminProgram.Home.TabClose(false);
+            }
+            finally
+            {
+                SelveLor.Global.Functions.ChangeSystemCost("FIFO");
+                SelveLor.Classes.Database.SystemOptions.StoreOneOption("Edit-Initial-Quantity", "N");
+            }
         }
     }
 }

@@ -169,6 +169,8 @@ namespace SelveLor.Items
         {
             if (!firstTime)
                 return;
+            // A panel shown below (the stores' with STN) paints the card again at once under Mono.
+            firstTime = false;
             PLIST = new List<Panel>();
             STRLIST = new List<string>();
             ControlsStyle.PanelBackground(PTab);

@@ -168,7 +168,7 @@ namespace SelveLor.Items
                     invoicesDet.Quantity = qnt;
                     invoicesDet.Price = prc;
                     invoicesDet.Used = 0.0;
-                    invoicesDet.StoreId = int.Parse(UserParameter.CurrentUser.DefStore);
+                    invoicesDet.StoreId = StoreId;
                     invoicesDet.Status = "B";
                     invoicesDet.theItemId = txt_ItemId.Text;
                     invTotPrc += invoicesDet.Quantity * invoicesDet.Price;

@@ -464,7 +464,8 @@ namespace SelveLor.Items
                 SaveUnitEquivalents();
             if (ItemWeb)
                 SaveWebOptions();
-            SaveLists();
+            if (!SaveLists())
+                return;
             if (PLIST != null && PLIST.Contains(P5) && txt_quant.Visible && (txt_quant.Text.Trim() != "" || !string.IsNullOrEmpty(ItemInvoice)))
             {
                 if (!CheckQuantity(ItemInvoice ?? "", ToDouble(txt_quant.Text), ToDouble(txt_price.Text), int.TryParse(UserParameter.CurrentUser.DefStore, out int store) ? store : 1))
@@ -577,11 +578,13 @@ namespace SelveLor.Items
         /// The rows of the list tabs that the item's type shows, each list written again through its
         /// data class: the recipe's materials (P11), the gathered items (P8: the item's collecting when
         /// its rows are, as the tab loaded them), the accessories (P12), a shoe item's parts (P9), the
-        /// costs of its stages (P10) and its barcodes by colour and size (P13).
+        /// costs of its stages (P10) and its barcodes by colour and size (P13); with the costs kept by
+        /// store (STN) the opening quantity and price in each store (P5), each in the store's first
+        /// opening invoice (a new one for a store without). False when a quantity is refused.
         /// </summary>
-        private void SaveLists()
+        private bool SaveLists()
         {
-            if (PLIST == null) return;
+            if (PLIST == null) return true;
             if (PLIST.Contains(P9))
             {
                 ItemsShoes.delete(item.ItemId);
@@ -654,6 +657,15 @@ namespace SelveLor.Items
                     material.insert();
                 }
             }
+            if (PLIST.Contains(P5) && Classes.Database.GlobalVars.STN)
+            {
+                listStoreInv = listStoreInv ?? Invoices.ListFirstInvoiceIdByStore();
+                foreach (Classes.Stores store in IStoreScroll.MyControl.OfType<ItemStoresControl>().Select(r => r.getStores()))
+                    if (!CheckQuantity(listStoreInv.TryGetValue(store.StoreId, out string invoice) ? invoice : "", store.Quant, store.Price, (int)store.StoreId, store.FDefAccount))
+                        return false;
+                listStoreInv = Invoices.ListFirstInvoiceIdByStore();
+            }
+            return true;
         }
 
         /// <summary>The web options (chk_web1..4) as "True,False,..." in ItemsWeb.</summary>

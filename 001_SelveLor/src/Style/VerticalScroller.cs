@@ -32,6 +32,7 @@ namespace SelveLor.Style
             { "ItemGathering", "SelveLor.Items.ItemControls.ItemGatheringControl" },
             { "ItemsAccessory", "SelveLor.Items.ItemControls.ItemAccessoryControl" },
             { "ItemShoesStages", "SelveLor.Items.ItemControls.ItemShoesStagesControl" },
+            { "ItemsStores", "SelveLor.Items.ItemControls.ItemStoresControl" },
             { "TReports", "SelveLor.LabReports.ReportsController.ReportsControl" },
             { "TComponents", "SelveLor.LabReports.ComponentsController.ComponentsControl" },
             { "TNormalRange", "SelveLor.LabReports.NormalRangeController.NormalRangeControl" },
