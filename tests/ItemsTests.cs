@@ -882,5 +882,28 @@ namespace Enterprise.Tests
                 SelveLor.Classes.Database.SystemOptions.StoreOneOption("Edit-Initial-Quantity", "N");
             }
         }
+    
+        // The production costs of a made item (its card's tab of accounts, the suppliers' tab of other
+        // types) are saved with their note and price and shown again; the production adds them to its cost.
+        [Fact]
+        public void ProductionCostsAreSavedWithTheirNoteAndPrice()
+        {
+            Types();
+            Item("0935", "فئة التكاليف", "0", "c_cont");
+            Control card = NewCard("0935", "a_ProdAuto", "منتج");
+            var cost = Rows<ItemAccsControl>(card, "P_ItemAccs")[0];
+            cost.Controls.Find("lbl_AccId", true)[0].Text = "5001";
+            cost.Controls.Find("txt_note", true)[0].Text = "كهرباء";
+            cost.Controls.Find("txt_price", true)[0].Text = "3";
+            AdminProgram.Find<TextBox>(card, "txt_ItemName").Text = "عصير";
+            Screens.Click(AdminProgram.Find<Control>(card, "btn_Add"));
+            string juice = Scalar("SELECT ItemId FROM items WHERE ItemString = 'عصير'");
+            Assert.Equal("5001 كهرباء 3", Scalar($"SELECT CONCAT_WS(' ', ItemAccountId, ItemNote, ItemPrice) FROM itemaccounts WHERE theItemId = '{juice}'"));
+            Assert.Equal(3.0, ItemsProduction.getAdditionalCosts(juice, new System.Collections.Generic.List<ItemAccounts>()));
+            cost = Rows<ItemAccsControl>(EditCard(juice), "P_ItemAccs")[0];
+            Assert.Equal("5001", cost.getItemAccounts().ItemAccountId);
+            AdminProgram.Home.TabClose(false);
+            AdminProgram.Home.TabClose(false);
+        }
     }
 }

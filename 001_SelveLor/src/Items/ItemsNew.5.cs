@@ -576,15 +576,25 @@ namespace SelveLor.Items
 
         /// <summary>
         /// The rows of the list tabs that the item's type shows, each list written again through its
-        /// data class: the recipe's materials (P11), the gathered items (P8: the item's collecting when
-        /// its rows are, as the tab loaded them), the accessories (P12), a shoe item's parts (P9), the
-        /// costs of its stages (P10) and its barcodes by colour and size (P13); with the costs kept by
-        /// store (STN) the opening quantity and price in each store (P5), each in the store's first
-        /// opening invoice (a new one for a store without). False when a quantity is refused.
+        /// data class: the suppliers, or a made item's production costs (P6), the recipe's materials
+        /// (P11), the gathered items (P8: the item's collecting when its rows are, as the tab loaded
+        /// them), the accessories (P12), a shoe item's parts (P9), the costs of its stages (P10) and its
+        /// barcodes by colour and size (P13); with the costs kept by store (STN) the opening quantity
+        /// and price in each store (P5), each in the store's first opening invoice (a new one for a
+        /// store without). False when a quantity is refused.
         /// </summary>
         private bool SaveLists()
         {
             if (PLIST == null) return true;
+            if (PLIST.Contains(P6))
+            {
+                ItemAccounts.delete(item.ItemId);
+                foreach (ItemAccounts account in ISuppliersVScroll.MyControl.OfType<ItemAccsControl>().Select(r => r.getItemAccounts()).Where(a => a.ItemAccountId != ""))
+                {
+                    account.theItemId = item.ItemId;
+                    account.insert();
+                }
+            }
             if (PLIST.Contains(P9))
             {
                 ItemsShoes.delete(item.ItemId);
