@@ -905,5 +905,34 @@ namespace Enterprise.Tests
             AdminProgram.Home.TabClose(false);
             AdminProgram.Home.TabClose(false);
         }
+    
+        // With the option Item-Prop, an item's card lists the properties of its category: the value
+        // typed for each is saved (itemspropvalue), shown again and changed in place.
+        [Fact]
+        public void PropertyValuesAreSavedAndChanged()
+        {
+            Types();
+            Item("0936", "فئة الصفات", "0", "c_cont");
+            new ItemsProp { theItemId = "0936", prop = "اللون" }.insert();
+            SelveLor.Classes.Database.SystemOptions.StoreOneOption("Item-Prop", "Y");
+            try
+            {
+                Control card = NewCard("0936", "a_store", "مخزني");
+                Rows<ItemPropControl>(card, "P141")[0].Controls.Find("txt_Value", true)[0].Text = "أحمر";
+                AdminProgram.Find<TextBox>(card, "txt_ItemName").Text = "قميص";
+                Screens.Click(AdminProgram.Find<Control>(card, "btn_Add"));
+                string shirt = Scalar("SELECT ItemId FROM items WHERE ItemString = 'قميص'");
+                Assert.Equal("اللون أحمر", Scalar($"SELECT CONCAT_WS(' ', p.prop, v.Value) FROM itemspropvalue AS v JOIN itemsprop AS p ON p.Id = v.Prop WHERE v.theItemId = '{shirt}'"));
+                card = EditCard(shirt);
+                TextBox value = (TextBox)Rows<ItemPropControl>(card, "P141")[0].Controls.Find("txt_Value", true)[0];
+                Assert.Equal("أحمر", value.Text);
+                value.Text = "أزرق";
+                Screens.Click(AdminProgram.Find<Control>(card, "btn_Save"));
+                Assert.Equal("أزرق", Scalar($"SELECT GROUP_CONCAT(Value) FROM itemspropvalue WHERE theItemId = '{shirt}'"));
+                AdminProgram.Home.TabClose(false);
+                AdminProgram.Home.TabClose(false);
+            }
+            finally { SelveLor.Classes.Database.SystemOptions.StoreOneOption("Item-Prop", "N"); }
+        }
     }
 }

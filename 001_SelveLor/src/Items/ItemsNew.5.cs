@@ -579,9 +579,9 @@ namespace SelveLor.Items
         /// data class: the suppliers, or a made item's production costs (P6), the recipe's materials
         /// (P11), the gathered items (P8: the item's collecting when its rows are, as the tab loaded
         /// them), the accessories (P12), a shoe item's parts (P9), the costs of its stages (P10) and its
-        /// barcodes by colour and size (P13); with the costs kept by store (STN) the opening quantity
-        /// and price in each store (P5), each in the store's first opening invoice (a new one for a
-        /// store without). False when a quantity is refused.
+        /// barcodes by colour and size (P13), the values of its properties (P14); with the costs kept
+        /// by store (STN) the opening quantity and price in each store (P5), each in the store's first
+        /// opening invoice (a new one for a store without). False when a quantity is refused.
         /// </summary>
         private bool SaveLists()
         {
@@ -667,6 +667,19 @@ namespace SelveLor.Items
                     material.insert();
                 }
             }
+            if (PLIST.Contains(P14))
+                foreach (ItemPropControl row in IItemProp.MyControl.OfType<ItemPropControl>())
+                {
+                    ItemsPropValue value = row.getItemsPropValue();
+                    value.theItemId = item.ItemId;
+                    if (value.Id != 0)
+                        value.update();
+                    else if (value.Value != "")
+                    {
+                        value.insert();
+                        row.SetId(value.Id.ToString());
+                    }
+                }
             if (PLIST.Contains(P5) && Classes.Database.GlobalVars.STN)
             {
                 listStoreInv = listStoreInv ?? Invoices.ListFirstInvoiceIdByStore();
