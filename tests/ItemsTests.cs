@@ -641,7 +641,7 @@ namespace Enterprise.Tests
             Assert.Equal("09260001", AdminProgram.Find<TextBox>(card, "txt_ItemId").Text);
             AdminProgram.Home.TabClose(false);
         }
-    
+
 
         // A new item's card opened from the tree under the category, its type chosen from the types.
         static Control NewCard(string category, string typeId, string typeName)
@@ -675,8 +675,8 @@ namespace Enterprise.Tests
         {
             Types();
             Item("0930", "فئة الإنتاج", "0", "c_cont");
-            Item("09300001", "دقيق", "0930");
-            Item("09300002", "سكر", "0930");
+            Item("09300001", "دقيق الكعك", "0930");
+            Item("09300002", "سكر الكعك", "0930");
             Control card = NewCard("0930", "a_ProdAuto", "منتج");
             var rows = Rows<ItemProductionControl>(card, "P111");
             Assert.Equal(4, rows.Count);
@@ -690,7 +690,7 @@ namespace Enterprise.Tests
             Assert.Equal("09300001 0.25|09300002 2", Scalar($"SELECT GROUP_CONCAT(CONCAT(theItemId, ' ', Quantity) ORDER BY theItemId SEPARATOR '|') FROM itemsproduction WHERE RefItemId = '{cake}'"));
 
             rows = Rows<ItemProductionControl>(EditCard(cake), "P111");
-            Assert.Equal(new[] { "دقيق 0.25", "سكر 2" }, rows.Take(2).Select(r => r.txt_ItemStr.Text + " " + r.getItemsProduction().Quantity));
+            Assert.Equal(new[] { "دقيق الكعك 0.25", "سكر الكعك 2" }, rows.Take(2).Select(r => r.txt_ItemStr.Text + " " + r.getItemsProduction().Quantity));
             AdminProgram.Home.TabClose(false);
             AdminProgram.Home.TabClose(false);
 
@@ -702,6 +702,237 @@ namespace Enterprise.Tests
             Screens.Find<Button>(production, "BtnCostsFill").PerformClick();
             Assert.Equal(new[] { "09300001 1", "09300002 8" }, Screens.Find<SelveLor.Items.ItemLines>(production, "Materials").Lines.Select(l => l.Key + " " + l.Value).OrderBy(l => l));
             AdminProgram.Home.TabClose(false);
+        }
+
+        // The items that a gathered item (type a_Gathering) holds, entered in its card's gathering tab
+        // with their quantity and price, are saved with it (itemsgathering) and shown again; with the
+        // option Items-Collecting an item of another type keeps them as its collecting (itemscollecting).
+        [Fact]
+        public void GatheredItemsAreSavedWithTheirQuantityAndPrice()
+        {
+            Types();
+            Item("0931", "فئة التجميع", "0", "c_cont");
+            Item("09310001", "قلم", "0931");
+            Item("09310002", "دفتر", "0931");
+            Control card = NewCard("0931", "a_Gathering", "تجميع");
+            var rows = Rows<ItemGatheringControl>(card, "P8Gather");
+            rows[0].lbl_ItemId.Text = "09310001";
+            rows[0].txt_Quantity.Text = "3";
+            rows[0].txt_Price.Text = "1.5";
+            rows[1].lbl_ItemId.Text = "09310002";
+            rows[1].txt_Quantity.Text = "1";
+            rows[1].txt_Price.Text = "4";
+            AdminProgram.Find<TextBox>(card, "txt_ItemName").Text = "حقيبة مدرسية";
+            Screens.Click(AdminProgram.Find<Control>(card, "btn_Add"));
+            string bag = Scalar("SELECT ItemId FROM items WHERE ItemString = 'حقيبة مدرسية'");
+            Assert.Equal("09310001 3 1.5|09310002 1 4", Scalar($"SELECT GROUP_CONCAT(CONCAT_WS(' ', theItemId, Quantity, Price) ORDER BY theItemId SEPARATOR '|') FROM itemsgathering WHERE RefItemId = '{bag}'"));
+            rows = Rows<ItemGatheringControl>(EditCard(bag), "P8Gather");
+            Assert.Equal(new[] { "قلم 3", "دفتر 1" }, rows.Take(2).Select(r => r.txt_ItemStr.Text + " " + r.getItemsGathering().Quantity));
+            AdminProgram.Home.TabClose(false);
+            AdminProgram.Home.TabClose(false);
+
+            SelveLor.Classes.Database.SystemOptions.StoreOneOption("Items-Collecting", "Y");
+            try
+            {
+                card = NewCard("0931", "a_store", "مخزني");
+                rows = Rows<ItemGatheringControl>(card, "P8Gather");
+                rows[0].lbl_ItemId.Text = "09310002";
+                rows[0].txt_Quantity.Text = "2";
+                AdminProgram.Find<TextBox>(card, "txt_ItemName").Text = "دفتران";
+                Screens.Click(AdminProgram.Find<Control>(card, "btn_Add"));
+                string pair = Scalar("SELECT ItemId FROM items WHERE ItemString = 'دفتران'");
+                Assert.Equal("09310002 2", Scalar($"SELECT CONCAT_WS(' ', theItemId, Quantity) FROM itemscollecting WHERE RefItemId = '{pair}'"));
+                Assert.Equal("0", Scalar($"SELECT COUNT(*) FROM itemsgathering WHERE RefItemId = '{pair}'"));
+                Assert.Equal("دفتر", Rows<ItemGatheringControl>(EditCard(pair), "P8Gather")[0].txt_ItemStr.Text);
+                AdminProgram.Home.TabClose(false);
+                AdminProgram.Home.TabClose(false);
+            }
+            finally { SelveLor.Classes.Database.SystemOptions.StoreOneOption("Items-Collecting", "N"); }
+        }
+
+        // The accessories of an item (type a_storeAccess), entered in its card's accessories tab, are
+        // saved with it (itemsaccessory) and shown again; a row emptied there is taken off.
+        [Fact]
+        public void AccessoriesAreSavedAndTakenOff()
+        {
+            Types();
+            Item("0932", "فئة الملحقات", "0", "c_cont");
+            Item("09320001", "شاحن", "0932");
+            Item("09320002", "سماعة", "0932");
+            Control card = NewCard("0932", "a_storeAccess", "ملحقات");
+            var rows = Rows<ItemAccessoryControl>(card, "P121");
+            rows[0].lbl_ItemId.Text = "09320001";
+            rows[1].lbl_ItemId.Text = "09320002";
+            AdminProgram.Find<TextBox>(card, "txt_ItemName").Text = "هاتف";
+            Screens.Click(AdminProgram.Find<Control>(card, "btn_Add"));
+            string phone = Scalar("SELECT ItemId FROM items WHERE ItemString = 'هاتف'");
+            Assert.Equal("09320001|09320002", Scalar($"SELECT GROUP_CONCAT(theItemId ORDER BY theItemId SEPARATOR '|') FROM itemsaccessory WHERE RefItemId = '{phone}'"));
+            card = EditCard(phone);
+            rows = Rows<ItemAccessoryControl>(card, "P121");
+            Assert.Equal(new[] { "شاحن", "سماعة" }, rows.Take(2).Select(r => r.txt_ItemStr.Text));
+            rows[0].txt_ItemStr.Text = "";
+            Screens.Click(AdminProgram.Find<Control>(card, "btn_Save"));
+            Assert.Equal("09320002", Scalar($"SELECT GROUP_CONCAT(theItemId) FROM itemsaccessory WHERE RefItemId = '{phone}'"));
+            AdminProgram.Home.TabClose(false);
+            AdminProgram.Home.TabClose(false);
+        }
+
+        // A shoe item (type a_Shoes): its parts with their quantities (itemshoes) and the costs of its
+        // stages, which the card offers from the option Order-Shoes-Stages (itemshoesstages), are saved
+        // with it; when its card opens again a stage takes the parts ticked in its parts' list, and with
+        // Shoes-Multi-Barcode its barcodes by colour and size are saved (itemshoesnew).
+        [Fact]
+        public void ShoePartsStagesAndBarcodesAreSaved()
+        {
+            Types();
+            Item("0933", "فئة الأحذية", "0", "c_cont");
+            Item("09330001", "نعل", "0933");
+            Item("09330002", "جلد", "0933");
+            Control card = NewCard("0933", "a_Shoes", "أحذية");
+            var parts = Rows<ItemShoesControl>(card, "P91");
+            parts[0].Controls.Find("lbl_ItemId", true)[0].Text = "09330001";
+            parts[0].Controls.Find("txt_quantity", true)[0].Text = "1";
+            parts[1].Controls.Find("lbl_ItemId", true)[0].Text = "09330002";
+            parts[1].Controls.Find("txt_quantity", true)[0].Text = "0.5";
+            var stages = Rows<ItemShoesStagesControl>(card, "P101");
+            Assert.Equal("تفصيل", stages[0].txt_Stage.Text);
+            stages[0].txt_Cost.Text = "2.5";
+            stages[4].txt_Stage.Text = "";
+            AdminProgram.Find<TextBox>(card, "txt_ItemName").Text = "حذاء رياضي";
+            Screens.Click(AdminProgram.Find<Control>(card, "btn_Add"));
+            string shoe = Scalar("SELECT ItemId FROM items WHERE ItemString = 'حذاء رياضي'");
+            Assert.Equal("09330001 1|09330002 0.5", Scalar($"SELECT GROUP_CONCAT(CONCAT_WS(' ', theItemId, Quantity) ORDER BY theItemId SEPARATOR '|') FROM itemshoes WHERE RefItemId = '{shoe}'"));
+            Assert.Equal("تفصيل 2.5|ماكنجي 1|كندرجي 1|تلبيس 1", Scalar($"SELECT GROUP_CONCAT(CONCAT_WS(' ', StageName, Cost) ORDER BY ID SEPARATOR '|') FROM itemshoesstages WHERE RefItemId = '{shoe}'"));
+
+            SelveLor.Global.Vars.Shoes_Muti_Barcode = true;
+            try
+            {
+                card = EditCard(shoe);
+                Assert.Equal(2, Rows<ItemShoesControl>(card, "P91").Count(r => r.Controls.Find("lbl_ItemId", true)[0].Text != ""));
+                // The stages' tab chosen (a click on its label), then a stage's parts box.
+                typeof(Control).GetMethod("OnMouseClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(AdminProgram.Find<Panel>(card, "PTab").Controls.OfType<Label>().Single(l => l.Text == "تكلفة القطع"), new object[] { new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
+                AdminProgram.Pump(null, 200);
+                var stage = Rows<ItemShoesStagesControl>(card, "P101")[1];
+                Screens.Click(stage.txt_Items);
+                Assert.Equal(new[] { "نعل", "جلد" }, stage.PartsMenu.Items.Cast<ToolStripItem>().Select(i => i.Text));
+                stage.PartsMenu.Items[0].PerformClick();
+                Assert.Equal("نعل", stage.txt_Items.Text);
+                var barcode = Rows<ItemShoesNewControl>(card, "P131")[0];
+                barcode.Controls.Find("txt_Barcode", true)[0].Text = "933-40";
+                barcode.Controls.Find("txt_Size", true)[0].Text = "40";
+                Screens.Click(AdminProgram.Find<Control>(card, "btn_Save"));
+                Assert.Equal("09330001", Scalar($"SELECT MyItems FROM itemshoesstages WHERE RefItemId = '{shoe}' AND StageName = 'ماكنجي'"));
+                Assert.Equal("4", Scalar($"SELECT COUNT(*) FROM itemshoesstages WHERE RefItemId = '{shoe}'"));
+                Assert.Equal("933-40 40", Scalar($"SELECT CONCAT_WS(' ', Barcode, Size) FROM itemshoesnew WHERE RefItemId = '{shoe}'"));
+                Assert.NotEqual("0", barcode.Controls.Find("lbl_id", true)[0].Text);
+                AdminProgram.Home.TabClose(false);
+                AdminProgram.Home.TabClose(false);
+            }
+            finally { SelveLor.Global.Vars.Shoes_Muti_Barcode = false; }
+        }
+
+        // With the costs kept by store (STN) and the opening balance editable, the card's opening-balance
+        // tab lists the stores: an item's opening quantity and price in each store go into that store's
+        // opening invoice (the first item's makes it, the next item's joins it) and show again.
+        [Fact]
+        public void OpeningQuantitiesAreSavedInEachStore()
+        {
+            Types();
+            // The second store (as ItemStoresShowTheQuantityInEachStore names it), its opening balance's account 3001.
+            using (var con = TestDb.Open(Name))
+                TestDb.Exec(con, "INSERT IGNORE INTO stores (StoreId, StoreString, isActive) VALUES (2, 'المخزن الثاني', 'Y'); UPDATE stores SET FDefAccount = '3001' WHERE StoreId = 2;");
+            var store = new Stores { StoreId = 2 };
+            Item("0934", "فئة الأرصدة", "0", "c_cont");
+            SelveLor.Global.Functions.ChangeSystemCost("STN");
+            SelveLor.Classes.Database.SystemOptions.StoreOneOption("Edit-Initial-Quantity", "Y");
+            try
+            {
+                string[] ids = new string[2];
+                for (int n = 0; n < 2; n++)
+                {
+                    Control card = NewCard("0934", "a_store", "مخزني");
+                    var rows = Rows<ItemStoresControl>(card, "P_Stores");
+                    var main = rows.Single(r => r.getStores().StoreId == 1);
+                    var branch = rows.Single(r => r.getStores().StoreId == store.StoreId);
+                    main.txt_Quant.Text = n == 0 ? "5" : "0";
+                    main.txt_Price.Text = "2";
+                    branch.txt_Quant.Text = n == 0 ? "3" : "7";
+                    branch.txt_Price.Text = "4";
+                    AdminProgram.Find<TextBox>(card, "txt_ItemName").Text = "رصيد " + n;
+                    Screens.Click(AdminProgram.Find<Control>(card, "btn_Add"));
+                    ids[n] = Scalar($"SELECT ItemId FROM items WHERE ItemString = 'رصيد {n}'");
+                    AdminProgram.Home.TabClose(false);
+                    AdminProgram.Home.TabClose(false);
+                }
+                Assert.Equal(5.0, InvoicesDet.FreeQuantityItem(ids[0], 1));
+                Assert.Equal(3.0, InvoicesDet.FreeQuantityItem(ids[0], store.StoreId));
+                Assert.Equal(7.0, InvoicesDet.FreeQuantityItem(ids[1], store.StoreId));
+                Assert.Equal(0.0, InvoicesDet.FreeQuantityItem(ids[1], 1));
+                Assert.Equal("1", Scalar($"SELECT COUNT(DISTINCT theInvoiceId) FROM invoicesdet WHERE StoreId = {store.StoreId} AND theItemId IN ('{ids[0]}', '{ids[1]}')"));
+                Menu(AdminProgram.Open("ItemsTree"), ids[0], "Edit");
+                AdminProgram.Pump(null, 300);
+                Assert.Equal(new[] { "5", "3" }, Rows<ItemStoresControl>(AdminProgram.Screen, "P_Stores").Select(r => r.getStores().Quant.ToString()));
+                AdminProgram.Home.TabClose(false);
+                AdminProgram.Home.TabClose(false);
+            }
+            finally
+            {
+                SelveLor.Global.Functions.ChangeSystemCost("FIFO");
+                SelveLor.Classes.Database.SystemOptions.StoreOneOption("Edit-Initial-Quantity", "N");
+            }
+        }
+    
+        // The production costs of a made item (its card's tab of accounts, the suppliers' tab of other
+        // types) are saved with their note and price and shown again; the production adds them to its cost.
+        [Fact]
+        public void ProductionCostsAreSavedWithTheirNoteAndPrice()
+        {
+            Types();
+            Item("0935", "فئة التكاليف", "0", "c_cont");
+            Control card = NewCard("0935", "a_ProdAuto", "منتج");
+            var cost = Rows<ItemAccsControl>(card, "P_ItemAccs")[0];
+            cost.Controls.Find("lbl_AccId", true)[0].Text = "5001";
+            cost.Controls.Find("txt_note", true)[0].Text = "كهرباء";
+            cost.Controls.Find("txt_price", true)[0].Text = "3";
+            AdminProgram.Find<TextBox>(card, "txt_ItemName").Text = "عصير";
+            Screens.Click(AdminProgram.Find<Control>(card, "btn_Add"));
+            string juice = Scalar("SELECT ItemId FROM items WHERE ItemString = 'عصير'");
+            Assert.Equal("5001 كهرباء 3", Scalar($"SELECT CONCAT_WS(' ', ItemAccountId, ItemNote, ItemPrice) FROM itemaccounts WHERE theItemId = '{juice}'"));
+            Assert.Equal(3.0, ItemsProduction.getAdditionalCosts(juice, new System.Collections.Generic.List<ItemAccounts>()));
+            cost = Rows<ItemAccsControl>(EditCard(juice), "P_ItemAccs")[0];
+            Assert.Equal("5001", cost.getItemAccounts().ItemAccountId);
+            AdminProgram.Home.TabClose(false);
+            AdminProgram.Home.TabClose(false);
+        }
+    
+        // With the option Item-Prop, an item's card lists the properties of its category: the value
+        // typed for each is saved (itemspropvalue), shown again and changed in place.
+        [Fact]
+        public void PropertyValuesAreSavedAndChanged()
+        {
+            Types();
+            Item("0936", "فئة الصفات", "0", "c_cont");
+            new ItemsProp { theItemId = "0936", prop = "اللون" }.insert();
+            SelveLor.Classes.Database.SystemOptions.StoreOneOption("Item-Prop", "Y");
+            try
+            {
+                Control card = NewCard("0936", "a_store", "مخزني");
+                Rows<ItemPropControl>(card, "P141")[0].Controls.Find("txt_Value", true)[0].Text = "أحمر";
+                AdminProgram.Find<TextBox>(card, "txt_ItemName").Text = "قميص";
+                Screens.Click(AdminProgram.Find<Control>(card, "btn_Add"));
+                string shirt = Scalar("SELECT ItemId FROM items WHERE ItemString = 'قميص'");
+                Assert.Equal("اللون أحمر", Scalar($"SELECT CONCAT_WS(' ', p.prop, v.Value) FROM itemspropvalue AS v JOIN itemsprop AS p ON p.Id = v.Prop WHERE v.theItemId = '{shirt}'"));
+                card = EditCard(shirt);
+                TextBox value = (TextBox)Rows<ItemPropControl>(card, "P141")[0].Controls.Find("txt_Value", true)[0];
+                Assert.Equal("أحمر", value.Text);
+                value.Text = "أزرق";
+                Screens.Click(AdminProgram.Find<Control>(card, "btn_Save"));
+                Assert.Equal("أزرق", Scalar($"SELECT GROUP_CONCAT(Value) FROM itemspropvalue WHERE theItemId = '{shirt}'"));
+                AdminProgram.Home.TabClose(false);
+                AdminProgram.Home.TabClose(false);
+            }
+            finally { SelveLor.Classes.Database.SystemOptions.StoreOneOption("Item-Prop", "N"); }
         }
     }
 }

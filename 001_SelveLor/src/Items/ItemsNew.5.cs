@@ -464,7 +464,8 @@ namespace SelveLor.Items
                 SaveUnitEquivalents();
             if (ItemWeb)
                 SaveWebOptions();
-            SaveLists();
+            if (!SaveLists())
+                return;
             if (PLIST != null && PLIST.Contains(P5) && txt_quant.Visible && (txt_quant.Text.Trim() != "" || !string.IsNullOrEmpty(ItemInvoice)))
             {
                 if (!CheckQuantity(ItemInvoice ?? "", ToDouble(txt_quant.Text), ToDouble(txt_price.Text), int.TryParse(UserParameter.CurrentUser.DefStore, out int store) ? store : 1))
@@ -575,11 +576,88 @@ namespace SelveLor.Items
 
         /// <summary>
         /// The rows of the list tabs that the item's type shows, each list written again through its
-        /// data class: the recipe's materials (P11).
+        /// data class: the suppliers, or a made item's production costs (P6), the recipe's materials
+        /// (P11), the gathered items (P8: the item's collecting when its rows are, as the tab loaded
+        /// them), the accessories (P12), a shoe item's parts (P9), the costs of its stages (P10) and its
+        /// barcodes by colour and size (P13), the values of its properties (P14); with the costs kept
+        /// by store (STN) the opening quantity and price in each store (P5), each in the store's first
+        /// opening invoice (a new one for a store without). False when a quantity is refused.
         /// </summary>
-        private void SaveLists()
+        private bool SaveLists()
         {
-            if (PLIST == null) return;
+            if (PLIST == null) return true;
+            if (PLIST.Contains(P6))
+            {
+                ItemAccounts.delete(item.ItemId);
+                foreach (ItemAccounts account in ISuppliersVScroll.MyControl.OfType<ItemAccsControl>().Select(r => r.getItemAccounts()).Where(a => a.ItemAccountId != ""))
+                {
+                    account.theItemId = item.ItemId;
+                    account.insert();
+                }
+            }
+            if (PLIST.Contains(P9))
+            {
+                ItemsShoes.delete(item.ItemId);
+                foreach (ItemsShoes part in IShoesVScroll.MyControl.OfType<ItemShoesControl>().Select(r => r.getItemsShoes()).Where(p => p.theItemId != ""))
+                {
+                    part.RefItemId = item.ItemId;
+                    part.insert();
+                }
+            }
+            if (PLIST.Contains(P10))
+                foreach (ItemsShoesStages stage in IShoesStagesVScroll.MyControl.OfType<ItemShoesStagesControl>().Select(r => r.getItemsShoesStages()))
+                {
+                    if (stage.ID == 0 && stage.StageName != "")
+                    {
+                        stage.RefItemId = item.ItemId;
+                        stage.insert();
+                    }
+                    else if (stage.ID != 0 && stage.StageName == "")
+                        stage.delete();
+                    else if (stage.ID != 0)
+                        stage.update();
+                }
+            if (PLIST.Contains(P13))
+                foreach (ItemShoesNewControl row in IShoes.MyControl.OfType<ItemShoesNewControl>())
+                {
+                    ItemShoesNew barcode = row.getItemsShoes();
+                    barcode.RefItemId = item.ItemId;
+                    if (barcode.ID == 0 && barcode.Barcode.Trim() != "" && barcode.insert())
+                        row.setid(barcode.ID.ToString());
+                    else if (barcode.ID != 0)
+                        barcode.update();
+                }
+            if (PLIST.Contains(P12))
+            {
+                ItemsAccessory.delete(item.ItemId);
+                foreach (ItemsAccessory accessory in IAccessoryVScroll.MyControl.OfType<ItemAccessoryControl>().Select(r => r.getItemsAccessory()).Where(a => a.theItemId != ""))
+                {
+                    accessory.RefItemId = item.ItemId;
+                    accessory.insert();
+                }
+            }
+            if (PLIST.Contains(P8))
+            {
+                var rows = ITEMGatherVScroll.MyControl.OfType<ItemGatheringControl>().Where(r => r.lbl_ItemId.Text != "").ToList();
+                if (ITEMGatherVScroll.objects.Length > 0 && ITEMGatherVScroll.objects[0] is bool collecting && collecting)
+                {
+                    ItemsCollecting.delete(item.ItemId);
+                    foreach (ItemsCollecting part in rows.Select(r => r.getItemsCollecting()))
+                    {
+                        part.RefItemId = item.ItemId;
+                        part.insert();
+                    }
+                }
+                else
+                {
+                    ItemsGathering.delete(item.ItemId);
+                    foreach (ItemsGathering part in rows.Select(r => r.getItemsGathering()))
+                    {
+                        part.RefItemId = item.ItemId;
+                        part.insert();
+                    }
+                }
+            }
             if (PLIST.Contains(P11))
             {
                 ItemsProduction.delete(item.ItemId);
@@ -589,6 +667,28 @@ namespace SelveLor.Items
                     material.insert();
                 }
             }
+            if (PLIST.Contains(P14))
+                foreach (ItemPropControl row in IItemProp.MyControl.OfType<ItemPropControl>())
+                {
+                    ItemsPropValue value = row.getItemsPropValue();
+                    value.theItemId = item.ItemId;
+                    if (value.Id != 0)
+                        value.update();
+                    else if (value.Value != "")
+                    {
+                        value.insert();
+                        row.SetId(value.Id.ToString());
+                    }
+                }
+            if (PLIST.Contains(P5) && Classes.Database.GlobalVars.STN)
+            {
+                listStoreInv = listStoreInv ?? Invoices.ListFirstInvoiceIdByStore();
+                foreach (Classes.Stores store in IStoreScroll.MyControl.OfType<ItemStoresControl>().Select(r => r.getStores()))
+                    if (!CheckQuantity(listStoreInv.TryGetValue(store.StoreId, out string invoice) ? invoice : "", store.Quant, store.Price, (int)store.StoreId, store.FDefAccount))
+                        return false;
+                listStoreInv = Invoices.ListFirstInvoiceIdByStore();
+            }
+            return true;
         }
 
         /// <summary>The web options (chk_web1..4) as "True,False,..." in ItemsWeb.</summary>
