@@ -254,6 +254,10 @@ namespace Enterprise.Tests
                 AdminProgram.Home.TabClose(false);
                 Assert.False(SelveLor.Home.MainForm.openedChat);
             }
+            // So does closing all the tabs (Ctrl+Shift+W).
+            AdminProgram.Open("ChatManagerNew");
+            AdminProgram.Home.CloseAllTabs();
+            Assert.False(SelveLor.Home.MainForm.openedChat);
         }
 
         [Fact]

@@ -733,6 +733,7 @@ namespace SelveLor.Home
         /// </summary>
         private void deletetab(TabPage tab)
         {
+            if (tab.Controls.Count > 0 && (tab.Controls[0].Tag + "").Contains("Chat")) openedChat = false;
             tab.Hide();
             tab.Tag = "deleted";
             tab.Dispose();
