@@ -380,6 +380,8 @@ namespace Enterprise.Tests
                 Assert.NotEqual(0L, Convert.ToInt64(TestDb.Scalar(Name, "SELECT COUNT(*) FROM users")));
                 AdminProgram.Pump(() => Find<ListBox>(screen, "list_Log").Items.Count == 3, 2000);
                 Assert.Contains("DELETE -> UNREG", (string)Find<ListBox>(screen, "list_Log").Items[0]);
+                // The log tells what the data holds, though the device sent no version.
+                Assert.Contains("AND_EXPORT -> RESPONSE هناك بيانات قادمة من تطبيق  ( السندات )", (string)Find<ListBox>(screen, "list_Log").Items[1]);
             }
             finally
             {

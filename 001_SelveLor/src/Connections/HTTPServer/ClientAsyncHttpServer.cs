@@ -399,7 +399,7 @@ namespace ClientHttpServer.Classes
                     message += Environment.NewLine + index++ + ") الشيكات";
                 }
                     
-                message = "تطبيق " + Functions.getLangStr(holder.Version.ToString(), "") + " يود الوصول إلى" + message;
+                message = "تطبيق " + Functions.getLangStr(holder.Version?.ToString(), "") + " يود الوصول إلى" + message;
             }
 
             else if (holder.HttpOperationType == HttpOperationType.AND_EXPORT)
@@ -444,7 +444,7 @@ namespace ClientHttpServer.Classes
 
 
 
-                message = "هناك بيانات قادمة من" + "\n" + "تطبيق " + Functions.getLangStr(holder.Version.ToString(), "") + "\n" + "( " + message + " )";
+                message = "هناك بيانات قادمة من" + "\n" + "تطبيق " + Functions.getLangStr(holder.Version?.ToString(), "") + "\n" + "( " + message + " )";
             }
 
 
