@@ -327,6 +327,35 @@ namespace Enterprise.Tests
             finally { SelveLor.Classes.Database.SystemOptions.StoreOneOption("Attendance-IP", saved); }
         }
 
+        // The punches imported from an Excel sheet (from row 4: the employee's number, the day in
+        // column 5, the time in column 6) are moved back once by their four-hour shift, as a clock's.
+        [Fact]
+        public void ExcelPunchesAreMovedOnceByTheirShift()
+        {
+            string id = TwoEmployees("موظف الإكسل 1", "موظف الإكسل 2")[0];
+            TestDb.Exec(Db, $"UPDATE employees SET AttendanceID = {HrSystem("نظام الإكسل")} WHERE EmployeeId = '{id}'");
+            Folder.Run(dir =>
+            {
+                var excel = new Microsoft.Office.Interop.Excel.Application();
+                var book = excel.Workbooks.Add();
+                var sheet = book.Worksheets[1];
+                sheet.Cells[1, 1] = "الدوام";
+                foreach (int hour in new[] { 12, 20 })
+                {
+                    sheet.Cells[hour / 4 + 1, 1] = id;
+                    sheet.Cells[hour / 4 + 1, 5] = new DateTime(2023, 7, 6);
+                    sheet.Cells[hour / 4 + 1, 6] = new DateTime(2023, 7, 6, hour, 0, 0);
+                }
+                book.SaveAs(System.IO.Path.Combine(dir, "punches.xlsx"));
+                book.Close();
+                excel.Quit();
+                Control screen = Screens.Open("HomeExporting");
+                AdminProgram.ChoosingFile(System.IO.Path.Combine(dir, "punches.xlsx"), () => Screens.Click(Screens.Find<Button>(screen, "button2")));
+            });
+            Screens.Click(Screens.Find<CustomButton>(Screens.Open("HrAttendanceHome"), "btn_Process"));
+            Assert.Equal("08:00|16:00", Scalar($"SELECT CONCAT(TIME_FORMAT(StartHour, '%H:%i'), '|', TIME_FORMAT(EndHour, '%H:%i')) FROM hrattready WHERE EmpID = '{id}' AND TDate = '2023-07-06'"));
+        }
+
         // A finger placed on the scanner stand-in (Fingerprint/): its picture, of grey levels
         // given by the point's place.
         static void PlaceFinger(string name, Func<int, int, int> grey)

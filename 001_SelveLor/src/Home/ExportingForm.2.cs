@@ -251,9 +251,9 @@ namespace SelveLor.Home
 
                     HrAttNotReady.EmpID = EmpID;
                     // Takes the date part of the first time cell and the time-of-day part of the
-                    // second, then subtracts the fixed four-hour shift. Example: a first cell of
-                    // 2024-03-10 and a second cell of 13:30 gives 09:30 on 2024-03-10.
-                    HrAttNotReady.TransInfo = Date1.Date + Date2.TimeOfDay - ShiftHours;
+                    // second, kept as read: the processing moves it back by its fixed four-hour shift.
+                    // Example: a first cell of 2024-03-10 and a second cell of 13:30 gives 13:30 on 2024-03-10.
+                    HrAttNotReady.TransInfo = Date1.Date + Date2.TimeOfDay;
                     HrAttNotReady.ShiftMinutes = 240;
                     HrAttNotReady.Edited = "XL";
                     HrAttNotReady.Processed = 'N';
