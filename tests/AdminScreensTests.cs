@@ -58,14 +58,16 @@ namespace Enterprise.Tests
             ComboBox forms = Find<ComboBox>(editor, "cmb_Form");
             // The screens to choose from: those of the home tiles.
             forms.SelectedItem = forms.Items.Cast<MyForms>().Single(f => f.FormString == "MoneyIn");
-            Screens.Click(Find<Label>(editor, "clr3"));
             Screens.Click(Cell(7, 1));
+            // A tile of the colour that the editor starts with shows on either of the home page's backgrounds.
+            Assert.DoesNotContain(Cell(7, 1).BackColor, new[] { SelveLor.Style.ControlsStyle.getColor(0), SelveLor.Style.ControlsStyle.MyColors[0] });
+            Screens.Click(Find<Label>(editor, "clr3"));
             forms.Text = "QueryExecution";
             Find<TextBox>(editor, "txt_Caption").Text = "Queries";
             Find<ComboBox>(editor, "cmb_Size").SelectedItem = "2";
             Screens.Click(Cell(1, 3));
 
-            Assert.Equal("7,1:MoneyIn:MoneyIn:1:3;1,3:QueryExecution:Queries:2:3", Scalar("SELECT GROUP_CONCAT(CONCAT(x, ',', y, ':', FORM, ':', styleString, ':', Size, ':', Color) " +
+            Assert.Equal("7,1:MoneyIn:MoneyIn:1:2;1,3:QueryExecution:Queries:2:3", Scalar("SELECT GROUP_CONCAT(CONCAT(x, ',', y, ':', FORM, ':', styleString, ':', Size, ':', Color) " +
                 "ORDER BY y SEPARATOR ';') FROM styling WHERE StyleId = 'admin' AND Page = 0 AND (x, y) IN ((7, 1), (1, 3))"));
             Assert.Equal("Queries", Scalar("SELECT Formtext FROM myforms WHERE FormString = 'QueryExecution'"));
             // The wide tile covers the cell beside it.

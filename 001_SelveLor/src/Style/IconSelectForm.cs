@@ -28,7 +28,8 @@ namespace SelveLor.Style
         readonly ComboBox cmb_Size = new ComboBox { Name = "cmb_Size", DropDownStyle = ComboBoxStyle.DropDownList };
         readonly Panel P_Colors = new Panel { Name = "P_Colors" };
         readonly Label lbl_Message = new Label { Name = "lbl_Message", ForeColor = System.Drawing.Color.White };
-        int color = 0;
+        // A new tile's colour is the first of the tiles' own (0 and 8 are the home page's background).
+        int color = 2;
         Styling selected;
 
         public IconSelectForm(string styleId)
@@ -51,7 +52,7 @@ namespace SelveLor.Style
             for (int i = 0; i < 10; i++)
             {
                 Label swatch = new Label { Name = "clr" + i, Tag = i, BackColor = ControlsStyle.getColor(i), Bounds = new Rectangle(i * 26, 0, 24, 26),
-                    Cursor = Cursors.Hand, BorderStyle = i == 0 ? BorderStyle.Fixed3D : BorderStyle.None };
+                    Cursor = Cursors.Hand, BorderStyle = i == color ? BorderStyle.Fixed3D : BorderStyle.None };
                 swatch.Click += (s, e) => PickColor((int)((Label)s).Tag);
                 P_Colors.Controls.Add(swatch);
             }
