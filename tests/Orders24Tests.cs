@@ -373,6 +373,22 @@ namespace Enterprise.Tests
             Assert.Equal(7.0, double.Parse(Items.retreiveItemCost24(item)));
         }
 
+        // The units are required (option Items-Unit-Equivalent, which the 2024 screens turn on): an item without
+        // any is not saved, and the message that tells why stays readable once the bar "try again" is gone.
+        [Fact]
+        public void AnItemWithoutUnitsIsNotSavedAndTheMessageTellsWhy()
+        {
+            string item = CoreDatabase.NewItem("109", "صنف بلا وحدات");
+            Orders24 form = program.Open("InvoicesSell2024");
+            form.txt_AccountString.Text = "زبون";
+            form.lbl_AccId.Text = program.Customer;
+            Itqan2024Program.FillLine(form, 0, item, "1", "5");
+            Screens.Click(form.btn_Save);
+            Itqan2024Program.Pump(() => false, 4);
+            Assert.Equal(SelveLor.Itqan2024.Global24.ProcessType.Add, form.ProcessType);
+            Assert.Contains(form.PP.Controls.OfType<Label>(), l => l.Text == "خلل بالوحدات المكافئة");
+        }
+
         static T Find<T>(Control parent) where T : Control
         {
             foreach (Control child in parent.Controls)

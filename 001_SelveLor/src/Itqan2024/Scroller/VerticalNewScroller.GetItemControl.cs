@@ -185,7 +185,8 @@ namespace SelveLor.Itqan2024.Scroller
 
             if (unitselectedobj == null)
             {
-                Messages.Show(scroller.form, "خلل بالوحدات المكافئة");
+                // Held until clicked: the save's "try again" covers it for its two seconds.
+                Messages.Show(scroller.form, "خلل بالوحدات المكافئة", true, true, true);
                 scroller.form.isError = true;
                 return null;
             }
