@@ -332,6 +332,15 @@ namespace Enterprise.Tests
             Exec("UPDATE users SET UserPassword = '' WHERE UserId = 1");
             Close();
         }
+
+        [Fact]
+        public void TheUserOptionsScreenLeavesTheUsersDefaultsFreeToChooseAnyUser()
+        {
+            AdminProgram.Open("UserOptions");
+            Close();
+            Assert.True(Find<ComboBox>(AdminProgram.Open("DefUser"), "cmb_User").Enabled);
+            Close();
+        }
     
         [Fact]
         public void APrivilegeGroupIsAddedWithTheChosenGroupsPrivilegesEditedAndDeleted()

@@ -58,6 +58,8 @@ namespace SelveLor.Tables.Users
             }
             cmb_User.DataSource = Classes.Users.AllUsers();
             string only = GlobalVars.userId;
+            // Taken once: the next DefUser opened (without UserOptions) chooses among all users again.
+            GlobalVars.userId = "";
             cmb_User.SelectedIndexChanged += (s, e) => Fill(cmb_User.SelectedItem as Classes.Users);
             cmb_User.Enabled = string.IsNullOrWhiteSpace(only);
             Fill(((List<Classes.Users>)cmb_User.DataSource).FirstOrDefault(u => u.UserId.ToString() == (cmb_User.Enabled ? UserParameter.CurrentUser?.UserId.ToString() : only)));
