@@ -65,6 +65,20 @@ namespace Enterprise.Tests
             Assert.Equal("قيد الإيجار الأول", Screens.Find<TextBox>(Screens.Current(), "txt_MoneyString").Text);
         }
 
+        // The list of every entry shows a receipt and a journal entry, and with an account those of that account.
+        [Fact]
+        public void AllEntriesListShowsEveryKindAndTheAccountsOnes()
+        {
+            string customer = CoreDatabase.NewAccount("1", "زبون كل القيود");
+            long receipt = CoreDatabase.Voucher(DateTime.Now, CoreDatabase.Line(customer, 0, 15), CoreDatabase.Line("1001", 15, 0)).MoneyId;
+            long entry = Entry("ByHand", "قيد كل القيود", CoreDatabase.Line("1001", 5, 0), CoreDatabase.Line(customer, 0, 5)).MoneyId;
+
+            Assert.Contains(entry.ToString(), Column(Screens.Open("MoneyByHandAll"), "#"));
+            var ids = Column(Screens.Open("MoneyByHandAll" + customer), "#");
+            Assert.Contains(receipt.ToString(), ids);
+            Assert.DoesNotContain(ids, id => Scalar($"SELECT COUNT(*) FROM moneydet WHERE MoneyId = {id} AND theAccountId = '{customer}'") == 0);
+        }
+
         // A receipt of cheques from the customer into the box, as the receipt voucher saves them:
         // the customer's and the box's lines carry the cheques (Checks), each cheque a row of its own.
         static Money ReceiptOfCheques(string customer, string box, params (string number, double value, DateTime due)[] cheques)

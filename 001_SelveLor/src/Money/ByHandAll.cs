@@ -55,7 +55,8 @@ namespace SelveLor.Money
 
         async void ShowRows()
         {
-            string account = type == _Type2 ? "InOut" + lbl_AccId.Text : type == "الكل" ? "All" + lbl_AccId.Text : "";
+            // MoneyBetween reads the account from the sixth character on, after either prefix.
+            string account = type == _Type2 ? "InOut" + lbl_AccId.Text : type == "الكل" ? "All  " + lbl_AccId.Text : "";
             Fill(await Classes.Money.MoneyBetween(Condition(), "", "", cmb_Kind.SelectedIndex, txt_Date1.Value, txt_Date2.Value, true, account, true, txt_Search.Text.Trim()),
                 "MoneyType", "theinvoiceid");
             lbl_Total.Text = "المجموع: " + Classes.Money.TotalInOutMoneyBetween(Condition(), "", "", Math.Min(cmb_Kind.SelectedIndex, 3), txt_Date1.Value, txt_Date2.Value, account, "");
