@@ -488,8 +488,8 @@ namespace Enterprise.Tests
         }
 
         // A car rented for two days at 100 a day, with 20 for kilometres and VAT of 10%, charges
-        // the renter 242 and keeps its breakdown; the same car over the same days is refused to
-        // another renter; the rentals' list shows the rental and opens it.
+        // the renter 242 and keeps its breakdown, its payment the renter's; the same car over the
+        // same days is refused to another renter; the rentals' list shows the rental and opens it.
         [Fact]
         public void CarRentalChargesTheRenterAndRefusesABusyCar()
         {
@@ -510,6 +510,8 @@ namespace Enterprise.Tests
             Assert.Equal("48|1|N", Text($"SELECT CONCAT(noofhours, '|', CType, '|', rentstatus) FROM carrent WHERE ID = {id}"));
             Assert.Equal("200|20|220|22", Text($"SELECT CONCAT(InsteadOfRenting, '|', InsteadKM, '|', TotBeforeVat, '|', Vat) FROM moneyrent WHERE CarRentId = {id}"));
             Assert.Equal(242, Accounts.TotalMoney(renter));
+            Screens.Click(Screens.Find<Control>(card, "btn_Pay"));
+            Assert.Equal(renter, Screens.Find<Label>(Screens.Current(), "lbl_AccountID").Text);
 
             Control other = Screens.Open("CarRenting");
             Screens.Find<TextBox>(other, "txt_CarId").Text = "سيارة التأجير";

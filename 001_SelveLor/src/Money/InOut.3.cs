@@ -59,6 +59,13 @@ namespace SelveLor.Money
                     lbl_Project.Text = money.MoneyPrjId.ToString();
                     txt_Project.Text = Functions.GetVal("projectstring", "projects", "projectid", money.MoneyPrjId.ToString());
                 }
+                // An account handed over in InOutAccount (a rental's renter) is the voucher's account, once.
+                if (!string.IsNullOrWhiteSpace(Welcome.Globals.GlobalVars.InOutAccount))
+                {
+                    lbl_AccountID.Text = Welcome.Globals.GlobalVars.InOutAccount;
+                    txt_AccountString.Text = Classes.Accounts.RetreiveAccountString(Welcome.Globals.GlobalVars.InOutAccount);
+                    Welcome.Globals.GlobalVars.InOutAccount = "";
+                }
                 #endregion NewDoc
             }
             else

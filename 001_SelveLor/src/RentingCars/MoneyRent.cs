@@ -13,7 +13,7 @@ namespace SelveLor.RentingCars
     /// whether the car is back; its money (Classes.MoneyRent): the rent for the hours, the extra
     /// kilometres, the damage, the discount and the VAT, charged to the renter in an entry against
     /// the income account. A car booked or rented over the same days is refused. Its payment is a
-    /// receipt voucher that the rental keeps (GlobalVars.RentID).
+    /// receipt voucher from the renter (GlobalVars.InOutAccount) that the rental keeps (GlobalVars.RentID).
     /// </summary>
     public class MoneyRent : Style.PlainScreen
     {
@@ -55,6 +55,7 @@ namespace SelveLor.RentingCars
             {
                 if (rent.ID == 0) { Message("احفظ التأجير أولا"); return; }
                 Welcome.Globals.GlobalVars.RentID = rent.ID.ToString();
+                Welcome.Globals.GlobalVars.InOutAccount = rent.AccId;
                 Open("MoneyIn", "سند قبض");
             });
             Button("btn_Delete", "حذف", Properties.Resources.DeleteIco, Delete);
