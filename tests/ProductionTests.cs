@@ -51,7 +51,9 @@ namespace Enterprise.Tests
         public void AProductionTakesItsMaterialsOutAtTheirCostAndPutsTheItemsIn()
         {
             var w = Workshop("prd");
-            Control screen = Screens.Open("ItemsProduction");
+            Control list = Screens.Open("ItemsProductionAll");
+            Click(list, "btn_New");
+            Control screen = Screens.Current();
             AddLine(screen, "Products", w.chair, "3");
             AddLine(screen, "Products", w.table, "2");
             Click(screen, "btn_Save");
@@ -72,8 +74,10 @@ namespace Enterprise.Tests
             Assert.Equal("Invoice_ST", Scalar($"SELECT MoneyType FROM money WHERE MoneyId = (SELECT MAX(MoneyId) FROM moneydet WHERE theInvoiceId = {sell})"));
             Assert.Equal("Invoice_BT", Scalar($"SELECT MoneyType FROM money WHERE MoneyId = (SELECT MAX(MoneyId) FROM moneydet WHERE theInvoiceId = {buy})"));
 
-            // The productions' list shows it and opens it with its items.
-            DoubleClick(Row(Screens.Open("ItemsProductionAll"), id));
+            // The productions' list, its tab shown again, shows it and opens it with its items.
+            list.Hide();
+            list.Show();
+            DoubleClick(Row(list, id));
             Assert.Equal(2, Screens.Find<ItemLines>(Screens.Current(), "Products").Lines.Count);
         }
 

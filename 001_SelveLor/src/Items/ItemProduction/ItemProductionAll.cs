@@ -4,9 +4,9 @@ using System.Windows.Forms;
 namespace SelveLor.Items.ItemProduction
 {
     /// <summary>
-    /// The productions of the chosen days (Classes.Production.AllProductions): a double click opens
-    /// one (an unfinished one to be finished); the buttons start a production, send one to
-    /// production, and finish a part of the chosen unfinished one.
+    /// The productions of the chosen days (Classes.Production.AllProductions), read again when its tab
+    /// shows again: a double click opens one (an unfinished one to be finished); the buttons start a
+    /// production, send one to production, and finish a part of the chosen unfinished one.
     /// </summary>
     public class ItemProductionAll : Style.PlainScreen
     {
@@ -24,6 +24,7 @@ namespace SelveLor.Items.ItemProduction
             Button("btn_Partial", "إنتاج جزئي", Properties.Resources.Process, () => Open("Partial", dgv.CurrentRow));
             BackButton();
             ShowRows();
+            PP.VisibleChanged += (s, e) => { if (PP.Visible) ShowRows(); };
         }
 
         protected override void RowOpened(DataGridViewRow row) => Open("", row);
