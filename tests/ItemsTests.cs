@@ -477,8 +477,8 @@ namespace Enterprise.Tests
             Assert.Equal(new[] { "|0", "4|-4" }, Rows(screen, "صادر", "الرصيد"));
         }
 
-        // The free quantity of an item bought into two stores, in each of them; with the orders'
-        // view, what each kind of invoice moved and the total.
+        // The free quantity of an item bought into two stores, in each of them (no picker's list left
+        // open over the screen); with the orders' view, what each kind of invoice moved and the total.
         [Fact]
         public void ItemStoresShowTheQuantityInEachStore()
         {
@@ -489,6 +489,7 @@ namespace Enterprise.Tests
             using (var con = TestDb.Open(Name)) TestDb.Exec(con, $"UPDATE invoicesdet SET StoreId = 2 WHERE theInvoiceId = {buy.InvoiceId} AND Quantity = 3;");
             Control screen = AdminProgram.Open("ItemsStores09180001");
             Assert.Equal(new[] { "المخزن|10", "المخزن الثاني|3" }, Rows(screen, "المخزن", "الكمية"));
+            Assert.DoesNotContain(screen.Controls.OfType<ListBox>(), l => l.Visible);
             screen = AdminProgram.Open("ItemsStoresOrder09180001");
             Assert.Equal(new[] { "Buy|13", "المجموع|13" }, Rows(screen, "النوع", "الكمية").Select(r => r.Replace(".000000", "")).ToArray());
         }

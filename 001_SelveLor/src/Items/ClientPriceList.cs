@@ -23,8 +23,8 @@ namespace SelveLor.Items
             lbl_AccountId.TextChanged += (s, e) =>
             {
                 if (lbl_AccountId.Text == "") return;
-                lbl_PriceListId.Text = new Classes.Accounts(lbl_AccountId.Text).DefPrc.ToString();
-                P1.Controls["txt_PriceList"].Text = PriceLists.retreivePriceList(lbl_PriceListId.Text)?.PriceListString ?? "";
+                string list = new Classes.Accounts(lbl_AccountId.Text).DefPrc.ToString();
+                SetAccount(lbl_PriceListId, list, PriceLists.retreivePriceList(list)?.PriceListString ?? "");
             };
         }
 

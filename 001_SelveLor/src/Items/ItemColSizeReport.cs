@@ -20,8 +20,7 @@ namespace SelveLor.Items
             Field("", lbl_Total);
             Button("btn_Show", "عرض", Properties.Resources.FunSearch, ShowRows);
             BackButton(Global.Functions.getLangStr("Back", ""));
-            lbl_ItemId.Text = itemId ?? "";
-            P1.Controls["txt_Item"].Text = Classes.Items.retreiveItemString(lbl_ItemId.Text);
+            SetAccount(lbl_ItemId, itemId, Classes.Items.retreiveItemString(itemId ?? ""));
             lbl_ItemId.TextChanged += (s, e) => ShowRows();
             if (lbl_ItemId.Text != "") ShowRows();
         }

@@ -24,8 +24,7 @@ namespace SelveLor.Items
             chk_Sold = Field("المباعة أيضاً", new CheckBox { Name = "chk_Sold" });
             Button("btn_Show", "عرض", Properties.Resources.FunSearch, ShowRows);
             BackButton(Global.Functions.getLangStr("Back", ""));
-            lbl_ItemId.Text = itemId ?? "";
-            P1.Controls["txt_Item"].Text = Classes.Items.retreiveItemString(lbl_ItemId.Text);
+            SetAccount(lbl_ItemId, itemId, Classes.Items.retreiveItemString(itemId ?? ""));
             if (lbl_ItemId.Text != "") ShowRows();
         }
 

@@ -26,10 +26,9 @@ namespace SelveLor.Items
             Button("btn_Show", "عرض", Properties.Resources.FunSearch, ShowRows);
             BackButton(Functions.getLangStr("Back", ""));
             itemId = itemId ?? "";
-            lbl_ItemId.Text = itemId.StartsWith("D") ? itemId.Substring(1) : itemId;
-            P1.Controls["txt_Item"].Text = Classes.Items.retreiveItemString(lbl_ItemId.Text);
-            lbl_AccountId.Text = accountId ?? "";
-            P1.Controls["txt_Account"].Text = Classes.Accounts.RetreiveAccountString(lbl_AccountId.Text);
+            itemId = itemId.StartsWith("D") ? itemId.Substring(1) : itemId;
+            SetAccount(lbl_ItemId, itemId, Classes.Items.retreiveItemString(itemId));
+            SetAccount(lbl_AccountId, accountId);
             if (lbl_ItemId.Text != "") ShowRows();
         }
 

@@ -20,8 +20,7 @@ namespace SelveLor.Items
             lbl_ItemId = Account("Item", "الصنف", "item");
             Button("btn_Show", "عرض", Properties.Resources.FunSearch, ShowRows);
             BackButton(Global.Functions.getLangStr("Back", ""));
-            lbl_ItemId.Text = itemId ?? "";
-            P1.Controls["txt_Item"].Text = Classes.Items.retreiveItemString(lbl_ItemId.Text);
+            SetAccount(lbl_ItemId, itemId, Classes.Items.retreiveItemString(itemId ?? ""));
             lbl_ItemId.TextChanged += (s, e) => ShowRows();
             // The store's id (the third column) is not shown.
             dgv.DataBindingComplete += (s, e) => { if (!this.order && dgv.Columns.Count > 2) dgv.Columns[2].Visible = false; };

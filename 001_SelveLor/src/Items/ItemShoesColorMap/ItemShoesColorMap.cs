@@ -26,8 +26,7 @@ namespace SelveLor.Items.ItemShoesColorMap
             lbl_ItemId.TextChanged += (s, e) => ShowRows();
             Button("btn_Save", Functions.getLangStr("Save", ""), Properties.Resources.FunSave, Save);
             BackButton(Functions.getLangStr("Back", ""));
-            lbl_ItemId.Text = itemId ?? "";
-            P1.Controls["txt_ItemId"].Text = Classes.Items.retreiveItemString(lbl_ItemId.Text);
+            SetAccount(lbl_ItemId, itemId, Classes.Items.retreiveItemString(itemId ?? ""));
         }
 
         void ShowRows()
