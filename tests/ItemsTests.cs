@@ -133,6 +133,21 @@ namespace Enterprise.Tests
             finally { Types(); }
         }
 
+        // A new item's card opened without a number stays open: an empty number is no item's (the
+        // items' empty prop6 matched it, and the card closed its tab as for a number taken).
+        [Fact]
+        public void ItemCardWithoutANumberOpens()
+        {
+            Types();
+            Item("09420001", "صنف قبل البطاقة", "0");
+            SelveLor.Welcome.Globals.GlobalVars.parameter2 = "0";
+            SelveLor.Welcome.Globals.GlobalVars.idParameter = "";
+            int tabs = AdminProgram.Home.tabControl1.TabCount;
+            Screens.Answering(() => AdminProgram.Open("ItemsNew"));
+            Assert.Equal(tabs + 1, AdminProgram.Home.tabControl1.TabCount);
+            AdminProgram.Home.TabClose(false);
+        }
+
         // An item's card from the tree when the category's type comes first in the types (as a user enters
         // them): the card shows the item's name caption, its price tab and its Add button inside the tab
         // (not what the category's type hides while it is chosen first), and saves the price typed there.

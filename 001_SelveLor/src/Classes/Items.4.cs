@@ -277,6 +277,8 @@ namespace SelveLor.Classes
         }
         public static bool CheckExist(string ItemString)
         {
+            // An empty number or name is no item's (the items' empty names and prop6 would match it).
+            if (string.IsNullOrWhiteSpace(ItemString)) return false;
             try
             {
                 MySQLClass.cmd1.CommandText = "SELECT EXISTS(SELECT 1 FROM items WHERE ItemId = ?ItemString OR ItemString = ?ItemString OR prop6 = ?ItemString)";
