@@ -489,7 +489,7 @@ namespace Enterprise.Tests
 
         // A car rented for two days at 100 a day, with 20 for kilometres and VAT of 10%, charges
         // the renter 242 and keeps its breakdown, its payment the renter's; the same car over the
-        // same days is refused to another renter; the rentals' list shows the rental and opens it.
+        // same days is refused to another renter (a new rental from his card); the rentals' list shows the rental and opens it.
         [Fact]
         public void CarRentalChargesTheRenterAndRefusesABusyCar()
         {
@@ -513,10 +513,11 @@ namespace Enterprise.Tests
             Screens.Click(Screens.Find<Control>(card, "btn_Pay"));
             Assert.Equal(renter, Screens.Find<Label>(Screens.Current(), "lbl_AccountID").Text);
 
-            Control other = Screens.Open("CarRenting");
+            string otherRenter = CoreDatabase.NewAccount("6", "مستأجر آخر");
+            Control other = Screens.Open("CarRentingRentX" + otherRenter + "-مستأجر آخر");
+            Assert.Equal(otherRenter, Screens.Find<Label>(other, "lbl_AccId").Text);
             Screens.Find<TextBox>(other, "txt_CarId").Text = "سيارة التأجير";
             Screens.Find<Label>(other, "lbl_CarId").Text = car;
-            Screens.Find<Label>(other, "lbl_AccId").Text = CoreDatabase.NewAccount("6", "مستأجر آخر");
             Screens.Find<DateTimePicker>(other, "txt_From").Value = DateTime.Today.AddDays(1).AddHours(9);
             Screens.Find<DateTimePicker>(other, "txt_To").Value = DateTime.Today.AddDays(3).AddHours(9);
             Screens.Click(Screens.Find<Control>(other, "btn_Save"));

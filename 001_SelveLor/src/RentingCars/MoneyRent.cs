@@ -61,6 +61,12 @@ namespace SelveLor.RentingCars
             Button("btn_Delete", "حذف", Properties.Resources.DeleteIco, Delete);
             Button("btn_All", "التأجيرات", Properties.Resources.NotesAll, () => Open("MoneyAllRent", "التأجيرات"));
             BackButton();
+            // The account card's new rental: "RentX" + the renter's id + "-" + his name.
+            if ((rentId ?? "").StartsWith("RentX"))
+            {
+                SetAccount(lbl_AccId, rentId.Substring(5).Split('-')[0]);
+                return;
+            }
             // The id may come after a word ("CarRentingRent" + id from the account statement).
             string id = new string((rentId ?? "").Where(char.IsDigit).ToArray());
             if (mode == 1 && id != "") ShowRent(id);
