@@ -16,6 +16,7 @@ namespace SelveLor.Items.ItemPartition
             Button("btn_New", "جديد", Properties.Resources.FunNew, () => Welcome.StartForm.myHome.TabMethod("new", "ItemsNewPartition", "تجزئة صنف"));
             BackButton();
             ShowRows();
+            PP.VisibleChanged += (s, e) => { if (PP.Visible) ShowRows(); };
         }
 
         protected override void RowOpened(DataGridViewRow row)

@@ -32,6 +32,7 @@ namespace SelveLor.Items.TransferOfItems
             Button("btn_Send", "إرسال", Properties.Resources.Send, () => Welcome.StartForm.myHome.TabMethod("new", "TransferItemsSend", "نقل داخلي"));
             BackButton();
             ShowRows();
+            PP.VisibleChanged += (s, e) => { if (PP.Visible) ShowRows(); };
         }
 
         protected override void RowOpened(DataGridViewRow row)
