@@ -133,6 +133,21 @@ namespace Enterprise.Tests
             finally { Types(); }
         }
 
+        // A new item's card opened without a number stays open: an empty number is no item's (the
+        // items' empty prop6 matched it, and the card closed its tab as for a number taken).
+        [Fact]
+        public void ItemCardWithoutANumberOpens()
+        {
+            Types();
+            Item("09420001", "صنف قبل البطاقة", "0");
+            SelveLor.Welcome.Globals.GlobalVars.parameter2 = "0";
+            SelveLor.Welcome.Globals.GlobalVars.idParameter = "";
+            int tabs = AdminProgram.Home.tabControl1.TabCount;
+            Screens.Answering(() => AdminProgram.Open("ItemsNew"));
+            Assert.Equal(tabs + 1, AdminProgram.Home.tabControl1.TabCount);
+            AdminProgram.Home.TabClose(false);
+        }
+
         // An item's card from the tree when the category's type comes first in the types (as a user enters
         // them): the card shows the item's name caption, its price tab and its Add button inside the tab
         // (not what the category's type hides while it is chosen first), and saves the price typed there.
@@ -477,8 +492,8 @@ namespace Enterprise.Tests
             Assert.Equal(new[] { "|0", "4|-4" }, Rows(screen, "صادر", "الرصيد"));
         }
 
-        // The free quantity of an item bought into two stores, in each of them; with the orders'
-        // view, what each kind of invoice moved and the total.
+        // The free quantity of an item bought into two stores, in each of them (no picker's list left
+        // open over the screen); with the orders' view, what each kind of invoice moved and the total.
         [Fact]
         public void ItemStoresShowTheQuantityInEachStore()
         {
@@ -489,6 +504,7 @@ namespace Enterprise.Tests
             using (var con = TestDb.Open(Name)) TestDb.Exec(con, $"UPDATE invoicesdet SET StoreId = 2 WHERE theInvoiceId = {buy.InvoiceId} AND Quantity = 3;");
             Control screen = AdminProgram.Open("ItemsStores09180001");
             Assert.Equal(new[] { "المخزن|10", "المخزن الثاني|3" }, Rows(screen, "المخزن", "الكمية"));
+            Assert.DoesNotContain(screen.Controls.OfType<ListBox>(), l => l.Visible);
             screen = AdminProgram.Open("ItemsStoresOrder09180001");
             Assert.Equal(new[] { "Buy|13", "المجموع|13" }, Rows(screen, "النوع", "الكمية").Select(r => r.Replace(".000000", "")).ToArray());
         }

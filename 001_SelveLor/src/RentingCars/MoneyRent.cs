@@ -13,7 +13,7 @@ namespace SelveLor.RentingCars
     /// whether the car is back; its money (Classes.MoneyRent): the rent for the hours, the extra
     /// kilometres, the damage, the discount and the VAT, charged to the renter in an entry against
     /// the income account. A car booked or rented over the same days is refused. Its payment is a
-    /// receipt voucher that the rental keeps (GlobalVars.RentID).
+    /// receipt voucher from the renter (GlobalVars.InOutAccount) that the rental keeps (GlobalVars.RentID).
     /// </summary>
     public class MoneyRent : Style.PlainScreen
     {
@@ -55,11 +55,18 @@ namespace SelveLor.RentingCars
             {
                 if (rent.ID == 0) { Message("احفظ التأجير أولا"); return; }
                 Welcome.Globals.GlobalVars.RentID = rent.ID.ToString();
+                Welcome.Globals.GlobalVars.InOutAccount = rent.AccId;
                 Open("MoneyIn", "سند قبض");
             });
             Button("btn_Delete", "حذف", Properties.Resources.DeleteIco, Delete);
             Button("btn_All", "التأجيرات", Properties.Resources.NotesAll, () => Open("MoneyAllRent", "التأجيرات"));
             BackButton();
+            // The account card's new rental: "RentX" + the renter's id + "-" + his name.
+            if ((rentId ?? "").StartsWith("RentX"))
+            {
+                SetAccount(lbl_AccId, rentId.Substring(5).Split('-')[0]);
+                return;
+            }
             // The id may come after a word ("CarRentingRent" + id from the account statement).
             string id = new string((rentId ?? "").Where(char.IsDigit).ToArray());
             if (mode == 1 && id != "") ShowRent(id);
