@@ -38,7 +38,7 @@ namespace SelveLor.Items
             Field("", lbl_Total, 3);
             Button("btn_Show", "عرض", Properties.Resources.FunSearch, ShowRows);
             BackButton(Functions.getLangStr("Back", ""));
-            lbl_ItemId.Text = itemId ?? "";
+            SetAccount(lbl_ItemId, itemId, Classes.Items.retreiveItemString(itemId ?? ""));
         }
 
         protected virtual string Color => "";

@@ -40,6 +40,7 @@ namespace SelveLor.Orders.CarDayLocation
             dgv_Car.Bounds = new Rectangle(20, dgv.Top, 420, dgv.Height);
             Style.ControlsStyle.FormatDgv(dgv_Car);
             PP.Controls.Add(dgv_Car);
+            dgv_Car.DataBindingComplete += (s, e) => Bound();
             dgv.RightToLeft = dgv_Car.RightToLeft = RightToLeft.Yes;
             Buttons();
             foreach (Control c in new Control[] { lbl_CarId, lbl_AccId, lbl_PlaceId }) c.TextChanged += (s, e) => LoadOrders();
