@@ -29,18 +29,25 @@ namespace SelveLor.Classes
             ProductionDate = DateTime.Now;
         }
 
+        /// <summary>The production's values as the parameters of its INSERT and UPDATE.</summary>
+        void AddParameters()
+        {
+            MySQLClass.cmd1.Parameters.Clear();
+            MySQLClass.cmd1.Parameters.AddWithValue("@ProductionId", ProductionId);
+            MySQLClass.cmd1.Parameters.AddWithValue("@ProductionString", ProductionString ?? "");
+            MySQLClass.cmd1.Parameters.AddWithValue("@InvoiceBuyId", InvoiceBuy == null ? 0 : InvoiceBuy.InvoiceId);
+            MySQLClass.cmd1.Parameters.AddWithValue("@InvoiceSellId", InvoiceSell == null ? 0 : InvoiceSell.InvoiceId);
+            MySQLClass.cmd1.Parameters.AddWithValue("@CostMoneyId", CostMoney == null ? 0 : CostMoney.MoneyId);
+            MySQLClass.cmd1.Parameters.AddWithValue("@ProductionDate", ProductionDate);
+            MySQLClass.cmd1.Parameters.AddWithValue("@Note", Note ?? "");
+            MySQLClass.cmd1.Parameters.AddWithValue("@IsActive", IsActive.ToString());
+        }
+
         public bool Insert()
         {
             try
             {
-                MySQLClass.cmd1.Parameters.Clear();
-                MySQLClass.cmd1.Parameters.AddWithValue("@ProductionString", ProductionString ?? "");
-                MySQLClass.cmd1.Parameters.AddWithValue("@InvoiceBuyId", InvoiceBuy == null ? 0 : InvoiceBuy.InvoiceId);
-                MySQLClass.cmd1.Parameters.AddWithValue("@InvoiceSellId", InvoiceSell == null ? 0 : InvoiceSell.InvoiceId);
-                MySQLClass.cmd1.Parameters.AddWithValue("@CostMoneyId", CostMoney == null ? 0 : CostMoney.MoneyId);
-                MySQLClass.cmd1.Parameters.AddWithValue("@ProductionDate", ProductionDate);
-                MySQLClass.cmd1.Parameters.AddWithValue("@Note", Note ?? "");
-                MySQLClass.cmd1.Parameters.AddWithValue("@IsActive", IsActive.ToString());
+                AddParameters();
                 MySQLClass.cmd1.CommandText = "INSERT INTO production (ProductionString,InvoiceBuyId,InvoiceSellId,CostMoneyId,ProductionDate,Note,IsActive) " +
                     "VALUES (@ProductionString,@InvoiceBuyId,@InvoiceSellId,@CostMoneyId,@ProductionDate,@Note,@IsActive);SELECT LAST_INSERT_ID();";
                 ProductionId = Convert.ToInt64(MySQLClass.cmd1.ExecuteScalar());
@@ -55,15 +62,7 @@ namespace SelveLor.Classes
         {
             try
             {
-                MySQLClass.cmd1.Parameters.Clear();
-                MySQLClass.cmd1.Parameters.AddWithValue("@ProductionId", ProductionId);
-                MySQLClass.cmd1.Parameters.AddWithValue("@ProductionString", ProductionString ?? "");
-                MySQLClass.cmd1.Parameters.AddWithValue("@InvoiceBuyId", InvoiceBuy == null ? 0 : InvoiceBuy.InvoiceId);
-                MySQLClass.cmd1.Parameters.AddWithValue("@InvoiceSellId", InvoiceSell == null ? 0 : InvoiceSell.InvoiceId);
-                MySQLClass.cmd1.Parameters.AddWithValue("@CostMoneyId", CostMoney == null ? 0 : CostMoney.MoneyId);
-                MySQLClass.cmd1.Parameters.AddWithValue("@ProductionDate", ProductionDate);
-                MySQLClass.cmd1.Parameters.AddWithValue("@Note", Note ?? "");
-                MySQLClass.cmd1.Parameters.AddWithValue("@IsActive", IsActive.ToString());
+                AddParameters();
                 MySQLClass.cmd1.CommandText = "UPDATE production SET ProductionString = @ProductionString, InvoiceBuyId = @InvoiceBuyId, InvoiceSellId = @InvoiceSellId, " +
                     "CostMoneyId = @CostMoneyId, ProductionDate = @ProductionDate, Note = @Note, IsActive = @IsActive WHERE ProductionId = @ProductionId;";
                 MySQLClass.cmd1.ExecuteNonQuery();
