@@ -39,33 +39,14 @@ namespace SelveLor.Classes
             return PartitionId > 0;
         }
 
-        public bool Delete()
-        {
-            MySQLClass.cmd1.Parameters.Clear();
-            MySQLClass.cmd1.Parameters.AddWithValue("@PartitionId", PartitionId);
-            MySQLClass.cmd1.CommandText = "DELETE FROM itempartition WHERE PartitionId = @PartitionId;";
-            return MySQLClass.cmd1.ExecuteNonQuery() > 0;
-        }
+        public bool Delete() => Production.Delete("itempartition", "Partition", PartitionId);
 
         /// <summary>The partition of the id with its invoices; null when there is none.</summary>
         public static ItemPartition RetrievePartition(long id)
         {
-            ItemPartition partition = null;
-            long buyId = 0, sellId = 0;
-            MySQLClass.cmd1.Parameters.Clear();
-            MySQLClass.cmd1.Parameters.AddWithValue("@PartitionId", id);
-            MySQLClass.cmd1.CommandText = "SELECT PartitionString, InvoiceBuyId, InvoiceSellId, PartitionDate, Note FROM itempartition WHERE PartitionId = @PartitionId;";
-            using (MySqlDataReader reader = MySQLClass.cmd1.ExecuteReader())
-                if (reader.Read())
-                {
-                    partition = new ItemPartition { PartitionId = id, PartitionString = reader.GetValue<string>(0), PartitionDate = reader.GetDateTime(3), Note = reader.GetValue<string>(4) };
-                    buyId = reader.GetInt64(1);
-                    sellId = reader.GetInt64(2);
-                }
-            if (partition == null) return null;
-            partition.InvoiceBuy = SelveLor.Items.ItemMovement.Retrieve(buyId, false);
-            partition.InvoiceSell = SelveLor.Items.ItemMovement.Retrieve(sellId, false);
-            return partition;
+            Production partition = Production.Retrieve("itempartition", "Partition", id);
+            return partition == null ? null : new ItemPartition { PartitionId = id, PartitionString = partition.ProductionString, InvoiceSell = partition.InvoiceSell,
+                InvoiceBuy = partition.InvoiceBuy, PartitionDate = partition.ProductionDate, Note = partition.Note };
         }
 
         /// <summary>The partitions of the days from from to to (their number, name, date and note), the newest first.</summary>

@@ -73,22 +73,28 @@ namespace SelveLor.Classes
             return false;
         }
 
-        public bool Delete()
+        public bool Delete() => Delete("production", "Production", ProductionId);
+
+        /// <summary>Deletes the row of the id from table, production or itempartition (whose columns are named the same with prefix Partition).</summary>
+        internal static bool Delete(string table, string prefix, long id)
         {
             MySQLClass.cmd1.Parameters.Clear();
-            MySQLClass.cmd1.Parameters.AddWithValue("@ProductionId", ProductionId);
-            MySQLClass.cmd1.CommandText = "DELETE FROM production WHERE ProductionId = @ProductionId;";
+            MySQLClass.cmd1.Parameters.AddWithValue("@Id", id);
+            MySQLClass.cmd1.CommandText = "DELETE FROM " + table + " WHERE " + prefix + "Id = @Id;";
             return MySQLClass.cmd1.ExecuteNonQuery() > 0;
         }
 
         /// <summary>The production of the id with its invoices (an unfinished one's from the production tables); null when there is none.</summary>
-        public static Production RetrieveProduction(long id)
+        public static Production RetrieveProduction(long id) => Retrieve("production", "Production", id);
+
+        /// <summary>The row of the id in table, production or itempartition (see Delete), with its invoices; null when there is none.</summary>
+        internal static Production Retrieve(string table, string prefix, long id)
         {
             Production production = null;
             long buyId = 0, sellId = 0;
             MySQLClass.cmd1.Parameters.Clear();
-            MySQLClass.cmd1.Parameters.AddWithValue("@ProductionId", id);
-            MySQLClass.cmd1.CommandText = "SELECT ProductionString, InvoiceBuyId, InvoiceSellId, ProductionDate, Note, IsActive FROM production WHERE ProductionId = @ProductionId;";
+            MySQLClass.cmd1.Parameters.AddWithValue("@Id", id);
+            MySQLClass.cmd1.CommandText = "SELECT " + prefix + "String, InvoiceBuyId, InvoiceSellId, " + prefix + "Date, Note, IsActive FROM " + table + " WHERE " + prefix + "Id = @Id;";
             using (MySqlDataReader reader = MySQLClass.cmd1.ExecuteReader())
                 if (reader.Read())
                 {
