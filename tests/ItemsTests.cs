@@ -32,11 +32,17 @@ namespace Enterprise.Tests
         // The card that the tree opened: the name typed and saved, its tab closed (the tree's shows again).
         static void SaveCard(string name)
         {
-            Control card = AdminProgram.Screen;
-            AdminProgram.Find<TextBox>(card, "txt_ItemName").Text = name;
-            Screens.Click(AdminProgram.Find<Control>(card, "btn_Add"));
+            AddCard(AdminProgram.Screen, name);
             AdminProgram.Home.TabClose(false);
             AdminProgram.Pump(null, 200);
+        }
+
+        // A new item's card: the name typed and the item added; its ItemId.
+        static string AddCard(Control card, string name)
+        {
+            AdminProgram.Find<TextBox>(card, "txt_ItemName").Text = name;
+            Screens.Click(AdminProgram.Find<Control>(card, "btn_Add"));
+            return Scalar($"SELECT ItemId FROM items WHERE ItemString = '{name}'");
         }
 
         // The menu of the tree's node (a right click) and its item of that caption clicked.
@@ -684,9 +690,7 @@ namespace Enterprise.Tests
             rows[0].txt_Quantity.Text = "0.25";
             rows[1].lbl_ItemId.Text = "09300002";
             rows[1].txt_Quantity.Text = "2";
-            AdminProgram.Find<TextBox>(card, "txt_ItemName").Text = "كعك";
-            Screens.Click(AdminProgram.Find<Control>(card, "btn_Add"));
-            string cake = Scalar("SELECT ItemId FROM items WHERE ItemString = 'كعك'");
+            string cake = AddCard(card, "كعك");
             Assert.Equal("09300001 0.25|09300002 2", Scalar($"SELECT GROUP_CONCAT(CONCAT(theItemId, ' ', Quantity) ORDER BY theItemId SEPARATOR '|') FROM itemsproduction WHERE RefItemId = '{cake}'"));
 
             rows = Rows<ItemProductionControl>(EditCard(cake), "P111");
@@ -722,9 +726,7 @@ namespace Enterprise.Tests
             rows[1].lbl_ItemId.Text = "09310002";
             rows[1].txt_Quantity.Text = "1";
             rows[1].txt_Price.Text = "4";
-            AdminProgram.Find<TextBox>(card, "txt_ItemName").Text = "حقيبة مدرسية";
-            Screens.Click(AdminProgram.Find<Control>(card, "btn_Add"));
-            string bag = Scalar("SELECT ItemId FROM items WHERE ItemString = 'حقيبة مدرسية'");
+            string bag = AddCard(card, "حقيبة مدرسية");
             Assert.Equal("09310001 3 1.5|09310002 1 4", Scalar($"SELECT GROUP_CONCAT(CONCAT_WS(' ', theItemId, Quantity, Price) ORDER BY theItemId SEPARATOR '|') FROM itemsgathering WHERE RefItemId = '{bag}'"));
             rows = Rows<ItemGatheringControl>(EditCard(bag), "P8Gather");
             Assert.Equal(new[] { "قلم 3", "دفتر 1" }, rows.Take(2).Select(r => r.txt_ItemStr.Text + " " + r.getItemsGathering().Quantity));
@@ -738,9 +740,7 @@ namespace Enterprise.Tests
                 rows = Rows<ItemGatheringControl>(card, "P8Gather");
                 rows[0].lbl_ItemId.Text = "09310002";
                 rows[0].txt_Quantity.Text = "2";
-                AdminProgram.Find<TextBox>(card, "txt_ItemName").Text = "دفتران";
-                Screens.Click(AdminProgram.Find<Control>(card, "btn_Add"));
-                string pair = Scalar("SELECT ItemId FROM items WHERE ItemString = 'دفتران'");
+                string pair = AddCard(card, "دفتران");
                 Assert.Equal("09310002 2", Scalar($"SELECT CONCAT_WS(' ', theItemId, Quantity) FROM itemscollecting WHERE RefItemId = '{pair}'"));
                 Assert.Equal("0", Scalar($"SELECT COUNT(*) FROM itemsgathering WHERE RefItemId = '{pair}'"));
                 Assert.Equal("دفتر", Rows<ItemGatheringControl>(EditCard(pair), "P8Gather")[0].txt_ItemStr.Text);
@@ -763,9 +763,7 @@ namespace Enterprise.Tests
             var rows = Rows<ItemAccessoryControl>(card, "P121");
             rows[0].lbl_ItemId.Text = "09320001";
             rows[1].lbl_ItemId.Text = "09320002";
-            AdminProgram.Find<TextBox>(card, "txt_ItemName").Text = "هاتف";
-            Screens.Click(AdminProgram.Find<Control>(card, "btn_Add"));
-            string phone = Scalar("SELECT ItemId FROM items WHERE ItemString = 'هاتف'");
+            string phone = AddCard(card, "هاتف");
             Assert.Equal("09320001|09320002", Scalar($"SELECT GROUP_CONCAT(theItemId ORDER BY theItemId SEPARATOR '|') FROM itemsaccessory WHERE RefItemId = '{phone}'"));
             card = EditCard(phone);
             rows = Rows<ItemAccessoryControl>(card, "P121");
@@ -798,9 +796,7 @@ namespace Enterprise.Tests
             Assert.Equal("تفصيل", stages[0].txt_Stage.Text);
             stages[0].txt_Cost.Text = "2.5";
             stages[4].txt_Stage.Text = "";
-            AdminProgram.Find<TextBox>(card, "txt_ItemName").Text = "حذاء رياضي";
-            Screens.Click(AdminProgram.Find<Control>(card, "btn_Add"));
-            string shoe = Scalar("SELECT ItemId FROM items WHERE ItemString = 'حذاء رياضي'");
+            string shoe = AddCard(card, "حذاء رياضي");
             Assert.Equal("09330001 1|09330002 0.5", Scalar($"SELECT GROUP_CONCAT(CONCAT_WS(' ', theItemId, Quantity) ORDER BY theItemId SEPARATOR '|') FROM itemshoes WHERE RefItemId = '{shoe}'"));
             Assert.Equal("تفصيل 2.5|ماكنجي 1|كندرجي 1|تلبيس 1", Scalar($"SELECT GROUP_CONCAT(CONCAT_WS(' ', StageName, Cost) ORDER BY ID SEPARATOR '|') FROM itemshoesstages WHERE RefItemId = '{shoe}'"));
 
@@ -859,9 +855,7 @@ namespace Enterprise.Tests
                     main.txt_Price.Text = "2";
                     branch.txt_Quant.Text = n == 0 ? "3" : "7";
                     branch.txt_Price.Text = "4";
-                    AdminProgram.Find<TextBox>(card, "txt_ItemName").Text = "رصيد " + n;
-                    Screens.Click(AdminProgram.Find<Control>(card, "btn_Add"));
-                    ids[n] = Scalar($"SELECT ItemId FROM items WHERE ItemString = 'رصيد {n}'");
+                    ids[n] = AddCard(card, "رصيد " + n);
                     AdminProgram.Home.TabClose(false);
                     AdminProgram.Home.TabClose(false);
                 }
@@ -895,9 +889,7 @@ namespace Enterprise.Tests
             cost.Controls.Find("lbl_AccId", true)[0].Text = "5001";
             cost.Controls.Find("txt_note", true)[0].Text = "كهرباء";
             cost.Controls.Find("txt_price", true)[0].Text = "3";
-            AdminProgram.Find<TextBox>(card, "txt_ItemName").Text = "عصير";
-            Screens.Click(AdminProgram.Find<Control>(card, "btn_Add"));
-            string juice = Scalar("SELECT ItemId FROM items WHERE ItemString = 'عصير'");
+            string juice = AddCard(card, "عصير");
             Assert.Equal("5001 كهرباء 3", Scalar($"SELECT CONCAT_WS(' ', ItemAccountId, ItemNote, ItemPrice) FROM itemaccounts WHERE theItemId = '{juice}'"));
             Assert.Equal(3.0, ItemsProduction.getAdditionalCosts(juice, new System.Collections.Generic.List<ItemAccounts>()));
             cost = Rows<ItemAccsControl>(EditCard(juice), "P_ItemAccs")[0];
@@ -919,9 +911,7 @@ namespace Enterprise.Tests
             {
                 Control card = NewCard("0936", "a_store", "مخزني");
                 Rows<ItemPropControl>(card, "P141")[0].Controls.Find("txt_Value", true)[0].Text = "أحمر";
-                AdminProgram.Find<TextBox>(card, "txt_ItemName").Text = "قميص";
-                Screens.Click(AdminProgram.Find<Control>(card, "btn_Add"));
-                string shirt = Scalar("SELECT ItemId FROM items WHERE ItemString = 'قميص'");
+                string shirt = AddCard(card, "قميص");
                 Assert.Equal("اللون أحمر", Scalar($"SELECT CONCAT_WS(' ', p.prop, v.Value) FROM itemspropvalue AS v JOIN itemsprop AS p ON p.Id = v.Prop WHERE v.theItemId = '{shirt}'"));
                 card = EditCard(shirt);
                 TextBox value = (TextBox)Rows<ItemPropControl>(card, "P141")[0].Controls.Find("txt_Value", true)[0];
