@@ -110,6 +110,24 @@ namespace Enterprise.Tests
             Assert.Equal(0L, Convert.ToInt64(Scalar($"SELECT COUNT(*) FROM employeessalaries WHERE Id = {salaryId}")));
             Assert.Equal("1500|EmpSalary|1500", Paid(ids[0]));
         }
+        // Two employees added under a new attendance system (its columns set as set says), their numbers.
+        static string[] EmployeesOfSystem(string name1, string name2, string system, string set = "")
+        {
+            string[] ids = TwoEmployees(name1, name2);
+            int id = HrSystem(system);
+            TestDb.Exec(Db, (set == "" ? "" : $"UPDATE hrattsystems SET {set} WHERE SysId = {id}; ") + $"UPDATE employees SET AttendanceID = {id} WHERE EmployeeId IN ('{ids[0]}', '{ids[1]}')");
+            return ids;
+        }
+
+        // The clocks' addresses in the option Attendance-IP while run runs; the option's value is put back after.
+        static void Clocks(string addresses, Action run)
+        {
+            string saved = SelveLor.Classes.Database.SystemOptions.GetVal("Attendance-IP");
+            SelveLor.Classes.Database.SystemOptions.StoreOneOption("Attendance-IP", addresses);
+            try { run(); }
+            finally { SelveLor.Classes.Database.SystemOptions.StoreOneOption("Attendance-IP", saved); }
+        }
+
         // An attendance system of the HR systems (hrattsystems), its id.
         static int HrSystem(string name)
         {
@@ -148,9 +166,7 @@ namespace Enterprise.Tests
         [Fact]
         public void EmployeeHistoryAddsAndDropsRowsAndTheListLeavesOutEndedContracts()
         {
-            string[] ids = TwoEmployees("موظف السجل 1", "موظف السجل 2");
-            int system = HrSystem("نظام السجل");
-            TestDb.Exec(Db, $"UPDATE employees SET AttendanceID = {system} WHERE EmployeeId IN ('{ids[0]}', '{ids[1]}')");
+            string[] ids = EmployeesOfSystem("موظف السجل 1", "موظف السجل 2", "نظام السجل");
             Control screen = Screens.Open("EmployeesLog");
             Choose(screen, "cmb_Employee", ids[0]);
             foreach (var (operation, value) in new[] { (0, "1200"), (2, "1350") })
@@ -237,12 +253,8 @@ namespace Enterprise.Tests
         [Fact]
         public void ClockPunchesAreReadAndMadeIntoDays()
         {
-            string[] ids = TwoEmployees("موظف الساعة 1", "موظف الساعة 2");
-            int system = HrSystem("نظام الساعة");
-            TestDb.Exec(Db, $"UPDATE employees SET AttendanceID = {system} WHERE EmployeeId IN ('{ids[0]}', '{ids[1]}')");
-            string saved = SelveLor.Classes.Database.SystemOptions.GetVal("Attendance-IP");
-            SelveLor.Classes.Database.SystemOptions.StoreOneOption("Attendance-IP", "127.0.0.1");
-            try
+            string[] ids = EmployeesOfSystem("موظف الساعة 1", "موظف الساعة 2", "نظام الساعة");
+            Clocks("127.0.0.1", () =>
             {
                 Folder.Run(dir =>
                 {
@@ -262,8 +274,7 @@ namespace Enterprise.Tests
                 Assert.Equal(new[] { $"{ids[0]}|08:00|16:30|08:00|00:30|مكتمل", $"{ids[1]}|09:00|17:15|08:15|00:00|مكتمل" },
                     GridRows(home).Where(r => ids.Contains(r["رقم الموظف"].ToString())).Select(r => string.Join("|", r["رقم الموظف"], r["الدخول"], r["الخروج"], r["ساعات العمل"], r["الاستراحة"], r["الحالة"])));
                 Assert.Equal(0L, Convert.ToInt64(Scalar($"SELECT COUNT(*) FROM hrattnotready WHERE EmpID IN ('{ids[0]}', '{ids[1]}') AND Processed = 'N'")));
-            }
-            finally { SelveLor.Classes.Database.SystemOptions.StoreOneOption("Attendance-IP", saved); }
+            });
         }
 
         // The face clock's punches are read through nFaceReader: a known employee's, and a new
@@ -272,12 +283,8 @@ namespace Enterprise.Tests
         [Fact]
         public void FaceClockPunchesAreReadAndAnUnknownNumberMakesItsEmployee()
         {
-            string[] ids = TwoEmployees("موظف الوجه 1", "موظف الوجه 2");
-            int system = HrSystem("نظام الوجه");
-            TestDb.Exec(Db, $"UPDATE employees SET AttendanceID = {system} WHERE EmployeeId IN ('{ids[0]}', '{ids[1]}')");
-            string saved = SelveLor.Classes.Database.SystemOptions.GetVal("Attendance-IP");
-            SelveLor.Classes.Database.SystemOptions.StoreOneOption("Attendance-IP", "127.0.0.1,127.0.0.9");
-            try
+            string[] ids = EmployeesOfSystem("موظف الوجه 1", "موظف الوجه 2", "نظام الوجه");
+            Clocks("127.0.0.1,127.0.0.9", () =>
             {
                 Folder.Run(dir =>
                 {
@@ -295,20 +302,15 @@ namespace Enterprise.Tests
                 // He works under the first attendance system.
             Assert.Equal("موظف 88991|" + Scalar("SELECT MIN(SysId) FROM hrattsystems WHERE isActive = 'Y'"), Scalar("SELECT CONCAT(EmployeeString, '|', AttendanceID) FROM employees WHERE EmployeeId = '88991'"));
                 Assert.Equal(1L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM hrattnotready WHERE EmpID = '88991'")));
-            }
-            finally { SelveLor.Classes.Database.SystemOptions.StoreOneOption("Attendance-IP", saved); }
+            });
         }
         // Under a system whose shift moves the day by 60 minutes, the same punches give the same
         // day from the fingerprint clock and from the face clock: each punch moved back once.
         [Fact]
         public void BothClocksPunchesAreMovedOnceByTheShift()
         {
-            string[] ids = TwoEmployees("موظف الوردية 1", "موظف الوردية 2");
-            int system = HrSystem("نظام الوردية");
-            TestDb.Exec(Db, $"UPDATE hrattsystems SET ShiftMinutes = 60 WHERE SysId = {system}; UPDATE employees SET AttendanceID = {system} WHERE EmployeeId IN ('{ids[0]}', '{ids[1]}')");
-            string saved = SelveLor.Classes.Database.SystemOptions.GetVal("Attendance-IP");
-            SelveLor.Classes.Database.SystemOptions.StoreOneOption("Attendance-IP", "127.0.0.1");
-            try
+            string[] ids = EmployeesOfSystem("موظف الوردية 1", "موظف الوردية 2", "نظام الوردية", "ShiftMinutes = 60");
+            Clocks("127.0.0.1", () =>
             {
                 Folder.Run(dir =>
                 {
@@ -323,8 +325,7 @@ namespace Enterprise.Tests
                 });
                 Screens.Click(Screens.Find<CustomButton>(Screens.Open("HrAttendanceHome"), "btn_Process"));
                 Assert.Equal(new[] { "07:00|15:00", "07:00|15:00" }, ids.Select(id => Scalar($"SELECT CONCAT(TIME_FORMAT(StartHour, '%H:%i'), '|', TIME_FORMAT(EndHour, '%H:%i')) FROM hrattready WHERE EmpID = '{id}' AND TDate = '2023-07-05'")));
-            }
-            finally { SelveLor.Classes.Database.SystemOptions.StoreOneOption("Attendance-IP", saved); }
+            });
         }
 
         // The punches imported from an Excel sheet (from row 4: the employee's number, the day in
@@ -565,9 +566,7 @@ namespace Enterprise.Tests
         [Fact]
         public void VacationsAreAskedAndTheBoardAcceptsOrRefusesThem()
         {
-            string[] ids = TwoEmployees("موظف الإجازة 1", "موظف الإجازة 2");
-            int system = HrSystem("نظام الإجازات");
-            TestDb.Exec(Db, $"UPDATE hrattsystems SET NumVacDay = 14 WHERE SysId = {system}; UPDATE employees SET AttendanceID = {system} WHERE EmployeeId IN ('{ids[0]}', '{ids[1]}')");
+            string[] ids = EmployeesOfSystem("موظف الإجازة 1", "موظف الإجازة 2", "نظام الإجازات", "NumVacDay = 14");
             foreach (string id in ids) Assert.True(new SelveLor.Classes.EmployeesLog { EmpID = id, EOpName = "0", EValue = 1000, VacNormal = 3 }.insert());
             int year = DateTime.Today.Year;
             Control screen = Screens.Open("HrAttVacations");
@@ -796,9 +795,7 @@ namespace Enterprise.Tests
         public void AttendanceDaysAreReadCorrectedAndApproved()
         {
             string[] ids = TwoEmployees("موظف الأيام 1", "موظف الأيام 2");
-            string saved = SelveLor.Classes.Database.SystemOptions.GetVal("Attendance-IP");
-            SelveLor.Classes.Database.SystemOptions.StoreOneOption("Attendance-IP", "127.0.0.1");
-            try
+            Clocks("127.0.0.1", () =>
             {
                 Folder.Run(dir =>
                 {
@@ -807,8 +804,7 @@ namespace Enterprise.Tests
                         $"{ids[0]}|2023-11-06 16:30:00|1", $"{ids[1]}|2023-11-06 09:00:00|0", $"{ids[1]}|2023-11-06 16:00:00|1", "999778|2023-11-06 09:00:00|0" });
                     Screens.Click(Screens.Find<CustomButton>(Screens.Open("AttendanceHome"), "btn_Read"));
                 });
-            }
-            finally { SelveLor.Classes.Database.SystemOptions.StoreOneOption("Attendance-IP", saved); }
+            });
             Assert.Equal(6L, Convert.ToInt64(Scalar($"SELECT COUNT(*) FROM attendancenotready WHERE EmpID IN ('{ids[0]}', '{ids[1]}') AND Edited = 'N' AND Processed = 'N'")));
             Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM attendancenotready WHERE EmpID = '999778'")));
 
