@@ -43,6 +43,25 @@ namespace Enterprise.Tests
 
         static T Find<T>(Control parent, string name) where T : Control => (T)parent.Controls.Find(name, true)[0];
 
+        // A key pressed on the main window.
+        void Key(Keys key) => typeof(MainForm).GetMethod("MainForm_KeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(home, new object[] { null, new KeyEventArgs(key) });
+
+        // The touch screen opened on a category (prefix-cat) of a tea (prefix-tea) sold at 3 from the first price list, the tea tapped taps times.
+        Control TouchTea(string prefix, string name, int taps)
+        {
+            Assert.True(new Items { ItemId = prefix + "-cat", ItemString = "مشروبات " + name, ItemType = "c_cont" }.insert());
+            Assert.True(new Items { ItemId = prefix + "-tea", ItemString = "شاي " + name, ItemType = "a_store", ItemParent = prefix + "-cat" }.insert());
+            new ItemsPrices { PriceListId = 1, ItemId = prefix + "-tea", SellPrice = 3, BuyPrice = 1, itemunit = "" }.insert();
+            SelveLor.Classes.Database.SystemOptions.StoreOneOption("Touch-Orders-Price-List", "1");
+            TouchOrder.ResetVars();
+            Control pp = Open("OrdersTouch");
+            Screens.Click(Find<Panel>(pp, "PCats").Controls.OfType<Label>().Single(l => l.Tag is Items i && i.ItemId == prefix + "-cat"));
+            Label tea = Find<Panel>(pp, "PItems").Controls.OfType<Label>().Single(l => l.Tag.ToString().StartsWith(prefix + "-tea"));
+            MethodInfo mouseDown = typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance);
+            for (int i = 0; i < taps; i++) mouseDown.Invoke(tea, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0) });
+            return pp;
+        }
+
         static string Scalar(string sql) => Convert.ToString(TestDb.Scalar(StartedProgram.Name, sql));
 
         [Fact]
@@ -185,7 +204,7 @@ namespace Enterprise.Tests
             Find<Button>(pp, "btn_StopTime").PerformClick();
             Assert.Equal(30, double.Parse(Find<TextBox>(pp, "txt_TotTime").Text), 0);
             // Ctrl+S on the main window saves it.
-            typeof(MainForm).GetMethod("MainForm_KeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(home, new object[] { null, new KeyEventArgs(Keys.Control | Keys.S) });
+            Key(Keys.Control | Keys.S);
             // A sell invoice of the station: its value and its line of the time item (sold
             // quantities are negative).
             Assert.Equal("30|-30", Scalar("SELECT CONCAT(ROUND(i.totValue), '|', ROUND(SUM(d.Quantity * d.Price))) FROM invoicesdet AS d JOIN invoices AS i ON i.InvoiceId = d.theInvoiceId JOIN resources AS r ON r.ResourceId = i.ResourceId WHERE r.ResourceString = 'شاشة 1' AND d.theItemId = 'ps-time' GROUP BY i.InvoiceId"));
@@ -292,18 +311,9 @@ namespace Enterprise.Tests
         [Fact]
         public void ATouchOrderIsPaid()
         {
-            Assert.True(new Items { ItemId = "touch-cat", ItemString = "مشروبات اللمس", ItemType = "c_cont" }.insert());
-            Assert.True(new Items { ItemId = "touch-tea", ItemString = "شاي اللمس", ItemType = "a_store", ItemParent = "touch-cat" }.insert());
-            new ItemsPrices { PriceListId = 1, ItemId = "touch-tea", SellPrice = 3, BuyPrice = 1, itemunit = "" }.insert();
-            SelveLor.Classes.Database.SystemOptions.StoreOneOption("Touch-Orders-Price-List", "1");
-            TouchOrder.ResetVars();
-            Control pp = Open("OrdersTouch");
-            Screens.Click(Find<Panel>(pp, "PCats").Controls.OfType<Label>().Single(l => l.Tag is Items i && i.ItemId == "touch-cat"));
-            Label tea = Find<Panel>(pp, "PItems").Controls.OfType<Label>().Single(l => l.Tag.ToString().StartsWith("touch-tea"));
-            MethodInfo mouseDown = typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance);
-            for (int i = 0; i < 2; i++) mouseDown.Invoke(tea, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0) });
+            Control pp = TouchTea("touch", "اللمس", 2);
             Assert.Equal("6", Find<TextBox>(pp, "total").Text);
-            typeof(MainForm).GetMethod("MainForm_KeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(home, new object[] { null, new KeyEventArgs(Keys.NumPad1) });
+            Key(Keys.NumPad1);
             Assert.True(Find<Panel>(pp, "NumbersP").Visible);
             Assert.True(pp.Controls.GetChildIndex(Find<Panel>(pp, "NumbersP")) < pp.Controls.GetChildIndex(Find<Panel>(pp, "PItemsAll")));
             Assert.Equal("1.0", Find<TextBox>(pp, "p_Payment").Text);
@@ -321,16 +331,7 @@ namespace Enterprise.Tests
         [Fact]
         public void TheTouchScreensKeysEditTheLastLineOpenTheDrawerAndSave()
         {
-            Assert.True(new Items { ItemId = "keys-cat", ItemString = "مشروبات المفاتيح", ItemType = "c_cont" }.insert());
-            Assert.True(new Items { ItemId = "keys-tea", ItemString = "شاي المفاتيح", ItemType = "a_store", ItemParent = "keys-cat" }.insert());
-            new ItemsPrices { PriceListId = 1, ItemId = "keys-tea", SellPrice = 3, BuyPrice = 1, itemunit = "" }.insert();
-            SelveLor.Classes.Database.SystemOptions.StoreOneOption("Touch-Orders-Price-List", "1");
-            TouchOrder.ResetVars();
-            Control pp = Open("OrdersTouch");
-            Screens.Click(Find<Panel>(pp, "PCats").Controls.OfType<Label>().Single(l => l.Tag is Items i && i.ItemId == "keys-cat"));
-            typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Find<Panel>(pp, "PItems").Controls.OfType<Label>().Single(l => l.Tag.ToString().StartsWith("keys-tea")),
-                new object[] { new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0) });
-            void Key(Keys key) => typeof(MainForm).GetMethod("MainForm_KeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(home, new object[] { null, new KeyEventArgs(key) });
+            Control pp = TouchTea("keys", "المفاتيح", 1);
             Screens.Answering(() => Key(Keys.F9), f => Find<TextBox>(f, "txt_ItemStr").Text = "5");
             Assert.Equal("15", Find<TextBox>(pp, "total").Text);
             int jobs = AlveTroTests.Jobs("Printer1");
