@@ -13,16 +13,20 @@ namespace Enterprise.Tests
     public class ConnectionsProgram : AdminProgram, IDisposable
     {
         public new static readonly string Name = TestDb.Own("selvelor_connections_test");
-        public readonly string ServerDir = Path.Combine(Path.GetTempPath(), Name + "_server");
+        public readonly string ServerDir;
         public readonly HelperServers.Server Server;
         public readonly int Port = Folder.FreePort();
 
-        public ConnectionsProgram() : base(Name)
+        public ConnectionsProgram() : this(Name, "UPDATE systemoptions SET OptionVal = 'http://127.0.0.1:{0}' WHERE OptionDesc = 'SMS-Server';" +
+            "UPDATE systemoptions SET OptionVal = '127.0.0.1:{0}' WHERE OptionDesc = 'Web-Server-IP';") { }
+
+        // The program with a database of its own, name, and the stand-in's folder name_server; options points the options at the stand-in's port ({0}).
+        protected ConnectionsProgram(string name, string options) : base(name)
         {
+            ServerDir = Path.Combine(Path.GetTempPath(), name + "_server");
             if (Directory.Exists(ServerDir)) Directory.Delete(ServerDir, true);
             Server = new HelperServers.Server(Port, Directory.CreateDirectory(ServerDir).FullName);
-            TestDb.Exec(Name, $"UPDATE systemoptions SET OptionVal = 'http://127.0.0.1:{Port}' WHERE OptionDesc = 'SMS-Server';" +
-                $"UPDATE systemoptions SET OptionVal = '127.0.0.1:{Port}' WHERE OptionDesc = 'Web-Server-IP';");
+            TestDb.Exec(name, string.Format(options, Port));
             SystemOptions.loadOptions();
         }
 

@@ -9,27 +9,12 @@ namespace Enterprise.Tests
 {
     // 001 started with the database selvelor_lab_test, its web servers the stand-in on this machine (the
     // options Web-Server-IP, Orders-Link-Server and Update-Server, as the start loads them).
-    public class LabProgram : AdminProgram, IDisposable
+    public class LabProgram : ConnectionsProgram
     {
         public new static readonly string Name = TestDb.Own("selvelor_lab_test");
-        public readonly string ServerDir = Path.Combine(Path.GetTempPath(), Name + "_server");
-        public readonly HelperServers.Server Server;
 
-        public LabProgram() : base(Name)
-        {
-            if (Directory.Exists(ServerDir)) Directory.Delete(ServerDir, true);
-            int port = Folder.FreePort();
-            Server = new HelperServers.Server(port, Directory.CreateDirectory(ServerDir).FullName);
-            TestDb.Exec(Name, $"UPDATE systemoptions SET OptionVal = '127.0.0.1:{port}' WHERE OptionDesc = 'Web-Server-IP';" +
-                $"UPDATE systemoptions SET OptionVal = 'http://127.0.0.1:{port}' WHERE OptionDesc IN ('Orders-Link-Server', 'Update-Server');");
-            SystemOptions.loadOptions();
-        }
-
-        public new void Dispose()
-        {
-            Server.Dispose();
-            base.Dispose();
-        }
+        public LabProgram() : base(Name, "UPDATE systemoptions SET OptionVal = '127.0.0.1:{0}' WHERE OptionDesc = 'Web-Server-IP';" +
+            "UPDATE systemoptions SET OptionVal = 'http://127.0.0.1:{0}' WHERE OptionDesc IN ('Orders-Link-Server', 'Update-Server');") { }
     }
 
     [Collection("SelveLor database")]
