@@ -27,12 +27,7 @@ namespace SelveLor.Forms24
 
         public CostLinkingForm(string invoiceId)
         {
-            ControlsStyle.PanelBackground(PP, 0);
-            Panel P1 = new Panel { Name = "P1", Bounds = new Rectangle(20, 45, 850, 60) };
-            Label LLL = new Label { Text = "ربط التكاليف" };
-            PP.Controls.AddRange(new Control[] { LLL, P1, dgv, lbl_Total, dgv_Left, lbl_LeftTotal });
-            ControlsStyle.PanelBackground(P1, 1, 4);
-            ControlsStyle.HeaderLabelStyle(LLL, P1);
+            Panel P1 = ControlsStyle.TitledPanel(PP, "ربط التكاليف", 60, dgv, lbl_Total, dgv_Left, lbl_LeftTotal);
             P1.Controls.AddRange(new Control[] { new Label { Text = "رقم الفاتورة", Bounds = new Rectangle(690, 3, 150, 22), ForeColor = Color.White }, txt_InvoiceId, lbl_Invoice });
             ControlsStyle.FormatDgv(dgv, false, false, false, true);
             ControlsStyle.FormatDgv(dgv_Left, false, false, false, true);

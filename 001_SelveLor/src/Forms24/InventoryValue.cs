@@ -25,12 +25,7 @@ namespace SelveLor.Forms24
 
         public InventoryValue()
         {
-            ControlsStyle.PanelBackground(PP, 0);
-            Panel P1 = new Panel { Name = "P1", Bounds = new Rectangle(20, 45, 850, 60) };
-            Label LLL = new Label { Text = "قيمة المخزون" };
-            PP.Controls.AddRange(new Control[] { LLL, P1, dgv, lbl_Total });
-            ControlsStyle.PanelBackground(P1, 1, 4);
-            ControlsStyle.HeaderLabelStyle(LLL, P1);
+            Panel P1 = ControlsStyle.TitledPanel(PP, "قيمة المخزون", 60, dgv, lbl_Total);
             P1.Controls.AddRange(new Control[] { new Label { Text = "المخزن", Bounds = new Rectangle(680, 3, 160, 22), ForeColor = Color.White }, txt_Store, lbl_StoreId });
             new A_Searcher(P1, PP, txt_Store, lbl_StoreId, lbl_StoreId, null, "Store");
             lbl_StoreId.TextChanged += (s, e) => ShowRows();

@@ -31,25 +31,13 @@ namespace SelveLor.Forms24
 
         public ProductionAll24()
         {
-            ControlsStyle.PanelBackground(PP, 0);
-            Panel P1 = new Panel { Name = "P1", Bounds = new Rectangle(20, 45, 850, 60) };
-            Label LLL = new Label { Text = Functions.getLangStr("Production") };
-            PP.Controls.AddRange(new Control[] { LLL, P1, dgv });
-            ControlsStyle.PanelBackground(P1, 1, 4);
-            ControlsStyle.HeaderLabelStyle(LLL, P1);
+            Panel P1 = ControlsStyle.TitledPanel(PP, Functions.getLangStr("Production"), 60, dgv);
             dtp_From.Value = DateTime.Today.AddMonths(-1);
             cmb_Stage.Items.Add("الكل");
             cmb_Stage.Items.AddRange(Enum.GetNames(typeof(Enums.ProductionStages)));
             cmb_Status.Items.AddRange(new object[] { "الكل", "غير مغلقة", "مغلقة" });
-            int x = 840;
-            foreach (var field in new[] { Tuple.Create("من تاريخ", (Control)dtp_From, 120), Tuple.Create("إلى تاريخ", (Control)dtp_To, 120),
-                Tuple.Create("المرحلة", (Control)cmb_Stage, 110), Tuple.Create("الإغلاق", (Control)cmb_Status, 110), Tuple.Create("الطلبية", (Control)txt_Order, 200) })
-            {
-                P1.Controls.Add(new Label { Text = field.Item1, Bounds = new Rectangle(x - field.Item3, 3, field.Item3, 22), ForeColor = Color.White });
-                field.Item2.Bounds = new Rectangle(x - field.Item3, 27, field.Item3, 25);
-                P1.Controls.Add(field.Item2);
-                x -= field.Item3 + 10;
-            }
+            ControlsStyle.FieldsRow(P1, Tuple.Create("من تاريخ", (Control)dtp_From, 120), Tuple.Create("إلى تاريخ", (Control)dtp_To, 120),
+                Tuple.Create("المرحلة", (Control)cmb_Stage, 110), Tuple.Create("الإغلاق", (Control)cmb_Status, 110), Tuple.Create("الطلبية", (Control)txt_Order, 200));
             P1.Controls.Add(lbl_OrderId);
             ControlsStyle.DateTimePicker_LangProblem(dtp_From);
             ControlsStyle.DateTimePicker_LangProblem(dtp_To);

@@ -91,6 +91,32 @@ namespace SelveLor.Style
             L.BringToFront();
         }
 
+        /// <summary>A list screen's frame in PP: its title over the panel P1 (height high) of its fields, which it gives, and the controls under it.</summary>
+        public static Panel TitledPanel(Panel PP, string title, int high, params Control[] controls)
+        {
+            PanelBackground(PP, 0);
+            Panel P1 = new Panel { Name = "P1", Bounds = new Rectangle(20, 45, 850, high) };
+            Label LLL = new Label { Text = title };
+            PP.Controls.AddRange(new Control[] { LLL, P1 });
+            PP.Controls.AddRange(controls);
+            PanelBackground(P1, 1, 4);
+            HeaderLabelStyle(LLL, P1);
+            return P1;
+        }
+
+        /// <summary>The fields (caption, control, width) in a row of P from the right, each caption over its control.</summary>
+        public static void FieldsRow(Control P, params Tuple<string, Control, int>[] fields)
+        {
+            int x = 840;
+            foreach (var field in fields)
+            {
+                P.Controls.Add(new Label { Text = field.Item1, Bounds = new Rectangle(x - field.Item3, 3, field.Item3, 22), ForeColor = Color.White });
+                field.Item2.Bounds = new Rectangle(x - field.Item3, 27, field.Item3, 25);
+                P.Controls.Add(field.Item2);
+                x -= field.Item3 + 10;
+            }
+        }
+
         /// <summary>
         /// Shows text on a bar in PP at (position, location) of size sizeW x sizeH: red when
         /// negative, else green, or color. The bar goes after duration ms unless holdOn; left aligns

@@ -20,12 +20,7 @@ namespace SelveLor.Forms24.QrCodeGenerator
 
         public QrCodeGenerator()
         {
-            ControlsStyle.PanelBackground(PP, 0);
-            Panel P1 = new Panel { Name = "P1", Bounds = new Rectangle(20, 45, 850, 90) };
-            Label LLL = new Label { Text = "إنشاء رمز QR" };
-            PP.Controls.AddRange(new Control[] { LLL, P1, pic_Code });
-            ControlsStyle.PanelBackground(P1, 1, 4);
-            ControlsStyle.HeaderLabelStyle(LLL, P1);
+            Panel P1 = ControlsStyle.TitledPanel(PP, "إنشاء رمز QR", 90, pic_Code);
             P1.Controls.AddRange(new Control[] { new Label { Text = "النص", Bounds = new Rectangle(120, 3, 720, 22), ForeColor = Color.White }, txt_Text,
                 new Label { Text = "الحجم", Bounds = new Rectangle(10, 3, 100, 22), ForeColor = Color.White }, num_Scale });
             CustomButton btn_Generate = new CustomButton { Name = "btn_Generate", labelText = "إنشاء", Icon = Properties.Resources.Refresh, Location = new Point(810, 488) };

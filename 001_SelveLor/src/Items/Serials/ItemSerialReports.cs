@@ -28,26 +28,14 @@ namespace SelveLor.Items.Serials
 
         public ItemSerialReports(string itemId)
         {
-            ControlsStyle.PanelBackground(PP, 0);
-            Panel P1 = new Panel { Name = "P1", Bounds = new Rectangle(20, 45, 850, 60) };
-            Label LLL = new Label { Text = "تقارير الأرقام التسلسلية" };
-            PP.Controls.AddRange(new Control[] { LLL, P1, dgv });
-            ControlsStyle.PanelBackground(P1, 1, 4);
-            ControlsStyle.HeaderLabelStyle(LLL, P1);
+            Panel P1 = ControlsStyle.TitledPanel(PP, "تقارير الأرقام التسلسلية", 60, dgv);
             cmb_Type.Items.AddRange(new object[] { "رصيد متاح", "مباع لم تنته كفالته", "مباع منتهي كفالته", "مرتجع مشتريات" });
             cmb_Type.SelectedIndex = 0;
             dtp_From.Value = DateTime.Today.AddMonths(-1);
             lbl_ItemId.Text = itemId ?? "";
             txt_Item.Text = string.IsNullOrWhiteSpace(itemId) ? "" : Classes.Items.retreiveItemString(itemId);
-            int x = 840;
-            foreach (var field in new[] { Tuple.Create("الصنف", (Control)txt_Item, 180), Tuple.Create("التقرير", (Control)cmb_Type, 140), Tuple.Create("الرقم التسلسلي", (Control)txt_Search, 120),
-                Tuple.Create("", (Control)chk_Date, 70), Tuple.Create("من تاريخ", (Control)dtp_From, 110), Tuple.Create("إلى تاريخ", (Control)dtp_To, 110) })
-            {
-                P1.Controls.Add(new Label { Text = field.Item1, Bounds = new Rectangle(x - field.Item3, 3, field.Item3, 22), ForeColor = Color.White });
-                field.Item2.Bounds = new Rectangle(x - field.Item3, 27, field.Item3, 25);
-                P1.Controls.Add(field.Item2);
-                x -= field.Item3 + 10;
-            }
+            ControlsStyle.FieldsRow(P1, Tuple.Create("الصنف", (Control)txt_Item, 180), Tuple.Create("التقرير", (Control)cmb_Type, 140), Tuple.Create("الرقم التسلسلي", (Control)txt_Search, 120),
+                Tuple.Create("", (Control)chk_Date, 70), Tuple.Create("من تاريخ", (Control)dtp_From, 110), Tuple.Create("إلى تاريخ", (Control)dtp_To, 110));
             P1.Controls.Add(lbl_ItemId);
             ControlsStyle.DateTimePicker_LangProblem(dtp_From);
             ControlsStyle.DateTimePicker_LangProblem(dtp_To);
@@ -85,12 +73,7 @@ namespace SelveLor.Items.Serials
 
         public SerialMovement(string item)
         {
-            ControlsStyle.PanelBackground(PP, 0);
-            Panel P1 = new Panel { Name = "P1", Bounds = new Rectangle(20, 45, 850, 60) };
-            Label LLL = new Label { Text = "حركة الرقم التسلسلي" };
-            PP.Controls.AddRange(new Control[] { LLL, P1, dgv });
-            ControlsStyle.PanelBackground(P1, 1, 4);
-            ControlsStyle.HeaderLabelStyle(LLL, P1);
+            Panel P1 = ControlsStyle.TitledPanel(PP, "حركة الرقم التسلسلي", 60, dgv);
             string[] parts = (item ?? "").Split('*');
             lbl_ItemId.Text = parts[0];
             txt_Item.Text = parts[0] == "" ? "" : Classes.Items.retreiveItemString(parts[0]);
