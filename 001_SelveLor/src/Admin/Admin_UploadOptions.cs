@@ -20,10 +20,7 @@ namespace SelveLor.Admin
 
         public Admin_UploadOptions()
         {
-            ControlsStyle.PanelBackground(PP, 0);
-            Label LLL = new Label { Text = Functions.getLangStr("FileUploadSetting"), Bounds = new Rectangle(0, 10, 890, 30) };
-            PP.Controls.Add(LLL);
-            ControlsStyle.HeaderLabelStyle(LLL, PP);
+            ControlsStyle.TitleLabel(PP, Functions.getLangStr("FileUploadSetting"));
             string[] captions = { "منفذ رفع الملفات", "منفذ عرض الملفات (HTTP)", "بادئة مجلدات الملفات" };
             TextBox[] boxes = { txt_UploadPort, txt_HttpPort, txt_Prefix };
             string[] options = { "Upload-Port", "Http-Port", "Directory-Files-Prefix" };

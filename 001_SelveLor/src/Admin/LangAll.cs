@@ -28,10 +28,7 @@ namespace SelveLor.Admin
 
         public LangAll()
         {
-            ControlsStyle.PanelBackground(PP, 0);
-            Label LLL = new Label { Text = "اعدادات اللغة", Bounds = new Rectangle(0, 10, 890, 30) };
-            PP.Controls.Add(LLL);
-            ControlsStyle.HeaderLabelStyle(LLL, PP);
+            ControlsStyle.TitleLabel(PP, "اعدادات اللغة");
             dgv.Bounds = new Rectangle(20, 50, 850, 420);
             ControlsStyle.FormatDgv(dgv, false, true);
             dgv.AllowUserToAddRows = true;

@@ -21,10 +21,7 @@ namespace SelveLor.Admin
 
         public SMS_API(string api)
         {
-            ControlsStyle.PanelBackground(PP, 0);
-            Label LLL = new Label { Text = ("إعدادات خدمة الرسائل " + api).Trim(), Bounds = new Rectangle(0, 10, 890, 30) };
-            PP.Controls.Add(LLL);
-            ControlsStyle.HeaderLabelStyle(LLL, PP);
+            Label LLL = ControlsStyle.TitleLabel(PP, ("إعدادات خدمة الرسائل " + api).Trim());
             LLL.Width = 890;
             string[] login = SystemOptions.GetVal("SMS-Login").Split(GlobalVars.SEP);
             TextBox[] boxes = { txt_User, txt_Password, txt_Sender, txt_Server, txt_TestNumber };

@@ -20,10 +20,7 @@ namespace SelveLor.Admin
 
         public SMS_Options()
         {
-            ControlsStyle.PanelBackground(PP, 0);
-            Label LLL = new Label { Text = "خيارات الرسائل النصية", Bounds = new Rectangle(0, 10, 890, 30) };
-            PP.Controls.Add(LLL);
-            ControlsStyle.HeaderLabelStyle(LLL, PP);
+            Label LLL = ControlsStyle.TitleLabel(PP, "خيارات الرسائل النصية");
             LLL.Width = 890;
             int top = 0;
             foreach (SystemOptions option in SystemOptions.GetAllSysOptions("SMS"))

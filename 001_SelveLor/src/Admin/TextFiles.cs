@@ -21,10 +21,7 @@ namespace SelveLor.Admin
 
         public TextFiles()
         {
-            ControlsStyle.PanelBackground(PP, 0);
-            Label LLL = new Label { Text = "الملفات", Bounds = new Rectangle(0, 10, 890, 30) };
-            PP.Controls.Add(LLL);
-            ControlsStyle.HeaderLabelStyle(LLL, PP);
+            ControlsStyle.TitleLabel(PP, "الملفات");
             lst_Files.Bounds = new Rectangle(670, 50, 200, 420);
             txt_Text.Bounds = new Rectangle(20, 50, 640, 420);
             lst_Files.Font = txt_Text.Font = ControlsStyle.coconFont[4];

@@ -23,10 +23,7 @@ namespace SelveLor.Admin
 
         public TextToSpeech()
         {
-            ControlsStyle.PanelBackground(PP, 0);
-            Label LLL = new Label { Text = "نص إلى صوت", Bounds = new Rectangle(0, 10, 890, 30) };
-            PP.Controls.Add(LLL);
-            ControlsStyle.HeaderLabelStyle(LLL, PP);
+            ControlsStyle.TitleLabel(PP, "نص إلى صوت");
             string[] captions = { "", "الصوت", "السرعة", "النص (invoiceid رقم الطلبية)" };
             Control[] boxes = { chk_On, cmb_Voice, num_Rate, txt_Text };
             for (int i = 0; i < boxes.Length; i++)

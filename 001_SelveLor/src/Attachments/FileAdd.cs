@@ -27,10 +27,7 @@ namespace SelveLor.Attachments
 
         public FileAdd(string id)
         {
-            ControlsStyle.PanelBackground(PP, 0);
-            Label LLL = new Label { Text = "إضافة ملف جديد", Bounds = new Rectangle(0, 10, 890, 30) };
-            PP.Controls.Add(LLL);
-            ControlsStyle.HeaderLabelStyle(LLL, PP);
+            Label LLL = ControlsStyle.TitleLabel(PP, "إضافة ملف جديد");
             ControlsStyle.DateTimePicker_LangProblem(dtp_Date);
             string[] captions = { "وصف الملف", "الحساب", "التاريخ", "ملاحظات", "الملف" };
             Control[] boxes = { txt_Desc, txt_Account, dtp_Date, txt_Note, lbl_File };

@@ -28,10 +28,7 @@ namespace SelveLor.Connections
 
         public SMS01()
         {
-            ControlsStyle.PanelBackground(PP, 0);
-            Label LLL = new Label { Text = "إرسال رسائل نصية", Bounds = new Rectangle(0, 10, 890, 30) };
-            PP.Controls.Add(LLL);
-            ControlsStyle.HeaderLabelStyle(LLL, PP);
+            ControlsStyle.TitleLabel(PP, "إرسال رسائل نصية");
             PP.Controls.Add(new Label { Text = "الرسالة", ForeColor = Color.White, Bounds = new Rectangle(460, 58, 90, 25) });
             PP.Controls.Add(new Label { Text = "الحساب", ForeColor = Color.White, Bounds = new Rectangle(805, 168, 60, 25) });
             PP.Controls.Add(new Label { Text = "رقم", ForeColor = Color.White, Bounds = new Rectangle(505, 168, 50, 25) });

@@ -26,10 +26,7 @@ namespace SelveLor.Files
 
         public FilesTree()
         {
-            ControlsStyle.PanelBackground(PP, 0);
-            Label LLL = new Label { Text = "الملفات", Bounds = new Rectangle(0, 10, 890, 30) };
-            PP.Controls.Add(LLL);
-            ControlsStyle.HeaderLabelStyle(LLL, PP);
+            ControlsStyle.TitleLabel(PP, "الملفات");
             tv_Files.Bounds = new Rectangle(20, 50, 850, 420);
             tv_Files.Font = ControlsStyle.coconFont[5];
             tv_Files.NodeMouseDoubleClick += (s, e) => { if ((string)e.Node.Tag != "Dir") OpenFile(); };

@@ -27,10 +27,7 @@ namespace SelveLor.Files
 
         public FtpServerDownload()
         {
-            ControlsStyle.PanelBackground(PP, 0);
-            Label LLL = new Label { Text = "تنزيل الملفات من السيرفر", Bounds = new Rectangle(0, 10, 890, 30) };
-            PP.Controls.Add(LLL);
-            ControlsStyle.HeaderLabelStyle(LLL, PP);
+            Label LLL = ControlsStyle.TitleLabel(PP, "تنزيل الملفات من السيرفر");
             LLL.Width = 890;
             TextBox[] boxes = { txt_Server, txt_User, txt_Password, txt_Folder };
             string[] titles = { "السيرفر", "المستخدم", "كلمة المرور", "المجلد المحلي" };

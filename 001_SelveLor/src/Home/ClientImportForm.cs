@@ -29,10 +29,7 @@ namespace SelveLor.Home
 
         public ClientImportForm()
         {
-            ControlsStyle.PanelBackground(PP, 0);
-            Label LLL = new Label { Text = "الربط مع السيرفر", Bounds = new Rectangle(0, 10, 890, 30) };
-            PP.Controls.Add(LLL);
-            ControlsStyle.HeaderLabelStyle(LLL, PP);
+            ControlsStyle.TitleLabel(PP, "الربط مع السيرفر");
             PP.Controls.Add(new Label { Name = "lbl_Server", Text = "السيرفر: " + SystemOptions.GetVal("C#-ID-Sync-Web") + "   " + SystemOptions.GetVal("HTTP-Web-Server"),
                 ForeColor = Color.White, Font = ControlsStyle.coconFont[5], Bounds = new Rectangle(20, 60, 850, 30) });
             CustomButton btn_Import = new CustomButton { Name = "btn_Import", labelText = "استيراد", Icon = Properties.Resources.Refresh, Location = new Point(810, 488) };

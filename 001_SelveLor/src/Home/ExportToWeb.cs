@@ -27,10 +27,7 @@ namespace SelveLor.Home
 
         public ExportToWeb()
         {
-            ControlsStyle.PanelBackground(PP, 0);
-            Label LLL = new Label { Text = "تصدير الأصناف إلى الموقع الإلكتروني", Bounds = new Rectangle(0, 10, 890, 30) };
-            PP.Controls.Add(LLL);
-            ControlsStyle.HeaderLabelStyle(LLL, PP);
+            Label LLL = ControlsStyle.TitleLabel(PP, "تصدير الأصناف إلى الموقع الإلكتروني");
             LLL.Width = 890;
             PP.Controls.Add(new Label { Text = "الصنف", ForeColor = Color.White, Bounds = new Rectangle(805, 58, 60, 25) });
             PP.Controls.Add(new Label { Text = "النص", ForeColor = Color.White, Bounds = new Rectangle(505, 58, 50, 25) });

@@ -23,10 +23,7 @@ namespace SelveLor.Home
 
         public Privileges()
         {
-            ControlsStyle.PanelBackground(PP, 0);
-            Label LLL = new Label { Text = "الصلاحيات", Bounds = new Rectangle(0, 10, 890, 30) };
-            PP.Controls.Add(LLL);
-            ControlsStyle.HeaderLabelStyle(LLL, PP);
+            ControlsStyle.TitleLabel(PP, "الصلاحيات");
             lst_Groups.Bounds = new Rectangle(670, 50, 200, 420);
             lst_Groups.Font = ControlsStyle.coconFont[4];
             dgv.Bounds = new Rectangle(20, 50, 640, 420);

@@ -21,10 +21,7 @@ namespace SelveLor.Notes
 
         public NotesTypes()
         {
-            ControlsStyle.PanelBackground(PP, 0);
-            Label LLL = new Label { Text = "أنواع الملاحظات", Bounds = new Rectangle(0, 10, 890, 30) };
-            PP.Controls.Add(LLL);
-            ControlsStyle.HeaderLabelStyle(LLL, PP);
+            ControlsStyle.TitleLabel(PP, "أنواع الملاحظات");
             dgv.Bounds = new Rectangle(340, 50, 530, 420);
             ControlsStyle.FormatDgv(dgv);
             dgv.SelectionChanged += (s, e) => { if (dgv.CurrentRow != null && dgv.Focused) Choose(Convert.ToInt64(dgv.CurrentRow.Cells[0].Value)); };

@@ -21,10 +21,7 @@ namespace SelveLor.Notes
 
         public PrivilegesManager()
         {
-            ControlsStyle.PanelBackground(PP, 0);
-            Label LLL = new Label { Text = "إدارة الصلاحيات", Bounds = new Rectangle(0, 10, 890, 30) };
-            PP.Controls.Add(LLL);
-            ControlsStyle.HeaderLabelStyle(LLL, PP);
+            ControlsStyle.TitleLabel(PP, "إدارة الصلاحيات");
             string[] captions = { "المجموعة", "الشاشة", "العنصر" };
             Control[] boxes = { cmb_Group, txt_Form, txt_Component };
             for (int i = 0; i < boxes.Length; i++)

@@ -37,10 +37,7 @@ namespace SelveLor.ReportsEngine
             long id;
             long.TryParse(reportId, out id);
             report = Reports.GetReportById(MySQLClass.cmd1, id);
-            ControlsStyle.PanelBackground(PP, 0);
-            Label LLL = new Label { Text = report?.ReportName ?? "التقرير غير موجود", Bounds = new Rectangle(0, 10, 890, 30) };
-            PP.Controls.Add(LLL);
-            ControlsStyle.HeaderLabelStyle(LLL, PP);
+            ControlsStyle.TitleLabel(PP, report?.ReportName ?? "التقرير غير موجود");
             P_Filters.Bounds = new Rectangle(20, 45, 850, 110);
             dgv.Bounds = new Rectangle(20, 160, 850, 320);
             lbl_Error.Bounds = new Rectangle(20, 488, 500, 30);

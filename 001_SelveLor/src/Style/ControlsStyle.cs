@@ -91,6 +91,16 @@ namespace SelveLor.Style
             L.BringToFront();
         }
 
+        /// <summary>A screen's title across the top of PP, PP in the main colour; the title's label.</summary>
+        public static Label TitleLabel(Control PP, string title)
+        {
+            PanelBackground(PP, 0);
+            Label LLL = new Label { Text = title, Bounds = new Rectangle(0, 10, 890, 30) };
+            PP.Controls.Add(LLL);
+            HeaderLabelStyle(LLL, PP);
+            return LLL;
+        }
+
         /// <summary>A list screen's frame in PP: its title over the panel P1 (height high) of its fields, which it gives, and the controls under it.</summary>
         public static Panel TitledPanel(Panel PP, string title, int high, params Control[] controls)
         {

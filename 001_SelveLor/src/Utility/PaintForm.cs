@@ -23,10 +23,7 @@ namespace SelveLor.Utility
 
         public PaintForm()
         {
-            ControlsStyle.PanelBackground(PP, 0);
-            Label LLL = new Label { Text = "الرسام", Bounds = new Rectangle(0, 10, 890, 30) };
-            PP.Controls.Add(LLL);
-            ControlsStyle.HeaderLabelStyle(LLL, PP);
+            ControlsStyle.TitleLabel(PP, "الرسام");
             pic_Page.Bounds = new Rectangle(20, 50, 850, 380);
             page = new Bitmap(pic_Page.Width, pic_Page.Height);
             Clear();

@@ -26,10 +26,7 @@ namespace SelveLor.Welcome
 
         public BackUpForm(string type)
         {
-            ControlsStyle.PanelBackground(PP, 0);
-            Label LLL = new Label { Text = Functions.getLangStr("BackUp"), Bounds = new Rectangle(0, 10, 890, 30) };
-            PP.Controls.Add(LLL);
-            ControlsStyle.HeaderLabelStyle(LLL, PP);
+            ControlsStyle.TitleLabel(PP, Functions.getLangStr("BackUp"));
             folder = Folder(SystemOptions.GetVal("Path-Backup"));
             lbl_Folder.Text = folder;
             lbl_Folder.Bounds = new Rectangle(20, 50, 850, 25);

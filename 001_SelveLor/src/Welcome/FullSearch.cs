@@ -26,10 +26,7 @@ namespace SelveLor.Welcome
         {
             this.withImages = withImages;
             PP.AccessibleDescription = withImages ? "FullSearchImage" : "FullSearch";
-            ControlsStyle.PanelBackground(PP, 0);
-            Label LLL = new Label { Text = "بحث شامل", Bounds = new Rectangle(0, 10, 890, 30) };
-            PP.Controls.Add(LLL);
-            ControlsStyle.HeaderLabelStyle(LLL, PP);
+            ControlsStyle.TitleLabel(PP, "بحث شامل");
             txt_Search.Bounds = new Rectangle(380, 50, 490, 30);
             txt_Search.Font = ControlsStyle.coconFont[5];
             txt_Search.KeyDown += (s, e) => { if (e.KeyCode == Keys.Enter) Search(); };

@@ -31,10 +31,7 @@ namespace SelveLor.Connections.ChatNew
 
         public ChatManagerNew()
         {
-            ControlsStyle.PanelBackground(PP, 0);
-            Label LLL = new Label { Text = "المحادثة", Bounds = new Rectangle(0, 10, 890, 30) };
-            PP.Controls.Add(LLL);
-            ControlsStyle.HeaderLabelStyle(LLL, PP);
+            ControlsStyle.TitleLabel(PP, "المحادثة");
             list_Members.Font = ControlsStyle.coconFont[5];
             list_Members.DoubleClick += (s, e) => { if (list_Members.SelectedItem is ChatMember m) Open(m); };
             CustomButton btn_Back = new CustomButton { Name = "btn_Back", labelText = "رجوع", Icon = Properties.Resources.FunBack, Location = new Point(810, 488) };

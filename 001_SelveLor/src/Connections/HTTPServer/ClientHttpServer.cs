@@ -26,10 +26,7 @@ namespace SelveLor.Connections.HTTPServer
 
         public ClientHttpServer()
         {
-            ControlsStyle.PanelBackground(PP, 0);
-            Label LLL = new Label { Text = "الربط عبر السيرفر", Bounds = new Rectangle(0, 10, 890, 30) };
-            PP.Controls.Add(LLL);
-            ControlsStyle.HeaderLabelStyle(LLL, PP);
+            ControlsStyle.TitleLabel(PP, "الربط عبر السيرفر");
             PP.Controls.Add(new Label { Text = "السيرفر", ForeColor = Color.White, Bounds = new Rectangle(770, 58, 90, 25) });
             txt_Server.Text = SystemOptions.GetVal("HTTP-Web-Server");
             CustomButton btn_Connect = new CustomButton { Name = "btn_Connect", labelText = "اتصال", Icon = Properties.Resources.FunActive, Location = new Point(810, 488) };

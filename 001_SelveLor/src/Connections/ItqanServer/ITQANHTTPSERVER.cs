@@ -29,10 +29,7 @@ namespace SelveLor.Connections.ItqanServer
 
         public ITQANHTTPSERVER()
         {
-            ControlsStyle.PanelBackground(PP, 0);
-            Label LLL = new Label { Text = "سيرفر الربط", Bounds = new Rectangle(0, 10, 890, 30) };
-            PP.Controls.Add(LLL);
-            ControlsStyle.HeaderLabelStyle(LLL, PP);
+            ControlsStyle.TitleLabel(PP, "سيرفر الربط");
             PP.Controls.Add(new Label { Text = "المنفذ", ForeColor = Color.White, Bounds = new Rectangle(720, 58, 140, 25) });
             CustomButton btn_Start = new CustomButton { Name = "btn_Start", labelText = "تشغيل", Icon = Properties.Resources.FunActive, Location = new Point(810, 488) };
             CustomButton btn_Stop = new CustomButton { Name = "btn_Stop", labelText = "إيقاف", Icon = Properties.Resources.DeleteIco, Location = new Point(730, 488) };

@@ -22,10 +22,7 @@ namespace SelveLor.Report.ItemTemplate
 
         public ProductionTemplates()
         {
-            ControlsStyle.PanelBackground(PP, 0);
-            Label LLL = new Label { Text = "قوالب الإنتاج", Bounds = new Rectangle(0, 10, 890, 30) };
-            PP.Controls.Add(LLL);
-            ControlsStyle.HeaderLabelStyle(LLL, PP);
+            ControlsStyle.TitleLabel(PP, "قوالب الإنتاج");
             string[] captions = { "القالب", "الصنف", "الكمية" };
             Control[] boxes = { cmb_Template, txt_Item, txt_Quantity };
             int[] widths = { 260, 300, 120 };

@@ -21,10 +21,7 @@ namespace SelveLor.Report.WordTemplate
 
         public WordTemplates()
         {
-            ControlsStyle.PanelBackground(PP, 0);
-            Label LLL = new Label { Text = "قوالب Word", Bounds = new Rectangle(0, 10, 890, 30) };
-            PP.Controls.Add(LLL);
-            ControlsStyle.HeaderLabelStyle(LLL, PP);
+            ControlsStyle.TitleLabel(PP, "قوالب Word");
             PP.Controls.Add(new Label { Text = "القالب", Bounds = new Rectangle(770, 50, 100, 26), ForeColor = Color.White, Font = ControlsStyle.coconFont[4] });
             cmb_Template.Bounds = new Rectangle(500, 50, 260, 26);
             cmb_Template.Font = ControlsStyle.coconFont[4];

@@ -26,10 +26,7 @@ namespace SelveLor.Tables.Police
 
         public PoliceReport()
         {
-            ControlsStyle.PanelBackground(PP, 0);
-            Label LLL = new Label { Text = "تقرير الشرطة", Bounds = new Rectangle(0, 10, 890, 30) };
-            PP.Controls.Add(LLL);
-            ControlsStyle.HeaderLabelStyle(LLL, PP);
+            ControlsStyle.TitleLabel(PP, "تقرير الشرطة");
             ControlsStyle.DateTimePicker_LangProblem(dtp_Date);
             ControlsStyle.DateTimePicker_LangProblem(dtp_To);
             string[] captions = { "اليوم (من)", "إلى", "الاسم", "رقم الهوية", "العنوان", "الهاتف", "الأصناف" };

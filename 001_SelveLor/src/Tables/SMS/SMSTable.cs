@@ -20,10 +20,7 @@ namespace SelveLor.Tables.SMS
 
         public SMSTable()
         {
-            ControlsStyle.PanelBackground(PP, 0);
-            Label LLL = new Label { Text = "الرسائل النصية", Bounds = new Rectangle(0, 10, 890, 30) };
-            PP.Controls.Add(LLL);
-            ControlsStyle.HeaderLabelStyle(LLL, PP);
+            ControlsStyle.TitleLabel(PP, "الرسائل النصية");
             PP.Controls.Add(new TableHeader("العنوان", 200, "النص", 430, "الشاشة", 140) { Bounds = new Rectangle(20, 48, 825, 30) });
             CustomButton btn_Save = new CustomButton { Name = "btn_Save", labelText = "حفظ", Icon = Properties.Resources.FunSave, Location = new Point(810, 488) };
             CustomButton btn_Back = new CustomButton { Name = "btn_Back", labelText = "رجوع", Icon = Properties.Resources.FunBack, Location = new Point(730, 488) };

@@ -37,10 +37,7 @@ namespace SelveLor.Tables.Users
 
         public DefUser()
         {
-            ControlsStyle.PanelBackground(PP, 0);
-            Label LLL = new Label { Text = "الخيارات", Bounds = new Rectangle(0, 10, 890, 30) };
-            PP.Controls.Add(LLL);
-            ControlsStyle.HeaderLabelStyle(LLL, PP);
+            ControlsStyle.TitleLabel(PP, "الخيارات");
             int y = 50;
             Row("المستخدم", cmb_User, 870, ref y);
             Row("كلمة المرور", txt_Pass, 870, ref y);
