@@ -31,12 +31,8 @@ namespace SelveLor.Forms24
             P1.Controls.AddRange(new Control[] { new Label { Text = "رقم الفاتورة", Bounds = new Rectangle(690, 3, 150, 22), ForeColor = Color.White }, txt_InvoiceId, lbl_Invoice });
             ControlsStyle.FormatDgv(dgv, false, false, false, true);
             ControlsStyle.FormatDgv(dgv_Left, false, false, false, true);
-            CustomButton btn_Show = new CustomButton { Name = "btn_Show", labelText = "عرض", Icon = Properties.Resources.FunSearch, Location = new Point(810, 488) };
-            CustomButton btn_Back = new CustomButton { Name = "btn_Back", labelText = "رجوع", Icon = Properties.Resources.FunBack, Location = new Point(730, 488) };
-            btn_Show.Click += (s, e) => ShowLinks();
-            btn_Back.Click += (s, e) => Welcome.StartForm.myHome.TabClose(false);
+            ControlsStyle.ShowBackButtons(PP, ShowLinks);
             txt_InvoiceId.KeyDown += (s, e) => { if (e.KeyCode == Keys.Return) ShowLinks(); };
-            PP.Controls.AddRange(new Control[] { btn_Show, btn_Back });
             txt_InvoiceId.Text = invoiceId;
             if (invoiceId != "") ShowLinks();
         }

@@ -30,11 +30,7 @@ namespace SelveLor.Forms24
             new A_Searcher(P1, PP, txt_Store, lbl_StoreId, lbl_StoreId, null, "Store");
             lbl_StoreId.TextChanged += (s, e) => ShowRows();
             ControlsStyle.FormatDgv(dgv, false, false, false, true);
-            CustomButton btn_Show = new CustomButton { Name = "btn_Show", labelText = "عرض", Icon = Properties.Resources.FunSearch, Location = new Point(810, 488) };
-            CustomButton btn_Back = new CustomButton { Name = "btn_Back", labelText = "رجوع", Icon = Properties.Resources.FunBack, Location = new Point(730, 488) };
-            btn_Show.Click += (s, e) => ShowRows();
-            btn_Back.Click += (s, e) => Welcome.StartForm.myHome.TabClose(false);
-            PP.Controls.AddRange(new Control[] { btn_Show, btn_Back });
+            ControlsStyle.ShowBackButtons(PP, ShowRows);
             ShowRows();
         }
 

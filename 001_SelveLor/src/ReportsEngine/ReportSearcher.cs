@@ -42,11 +42,8 @@ namespace SelveLor.ReportsEngine
             dgv.Bounds = new Rectangle(20, 160, 850, 320);
             lbl_Error.Bounds = new Rectangle(20, 488, 500, 30);
             ControlsStyle.FormatDgv(dgv);
-            CustomButton btn_Show = new CustomButton { Name = "btn_Show", labelText = "عرض", Icon = Properties.Resources.FunSearch, Location = new Point(810, 488) };
-            CustomButton btn_Back = new CustomButton { Name = "btn_Back", labelText = "رجوع", Icon = Properties.Resources.FunBack, Location = new Point(730, 488) };
-            btn_Show.Click += (s, e) => ShowRows();
-            btn_Back.Click += (s, e) => Welcome.StartForm.myHome.TabClose(false);
-            PP.Controls.AddRange(new Control[] { P_Filters, dgv, lbl_Error, btn_Show, btn_Back });
+            PP.Controls.AddRange(new Control[] { P_Filters, dgv, lbl_Error });
+            ControlsStyle.ShowBackButtons(PP, ShowRows);
             if (report == null) return;
             int x = P_Filters.Width;
             foreach (ReportsFields field in report.ReportsField.Where(f => f.FilterBy != QueryFilter.None).OrderBy(f => f.OrderFilter))

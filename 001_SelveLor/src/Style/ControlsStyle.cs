@@ -114,6 +114,16 @@ namespace SelveLor.Style
             return P1;
         }
 
+        /// <summary>A list screen's "عرض" button, which runs show, and beside it its "رجوع", which closes the tab, under the list in PP.</summary>
+        public static void ShowBackButtons(Control PP, Action show)
+        {
+            CustomButton btn_Show = new CustomButton { Name = "btn_Show", labelText = "عرض", Icon = Properties.Resources.FunSearch, Location = new Point(810, 488) };
+            CustomButton btn_Back = new CustomButton { Name = "btn_Back", labelText = "رجوع", Icon = Properties.Resources.FunBack, Location = new Point(730, 488) };
+            btn_Show.Click += (s, e) => show();
+            btn_Back.Click += (s, e) => Welcome.StartForm.myHome.TabClose(false);
+            PP.Controls.AddRange(new Control[] { btn_Show, btn_Back });
+        }
+
         /// <summary>The fields (caption, control, width) in a row of P from the right, each caption over its control.</summary>
         public static void FieldsRow(Control P, params Tuple<string, Control, int>[] fields)
         {

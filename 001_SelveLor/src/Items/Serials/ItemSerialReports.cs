@@ -41,11 +41,7 @@ namespace SelveLor.Items.Serials
             ControlsStyle.DateTimePicker_LangProblem(dtp_To);
             new A_Searcher(P1, PP, txt_Item, lbl_ItemId, lbl_ItemId, null, "Item");
             ControlsStyle.FormatDgv(dgv, false, false, false, true);
-            CustomButton btn_Show = new CustomButton { Name = "btn_Show", labelText = "عرض", Icon = Properties.Resources.FunSearch, Location = new Point(810, 488) };
-            CustomButton btn_Back = new CustomButton { Name = "btn_Back", labelText = "رجوع", Icon = Properties.Resources.FunBack, Location = new Point(730, 488) };
-            btn_Show.Click += (s, e) => ShowRows();
-            btn_Back.Click += (s, e) => Welcome.StartForm.myHome.TabClose(false);
-            PP.Controls.AddRange(new Control[] { btn_Show, btn_Back });
+            ControlsStyle.ShowBackButtons(PP, ShowRows);
         }
 
         public void ShowRows()
@@ -83,11 +79,7 @@ namespace SelveLor.Items.Serials
             new A_Searcher(P1, PP, txt_Item, lbl_ItemId, lbl_ItemId, txt_Serial, "Item");
             txt_Serial.KeyDown += (s, e) => { if (e.KeyCode == Keys.Return) ShowRows(); };
             ControlsStyle.FormatDgv(dgv, false, false, false, true);
-            CustomButton btn_Show = new CustomButton { Name = "btn_Show", labelText = "عرض", Icon = Properties.Resources.FunSearch, Location = new Point(810, 488) };
-            CustomButton btn_Back = new CustomButton { Name = "btn_Back", labelText = "رجوع", Icon = Properties.Resources.FunBack, Location = new Point(730, 488) };
-            btn_Show.Click += (s, e) => ShowRows();
-            btn_Back.Click += (s, e) => Welcome.StartForm.myHome.TabClose(false);
-            PP.Controls.AddRange(new Control[] { btn_Show, btn_Back });
+            ControlsStyle.ShowBackButtons(PP, ShowRows);
             if (txt_Serial.Text != "") ShowRows();
         }
 
