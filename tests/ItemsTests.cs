@@ -170,8 +170,7 @@ namespace Enterprise.Tests
             Items.IsFullTree("0", out string next);
             Assert.Matches("^0[0-9]{3}$", next);
             Assert.Equal(next, AdminProgram.Find<TextBox>(AdminProgram.Screen, "txt_ItemId").Text);
-            AdminProgram.Home.TabClose(false);
-            AdminProgram.Home.TabClose(false);
+            CloseCardAndTree();
         }
 
         // The name of an item screen typed into the tile editor's screen box (P05) stays in the box: a
@@ -671,6 +670,22 @@ namespace Enterprise.Tests
             return AdminProgram.Screen;
         }
 
+        // A category with its items (numbered in it from 0001) and the new card of an item of the type under it.
+        static Control CardIn(string category, string name, string typeId, string typeName, params string[] items)
+        {
+            Types();
+            Item(category, name, "0", "c_cont");
+            for (int i = 0; i < items.Length; i++) Item(category + (i + 1).ToString("0000"), items[i], category);
+            return NewCard(category, typeId, typeName);
+        }
+
+        // The card's tab closed, and the tree's that opened it.
+        static void CloseCardAndTree()
+        {
+            AdminProgram.Home.TabClose(false);
+            AdminProgram.Home.TabClose(false);
+        }
+
         static System.Collections.Generic.List<T> Rows<T>(Control card, string panel) => AdminProgram.Find<Panel>(card, panel).Controls.OfType<T>().ToList();
 
         // The recipe of a made item (type a_ProdAuto): two materials entered in its card's production
@@ -679,11 +694,7 @@ namespace Enterprise.Tests
         [Fact]
         public void ARecipeEnteredInTheItemCardFillsTheProductionsMaterials()
         {
-            Types();
-            Item("0930", "فئة الإنتاج", "0", "c_cont");
-            Item("09300001", "دقيق الكعك", "0930");
-            Item("09300002", "سكر الكعك", "0930");
-            Control card = NewCard("0930", "a_ProdAuto", "منتج");
+            Control card = CardIn("0930", "فئة الإنتاج", "a_ProdAuto", "منتج", "دقيق الكعك", "سكر الكعك");
             var rows = Rows<ItemProductionControl>(card, "P111");
             Assert.Equal(4, rows.Count);
             rows[0].lbl_ItemId.Text = "09300001";
@@ -695,8 +706,7 @@ namespace Enterprise.Tests
 
             rows = Rows<ItemProductionControl>(EditCard(cake), "P111");
             Assert.Equal(new[] { "دقيق الكعك 0.25", "سكر الكعك 2" }, rows.Take(2).Select(r => r.txt_ItemStr.Text + " " + r.getItemsProduction().Quantity));
-            AdminProgram.Home.TabClose(false);
-            AdminProgram.Home.TabClose(false);
+            CloseCardAndTree();
 
             Control production = AdminProgram.Open("ItemsProduction");
             var products = Screens.Find<SelveLor.Items.ItemLines>(production, "Products");
@@ -714,11 +724,7 @@ namespace Enterprise.Tests
         [Fact]
         public void GatheredItemsAreSavedWithTheirQuantityAndPrice()
         {
-            Types();
-            Item("0931", "فئة التجميع", "0", "c_cont");
-            Item("09310001", "قلم", "0931");
-            Item("09310002", "دفتر", "0931");
-            Control card = NewCard("0931", "a_Gathering", "تجميع");
+            Control card = CardIn("0931", "فئة التجميع", "a_Gathering", "تجميع", "قلم", "دفتر");
             var rows = Rows<ItemGatheringControl>(card, "P8Gather");
             rows[0].lbl_ItemId.Text = "09310001";
             rows[0].txt_Quantity.Text = "3";
@@ -730,8 +736,7 @@ namespace Enterprise.Tests
             Assert.Equal("09310001 3 1.5|09310002 1 4", Scalar($"SELECT GROUP_CONCAT(CONCAT_WS(' ', theItemId, Quantity, Price) ORDER BY theItemId SEPARATOR '|') FROM itemsgathering WHERE RefItemId = '{bag}'"));
             rows = Rows<ItemGatheringControl>(EditCard(bag), "P8Gather");
             Assert.Equal(new[] { "قلم 3", "دفتر 1" }, rows.Take(2).Select(r => r.txt_ItemStr.Text + " " + r.getItemsGathering().Quantity));
-            AdminProgram.Home.TabClose(false);
-            AdminProgram.Home.TabClose(false);
+            CloseCardAndTree();
 
             SelveLor.Classes.Database.SystemOptions.StoreOneOption("Items-Collecting", "Y");
             try
@@ -744,8 +749,7 @@ namespace Enterprise.Tests
                 Assert.Equal("09310002 2", Scalar($"SELECT CONCAT_WS(' ', theItemId, Quantity) FROM itemscollecting WHERE RefItemId = '{pair}'"));
                 Assert.Equal("0", Scalar($"SELECT COUNT(*) FROM itemsgathering WHERE RefItemId = '{pair}'"));
                 Assert.Equal("دفتر", Rows<ItemGatheringControl>(EditCard(pair), "P8Gather")[0].txt_ItemStr.Text);
-                AdminProgram.Home.TabClose(false);
-                AdminProgram.Home.TabClose(false);
+                CloseCardAndTree();
             }
             finally { SelveLor.Classes.Database.SystemOptions.StoreOneOption("Items-Collecting", "N"); }
         }
@@ -755,11 +759,7 @@ namespace Enterprise.Tests
         [Fact]
         public void AccessoriesAreSavedAndTakenOff()
         {
-            Types();
-            Item("0932", "فئة الملحقات", "0", "c_cont");
-            Item("09320001", "شاحن", "0932");
-            Item("09320002", "سماعة", "0932");
-            Control card = NewCard("0932", "a_storeAccess", "ملحقات");
+            Control card = CardIn("0932", "فئة الملحقات", "a_storeAccess", "ملحقات", "شاحن", "سماعة");
             var rows = Rows<ItemAccessoryControl>(card, "P121");
             rows[0].lbl_ItemId.Text = "09320001";
             rows[1].lbl_ItemId.Text = "09320002";
@@ -771,8 +771,7 @@ namespace Enterprise.Tests
             rows[0].txt_ItemStr.Text = "";
             Screens.Click(AdminProgram.Find<Control>(card, "btn_Save"));
             Assert.Equal("09320002", Scalar($"SELECT GROUP_CONCAT(theItemId) FROM itemsaccessory WHERE RefItemId = '{phone}'"));
-            AdminProgram.Home.TabClose(false);
-            AdminProgram.Home.TabClose(false);
+            CloseCardAndTree();
         }
 
         // A shoe item (type a_Shoes): its parts with their quantities (itemshoes) and the costs of its
@@ -782,11 +781,7 @@ namespace Enterprise.Tests
         [Fact]
         public void ShoePartsStagesAndBarcodesAreSaved()
         {
-            Types();
-            Item("0933", "فئة الأحذية", "0", "c_cont");
-            Item("09330001", "نعل", "0933");
-            Item("09330002", "جلد", "0933");
-            Control card = NewCard("0933", "a_Shoes", "أحذية");
+            Control card = CardIn("0933", "فئة الأحذية", "a_Shoes", "أحذية", "نعل", "جلد");
             var parts = Rows<ItemShoesControl>(card, "P91");
             parts[0].Controls.Find("lbl_ItemId", true)[0].Text = "09330001";
             parts[0].Controls.Find("txt_quantity", true)[0].Text = "1";
@@ -822,8 +817,7 @@ namespace Enterprise.Tests
                 Assert.Equal("4", Scalar($"SELECT COUNT(*) FROM itemshoesstages WHERE RefItemId = '{shoe}'"));
                 Assert.Equal("933-40 40", Scalar($"SELECT CONCAT_WS(' ', Barcode, Size) FROM itemshoesnew WHERE RefItemId = '{shoe}'"));
                 Assert.NotEqual("0", barcode.Controls.Find("lbl_id", true)[0].Text);
-                AdminProgram.Home.TabClose(false);
-                AdminProgram.Home.TabClose(false);
+                CloseCardAndTree();
             }
             finally { SelveLor.Global.Vars.Shoes_Muti_Barcode = false; }
         }
@@ -856,8 +850,7 @@ namespace Enterprise.Tests
                     branch.txt_Quant.Text = n == 0 ? "3" : "7";
                     branch.txt_Price.Text = "4";
                     ids[n] = AddCard(card, "رصيد " + n);
-                    AdminProgram.Home.TabClose(false);
-                    AdminProgram.Home.TabClose(false);
+                    CloseCardAndTree();
                 }
                 Assert.Equal(5.0, InvoicesDet.FreeQuantityItem(ids[0], 1));
                 Assert.Equal(3.0, InvoicesDet.FreeQuantityItem(ids[0], store.StoreId));
@@ -867,8 +860,7 @@ namespace Enterprise.Tests
                 Menu(AdminProgram.Open("ItemsTree"), ids[0], "Edit");
                 AdminProgram.Pump(null, 300);
                 Assert.Equal(new[] { "5", "3" }, Rows<ItemStoresControl>(AdminProgram.Screen, "P_Stores").Select(r => r.getStores().Quant.ToString()));
-                AdminProgram.Home.TabClose(false);
-                AdminProgram.Home.TabClose(false);
+                CloseCardAndTree();
             }
             finally
             {
@@ -882,9 +874,7 @@ namespace Enterprise.Tests
         [Fact]
         public void ProductionCostsAreSavedWithTheirNoteAndPrice()
         {
-            Types();
-            Item("0935", "فئة التكاليف", "0", "c_cont");
-            Control card = NewCard("0935", "a_ProdAuto", "منتج");
+            Control card = CardIn("0935", "فئة التكاليف", "a_ProdAuto", "منتج");
             var cost = Rows<ItemAccsControl>(card, "P_ItemAccs")[0];
             cost.Controls.Find("lbl_AccId", true)[0].Text = "5001";
             cost.Controls.Find("txt_note", true)[0].Text = "كهرباء";
@@ -894,8 +884,7 @@ namespace Enterprise.Tests
             Assert.Equal(3.0, ItemsProduction.getAdditionalCosts(juice, new System.Collections.Generic.List<ItemAccounts>()));
             cost = Rows<ItemAccsControl>(EditCard(juice), "P_ItemAccs")[0];
             Assert.Equal("5001", cost.getItemAccounts().ItemAccountId);
-            AdminProgram.Home.TabClose(false);
-            AdminProgram.Home.TabClose(false);
+            CloseCardAndTree();
         }
     
         // With the option Item-Prop, an item's card lists the properties of its category: the value
@@ -919,8 +908,7 @@ namespace Enterprise.Tests
                 value.Text = "أزرق";
                 Screens.Click(AdminProgram.Find<Control>(card, "btn_Save"));
                 Assert.Equal("أزرق", Scalar($"SELECT GROUP_CONCAT(Value) FROM itemspropvalue WHERE theItemId = '{shirt}'"));
-                AdminProgram.Home.TabClose(false);
-                AdminProgram.Home.TabClose(false);
+                CloseCardAndTree();
             }
             finally { SelveLor.Classes.Database.SystemOptions.StoreOneOption("Item-Prop", "N"); }
         }
