@@ -32,11 +32,17 @@ namespace Enterprise.Tests
         // The card that the tree opened: the name typed and saved, its tab closed (the tree's shows again).
         static void SaveCard(string name)
         {
-            Control card = AdminProgram.Screen;
-            AdminProgram.Find<TextBox>(card, "txt_ItemName").Text = name;
-            Screens.Click(AdminProgram.Find<Control>(card, "btn_Add"));
+            AddCard(AdminProgram.Screen, name);
             AdminProgram.Home.TabClose(false);
             AdminProgram.Pump(null, 200);
+        }
+
+        // A new item's card: the name typed and the item added; its ItemId.
+        static string AddCard(Control card, string name)
+        {
+            AdminProgram.Find<TextBox>(card, "txt_ItemName").Text = name;
+            Screens.Click(AdminProgram.Find<Control>(card, "btn_Add"));
+            return Scalar($"SELECT ItemId FROM items WHERE ItemString = '{name}'");
         }
 
         // The menu of the tree's node (a right click) and its item of that caption clicked.
@@ -179,8 +185,7 @@ namespace Enterprise.Tests
             Items.IsFullTree("0", out string next);
             Assert.Matches("^0[0-9]{3}$", next);
             Assert.Equal(next, AdminProgram.Find<TextBox>(AdminProgram.Screen, "txt_ItemId").Text);
-            AdminProgram.Home.TabClose(false);
-            AdminProgram.Home.TabClose(false);
+            CloseCardAndTree();
         }
 
         // The name of an item screen typed into the tile editor's screen box (P05) stays in the box: a
@@ -681,6 +686,22 @@ namespace Enterprise.Tests
             return AdminProgram.Screen;
         }
 
+        // A category with its items (numbered in it from 0001) and the new card of an item of the type under it.
+        static Control CardIn(string category, string name, string typeId, string typeName, params string[] items)
+        {
+            Types();
+            Item(category, name, "0", "c_cont");
+            for (int i = 0; i < items.Length; i++) Item(category + (i + 1).ToString("0000"), items[i], category);
+            return NewCard(category, typeId, typeName);
+        }
+
+        // The card's tab closed, and the tree's that opened it.
+        static void CloseCardAndTree()
+        {
+            AdminProgram.Home.TabClose(false);
+            AdminProgram.Home.TabClose(false);
+        }
+
         static System.Collections.Generic.List<T> Rows<T>(Control card, string panel) => AdminProgram.Find<Panel>(card, panel).Controls.OfType<T>().ToList();
 
         // The recipe of a made item (type a_ProdAuto): two materials entered in its card's production
@@ -689,26 +710,19 @@ namespace Enterprise.Tests
         [Fact]
         public void ARecipeEnteredInTheItemCardFillsTheProductionsMaterials()
         {
-            Types();
-            Item("0930", "فئة الإنتاج", "0", "c_cont");
-            Item("09300001", "دقيق الكعك", "0930");
-            Item("09300002", "سكر الكعك", "0930");
-            Control card = NewCard("0930", "a_ProdAuto", "منتج");
+            Control card = CardIn("0930", "فئة الإنتاج", "a_ProdAuto", "منتج", "دقيق الكعك", "سكر الكعك");
             var rows = Rows<ItemProductionControl>(card, "P111");
             Assert.Equal(4, rows.Count);
             rows[0].lbl_ItemId.Text = "09300001";
             rows[0].txt_Quantity.Text = "0.25";
             rows[1].lbl_ItemId.Text = "09300002";
             rows[1].txt_Quantity.Text = "2";
-            AdminProgram.Find<TextBox>(card, "txt_ItemName").Text = "كعك";
-            Screens.Click(AdminProgram.Find<Control>(card, "btn_Add"));
-            string cake = Scalar("SELECT ItemId FROM items WHERE ItemString = 'كعك'");
+            string cake = AddCard(card, "كعك");
             Assert.Equal("09300001 0.25|09300002 2", Scalar($"SELECT GROUP_CONCAT(CONCAT(theItemId, ' ', Quantity) ORDER BY theItemId SEPARATOR '|') FROM itemsproduction WHERE RefItemId = '{cake}'"));
 
             rows = Rows<ItemProductionControl>(EditCard(cake), "P111");
             Assert.Equal(new[] { "دقيق الكعك 0.25", "سكر الكعك 2" }, rows.Take(2).Select(r => r.txt_ItemStr.Text + " " + r.getItemsProduction().Quantity));
-            AdminProgram.Home.TabClose(false);
-            AdminProgram.Home.TabClose(false);
+            CloseCardAndTree();
 
             Control production = AdminProgram.Open("ItemsProduction");
             var products = Screens.Find<SelveLor.Items.ItemLines>(production, "Products");
@@ -726,11 +740,7 @@ namespace Enterprise.Tests
         [Fact]
         public void GatheredItemsAreSavedWithTheirQuantityAndPrice()
         {
-            Types();
-            Item("0931", "فئة التجميع", "0", "c_cont");
-            Item("09310001", "قلم", "0931");
-            Item("09310002", "دفتر", "0931");
-            Control card = NewCard("0931", "a_Gathering", "تجميع");
+            Control card = CardIn("0931", "فئة التجميع", "a_Gathering", "تجميع", "قلم", "دفتر");
             var rows = Rows<ItemGatheringControl>(card, "P8Gather");
             rows[0].lbl_ItemId.Text = "09310001";
             rows[0].txt_Quantity.Text = "3";
@@ -738,14 +748,11 @@ namespace Enterprise.Tests
             rows[1].lbl_ItemId.Text = "09310002";
             rows[1].txt_Quantity.Text = "1";
             rows[1].txt_Price.Text = "4";
-            AdminProgram.Find<TextBox>(card, "txt_ItemName").Text = "حقيبة مدرسية";
-            Screens.Click(AdminProgram.Find<Control>(card, "btn_Add"));
-            string bag = Scalar("SELECT ItemId FROM items WHERE ItemString = 'حقيبة مدرسية'");
+            string bag = AddCard(card, "حقيبة مدرسية");
             Assert.Equal("09310001 3 1.5|09310002 1 4", Scalar($"SELECT GROUP_CONCAT(CONCAT_WS(' ', theItemId, Quantity, Price) ORDER BY theItemId SEPARATOR '|') FROM itemsgathering WHERE RefItemId = '{bag}'"));
             rows = Rows<ItemGatheringControl>(EditCard(bag), "P8Gather");
             Assert.Equal(new[] { "قلم 3", "دفتر 1" }, rows.Take(2).Select(r => r.txt_ItemStr.Text + " " + r.getItemsGathering().Quantity));
-            AdminProgram.Home.TabClose(false);
-            AdminProgram.Home.TabClose(false);
+            CloseCardAndTree();
 
             SelveLor.Classes.Database.SystemOptions.StoreOneOption("Items-Collecting", "Y");
             try
@@ -754,14 +761,11 @@ namespace Enterprise.Tests
                 rows = Rows<ItemGatheringControl>(card, "P8Gather");
                 rows[0].lbl_ItemId.Text = "09310002";
                 rows[0].txt_Quantity.Text = "2";
-                AdminProgram.Find<TextBox>(card, "txt_ItemName").Text = "دفتران";
-                Screens.Click(AdminProgram.Find<Control>(card, "btn_Add"));
-                string pair = Scalar("SELECT ItemId FROM items WHERE ItemString = 'دفتران'");
+                string pair = AddCard(card, "دفتران");
                 Assert.Equal("09310002 2", Scalar($"SELECT CONCAT_WS(' ', theItemId, Quantity) FROM itemscollecting WHERE RefItemId = '{pair}'"));
                 Assert.Equal("0", Scalar($"SELECT COUNT(*) FROM itemsgathering WHERE RefItemId = '{pair}'"));
                 Assert.Equal("دفتر", Rows<ItemGatheringControl>(EditCard(pair), "P8Gather")[0].txt_ItemStr.Text);
-                AdminProgram.Home.TabClose(false);
-                AdminProgram.Home.TabClose(false);
+                CloseCardAndTree();
             }
             finally { SelveLor.Classes.Database.SystemOptions.StoreOneOption("Items-Collecting", "N"); }
         }
@@ -771,17 +775,11 @@ namespace Enterprise.Tests
         [Fact]
         public void AccessoriesAreSavedAndTakenOff()
         {
-            Types();
-            Item("0932", "فئة الملحقات", "0", "c_cont");
-            Item("09320001", "شاحن", "0932");
-            Item("09320002", "سماعة", "0932");
-            Control card = NewCard("0932", "a_storeAccess", "ملحقات");
+            Control card = CardIn("0932", "فئة الملحقات", "a_storeAccess", "ملحقات", "شاحن", "سماعة");
             var rows = Rows<ItemAccessoryControl>(card, "P121");
             rows[0].lbl_ItemId.Text = "09320001";
             rows[1].lbl_ItemId.Text = "09320002";
-            AdminProgram.Find<TextBox>(card, "txt_ItemName").Text = "هاتف";
-            Screens.Click(AdminProgram.Find<Control>(card, "btn_Add"));
-            string phone = Scalar("SELECT ItemId FROM items WHERE ItemString = 'هاتف'");
+            string phone = AddCard(card, "هاتف");
             Assert.Equal("09320001|09320002", Scalar($"SELECT GROUP_CONCAT(theItemId ORDER BY theItemId SEPARATOR '|') FROM itemsaccessory WHERE RefItemId = '{phone}'"));
             card = EditCard(phone);
             rows = Rows<ItemAccessoryControl>(card, "P121");
@@ -789,8 +787,7 @@ namespace Enterprise.Tests
             rows[0].txt_ItemStr.Text = "";
             Screens.Click(AdminProgram.Find<Control>(card, "btn_Save"));
             Assert.Equal("09320002", Scalar($"SELECT GROUP_CONCAT(theItemId) FROM itemsaccessory WHERE RefItemId = '{phone}'"));
-            AdminProgram.Home.TabClose(false);
-            AdminProgram.Home.TabClose(false);
+            CloseCardAndTree();
         }
 
         // A shoe item (type a_Shoes): its parts with their quantities (itemshoes) and the costs of its
@@ -800,11 +797,7 @@ namespace Enterprise.Tests
         [Fact]
         public void ShoePartsStagesAndBarcodesAreSaved()
         {
-            Types();
-            Item("0933", "فئة الأحذية", "0", "c_cont");
-            Item("09330001", "نعل", "0933");
-            Item("09330002", "جلد", "0933");
-            Control card = NewCard("0933", "a_Shoes", "أحذية");
+            Control card = CardIn("0933", "فئة الأحذية", "a_Shoes", "أحذية", "نعل", "جلد");
             var parts = Rows<ItemShoesControl>(card, "P91");
             parts[0].Controls.Find("lbl_ItemId", true)[0].Text = "09330001";
             parts[0].Controls.Find("txt_quantity", true)[0].Text = "1";
@@ -814,9 +807,7 @@ namespace Enterprise.Tests
             Assert.Equal("تفصيل", stages[0].txt_Stage.Text);
             stages[0].txt_Cost.Text = "2.5";
             stages[4].txt_Stage.Text = "";
-            AdminProgram.Find<TextBox>(card, "txt_ItemName").Text = "حذاء رياضي";
-            Screens.Click(AdminProgram.Find<Control>(card, "btn_Add"));
-            string shoe = Scalar("SELECT ItemId FROM items WHERE ItemString = 'حذاء رياضي'");
+            string shoe = AddCard(card, "حذاء رياضي");
             Assert.Equal("09330001 1|09330002 0.5", Scalar($"SELECT GROUP_CONCAT(CONCAT_WS(' ', theItemId, Quantity) ORDER BY theItemId SEPARATOR '|') FROM itemshoes WHERE RefItemId = '{shoe}'"));
             Assert.Equal("تفصيل 2.5|ماكنجي 1|كندرجي 1|تلبيس 1", Scalar($"SELECT GROUP_CONCAT(CONCAT_WS(' ', StageName, Cost) ORDER BY ID SEPARATOR '|') FROM itemshoesstages WHERE RefItemId = '{shoe}'"));
 
@@ -842,8 +833,7 @@ namespace Enterprise.Tests
                 Assert.Equal("4", Scalar($"SELECT COUNT(*) FROM itemshoesstages WHERE RefItemId = '{shoe}'"));
                 Assert.Equal("933-40 40", Scalar($"SELECT CONCAT_WS(' ', Barcode, Size) FROM itemshoesnew WHERE RefItemId = '{shoe}'"));
                 Assert.NotEqual("0", barcode.Controls.Find("lbl_id", true)[0].Text);
-                AdminProgram.Home.TabClose(false);
-                AdminProgram.Home.TabClose(false);
+                CloseCardAndTree();
             }
             finally { SelveLor.Global.Vars.Shoes_Muti_Barcode = false; }
         }
@@ -875,11 +865,8 @@ namespace Enterprise.Tests
                     main.txt_Price.Text = "2";
                     branch.txt_Quant.Text = n == 0 ? "3" : "7";
                     branch.txt_Price.Text = "4";
-                    AdminProgram.Find<TextBox>(card, "txt_ItemName").Text = "رصيد " + n;
-                    Screens.Click(AdminProgram.Find<Control>(card, "btn_Add"));
-                    ids[n] = Scalar($"SELECT ItemId FROM items WHERE ItemString = 'رصيد {n}'");
-                    AdminProgram.Home.TabClose(false);
-                    AdminProgram.Home.TabClose(false);
+                    ids[n] = AddCard(card, "رصيد " + n);
+                    CloseCardAndTree();
                 }
                 Assert.Equal(5.0, InvoicesDet.FreeQuantityItem(ids[0], 1));
                 Assert.Equal(3.0, InvoicesDet.FreeQuantityItem(ids[0], store.StoreId));
@@ -889,8 +876,7 @@ namespace Enterprise.Tests
                 Menu(AdminProgram.Open("ItemsTree"), ids[0], "Edit");
                 AdminProgram.Pump(null, 300);
                 Assert.Equal(new[] { "5", "3" }, Rows<ItemStoresControl>(AdminProgram.Screen, "P_Stores").Select(r => r.getStores().Quant.ToString()));
-                AdminProgram.Home.TabClose(false);
-                AdminProgram.Home.TabClose(false);
+                CloseCardAndTree();
             }
             finally
             {
@@ -904,22 +890,17 @@ namespace Enterprise.Tests
         [Fact]
         public void ProductionCostsAreSavedWithTheirNoteAndPrice()
         {
-            Types();
-            Item("0935", "فئة التكاليف", "0", "c_cont");
-            Control card = NewCard("0935", "a_ProdAuto", "منتج");
+            Control card = CardIn("0935", "فئة التكاليف", "a_ProdAuto", "منتج");
             var cost = Rows<ItemAccsControl>(card, "P_ItemAccs")[0];
             cost.Controls.Find("lbl_AccId", true)[0].Text = "5001";
             cost.Controls.Find("txt_note", true)[0].Text = "كهرباء";
             cost.Controls.Find("txt_price", true)[0].Text = "3";
-            AdminProgram.Find<TextBox>(card, "txt_ItemName").Text = "عصير";
-            Screens.Click(AdminProgram.Find<Control>(card, "btn_Add"));
-            string juice = Scalar("SELECT ItemId FROM items WHERE ItemString = 'عصير'");
+            string juice = AddCard(card, "عصير");
             Assert.Equal("5001 كهرباء 3", Scalar($"SELECT CONCAT_WS(' ', ItemAccountId, ItemNote, ItemPrice) FROM itemaccounts WHERE theItemId = '{juice}'"));
             Assert.Equal(3.0, ItemsProduction.getAdditionalCosts(juice, new System.Collections.Generic.List<ItemAccounts>()));
             cost = Rows<ItemAccsControl>(EditCard(juice), "P_ItemAccs")[0];
             Assert.Equal("5001", cost.getItemAccounts().ItemAccountId);
-            AdminProgram.Home.TabClose(false);
-            AdminProgram.Home.TabClose(false);
+            CloseCardAndTree();
         }
     
         // With the option Item-Prop, an item's card lists the properties of its category: the value
@@ -935,9 +916,7 @@ namespace Enterprise.Tests
             {
                 Control card = NewCard("0936", "a_store", "مخزني");
                 Rows<ItemPropControl>(card, "P141")[0].Controls.Find("txt_Value", true)[0].Text = "أحمر";
-                AdminProgram.Find<TextBox>(card, "txt_ItemName").Text = "قميص";
-                Screens.Click(AdminProgram.Find<Control>(card, "btn_Add"));
-                string shirt = Scalar("SELECT ItemId FROM items WHERE ItemString = 'قميص'");
+                string shirt = AddCard(card, "قميص");
                 Assert.Equal("اللون أحمر", Scalar($"SELECT CONCAT_WS(' ', p.prop, v.Value) FROM itemspropvalue AS v JOIN itemsprop AS p ON p.Id = v.Prop WHERE v.theItemId = '{shirt}'"));
                 card = EditCard(shirt);
                 TextBox value = (TextBox)Rows<ItemPropControl>(card, "P141")[0].Controls.Find("txt_Value", true)[0];
@@ -945,8 +924,7 @@ namespace Enterprise.Tests
                 value.Text = "أزرق";
                 Screens.Click(AdminProgram.Find<Control>(card, "btn_Save"));
                 Assert.Equal("أزرق", Scalar($"SELECT GROUP_CONCAT(Value) FROM itemspropvalue WHERE theItemId = '{shirt}'"));
-                AdminProgram.Home.TabClose(false);
-                AdminProgram.Home.TabClose(false);
+                CloseCardAndTree();
             }
             finally { SelveLor.Classes.Database.SystemOptions.StoreOneOption("Item-Prop", "N"); }
         }

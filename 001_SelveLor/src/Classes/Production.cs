@@ -29,18 +29,25 @@ namespace SelveLor.Classes
             ProductionDate = DateTime.Now;
         }
 
+        /// <summary>The production's values as the parameters of its INSERT and UPDATE.</summary>
+        void AddParameters()
+        {
+            MySQLClass.cmd1.Parameters.Clear();
+            MySQLClass.cmd1.Parameters.AddWithValue("@ProductionId", ProductionId);
+            MySQLClass.cmd1.Parameters.AddWithValue("@ProductionString", ProductionString ?? "");
+            MySQLClass.cmd1.Parameters.AddWithValue("@InvoiceBuyId", InvoiceBuy == null ? 0 : InvoiceBuy.InvoiceId);
+            MySQLClass.cmd1.Parameters.AddWithValue("@InvoiceSellId", InvoiceSell == null ? 0 : InvoiceSell.InvoiceId);
+            MySQLClass.cmd1.Parameters.AddWithValue("@CostMoneyId", CostMoney == null ? 0 : CostMoney.MoneyId);
+            MySQLClass.cmd1.Parameters.AddWithValue("@ProductionDate", ProductionDate);
+            MySQLClass.cmd1.Parameters.AddWithValue("@Note", Note ?? "");
+            MySQLClass.cmd1.Parameters.AddWithValue("@IsActive", IsActive.ToString());
+        }
+
         public bool Insert()
         {
             try
             {
-                MySQLClass.cmd1.Parameters.Clear();
-                MySQLClass.cmd1.Parameters.AddWithValue("@ProductionString", ProductionString ?? "");
-                MySQLClass.cmd1.Parameters.AddWithValue("@InvoiceBuyId", InvoiceBuy == null ? 0 : InvoiceBuy.InvoiceId);
-                MySQLClass.cmd1.Parameters.AddWithValue("@InvoiceSellId", InvoiceSell == null ? 0 : InvoiceSell.InvoiceId);
-                MySQLClass.cmd1.Parameters.AddWithValue("@CostMoneyId", CostMoney == null ? 0 : CostMoney.MoneyId);
-                MySQLClass.cmd1.Parameters.AddWithValue("@ProductionDate", ProductionDate);
-                MySQLClass.cmd1.Parameters.AddWithValue("@Note", Note ?? "");
-                MySQLClass.cmd1.Parameters.AddWithValue("@IsActive", IsActive.ToString());
+                AddParameters();
                 MySQLClass.cmd1.CommandText = "INSERT INTO production (ProductionString,InvoiceBuyId,InvoiceSellId,CostMoneyId,ProductionDate,Note,IsActive) " +
                     "VALUES (@ProductionString,@InvoiceBuyId,@InvoiceSellId,@CostMoneyId,@ProductionDate,@Note,@IsActive);SELECT LAST_INSERT_ID();";
                 ProductionId = Convert.ToInt64(MySQLClass.cmd1.ExecuteScalar());
@@ -55,15 +62,7 @@ namespace SelveLor.Classes
         {
             try
             {
-                MySQLClass.cmd1.Parameters.Clear();
-                MySQLClass.cmd1.Parameters.AddWithValue("@ProductionId", ProductionId);
-                MySQLClass.cmd1.Parameters.AddWithValue("@ProductionString", ProductionString ?? "");
-                MySQLClass.cmd1.Parameters.AddWithValue("@InvoiceBuyId", InvoiceBuy == null ? 0 : InvoiceBuy.InvoiceId);
-                MySQLClass.cmd1.Parameters.AddWithValue("@InvoiceSellId", InvoiceSell == null ? 0 : InvoiceSell.InvoiceId);
-                MySQLClass.cmd1.Parameters.AddWithValue("@CostMoneyId", CostMoney == null ? 0 : CostMoney.MoneyId);
-                MySQLClass.cmd1.Parameters.AddWithValue("@ProductionDate", ProductionDate);
-                MySQLClass.cmd1.Parameters.AddWithValue("@Note", Note ?? "");
-                MySQLClass.cmd1.Parameters.AddWithValue("@IsActive", IsActive.ToString());
+                AddParameters();
                 MySQLClass.cmd1.CommandText = "UPDATE production SET ProductionString = @ProductionString, InvoiceBuyId = @InvoiceBuyId, InvoiceSellId = @InvoiceSellId, " +
                     "CostMoneyId = @CostMoneyId, ProductionDate = @ProductionDate, Note = @Note, IsActive = @IsActive WHERE ProductionId = @ProductionId;";
                 MySQLClass.cmd1.ExecuteNonQuery();
@@ -74,22 +73,28 @@ namespace SelveLor.Classes
             return false;
         }
 
-        public bool Delete()
+        public bool Delete() => Delete("production", "Production", ProductionId);
+
+        /// <summary>Deletes the row of the id from table, production or itempartition (whose columns are named the same with prefix Partition).</summary>
+        internal static bool Delete(string table, string prefix, long id)
         {
             MySQLClass.cmd1.Parameters.Clear();
-            MySQLClass.cmd1.Parameters.AddWithValue("@ProductionId", ProductionId);
-            MySQLClass.cmd1.CommandText = "DELETE FROM production WHERE ProductionId = @ProductionId;";
+            MySQLClass.cmd1.Parameters.AddWithValue("@Id", id);
+            MySQLClass.cmd1.CommandText = "DELETE FROM " + table + " WHERE " + prefix + "Id = @Id;";
             return MySQLClass.cmd1.ExecuteNonQuery() > 0;
         }
 
         /// <summary>The production of the id with its invoices (an unfinished one's from the production tables); null when there is none.</summary>
-        public static Production RetrieveProduction(long id)
+        public static Production RetrieveProduction(long id) => Retrieve("production", "Production", id);
+
+        /// <summary>The row of the id in table, production or itempartition (see Delete), with its invoices; null when there is none.</summary>
+        internal static Production Retrieve(string table, string prefix, long id)
         {
             Production production = null;
             long buyId = 0, sellId = 0;
             MySQLClass.cmd1.Parameters.Clear();
-            MySQLClass.cmd1.Parameters.AddWithValue("@ProductionId", id);
-            MySQLClass.cmd1.CommandText = "SELECT ProductionString, InvoiceBuyId, InvoiceSellId, ProductionDate, Note, IsActive FROM production WHERE ProductionId = @ProductionId;";
+            MySQLClass.cmd1.Parameters.AddWithValue("@Id", id);
+            MySQLClass.cmd1.CommandText = "SELECT " + prefix + "String, InvoiceBuyId, InvoiceSellId, " + prefix + "Date, Note, IsActive FROM " + table + " WHERE " + prefix + "Id = @Id;";
             using (MySqlDataReader reader = MySQLClass.cmd1.ExecuteReader())
                 if (reader.Read())
                 {

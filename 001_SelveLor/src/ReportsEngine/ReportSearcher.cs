@@ -37,19 +37,13 @@ namespace SelveLor.ReportsEngine
             long id;
             long.TryParse(reportId, out id);
             report = Reports.GetReportById(MySQLClass.cmd1, id);
-            ControlsStyle.PanelBackground(PP, 0);
-            Label LLL = new Label { Text = report?.ReportName ?? "التقرير غير موجود", Bounds = new Rectangle(0, 10, 890, 30) };
-            PP.Controls.Add(LLL);
-            ControlsStyle.HeaderLabelStyle(LLL, PP);
+            ControlsStyle.TitleLabel(PP, report?.ReportName ?? "التقرير غير موجود");
             P_Filters.Bounds = new Rectangle(20, 45, 850, 110);
             dgv.Bounds = new Rectangle(20, 160, 850, 320);
             lbl_Error.Bounds = new Rectangle(20, 488, 500, 30);
             ControlsStyle.FormatDgv(dgv);
-            CustomButton btn_Show = new CustomButton { Name = "btn_Show", labelText = "عرض", Icon = Properties.Resources.FunSearch, Location = new Point(810, 488) };
-            CustomButton btn_Back = new CustomButton { Name = "btn_Back", labelText = "رجوع", Icon = Properties.Resources.FunBack, Location = new Point(730, 488) };
-            btn_Show.Click += (s, e) => ShowRows();
-            btn_Back.Click += (s, e) => Welcome.StartForm.myHome.TabClose(false);
-            PP.Controls.AddRange(new Control[] { P_Filters, dgv, lbl_Error, btn_Show, btn_Back });
+            PP.Controls.AddRange(new Control[] { P_Filters, dgv, lbl_Error });
+            ControlsStyle.ShowBackButtons(PP, ShowRows);
             if (report == null) return;
             int x = P_Filters.Width;
             foreach (ReportsFields field in report.ReportsField.Where(f => f.FilterBy != QueryFilter.None).OrderBy(f => f.OrderFilter))
