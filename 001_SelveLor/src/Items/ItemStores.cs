@@ -22,15 +22,14 @@ namespace SelveLor.Items
             BackButton(Global.Functions.getLangStr("Back", ""));
             SetAccount(lbl_ItemId, itemId, Classes.Items.retreiveItemString(itemId ?? ""));
             lbl_ItemId.TextChanged += (s, e) => ShowRows();
-            // The store's id (the third column) is not shown.
-            dgv.DataBindingComplete += (s, e) => { if (!this.order && dgv.Columns.Count > 2) dgv.Columns[2].Visible = false; };
             if (lbl_ItemId.Text != "") ShowRows();
         }
 
+        /// <summary>The rows; the store's id is not shown.</summary>
         void ShowRows()
         {
-            dgv.DataSource = order ? Classes.Items.ItemQuantityOrderInvoice(lbl_ItemId.Text)
-                : Classes.Items.ItemsParentStores("'" + MySqlHelper.EscapeString(lbl_ItemId.Text) + "'");
+            Fill(order ? Classes.Items.ItemQuantityOrderInvoice(lbl_ItemId.Text)
+                : Classes.Items.ItemsParentStores("'" + MySqlHelper.EscapeString(lbl_ItemId.Text) + "'"), "StoreId");
         }
     }
 }

@@ -20,7 +20,6 @@ namespace SelveLor.Items.ItemPairs
             lbl_ItemId = Account("ItemId", Functions.getLangStr("ItemName", ""), "item");
             lbl_PairId = Account("PairId", "الصنف التوأم", "item");
             lbl_ItemId.TextChanged += (s, e) => ShowRows();
-            dgv.DataBindingComplete += (s, e) => dgv.Columns[0].Visible = false;
             Button("btn_Add", Functions.getLangStr("Add", ""), Properties.Resources.FunNew, Add);
             Button("btn_Delete", Functions.getLangStr("Delete", ""), Properties.Resources.DeleteIco, Delete);
             BackButton(Functions.getLangStr("Back", ""));
@@ -35,7 +34,7 @@ namespace SelveLor.Items.ItemPairs
             dt.Columns.Add(Functions.getLangStr("ItemName", ""));
             foreach (ItemsPairs pair in ItemsPairs.AllItemsPairs(lbl_ItemId.Text))
                 dt.Rows.Add(pair.Id, pair.theItemId, Classes.Items.retreiveItemString(pair.theItemId));
-            dgv.DataSource = dt;
+            Fill(dt, "Id");
         }
 
         void Add()

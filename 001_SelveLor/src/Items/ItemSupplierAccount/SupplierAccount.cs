@@ -20,15 +20,14 @@ namespace SelveLor.Items.ItemSupplierAccount
             lbl_AccountId = Account("AccountId", Functions.getLangStr("Supplier", ""), "AccountChild");
             lbl_ItemId = Account("ItemId", Functions.getLangStr("ItemName", ""), "item");
             lbl_AccountId.TextChanged += (s, e) => ShowRows();
-            // The account's id (the list's fourth column) is not shown.
-            dgv.DataBindingComplete += (s, e) => { if (dgv.Columns.Count > 3) dgv.Columns[3].Visible = false; };
             Button("btn_Add", Functions.getLangStr("Add", ""), Properties.Resources.FunNew, Add);
             Button("btn_Delete", Functions.getLangStr("Delete", ""), Properties.Resources.DeleteIco, Delete);
             BackButton(Functions.getLangStr("Back", ""));
             ShowRows();
         }
 
-        void ShowRows() => dgv.DataSource = ItemSupplierAccounts.AllItemsPairsDT(lbl_AccountId.Text);
+        /// <summary>The rows without the account's id.</summary>
+        void ShowRows() => Fill(ItemSupplierAccounts.AllItemsPairsDT(lbl_AccountId.Text), "itemaccountid");
 
         void Add()
         {
