@@ -13,7 +13,7 @@ namespace SelveLor.Items.ItemPartition
             dtp_From = Date("dtp_From", "من تاريخ", DateTime.Today.AddMonths(-1));
             dtp_To = Date("dtp_To", "إلى تاريخ");
             foreach (DateTimePicker d in new[] { dtp_From, dtp_To }) d.ValueChanged += (s, e) => ShowRows();
-            Button("btn_New", "جديد", Properties.Resources.FunNew, () => Welcome.StartForm.myHome.TabMethod("new", "ItemsNewPartition", "تجزئة صنف"));
+            Button("btn_New", "جديد", Properties.Resources.FunNew, () => Open("ItemsNewPartition", "تجزئة صنف"));
             BackButton();
             ShowRows();
             PP.VisibleChanged += (s, e) => { if (PP.Visible) ShowRows(); };
@@ -22,7 +22,7 @@ namespace SelveLor.Items.ItemPartition
         protected override void RowOpened(DataGridViewRow row)
         {
             string id = Cell(row, 0);
-            Welcome.StartForm.myHome.TabMethod("new", "ItemsNewPartition" + id, "تجزئة " + id);
+            Open("ItemsNewPartition" + id, "تجزئة " + id);
         }
 
         public void ShowRows() => dgv.DataSource = Classes.ItemPartition.AllPartitions(dtp_From.Value, dtp_To.Value);

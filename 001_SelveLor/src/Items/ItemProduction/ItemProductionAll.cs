@@ -19,8 +19,8 @@ namespace SelveLor.Items.ItemProduction
             dtp_From = Date("dtp_From", "من تاريخ", DateTime.Today.AddMonths(-1));
             dtp_To = Date("dtp_To", "إلى تاريخ");
             foreach (DateTimePicker d in new[] { dtp_From, dtp_To }) d.ValueChanged += (s, e) => ShowRows();
-            Button("btn_New", "جديد", Properties.Resources.FunNew, () => Welcome.StartForm.myHome.TabMethod("new", screen, "جديد"));
-            Button("btn_Send", "إرسال للإنتاج", Properties.Resources.Send, () => Welcome.StartForm.myHome.TabMethod("new", screen + "Send", "إرسال للإنتاج"));
+            Button("btn_New", "جديد", Properties.Resources.FunNew, () => Open(screen, "جديد"));
+            Button("btn_Send", "إرسال للإنتاج", Properties.Resources.Send, () => Open(screen + "Send", "إرسال للإنتاج"));
             Button("btn_Partial", "إنتاج جزئي", Properties.Resources.Process, () => Open("Partial", dgv.CurrentRow));
             BackButton();
             ShowRows();
@@ -36,7 +36,7 @@ namespace SelveLor.Items.ItemProduction
         {
             if (row == null) return;
             string id = row.Cells[0].Value.ToString();
-            Welcome.StartForm.myHome.TabMethod("new", screen + kind + id, "تعديل انتاج " + id);
+            Open(screen + kind + id, "تعديل انتاج " + id);
         }
     }
 }

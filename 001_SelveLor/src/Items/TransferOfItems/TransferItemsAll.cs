@@ -28,8 +28,8 @@ namespace SelveLor.Items.TransferOfItems
             lbl_StoreFrom.TextChanged += (s, e) => ShowRows();
             lbl_StoreTo.TextChanged += (s, e) => ShowRows();
             chk_Sent.CheckedChanged += (s, e) => ShowRows();
-            Button("btn_New", "جديد", Properties.Resources.FunNew, () => Welcome.StartForm.myHome.TabMethod("new", "TransferItems", "نقل داخلي"));
-            Button("btn_Send", "إرسال", Properties.Resources.Send, () => Welcome.StartForm.myHome.TabMethod("new", "TransferItemsSend", "نقل داخلي"));
+            Button("btn_New", "جديد", Properties.Resources.FunNew, () => Open("TransferItems", "نقل داخلي"));
+            Button("btn_Send", "إرسال", Properties.Resources.Send, () => Open("TransferItemsSend", "نقل داخلي"));
             BackButton();
             ShowRows();
             PP.VisibleChanged += (s, e) => { if (PP.Visible) ShowRows(); };
@@ -38,7 +38,7 @@ namespace SelveLor.Items.TransferOfItems
         protected override void RowOpened(DataGridViewRow row)
         {
             string id = Cell(row, 0);
-            Welcome.StartForm.myHome.TabMethod("new", "TransferItems" + id, Global.Functions.getLangStr("ItemMovement") + " " + id);
+            Open("TransferItems" + id, Global.Functions.getLangStr("ItemMovement") + " " + id);
         }
 
         public void ShowRows() => dgv.DataSource = TransferItems.GetAllTransferItems(dtp_From.Value, dtp_To.Value, chk_Sent.Checked ? 'N' : 'Y', lbl_StoreFrom.Text, lbl_StoreTo.Text);
