@@ -33,7 +33,7 @@ namespace SelveLor.Items.ItemSupplierAccount
         {
             string account = lbl_AccountId.Text, item = lbl_ItemId.Text;
             string error = account == "" || item == "" ? "اختر المورد والصنف"
-                : dgv.Rows.Cast<DataGridViewRow>().Any(r => r.Cells[2].Value.ToString() == Classes.Items.retreiveItemString(item)) ? "الصنف موجود سابقا" : null;
+                : dgv.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[2].Value.ToString()).Contains(Classes.Items.retreiveItemString(item)) ? "الصنف موجود سابقا" : null;
             if (error != null)
             {
                 Message(error);
