@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
 using MySql.Data.MySqlClient;
@@ -112,12 +111,7 @@ namespace SelveLor.Notes
             foreach (DataRow row in rows.Rows) row[3] = Functions.getLangStr("WeddingState" + row[3]);
             Fill(rows);
             txt_Count.Text = rows.Rows.Count.ToString();
-            txt_Total.Text = rows.Rows.Cast<DataRow>().Sum(r =>
-            {
-                double price;
-                double.TryParse(Convert.ToString(r[15]), NumberStyles.Any, CultureInfo.InvariantCulture, out price);
-                return price;
-            }).ToString("0.0");
+            txt_Total.Text = rows.Rows.Cast<DataRow>().Sum(r => Number(r[15])).ToString("0.0");
         }
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
 using A_Searcher = SelveLor.Classes.A_Searcher;
@@ -56,13 +55,6 @@ namespace SelveLor.Orders
                 Welcome.Globals.GlobalVars.idParameter = Cell(dgv.Rows[e.RowIndex], 0);
                 Welcome.StartForm.myHome.TabMethod("new", "InvoicesEdit", Functions.getLangStr("InvoiceEdit"));
             };
-        }
-
-        static double Number(object value)
-        {
-            double n;
-            double.TryParse(Convert.ToString(value).Replace(",", ""), NumberStyles.Any, CultureInfo.InvariantCulture, out n);
-            return n;
         }
 
         void ShowRows()

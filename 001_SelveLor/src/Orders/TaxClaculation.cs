@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
 using SelveLor.Global;
@@ -88,12 +87,7 @@ namespace SelveLor.Orders
             Totals();
         }
 
-        static double Sum(IEnumerable<DataRow> rows, string column) => rows.Sum(r =>
-        {
-            double n;
-            double.TryParse(Convert.ToString(r[column]).Replace(",", ""), NumberStyles.Any, CultureInfo.InvariantCulture, out n);
-            return n;
-        });
+        static double Sum(IEnumerable<DataRow> rows, string column) => rows.Sum(r => Number(r[column]));
 
         void Totals()
         {
