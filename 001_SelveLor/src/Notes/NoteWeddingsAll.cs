@@ -52,13 +52,13 @@ namespace SelveLor.Notes
             if (DateTime.TryParse(to, out d)) date2.Value = d;
             Button("btn_Show", Functions.getLangStr("Show"), Resources.FunSearch, LoadRows);
             BackButton(Functions.getLangStr("Back"));
-            dgv.CellDoubleClick += (s, e) =>
-            {
-                if (e.RowIndex < 0) return;
-                Welcome.Globals.GlobalVars.idParameter = Cell(dgv.Rows[e.RowIndex], 0);
-                Welcome.StartForm.myHome.TabMethod("new", "NoteWeddingsEdit", Functions.getLangStr("NoteWeddingsEdit") + " #" + Cell(dgv.Rows[e.RowIndex], 0));
-            };
             LoadRows();
+        }
+
+        protected override void RowOpened(DataGridViewRow row)
+        {
+            Welcome.Globals.GlobalVars.idParameter = Cell(row, 0);
+            Open("NoteWeddingsEdit", Functions.getLangStr("NoteWeddingsEdit") + " #" + Cell(row, 0));
         }
 
         protected override void Bound()

@@ -49,12 +49,12 @@ namespace SelveLor.Orders
             cmb_Filter.SelectedIndex = Math.Min(Math.Max(filterType, 0), filters.Length - 1);
             Button("btn_Show", Functions.getLangStr("Show"), Resources.FunSearch, ShowRows);
             BackButton(Functions.getLangStr("Back"));
-            dgv.CellDoubleClick += (s, e) =>
-            {
-                if (e.RowIndex < 0) return;
-                Welcome.Globals.GlobalVars.idParameter = Cell(dgv.Rows[e.RowIndex], 0);
-                Welcome.StartForm.myHome.TabMethod("new", "InvoicesEdit", Functions.getLangStr("InvoiceEdit"));
-            };
+        }
+
+        protected override void RowOpened(DataGridViewRow row)
+        {
+            Welcome.Globals.GlobalVars.idParameter = Cell(row, 0);
+            Open("InvoicesEdit", Functions.getLangStr("InvoiceEdit"));
         }
 
         void ShowRows()

@@ -32,13 +32,13 @@ namespace SelveLor.Orders.EasyOrder
             txt_Price.TextChanged += (s, e) => Total();
             Button("btn_Save", Functions.getLangStr("Save"), Resources.FunSave, Save);
             BackButton(Functions.getLangStr("Back"));
-            dgv.CellDoubleClick += (s, e) =>
-            {
-                if (e.RowIndex < 0) return;
-                Welcome.Globals.GlobalVars.idParameter = Cell(dgv.Rows[e.RowIndex], 0);
-                Welcome.StartForm.myHome.TabMethod("new", "InvoicesEdit", Functions.getLangStr("InvoiceEdit"));
-            };
             LoadDay();
+        }
+
+        protected override void RowOpened(DataGridViewRow row)
+        {
+            Welcome.Globals.GlobalVars.idParameter = Cell(row, 0);
+            Open("InvoicesEdit", Functions.getLangStr("InvoiceEdit"));
         }
 
         void Total()
