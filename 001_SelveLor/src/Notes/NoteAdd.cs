@@ -36,13 +36,7 @@ namespace SelveLor.Notes
                 txt_Date.Value = note.NoteDate2;
                 txt_Type.Text = note.NoteType;
                 txt_Body.Text = note.NoteBody;
-                if (note.NoteAccountId != "0" && note.NoteAccountId != "")
-                {
-                    txt_AccountStr.Enabled = false;
-                    txt_AccountStr.Text = Classes.Accounts.RetreiveAccountString(note.NoteAccountId);
-                    lbl_AccountId.Text = note.NoteAccountId;
-                    txt_AccountStr.Enabled = true;
-                }
+                if (note.NoteAccountId != "0" && note.NoteAccountId != "") SetAccount(lbl_AccountId, note.NoteAccountId);
             }
             else note.NoteId = 0;
         }

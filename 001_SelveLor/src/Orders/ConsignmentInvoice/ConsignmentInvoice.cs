@@ -58,21 +58,12 @@ namespace SelveLor.Orders.ConsignmentInvoice
         {
             current = Consignment.staticRetreiveConsignment(long.Parse(Cell(row, 0)));
             if (current == null) return;
-            Fill(txt_AccStr, lbl_AccId, current.AccId, Classes.Accounts.RetreiveAccountString(current.AccId));
-            Fill(txt_ItemStr, lbl_ItemId, current.ItemId, Classes.Items.retreiveItemString(current.ItemId));
-            Fill(txt_DRStr, lbl_DRId, current.DRId, Classes.Accounts.RetreiveAccountString(current.DRId));
-            Fill(txt_CRStr, lbl_CRId, current.CRId, Classes.Accounts.RetreiveAccountString(current.CRId));
+            SetAccount(lbl_AccId, current.AccId);
+            SetAccount(lbl_ItemId, current.ItemId, Classes.Items.retreiveItemString(current.ItemId));
+            SetAccount(lbl_DRId, current.DRId);
+            SetAccount(lbl_CRId, current.CRId);
             txt_Quantity.Text = current.Quantity.ToString();
             txt_Price.Text = current.Price.ToString();
-        }
-
-        /// <summary>Puts a chosen name and id in a searcher's box without opening its list.</summary>
-        static void Fill(TextBox box, Label id, string idValue, string name)
-        {
-            box.Enabled = false;
-            box.Text = name;
-            id.Text = idValue;
-            box.Enabled = true;
         }
 
         void Clear()

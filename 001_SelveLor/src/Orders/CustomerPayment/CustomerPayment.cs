@@ -29,13 +29,7 @@ namespace SelveLor.Orders.CustomerPayment
             txt_BoxStr = Searcher("txt_BoxStr", Functions.getLangStr("MoneyBox"), lbl_BoxId, "Account");
             txt_Note = Box("txt_Note", Functions.getLangStr("Note"), span: 3);
             string box = UserParameter.CurrentUser?.DefMoneyBox ?? "";
-            if (box != "")
-            {
-                txt_BoxStr.Enabled = false;
-                txt_BoxStr.Text = Classes.Accounts.RetreiveAccountString(box);
-                lbl_BoxId.Text = box;
-                txt_BoxStr.Enabled = true;
-            }
+            if (box != "") SetAccount(lbl_BoxId, box);
             Button("btn_Save", Functions.getLangStr("Save"), Resources.FunSave, Save);
             BackButton(Functions.getLangStr("Back"));
             lbl_AccId.TextChanged += (s, e) => LoadCustomer();

@@ -34,13 +34,7 @@ namespace SelveLor.Orders.OrderStatus
             BackButton(Functions.getLangStr("Back"));
             lbl_OrderId.TextChanged += (s, e) => LoadOrder();
             long id;
-            if (long.TryParse(orderId, out id))
-            {
-                txt_OrderStr.Enabled = false;
-                txt_OrderStr.Text = orderId;
-                lbl_OrderId.Text = orderId;
-                txt_OrderStr.Enabled = true;
-            }
+            if (long.TryParse(orderId, out id)) SetAccount(lbl_OrderId, orderId, orderId);
         }
 
         /// <summary>The order's items in the list and its confirmed dates in the grid.</summary>
