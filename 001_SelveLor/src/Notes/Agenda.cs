@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
-using MySql.Data.MySqlClient;
-using SelveLor.Classes.Database;
 using SelveLor.Global;
 using SelveLor.Properties;
 
@@ -42,13 +40,8 @@ namespace SelveLor.Notes
 
         void LoadHolidays()
         {
-            MySqlCommand cmd = MySQLClass.cmd1;
-            cmd.Parameters.Clear();
-            cmd.Parameters.AddWithValue("@SysId", SysId);
-            cmd.CommandText = "SELECT HolidayId, DATE_FORMAT(Date, '%Y-%m-%d') AS `" + Functions.getLangStr("Date").Replace("`", "") + "`, Description AS `"
-                + Functions.getLangStr("Description").Replace("`", "") + "` FROM holidays WHERE SysId = @SysId ORDER BY Date;";
-            DataTable rows = new DataTable();
-            new MySqlDataAdapter(cmd).Fill(rows);
+            DataTable rows = Table("SELECT HolidayId, DATE_FORMAT(Date, '%Y-%m-%d') AS `" + Functions.getLangStr("Date").Replace("`", "") + "`, Description AS `"
+                + Functions.getLangStr("Description").Replace("`", "") + "` FROM holidays WHERE SysId = @SysId ORDER BY Date;", "@SysId", SysId);
             Fill(rows, rows.Columns[0].ColumnName);
             Clear();
         }

@@ -1,7 +1,5 @@
 using System.Data;
 using System.Windows.Forms;
-using MySql.Data.MySqlClient;
-using SelveLor.Classes.Database;
 using SelveLor.Global;
 using SelveLor.Properties;
 
@@ -29,12 +27,8 @@ namespace SelveLor.Orders.CarDayLocation
         protected override void LoadOrders()
         {
             DataTable rows = Classes.Orders.OrderByAddress(lbl_AccId.Text, StatusId, lbl_PlaceId.Text, lbl_CarId.Text, Day);
-            MySqlCommand cmd = MySQLClass.cmd1;
-            cmd.Parameters.Clear();
-            cmd.Parameters.AddWithValue("@Day", txt_Date.Value.Date);
-            cmd.CommandText = "SELECT CAST(l.Id AS CHAR), IFNULL(r.ResourceString, '') FROM ordercarlocation AS l LEFT JOIN resources AS r ON r.ResourceId = l.ResId WHERE DATE(l.DayDate) = DATE(@Day);";
-            DataTable cars = new DataTable();
-            new MySqlDataAdapter(cmd).Fill(cars);
+            DataTable cars = Table("SELECT CAST(l.Id AS CHAR), IFNULL(r.ResourceString, '') FROM ordercarlocation AS l LEFT JOIN resources AS r ON r.ResourceId = l.ResId WHERE DATE(l.DayDate) = DATE(@Day);",
+                "@Day", txt_Date.Value.Date);
             DataColumn car = rows.Columns.Add(Functions.getLangStr("Car"));
             foreach (DataRow row in rows.Rows)
                 foreach (DataRow c in cars.Rows)

@@ -1,8 +1,6 @@
 using System;
 using System.Data;
 using System.Windows.Forms;
-using MySql.Data.MySqlClient;
-using SelveLor.Classes.Database;
 using SelveLor.Global;
 using SelveLor.Properties;
 
@@ -39,14 +37,9 @@ namespace SelveLor.Orders.CustomerPayment
         void LoadCustomer()
         {
             txt_Balance.Text = lbl_AccId.Text == "" ? "" : Classes.Accounts.TotalMoney(lbl_AccId.Text).ToString("0.00");
-            MySqlCommand cmd = MySQLClass.cmd1;
-            cmd.Parameters.Clear();
-            cmd.Parameters.AddWithValue("@Acc", lbl_AccId.Text);
-            cmd.CommandText = "SELECT m.MoneyId, DATE_FORMAT(m.MoneyDate, '%Y-%m-%d') AS `" + Functions.getLangStr("Date").Replace("`", "") + "`, d.MoneyNeg AS `"
+            DataTable rows = Table("SELECT m.MoneyId, DATE_FORMAT(m.MoneyDate, '%Y-%m-%d') AS `" + Functions.getLangStr("Date").Replace("`", "") + "`, d.MoneyNeg AS `"
                 + Functions.getLangStr("Amount").Replace("`", "") + "`, m.MoneyNotes1 AS `" + Functions.getLangStr("Note").Replace("`", "") + "` FROM money AS m JOIN moneydet AS d ON d.MoneyId = m.MoneyId " +
-                "WHERE m.MoneyType = 'MoneyIn' AND m.isActive = 'Y' AND d.theAccountId = @Acc AND d.MoneyNeg <> 0 ORDER BY m.MoneyDate DESC, m.MoneyId DESC;";
-            DataTable rows = new DataTable();
-            new MySqlDataAdapter(cmd).Fill(rows);
+                "WHERE m.MoneyType = 'MoneyIn' AND m.isActive = 'Y' AND d.theAccountId = @Acc AND d.MoneyNeg <> 0 ORDER BY m.MoneyDate DESC, m.MoneyId DESC;", "@Acc", lbl_AccId.Text);
             Fill(rows, rows.Columns[0].ColumnName);
         }
 

@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.Windows.Forms;
-using MySql.Data.MySqlClient;
 using SelveLor.Classes.Database;
 using SelveLor.Global;
 using SelveLor.Properties;
@@ -50,16 +49,11 @@ namespace SelveLor.Orders.EasyOrder
         /// <summary>Today's invoices of the kind with their first line.</summary>
         void LoadDay()
         {
-            MySqlCommand cmd = MySQLClass.cmd1;
-            cmd.Parameters.Clear();
-            cmd.Parameters.AddWithValue("@Type", sell ? "Sell" : "Buy");
-            cmd.CommandText = "SELECT i.InvoiceId, i.InvoiceId AS `#`, IFNULL(a.AccountString, i.theAccountId) AS `" + Functions.getLangStr("AccountName").Replace("`", "") + "`, IFNULL(it.ItemString, d.theItemId) AS `"
+            DataTable rows = Table("SELECT i.InvoiceId, i.InvoiceId AS `#`, IFNULL(a.AccountString, i.theAccountId) AS `" + Functions.getLangStr("AccountName").Replace("`", "") + "`, IFNULL(it.ItemString, d.theItemId) AS `"
                 + Functions.getLangStr("ItemName").Replace("`", "") + "`, ABS(d.Quantity) AS `" + Functions.getLangStr("Amount").Replace("`", "") + "`, d.Price AS `" + Functions.getLangStr("Price").Replace("`", "")
                 + "`, i.totValue AS `" + Functions.getLangStr("TotalPrice").Replace("`", "") + "` FROM invoices AS i JOIN invoicesdet AS d ON d.theInvoiceId = i.InvoiceId AND d.DetId = 1 " +
                 "LEFT JOIN accounts AS a ON a.AccountId = i.theAccountId LEFT JOIN items AS it ON it.ItemId = d.theItemId " +
-                "WHERE i.InvoiceType = @Type AND DATE(i.InvoiceDate) = CURDATE() ORDER BY i.InvoiceId DESC;";
-            DataTable rows = new DataTable();
-            new MySqlDataAdapter(cmd).Fill(rows);
+                "WHERE i.InvoiceType = @Type AND DATE(i.InvoiceDate) = CURDATE() ORDER BY i.InvoiceId DESC;", "@Type", sell ? "Sell" : "Buy");
             Fill(rows, rows.Columns[0].ColumnName);
         }
 
