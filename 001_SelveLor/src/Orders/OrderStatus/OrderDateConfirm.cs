@@ -20,7 +20,6 @@ namespace SelveLor.Orders.OrderStatus
         readonly ComboBox cmb_Item;
         readonly DateTimePicker txt_Date;
         Classes.OrderDateConfirm current;
-        readonly System.Collections.Generic.List<string> itemIds = new System.Collections.Generic.List<string>();
 
         public OrderDateConfirm(string orderId) : base(Functions.getLangStr("OrderDateConfirm"), 2)
         {
@@ -41,17 +40,13 @@ namespace SelveLor.Orders.OrderStatus
         void LoadOrder()
         {
             long id;
-            itemIds.Clear();
             cmb_Item.Items.Clear();
             DataTable rows = new DataTable();
             foreach (string c in new[] { "Id", "ItemName", "Date", "Note" }) rows.Columns.Add(Functions.getLangStr(c));
             if (long.TryParse(lbl_OrderId.Text, out id))
             {
                 foreach (string item in Classes.OrdersDet.retreiveOrderDetList(id).Select(d => d.theItemId).Distinct().ToList())
-                {
-                    itemIds.Add(item);
-                    cmb_Item.Items.Add(Classes.Items.retreiveItemString(item));
-                }
+                    cmb_Item.Items.Add(new Item(item, Classes.Items.retreiveItemString(item)));
                 foreach (Classes.OrderDateConfirm row in Classes.OrderDateConfirm.AllOrderDateConfirm(id.ToString()))
                     rows.Rows.Add(row.ID, Classes.Items.retreiveItemString(row.ItemId), row.IDate.ToString(Welcome.Globals.GlobalVars.DateOnlyFormat), row.INote);
             }
@@ -63,7 +58,7 @@ namespace SelveLor.Orders.OrderStatus
         {
             current = Classes.OrderDateConfirm.Retrieveorderstatus(Cell(row, 0));
             if (current == null) return;
-            cmb_Item.SelectedIndex = itemIds.IndexOf(current.ItemId);
+            Choose(cmb_Item, current.ItemId);
             txt_Date.Value = current.IDate;
             txt_Note.Text = current.INote;
         }
@@ -85,7 +80,7 @@ namespace SelveLor.Orders.OrderStatus
             }
             Classes.OrderDateConfirm row = current ?? new Classes.OrderDateConfirm();
             row.OrderId = id;
-            row.ItemId = itemIds[cmb_Item.SelectedIndex];
+            row.ItemId = Selected(cmb_Item);
             row.IDate = txt_Date.Value;
             row.INote = txt_Note.Text.Trim();
             if (current == null ? row.insert() : row.update())
