@@ -24,10 +24,7 @@ namespace Enterprise.Tests
 
         static string Scalar(string sql) => Convert.ToString(TestDb.Scalar(Name, sql));
 
-        static void Exec(string sql)
-        {
-            using (var con = TestDb.Open(Name)) TestDb.Exec(con, sql);
-        }
+        static void Exec(string sql) => TestDb.Exec(Name, sql);
 
         static T Find<T>(Control parent, string name) where T : Control => AdminProgram.Find<T>(parent, name);
 
