@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
 using MySql.Data.MySqlClient;
@@ -53,13 +52,13 @@ namespace SelveLor.Notes
             if (DateTime.TryParse(to, out d)) date2.Value = d;
             Button("btn_Show", Functions.getLangStr("Show"), Resources.FunSearch, LoadRows);
             BackButton(Functions.getLangStr("Back"));
-            dgv.CellDoubleClick += (s, e) =>
-            {
-                if (e.RowIndex < 0) return;
-                Welcome.Globals.GlobalVars.idParameter = Cell(dgv.Rows[e.RowIndex], 0);
-                Welcome.StartForm.myHome.TabMethod("new", "NoteWeddingsEdit", Functions.getLangStr("NoteWeddingsEdit") + " #" + Cell(dgv.Rows[e.RowIndex], 0));
-            };
             LoadRows();
+        }
+
+        protected override void RowOpened(DataGridViewRow row)
+        {
+            Welcome.Globals.GlobalVars.idParameter = Cell(row, 0);
+            Open("NoteWeddingsEdit", Functions.getLangStr("NoteWeddingsEdit") + " #" + Cell(row, 0));
         }
 
         protected override void Bound()
@@ -112,12 +111,7 @@ namespace SelveLor.Notes
             foreach (DataRow row in rows.Rows) row[3] = Functions.getLangStr("WeddingState" + row[3]);
             Fill(rows);
             txt_Count.Text = rows.Rows.Count.ToString();
-            txt_Total.Text = rows.Rows.Cast<DataRow>().Sum(r =>
-            {
-                double price;
-                double.TryParse(Convert.ToString(r[15]), NumberStyles.Any, CultureInfo.InvariantCulture, out price);
-                return price;
-            }).ToString("0.0");
+            txt_Total.Text = rows.Rows.Cast<DataRow>().Sum(r => Number(r[15])).ToString("0.0");
         }
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
 using A_Searcher = SelveLor.Classes.A_Searcher;
@@ -50,19 +49,12 @@ namespace SelveLor.Orders
             cmb_Filter.SelectedIndex = Math.Min(Math.Max(filterType, 0), filters.Length - 1);
             Button("btn_Show", Functions.getLangStr("Show"), Resources.FunSearch, ShowRows);
             BackButton(Functions.getLangStr("Back"));
-            dgv.CellDoubleClick += (s, e) =>
-            {
-                if (e.RowIndex < 0) return;
-                Welcome.Globals.GlobalVars.idParameter = Cell(dgv.Rows[e.RowIndex], 0);
-                Welcome.StartForm.myHome.TabMethod("new", "InvoicesEdit", Functions.getLangStr("InvoiceEdit"));
-            };
         }
 
-        static double Number(object value)
+        protected override void RowOpened(DataGridViewRow row)
         {
-            double n;
-            double.TryParse(Convert.ToString(value).Replace(",", ""), NumberStyles.Any, CultureInfo.InvariantCulture, out n);
-            return n;
+            Welcome.Globals.GlobalVars.idParameter = Cell(row, 0);
+            Open("InvoicesEdit", Functions.getLangStr("InvoiceEdit"));
         }
 
         void ShowRows()
