@@ -18,6 +18,7 @@ namespace SelveLor.Orders
         /// <summary>The save of the touch screen (its button, and the main window's F5 and F2): an order.</summary>
         public override void btnReport_Click(object sender, EventArgs e)
         {
+            if (Global.Vars.DisplayApp) return;
             List<DataGridViewRow> lines = dgvItems.Rows.Cast<DataGridViewRow>().Where(r => Convert.ToString(r.Cells[0].Value) != "").ToList();
             if (lines.Count == 0)
             {
