@@ -68,9 +68,7 @@ namespace SelveLor.Money.MaintenanceCar
             txt_Solution.Text = order.Solution;
             txt_Notes.Text = order.Notes;
             // The log's rows of the car (the items' orders share the log's numbers).
-            System.Data.DataTable log = MaintenanceLog.AllMaintenanceLog(order.MaintenanceId.ToString());
-            foreach (System.Data.DataRow r in log.Select())
-                if (r["ItemId"].ToString() != order.ResourceId || r["السيريال"].ToString() != "") log.Rows.Remove(r);
+            System.Data.DataTable log = MaintenanceNew.MaintenaceItemSerialLog.Log(order.MaintenanceId.ToString(), order.ResourceId, "");
             Fill(log, "AccId", "ItemId");
             txt_Company.Text = company = log.Rows.Count > 0 ? log.Rows[0]["الشركة"].ToString() : "";
         }

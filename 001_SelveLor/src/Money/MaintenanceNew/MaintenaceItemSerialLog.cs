@@ -12,17 +12,17 @@ namespace SelveLor.Money.MaintenanceNew
         public MaintenaceItemSerialLog(string maintenanceId) : base("سجل الصيانة", 0)
         {
             BackButton();
-            Fill(Log(maintenanceId), "AccId", "ItemId");
-        }
-
-        /// <summary>The log's rows of the order, newest first.</summary>
-        public static DataTable Log(string maintenanceId)
-        {
             var order = new Classes.MaintenanceNew();
             order.retreiveMaintenance(maintenanceId);
+            Fill(Log(maintenanceId, order.ItemId, order.ItemSerial), "AccId", "ItemId");
+        }
+
+        /// <summary>The log's rows of the order's item and serial, newest first.</summary>
+        public static DataTable Log(string maintenanceId, string itemId, string serial)
+        {
             DataTable log = Classes.MaintenanceLog.AllMaintenanceLog(maintenanceId);
             foreach (DataRow r in log.Select())
-                if (r["ItemId"].ToString() != order.ItemId || r["السيريال"].ToString() != order.ItemSerial) log.Rows.Remove(r);
+                if (r["ItemId"].ToString() != itemId || r["السيريال"].ToString() != serial) log.Rows.Remove(r);
             return log;
         }
     }

@@ -80,7 +80,7 @@ namespace SelveLor.Money.MaintenanceNew
             txt_Problem.Text = order.Problem;
             txt_Solution.Text = order.Solution;
             txt_Notes.Text = order.Notes;
-            DataTable log = MaintenaceItemSerialLog.Log(id);
+            DataTable log = MaintenaceItemSerialLog.Log(id, order.ItemId, order.ItemSerial);
             txt_Company.Text = company = log.Rows.Count > 0 ? log.Rows[0]["الشركة"].ToString() : "";
             ShowInvoices();
         }
