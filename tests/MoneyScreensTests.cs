@@ -204,7 +204,7 @@ namespace Enterprise.Tests
             serial.Text = id.ToString();
             enter.Invoke(serial, new object[] { new KeyEventArgs(Keys.Enter) });
             Assert.Equal("صاحب 6401", Screens.Find<TextBox>(screen, "txt_Owner").Text);
-            Screens.Find<ComboBox>(screen, "cmb_Bank").SelectedValue = (int)bank;
+            Screens.Find<ComboBox>(screen, "cmb_Bank").SelectedValue = bank;
             Screens.Find<TextBox>(screen, "txt_Note").Text = "يودع الأحد";
             Screens.Find<TextBox>(screen, "txt_Back").Text = "مجير للأمر";
             Screens.Click(Screens.Find<Control>(screen, "btn_Save"));

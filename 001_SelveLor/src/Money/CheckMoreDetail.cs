@@ -1,9 +1,8 @@
 using System;
-using System.Data;
+using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
-using MySql.Data.MySqlClient;
 using SelveLor.Classes;
-using SelveLor.Classes.Database;
 using SelveLor.Global;
 using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
 
@@ -37,13 +36,9 @@ namespace SelveLor.Money
             txt_Back = Box("txt_Back", "ظهر الشيك");
             Field("", chk_Returned);
             foreach (TextBox t in new[] { txt_ChId, txt_Owner, txt_OwnerNo, txt_Value, txt_Date, txt_Status }) t.ReadOnly = true;
-            DataTable banks = new DataTable();
-            new MySqlDataAdapter("SELECT BankId, BankString FROM banks ORDER BY BankId", MySQLClass.con1).Fill(banks);
-            banks.Rows.InsertAt(banks.NewRow(), 0);
-            banks.Rows[0]["BankId"] = 0;
-            cmb_Bank.DisplayMember = "BankString";
-            cmb_Bank.ValueMember = "BankId";
-            cmb_Bank.DataSource = banks;
+            cmb_Bank.DisplayMember = "Value";
+            cmb_Bank.ValueMember = "Key";
+            cmb_Bank.DataSource = new[] { new KeyValuePair<long, string>(0, "") }.Concat(Bank.GetBankDictionary()).ToList();
             Button("btn_Save", "حفظ", Properties.Resources.FunSave, Save);
             Button("btn_Movements", "حركات الشيك", Properties.Resources.File, () => { if (check != null) Open("ChecksMovements" + check.CheckId, "حركات الشيك"); });
             BackButton();
@@ -64,7 +59,7 @@ namespace SelveLor.Money
             txt_Value.Text = c.CheckValue.ToString("0.00");
             txt_Date.Text = c.CheckDate.ToString(GlobalVars.DateOnlyFormat);
             txt_Status.Text = c.Status;
-            cmb_Bank.SelectedValue = c.BankId;
+            cmb_Bank.SelectedValue = (long)c.BankId;
             txt_Branch.Text = c.BranchBank;
             txt_Note.Text = c.CheckNote;
             txt_Back.Text = c.CheckBack;
