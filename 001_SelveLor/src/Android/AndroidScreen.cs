@@ -25,10 +25,7 @@ namespace SelveLor.Android
 
         public AndroidScreen()
         {
-            ControlsStyle.PanelBackground(P_Phone, 0);
-            Label LLL = new Label { Text = "شاشة أندرويد", Bounds = new Rectangle(0, 10, 890, 30) };
-            P_Phone.Controls.Add(LLL);
-            ControlsStyle.HeaderLabelStyle(LLL, P_Phone);
+            ControlsStyle.TitleLabel(P_Phone, "شاشة أندرويد");
             // The phone: a dark frame around its screen.
             Panel frame = new Panel { Bounds = new Rectangle(25, 55, 320, 470), BackColor = Color.FromArgb(40, 40, 40) };
             P_Phone.Controls.Add(P_Buttons);

@@ -23,13 +23,11 @@ namespace SelveLor.Android
         public Panel PP = new Panel { Dock = DockStyle.Fill, RightToLeft = RightToLeft.Yes };
         readonly TabControl tabs = new TabControl { Name = "tabs", Bounds = new Rectangle(20, 50, 850, 430) };
         readonly List<KeyValuePair<string, DataTable>> tables;
-        protected readonly Label LLL = new Label { Name = "LLL", Text = "بيانات اندرويد", Bounds = new Rectangle(0, 10, 890, 30) };
+        protected readonly Label LLL;
 
         public DisplayDataIn(string data, bool checkRtl, bool excel)
         {
-            ControlsStyle.PanelBackground(PP, 0);
-            PP.Controls.Add(LLL);
-            ControlsStyle.HeaderLabelStyle(LLL, PP);
+            LLL = ControlsStyle.TitleLabel(PP, "بيانات اندرويد");
             tables = Tables(data);
             foreach (var table in tables)
             {
