@@ -25,13 +25,11 @@ namespace SelveLor.Connections.ChatNew
         public static ServerClass Current;
         public bool isConnected;
         readonly TcpListener listener;
-        readonly object owner;
         readonly Dictionary<TcpClient, ChatMember> clients = new Dictionary<TcpClient, ChatMember>();
         ChatMember own;
 
         public ServerClass(object owner, int port)
         {
-            this.owner = owner;
             try
             {
                 listener = new TcpListener(IPAddress.Any, port);
