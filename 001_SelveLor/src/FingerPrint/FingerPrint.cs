@@ -123,11 +123,8 @@ namespace SelveLor.FingerPrint
         void Pay(double amount)
         {
             if (participation.PId == 0 || amount <= 0) return;
-            var money = new Classes.Money { MoneyType = Enums.MoneyType.MoneyIn.ToString(), MoneyString = "دفعة اشتراك " + participation.PId, FileId = participation.PId };
-            money.MoneyDetailList = new List<MoneyDet> {
-                new MoneyDet { theAccountId = participation.AccountId, MoneyPos = 0, MoneyNeg = amount, MoneyDetString = money.MoneyString, MoneyDetType = "Cash" },
-                new MoneyDet { theAccountId = Global.UserParameter.CurrentUser.DefMoneyBox, MoneyPos = amount, MoneyNeg = 0, MoneyDetString = money.MoneyString, MoneyDetType = "Cash" } };
-            money.Insert();
+            SaveEntry(new Classes.Money { FileId = participation.PId }, Enums.MoneyType.MoneyIn.ToString(), "دفعة اشتراك " + participation.PId, DateTime.Now,
+                participation.AccountId, false, Global.UserParameter.CurrentUser.DefMoneyBox, amount);
             txt_Pay.Text = "0";
             ShowParticipation();
         }
