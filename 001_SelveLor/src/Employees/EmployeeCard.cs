@@ -41,8 +41,7 @@ namespace SelveLor.Employees
             Choose(cmb_System, employee.AttendanceID);
             Choose(cmb_Project, employee.ProjectId);
             Button("btn_Save", "حفظ", Properties.Resources.FunSave, () => Save());
-            dgv.DataBindingComplete += (s, e) => { if (dgv.Columns.Contains("id")) dgv.Columns["id"].Visible = false; };
-            dgv.DataSource = EmployeesLog.getLogs(employee.EmployeeId);
+            Fill(EmployeesLog.getLogs(employee.EmployeeId), "id");
         }
 
         void Save()
@@ -70,7 +69,7 @@ namespace SelveLor.Employees
                 return;
             }
             exists = txt_EmpNum.ReadOnly = true;
-            dgv.DataSource = EmployeesLog.getLogs(employee.EmployeeId);
+            Fill(EmployeesLog.getLogs(employee.EmployeeId), "id");
             Message("تم الحفظ بنجاح", false);
         }
     }

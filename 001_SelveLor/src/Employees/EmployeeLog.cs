@@ -38,7 +38,6 @@ namespace SelveLor.Employees
             Field("إجازات مرضية", txt_VacSick);
             Button("btn_Add", "إضافة", Properties.Resources.FunNew, () => AddRow());
             Button("btn_Delete", "حذف", Properties.Resources.DeleteIco, () => DeleteRow());
-            dgv.DataBindingComplete += (s, e) => { if (dgv.Columns.Contains("id")) dgv.Columns["id"].Visible = false; };
             LoadRows();
         }
 
@@ -46,7 +45,7 @@ namespace SelveLor.Employees
 
         public void LoadRows()
         {
-            dgv.DataSource = EmployeesLog.getLogs(Employee());
+            Fill(EmployeesLog.getLogs(Employee()), "id");
         }
 
         void AddRow()

@@ -42,7 +42,6 @@ namespace SelveLor.Employees
             {
                 foreach (DataGridViewRow r in dgv.Rows)
                     r.ReadOnly = Convert.ToInt64(r.Cells["Id"].Value) > 0;
-                if (dgv.Columns.Contains("Id")) dgv.Columns["Id"].Visible = false;
                 if (dgv.Columns.Contains("رقم الموظف")) dgv.Columns["رقم الموظف"].ReadOnly = dgv.Columns["اسم الموظف"].ReadOnly = true;
                 // The salary that was opened is the chosen row.
                 foreach (DataGridViewRow r in dgv.Rows)
@@ -53,12 +52,12 @@ namespace SelveLor.Employees
 
         void LoadRows()
         {
-            dgv.DataSource = Table("SELECT e.EmployeeId AS 'رقم الموظف', e.EmployeeString AS 'اسم الموظف', IFNULL(s.Id, 0) AS Id, " +
+            Fill(Table("SELECT e.EmployeeId AS 'رقم الموظف', e.EmployeeString AS 'اسم الموظف', IFNULL(s.Id, 0) AS Id, " +
                 "IFNULL(s.Salary, IFNULL((SELECT EValue FROM employeeslog WHERE EmpID = e.EmployeeId AND EOpName <> '1' ORDER BY Id DESC LIMIT 1), e.CostPerHour)) AS 'الراتب', " +
                 "IFNULL(s.Note, '') AS 'ملاحظة', IF(s.Id IS NULL, '', 'مصروف') AS 'الحالة' " +
                 "FROM employees AS e LEFT JOIN employeessalaries AS s ON s.EmpId = e.EmployeeId AND YEAR(s.TransDate) = @y AND MONTH(s.TransDate) = @m " +
                 "WHERE e.EmployeeId <> '0'" + (category == "" ? "" : " AND e.hierarchy = @cat") + " ORDER BY CAST(e.EmployeeId AS UNSIGNED), e.EmployeeId;",
-                "@y", dtp_Date.Value.Year, "@m", dtp_Date.Value.Month, "@cat", category);
+                "@y", dtp_Date.Value.Year, "@m", dtp_Date.Value.Month, "@cat", category), "Id");
         }
 
         /// <summary>Pays the month's salary to each employee not paid yet: the salary row and its voucher.</summary>

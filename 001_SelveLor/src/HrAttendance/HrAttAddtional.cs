@@ -25,16 +25,15 @@ namespace SelveLor.HrAttendance
             dtp_Date.ValueChanged += (s, e) => LoadRows();
             Button("btn_Add", "إضافة", Properties.Resources.FunNew, () => AddRow());
             Button("btn_Delete", "حذف", Properties.Resources.DeleteIco, () => { if (Current() != null) Execute("DELETE FROM hrattaddtional WHERE Id = @id;", "@id", Current()["Id"]); LoadRows(); });
-            dgv.DataBindingComplete += (s, e) => { if (dgv.Columns.Contains("Id")) dgv.Columns["Id"].Visible = false; };
             LoadRows();
         }
 
         void LoadRows()
         {
-            dgv.DataSource = Table("SELECT h.Id, h.EmpId AS 'رقم الموظف', e.EmployeeString AS 'اسم الموظف', DATE_FORMAT(h.HRDate, '%Y-%m-%d') AS 'التاريخ', h.Val AS 'القيمة' " +
+            Fill(Table("SELECT h.Id, h.EmpId AS 'رقم الموظف', e.EmployeeString AS 'اسم الموظف', DATE_FORMAT(h.HRDate, '%Y-%m-%d') AS 'التاريخ', h.Val AS 'القيمة' " +
                 "FROM hrattaddtional AS h JOIN employees AS e ON e.EmployeeId = h.EmpId WHERE YEAR(h.HRDate) = @y AND MONTH(h.HRDate) = @m" +
                 (Selected(cmb_Employee) == "" ? "" : " AND h.EmpId = @emp") + " ORDER BY h.HRDate, h.Id;",
-                "@y", dtp_Date.Value.Year, "@m", dtp_Date.Value.Month, "@emp", Selected(cmb_Employee));
+                "@y", dtp_Date.Value.Year, "@m", dtp_Date.Value.Month, "@emp", Selected(cmb_Employee)), "Id");
         }
 
         void AddRow()

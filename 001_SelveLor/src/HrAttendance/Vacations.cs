@@ -38,14 +38,13 @@ namespace SelveLor.HrAttendance
             dtp_From.ValueChanged += (s, e) => LoadRows();
             Button("btn_Add", "إضافة", Properties.Resources.FunNew, () => AddVacation());
             Button("btn_Delete", "حذف", Properties.Resources.DeleteIco, () => DeleteVacation());
-            dgv.DataBindingComplete += (s, e) => { foreach (string c in new[] { "accepted", "EMPID" }) if (dgv.Columns.Contains(c)) dgv.Columns[c].Visible = false; };
             LoadRows();
         }
 
         void LoadRows()
         {
             int year = dtp_From.Value.Year;
-            dgv.DataSource = VacationsDays.AllvacsDayBetween(Selected(cmb_Employee), year + "-01-01", year + "-12-31", "");
+            Fill(VacationsDays.AllvacsDayBetween(Selected(cmb_Employee), year + "-01-01", year + "-12-31", ""), "accepted", "EMPID");
         }
 
         void AddVacation()

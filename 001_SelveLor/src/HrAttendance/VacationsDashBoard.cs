@@ -26,7 +26,6 @@ namespace SelveLor.HrAttendance
             Button("btn_Refuse", "رفض", Properties.Resources.DeleteIco, () => Answer(2));
             dgv_Balance.Bounds = new Rectangle(20, dgv.Top, 850, dgv.Height / 2 - 5);
             dgv.Bounds = new Rectangle(20, dgv_Balance.Bottom + 10, 850, dgv.Height - dgv_Balance.Height - 10);
-            dgv.DataBindingComplete += (s, e) => { foreach (string c in new[] { "accepted", "EMPID" }) if (dgv.Columns.Contains(c)) dgv.Columns[c].Visible = false; };
             LoadRows();
         }
 
@@ -34,7 +33,7 @@ namespace SelveLor.HrAttendance
         {
             dgv_Balance.DataSource = VacationsDays.AllEmpoyeeLog();
             int year = DateTime.Today.Year;
-            dgv.DataSource = VacationsDays.AllvacsDayBetween("", year + "-01-01", year + "-12-31", "");
+            Fill(VacationsDays.AllvacsDayBetween("", year + "-01-01", year + "-12-31", ""), "accepted", "EMPID");
         }
 
         /// <summary>Accepts (1) or refuses (2) the chosen vacation.</summary>

@@ -34,11 +34,7 @@ namespace SelveLor.HrAttendance.Additions
             dtp_Month.ValueChanged += (s, e) => LoadRows();
             Button("btn_Save", "حفظ", Properties.Resources.FunSave, () => Save());
             dgv.ReadOnly = false;
-            dgv.DataBindingComplete += (s, e) =>
-            {
-                foreach (DataGridViewColumn c in dgv.Columns) c.ReadOnly = c.Name != "القيمة";
-                if (dgv.Columns.Contains("Id")) dgv.Columns["Id"].Visible = false;
-            };
+            dgv.DataBindingComplete += (s, e) => { foreach (DataGridViewColumn c in dgv.Columns) c.ReadOnly = c.Name != "القيمة"; };
             LoadRows();
         }
 
@@ -51,7 +47,7 @@ namespace SelveLor.HrAttendance.Additions
             rows.Columns.Add("القيمة", typeof(double));
             foreach (HrAddDisc kind in HrAddDisc.AllHrAddDic())
                 rows.Rows.Add(kind.Id, kind.ANAME, kind.AType ? "إضافة" : "خصم", kind.AVal, values.ContainsKey(kind.Id) ? values[kind.Id].Val : 0);
-            dgv.DataSource = rows;
+            Fill(rows, "Id");
         }
 
         void Save()
