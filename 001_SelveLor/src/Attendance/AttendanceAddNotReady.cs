@@ -19,7 +19,6 @@ namespace SelveLor.Attendance
             BackButton();
             Field("الموظف", cmb_Employee);
             Field("الوقت", dtp_Time);
-            dtp_Time.Format = DateTimePickerFormat.Custom;
             cmb_Employee.SelectedIndexChanged += (s, e) => LoadRows();
             dtp_Time.ValueChanged += (s, e) => LoadRows();
             Button("btn_Add", "إضافة", Properties.Resources.FunNew, () => AddPunch());
