@@ -19,7 +19,7 @@ namespace SelveLor.Attendance
             BackButton();
             Button("btn_Read", "قراءة الساعة", Properties.Resources.Refresh, () => { Message(ReadClocks(), false); LoadRows(); });
             foreach (var (screen, text) in new[] { ("View", "الأيام"), ("ViewResults", "النتائج"), ("ViewReport", "التقرير"), ("R_Complete", "الاكتمال"), ("AddNotReady", "حركة يدوية"), ("System", "الأنظمة") })
-                Button("btn_" + screen, text, Properties.Resources.File, () => Welcome.StartForm.myHome.TabMethod("new", "Attendance" + screen, text));
+                Button("btn_" + screen, text, Properties.Resources.File, () => Open("Attendance" + screen, text));
             LoadRows();
         }
 

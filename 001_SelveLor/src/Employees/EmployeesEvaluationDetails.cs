@@ -43,7 +43,7 @@ namespace SelveLor.Employees
             DetailsRow.EmpID = dgv.CurrentRow.Cells[0].Value.ToString();
             DetailsRow.month = cmb_Month.SelectedIndex + 1;
             DetailsRow.AccountString = dgv.CurrentRow.Cells[1].Value.ToString();
-            Welcome.StartForm.myHome.TabMethod("new", "TableEvaluationDetails", "تقييم " + DetailsRow.AccountString);
+            Open("TableEvaluationDetails", "تقييم " + DetailsRow.AccountString);
         }
     }
 }

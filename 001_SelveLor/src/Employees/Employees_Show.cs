@@ -38,7 +38,7 @@ namespace SelveLor.Employees
             if (dgv.CurrentRow == null) return;
             Classes.Accounts account = Classes.Accounts.GetAccountByEmpId(dgv.CurrentRow.Cells[0].Value.ToString());
             if (account.AccountId == "0") return;
-            Welcome.StartForm.myHome.TabMethod("new", "EmployeesCard" + account.AccountId, "بطاقة موظف " + account.AccountString);
+            Open("EmployeesCard" + account.AccountId, "بطاقة موظف " + account.AccountString);
         }
     }
 }

@@ -47,7 +47,7 @@ namespace SelveLor.FingerPrint
         void Open(string pid)
         {
             if (pid == null) return;
-            Welcome.StartForm.myHome.TabMethod("new", "FingerPrintAdd" + pid, pid == "" ? "إشتراك جديد" : "إشتراك رقم " + pid);
+            Open("FingerPrintAdd" + pid, pid == "" ? "إشتراك جديد" : "إشتراك رقم " + pid);
         }
     }
 }

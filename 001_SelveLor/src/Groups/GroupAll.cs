@@ -19,7 +19,7 @@ namespace SelveLor.Groups
         void Open(string id)
         {
             if (id == null) return;
-            Welcome.StartForm.myHome.TabMethod("new", "Groups" + id, id == "" ? "مجموعة جديدة" : "مجموعة " + id);
+            Open("Groups" + id, id == "" ? "مجموعة جديدة" : "مجموعة " + id);
         }
     }
 }
