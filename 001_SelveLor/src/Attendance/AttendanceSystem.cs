@@ -21,16 +21,15 @@ namespace SelveLor.Attendance
         readonly TextBox txt_Name = new TextBox { Name = "txt_Name" }, txt_Start = new TextBox { Name = "txt_Start" }, txt_End = new TextBox { Name = "txt_End" },
             txt_BreakStart = new TextBox { Name = "txt_BreakStart" }, txt_BreakEnd = new TextBox { Name = "txt_BreakEnd" }, txt_Minutes = new TextBox { Name = "txt_Minutes" },
             txt_OverTime = new TextBox { Name = "txt_OverTime" }, txt_TempMinutes = new TextBox { Name = "txt_TempMinutes" };
-        readonly ComboBox cmb_Type = new ComboBox { Name = "cmb_Type", DropDownStyle = ComboBoxStyle.DropDownList };
+        readonly ComboBox cmb_Type;
         readonly CheckBox chk_ForceBreak = new CheckBox { Name = "chk_ForceBreak", Text = "استراحة إجبارية" }, chk_Substitute = new CheckBox { Name = "chk_Substitute", Text = "تعويض النقص" };
         readonly DateTimePicker dtp_TempStart = new DateTimePicker { Name = "dtp_TempStart" }, dtp_TempEnd = new DateTimePicker { Name = "dtp_TempEnd" };
 
         public AttendanceSystem(int id) : base("أنظمة الدوام", 4)
         {
             BackButton();
-            cmb_Type.Items.AddRange(Types);
             Field("اسم النظام", txt_Name);
-            Field("النوع", cmb_Type);
+            cmb_Type = Combo("cmb_Type", "النوع", Types);
             Field("بداية الدوام", txt_Start);
             Field("نهاية الدوام", txt_End);
             Field("بداية الاستراحة", txt_BreakStart);

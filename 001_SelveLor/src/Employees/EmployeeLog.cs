@@ -15,7 +15,7 @@ namespace SelveLor.Employees
         public static readonly string[] Operations = { "بداية عقد عمل", "نهاية عقد عمل", "تغيير الراتب" };
         readonly string employeeId;
         readonly ComboBox cmb_Employee;
-        readonly ComboBox cmb_Operation = new ComboBox { Name = "cmb_Operation", DropDownStyle = ComboBoxStyle.DropDownList };
+        readonly ComboBox cmb_Operation;
         readonly DateTimePicker dtp_Date = new DateTimePicker { Name = "dtp_Date" };
         readonly TextBox txt_Value = new TextBox { Name = "txt_Value" }, txt_VacNormal = new TextBox { Name = "txt_VacNormal", Text = "0" },
             txt_VacSick = new TextBox { Name = "txt_VacSick", Text = "0" };
@@ -29,9 +29,7 @@ namespace SelveLor.Employees
                 cmb_Employee = Field("الموظف", EmployeeList());
                 cmb_Employee.SelectedIndexChanged += (s, e) => LoadRows();
             }
-            cmb_Operation.Items.AddRange(Operations);
-            cmb_Operation.SelectedIndex = 0;
-            Field("الحركة", cmb_Operation);
+            cmb_Operation = Combo("cmb_Operation", "الحركة", Operations);
             Field("التاريخ", dtp_Date);
             Field("الراتب", txt_Value);
             Field("إجازات عادية", txt_VacNormal);

@@ -15,14 +15,13 @@ namespace SelveLor.Employees
     /// </summary>
     public class EmployeesEvaluationDetails : Style.PlainScreen
     {
-        readonly ComboBox cmb_Month = new ComboBox { Name = "cmb_Month", DropDownStyle = ComboBoxStyle.DropDownList };
+        readonly ComboBox cmb_Month;
 
         public EmployeesEvaluationDetails() : base("تقييم الموظفين", 1)
         {
             BackButton();
-            cmb_Month.Items.AddRange(Enumerable.Range(1, 12).Select(m => (object)m.ToString()).ToArray());
+            cmb_Month = Combo("cmb_Month", "الشهر", Enumerable.Range(1, 12).Select(m => m.ToString()).ToArray());
             cmb_Month.SelectedIndex = DateTime.Today.Month - 1;
-            Field("الشهر", cmb_Month);
             cmb_Month.SelectedIndexChanged += (s, e) => LoadRows();
             Button("btn_Evaluate", "تقييم", Properties.Resources.FunEdit, () => Evaluate());
             dgv.CellDoubleClick += (s, e) => Evaluate();

@@ -16,18 +16,16 @@ namespace SelveLor.FingerPrint
     {
         readonly List<ParticipationType> types = ParticipationType.AllParticipation(true);
         readonly DateTimePicker dtp_From = new DateTimePicker { Name = "dtp_From" }, dtp_To = new DateTimePicker { Name = "dtp_To" };
-        readonly ComboBox cmb_Type = new ComboBox { Name = "cmb_Type", DropDownStyle = ComboBoxStyle.DropDownList };
+        readonly ComboBox cmb_Type;
         readonly CheckBox chk_Today = new CheckBox { Name = "chk_Today", Text = "زوار اليوم" };
 
         public ParticipationAll() : base("الإشتراكات", 1)
         {
             BackButton();
             dtp_From.Value = DateTime.Today.AddDays(1 - DateTime.Today.Day);
-            cmb_Type.Items.AddRange(types.Select(t => t.PTString).ToArray());
-            cmb_Type.SelectedIndex = 0;
             Field("من", dtp_From);
             Field("إلى", dtp_To);
-            Field("نوع الاشتراك", cmb_Type);
+            cmb_Type = Combo("cmb_Type", "نوع الاشتراك", types.Select(t => t.PTString).ToArray());
             Field("", chk_Today);
             Button("btn_Show", "عرض", Properties.Resources.FunSearch, () => LoadRows());
             Button("btn_Open", "فتح", Properties.Resources.File, () => Open(dgv.CurrentRow?.Cells[0].Value.ToString()));

@@ -22,16 +22,15 @@ namespace SelveLor.HrAttendance
             txt_Minutes = new TextBox { Name = "txt_Minutes" }, txt_OverTime = new TextBox { Name = "txt_OverTime" }, txt_Days = new TextBox { Name = "txt_Days" },
             txt_Vac = new TextBox { Name = "txt_Vac" }, txt_Sick = new TextBox { Name = "txt_Sick" }, txt_Late = new TextBox { Name = "txt_Late" },
             txt_Extra = new TextBox { Name = "txt_Extra" }, txt_Shift = new TextBox { Name = "txt_Shift" };
-        readonly ComboBox cmb_Kind = new ComboBox { Name = "cmb_Kind", DropDownStyle = ComboBoxStyle.DropDownList };
+        readonly ComboBox cmb_Kind;
         readonly CheckBox chk_ByMonth = new CheckBox { Name = "chk_ByMonth", Text = "التكلفة شهرية" };
         readonly CheckBox[] chk_Days = WeekDays.Select((d, i) => new CheckBox { Name = "chk_Day" + i, Text = d }).ToArray();
 
         public HrAttSystems() : base("أنظمة الدوام", 5)
         {
             BackButton();
-            cmb_Kind.Items.AddRange(Kinds.Skip(1).ToArray());
             Field("اسم النظام", txt_Name);
-            Field("النوع", cmb_Kind);
+            cmb_Kind = Combo("cmb_Kind", "النوع", Kinds.Skip(1).ToArray());
             Field("بداية الدوام", txt_Start);
             Field("نهاية الدوام", txt_End);
             Field("دقائق العمل", txt_Minutes);

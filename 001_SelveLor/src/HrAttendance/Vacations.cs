@@ -16,17 +16,15 @@ namespace SelveLor.HrAttendance
     {
         public static readonly string[] Types = { "Def", "Sick", "Vac" }, TypeNames = { "إجازة عادية", "إجازة مرضية", "عطلة خاصة" };
         readonly ComboBox cmb_Employee = EmployeeList(true);
-        readonly ComboBox cmb_Type = new ComboBox { Name = "cmb_Type", DropDownStyle = ComboBoxStyle.DropDownList };
+        readonly ComboBox cmb_Type;
         readonly DateTimePicker dtp_From = new DateTimePicker { Name = "dtp_From" }, dtp_To = new DateTimePicker { Name = "dtp_To" };
         readonly TextBox txt_Cause = new TextBox { Name = "txt_Cause" };
 
         public Vacations() : base("الإجازات", 2)
         {
             BackButton();
-            cmb_Type.Items.AddRange(TypeNames);
-            cmb_Type.SelectedIndex = 0;
             Field("الموظف", cmb_Employee);
-            Field("نوع الإجازة", cmb_Type);
+            cmb_Type = Combo("cmb_Type", "نوع الإجازة", TypeNames);
             Field("من", dtp_From);
             Field("إلى", dtp_To);
             Field("السبب", txt_Cause);

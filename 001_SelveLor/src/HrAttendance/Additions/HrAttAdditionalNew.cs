@@ -17,17 +17,15 @@ namespace SelveLor.HrAttendance.Additions
     {
         static readonly string[] Kinds = { "E", "D" };
         readonly ComboBox cmb_Employee = EmployeeList();
-        readonly ComboBox cmb_Kind = new ComboBox { Name = "cmb_Kind", DropDownStyle = ComboBoxStyle.DropDownList };
+        readonly ComboBox cmb_Kind;
         readonly DateTimePicker dtp_Month = new DateTimePicker { Name = "dtp_Month" };
         Dictionary<long, Classes.HrAttAdditionalNew> values = new Dictionary<long, Classes.HrAttAdditionalNew>();
 
         public HrAttAdditionalNew() : base("الإضافات والخصومات", 1)
         {
             BackButton();
-            cmb_Kind.Items.AddRange(new object[] { "ثابتة كل شهر", "لهذا الشهر" });
-            cmb_Kind.SelectedIndex = 0;
             Field("الموظف", cmb_Employee);
-            Field("النوع", cmb_Kind);
+            cmb_Kind = Combo("cmb_Kind", "النوع", "ثابتة كل شهر", "لهذا الشهر");
             Field("الشهر", dtp_Month);
             cmb_Employee.SelectedIndexChanged += (s, e) => LoadRows();
             cmb_Kind.SelectedIndexChanged += (s, e) => LoadRows();
