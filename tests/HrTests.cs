@@ -231,8 +231,7 @@ namespace Enterprise.Tests
         [Fact]
         public void ClocksListIsKeptInTheOption()
         {
-            string saved = SelveLor.Classes.Database.SystemOptions.GetVal("Attendance-IP");
-            try
+            Clocks("", () =>
             {
                 Control screen = Screens.Open("HrDevices");
                 var rows = (DataTable)Screens.Find<DataGridView>(screen, "dgv").DataSource;
@@ -243,8 +242,7 @@ namespace Enterprise.Tests
                 Screens.Click(Screens.Find<CustomButton>(screen, "btn_Save"));
                 Assert.Equal("127.0.0.1:4370,127.0.0.2", Scalar("SELECT OptionVal FROM systemoptions WHERE OptionDesc = 'Attendance-IP'"));
                 Assert.Equal(new[] { "127.0.0.1|4370", "127.0.0.2|" }, SelveLor.HrAttendance.HrDevicesForm.Devices().Select(d => d[0] + "|" + d[1]));
-            }
-            finally { SelveLor.Classes.Database.SystemOptions.StoreOneOption("Attendance-IP", saved); }
+            });
         }
 
         // The fingerprint clock's punches of two employees are read into hrattnotready (an unknown
