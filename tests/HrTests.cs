@@ -486,6 +486,9 @@ namespace Enterprise.Tests
 
             screen = Subscription(pid.ToString());
             Assert.Equal(new[] { "40" }, GridRows(screen).Select(r => r["الدفعات"].ToString()));
+            // Once the tab shows, the list still hides the vouchers' numbers.
+            Screens.Pump();
+            Assert.Equal("التاريخ,الدفعات", string.Join(",", Screens.Find<DataGridView>(screen, "dgv").Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).Select(c => c.Name)));
             Screens.Click(Screens.Find<CustomButton>(screen, "btn_Delete"));
             Assert.Equal("EmpSalary", Scalar($"SELECT GROUP_CONCAT(MoneyType) FROM money WHERE FileId = {pid}"));
         }

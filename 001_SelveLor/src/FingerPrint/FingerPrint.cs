@@ -82,8 +82,7 @@ namespace SelveLor.FingerPrint
             System.Data.DataTable payments = Participation.getMoneyParticipations(pid);
             Classes.Money charge = Classes.Money.RetreiveMoneyByFileId(pid, Enums.MoneyType.ByHand.ToString());
             foreach (System.Data.DataRow r in payments.Select().Where(r => charge != null && r[0].ToString() == charge.MoneyId.ToString())) payments.Rows.Remove(r);
-            dgv.DataSource = payments;
-            if (dgv.Columns.Count > 0) dgv.Columns[0].Visible = dgv.Columns["detid"].Visible = false;
+            Fill(payments, payments.Columns[0].ColumnName, "detid");
         }
 
         void Save()
