@@ -82,8 +82,7 @@ namespace SelveLor.FingerPrint
             System.Data.DataTable payments = Participation.getMoneyParticipations(pid);
             Classes.Money charge = Classes.Money.RetreiveMoneyByFileId(pid, Enums.MoneyType.ByHand.ToString());
             foreach (System.Data.DataRow r in payments.Select().Where(r => charge != null && r[0].ToString() == charge.MoneyId.ToString())) payments.Rows.Remove(r);
-            dgv.DataSource = payments;
-            if (dgv.Columns.Count > 0) dgv.Columns[0].Visible = dgv.Columns["detid"].Visible = false;
+            Fill(payments, payments.Columns[0].ColumnName, "detid");
         }
 
         void Save()
@@ -123,11 +122,8 @@ namespace SelveLor.FingerPrint
         void Pay(double amount)
         {
             if (participation.PId == 0 || amount <= 0) return;
-            var money = new Classes.Money { MoneyType = Enums.MoneyType.MoneyIn.ToString(), MoneyString = "دفعة اشتراك " + participation.PId, FileId = participation.PId };
-            money.MoneyDetailList = new List<MoneyDet> {
-                new MoneyDet { theAccountId = participation.AccountId, MoneyPos = 0, MoneyNeg = amount, MoneyDetString = money.MoneyString, MoneyDetType = "Cash" },
-                new MoneyDet { theAccountId = Global.UserParameter.CurrentUser.DefMoneyBox, MoneyPos = amount, MoneyNeg = 0, MoneyDetString = money.MoneyString, MoneyDetType = "Cash" } };
-            money.Insert();
+            SaveEntry(new Classes.Money { FileId = participation.PId }, Enums.MoneyType.MoneyIn.ToString(), "دفعة اشتراك " + participation.PId, DateTime.Now,
+                participation.AccountId, false, Global.UserParameter.CurrentUser.DefMoneyBox, amount);
             txt_Pay.Text = "0";
             ShowParticipation();
         }

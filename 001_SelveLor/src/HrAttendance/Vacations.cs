@@ -16,17 +16,15 @@ namespace SelveLor.HrAttendance
     {
         public static readonly string[] Types = { "Def", "Sick", "Vac" }, TypeNames = { "إجازة عادية", "إجازة مرضية", "عطلة خاصة" };
         readonly ComboBox cmb_Employee = EmployeeList(true);
-        readonly ComboBox cmb_Type = new ComboBox { Name = "cmb_Type", DropDownStyle = ComboBoxStyle.DropDownList };
+        readonly ComboBox cmb_Type;
         readonly DateTimePicker dtp_From = new DateTimePicker { Name = "dtp_From" }, dtp_To = new DateTimePicker { Name = "dtp_To" };
         readonly TextBox txt_Cause = new TextBox { Name = "txt_Cause" };
 
         public Vacations() : base("الإجازات", 2)
         {
             BackButton();
-            cmb_Type.Items.AddRange(TypeNames);
-            cmb_Type.SelectedIndex = 0;
             Field("الموظف", cmb_Employee);
-            Field("نوع الإجازة", cmb_Type);
+            cmb_Type = Combo("cmb_Type", "نوع الإجازة", TypeNames);
             Field("من", dtp_From);
             Field("إلى", dtp_To);
             Field("السبب", txt_Cause);
@@ -38,14 +36,13 @@ namespace SelveLor.HrAttendance
             dtp_From.ValueChanged += (s, e) => LoadRows();
             Button("btn_Add", "إضافة", Properties.Resources.FunNew, () => AddVacation());
             Button("btn_Delete", "حذف", Properties.Resources.DeleteIco, () => DeleteVacation());
-            dgv.DataBindingComplete += (s, e) => { foreach (string c in new[] { "accepted", "EMPID" }) if (dgv.Columns.Contains(c)) dgv.Columns[c].Visible = false; };
             LoadRows();
         }
 
         void LoadRows()
         {
             int year = dtp_From.Value.Year;
-            dgv.DataSource = VacationsDays.AllvacsDayBetween(Selected(cmb_Employee), year + "-01-01", year + "-12-31", "");
+            Fill(VacationsDays.AllvacsDayBetween(Selected(cmb_Employee), year + "-01-01", year + "-12-31", ""), "accepted", "EMPID");
         }
 
         void AddVacation()
