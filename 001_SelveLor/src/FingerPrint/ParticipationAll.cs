@@ -36,8 +36,14 @@ namespace SelveLor.FingerPrint
 
         void LoadRows()
         {
-            dgv.DataSource = Participation.getParticipations(dtp_From.Value.ToString("yyyy-MM-dd"), dtp_To.Value.ToString("yyyy-MM-dd"),
-                cmb_Type.SelectedIndex < 0 ? -1 : types[cmb_Type.SelectedIndex].Id, chk_Today.Checked);
+            Fill(Participation.getParticipations(dtp_From.Value.ToString("yyyy-MM-dd"), dtp_To.Value.ToString("yyyy-MM-dd"),
+                cmb_Type.SelectedIndex < 0 ? -1 : types[cmb_Type.SelectedIndex].Id, chk_Today.Checked));
+        }
+
+        // The captions again whenever the grid rebuilds its columns (as when its tab first shows).
+        protected override void Bound()
+        {
+            base.Bound();
             if (dgv.Columns.Contains("CC")) dgv.Columns["CC"].HeaderText = "الزيارات";
             if (dgv.Columns.Contains("PId")) dgv.Columns["PId"].HeaderText = "الرقم";
         }
