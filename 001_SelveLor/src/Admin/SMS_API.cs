@@ -21,8 +21,7 @@ namespace SelveLor.Admin
 
         public SMS_API(string api)
         {
-            Label LLL = ControlsStyle.TitleLabel(PP, ("إعدادات خدمة الرسائل " + api).Trim());
-            LLL.Width = 890;
+            ControlsStyle.TitleLabel(PP, ("إعدادات خدمة الرسائل " + api).Trim());
             string[] login = SystemOptions.GetVal("SMS-Login").Split(GlobalVars.SEP);
             TextBox[] boxes = { txt_User, txt_Password, txt_Sender, txt_Server, txt_TestNumber };
             string[] titles = { "اسم المستخدم", "كلمة المرور", "اسم المرسل", "عنوان الخدمة", "رقم للتجربة" };

@@ -20,8 +20,7 @@ namespace SelveLor.Admin
 
         public SMS_Options()
         {
-            Label LLL = ControlsStyle.TitleLabel(PP, "خيارات الرسائل النصية");
-            LLL.Width = 890;
+            ControlsStyle.TitleLabel(PP, "خيارات الرسائل النصية");
             int top = 0;
             foreach (SystemOptions option in SystemOptions.GetAllSysOptions("SMS"))
             {

@@ -27,8 +27,7 @@ namespace SelveLor.Files
 
         public FtpServerDownload()
         {
-            Label LLL = ControlsStyle.TitleLabel(PP, "تنزيل الملفات من السيرفر");
-            LLL.Width = 890;
+            ControlsStyle.TitleLabel(PP, "تنزيل الملفات من السيرفر");
             TextBox[] boxes = { txt_Server, txt_User, txt_Password, txt_Folder };
             string[] titles = { "السيرفر", "المستخدم", "كلمة المرور", "المجلد المحلي" };
             for (int i = 0; i < boxes.Length; i++)

@@ -27,8 +27,7 @@ namespace SelveLor.Home
 
         public ExportToWeb()
         {
-            Label LLL = ControlsStyle.TitleLabel(PP, "تصدير الأصناف إلى الموقع الإلكتروني");
-            LLL.Width = 890;
+            ControlsStyle.TitleLabel(PP, "تصدير الأصناف إلى الموقع الإلكتروني");
             PP.Controls.Add(new Label { Text = "الصنف", ForeColor = Color.White, Bounds = new Rectangle(805, 58, 60, 25) });
             PP.Controls.Add(new Label { Text = "النص", ForeColor = Color.White, Bounds = new Rectangle(505, 58, 50, 25) });
             Button btn_Add = new Button { Name = "btn_Add", Text = "إضافة", Bounds = new Rectangle(110, 53, 80, 28), FlatStyle = FlatStyle.Flat, ForeColor = Color.White };

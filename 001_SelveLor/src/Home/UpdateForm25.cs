@@ -18,11 +18,7 @@ namespace SelveLor.Home
 
         public UpdateForm25()
         {
-            ControlsStyle.PanelBackground(PP, 0);
-            Label LLL = new Label { Name = "LLL", Text = Functions.getLangStr("UpdateRequired") + "  " + SystemOptions.GetVal("SQL-Version") + " - " + MySQLClass.DB_Version,
-                Bounds = new Rectangle(0, 10, 890, 30) };
-            PP.Controls.Add(LLL);
-            ControlsStyle.HeaderLabelStyle(LLL, PP);
+            ControlsStyle.TitleLabel(PP, Functions.getLangStr("UpdateRequired") + "  " + SystemOptions.GetVal("SQL-Version") + " - " + MySQLClass.DB_Version).Name = "LLL";
             Button btn_Update = new Button { Name = "btn_Update", Text = Functions.getLangStr("Update") + "  " + MySQLClass.DB_Version, Size = new Size(300, 60),
                 FlatStyle = FlatStyle.Flat, ForeColor = Color.White, BackColor = ControlsStyle.getColor(6), Font = ControlsStyle.coconFont[6], Anchor = AnchorStyles.None };
             btn_Update.Location = new Point(295, 220);

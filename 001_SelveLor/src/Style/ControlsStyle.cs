@@ -95,9 +95,11 @@ namespace SelveLor.Style
         public static Label TitleLabel(Control PP, string title)
         {
             PanelBackground(PP, 0);
-            Label LLL = new Label { Text = title, Bounds = new Rectangle(0, 10, 890, 30) };
+            Label LLL = new Label { Text = title };
             PP.Controls.Add(LLL);
             HeaderLabelStyle(LLL, PP);
+            // Across the screen: PP, not yet sized by its tab, is narrower.
+            LLL.Width = 890;
             return LLL;
         }
 
