@@ -75,8 +75,9 @@ namespace SelveLor.Admin
                     cmb_Voice.Items.Add(voice.VoiceInfo.Name);
         }
 
+        /// <summary>Speaks the text in the voice at the rate (also the main window's order notices).</summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        static void Speak(string voice, int rate, string text)
+        internal static void Speak(string voice, int rate, string text)
         {
             var synth = new System.Speech.Synthesis.SpeechSynthesizer();
             synth.SelectVoice(voice);

@@ -388,16 +388,6 @@ namespace SelveLor.Home
         /// before it and the tag after it; text that has "05" or "02" but no '|' throws on the
         /// split, and the catch below drops it quietly.
         /// </summary>
-        // Apart from the notice's click: the speech library, which Mono lacks, is loaded only when a notice speaks.
-        static void Speak(string Tospeech, string speechText)
-        {
-            System.Speech.Synthesis.SpeechSynthesizer reader = new System.Speech.Synthesis.SpeechSynthesizer();
-            reader.SelectVoice(Tospeech.Split('|')[0].Trim());
-            reader.Rate = int.Parse(Tospeech.Split('|')[1].Trim());
-            reader.Volume = 100;
-            reader.SpeakAsync(speechText);
-        }
-
         public void addSMS(string Text, int ColorIdx, Classes.Invoices invoice = null)
         {
             if (!Text.Contains("05") && !Text.Contains("02") && !Text.Contains('|'))
@@ -443,7 +433,8 @@ namespace SelveLor.Home
                                     string speechText = Tospeech.Split('|')[2].Trim();
                                     speechText = speechText.Replace("invoiceid", invoice.InvoiceId.ToString());
 
-                                    Speak(Tospeech, speechText);
+                                    // Out of line: the speech library, which Mono lacks, is loaded only when a notice speaks.
+                                    TextToSpeech.Speak(Tospeech.Split('|')[0].Trim(), int.Parse(Tospeech.Split('|')[1].Trim()), speechText);
                                     SMSPanel.Controls.Remove(LL);
 
                                     Functions.setval("ManualId", "'R'", "invoices", string.Format("invoiceid = '{0}'", invoice.InvoiceId));
