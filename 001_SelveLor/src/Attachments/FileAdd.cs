@@ -1,8 +1,6 @@
 using System;
-using System.Diagnostics;
 using System.Drawing;
 using System.IO;
-using System.Net;
 using System.Windows.Forms;
 using SelveLor.Classes;
 using SelveLor.Global;
@@ -103,17 +101,7 @@ namespace SelveLor.Attachments
         void OpenFile()
         {
             if (file.FileId == 0 || string.IsNullOrEmpty(file.FileExt)) return;
-            string local = Path.Combine(Path.GetTempPath(), file.FileId + "." + file.FileExt);
-            try
-            {
-                using (WebClient client = new WebClient())
-                    client.DownloadFile("http://" + Classes.Database.GlobalVars.filesHost + ":" + Vars.HTTPPORT + "/" + ServerName, local);
-                Process.Start(new ProcessStartInfo(local) { UseShellExecute = true });
-            }
-            catch (Exception ex)
-            {
-                ScreenMessages.GetPanel("فتح", "لم يتم فتح الملف" + "\n" + ex.Message, true, false, false);
-            }
+            Files.FilesTree.OpenFromServer(ServerName, Path.Combine(Path.GetTempPath(), file.FileId + "." + file.FileExt));
         }
     }
 }

@@ -101,11 +101,16 @@ namespace SelveLor.Files
         {
             if (tv_Files.SelectedNode == null || (string)tv_Files.SelectedNode.Tag == "Dir") return;
             DirFiles file = DirFiles.retreiveFile(tv_Files.SelectedNode.Name);
-            string local = Path.Combine(Path.GetTempPath(), file.FileId + "_" + file.FileString);
+            OpenFromServer(ServerName(file), Path.Combine(Path.GetTempPath(), file.FileId + "_" + file.FileString));
+        }
+
+        /// <summary>Opens the file server's file name, fetched into local (also the attachments' FileAdd).</summary>
+        internal static void OpenFromServer(string name, string local)
+        {
             try
             {
                 using (WebClient client = new WebClient())
-                    client.DownloadFile("http://" + Classes.Database.GlobalVars.filesHost + ":" + Vars.HTTPPORT + "/" + ServerName(file), local);
+                    client.DownloadFile("http://" + Classes.Database.GlobalVars.filesHost + ":" + Vars.HTTPPORT + "/" + name, local);
                 Process.Start(new ProcessStartInfo(local) { UseShellExecute = true });
             }
             catch (Exception ex)
