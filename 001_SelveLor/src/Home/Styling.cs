@@ -36,13 +36,18 @@ namespace SelveLor.Classes
             {
                 string[] f = line.Split('|');
                 if (f.Length < 10) continue;
-                MySQLClass.cmd1.CommandText = "REPLACE INTO styling (StyleId, x, y, Color, Size, styleIcon, FORM, styleString, Page, Fun, StyleApp) VALUES (?StyleId, ?x, ?y, ?Color, ?Size, ?styleIcon, ?FORM, ?styleString, ?Page, ?Fun, ?StyleApp)";
-                MySQLClass.cmd1.Parameters.Clear();
-                MySQLClass.cmd1.Parameters.AddWithValue("?StyleId", CurrentStyle());
-                string[] names = { "?x", "?y", "?Color", "?Size", "?styleIcon", "?FORM", "?styleString", "?Page", "?Fun", "?StyleApp" };
-                for (int i = 0; i < names.Length; i++) MySQLClass.cmd1.Parameters.AddWithValue(names[i], f[i].Trim());
-                MySQLClass.cmd1.ExecuteNonQuery();
+                Replace(new object[] { CurrentStyle() }.Concat(f.Take(10).Select(v => v.Trim())).ToArray());
             }
+        }
+
+        /// <summary>Puts a tile in its cell of a style: the values of StyleId, x, y, Color, Size, styleIcon, FORM, styleString, Page, Fun, StyleApp.</summary>
+        public static void Replace(params object[] values)
+        {
+            MySQLClass.cmd1.CommandText = "REPLACE INTO styling (StyleId, x, y, Color, Size, styleIcon, FORM, styleString, Page, Fun, StyleApp) VALUES (?StyleId, ?x, ?y, ?Color, ?Size, ?styleIcon, ?FORM, ?styleString, ?Page, ?Fun, ?StyleApp)";
+            MySQLClass.cmd1.Parameters.Clear();
+            string[] names = { "?StyleId", "?x", "?y", "?Color", "?Size", "?styleIcon", "?FORM", "?styleString", "?Page", "?Fun", "?StyleApp" };
+            for (int i = 0; i < names.Length; i++) MySQLClass.cmd1.Parameters.AddWithValue(names[i], values[i]);
+            MySQLClass.cmd1.ExecuteNonQuery();
         }
 
         /// <summary>

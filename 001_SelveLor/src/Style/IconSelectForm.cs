@@ -117,13 +117,7 @@ namespace SelveLor.Style
             string caption = txt_Caption.Text.Trim() == "" ? form : txt_Caption.Text.Trim();
             Styling tile = new Styling { StyleId = Style, x = cell.x, y = cell.y, Page = cell.Page, Color = color, Size = cmb_Size.Text,
                 styleIcon = cmb_Icon.Text.Trim(), FORM = form, styleString = caption };
-            MySQLClass.cmd1.CommandText = "REPLACE INTO styling (StyleId, x, y, Color, Size, styleIcon, FORM, styleString, Page, Fun, StyleApp) " +
-                "VALUES (@StyleId, @x, @y, @Color, @Size, @styleIcon, @FORM, @styleString, @Page, '', 0);";
-            MySQLClass.cmd1.Parameters.Clear();
-            foreach (var p in new object[] { tile.StyleId, tile.x, tile.y, tile.Color, tile.Size, tile.styleIcon, tile.FORM, tile.styleString, tile.Page }
-                .Zip(new[] { "@StyleId", "@x", "@y", "@Color", "@Size", "@styleIcon", "@FORM", "@styleString", "@Page" }, (v, n) => new { v, n }))
-                MySQLClass.cmd1.Parameters.AddWithValue(p.n, p.v);
-            MySQLClass.cmd1.ExecuteNonQuery();
+            Styling.Replace(tile.StyleId, tile.x, tile.y, tile.Color, tile.Size, tile.styleIcon, tile.FORM, tile.styleString, tile.Page, "", 0);
             if (!MyForms.AllMyForm().Any(m => m.FormString == form))
                 new MyForms(form, caption).insert();
             lbl_Message.Text = "";
