@@ -121,9 +121,7 @@ namespace Enterprise.Tests
             // Back to the list of the day's sheets; the sheet opened again with its values and normal ranges.
             Screens.Click(AdminProgram.Find<Control>(screen, "btn_Back"));
             DataGridView list = AdminProgram.Find<DataGridView>(screen, "dgv");
-            int at = list.Rows.Cast<DataGridViewRow>().Single(r => r.Cells[0].Value.ToString() == gid.ToString()).Index;
-            typeof(DataGridView).GetMethod("OnCellDoubleClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                .Invoke(list, new object[] { new DataGridViewCellEventArgs(0, at) });
+            Screens.DoubleClick(list.Rows.Cast<DataGridViewRow>().Single(r => r.Cells[0].Value.ToString() == gid.ToString()));
             Control[] rows = Rows(screen);
             Assert.Equal(new[] { "150", "50" }, rows.Select(r => AdminProgram.Find<TextBox>(r, "txt_Value").Text));
             Assert.Equal("< 130", AdminProgram.Find<Label>(rows[0], "lbl_Normal").Text);

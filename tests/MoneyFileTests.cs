@@ -44,10 +44,6 @@ namespace Enterprise.Tests
             Screens.Find<DataGridView>(screen, "dgv").Rows.Cast<DataGridViewRow>().SingleOrDefault(r => r.Cells[column].Value.ToString() == value);
 
         // A double click of the user on the row.
-        static void DoubleClick(DataGridViewRow row) =>
-            typeof(DataGridView).GetMethod("OnCellDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic)
-                .Invoke(row.DataGridView, new object[] { new DataGridViewCellEventArgs(0, row.Index) });
-
         // A new income file saved with one row and no appointment: the row's movement is saved and
         // the file holds no note.
         [Fact]
@@ -83,7 +79,7 @@ namespace Enterprise.Tests
                 DataGridViewRow row = Row(screen.PP, "رقم الملف", "م-71");
                 Assert.Equal("زبون ملف القائمة", row.Cells["اسم الحساب"].Value);
 
-                DoubleClick(row);
+                Screens.DoubleClick(row);
                 Assert.Equal("م-71", Screens.Find<TextBox>(Screens.Current(), "txt_FNumber").Text);
 
                 // The report button opens its options, and a second click shows the day's movements.
@@ -116,7 +112,7 @@ namespace Enterprise.Tests
                 var report = Screens.Field<Microsoft.Reporting.WinForms.ReportViewer>(screen, "report");
                 Assert.Equal("زبون الموعد", report.LocalReport.DataSources.Select(d => d.Value).OfType<DataTable>().Single().Rows[0]["C1"]);
 
-                DoubleClick(row);
+                Screens.DoubleClick(row);
                 Assert.Equal("م-72", Screens.Find<TextBox>(Screens.Current(), "txt_FNumber").Text);
             }
         }

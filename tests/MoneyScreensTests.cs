@@ -26,10 +26,6 @@ namespace Enterprise.Tests
         static string[] Column(Control screen, string column) =>
             Screens.Find<DataGridView>(screen, "dgv").Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells[column].Value)).ToArray();
 
-        static void DoubleClick(DataGridViewRow row) =>
-            typeof(DataGridView).GetMethod("OnCellDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                .Invoke(row.DataGridView, new object[] { new DataGridViewCellEventArgs(0, row.Index) });
-
         static Money Entry(string type, string note, params MoneyDet[] lines)
         {
             var money = new Money { MoneyType = type, MoneyString = note, MoneyNotes1 = note, MoneyDate = DateTime.Now };
@@ -61,7 +57,7 @@ namespace Enterprise.Tests
             Assert.Equal(first.ToString(), row.Cells["#"].Value.ToString());
             Assert.Equal(70.0, Convert.ToDouble(row.Cells["Value"].Value));
 
-            DoubleClick(row);
+            Screens.DoubleClick(row);
             Assert.Equal("قيد الإيجار الأول", Screens.Find<TextBox>(Screens.Current(), "txt_MoneyString").Text);
         }
 
@@ -341,12 +337,12 @@ namespace Enterprise.Tests
             Assert.Equal("MoneyIn|500|0|Y,MoneyOut|0|200|Y", Text($"SELECT GROUP_CONCAT(CONCAT(MoneyType, '|', MoneyPos, '|', MoneyNeg, '|', isActive) ORDER BY Id) FROM npostmoney WHERE theAccountId = '{customer}'"));
 
             var rows = Screens.Find<DataGridView>(screen, "dgv").Rows.Cast<DataGridViewRow>();
-            DoubleClick(rows.Single(r => r.Cells["المجموع"].Value.ToString() == "500"));
+            Screens.DoubleClick(rows.Single(r => r.Cells["المجموع"].Value.ToString() == "500"));
             Screens.Click(Screens.Find<Control>(screen, "btn_Paid"));
             Screens.Find<ComboBox>(screen, "cmb_State").SelectedIndex = 1;
             Screens.Click(Screens.Find<Control>(screen, "btn_Show"));
             Assert.Equal(new[] { "-200" }, Column(screen, "المجموع"));
-            DoubleClick(Screens.Find<DataGridView>(screen, "dgv").Rows[0]);
+            Screens.DoubleClick(Screens.Find<DataGridView>(screen, "dgv").Rows[0]);
             Screens.Click(Screens.Find<Control>(screen, "btn_Delete"));
             Assert.Equal("MoneyIn|N", Text($"SELECT GROUP_CONCAT(CONCAT(MoneyType, '|', isActive)) FROM npostmoney WHERE theAccountId = '{customer}'"));
         }
@@ -378,7 +374,7 @@ namespace Enterprise.Tests
             Control list = Screens.Open("InsuranceAll");
             Screens.Find<Label>(list, "lbl_Client").Text = client;
             Screens.Click(Screens.Find<Control>(list, "btn_Show"));
-            DoubleClick(Screens.Find<DataGridView>(list, "dgv").Rows.Cast<DataGridViewRow>().Single());
+            Screens.DoubleClick(Screens.Find<DataGridView>(list, "dgv").Rows.Cast<DataGridViewRow>().Single());
             Control again = Screens.Current();
             Assert.Equal("1200", Screens.Find<TextBox>(again, "txt_Amount").Text);
             Assert.DoesNotContain(again.Controls.OfType<ListBox>(), l => l.Visible);
@@ -495,7 +491,7 @@ namespace Enterprise.Tests
             Control list = Screens.Open("TableEmployees");
             var row = Screens.Find<DataGridView>(list, "dgv").Rows.Cast<DataGridViewRow>().Single(r => r.Cells["رقم الحركة"].Value.ToString() == id.ToString());
             Assert.Equal("ماكنة الصيانة", row.Cells["اسم الماكنة"].Value);
-            DoubleClick(row);
+            Screens.DoubleClick(row);
             Control again = Screens.Current();
             Assert.Equal("تسريب زيت", Screens.Find<TextBox>(again, "txt_Problem").Text);
             Assert.Equal(new[] { "45" }, Column(again, "التكلفة"));
@@ -540,7 +536,7 @@ namespace Enterprise.Tests
             Control list = Screens.Open("MoneyAllRent");
             Screens.Find<Label>(list, "lbl_AccId").Text = renter;
             Screens.Click(Screens.Find<Control>(list, "btn_Show"));
-            DoubleClick(Screens.Find<DataGridView>(list, "dgv").Rows.Cast<DataGridViewRow>().Single());
+            Screens.DoubleClick(Screens.Find<DataGridView>(list, "dgv").Rows.Cast<DataGridViewRow>().Single());
             Assert.Equal("242.00", Screens.Find<TextBox>(Screens.Current(), "txt_Total").Text);
         }
 
@@ -576,7 +572,7 @@ namespace Enterprise.Tests
             Screens.Find<ComboBox>(list, "cmb_Kind").SelectedIndex = 1;
             Screens.Pump();
             Assert.DoesNotContain(Column(list, "MoneyType"), t => t != "MasrofOut");
-            DoubleClick(Screens.Find<DataGridView>(list, "dgv").Rows.Cast<DataGridViewRow>().Single(r => r.Cells["Value"].Value.ToString() == "75"));
+            Screens.DoubleClick(Screens.Find<DataGridView>(list, "dgv").Rows.Cast<DataGridViewRow>().Single(r => r.Cells["Value"].Value.ToString() == "75"));
             Control again = Screens.Current();
             Screens.Find<TextBox>(again, "txt_Value").Text = "80";
             Screens.Click(Screens.Find<Control>(again, "btn_Save"));
@@ -599,10 +595,10 @@ namespace Enterprise.Tests
                 Screens.Click(Screens.Find<Control>(screen, "btn_Save"));
             }
             var rows = Screens.Find<DataGridView>(screen, "dgv").Rows.Cast<DataGridViewRow>();
-            DoubleClick(rows.Single(r => r.Cells["اسم الصهريج"].Value.ToString() == "صهريج الشمال"));
+            Screens.DoubleClick(rows.Single(r => r.Cells["اسم الصهريج"].Value.ToString() == "صهريج الشمال"));
             Screens.Find<TextBox>(screen, "txt_Price").Text = "3.8";
             Screens.Click(Screens.Find<Control>(screen, "btn_Save"));
-            DoubleClick(Screens.Find<DataGridView>(screen, "dgv").Rows.Cast<DataGridViewRow>().Single(r => r.Cells["اسم الصهريج"].Value.ToString() == "صهريج الجنوب"));
+            Screens.DoubleClick(Screens.Find<DataGridView>(screen, "dgv").Rows.Cast<DataGridViewRow>().Single(r => r.Cells["اسم الصهريج"].Value.ToString() == "صهريج الجنوب"));
             Screens.Click(Screens.Find<Control>(screen, "btn_Delete"));
             Assert.Equal("صهريج الشمال|3.8", Text("SELECT GROUP_CONCAT(CONCAT(TanksString, '|', Price)) FROM tanks WHERE TanksString LIKE 'صهريج %'"));
         }

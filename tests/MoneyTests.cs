@@ -48,6 +48,11 @@ namespace Enterprise.Tests
     // constructs them and shown in a window, on the database of the collection.
     public static class Screens
     {
+        // A double click on the row, as the grid raises it.
+        public static void DoubleClick(DataGridViewRow row) =>
+            typeof(DataGridView).GetMethod("OnCellDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(row.DataGridView, new object[] { new DataGridViewCellEventArgs(0, row.Index) });
+
         public static Form Show(Panel PP)
         {
             // The program's root form and main window, that the screens tell their title and their next tabs to.

@@ -77,7 +77,7 @@ namespace Enterprise.Tests
             // The productions' list, its tab shown again, shows it and opens it with its items.
             list.Hide();
             list.Show();
-            DoubleClick(Row(list, id));
+            Screens.DoubleClick(Row(list, id));
             Assert.Equal(2, Screens.Find<ItemLines>(Screens.Current(), "Products").Lines.Count);
         }
 
@@ -85,10 +85,6 @@ namespace Enterprise.Tests
             Screens.Find<DataGridView>(list, "dgv").Rows.Cast<DataGridViewRow>().Single(r => r.Cells[0].Value.ToString() == id.ToString());
 
         // A double click of the user on the row.
-        static void DoubleClick(DataGridViewRow row) =>
-            typeof(DataGridView).GetMethod("OnCellDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                .Invoke(row.DataGridView, new object[] { new DataGridViewCellEventArgs(0, row.Index) });
-
         // A store beside store 1, and items bought into store 1.
         static (long store, string pen, string ink) Stores2(string mark)
         {
