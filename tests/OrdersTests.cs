@@ -385,5 +385,39 @@ namespace Enterprise.Tests
             Assert.Equal(2, double.Parse(line.Controls["T1"].Text));
             Assert.Equal("قلم الباركود", line.Controls["itemType"].Text);
         }
+        // A serial item bought with two serials, typed in the serial panel that Return on its
+        // line's quantity opens, then one of them sold by reading it (F10) in the barcode sale:
+        // the serials' report shows the other in stock and the sold one's movement both invoices.
+        [Fact]
+        public void ASerialItemIsBoughtWithTwoSerialsAndOneOfThemSold()
+        {
+            string supplier = CoreDatabase.NewAccount("7", "مورد السيريال"), customer = CoreDatabase.NewAccount("6", "زبون السيريال");
+            Assert.True(new Items { ItemId = "sn-phone", ItemString = "هاتف السيريال", ItemType = "a_SerialNumber" }.insert());
+            MethodInfo keyDown = typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance);
+            Control pp = Open("InvoicesBuyNew");
+            Find<Label>(pp, "lbl_AccountId").Text = supplier;
+            Panel line = Find<Panel>(pp, "PAll").Controls.OfType<Panel>().First();
+            Find<Label>(line, "itemId").Text = "sn-phone";
+            Find<TextBox>(line, "T1").Text = "2";
+            Find<TextBox>(line, "T3").Text = "100";
+            keyDown.Invoke(Find<TextBox>(line, "T1"), new object[] { new KeyEventArgs(Keys.Return) });
+            Find<TextBox>(pp, "txt_Serials").Text = "SN-A" + Environment.NewLine + "SN-B";
+            Screens.Click(Find<Control>(pp, "btn_ClosePanelSerial"));
+            Screens.Click(Find<Control>(pp, "btn_Save"));
+            string buy = Scalar("SELECT MAX(theInvoiceId) FROM invoicesdet WHERE theItemId = 'sn-phone'");
+            pp = Open("InvoicesSellBarcode");
+            Find<Label>(pp, "lbl_AccountId").Text = customer;
+            Find<TextBox>(pp, "txt_BarCode").Text = "SN-A";
+            keyDown.Invoke(Find<TextBox>(pp, "txt_BarCode"), new object[] { new KeyEventArgs(Keys.F10) });
+            Pump();
+            Screens.Click(Find<Control>(pp, "btn_Save"));
+            string sell = Scalar("SELECT MAX(theInvoiceId) FROM invoicesdet WHERE theItemId = 'sn-phone'");
+            Assert.NotEqual(buy, sell);
+            Control report = Open("ItemsSerialReportsn-phone");
+            Screens.Click(Find<Control>(report, "btn_Show"));
+            Assert.Equal(new[] { "SN-B" }, Find<DataGridView>(report, "dgv").Rows.Cast<DataGridViewRow>().Select(r => r.Cells["رقم السيريال"].Value.ToString()));
+            var movement = Find<DataGridView>(Open("ItemsSerialMovementsn-phone*SN-A"), "dgv").Rows.Cast<DataGridViewRow>().Select(r => r.Cells["invoiceid"].Value.ToString());
+            Assert.Equal(new[] { buy, sell }, movement.OrderBy(long.Parse));
+        }
     }
 }

@@ -949,7 +949,7 @@ namespace SelveLor.Orders
             this.PSerial.Visible = false;
             this.txt_Serials.Name = "txt_Serials";
             this.txt_Serials.Bounds = new System.Drawing.Rectangle(5, 5, 250, 170);
-            this.txt_Serials.Multiline = true;
+            this.txt_Serials.Multiline = this.txt_Serials.AcceptsReturn = true;
             this.txt_Serials.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             this.btn_ClosePanelSerial.Name = "btn_ClosePanelSerial";
             this.btn_ClosePanelSerial.Bounds = new System.Drawing.Rectangle(80, 180, 100, 34);
@@ -964,7 +964,7 @@ namespace SelveLor.Orders
             this.btn_ClosePanelSerial1.Bounds = new System.Drawing.Rectangle(80, 200, 100, 34);
             this.btn_ClosePanelSerial1.Text = "موافق";
             this.P_SerialCounterBuy.Name = "P_SerialCounterBuy";
-            this.P_SerialCounterBuy.Bounds = new System.Drawing.Rectangle(5, 205, 60, 20);
+            this.P_SerialCounterBuy.Bounds = new System.Drawing.Rectangle(5, 185, 60, 20);
             this.P_SerialCounterSell.Name = "P_SerialCounterSell";
             this.P_SerialCounterSell.Bounds = new System.Drawing.Rectangle(190, 205, 60, 20);
             this.PInvoice_Barcode_Type.Name = "PInvoice_Barcode_Type";
@@ -1320,7 +1320,7 @@ namespace SelveLor.Orders
             this.PP.Controls.Add(this.P_SerialNew);
             this.P_SerialNew.Controls.Add(this.P_SerialNew_Inner);
             this.P_SerialNew.Controls.Add(this.btn_ClosePanelSerial1);
-            this.P_SerialNew.Controls.Add(this.P_SerialCounterBuy);
+            this.PSerial.Controls.Add(this.P_SerialCounterBuy);
             this.P_SerialNew.Controls.Add(this.P_SerialCounterSell);
             this.PP.Controls.Add(this.PInvoice_Barcode_Type);
             this.PInvoice_Barcode_Type.Controls.Add(this.btn_P1);

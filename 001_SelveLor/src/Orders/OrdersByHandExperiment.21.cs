@@ -82,12 +82,35 @@ namespace SelveLor.Orders
             catch { }
         }
 
-        /// <summary>Takes the serial panel of a buy line (PSerial) off the lines.</summary>
+        /// <summary>
+        /// Takes the serial panel of a buy line (PSerial) off the lines; when it was shown, the
+        /// serials typed in it go back into its line's serials box (txt_Serials.Tag).
+        /// </summary>
         public void RemovePSerail()
         {
+            if (PSerial.Parent == PAll && txt_Serials.Tag is TextBox box) box.Text = txt_Serials.Text;
             PSerial.Visible = false;
             PAll.Controls.Remove(PSerial);
             PP.Controls.Remove(PSerial);
+        }
+
+        /// <summary>
+        /// Shows, under the line p of a serial item on a document that brings serials in (isbuy),
+        /// the serial panel (PSerial) holding the line's serials (T2, one a line) to type them;
+        /// txt_Serials.Tag keeps T2. False, and nothing shown, for any other line.
+        /// </summary>
+        public bool VisiblePserail(Panel p)
+        {
+            if (!isbuy || !Classes.Items.retreiveItemType(getField(p, "itemId")?.Text ?? "").StartsWith("a_SerialNumber")) return false;
+            TextBox box = (TextBox)getField(p, "T2");
+            txt_Serials.Tag = box;
+            txt_Serials.Text = box.Text;
+            if (PSerial.Parent != PAll) PAll.Controls.Add(PSerial);
+            PSerial.Location = new Point(Math.Max(0, p.Left + 40), p.Bottom);
+            PSerial.Visible = true;
+            PSerial.BringToFront();
+            txt_Serials.Focus();
+            return true;
         }
 
         /// <summary>Takes the serial choice of a sale line (P_SerialNew) off the lines.</summary>
@@ -109,7 +132,8 @@ namespace SelveLor.Orders
         /// <summary>
         /// Shows, under the sale line p, the serials of its item that are in stock (one check box
         /// each, in P_SerialNew_Inner); the serials already typed in box (one a line) are checked.
-        /// P_SerialNew.Tag keeps box, and checking a serial adds it to box.
+        /// P_SerialNew.Tag keeps box; a serial the user ticks or unticks is added to or taken from box
+        /// (one read by the barcode is ticked by the reader, which adds it to box itself).
         /// </summary>
         public void VisiblePserail1(Panel p, TextBox box)
         {
@@ -119,13 +143,13 @@ namespace SelveLor.Orders
             {
                 P_SerialNew_Inner.Controls.Clear();
                 P_SerialNew_Inner.Tag = itemId;
-                List<ItemSerial> serials = new List<ItemSerial>();
-                try { serials = ItemSerial.GetAvailSerialsByItemId(invoice == null ? "0" : invoice.InvoiceId.ToString(), itemId) ?? serials; } catch { }
+                List<string> serials = new List<string>();
+                try { serials = ItemSerial.GetListOfAvailableItemserial(invoice == null ? "" : invoice.InvoiceId.ToString(), itemId, comboBox1.SelectedIndex); } catch { }
                 int top = 2;
-                foreach (ItemSerial serial in serials)
+                foreach (string serial in serials)
                 {
-                    CheckBox check = new CheckBox { Text = serial.SerialString, Bounds = new Rectangle(4, top, P_SerialNew_Inner.Width - 8, 22), RightToLeft = RightToLeft.Yes };
-                    check.CheckedChanged += (s, e) =>
+                    CheckBox check = new CheckBox { Text = serial, Bounds = new Rectangle(4, top, P_SerialNew_Inner.Width - 8, 22), RightToLeft = RightToLeft.Yes };
+                    check.Click += (s, e) =>
                     {
                         TextBox target = P_SerialNew.Tag as TextBox;
                         if (target == null) return;

@@ -129,7 +129,8 @@ namespace SelveLor.Orders.OrderFunction
             {
                 if (e.KeyCode != Keys.Return) return;
                 e.Handled = e.SuppressKeyPress = true;
-                if (s == T1) T3.Focus();
+                // A serial item's quantity on a buy goes on to its serials (PSerial), whose OK moves to T3.
+                if (s == T1) { if (!form.VisiblePserail(p)) T3.Focus(); }
                 else if (s == T3)
                 {
                     int at = form.PAll.Controls.IndexOf(p);
