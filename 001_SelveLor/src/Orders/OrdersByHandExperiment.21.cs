@@ -88,7 +88,7 @@ namespace SelveLor.Orders
         /// </summary>
         public void RemovePSerail()
         {
-            if (PSerial.Parent == PAll && txt_Serials.Tag is TextBox box) box.Text = txt_Serials.Text;
+            if (PSerial.Parent == PP && txt_Serials.Tag is TextBox box) box.Text = txt_Serials.Text;
             PSerial.Visible = false;
             PAll.Controls.Remove(PSerial);
             PP.Controls.Remove(PSerial);
@@ -105,8 +105,8 @@ namespace SelveLor.Orders
             TextBox box = (TextBox)getField(p, "T2");
             txt_Serials.Tag = box;
             txt_Serials.Text = box.Text;
-            if (PSerial.Parent != PAll) PAll.Controls.Add(PSerial);
-            PSerial.Location = new Point(Math.Max(0, p.Left + 40), p.Bottom);
+            PP.Controls.Add(PSerial);
+            PSerial.Location = PP.PointToClient(p.PointToScreen(new Point(40, p.Height)));
             PSerial.Visible = true;
             PSerial.BringToFront();
             txt_Serials.Focus();
@@ -164,8 +164,8 @@ namespace SelveLor.Orders
             }
             foreach (CheckBox check in P_SerialNew_Inner.Controls.OfType<CheckBox>())
                 check.Checked = box.Lines.Contains(check.Text);
-            if (P_SerialNew.Parent != PAll) PAll.Controls.Add(P_SerialNew);
-            P_SerialNew.Location = new Point(Math.Max(0, p.Left + 40), p.Bottom);
+            PP.Controls.Add(P_SerialNew);
+            P_SerialNew.Location = PP.PointToClient(p.PointToScreen(new Point(40, p.Height)));
             P_SerialNew.Visible = true;
             P_SerialNew.BringToFront();
         }
