@@ -508,6 +508,8 @@ namespace Enterprise.Tests
                 TestDb.Exec(Name, $"UPDATE money SET MonayHand = '$$$' WHERE MoneyId <> {voucher.MoneyId}; UPDATE money SET MoneyString = 'سند الفرع' WHERE MoneyId = {voucher.MoneyId};");
                 string Sent(string db) => TestDb.Scalar(db, "SELECT GROUP_CONCAT(CONCAT(d.theAccountId, ':', d.MoneyPos, '/', d.MoneyNeg) ORDER BY d.DetId) FROM money AS m " +
                     "JOIN moneydet AS d ON d.MoneyId = m.MoneyId WHERE m.MonayHand = '$$$' AND m.MoneyString = 'سند الفرع'") as string;
+                // The server has its own voucher under the same id: this one takes a new id there.
+                TestDb.Exec(serverDb, $"INSERT INTO money (MoneyId, MoneyString, MonayHand) VALUES ({voucher.MoneyId}, 'سند السيرفر', ''); INSERT INTO moneydet (MoneyId, DetId, theAccountId, MoneyPos, MoneyNeg) VALUES ({voucher.MoneyId}, 1, '6500', 5, 0);");
                 // Another server's id is refused: nothing goes, nothing is marked.
                 SystemOptions.StoreOneOption("C#-ID-Sync-Web", "99999");
                 AdminProgram.AnsweringOk(() => Save(screen, "btn_Export"));
@@ -518,7 +520,8 @@ namespace Enterprise.Tests
                 Assert.Equal("1001:75/0,6500:0/75", Sent(Name));
                 // Sent once only.
                 AdminProgram.AnsweringOk(() => Save(screen, "btn_Export"));
-                Assert.Equal(1L, Convert.ToInt64(TestDb.Scalar(serverDb, "SELECT COUNT(*) FROM money")));
+                Assert.Equal(2L, Convert.ToInt64(TestDb.Scalar(serverDb, "SELECT COUNT(*) FROM money")));
+                Assert.Equal("6500:5/0", TestDb.Scalar(serverDb, $"SELECT GROUP_CONCAT(CONCAT(theAccountId, ':', MoneyPos, '/', MoneyNeg)) FROM moneydet WHERE MoneyId = {voucher.MoneyId}"));
                 AdminProgram.Home.TabClose(false);
             }
         }

@@ -132,9 +132,9 @@ namespace SelveLor.Home
         static string Insert(string table, IEnumerable<DataRow> rows, string key, string keyValue)
         {
             var list = rows.ToList();
-            var columns = list[0].Table.Columns.Cast<DataColumn>().Where(c => c.ColumnName != key || keyValue != null).ToList();
+            var columns = list[0].Table.Columns.Cast<DataColumn>().Where(c => !c.ColumnName.Equals(key, StringComparison.OrdinalIgnoreCase) || keyValue != null).ToList();
             return "INSERT INTO " + table + " (" + string.Join(",", columns.Select(c => "`" + c.ColumnName + "`")) + ") VALUES " +
-                string.Join(",", list.Select(r => "(" + string.Join(",", columns.Select(c => c.ColumnName == key ? keyValue : Literal(r[c]))) + ")"));
+                string.Join(",", list.Select(r => "(" + string.Join(",", columns.Select(c => c.ColumnName.Equals(key, StringComparison.OrdinalIgnoreCase) ? keyValue : Literal(r[c]))) + ")"));
         }
 
         static string Literal(object value)
