@@ -341,34 +341,51 @@ namespace Enterprise.Tests
             Assert.Equal($"{second.InvoiceId}|1", Scalar($"SELECT GROUP_CONCAT(CONCAT(theInvoiceId, '|', PayType)) FROM transport WHERE theInvoiceId IN ({first.InvoiceId}, {second.InvoiceId})"));
             AdminProgram.Home.TabClose(false);
         }
-            // Two orders left unsaved in UserFiles/Recovery (the invoice screen's export lines): the recovery screen lists
-        // them; the first opens in a new sale order screen, in a tab of its own, with its account and note and leaves the
-        // folder; the second is deleted.
+            // Two sales read by barcode with BarCode-AutoSave on and left unsaved (the program stopped), a third saved: the
+        // screen's backups of the two (UserFiles/Inv_AutoSave, NAME-PAGE-USER.inv) are offered at the start; the first
+        // opens in a new sell invoice, in a tab of its own, with its account and line, and leaves the folder; the second is
+        // deleted. The saved sale leaves no backup.
         [Fact]
-        public void UnsavedOrdersAreRecoveredOrDeleted()
+        public void UnsavedInvoicesAreRecoveredFromTheirAutoSaveOrDeleted()
         {
             string customer = CoreDatabase.NewAccount("6", "زبون الاسترجاع");
-            Directory.CreateDirectory("UserFiles/Recovery");
-            foreach (string n in new[] { "1", "2" })
-                File.WriteAllText($"UserFiles/Recovery/{n}-0-1-1.ord", "PUp\n" +
-                    $"lbl_AccountId⏸System.Windows.Forms.Label⏸Text⏸{customer}⏸Tag⏸\n" +
-                    "txt_AccountString⏸System.Windows.Forms.TextBox⏸Text⏸زبون الاسترجاع⏸Tag⏸\n" +
-                    $"PInformation\ntxt_Note⏸System.Windows.Forms.TextBox⏸Text⏸طلبية {n}⏸Tag⏸\n");
-            Control screen = AdminProgram.Open("Recovery");
+            Assert.True(new Items { ItemId = "rec-pen", ItemString = "قلم الاسترجاع", ItemType = "a_store", Barcode = "777101" }.insert());
+            SelveLor.Classes.Database.SystemOptions.StoreOneOption("BarCode-AutoSave", "Y");
+            foreach (int reads in new[] { 2, 3, 1 })
+            {
+                Control sale = AdminProgram.Open("InvoicesSellBarcode");
+                Find<Label>(sale, "lbl_AccountId").Text = customer;
+                TextBox box = Find<TextBox>(sale, "txt_BarCode");
+                for (int i = 0; i < reads; i++)
+                {
+                    box.Text = "777101";
+                    typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { new KeyEventArgs(Keys.Return) });
+                    AdminProgram.Pump(null, 200);
+                }
+                if (reads == 1) Screens.Click(Find<Control>(sale, "btn_Save"));
+                AdminProgram.Home.TabClose(false);
+            }
+            SelveLor.Classes.Database.SystemOptions.StoreOneOption("BarCode-AutoSave", "N");
+            Assert.Equal("-1", Scalar($"SELECT GROUP_CONCAT(ROUND(d.Quantity)) FROM invoices AS i JOIN invoicesdet AS d ON d.theInvoiceId = i.InvoiceId WHERE i.theAccountId = '{customer}'"));
+            Functions.CheckForRecovery();
+            AdminProgram.Pump(null, 300);
+            Control screen = AdminProgram.Screen;
             DataGridView dgv = Find<DataGridView>(screen, "dgv");
-            Assert.Equal(new[] { "1-0-1-1.ord", "2-0-1-1.ord" }, dgv.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].Value.ToString()).ToArray());
+            Assert.Equal(new[] { "1-1-1.inv", "2-1-1.inv" }, dgv.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].Value.ToString()).ToArray());
             dgv.CurrentCell = dgv.Rows[0].Cells[1];
             string title = screen.Parent.Text;
             Screens.Click(Find<Control>(screen, "btn_Open"));
-            Control order = AdminProgram.Screen;
+            Control invoice = AdminProgram.Screen;
             Assert.Equal(title, screen.Parent.Text);
-            Assert.Equal(new[] { customer, "طلبية 1" }, new[] { Find<Label>(order, "lbl_AccountId").Text, Find<TextBox>(order, "txt_Note").Text });
-            Assert.Equal(1, Find<ComboBox>(order, "comboBox1").SelectedIndex);
+            Assert.Equal(customer, Find<Label>(invoice, "lbl_AccountId").Text);
+            Panel line = Find<Panel>(invoice, "PAll").Controls.OfType<Panel>().Single(p => p.Controls["itemId"]?.Text == "rec-pen");
+            Assert.Equal(2, double.Parse(line.Controls["T1"].Text));
+            Assert.Equal(1, Find<ComboBox>(invoice, "comboBox1").SelectedIndex);
             AdminProgram.Home.TabClose(false);
-            Assert.True(File.Exists("UserFiles/Recovery/Opened/1-0-1-1.ord"));
+            Assert.True(File.Exists("UserFiles/Inv_AutoSave/Opened/1-1-1.inv"));
             dgv.CurrentCell = dgv.Rows[0].Cells[1];
             AdminProgram.AnsweringOk(() => Screens.Click(Find<Control>(screen, "btn_Delete")));
-            Assert.Empty(Directory.GetFiles("UserFiles/Recovery"));
+            Assert.Empty(Directory.GetFiles("UserFiles/Inv_AutoSave"));
             Assert.Equal(0, dgv.Rows.Count);
             AdminProgram.Home.TabClose(false);
         }

@@ -59,10 +59,10 @@ namespace SelveLor.Global
             }
         }
 
-        /// <summary>Opens the recovery screen when orders that were not saved wait in UserFiles/Recovery.</summary>
+        /// <summary>Opens the recovery screen when invoices that were not saved wait in the invoice screen's auto-save folder.</summary>
         public static void CheckForRecovery()
         {
-            if (Directory.Exists("UserFiles/Recovery") && Directory.GetFiles("UserFiles/Recovery").Length > 0)
+            if (Directory.Exists(Orders.Recovery.Folder) && Directory.GetFiles(Orders.Recovery.Folder).Length > 0)
                 StartForm.myHome.TabMethod("new", "Recovery", "Recovery");
         }
 

@@ -58,6 +58,8 @@ namespace SelveLor.Orders
                     return;
             }
 
+            // The name of the screen's auto-save backup, which the export below renames; a good save deletes that backup.
+            string autoSaved = newName;
             bool newdata = false;
             try
             {
@@ -788,7 +790,7 @@ namespace SelveLor.Orders
                             IsDone = true;
                         }
                         //(Start) To Delete File
-                        OrderFunction.UsedFunction.DelTmpInvFiles(this,ref newName);
+                        OrderFunction.UsedFunction.DelTmpInvFiles(this,ref autoSaved);
                         //(ENd)
                     }
                     else
@@ -824,7 +826,7 @@ namespace SelveLor.Orders
                             IsDone = true;
                         }
                         //(Start) To Delete File
-                        OrderFunction.UsedFunction.DelTmpInvFiles(this,ref newName);
+                        OrderFunction.UsedFunction.DelTmpInvFiles(this,ref autoSaved);
                         //(ENd)
                     }
                 }
@@ -1048,7 +1050,7 @@ namespace SelveLor.Orders
                         }
 
                         //(Start) To Delete File
-                        OrderFunction.UsedFunction.DelTmpInvFiles(this,ref newName);
+                        OrderFunction.UsedFunction.DelTmpInvFiles(this,ref autoSaved);
                         //(ENd)
                     }
                     else
@@ -1083,7 +1085,7 @@ namespace SelveLor.Orders
                         IsDone = true;
                         orderId = order.OrderId;
                         //(Start) To Delete File
-                        OrderFunction.UsedFunction.DelTmpInvFiles(this,ref newName);
+                        OrderFunction.UsedFunction.DelTmpInvFiles(this,ref autoSaved);
                         //(ENd)
                     }
                     // A successful insert counts as good data for all the follow-up steps.

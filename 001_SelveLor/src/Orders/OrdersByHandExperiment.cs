@@ -299,7 +299,7 @@ namespace SelveLor.Orders
         int verCount;
         int verCount1;
         bool ScrollClickReturn;
-        public string newName;
+        public string newName = "0";
         public bool LoadFromFile;
         bool passThrough;
 

@@ -10,15 +10,14 @@ using SelveLor.Properties;
 namespace SelveLor.Orders
 {
     /// <summary>
-    /// The invoices and orders that were not saved and wait in UserFiles/Recovery (the files of the
-    /// invoice screen's export: "number-name-kind-user.inv" for an invoice, ".ord" for an order), as the
-    /// home opens it at the start (Functions.CheckForRecovery). "فتح" opens the chosen file in a new
-    /// invoice or order screen of its kind (UsedFunction.ImportInvoice) and moves it to
-    /// UserFiles/Recovery/Opened; "حذف" deletes it.
+    /// The invoices that were not saved and wait in UserFiles/Inv_AutoSave (the invoice screen's own
+    /// auto-save backups, "name-kind-user.inv", that its save deletes), as the home opens it at the start
+    /// (Functions.CheckForRecovery). "فتح" opens the chosen file in a new invoice screen of its kind
+    /// (UsedFunction.ImportInvoice) and moves it to UserFiles/Inv_AutoSave/Opened; "حذف" deletes it.
     /// </summary>
     public class Recovery : Style.PlainScreen
     {
-        public const string Folder = "UserFiles/Recovery";
+        public const string Folder = "UserFiles/Inv_AutoSave";
 
         public Recovery() : base(Functions.getLangStr("Recovery"), 0)
         {
@@ -45,10 +44,10 @@ namespace SelveLor.Orders
         {
             string file = Chosen;
             if (file == null || !File.Exists(file)) return;
-            // The kind is the third part of the name, the index of the screen's kinds it was made in.
+            // The kind is the second part of the name, the index of the screen's kinds it was made in.
             int kind;
             string[] parts = Path.GetFileNameWithoutExtension(file).Split('-');
-            if (parts.Length < 3 || !int.TryParse(parts[2], out kind)) kind = 0;
+            if (parts.Length < 3 || !int.TryParse(parts[1], out kind)) kind = 0;
             // In a new tab of the main window, as TabMethod opens a screen (the screen names the tab it is made in).
             System.Windows.Forms.TabControl tabs = Welcome.StartForm.myHome.tabControl1;
             tabs.TabPages.Add(Path.GetFileName(file));

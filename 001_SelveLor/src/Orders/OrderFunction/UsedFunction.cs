@@ -323,13 +323,14 @@ namespace SelveLor.Orders.OrderFunction
                         {
                             if (files.Length != 0)
                             {
-                                string[] lstarr = files[files.Length - 1].Split('\\');
+                                string[] lstarr = files[files.Length - 1].Split('\\', '/');
                                 newName = lstarr[lstarr.Length - 1].Split('-')[0];
                                 newName = (int.Parse(newName) + 1).ToString().Trim();
                             }
                             else
                                 newName = 1.ToString().Trim();
                         }
+                        File.WriteAllText(path + newName + "-" + form.comboBox1.SelectedIndex.ToString() + "-" + UserParameter.CurrentUser.UserId.ToString() + ".inv", text);
                     }
                 }
                 else
