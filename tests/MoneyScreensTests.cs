@@ -205,6 +205,13 @@ namespace Enterprise.Tests
             Screens.Find<TextBox>(screen, "txt_Back").Text = "مجير للأمر";
             Screens.Click(Screens.Find<Control>(screen, "btn_Save"));
             Assert.Equal($"{bank}|يودع الأحد|مجير للأمر", Text($"SELECT CONCAT(BankId, '|', CheckNote, '|', CheckBack) FROM checksdet WHERE CheckId = {id}"));
+
+            // Opened with the cheque, from its movements, it shows the bank, and a save keeps it.
+            Screens.Click(Screens.Find<Control>(Screens.Open("ChecksMovements" + id), "btn_Details"));
+            Control details = Screens.Current();
+            Assert.Equal(bank, Convert.ToInt64(Screens.Find<ComboBox>(details, "cmb_Bank").SelectedValue));
+            Screens.Click(Screens.Find<Control>(details, "btn_Save"));
+            Assert.Equal(bank, Scalar($"SELECT BankId FROM checksdet WHERE CheckId = {id}"));
         }
 
         // A cheque endorsed to a supplier in a payment voucher shows among the endorsed cheques.

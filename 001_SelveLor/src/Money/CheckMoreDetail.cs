@@ -38,6 +38,8 @@ namespace SelveLor.Money
             foreach (TextBox t in new[] { txt_ChId, txt_Owner, txt_OwnerNo, txt_Value, txt_Date, txt_Status }) t.ReadOnly = true;
             cmb_Bank.DisplayMember = "Value";
             cmb_Bank.ValueMember = "Key";
+            // Bound now, not once the tab shows it, so that a cheque shown by the constructor selects its bank.
+            cmb_Bank.BindingContext = new BindingContext();
             cmb_Bank.DataSource = new[] { new KeyValuePair<long, string>(0, "") }.Concat(Bank.GetBankDictionary()).ToList();
             Button("btn_Save", "حفظ", Properties.Resources.FunSave, Save);
             Button("btn_Movements", "حركات الشيك", Properties.Resources.File, () => { if (check != null) Open("ChecksMovements" + check.CheckId, "حركات الشيك"); });
