@@ -71,16 +71,17 @@ namespace SelveLor.Attendance
                     AttendanceHelper.IsComplete(start.TimeOfDay, end.TimeOfDay, breakStart.TimeOfDay, breakEnd.TimeOfDay) ? "Y" : "N",
                     day.Any(r => r[3].ToString() == "Y") ? "Y" : "N", day.All(r => r[4].ToString() == "Y") ? "Y" : "N");
             }
+            days.AcceptChanges();
             return days;
         }
 
-        /// <summary>Puts each day's punches as its row says.</summary>
+        /// <summary>Puts the punches of each day changed as its row says.</summary>
         void Save()
         {
             dgv.EndEdit();
             for (int i = 0; i < dgv.Rows.Count; i++)
             {
-                if (!AttendanceHelper.GetAttendanceFromGridRow(i, dgv, out AttendanceReady day)) continue;
+                if ((dgv.Rows[i].DataBoundItem as DataRowView)?.Row.RowState != DataRowState.Modified || !AttendanceHelper.GetAttendanceFromGridRow(i, dgv, out AttendanceReady day)) continue;
                 Execute("DELETE FROM attendancenotready WHERE EmpID = @emp AND DATE(TransInfo) = @day;", "@emp", day.EmpID, "@day", day.TDate);
                 foreach (DateTime time in new[] { day.StartHour, day.StartBreak, day.EndBreak, day.EndHour }.Where(d => d != DateTime.MinValue))
                     new AttendanceNotReady { EmpID = day.EmpID, TransInfo = day.TDate + time.TimeOfDay, Edited = 'Y', Processed = day.Processed }.insert();
