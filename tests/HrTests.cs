@@ -791,7 +791,8 @@ namespace Enterprise.Tests
 
         // The attendance days: the clock's punches of two employees are read into
         // attendancenotready (an unknown number left out) and made into days; a day's end corrected
-        // in the list replaces its punches (marked edited); the days shown are approved.
+        // in the list replaces its punches (marked edited), the day left alone keeps its own; the
+        // days shown are approved.
         [Fact]
         public void AttendanceDaysAreReadCorrectedAndApproved()
         {
@@ -820,6 +821,7 @@ namespace Enterprise.Tests
             days[1]["الخروج"] = "17:15";
             Screens.Click(Screens.Find<CustomButton>(screen, "btn_Save"));
             Assert.Equal("2023-11-06 09:00:00|Y,2023-11-06 17:15:00|Y", Scalar($"SELECT GROUP_CONCAT(TransInfo, '|', Edited ORDER BY TransInfo) FROM attendancenotready WHERE EmpID = '{ids[1]}'"));
+            Assert.Equal(0L, Convert.ToInt64(Scalar($"SELECT COUNT(*) FROM attendancenotready WHERE EmpID = '{ids[0]}' AND Edited <> 'N'")));
             Screens.Click(Screens.Find<CustomButton>(screen, "btn_Approve"));
             Assert.Equal(0L, Convert.ToInt64(Scalar($"SELECT COUNT(*) FROM attendancenotready WHERE EmpID IN ('{ids[0]}', '{ids[1]}') AND Processed <> 'Y'")));
             Assert.Equal("09:00|||17:15|08:15|N|Y|Y", Day(GridRows(screen).Single(r => r[0].ToString() == ids[1])));
@@ -860,7 +862,7 @@ namespace Enterprise.Tests
                 .Where(r => ids.Contains(r[0].ToString())).Select(r => $"{r[0]}|{r[2]}|{r[3]}|{r[4]}"));
         }
         // What the HR screens refuse: hours or salaries without the account to charge them to, an
-        // employee's number that another employee has, a vacation that ends before it starts, a
+        // employee's number that another employee has or a card without its account, a vacation that ends before it starts, a
         // subscription without its member; nothing of them is saved.
         [Fact]
         public void HrScreensRefuseWhatTheyCannotSave()
@@ -883,6 +885,10 @@ namespace Enterprise.Tests
             Screens.Click(Screens.Find<CustomButton>(card, "btn_Save"));
             Assert.Equal("0", Scalar($"SELECT EmployeeId FROM accounts WHERE AccountId = '{account}'"));
             Assert.Equal("موظف الرفض 2", Scalar($"SELECT EmployeeString FROM employees WHERE EmployeeId = '{ids[1]}'"));
+            card = Screens.Open("EmployeesCard");
+            Screens.Find<TextBox>(card, "txt_EmpNum").Text = "7399";
+            Screens.Click(Screens.Find<CustomButton>(card, "btn_Save"));
+            Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM employees WHERE EmployeeId = '7399'")));
 
             Control vacations = Screens.Open("HrAttVacations");
             Choose(vacations, "cmb_Employee", ids[0]);

@@ -46,7 +46,7 @@ namespace SelveLor.Employees
 
         void Save()
         {
-            if (account.AccountId == "0" || txt_EmpNum.Text.Trim() == "" || txt_EmpNum.Text.Trim() == "0")
+            if (account.AccountId is "" or "0" || txt_EmpNum.Text.Trim() == "" || txt_EmpNum.Text.Trim() == "0")
             {
                 Message("رقم الموظف غير مسموح");
                 return;
