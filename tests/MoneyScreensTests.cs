@@ -228,6 +228,21 @@ namespace Enterprise.Tests
             Assert.Equal("60.00", Screens.Find<Label>(screen, "lbl_Total").Text);
         }
 
+        // The payment voucher's cheques box (the box whose held cheques pay the supplier) shows
+        // uncovered among its boxes; chosen, its held cheques are listed to be ticked.
+        [Fact]
+        public void PaymentVoucherShowsTheChequesBoxAndItsHeldCheques()
+        {
+            string box = CoreDatabase.NewAccount("1", "صندوق سند الصرف");
+            ReceiptOfCheques(CoreDatabase.NewAccount("6", "زبون سند الصرف"), box, ("6701", 45, DateTime.Today.AddDays(4)));
+            Control screen = Screens.Open("MoneyOut");
+            Panel chequesBox = Screens.Find<Panel>(screen, "P_OutPersonal");
+            Assert.True(chequesBox.Visible);
+            Assert.Same(chequesBox, chequesBox.Parent.GetChildAtPoint(new System.Drawing.Point(chequesBox.Left + chequesBox.Width / 2, chequesBox.Top + chequesBox.Height / 2)));
+            Screens.Find<Label>(screen, "lblBox4").Text = box;
+            Assert.Equal(new[] { "6701" }, Screens.Find<DataGridView>(screen, "dgv_AvailableCheck").Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells["رقم الشيك"].Value)));
+        }
+
         static Currency NewCurrency(string name, double rate)
         {
             var currency = new Currency { CurrStr = name.Substring(0, 1), CurrString = name, CurrVal = rate, SuppCurr = "", isActive = 'Y' };

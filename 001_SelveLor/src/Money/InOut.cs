@@ -105,7 +105,8 @@ namespace SelveLor.Money
             LoadLang();
             // The amounts start at zero, as a new voucher (Ctrl+N) has them.
             txt_CashValue.Text = txt_Totalcheck.Text = txt_DiscountValue.Text = txt_PersonalAccount.Text = "0.0";
-            FormatBoxesinPanel();
+            // The boxes close up in the place of the cheques box, which only a payment shows.
+            if (Type != Enums.MoneyType.MoneyOut.ToString()) FormatBoxesinPanel();
             // A voucher handed over in DnotUseThisMoney is loaded at the first paint.
             if (!(MoneyByInOut == "0" && GlobalVars.DnotUseThisMoney != null))
                 LoadData();
