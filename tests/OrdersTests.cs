@@ -81,6 +81,26 @@ namespace Enterprise.Tests
             Find<Button>(pp, "SAVECLK").PerformClick();
             Assert.Equal("16%", TestDb.Scalar(StartedProgram.Name, "SELECT TaxValue FROM taxes WHERE TaxString = 'ضريبة المبيعات'"));
         }
+
+        // A discount saved twice stays one row, and an edit of it is saved in that row.
+        [Fact]
+        public void ADiscountSavedTwiceStaysOneRowAndItsEditIsSaved()
+        {
+            Control pp = Open("TableDiscounts");
+            Control row = pp.Controls.Find("DiscountControl", true).First(r => r.Visible);
+            Find<TextBox>(row, "DisString").Text = "خصم الجملة";
+            Find<TextBox>(row, "DisValue").Text = "5%";
+            foreach (string account in new[] { "BuyAccountString", "SellAccountString" })
+            {
+                Find<TextBox>(row, account).Text = "الصندوق";
+                Find<Label>(row, account + "Id").Text = "1001";
+            }
+            Find<Button>(pp, "SAVECLK").PerformClick();
+            Find<Button>(pp, "SAVECLK").PerformClick();
+            Find<TextBox>(row, "DisValue").Text = "7%";
+            Find<Button>(pp, "SAVECLK").PerformClick();
+            Assert.Equal("7%", Scalar("SELECT GROUP_CONCAT(DiscountValue) FROM discounts WHERE DiscountString = 'خصم الجملة'"));
+        }
     
         // Invoices between the dates with what was paid with them: the totals of the screen.
         [Fact]

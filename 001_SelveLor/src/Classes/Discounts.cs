@@ -54,6 +54,7 @@ namespace SelveLor.Classes
                 MySQLClass.cmd1.Parameters.Add("?isActive", MySqlDbType.VarChar).Value = this.isActive;
 
                 MySQLClass.cmd1.ExecuteNonQuery();
+                DiscountId = (int)MySQLClass.cmd1.LastInsertedId;
                 return true;
             }
             catch (Exception x)
