@@ -101,6 +101,25 @@ namespace Enterprise.Tests
             Find<Button>(pp, "SAVECLK").PerformClick();
             Assert.Equal("7%", Scalar("SELECT GROUP_CONCAT(DiscountValue) FROM discounts WHERE DiscountString = 'خصم الجملة'"));
         }
+
+        // Rows with a search box (the account types' main account) leave empty rows in sight under the saved ones, so
+        // three types are typed one after the other, and the scroll arrows stand on the panel beside the rows.
+        [Fact]
+        public void ThreeAccountTypesAreTypedOneAfterTheOtherInTheRowsInSight()
+        {
+            Control pp = Open("TableAccountType");
+            Panel p2 = Find<Panel>(pp, "P2");
+            string[] names = { "نوع أول", "نوع ثان", "نوع ثالث" };
+            foreach (string name in names)
+            {
+                Control row = p2.Controls.OfType<SelveLor.Tables.AccountTypes.AccountTypesControl>().First(r => r.Visible && Find<TextBox>(r, "AccountTypeString").Text == "");
+                Assert.True(row.Bottom <= p2.Height);
+                Assert.InRange(Find<Control>(p2, "Scroll_U").Left, 0, row.Left - Find<Control>(p2, "Scroll_U").Width);
+                Find<TextBox>(row, "AccountTypeString").Text = name;
+                Find<Button>(pp, "SAVECLK").PerformClick();
+            }
+            Assert.Equal("3", Scalar($"SELECT COUNT(*) FROM accounttypes WHERE AccountTypeString IN ('{string.Join("', '", names)}')"));
+        }
     
         // Invoices between the dates with what was paid with them: the totals of the screen.
         [Fact]

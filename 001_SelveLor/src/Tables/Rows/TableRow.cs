@@ -26,6 +26,7 @@ namespace SelveLor.Tables
             this.P2 = P2;
             Name = GetType().Name;
             Height = 34;
+            Left = All._NoteTypePrivilege; // orderItems takes this margin off both sides; the scroll arrows stand left of it
             RightToLeft = RightToLeft.Yes;
             panel1.Dock = DockStyle.Fill;
             row.Dock = DockStyle.Fill;
@@ -80,7 +81,8 @@ namespace SelveLor.Tables
 
         /// <summary>
         /// A box that finds one of a kind (Account, User, Project, ItemBarCode, ...) by its name as
-        /// the user types: the box shows the name, id holds the id.
+        /// the user types: the box shows the name, id holds the id. Its list lies over P2, on P2's
+        /// parent: P2 holds only the rows after its own controls, which All lays out by index.
         /// </summary>
         protected TextBox Search(string name, int width, string text, Label id, string type, string idValue)
         {
@@ -89,7 +91,7 @@ namespace SelveLor.Tables
             id.Name = name + "Id";
             panel1.Controls.Add(id);
             TextBox txt = Box(name, width, text);
-            new Classes.A_Searcher(panel1, P2, txt, id, id, txt, type, 4, 4, 0);
+            new Classes.A_Searcher(panel1, P2.Parent ?? P2, txt, id, id, txt, type, 4, 4, 0);
             return txt;
         }
 
@@ -132,6 +134,7 @@ namespace SelveLor.Tables
         {
             Name = GetType().Name;
             Height = 30;
+            Left = All._NoteTypePrivilege; // over the rows
             RightToLeft = RightToLeft.Yes;
             FlowLayoutPanel row = new FlowLayoutPanel { Dock = DockStyle.Fill, WrapContents = false };
             row.Controls.Add(new Label { Text = "#", Width = 40, TextAlign = ContentAlignment.MiddleCenter, Margin = new Padding(0, 6, 0, 0) });
