@@ -120,6 +120,19 @@ namespace Enterprise.Tests
             }
             Assert.Equal("3", Scalar($"SELECT COUNT(*) FROM accounttypes WHERE AccountTypeString IN ('{string.Join("', '", names)}')"));
         }
+
+        // A currency typed as the headers ask (abbreviation, name, value) is saved with its abbreviation as its code.
+        [Fact]
+        public void ACurrencyTypedAsTheHeadersAskIsSaved()
+        {
+            Control pp = Open("TableCurrency");
+            TextBox[] boxes = pp.Controls.Find("CurrencyControl", true).Where(r => r.Visible).Select(r => r.Controls[0].Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<TextBox>().ToArray()).First(b => b[0].Text == "");
+            Control[] titles = pp.Controls.Find("CurrencyHeaderControl", true)[0].Controls[0].Controls.Cast<Control>().Skip(1).ToArray();
+            var typed = new System.Collections.Generic.Dictionary<string, string> { { "الاختصار", "USD" }, { "العملة", "Dollar" }, { "القيمة", "3.5" } };
+            for (int i = 0; i < titles.Length; i++) boxes[i].Text = typed[titles[i].Text];
+            Find<Button>(pp, "SAVECLK").PerformClick();
+            Assert.Equal("USD|Dollar|3.5", Scalar("SELECT CONCAT(CurrStr, '|', CurrString, '|', CurrVal) FROM currency WHERE CurrString = 'Dollar'"));
+        }
     
         // Invoices between the dates with what was paid with them: the totals of the screen.
         [Fact]

@@ -5,7 +5,7 @@ using SelveLor.Classes;
 
 namespace SelveLor.Tables.Currency
 {
-    /// <summary>A currency: its abbreviation (CurrString), name (CurrStr) and value; prevVal is its last saved value.</summary>
+    /// <summary>A currency: its abbreviation (CurrStr), name (CurrString) and value; prevVal is its last saved value.</summary>
     public class CurrencyControl : TableRow
     {
         readonly Classes.Currency currency;
@@ -16,16 +16,16 @@ namespace SelveLor.Tables.Currency
         {
             this.currency = currency ?? new Classes.Currency();
             prevVal = this.currency.CurrVal;
-            txt_Abbrev = Box("CurrString", 120, this.currency.CurrString);
-            txt_Name = Box("CurrStr", 200, this.currency.CurrStr);
+            txt_Abbrev = Box("CurrStr", 120, this.currency.CurrStr);
+            txt_Name = Box("CurrString", 200, this.currency.CurrString);
             txt_Val = Box("CurrVal", 120, this.currency.CurrVal);
             loading = false;
         }
 
         public Classes.Currency getCurrency()
         {
-            currency.CurrString = txt_Abbrev.Text;
-            currency.CurrStr = txt_Name.Text;
+            currency.CurrStr = txt_Abbrev.Text;
+            currency.CurrString = txt_Name.Text;
             currency.CurrVal = TableRow.Number(txt_Val.Text);
             return currency;
         }
