@@ -81,6 +81,58 @@ namespace Enterprise.Tests
             Find<Button>(pp, "SAVECLK").PerformClick();
             Assert.Equal("16%", TestDb.Scalar(StartedProgram.Name, "SELECT TaxValue FROM taxes WHERE TaxString = 'ضريبة المبيعات'"));
         }
+
+        // A discount saved twice stays one row, and an edit of it is saved in that row.
+        [Fact]
+        public void ADiscountSavedTwiceStaysOneRowAndItsEditIsSaved()
+        {
+            Control pp = Open("TableDiscounts");
+            Control row = pp.Controls.Find("DiscountControl", true).First(r => r.Visible);
+            Find<TextBox>(row, "DisString").Text = "خصم الجملة";
+            Find<TextBox>(row, "DisValue").Text = "5%";
+            foreach (string account in new[] { "BuyAccountString", "SellAccountString" })
+            {
+                Find<TextBox>(row, account).Text = "الصندوق";
+                Find<Label>(row, account + "Id").Text = "1001";
+            }
+            Find<Button>(pp, "SAVECLK").PerformClick();
+            Find<Button>(pp, "SAVECLK").PerformClick();
+            Find<TextBox>(row, "DisValue").Text = "7%";
+            Find<Button>(pp, "SAVECLK").PerformClick();
+            Assert.Equal("7%", Scalar("SELECT GROUP_CONCAT(DiscountValue) FROM discounts WHERE DiscountString = 'خصم الجملة'"));
+        }
+
+        // Rows with a search box (the account types' main account) leave empty rows in sight under the saved ones, so
+        // three types are typed one after the other, and the scroll arrows stand on the panel beside the rows.
+        [Fact]
+        public void ThreeAccountTypesAreTypedOneAfterTheOtherInTheRowsInSight()
+        {
+            Control pp = Open("TableAccountType");
+            Panel p2 = Find<Panel>(pp, "P2");
+            string[] names = { "نوع أول", "نوع ثان", "نوع ثالث" };
+            foreach (string name in names)
+            {
+                Control row = p2.Controls.OfType<SelveLor.Tables.AccountTypes.AccountTypesControl>().First(r => r.Visible && Find<TextBox>(r, "AccountTypeString").Text == "");
+                Assert.True(row.Bottom <= p2.Height);
+                Assert.InRange(Find<Control>(p2, "Scroll_U").Left, 0, row.Left - Find<Control>(p2, "Scroll_U").Width);
+                Find<TextBox>(row, "AccountTypeString").Text = name;
+                Find<Button>(pp, "SAVECLK").PerformClick();
+            }
+            Assert.Equal("3", Scalar($"SELECT COUNT(*) FROM accounttypes WHERE AccountTypeString IN ('{string.Join("', '", names)}')"));
+        }
+
+        // A currency typed as the headers ask (abbreviation, name, value) is saved with its abbreviation as its code.
+        [Fact]
+        public void ACurrencyTypedAsTheHeadersAskIsSaved()
+        {
+            Control pp = Open("TableCurrency");
+            TextBox[] boxes = pp.Controls.Find("CurrencyControl", true).Where(r => r.Visible).Select(r => r.Controls[0].Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<TextBox>().ToArray()).First(b => b[0].Text == "");
+            Control[] titles = pp.Controls.Find("CurrencyHeaderControl", true)[0].Controls[0].Controls.Cast<Control>().Skip(1).ToArray();
+            var typed = new System.Collections.Generic.Dictionary<string, string> { { "الاختصار", "USD" }, { "العملة", "Dollar" }, { "القيمة", "3.5" } };
+            for (int i = 0; i < titles.Length; i++) boxes[i].Text = typed[titles[i].Text];
+            Find<Button>(pp, "SAVECLK").PerformClick();
+            Assert.Equal("USD|Dollar|3.5", Scalar("SELECT CONCAT(CurrStr, '|', CurrString, '|', CurrVal) FROM currency WHERE CurrString = 'Dollar'"));
+        }
     
         // Invoices between the dates with what was paid with them: the totals of the screen.
         [Fact]
