@@ -138,16 +138,20 @@ namespace Enterprise.Tests
         {
             Control screen = AdminProgram.Open("LangAll");
             DataGridView dgv = Find<DataGridView>(screen, "dgv");
-            // A word typed in the grid's new row is saved while its row is still being edited.
+            // Two words typed in the grid's last row, one after the other, are saved; so is a third, typed after
+            // the save, while its row is still being edited.
+            Screens.TypeRow(dgv, 0, "Typed1", "مكتوبة");
+            Screens.TypeRow(dgv, 0, "Typed2", "ثانية");
+            Screens.Click(Find<Control>(screen, "btn_Save"));
             dgv.Focus();
             dgv.CurrentCell = dgv.Rows[dgv.Rows.Count - 1].Cells[0];
             dgv.BeginEdit(true);
-            dgv.EditingControl.Text = "Typed1";
+            dgv.EditingControl.Text = "Typed3";
             dgv.CurrentCell = dgv.Rows[dgv.CurrentCell.RowIndex].Cells["ar"];
             dgv.BeginEdit(true);
-            dgv.EditingControl.Text = "مكتوبة";
+            dgv.EditingControl.Text = "ثالثة";
             Screens.Click(Find<Control>(screen, "btn_Save"));
-            Assert.Equal("مكتوبة", Scalar("SELECT WordString FROM words WHERE WordId = 'Typed1' AND LangId = 'ar'"));
+            Assert.Equal("Typed1:مكتوبة,Typed2:ثانية,Typed3:ثالثة", Scalar("SELECT GROUP_CONCAT(CONCAT(WordId, ':', WordString) ORDER BY WordId) FROM words WHERE WordId LIKE 'Typed%' AND LangId = 'ar'"));
 
             Screens.Answering(() => Screens.Click(Find<Control>(screen, "btn_NewLang")), f => Find<TextBox>(f, "txt_ItemStr").Text = "en");
             var table = (DataTable)dgv.DataSource;
@@ -685,24 +689,27 @@ namespace Enterprise.Tests
             Control screen = AdminProgram.Open("WordTemplates");
             Find<ComboBox>(screen, "cmb_Template").Text = "Contract";
             DataGridView dgv = Find<DataGridView>(screen, "dgv");
-            var fields = (DataTable)dgv.DataSource;
-            fields.Rows.Add(null, "«name»", "AccountString", "الاسم");
-            fields.Rows.Add(null, "«phone»", "Tel1", "الهاتف");
-            fields.Rows.Add(null, "«name»", "AccountId", "");
-            string Fields() => Scalar("SELECT GROUP_CONCAT(CONCAT(TempString, ':', WordVariable, ':', WordValue) ORDER BY Id) FROM wordtemplates");
+            // Fields typed one after the other into the grid's last row.
+            Screens.TypeRow(dgv, 1, "«name»", "AccountString", "الاسم");
+            Screens.TypeRow(dgv, 1, "«phone»", "Tel1", "الهاتف");
+            Screens.TypeRow(dgv, 1, "«name»", "AccountId");
+            string Fields() => Scalar("SELECT GROUP_CONCAT(CONCAT(TempString, ':', WordVariable, ':', WordValue, ':', WordName) ORDER BY Id) FROM wordtemplates");
             // A variable twice saves nothing.
             Screens.Click(Find<Control>(screen, "btn_Save"));
             Assert.Equal("", Fields());
+            var fields = (DataTable)dgv.DataSource;
             fields.Rows.RemoveAt(2);
             Screens.Click(Find<Control>(screen, "btn_Save"));
-            Assert.Equal("Contract:«name»:AccountString,Contract:«phone»:Tel1", Fields());
+            Assert.Equal("Contract:«name»:AccountString:الاسم,Contract:«phone»:Tel1:الهاتف", Fields());
+            // The grid lists the saved fields.
+            Assert.Equal(new[] { "«name»", "«phone»" }, dgv.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].Value.ToString()).Where(v => v != ""));
             fields = (DataTable)dgv.DataSource;
             fields.Rows[1][2] = "Tel2";
             Screens.Click(Find<Control>(screen, "btn_Save"));
-            Assert.Equal("Contract:«name»:AccountString,Contract:«phone»:Tel2", Fields());
+            Assert.Equal("Contract:«name»:AccountString:الاسم,Contract:«phone»:Tel2:الهاتف", Fields());
             dgv.CurrentCell = dgv.Rows[0].Cells[1];
             Screens.Click(Find<Control>(screen, "btn_Delete"));
-            Assert.Equal("Contract:«phone»:Tel2", Fields());
+            Assert.Equal("Contract:«phone»:Tel2:الهاتف", Fields());
             Close();
         }
     

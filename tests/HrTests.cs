@@ -227,18 +227,18 @@ namespace Enterprise.Tests
             Assert.Equal(1L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM hrattsystems WHERE SysString = 'نظام الصباح'")));
         }
 
-        // The clocks' list keeps its rows with an address in the option Attendance-IP.
+        // The clocks' list keeps its rows with an address in the option Attendance-IP: rows typed one
+        // after the other into its last row, each ended with Enter.
         [Fact]
         public void ClocksListIsKeptInTheOption()
         {
             Clocks("", () =>
             {
                 Control screen = Screens.Open("HrDevices");
-                var rows = (DataTable)Screens.Find<DataGridView>(screen, "dgv").DataSource;
-                rows.Rows.Clear();
-                rows.Rows.Add("127.0.0.1", "4370");
-                rows.Rows.Add("127.0.0.2", "");
-                rows.Rows.Add("", "5001");
+                DataGridView dgv = Screens.Find<DataGridView>(screen, "dgv");
+                Screens.TypeRow(dgv, 0, "127.0.0.1", "4370");
+                Screens.TypeRow(dgv, 0, "127.0.0.2");
+                Screens.TypeRow(dgv, 1, "5001");
                 Screens.Click(Screens.Find<CustomButton>(screen, "btn_Save"));
                 Assert.Equal("127.0.0.1:4370,127.0.0.2", Scalar("SELECT OptionVal FROM systemoptions WHERE OptionDesc = 'Attendance-IP'"));
                 Assert.Equal(new[] { "127.0.0.1|4370", "127.0.0.2|" }, SelveLor.HrAttendance.HrDevicesForm.Devices().Select(d => d[0] + "|" + d[1]));

@@ -126,6 +126,20 @@ namespace Enterprise.Tests
             return screen;
         }
 
+        // A row typed into the grid's last row as the user types it: a click on its first cell, then each text typed
+        // into a cell and Tab to the next, Enter after the last (keys that the editing box hands to the grid).
+        public static void TypeRow(DataGridView dgv, int column, params string[] cells)
+        {
+            dgv.Focus();
+            dgv.CurrentCell = dgv.Rows[dgv.Rows.Count - 1].Cells[column];
+            for (int i = 0; i < cells.Length; i++)
+            {
+                dgv.BeginEdit(true);
+                dgv.EditingControl.Text = cells[i];
+                typeof(Control).GetMethod("ProcessDialogKey", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dgv, new object[] { i < cells.Length - 1 ? Keys.Tab : Keys.Enter });
+            }
+        }
+
         // The screen of the main window's selected tab (that a screen opened), shown in a window of its own.
         public static Control Current()
         {

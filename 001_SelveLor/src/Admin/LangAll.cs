@@ -31,7 +31,7 @@ namespace SelveLor.Admin
             ControlsStyle.TitleLabel(PP, "اعدادات اللغة");
             dgv.Bounds = new Rectangle(20, 50, 850, 420);
             ControlsStyle.FormatDgv(dgv, false, true);
-            dgv.AllowUserToAddRows = true;
+            ControlsStyle.DgvNewRow(dgv);
             // A saved word keeps its id: a new id is a new row.
             dgv.CellBeginEdit += (s, e) => e.Cancel = e.ColumnIndex == 0 && e.RowIndex < rowsSaved;
             CustomButton btn_Save = new CustomButton { Name = "btn_Save", labelText = Functions.getLangStr("Save"), Icon = Properties.Resources.FunSave };

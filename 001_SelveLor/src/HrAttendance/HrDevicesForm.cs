@@ -17,7 +17,7 @@ namespace SelveLor.HrAttendance
             BackButton();
             Button("btn_Save", "حفظ", Properties.Resources.FunSave, () => Save());
             dgv.ReadOnly = false;
-            dgv.AllowUserToAddRows = true;
+            Style.ControlsStyle.DgvNewRow(dgv);
             var rows = new DataTable();
             rows.Columns.Add("العنوان");
             rows.Columns.Add("المنفذ");

@@ -322,6 +322,21 @@ namespace SelveLor.Style
         }
 
         /// <summary>
+        /// Lets rows be typed into a grid bound to a DataTable. Mono's DataGridView can't keep its own new row
+        /// (AllowUserToAddRows) on a bound list: entering it, or ending its edit, removes that row, the current
+        /// one, for the list's AddNew row. The removal moves the current cell (out of range when Enter ended
+        /// the edit), and AddNew's position change moves it off the removed row, which Mono takes for leaving
+        /// the new row: it cancels it and enters another, so a blank row is kept and typed ones are lost.
+        /// The table keeps a blank last row instead, and gets the next one when that one is typed into.
+        /// </summary>
+        public static void DgvNewRow(DataGridView dgv)
+        {
+            dgv.AllowUserToAddRows = false;
+            dgv.DataBindingComplete += (s, e) => ((System.Data.DataTable)dgv.DataSource).Rows.Add();
+            dgv.CellBeginEdit += (s, e) => { if (e.RowIndex == dgv.Rows.Count - 1) ((System.Data.DataTable)dgv.DataSource).Rows.Add(); };
+        }
+
+        /// <summary>
         /// The text box effects of EffectsClass (focus colours, digits only for "0", decimals for
         /// "1" to "3"); without colors only the digit rules.
         /// </summary>

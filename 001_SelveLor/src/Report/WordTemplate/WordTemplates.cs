@@ -29,7 +29,7 @@ namespace SelveLor.Report.WordTemplate
             cmb_Template.TextChanged += (s, e) => ShowFields();
             dgv.Bounds = new Rectangle(20, 90, 850, 380);
             ControlsStyle.FormatDgv(dgv, false, true);
-            dgv.AllowUserToAddRows = true;
+            ControlsStyle.DgvNewRow(dgv);
             dgv.DataBindingComplete += (s, e) => dgv.Columns[0].Visible = false;
             PP.Controls.Add(cmb_Template);
             PP.Controls.Add(dgv);
