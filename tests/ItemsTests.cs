@@ -245,21 +245,21 @@ namespace Enterprise.Tests
             Assert.Equal("2", Scalar("SELECT COUNT(*) FROM items WHERE ItemParent = '0908'"));
         }
 
-        // Items typed as on a sheet: a category under the root, then two items under it by its name (a
-        // type by its name, the other by its id), with their prices in price list 1 and the quantity of
-        // one in an opening buy invoice; a row of an unknown category stops the entry and stays listed,
-        // kept for the next opening.
+        // Items typed as on a sheet, each row into its new row: a category under the root, then two items
+        // under it by its name (a type by its name, the other by its id), with their prices in price list 1
+        // and the quantity of one in an opening buy invoice; a row of an unknown category stops the entry
+        // and stays listed, kept for the next opening.
         [Fact]
         public void ExcelItemsEntersTheRowsAsItems()
         {
             Types();
             Control screen = AdminProgram.Open("ExcelItems");
             DataGridView sheet = AdminProgram.Find<DataGridView>(screen, "dgv");
-            sheet.Rows.Add("", "خضار الورقة", "c_cont", "0", "", "", "", "3", "");
-            sheet.Rows.Add("111", "بندورة", "مخزني", "خضار الورقة", "5", "3", "10", "", "Tomato");
-            sheet.Rows.Add("112", "خيار", "a_store", "خضار الورقة", "4", "2", "", "", "");
-            sheet.Rows.Add("113", "فجل", "a_store", "لا فئة", "1", "1", "", "", "");
-            sheet.Rows.Add("114", "جزر", "a_store", "خضار الورقة", "1", "1", "", "", "");
+            Screens.TypeRow(sheet, 0, "", "خضار الورقة", "c_cont", "0", "", "", "", "3");
+            Screens.TypeRow(sheet, 0, "111", "بندورة", "مخزني", "خضار الورقة", "5", "3", "10", "", "Tomato");
+            Screens.TypeRow(sheet, 0, "112", "خيار", "a_store", "خضار الورقة", "4", "2");
+            Screens.TypeRow(sheet, 0, "113", "فجل", "a_store", "لا فئة", "1", "1");
+            Screens.TypeRow(sheet, 0, "114", "جزر", "a_store", "خضار الورقة", "1", "1");
             AdminProgram.Find<Button>(screen, "button1").PerformClick();
 
             string category = Scalar("SELECT ItemId FROM items WHERE ItemString = 'خضار الورقة'");

@@ -36,6 +36,7 @@ namespace SelveLor.Items
             dgv.Bounds = new Rectangle(20, 20, 850, 450);
             ControlsStyle.FormatDgv(dgv, true, true, false, true, 1, false, RightToLeft.Yes);
             dgv.ReadOnly = false;
+            dgv.AllowUserToAddRows = true;
             foreach (string caption in Captions) dgv.Columns.Add("c" + dgv.Columns.Count, caption);
             foreach (Classes.ExcelItems row in Classes.ExcelItems.AllExcelItems())
                 dgv.Rows.Add(row.itembarcode, row.itemname, row.itemtype, row.itemparent, row.itemsell, row.itembuy, row.itemquantity, row.itemchrange, row.itemengname);
