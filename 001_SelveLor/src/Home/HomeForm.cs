@@ -385,6 +385,9 @@ namespace SelveLor.Home
                     }
                     list.Stop();
                 });
+                // In the background, so that the listener waiting for the next file does not keep the program
+                // running once its window is closed.
+                startParSubscludeThread.IsBackground = true;
                 startParSubscludeThread.Start();
                 Functions.LogLogin("End ", "HomeForm Start UPLOADPORT Server");
             }
@@ -399,6 +402,8 @@ namespace SelveLor.Home
 
             Functions.LogLogin("Start ", "HomeForm");
             PP.Dock = DockStyle.Fill;
+            // The files server: the program keeps the files sent to its Upload-Port (once a connection).
+            startServer();
             DoFirst();
             StartForm.myHome.showtabs(true);
             Functions.LogLogin("End ", "HomeForm");

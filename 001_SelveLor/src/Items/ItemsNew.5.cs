@@ -381,7 +381,7 @@ namespace SelveLor.Items
                     FunctionsClass.SendFile__(FunctionsClass.imageToByteArray(img), dir + item.ItemId + color + "_" + n++ + ".png");
                 }
                 for (; n < boxes.Length; n++)
-                    FunctionsClass.DeleteFilesOrDir(dir + item.ItemId + color + "_" + n + ".png");
+                    FunctionsClass.DeleteFilesOrDir("File|" + dir + item.ItemId + color + "_" + n + ".png");
             }
             catch (Exception ex)
             {

@@ -69,7 +69,7 @@ namespace SelveLor.Orders.OrderFunction
         {
             int n = 0;
             foreach (ListViewItem item in lvImages.Items)
-                FunctionsClass.SendFile__(FunctionsClass.imageToByteArray((Image)item.Tag), "UserFiles\\" + ServerName(money, folder, n++).Replace('/', '\\'));
+                FunctionsClass.SendFile__(FunctionsClass.imageToByteArray((Image)item.Tag), "UserFiles/" + ServerName(money, folder, n++));
         }
 
         /// <summary>
