@@ -457,6 +457,48 @@ namespace Enterprise.Tests
             }
         }
         [Fact]
+        public void TheFilesHostKeepsAFileSentToItAndItsWebServerGivesItBackUntilItIsDeleted()
+        {
+            int upload = Folder.FreePort(), http = Folder.FreePort();
+            TestDb.Exec(Name, $"UPDATE systemoptions SET OptionVal = '{upload}' WHERE OptionDesc = 'Upload-Port';" +
+                $"UPDATE systemoptions SET OptionVal = '{http}' WHERE OptionDesc = 'Http-Port';" +
+                "INSERT INTO items (ItemId, ItemString, ItemParent) VALUES (9911, 'مصباح', 0);");
+            try
+            {
+                // The program on the files host (the database's: this machine) keeps the files sent to it once a user has
+                // logged in; first it tells that the web server of its Windows install is not there (the stand-in is).
+                MySQLClass.ConnectNewDB(SelveLor.Welcome.StartForm.ReadSettings());
+                Screens.Answering(AdminProgram.LogIn);
+                using (new HelperServers.Server(http, Directory.CreateDirectory(Path.Combine(program.Dir, "UserFiles")).FullName))
+                using (var picture = new System.Drawing.Bitmap(4, 4))
+                {
+                    // An item's picture, sent as its card sends it, is shown by the full search with pictures.
+                    picture.SetPixel(1, 1, System.Drawing.Color.Red);
+                    Assert.True(SelveLor.Welcome.Globals.FunctionsClass.SendFile__(SelveLor.Welcome.Globals.FunctionsClass.imageToByteArray(picture), "UserFiles/Items/9911_0.png"));
+                    Control screen = AdminProgram.Open("FullSearchImage");
+                    Find<TextBox>(screen, "txt_Search").Text = "مصباح";
+                    System.Drawing.Bitmap Shown()
+                    {
+                        Save(screen, "btn_Search");
+                        return ((System.Data.DataTable)Find<DataGridView>(screen, "dgv").DataSource).Rows[0]["Image"] as System.Drawing.Bitmap;
+                    }
+                    AdminProgram.Pump(() => Shown() != null, 5000);
+                    Assert.Equal(System.Drawing.Color.Red.ToArgb(), Shown().GetPixel(1, 1).ToArgb());
+                    // Deleted, as the card deletes a picture taken off, it is gone.
+                    SelveLor.Welcome.Globals.FunctionsClass.DeleteFilesOrDir("File|UserFiles/Items/9911_0.png");
+                    AdminProgram.Pump(() => Shown() == null, 5000);
+                    Assert.Null(Shown());
+                    AdminProgram.Home.TabClose(false);
+                }
+            }
+            finally
+            {
+                TestDb.Exec(Name, "UPDATE systemoptions SET OptionVal = '0' WHERE OptionDesc IN ('Upload-Port', 'Http-Port'); DELETE FROM items WHERE ItemId = 9911;");
+                SystemOptions.loadOptions();
+            }
+        }
+
+        [Fact]
         public void TheWebsitesItemsAreKeptAndSentWithTheirPrices()
         {
             CoreDatabase.NewItem("9101", "قميص");

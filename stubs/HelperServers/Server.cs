@@ -1,7 +1,7 @@
 // Stand-in for the web servers that the helper programs talk to and that can't be had here (012's sync
 // endpoint, 010's order service, 005's image server, 009's support server, and 001's web import and export, orders link,
-// update server and SMS gateway): one small HTTP server on 127.0.0.1 that does their work on files in its folder. The programs
-// reach it through the settings they already read.
+// update server, SMS gateway and the web server of its files): one small HTTP server on 127.0.0.1 that does their work on
+// files in its folder. The programs reach it through the settings they already read.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -46,8 +46,8 @@ namespace HelperServers
                     string body = new StreamReader(context.Request.InputStream, Encoding.UTF8).ReadToEnd();
                     var form = Fields(context.Request.Url.Query.TrimStart('?'));
                     foreach (var field in Fields(body)) form[field.Key] = field.Value;
-                    // 005_QRCodeGeneratorProject: the profile pictures are the files in Profil/.
-                    bytes = path.StartsWith("/Profil/") ? File.ReadAllBytes(Path.Combine(Folder, "Profil", Path.GetFileName(path)))
+                    string file = Served(path);
+                    bytes = file != null ? File.ReadAllBytes(file)
                         : path.EndsWith("/fun.php") ? Support(JObject.Parse(form["data"]))
                         : Encoding.UTF8.GetBytes(Answer(path, form, body));
                 }
@@ -59,6 +59,18 @@ namespace HelperServers
                 context.Response.OutputStream.Write(bytes, 0, bytes.Length);
                 context.Response.Close();
             }
+        }
+
+        /// <summary>A file of the folder, named by the path, as a web server over the folder serves it (001's files, which
+        /// 001 keeps in its UserFiles folder, and 005's profile pictures in Profil/); the names are matched without case,
+        /// as on the Windows server that 001's callers name them for ("items" and "Items"). Null when there is none.</summary>
+        private string Served(string path)
+        {
+            string file = Folder;
+            foreach (string name in Uri.UnescapeDataString(path).Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries))
+                if ((file = Directory.Exists(file) ? Directory.GetFileSystemEntries(file).FirstOrDefault(f => string.Equals(Path.GetFileName(f), name, StringComparison.OrdinalIgnoreCase)) : null) == null)
+                    return null;
+            return File.Exists(file) ? file : null;
         }
 
         /// <summary>Fields of a query string or form body, decoded as a web server does.</summary>
