@@ -756,6 +756,29 @@ namespace Enterprise.Tests
             Assert.Equal("0", Scalar("SELECT COUNT(*) FROM invoicesdet WHERE theItemId LIKE 'tso-%'"));
             AdminProgram.Home.TabClose(false);
         }
+            // The customer's second screen (ConfigFiles/Capture.txt) during a touch sale: the first item tapped goes into the
+        // order with its values, and the second screen draws the order's line above the total.
+        [Fact]
+        public void TheSecondScreenShowsTheLinesOfATouchSale()
+        {
+            Assert.True(new Items { ItemId = "tss-cat", ItemString = "مشروبات الشاشة", ItemType = "c_cont" }.insert());
+            Assert.True(new Items { ItemId = "tss-tea", ItemString = "شاي الشاشة", ItemType = "a_store", ItemParent = "tss-cat" }.insert());
+            new ItemsPrices { PriceListId = 1, ItemId = "tss-tea", SellPrice = 3, BuyPrice = 1, itemunit = "" }.insert();
+            SelveLor.Classes.Database.SystemOptions.StoreOneOption("Touch-Orders-Price-List", "1");
+            SelveLor.Orders.TouchOrder.ResetVars();
+            var second = SelveLor.Home.MainForm.screenCapture = new SelveLor.Home.ScreenCapture();
+            try
+            {
+                Control pp = AdminProgram.Open("OrdersTouchSell");
+                Screens.Click(Find<Panel>(pp, "PCats").Controls.OfType<Label>().Single(l => l.Tag is Items i && i.ItemId == "tss-cat"));
+                MouseDown(Find<Panel>(pp, "PItems").Controls.OfType<Label>().Single(l => l.Tag.ToString().StartsWith("tss-tea")));
+                Assert.Equal("tss-tea|شاي الشاشة|1|3", string.Join("|", Find<DataGridView>(pp, "dgvItems").Rows[0].Cells.Cast<DataGridViewCell>().Take(4).Select(c => c.Value)));
+                var shown = (System.Drawing.Bitmap)second.pictureBox1.Image;
+                Assert.Contains(Enumerable.Range(0, shown.Width), x => Enumerable.Range(10, 30).Any(y => shown.GetPixel(x, y).GetBrightness() < 0.5));
+                AdminProgram.Home.TabClose(false);
+            }
+            finally { SelveLor.Home.MainForm.screenCapture = null; second.Dispose(); }
+        }
             // The point of sale worked by its designed buttons: a pen tapped twice and a book once (their items' buttons),
         // the book's quantity raised and lowered again, then saved for a customer: a paid sale of 2 pens at 3 and a book at 4 (10), its
         // voucher taking the 10 into the money box; the screen empties.

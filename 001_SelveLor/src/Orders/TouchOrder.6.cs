@@ -65,10 +65,13 @@ namespace SelveLor.Orders
                             return;
                         }
                 object[] cells = { itemId, itemName, quantity.ToString(), unit.ToString(), Col5.ToString(), raf ?? "", Math.Round(quantity * unit, 3).ToString(), extra, lineNote };
+                // The line goes in with its values: the grid's row events (the second screen) read them as it is added.
+                DataGridViewRow line = new DataGridViewRow();
+                line.CreateCells(dgvItems, cells);
                 if (RowIndexClick >= 0 && RowIndexClick <= dgvItems.Rows.Count)
-                    dgvItems.Rows.Insert(RowIndexClick, cells);
+                    dgvItems.Rows.Insert(RowIndexClick, line);
                 else
-                    dgvItems.Rows.Add(cells);
+                    dgvItems.Rows.Add(line);
                 if (!string.IsNullOrWhiteSpace(parentId) && ItemParentDelivCost.Contains(parentId))
                     dgvItems.Rows[dgvItems.Rows.Count - 1].Tag = parentId;
             }
