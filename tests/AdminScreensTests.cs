@@ -648,6 +648,22 @@ namespace Enterprise.Tests
             Close();
         }
     
+        // The mouse wheel turned over a master table (currencies): the screen's application-wide filter hands it to the rows under
+        // the mouse, which move (under Mono the filter's user32 WindowFromPoint threw and ended the program).
+        [Fact]
+        public void TheWheelOverAMasterTableMovesItsRows()
+        {
+            Control screen = AdminProgram.Open("TableCurrency");
+            Panel rows = Find<Panel>(screen, "P2");
+            string Shown() => string.Join(",", Enumerable.Range(0, rows.Controls.Count).Where(i => rows.Controls[i].Visible));
+            string before = Shown();
+            Cursor.Position = rows.PointToScreen(new System.Drawing.Point(rows.Width / 2, 30));
+            Message wheel = Message.Create(Main.Handle, 0x20A, (IntPtr)(-120 << 16), IntPtr.Zero);
+            Assert.True(Application.FilterMessage(ref wheel));
+            Assert.NotEqual(before, Shown());
+            Close();
+        }
+
         [Fact]
         public void ThePoliceRecordKeepsTheDaysCustomersAndReportsThemBetweenTwoDays()
         {

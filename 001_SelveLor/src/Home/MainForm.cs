@@ -33,12 +33,9 @@ namespace SelveLor.Home
     public partial class MainForm : Form, IMessageFilter
     {
         public HomeForm home;
-        [DllImport("user32.dll")]
-        private static extern IntPtr WindowFromPoint(Point pt);
+        private static IntPtr WindowFromPoint(Point pt) => Global.User32.WindowFromPoint(pt);
 
-        [DllImport("user32.dll")]
-        private static extern IntPtr SendMessage(IntPtr hWnd, 
-        Int32 msg, IntPtr wp, IntPtr lp);
+        private static IntPtr SendMessage(IntPtr hWnd, Int32 msg, IntPtr wp, IntPtr lp) => Global.User32.SendMessage(hWnd, msg, wp, lp);
 
         /// <summary>
         /// Forwards a mouse-wheel message to the control under the cursor instead of the control

@@ -59,11 +59,9 @@ namespace SelveLor.Itqan2024 {
         readonly bool SelectProduction;
         bool FTime = true;
 
-        [DllImport("user32.dll")]
-        private static extern IntPtr WindowFromPoint(Point pt);
+        private static IntPtr WindowFromPoint(Point pt) => SelveLor.Global.User32.WindowFromPoint(pt);
 
-        [DllImport("user32.dll")]
-        private static extern IntPtr SendMessage(IntPtr hWnd, int msg, IntPtr wp, IntPtr lp);
+        private static IntPtr SendMessage(IntPtr hWnd, int msg, IntPtr wp, IntPtr lp) => SelveLor.Global.User32.SendMessage(hWnd, msg, wp, lp);
 
         #endregion Properties
 

@@ -22,11 +22,9 @@ namespace SelveLor.Kasia
 {
     public class kasiaForm : Form , IMessageFilter
     {
-        [DllImport("user32.dll")]
-        private static extern IntPtr WindowFromPoint(Point pt);
+        private static IntPtr WindowFromPoint(Point pt) => Global.User32.WindowFromPoint(pt);
 
-        [DllImport("user32.dll")]
-        private static extern IntPtr SendMessage(IntPtr hWnd, int msg, IntPtr wp, IntPtr lp);
+        private static IntPtr SendMessage(IntPtr hWnd, int msg, IntPtr wp, IntPtr lp) => Global.User32.SendMessage(hWnd, msg, wp, lp);
 
 
         private Invoices invoice; 

@@ -53,10 +53,8 @@ namespace SelveLor.Money
         private ComboBox cmb_ManualId;
 
         private const int WM_MOUSEWHEEL = 0x20A;
-        [System.Runtime.InteropServices.DllImport("user32.dll")]
-        private static extern IntPtr WindowFromPoint(Point pt);
-        [System.Runtime.InteropServices.DllImport("user32.dll")]
-        private static extern IntPtr SendMessage(IntPtr hWnd, int msg, IntPtr wp, IntPtr lp);
+        private static IntPtr WindowFromPoint(Point pt) => Global.User32.WindowFromPoint(pt);
+        private static IntPtr SendMessage(IntPtr hWnd, int msg, IntPtr wp, IntPtr lp) => Global.User32.SendMessage(hWnd, msg, wp, lp);
 
         public InOut(string type, string moneyId) : this(type, moneyId, false, 0, false)
         {

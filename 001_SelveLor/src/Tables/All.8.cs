@@ -297,6 +297,8 @@ namespace SelveLor.Tables
         /// </summary>
         private void Panel1_MouseWheel(object sender, MouseEventArgs e)
         {
+            // The rows are laid out at the first paint (PP_Paint): a wheel turned while the screen opens has none to move.
+            if (!isNotFirstTime) return;
             scroll = true;
             if (e.Delta > 0)
                 this.Scroll_U_Click(null, null);

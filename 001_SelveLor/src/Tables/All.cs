@@ -43,18 +43,15 @@ namespace SelveLor.Tables
     public partial class All : System.Windows.Forms.Form, System.Windows.Forms.IMessageFilter
     {
         /// <summary>
-        /// This returns the handle of the window under a screen point. Point is passed by value
-        /// because its two int fields match the native POINT layout.
+        /// This returns the handle of the window under the mouse (Global.User32).
         /// </summary>
-        [DllImport("user32.dll")]
-        private static extern IntPtr WindowFromPoint(Point pt);
+        private static IntPtr WindowFromPoint(Point pt) => Global.User32.WindowFromPoint(pt);
 
         /// <summary>
         /// This posts a raw message straight to a window handle. wp and lp are IntPtr so the call
         /// works unchanged in 32-bit and 64-bit processes.
         /// </summary>
-        [DllImport("user32.dll")]
-        private static extern IntPtr SendMessage(IntPtr hWnd, int msg, IntPtr wp, IntPtr lp);
+        private static IntPtr SendMessage(IntPtr hWnd, int msg, IntPtr wp, IntPtr lp) => Global.User32.SendMessage(hWnd, msg, wp, lp);
 
         /// <summary>
         /// PP is public, so code outside this form can reach it directly.

@@ -266,11 +266,9 @@ namespace SelveLor.Money.MByHand
                     ctrChild.RightToLeft = RightToLeft.No;
                 }
         }
-        [DllImport("user32.dll", CharSet = CharSet.Auto)]
-        static extern IntPtr WindowFromPoint(Point pt);
+        static IntPtr WindowFromPoint(Point pt) => Global.User32.WindowFromPoint(pt);
 
-        [DllImport("user32.dll", CharSet = CharSet.Auto)]
-        static extern IntPtr SendMessage(IntPtr hWnd, int msg, IntPtr wp, IntPtr lp);
+        static IntPtr SendMessage(IntPtr hWnd, int msg, IntPtr wp, IntPtr lp) => Global.User32.SendMessage(hWnd, msg, wp, lp);
         public bool PreFilterMessage(ref Message m)
         {
             if (m.Msg == 0x20a)

@@ -750,11 +750,9 @@ namespace SelveLor.Money.MFile
             scroll = false;
         }
 
-        [DllImport("user32.dll")]
-        private static extern IntPtr WindowFromPoint(Point pt);
+        private static IntPtr WindowFromPoint(Point pt) => Global.User32.WindowFromPoint(pt);
 
-        [DllImport("user32.dll")]
-        private static extern IntPtr SendMessage(IntPtr hWnd, int msg, IntPtr wp, IntPtr lp);
+        private static IntPtr SendMessage(IntPtr hWnd, int msg, IntPtr wp, IntPtr lp) => Global.User32.SendMessage(hWnd, msg, wp, lp);
 
         /// <summary>
         /// Forwards mouse-wheel messages to the control under the pointer instead of the focused
