@@ -793,6 +793,19 @@ namespace Enterprise.Tests
                 var shown = (System.Drawing.Bitmap)second.pictureBox1.Image;
                 Assert.Contains(Enumerable.Range(0, shown.Width), x => Enumerable.Range(10, 30).Any(y => shown.GetPixel(x, y).GetBrightness() < 0.5));
                 AdminProgram.Home.TabClose(false);
+                // A table's open order comes back into the list, and to the second screen, when the table is chosen.
+                var table = new SelveLor.Classes.Resources { ResourceString = "طاولة الشاشة", isActive = 'Y', ResourceType = "Room", ResourceF7 = "طاولات" };
+                Assert.True(table.insert());
+                SelveLor.Classes.Database.SystemOptions.StoreOneOption("TouchScreen-UsingTables", "Y");
+                pp = AdminProgram.Open("OrdersTouch");
+                Control Table() { Screens.Click(Find<Control>(pp, "L03")); return Find<Panel>(pp, "P_Salat").Controls.Cast<Control>().Single(c => c.Text.StartsWith("طاولة الشاشة")); }
+                Screens.Click(Table());
+                Screens.Click(Find<Panel>(pp, "PCats").Controls.OfType<Label>().Single(l => l.Tag is Items i && i.ItemId == "tss-cat"));
+                MouseDown(Find<Panel>(pp, "PItems").Controls.OfType<Label>().Single(l => l.Tag.ToString().StartsWith("tss-tea")));
+                Screens.Click(Find<Control>(pp, "btnReport"));
+                Screens.Click(Table());
+                Assert.Equal("tss-tea|شاي الشاشة|1", string.Join("|", Find<DataGridView>(pp, "dgvItems").Rows[0].Cells.Cast<DataGridViewCell>().Take(3).Select(c => c.Value)));
+                AdminProgram.Home.TabClose(false);
             }
             finally { SelveLor.Home.MainForm.screenCapture = null; second.Dispose(); }
         }

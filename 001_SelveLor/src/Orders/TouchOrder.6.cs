@@ -65,13 +65,10 @@ namespace SelveLor.Orders
                             return;
                         }
                 object[] cells = { itemId, itemName, quantity.ToString(), unit.ToString(), Col5.ToString(), raf ?? "", Math.Round(quantity * unit, 3).ToString(), extra, lineNote };
-                // The line goes in with its values: the grid's row events (the second screen) read them as it is added.
-                DataGridViewRow line = new DataGridViewRow();
-                line.CreateCells(dgvItems, cells);
                 if (RowIndexClick >= 0 && RowIndexClick <= dgvItems.Rows.Count)
-                    dgvItems.Rows.Insert(RowIndexClick, line);
+                    dgvItems.Rows.Insert(RowIndexClick, Line(cells));
                 else
-                    dgvItems.Rows.Add(line);
+                    dgvItems.Rows.Add(Line(cells));
                 if (!string.IsNullOrWhiteSpace(parentId) && ItemParentDelivCost.Contains(parentId))
                     dgvItems.Rows[dgvItems.Rows.Count - 1].Tag = parentId;
             }
@@ -144,7 +141,7 @@ namespace SelveLor.Orders
             int columns = Math.Max(1, (P_Salat.Width - 5) / (lblTable.Width + 5)), at = 0;
             foreach (Resources table in tables)
             {
-                Invoices open = Invoices.retreiveInvoiceByResourceId(table.ResourceId, table.ResourceType, MySQLClass.cmd1);
+                Invoices open = Invoices.retreiveInvoiceByResourceId(table.ResourceId, Enums.ResourcesType.Room.ToString(), MySQLClass.cmd1);
                 Label tile = new Label
                 {
                     Name = "Table" + table.ResourceId,
@@ -179,13 +176,24 @@ namespace SelveLor.Orders
             foreach (InvoicesDet det in invoice.InvoiceDetailList)
             {
                 double q = Math.Abs(det.Quantity);
-                int index = dgvItems.Rows.Add(det.theItemId, Classes.Items.retreiveItemString(det.theItemId), q.ToString(), det.Price.ToString(), det.Col5 ?? "", det.SPCol8 ?? "",
-                    Math.Round(q * det.Price, 3).ToString(), det.SPCol9 ?? "", det.Note1 ?? "");
+                int index = dgvItems.Rows.Add(Line(det.theItemId, Classes.Items.retreiveItemString(det.theItemId), q.ToString(), det.Price.ToString(), det.Col5 ?? "", det.SPCol8 ?? "",
+                    Math.Round(q * det.Price, 3).ToString(), det.SPCol9 ?? "", det.Note1 ?? ""));
                 if (det.Col4 != 0) dgvItems.Rows[index].DefaultCellStyle.BackColor = Color.Red;
             }
             txt_NoteStr.Text = invoice.InvoiceNote;
             if (invoice.DiscountId != 0) txt_DiscountAmount.Text = invoice.DiscountValue;
             updateTot();
+        }
+
+        /// <summary>
+        /// A line of the order with its values, to be added to dgvItems: the grid's row events (the second screen) read
+        /// them as it is added, and Mono's Rows.Add(values) adds the line empty before it sets them.
+        /// </summary>
+        DataGridViewRow Line(params object[] cells)
+        {
+            DataGridViewRow line = new DataGridViewRow();
+            line.CreateCells(dgvItems, cells);
+            return line;
         }
 
         /// <summary>An empty grid with the columns of dgv (the orders of the delivery link are built in it).</summary>
@@ -389,12 +397,12 @@ namespace SelveLor.Orders
             var savedRows = dgvItems.Rows.Cast<DataGridViewRow>().Select(r => r.Cells.Cast<DataGridViewCell>().Select(c => c.Value).ToArray()).ToList();
             dgvItems.Rows.Clear();
             foreach (DataGridViewRow r in dgvRemote.Rows)
-                dgvItems.Rows.Add(r.Cells.Cast<DataGridViewCell>().Select(c => c.Value).ToArray());
+                dgvItems.Rows.Add(Line(r.Cells.Cast<DataGridViewCell>().Select(c => c.Value).ToArray()));
             try { btn_Print_Click(null, null); }
             finally
             {
                 dgvItems.Rows.Clear();
-                foreach (object[] r in savedRows) dgvItems.Rows.Add(r);
+                foreach (object[] r in savedRows) dgvItems.Rows.Add(Line(r));
                 updateTot();
             }
         }
