@@ -577,7 +577,18 @@ namespace Enterprise.Tests
             Screens.Answering(() => Screens.Click(Find<Control>(screen, "btn_Rename")), f => Find<TextBox>(f, "txt_ItemStr").Text = "2025");
             Assert.Equal("2025", Scalar("SELECT FileString FROM dirfiles WHERE FileId = '101'"));
             tree.SelectedNode = tree.Nodes.Find("1", true).Single();
-            AdminProgram.AnsweringOk(() => Screens.Click(Find<Control>(screen, "btn_Delete")));
+            server.Start();
+            Vars.UPLOADPORT = ((System.Net.IPEndPoint)server.LocalEndpoint).Port;
+            try
+            {
+                // The folder's file is deleted from the file server too.
+                AdminProgram.AnsweringOk(() => Screens.Click(Find<Control>(screen, "btn_Delete")));
+                Assert.True(server.Pending());
+                using (var client = server.AcceptTcpClient())
+                using (var read = new StreamReader(client.GetStream()))
+                    Assert.EndsWith("DeleteFiles:*File|UserFiles/Files/10101.pdf", read.ReadToEnd().Replace("\0", ""));
+            }
+            finally { server.Stop(); Vars.UPLOADPORT = port; }
             Assert.Equal("0:الملفات::Dir", Files());
             Close();
         }
@@ -613,10 +624,15 @@ namespace Enterprise.Tests
                 using (var client = server.AcceptTcpClient())
                 using (var read = new StreamReader(client.GetStream()))
                     Assert.EndsWith("files/" + id + ".txtDATA", read.ReadToEnd());
+                Assert.Equal("Lease:1001:txt", Scalar("SELECT CONCAT(FileDesc, ':', AccountId, ':', FileExt) FROM files"));
+                // Deleted, it is deleted from the file server too.
+                AdminProgram.AnsweringOk(() => Screens.Click(Find<Control>(screen, "btn_Delete")));
+                Assert.True(server.Pending());
+                using (var client = server.AcceptTcpClient())
+                using (var read = new StreamReader(client.GetStream()))
+                    Assert.EndsWith("DeleteFiles:*File|UserFiles/files/" + id + ".txt", read.ReadToEnd().Replace("\0", ""));
             }
             finally { server.Stop(); Vars.UPLOADPORT = port; }
-            Assert.Equal("Lease:1001:txt", Scalar("SELECT CONCAT(FileDesc, ':', AccountId, ':', FileExt) FROM files"));
-            AdminProgram.AnsweringOk(() => Screens.Click(Find<Control>(screen, "btn_Delete")));
             Assert.Equal("0", Scalar("SELECT COUNT(*) FROM files"));
             AdminProgram.Pump(null, 100);
         }

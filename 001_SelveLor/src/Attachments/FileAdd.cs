@@ -57,6 +57,7 @@ namespace SelveLor.Attachments
             {
                 if (file.FileId == 0 || !ScreenMessages.GetPanel("حذف", file.FileDesc, true, true, false)) return;
                 file.delete();
+                Welcome.Globals.FunctionsClass.DeleteFilesOrDir("File|UserFiles/" + ServerName);
                 Welcome.StartForm.myHome.TabClose(false);
             };
             btn_Back.Click += (s, e) => Welcome.StartForm.myHome.TabClose(false);

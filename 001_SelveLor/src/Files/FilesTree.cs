@@ -138,7 +138,11 @@ namespace SelveLor.Files
             if (node == null || node.Name == "0" || !ScreenMessages.GetPanel("حذف", node.Text, true, true, false)) return;
             var all = new List<TreeNode> { node };
             for (int i = 0; i < all.Count; i++) all.AddRange(all[i].Nodes.Cast<TreeNode>());
-            foreach (TreeNode n in all) DirFiles.Delete(n.Name);
+            foreach (TreeNode n in all)
+            {
+                if ((string)n.Tag != "Dir") Welcome.Globals.FunctionsClass.DeleteFilesOrDir("File|UserFiles/" + ServerName(DirFiles.retreiveFile(n.Name)));
+                DirFiles.Delete(n.Name);
+            }
             Fill(node.Parent?.Name);
         }
     }
