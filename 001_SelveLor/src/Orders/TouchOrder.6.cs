@@ -65,12 +65,13 @@ namespace SelveLor.Orders
                             return;
                         }
                 object[] cells = { itemId, itemName, quantity.ToString(), unit.ToString(), Col5.ToString(), raf ?? "", Math.Round(quantity * unit, 3).ToString(), extra, lineNote };
+                DataGridViewRow line = Line(cells);
                 if (RowIndexClick >= 0 && RowIndexClick <= dgvItems.Rows.Count)
-                    dgvItems.Rows.Insert(RowIndexClick, Line(cells));
+                    dgvItems.Rows.Insert(RowIndexClick, line);
                 else
-                    dgvItems.Rows.Add(Line(cells));
+                    dgvItems.Rows.Add(line);
                 if (!string.IsNullOrWhiteSpace(parentId) && ItemParentDelivCost.Contains(parentId))
-                    dgvItems.Rows[dgvItems.Rows.Count - 1].Tag = parentId;
+                    line.Tag = parentId;
             }
             catch (Exception ex)
             {
