@@ -139,28 +139,25 @@ namespace SelveLor.Orders
         {
             string itemId = getField(p, "itemId")?.Text ?? "";
             P_SerialNew.Tag = box;
-            if (P_SerialNew_Inner.Tag as string != itemId)
+            // Read again each time: the serials in stock change with every invoice saved.
+            P_SerialNew_Inner.Controls.Clear();
+            List<string> serials = new List<string>();
+            try { serials = ItemSerial.GetListOfAvailableItemserial(invoice == null ? "" : invoice.InvoiceId.ToString(), itemId, comboBox1.SelectedIndex); } catch { }
+            int top = 2;
+            foreach (string serial in serials)
             {
-                P_SerialNew_Inner.Controls.Clear();
-                P_SerialNew_Inner.Tag = itemId;
-                List<string> serials = new List<string>();
-                try { serials = ItemSerial.GetListOfAvailableItemserial(invoice == null ? "" : invoice.InvoiceId.ToString(), itemId, comboBox1.SelectedIndex); } catch { }
-                int top = 2;
-                foreach (string serial in serials)
+                CheckBox check = new CheckBox { Text = serial, Bounds = new Rectangle(4, top, P_SerialNew_Inner.Width - 8, 22), RightToLeft = RightToLeft.Yes };
+                check.Click += (s, e) =>
                 {
-                    CheckBox check = new CheckBox { Text = serial, Bounds = new Rectangle(4, top, P_SerialNew_Inner.Width - 8, 22), RightToLeft = RightToLeft.Yes };
-                    check.Click += (s, e) =>
-                    {
-                        TextBox target = P_SerialNew.Tag as TextBox;
-                        if (target == null) return;
-                        List<string> lines = target.Lines.Where(l => l.Trim() != "").ToList();
-                        if (check.Checked && !lines.Contains(check.Text)) lines.Add(check.Text);
-                        else if (!check.Checked) lines.Remove(check.Text);
-                        target.Text = string.Join(Environment.NewLine, lines) + (lines.Count > 0 ? Environment.NewLine : "");
-                    };
-                    P_SerialNew_Inner.Controls.Add(check);
-                    top += 24;
-                }
+                    TextBox target = P_SerialNew.Tag as TextBox;
+                    if (target == null) return;
+                    List<string> lines = target.Lines.Where(l => l.Trim() != "").ToList();
+                    if (check.Checked && !lines.Contains(check.Text)) lines.Add(check.Text);
+                    else if (!check.Checked) lines.Remove(check.Text);
+                    target.Text = string.Join(Environment.NewLine, lines) + (lines.Count > 0 ? Environment.NewLine : "");
+                };
+                P_SerialNew_Inner.Controls.Add(check);
+                top += 24;
             }
             foreach (CheckBox check in P_SerialNew_Inner.Controls.OfType<CheckBox>())
                 check.Checked = box.Lines.Contains(check.Text);
