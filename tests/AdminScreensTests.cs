@@ -566,9 +566,7 @@ namespace Enterprise.Tests
             try
             {
                 AdminProgram.ChoosingFile(local, () => Screens.Click(Find<Control>(screen, "btn_AddFile")));
-                using (var client = server.AcceptTcpClient())
-                using (var read = new StreamReader(client.GetStream()))
-                    Assert.EndsWith("Files/10101.pdfPDF", read.ReadToEnd().Replace("\0", ""));
+                Assert.EndsWith("Files/10101.pdfPDF", Received(server));
             }
             finally { server.Stop(); Vars.UPLOADPORT = port; }
             string Files() => Scalar("SELECT GROUP_CONCAT(CONCAT(FileId, ':', FileString, ':', FileParent, ':', FileType) ORDER BY FileId) FROM dirfiles");
@@ -584,9 +582,7 @@ namespace Enterprise.Tests
                 // The folder's file is deleted from the file server too.
                 AdminProgram.AnsweringOk(() => Screens.Click(Find<Control>(screen, "btn_Delete")));
                 Assert.True(server.Pending());
-                using (var client = server.AcceptTcpClient())
-                using (var read = new StreamReader(client.GetStream()))
-                    Assert.EndsWith("DeleteFiles:*File|UserFiles/Files/10101.pdf", read.ReadToEnd().Replace("\0", ""));
+                Assert.EndsWith("DeleteFiles:*File|UserFiles/Files/10101.pdf", Received(server));
             }
             finally { server.Stop(); Vars.UPLOADPORT = port; }
             Assert.Equal("0:الملفات::Dir", Files());
@@ -621,22 +617,26 @@ namespace Enterprise.Tests
             {
                 AdminProgram.ChoosingFile(local, () => Screens.Click(Find<Control>(screen, "btn_Choose")));
                 Screens.Click(Find<Control>(screen, "btn_Save"));
-                using (var client = server.AcceptTcpClient())
-                using (var read = new StreamReader(client.GetStream()))
-                    Assert.EndsWith("files/" + id + ".txtDATA", read.ReadToEnd());
+                Assert.EndsWith("files/" + id + ".txtDATA", Received(server));
                 Assert.Equal("Lease:1001:txt", Scalar("SELECT CONCAT(FileDesc, ':', AccountId, ':', FileExt) FROM files"));
                 // Deleted, it is deleted from the file server too.
                 AdminProgram.AnsweringOk(() => Screens.Click(Find<Control>(screen, "btn_Delete")));
                 Assert.True(server.Pending());
-                using (var client = server.AcceptTcpClient())
-                using (var read = new StreamReader(client.GetStream()))
-                    Assert.EndsWith("DeleteFiles:*File|UserFiles/files/" + id + ".txt", read.ReadToEnd().Replace("\0", ""));
+                Assert.EndsWith("DeleteFiles:*File|UserFiles/files/" + id + ".txt", Received(server));
             }
             finally { server.Stop(); Vars.UPLOADPORT = port; }
             Assert.Equal("0", Scalar("SELECT COUNT(*) FROM files"));
             AdminProgram.Pump(null, 100);
         }
     
+        // The frame that the file server (a listener in its place) received, without its header's padding.
+        static string Received(System.Net.Sockets.TcpListener server)
+        {
+            using (var client = server.AcceptTcpClient())
+            using (var read = new StreamReader(client.GetStream()))
+                return read.ReadToEnd().Replace("\0", "");
+        }
+
         // The item or account typed in a searcher's box and taken with Enter, as the user takes it.
         static void Choose(Control screen, string box, string text)
         {
