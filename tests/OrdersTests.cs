@@ -102,6 +102,26 @@ namespace Enterprise.Tests
             Assert.Equal("7%", Scalar("SELECT GROUP_CONCAT(DiscountValue) FROM discounts WHERE DiscountString = 'خصم الجملة'"));
         }
 
+        // A saved discount whose purchase account box is emptied is refused: its message shows and the account stays.
+        [Fact]
+        public void ASavedDiscountsEmptiedAccountIsRefused()
+        {
+            Control pp = Open("TableDiscounts");
+            Control row = pp.Controls.Find("DiscountControl", true).First(r => r.Visible && Find<TextBox>(r, "DisString").Text == "");
+            Find<TextBox>(row, "DisString").Text = "خصم الموسم";
+            Find<TextBox>(row, "DisValue").Text = "3%";
+            foreach (string account in new[] { "BuyAccountString", "SellAccountString" })
+            {
+                Find<TextBox>(row, account).Text = "الصندوق";
+                Find<Label>(row, account + "Id").Text = "1001";
+            }
+            Find<Button>(pp, "SAVECLK").PerformClick();
+            Find<TextBox>(row, "BuyAccountString").Text = "";
+            Find<Button>(pp, "SAVECLK").PerformClick();
+            Assert.Contains(pp.Controls.OfType<Label>(), l => l.Text == "أدخل اسم حساب خصم المشتريات");
+            Assert.Equal("1001", Scalar("SELECT BuyAccountId FROM discounts WHERE DiscountString = 'خصم الموسم'"));
+        }
+
         // Rows with a search box (the account types' main account) leave empty rows in sight under the saved ones, so
         // three types are typed one after the other, and the scroll arrows stand on the panel beside the rows.
         [Fact]

@@ -309,8 +309,8 @@ namespace SelveLor.Tables.Discounts
         {
             discount.DiscountString = txt_Name.Text;
             discount.DiscountValue = txt_Value.Text;
-            discount.BuyAccountId = txt_Buy.Text.Trim() == "" ? "" : lbl_BuyId.Text;
-            discount.SellAccountId = txt_Sell.Text.Trim() == "" ? "" : lbl_SellId.Text;
+            discount.BuyAccountId = txt_Buy.Text.Trim() != "" ? lbl_BuyId.Text : discount.DiscountId == 0 ? "" : "0";
+            discount.SellAccountId = txt_Sell.Text.Trim() != "" ? lbl_SellId.Text : discount.DiscountId == 0 ? "" : "0";
             return discount;
         }
 
