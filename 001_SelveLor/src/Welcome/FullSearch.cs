@@ -61,7 +61,7 @@ namespace SelveLor.Welcome
             new MySqlDataAdapter(cmd).Fill(rows);
             if (withImages)
             {
-                rows.Columns.Add("Image", typeof(Image));
+                rows.Columns.Add("Image", typeof(Bitmap));
                 foreach (DataRow row in rows.Rows)
                     if (row[0].ToString() == "Item")
                         row["Image"] = Orders.OrderFunction.Image_Functions.ImageFromServer("http://" + GlobalVars.filesHost + ":" + Vars.HTTPPORT + "/Items/" + row[1] + "_0.png");
