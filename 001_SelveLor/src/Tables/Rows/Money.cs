@@ -272,7 +272,7 @@ namespace SelveLor.Tables.Taxes
             tax.TaxString = txt_Name.Text;
             tax.TaxValue = txt_Value.Text;
             tax.TaxDesc = txt_Desc.Text;
-            tax.AccountId = txt_Acc.Text.Trim() == "" ? "" : lbl_AccId.Text;
+            tax.AccountId = txt_Acc.Text.Trim() != "" ? lbl_AccId.Text : tax.TaxId == 0 ? "" : "0";
             return tax;
         }
 
