@@ -809,6 +809,36 @@ namespace Enterprise.Tests
             }
             finally { SelveLor.Home.MainForm.screenCapture = null; second.Dispose(); }
         }
+            // A table's order held with a tea and a coffee: its lines are saved as sent, so the table chosen again and saved is
+        // paid at once: the invoice leaves the table and its voucher takes the 7 into the money box.
+        [Fact]
+        public void AHeldTablesLinesAreSavedAsSent()
+        {
+            Assert.True(new Items { ItemId = "tht-cat", ItemString = "مشروبات الطاولة", ItemType = "c_cont" }.insert());
+            foreach (var (id, name, price) in new[] { ("tht-tea", "شاي الطاولة", 3.0), ("tht-coffee", "قهوة الطاولة", 4.0) })
+            {
+                Assert.True(new Items { ItemId = id, ItemString = name, ItemType = "a_store", ItemParent = "tht-cat" }.insert());
+                new ItemsPrices { PriceListId = 1, ItemId = id, SellPrice = price, BuyPrice = 1, itemunit = "" }.insert();
+            }
+            Assert.True(new SelveLor.Classes.Resources { ResourceString = "طاولة T1", isActive = 'Y', ResourceType = "Room", ResourceF7 = "طاولات" }.insert());
+            SelveLor.Classes.Database.SystemOptions.StoreOneOption("Touch-Orders-Price-List", "1");
+            SelveLor.Classes.Database.SystemOptions.StoreOneOption("TouchScreen-UsingTables", "Y");
+            SelveLor.Orders.TouchOrder.ResetVars();
+            Control pp = AdminProgram.Open("OrdersTouch");
+            Control Table() { Screens.Click(Find<Control>(pp, "L03")); return Find<Panel>(pp, "P_Salat").Controls.Cast<Control>().Single(c => c.Text.StartsWith("طاولة T1")); }
+            Screens.Click(Table());
+            Screens.Click(Find<Panel>(pp, "PCats").Controls.OfType<Label>().Single(l => l.Tag is Items i && i.ItemId == "tht-cat"));
+            foreach (string id in new[] { "tht-tea", "tht-coffee" }) MouseDown(Find<Panel>(pp, "PItems").Controls.OfType<Label>().Single(l => l.Tag.ToString().StartsWith(id)));
+            Find<CheckBox>(pp, "checkBox1").Checked = false;
+            Screens.Click(Find<Control>(pp, "btnReport"));
+            string invoice = Scalar("SELECT MAX(theInvoiceId) FROM invoicesdet WHERE theItemId = 'tht-tea'");
+            Assert.Equal("1,1", Scalar($"SELECT GROUP_CONCAT(Col4) FROM invoicesdet WHERE theInvoiceId = {invoice}"));
+            Screens.Click(Table());
+            Screens.Click(Find<Control>(pp, "btnReport"));
+            Assert.Equal("0|7", Scalar($"SELECT CONCAT(ResourceId, '|', totValue) FROM invoices WHERE InvoiceId = {invoice}"));
+            Assert.Equal("7", Scalar($"SELECT SUM(MoneyPos) FROM moneydet WHERE theInvoiceId = {invoice} AND MoneyDetType = 'dofaaBox'"));
+            AdminProgram.Home.TabClose(false);
+        }
             // The point of sale worked by its designed buttons: a pen tapped twice and a book once (their items' buttons),
         // the book's quantity raised and lowered again, then saved for a customer: a paid sale of 2 pens at 3 and a book at 4 (10), its
         // voucher taking the 10 into the money box; the screen empties.

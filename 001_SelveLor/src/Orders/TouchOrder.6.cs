@@ -305,7 +305,7 @@ namespace SelveLor.Orders
         /// The invoice of the lines: a sale to the chosen account or to the user's cash customer
         /// (DefDiscountOutBox), numbered by the kind of order ("safari-12"); each line sold
         /// (negative quantity), its kitchens (raf) kept in SPCol8 and collected in DicInvoice for
-        /// the lines not sent yet, a line already sent marked in Col4. onTable keeps the table in
+        /// the lines not sent yet, a line already sent or sent by this save at the table marked in Col4. onTable keeps the table in
         /// ResourceId; a paid order frees it.
         /// </summary>
         internal void FillInvoice(Invoices target, List<DataGridViewRow> lines, bool onTable)
@@ -329,7 +329,7 @@ namespace SelveLor.Orders
                     Price = double.Parse(Convert.ToString(r.Cells[3].Value)),
                     Status = "B",
                     StoreId = store,
-                    Col4 = sent ? 1 : 0,
+                    Col4 = sent || onTable ? 1 : 0,
                     Col5 = Convert.ToString(r.Cells[4].Value),
                     SPCol8 = raf,
                     SPCol9 = Convert.ToString(r.Cells["اضافي"].Value),
