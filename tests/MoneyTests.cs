@@ -321,6 +321,32 @@ namespace Enterprise.Tests
             Assert.Equal(100, Accounts.TotalMoney(expense));
         }
 
+        // The wheel turned over a journal entry's lines and over a receipt's cheque rows (the screens' filters hand it to
+        // the row under the mouse) moves them by a row.
+        [Fact]
+        public void TheWheelOverAJournalsLinesAndAReceiptsChequesMovesThem()
+        {
+            void Wheel(Panel rows, int delta)
+            {
+                Cursor.Position = rows.PointToScreen(new Point(10, 10));
+                Message wheel = Message.Create(rows.FindForm().Handle, 0x20A, (IntPtr)(delta << 16), IntPtr.Zero);
+                Application.FilterMessage(ref wheel);
+            }
+            Panel lines = Screens.Find<Panel>(Screens.Open("MoneyByHandNew"), "P3");
+            Wheel(lines, -120);
+            Assert.Equal(new[] { false, true }, lines.Controls.Cast<Control>().Take(2).Select(c => c.Visible));
+            Wheel(lines, 120);
+            Assert.True(lines.Controls[0].Visible);
+
+            Control receipt = Screens.Open("MoneyIn");
+            Label tab = Screens.Find<Panel>(receipt, "panel2").Controls.OfType<Label>().First(l => l.Text == Functions.getLangStr("ChecksM", ""));
+            typeof(Control).GetMethod("OnMouseClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(tab, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
+            Screens.Pump();
+            Panel cheques = Screens.Find<Panel>(receipt, "P2");
+            Wheel(cheques, -120);
+            Assert.Equal(new[] { false, true }, cheques.Controls.Cast<Control>().Take(2).Select(c => c.Visible));
+        }
+
         // An item card opened from the main window (as the home search's "add item" opens it) is
         // saved with its barcode and its price in a price list; the item is under its category.
         [Fact]

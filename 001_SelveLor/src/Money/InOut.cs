@@ -68,6 +68,7 @@ namespace SelveLor.Money
         {
             InitializeComponent();
             Application.AddMessageFilter(this);
+            P2.MouseWheel += new MouseEventHandler(Panel1_MouseWheel);
             Type = type;
             TypeAR = Type == Enums.MoneyType.MoneyIn.ToString() ? "سند قبض" : "سند صرف";
             MoneyByInOut = string.IsNullOrWhiteSpace(moneyId) ? "0" : moneyId;

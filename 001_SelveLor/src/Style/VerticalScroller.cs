@@ -9,7 +9,7 @@ namespace SelveLor.Style
 {
     /// <summary>
     /// The rows of a list in a panel, NumofP2Records of them shown at a time, with an up and a down
-    /// arrow. Each row is the row control of the scroller's kind, made with its number, the panel,
+    /// arrow and the wheel over the panel. Each row is the row control of the scroller's kind, made with its number, the panel,
     /// its item (null for an empty row) and, when it takes them, the objects the screen set.
     /// Scrolling down past the last row adds an empty one when the rows may grow (IsLabel).
     /// </summary>
@@ -74,6 +74,7 @@ namespace SelveLor.Style
             grows = IsLabel;
             if (up != null) up.Click += Scroll_U_Click;
             if (down != null) down.Click += Scroll_D_Click;
+            panel.MouseWheel += (s, e) => { if (e.Delta > 0) Scroll_U_Click(null, null); else Scroll_D_Click(null, null); };
         }
 
         /// <summary>The lists of the lab reports' screens (class_name their kind, index the rows shown), whose rows may grow.</summary>
