@@ -617,12 +617,12 @@ namespace Enterprise.Tests
             {
                 AdminProgram.ChoosingFile(local, () => Screens.Click(Find<Control>(screen, "btn_Choose")));
                 Screens.Click(Find<Control>(screen, "btn_Save"));
-                Assert.EndsWith("files/" + id + ".txtDATA", Received(server));
+                Assert.EndsWith("Attachments/" + id + ".txtDATA", Received(server));
                 Assert.Equal("Lease:1001:txt", Scalar("SELECT CONCAT(FileDesc, ':', AccountId, ':', FileExt) FROM files"));
                 // Deleted, it is deleted from the file server too.
                 AdminProgram.AnsweringOk(() => Screens.Click(Find<Control>(screen, "btn_Delete")));
                 Assert.True(server.Pending());
-                Assert.EndsWith("DeleteFiles:*File|UserFiles/files/" + id + ".txt", Received(server));
+                Assert.EndsWith("DeleteFiles:*File|UserFiles/Attachments/" + id + ".txt", Received(server));
             }
             finally { server.Stop(); Vars.UPLOADPORT = port; }
             Assert.Equal("0", Scalar("SELECT COUNT(*) FROM files"));

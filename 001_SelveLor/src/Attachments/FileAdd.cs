@@ -11,7 +11,7 @@ namespace SelveLor.Attachments
     /// <summary>
     /// An attachment (table files, the attachments' list of TelBook): "attachment" a new one, "attachment_ID" the
     /// one of that id. Its description, account, date and note, and a file of this computer, uploaded on "حفظ" to
-    /// the file server as files{prefix}/{id}.{ext}; "فتح" opens it from there, "حذف" deletes the attachment.
+    /// the file server as Attachments{prefix}/{id}.{ext}; "فتح" opens it from there, "حذف" deletes the attachment.
     /// </summary>
     public class FileAdd : Form
     {
@@ -74,7 +74,7 @@ namespace SelveLor.Attachments
             }
         }
 
-        string ServerName => "files" + Vars.DirPrefix + "/" + file.FileId + "." + file.FileExt;
+        string ServerName => "Attachments" + Vars.DirPrefix + "/" + file.FileId + "." + file.FileExt;
 
         /// <summary>Saves the attachment, with the file chosen uploaded; a description is needed.</summary>
         void Save()
