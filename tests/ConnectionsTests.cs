@@ -499,6 +499,53 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void AVouchersPictureTakenOffIsGoneFromTheFilesHost()
+        {
+            int upload = Folder.FreePort(), http = Folder.FreePort();
+            TestDb.Exec(Name, $"UPDATE systemoptions SET OptionVal = '{upload}' WHERE OptionDesc = 'Upload-Port';" +
+                $"UPDATE systemoptions SET OptionVal = '{http}' WHERE OptionDesc = 'Http-Port';");
+            try
+            {
+                MySQLClass.ConnectNewDB(SelveLor.Welcome.StartForm.ReadSettings());
+                Screens.Answering(AdminProgram.LogIn);
+                string customer = CoreDatabase.NewAccount("6", "زبون الصور");
+                using (new HelperServers.Server(http, Directory.CreateDirectory(Path.Combine(program.Dir, "UserFiles")).FullName))
+                {
+                    // A receipt with two pictures is saved; the second is taken off and the receipt saved again.
+                    Control screen = AdminProgram.Open("MoneyIn");
+                    Find<Label>(screen, "lbl_AccountID").Text = customer;
+                    Find<TextBox>(screen, "txt_AccountString").Text = "زبون الصور";
+                    Find<Label>(screen, "lblBox1").Text = "1001";
+                    Find<TextBox>(screen, "txt_CashValue").Text = "10";
+                    foreach (string name in new[] { "a.png", "b.png" })
+                    {
+                        using (var picture = new System.Drawing.Bitmap(4, 4)) picture.Save(Path.Combine(program.Dir, name));
+                        AdminProgram.ChoosingFile(Path.Combine(program.Dir, name), () => Save(screen, "btn_AddImage"));
+                    }
+                    Save(screen);
+                    string id = TestDb.Scalar(Name, "SELECT MAX(MoneyId) FROM money").ToString();
+                    string second = Path.Combine(program.Dir, "UserFiles", "InOut" + SelveLor.Global.Vars.DirPrefix, id + "_1.png");
+                    AdminProgram.Pump(() => File.Exists(second), 5000);
+                    Assert.True(File.Exists(second));
+                    Find<ListView>(screen, "lvImages").Items[1].Selected = true;
+                    Save(screen, "btnDeleteSelectedImage");
+                    Save(screen);
+                    AdminProgram.Pump(() => !File.Exists(second), 5000);
+                    AdminProgram.Home.TabClose(false);
+                    // Opened again, it shows the one picture left.
+                    screen = AdminProgram.Open("MoneyIn" + id);
+                    Assert.Equal(1, Find<ListView>(screen, "lvImages").Items.Count);
+                    AdminProgram.Home.TabClose(false);
+                }
+            }
+            finally
+            {
+                TestDb.Exec(Name, "UPDATE systemoptions SET OptionVal = '0' WHERE OptionDesc IN ('Upload-Port', 'Http-Port');");
+                SystemOptions.loadOptions();
+            }
+        }
+
+        [Fact]
         public void TheWebsitesItemsAreKeptAndSentWithTheirPrices()
         {
             CoreDatabase.NewItem("9101", "قميص");

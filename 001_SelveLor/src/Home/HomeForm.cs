@@ -278,7 +278,7 @@ namespace SelveLor.Home
                                 {
                                     int skip = int.Parse(fn.Split(new char[] { ':' })[1]);
                                     fn = fn.Split(new char[] { ':' })[2];
-                                    String dir = fn.Substring(0, fn.LastIndexOf('\\'));
+                                    String dir = fn.Substring(0, fn.LastIndexOf('/'));
                                     String nn = fn.Substring(dir.Length + 1);
                                     String[] fil = System.IO.Directory.GetFiles(dir, nn + "_*.png");
                                     foreach (var s in fil)

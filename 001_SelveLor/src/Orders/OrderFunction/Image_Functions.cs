@@ -64,10 +64,11 @@ namespace SelveLor.Orders.OrderFunction
             }
         }
 
-        /// <summary>Sends the voucher's pictures to the file server, numbered in their order.</summary>
+        /// <summary>Sends the voucher's pictures to the file server, numbered in their order, in place of those it kept.</summary>
         public void putImagesOnServer(Classes.Money money, string folder)
         {
             int n = 0;
+            FunctionsClass.DeleteSpecFiles("UserFiles/" + folder + Vars.DirPrefix + "/" + money.MoneyId, 0);
             foreach (ListViewItem item in lvImages.Items)
                 FunctionsClass.SendFile__(FunctionsClass.imageToByteArray((Image)item.Tag), "UserFiles/" + ServerName(money, folder, n++));
         }
