@@ -452,7 +452,11 @@ namespace Enterprise.Tests
                 lines.Rows.Add("Tea", "2", "5", "10");
                 lines.Rows.Add("Cake", "1", "5", "5");
                 Functions.ShowSecondScreen(null, lines, "15", "12:00");
-                Assert.NotEqual(20, screen.pictureBox1.Image.Width);
+                // The lines are beside the slideshow, whose next image leaves them; with none the slideshow is alone.
+                typeof(MainForm).GetMethod("ScreenShot_Elapsed", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(second, new object[] { null, null });
+                Assert.True(screen.linesBox.Visible && screen.linesBox.Image != null && screen.pictureBox1.Image.Width == 20);
+                Functions.ShowSecondScreen(null, lines.Clone(), "0", "");
+                Assert.False(screen.linesBox.Visible);
             }
             finally
             {

@@ -790,7 +790,7 @@ namespace Enterprise.Tests
                 Screens.Click(Find<Panel>(pp, "PCats").Controls.OfType<Label>().Single(l => l.Tag is Items i && i.ItemId == "tss-cat"));
                 MouseDown(Find<Panel>(pp, "PItems").Controls.OfType<Label>().Single(l => l.Tag.ToString().StartsWith("tss-tea")));
                 Assert.Equal("tss-tea|شاي الشاشة|1|3", string.Join("|", Find<DataGridView>(pp, "dgvItems").Rows[0].Cells.Cast<DataGridViewCell>().Take(4).Select(c => c.Value)));
-                var shown = (System.Drawing.Bitmap)second.pictureBox1.Image;
+                var shown = (System.Drawing.Bitmap)second.linesBox.Image;
                 Assert.Contains(Enumerable.Range(0, shown.Width), x => Enumerable.Range(10, 30).Any(y => shown.GetPixel(x, y).GetBrightness() < 0.5));
                 AdminProgram.Home.TabClose(false);
                 // A table's open order comes back into the list, and to the second screen, when the table is chosen.

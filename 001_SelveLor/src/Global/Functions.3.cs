@@ -42,18 +42,21 @@ namespace SelveLor.Global
         /// <summary>
         /// Shows the lines of the current order (rows of dt, their first columns: item, quantity,
         /// price, total) with the total and the time to the customer on the second screen
-        /// (MainForm.screenCapture); nothing when there is no second screen.
+        /// (MainForm.screenCapture), beside its slideshow, until the order has none or its screen
+        /// (owner) closes; nothing when there is no second screen.
         /// </summary>
         public static void ShowSecondScreen(Control owner, DataTable dt, string total, string time)
         {
             var screen = Home.MainForm.screenCapture;
             if (screen == null || screen.IsDisposed) return;
-            PictureBox box = screen.pictureBox1;
-            if (box.Parent == null)
-            {
-                box.Dock = DockStyle.Fill;
-                screen.Controls.Add(box);
-            }
+            PictureBox box = screen.linesBox;
+            bool lines = dt != null && dt.Rows.Count > 0;
+            box.Visible = lines;
+            if (!lines) return;
+            // The screen closed with its lines gives the second screen back to the slideshow.
+            box.Tag = owner;
+            if (owner != null) { owner.Disposed -= HideLines; owner.Disposed += HideLines; }
+            box.Width = screen.ClientSize.Width / 2;
             int width = Math.Max(box.Width, 400), height = Math.Max(box.Height, 300);
             var bmp = new Bitmap(width, height);
             using (Graphics g = Graphics.FromImage(bmp))
@@ -78,6 +81,12 @@ namespace SelveLor.Global
             Image old = box.Image;
             box.Image = bmp;
             old?.Dispose();
+        }
+
+        static void HideLines(object sender, EventArgs e)
+        {
+            PictureBox box = Home.MainForm.screenCapture?.linesBox;
+            if (box != null && !box.IsDisposed && box.Tag == sender) box.Visible = false;
         }
     }
 }

@@ -5,12 +5,13 @@ namespace SelveLor.Home
 {
     /// <summary>
     /// The customer's second screen (ConfigFiles/Capture.txt): a borderless window on the second monitor whose
-    /// picture is the slideshow of UserFiles/Touch, that MainForm changes every 5 seconds, or the lines of the
-    /// order being entered (Functions.ShowSecondScreen).
+    /// picture is the slideshow of UserFiles/Touch, that MainForm changes every 5 seconds; beside it, while the
+    /// order being entered has lines, linesBox shows them (Functions.ShowSecondScreen).
     /// </summary>
     public class ScreenCapture : Form
     {
         public PictureBox pictureBox1 = new PictureBox { Name = "pictureBox1", Dock = DockStyle.Fill, SizeMode = PictureBoxSizeMode.Zoom, BackColor = Color.Black };
+        public PictureBox linesBox = new PictureBox { Name = "linesBox", Dock = DockStyle.Right, SizeMode = PictureBoxSizeMode.Zoom, BackColor = Color.White, Visible = false };
 
         public ScreenCapture()
         {
@@ -19,6 +20,7 @@ namespace SelveLor.Home
             StartPosition = FormStartPosition.Manual;
             BackColor = Color.Black;
             Controls.Add(pictureBox1);
+            Controls.Add(linesBox);
         }
     }
 }
