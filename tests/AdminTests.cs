@@ -48,6 +48,7 @@ namespace Enterprise.Tests
             Environment.CurrentDirectory = Dir;
             GlobalVars.TheLogDbName = name + "_log";
             UserParameter.CurrentUser = null;
+            TestDb.StopTimers();
             start = new StartForm();
             start.Show();
             Pump(() => StartForm.myHome != null && StartForm.myHome.Visible);

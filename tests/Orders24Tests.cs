@@ -50,6 +50,7 @@ namespace Enterprise.Tests
             GlobalVars.TheLogDbName = Name + "_log";
             UserParameter.CurrentUser = null;
             StartForm.myHome = null;
+            TestDb.StopTimers();
             Start = new StartForm();
             Start.Show();
             Pump(() => StartForm.myHome != null && StartForm.myHome.Visible && StartForm.myHome.tabControl1.TabCount > 0);

@@ -42,6 +42,7 @@ namespace Enterprise.Tests
             Environment.CurrentDirectory = dir;
             GlobalVars.TheLogDbName = Name + "_log";
             UserParameter.CurrentUser = null;
+            TestDb.StopTimers();
             Start = new StartForm();
             Start.Show();
             for (int i = 0; i < 600 && (StartForm.myHome == null || !StartForm.myHome.Visible); i++)
@@ -97,6 +98,85 @@ namespace Enterprise.Tests
             Assert.Contains(home.home.PP.Controls.Cast<Control>(), c => c.Tag is Styling && ((Styling)c.Tag).FORM == "StyleITQAN24");
             // No licence is saved: the copy is a trial, and the title says so.
             Assert.EndsWith(" - " + Functions.getLangStr("TrialVersion"), home.Text);
+        }
+
+        // A start on a database that exists builds the main window with its options: Logout-Sleep (minutes) logs an
+        // idle user out to the login screen.
+        [Fact]
+        public void AStartOnADatabaseThatExistsLogsAnIdleUserOutAfterLogoutSleep()
+        {
+            MainForm home0 = StartForm.myHome;
+            Users user0 = UserParameter.CurrentUser;
+            string log = StartedProgram.Name + "_log";
+            object lastLog = TestDb.Scalar(log, "SELECT IFNULL(MAX(id), 0) FROM userslog");
+            TestDb.Exec(StartedProgram.Name, "UPDATE systemoptions SET OptionVal = IF(OptionDesc = 'Login-User', '0', 'T|5') WHERE OptionDesc IN ('Login-User', 'Logout-Sleep')");
+            var start = new StartForm();
+            try
+            {
+                start.Show();
+                for (int i = 0; i < 600 && (StartForm.myHome == home0 || !StartForm.myHome.Visible); i++) { Application.DoEvents(); Thread.Sleep(50); }
+                MainForm home = StartForm.myHome;
+                home.tabControl1.TabPages[0].Controls[0].Controls.OfType<Button>().Single().PerformClick();
+                Assert.Equal(1, UserParameter.CurrentUser.UserId);
+                // The timer's tick, as three seconds after six idle minutes.
+                SelveLor.Welcome.Globals.GlobalVars.LastDateUsed = DateTime.Now.AddMinutes(-6);
+                typeof(MainForm).GetMethod("DateTimeTimer_Tick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(home, new object[] { null, EventArgs.Empty });
+                Assert.Null(UserParameter.CurrentUser);
+                Assert.Equal("Login", home.tabControl1.TabPages[0].Controls[0].Tag);
+            }
+            finally
+            {
+                TestDb.Exec(StartedProgram.Name, "UPDATE systemoptions SET OptionVal = IF(OptionDesc = 'Login-User', '1', 'N') WHERE OptionDesc IN ('Login-User', 'Logout-Sleep')");
+                TestDb.Exec(log, "DELETE FROM userslog WHERE id > " + lastLog);
+                Application.RemoveMessageFilter(StartForm.myHome);
+                if (StartForm.myHome != home0) StartForm.myHome.Dispose();
+                start.Dispose();
+                StartForm.myHome = home0;
+                StartForm.myMain = program.Start;
+                UserParameter.CurrentUser = user0;
+            }
+        }
+
+        // A start on a database that exists builds the main window with its options: Logout-Sleep (minutes) logs an
+        // idle user out to the login screen, and Order-Status-Notification has the order statuses polled.
+        [Fact]
+        public void AStartOnADatabaseThatExistsBuildsTheMainWindowWithItsOptions()
+        {
+            MainForm home0 = StartForm.myHome;
+            Users user0 = UserParameter.CurrentUser;
+            string log = StartedProgram.Name + "_log";
+            object lastLog = TestDb.Scalar(log, "SELECT IFNULL(MAX(id), 0) FROM userslog");
+            const string options = " WHERE OptionDesc IN ('Login-User', 'Logout-Sleep', 'Order-Status-Notification')";
+            TestDb.Exec(StartedProgram.Name, "UPDATE systemoptions SET OptionVal = ELT(FIELD(OptionDesc, 'Login-User', 'Logout-Sleep', 'Order-Status-Notification'), '0', 'T|5', 'Y')" + options);
+            var start = new StartForm();
+            try
+            {
+                start.Show();
+                for (int i = 0; i < 600 && (StartForm.myHome == home0 || !StartForm.myHome.Visible); i++) { Application.DoEvents(); Thread.Sleep(50); }
+                MainForm home = StartForm.myHome;
+                Assert.True(home.OrderStatusTimer.Enabled);
+                home.tabControl1.TabPages[0].Controls[0].Controls.OfType<Button>().Single().PerformClick();
+                Assert.Equal(1, UserParameter.CurrentUser.UserId);
+                // The timer's tick, as three seconds after six idle minutes.
+                SelveLor.Welcome.Globals.GlobalVars.LastDateUsed = DateTime.Now.AddMinutes(-6);
+                typeof(MainForm).GetMethod("DateTimeTimer_Tick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(home, new object[] { null, EventArgs.Empty });
+                Assert.Null(UserParameter.CurrentUser);
+                Assert.Equal("Login", home.tabControl1.TabPages[0].Controls[0].Tag);
+            }
+            finally
+            {
+                TestDb.Exec(StartedProgram.Name, "UPDATE systemoptions SET OptionVal = ELT(FIELD(OptionDesc, 'Login-User', 'Logout-Sleep', 'Order-Status-Notification'), '1', 'N', 'N')" + options);
+                TestDb.Exec(log, "DELETE FROM userslog WHERE id > " + lastLog);
+                Application.RemoveMessageFilter(StartForm.myHome);
+                StartForm.myHome.OrderStatusTimer.Stop();
+                if (StartForm.myHome != home0) StartForm.myHome.Dispose();
+                start.Dispose();
+                StartForm.myHome = home0;
+                StartForm.myMain = program.Start;
+                UserParameter.CurrentUser = user0;
+            }
         }
 
         // Ctrl+Shift+W closes every tab but the first while another tab is selected and a time picker in it has the focus.

@@ -1,7 +1,10 @@
 using System;
+using System.Collections;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using MySql.Data.MySqlClient;
 
 // The tests share the process's current folder, the program's static connection and MariaDB: one at a time.
@@ -49,6 +52,16 @@ namespace Enterprise.Tests
         public static void Exec(string database, string sql)
         {
             using (var con = Open(database)) Exec(con, sql);
+        }
+
+        // A start of the program begins with no window timers running: those that the screens of an earlier start in this
+        // process left (e.g. DRAppointmentAll's, never stopped) are stopped. Mono keeps them in its X11 driver's queues.
+        public static void StopTimers()
+        {
+            var flags = BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Instance;
+            var queues = (Hashtable)typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUIX11").GetField("MessageQueues", flags).GetValue(null) ?? new Hashtable();
+            foreach (object queue in queues.Values)
+                foreach (Timer timer in ((ArrayList)queue.GetType().GetField("timer_list", flags).GetValue(queue)).ToArray()) timer.Stop();
         }
 
         // Runs a program of the solution the way its user starts it: under Mono, in the given folder.

@@ -83,8 +83,13 @@ namespace SelveLor.Welcome
         private void StartForm_Shown(object sender, EventArgs e)
         {
             Functions.LogLogin("Start ", "StartForm");
+            // The main window's constructor reads options (Login-User, Logout-Sleep, ...): they are loaded
+            // first when the database exists; ConnectNewDB then connects anew (and creates a new database).
+            DataBases db = ReadSettings();
+            GlobalVars.theDBHost = db.DBHost; GlobalVars.theDBName = db.DBName; GlobalVars.theDBUser = db.DBUser; GlobalVars.theDBPassword = db.DBPassword;
+            MySQLClass.openConnection();
             myHome = new MainForm();
-            if (!MySQLClass.ConnectNewDB(ReadSettings()))
+            if (!MySQLClass.ConnectNewDB(db))
                 return;
             Hide();
             myHome.Show();
