@@ -145,7 +145,7 @@ namespace SelveLor.Home {
                     string toflot = "";
                     int ii = 0;
                     foreach (var notification in loglist) {
-                        toflot = toflot + "'" + notification.Item1 + "'" + ",";
+                        toflot = toflot + notification.Item1 + ",";
                         Welcome.StartForm.myHome.BeginInvoke((MethodInvoker)delegate () {
 
                             SelveLor.Style.CustomAlertBox alert = new SelveLor.Style.CustomAlertBox(AlertMessageClick);
