@@ -488,6 +488,8 @@ namespace Enterprise.Tests
                     SelveLor.Welcome.Globals.FunctionsClass.DeleteFilesOrDir("File|UserFiles/Items/9911_0.png");
                     AdminProgram.Pump(() => Shown() == null, 5000);
                     Assert.Null(Shown());
+                    // A row without a picture is shown without one (Mono's image cell could not take the row's DBNull).
+                    Assert.Null(Find<DataGridView>(screen, "dgv").Rows[0].Cells["Image"].FormattedValue);
                     AdminProgram.Home.TabClose(false);
                 }
             }

@@ -33,6 +33,8 @@ namespace SelveLor.Welcome
             dgv.Bounds = new Rectangle(20, 90, 850, 385);
             ControlsStyle.FormatDgv(dgv);
             if (withImages) dgv.RowTemplate.Height = 80;
+            // A row without a picture (an account, a voucher, an item with none) holds DBNull, which Mono's image cell cannot show.
+            dgv.CellFormatting += (s, e) => { if (e.Value is DBNull) { e.Value = null; e.FormattingApplied = true; } };
             dgv.CellDoubleClick += (s, e) => { if (e.RowIndex >= 0) OpenSelected(); };
             SAVECLK.Click += (s, e) => { if ((SAVECLK.Tag ?? "").ToString().EndsWith("F2")) OpenSelected(); else Search(); };
             CustomButton btn_Search = new CustomButton { Name = "btn_Search", labelText = "بحث", Icon = Properties.Resources.FunSearch };
