@@ -101,44 +101,6 @@ namespace Enterprise.Tests
         }
 
         // A start on a database that exists builds the main window with its options: Logout-Sleep (minutes) logs an
-        // idle user out to the login screen.
-        [Fact]
-        public void AStartOnADatabaseThatExistsLogsAnIdleUserOutAfterLogoutSleep()
-        {
-            MainForm home0 = StartForm.myHome;
-            Users user0 = UserParameter.CurrentUser;
-            string log = StartedProgram.Name + "_log";
-            object lastLog = TestDb.Scalar(log, "SELECT IFNULL(MAX(id), 0) FROM userslog");
-            TestDb.Exec(StartedProgram.Name, "UPDATE systemoptions SET OptionVal = IF(OptionDesc = 'Login-User', '0', 'T|5') WHERE OptionDesc IN ('Login-User', 'Logout-Sleep')");
-            var start = new StartForm();
-            try
-            {
-                start.Show();
-                for (int i = 0; i < 600 && (StartForm.myHome == home0 || !StartForm.myHome.Visible); i++) { Application.DoEvents(); Thread.Sleep(50); }
-                MainForm home = StartForm.myHome;
-                home.tabControl1.TabPages[0].Controls[0].Controls.OfType<Button>().Single().PerformClick();
-                Assert.Equal(1, UserParameter.CurrentUser.UserId);
-                // The timer's tick, as three seconds after six idle minutes.
-                SelveLor.Welcome.Globals.GlobalVars.LastDateUsed = DateTime.Now.AddMinutes(-6);
-                typeof(MainForm).GetMethod("DateTimeTimer_Tick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                    .Invoke(home, new object[] { null, EventArgs.Empty });
-                Assert.Null(UserParameter.CurrentUser);
-                Assert.Equal("Login", home.tabControl1.TabPages[0].Controls[0].Tag);
-            }
-            finally
-            {
-                TestDb.Exec(StartedProgram.Name, "UPDATE systemoptions SET OptionVal = IF(OptionDesc = 'Login-User', '1', 'N') WHERE OptionDesc IN ('Login-User', 'Logout-Sleep')");
-                TestDb.Exec(log, "DELETE FROM userslog WHERE id > " + lastLog);
-                Application.RemoveMessageFilter(StartForm.myHome);
-                if (StartForm.myHome != home0) StartForm.myHome.Dispose();
-                start.Dispose();
-                StartForm.myHome = home0;
-                StartForm.myMain = program.Start;
-                UserParameter.CurrentUser = user0;
-            }
-        }
-
-        // A start on a database that exists builds the main window with its options: Logout-Sleep (minutes) logs an
         // idle user out to the login screen, and Order-Status-Notification has the order statuses polled.
         [Fact]
         public void AStartOnADatabaseThatExistsBuildsTheMainWindowWithItsOptions()
