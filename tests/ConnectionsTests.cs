@@ -459,17 +459,9 @@ namespace Enterprise.Tests
         [Fact]
         public void TheFilesHostKeepsAFileSentToItAndItsWebServerGivesItBackUntilItIsDeleted()
         {
-            int upload = Folder.FreePort(), http = Folder.FreePort();
-            TestDb.Exec(Name, $"UPDATE systemoptions SET OptionVal = '{upload}' WHERE OptionDesc = 'Upload-Port';" +
-                $"UPDATE systemoptions SET OptionVal = '{http}' WHERE OptionDesc = 'Http-Port';" +
-                "INSERT INTO items (ItemId, ItemString, ItemParent) VALUES (9911, 'مصباح', 0);");
-            try
+            TestDb.Exec(Name, "INSERT INTO items (ItemId, ItemString, ItemParent) VALUES (9911, 'مصباح', 0);");
+            WithFilesHost(() =>
             {
-                // The program on the files host (the database's: this machine) keeps the files sent to it once a user has
-                // logged in; first it tells that the web server of its Windows install is not there (the stand-in is).
-                MySQLClass.ConnectNewDB(SelveLor.Welcome.StartForm.ReadSettings());
-                Screens.Answering(AdminProgram.LogIn);
-                using (new HelperServers.Server(http, Directory.CreateDirectory(Path.Combine(program.Dir, "UserFiles")).FullName))
                 using (var picture = new System.Drawing.Bitmap(4, 4))
                 {
                     // An item's picture, sent as its card sends it, is shown by the full search with pictures.
@@ -492,16 +484,13 @@ namespace Enterprise.Tests
                     Assert.Null(Find<DataGridView>(screen, "dgv").Rows[0].Cells["Image"].FormattedValue);
                     AdminProgram.Home.TabClose(false);
                 }
-            }
-            finally
-            {
-                TestDb.Exec(Name, "UPDATE systemoptions SET OptionVal = '0' WHERE OptionDesc IN ('Upload-Port', 'Http-Port'); DELETE FROM items WHERE ItemId = 9911;");
-                SystemOptions.loadOptions();
-            }
+            });
+            TestDb.Exec(Name, "DELETE FROM items WHERE ItemId = 9911;");
         }
 
-        [Fact]
-        public void AVouchersPictureTakenOffIsGoneFromTheFilesHost()
+        // The program on the files host (the database's: this machine) on free ports keeps the files sent to it once a user
+        // has logged in (first it tells that the web server of its Windows install is not there: the stand-in on UserFiles is).
+        void WithFilesHost(Action work)
         {
             int upload = Folder.FreePort(), http = Folder.FreePort();
             TestDb.Exec(Name, $"UPDATE systemoptions SET OptionVal = '{upload}' WHERE OptionDesc = 'Upload-Port';" +
@@ -510,41 +499,48 @@ namespace Enterprise.Tests
             {
                 MySQLClass.ConnectNewDB(SelveLor.Welcome.StartForm.ReadSettings());
                 Screens.Answering(AdminProgram.LogIn);
-                string customer = CoreDatabase.NewAccount("6", "زبون الصور");
                 using (new HelperServers.Server(http, Directory.CreateDirectory(Path.Combine(program.Dir, "UserFiles")).FullName))
-                {
-                    // A receipt with two pictures is saved; the second is taken off and the receipt saved again.
-                    Control screen = AdminProgram.Open("MoneyIn");
-                    Find<Label>(screen, "lbl_AccountID").Text = customer;
-                    Find<TextBox>(screen, "txt_AccountString").Text = "زبون الصور";
-                    Find<Label>(screen, "lblBox1").Text = "1001";
-                    Find<TextBox>(screen, "txt_CashValue").Text = "10";
-                    foreach (string name in new[] { "a.png", "b.png" })
-                    {
-                        using (var picture = new System.Drawing.Bitmap(4, 4)) picture.Save(Path.Combine(program.Dir, name));
-                        AdminProgram.ChoosingFile(Path.Combine(program.Dir, name), () => Save(screen, "btn_AddImage"));
-                    }
-                    Save(screen);
-                    string id = TestDb.Scalar(Name, "SELECT MAX(MoneyId) FROM money").ToString();
-                    string second = Path.Combine(program.Dir, "UserFiles", "InOut" + SelveLor.Global.Vars.DirPrefix, id + "_1.png");
-                    AdminProgram.Pump(() => File.Exists(second), 5000);
-                    Assert.True(File.Exists(second));
-                    Find<ListView>(screen, "lvImages").Items[1].Selected = true;
-                    Save(screen, "btnDeleteSelectedImage");
-                    Save(screen);
-                    AdminProgram.Pump(() => !File.Exists(second), 5000);
-                    AdminProgram.Home.TabClose(false);
-                    // Opened again, it shows the one picture left.
-                    screen = AdminProgram.Open("MoneyIn" + id);
-                    Assert.Equal(1, Find<ListView>(screen, "lvImages").Items.Count);
-                    AdminProgram.Home.TabClose(false);
-                }
+                    work();
             }
             finally
             {
                 TestDb.Exec(Name, "UPDATE systemoptions SET OptionVal = '0' WHERE OptionDesc IN ('Upload-Port', 'Http-Port');");
                 SystemOptions.loadOptions();
             }
+        }
+
+        [Fact]
+        public void AVouchersPictureTakenOffIsGoneFromTheFilesHost()
+        {
+            WithFilesHost(() =>
+            {
+                string customer = CoreDatabase.NewAccount("6", "زبون الصور");
+                // A receipt with two pictures is saved; the second is taken off and the receipt saved again.
+                Control screen = AdminProgram.Open("MoneyIn");
+                Find<Label>(screen, "lbl_AccountID").Text = customer;
+                Find<TextBox>(screen, "txt_AccountString").Text = "زبون الصور";
+                Find<Label>(screen, "lblBox1").Text = "1001";
+                Find<TextBox>(screen, "txt_CashValue").Text = "10";
+                foreach (string name in new[] { "a.png", "b.png" })
+                {
+                    using (var picture = new System.Drawing.Bitmap(4, 4)) picture.Save(Path.Combine(program.Dir, name));
+                    AdminProgram.ChoosingFile(Path.Combine(program.Dir, name), () => Save(screen, "btn_AddImage"));
+                }
+                Save(screen);
+                string id = TestDb.Scalar(Name, "SELECT MAX(MoneyId) FROM money").ToString();
+                string second = Path.Combine(program.Dir, "UserFiles", "InOut" + SelveLor.Global.Vars.DirPrefix, id + "_1.png");
+                AdminProgram.Pump(() => File.Exists(second), 5000);
+                Assert.True(File.Exists(second));
+                Find<ListView>(screen, "lvImages").Items[1].Selected = true;
+                Save(screen, "btnDeleteSelectedImage");
+                Save(screen);
+                AdminProgram.Pump(() => !File.Exists(second), 5000);
+                AdminProgram.Home.TabClose(false);
+                // Opened again, it shows the one picture left.
+                screen = AdminProgram.Open("MoneyIn" + id);
+                Assert.Equal(1, Find<ListView>(screen, "lvImages").Items.Count);
+                AdminProgram.Home.TabClose(false);
+            });
         }
 
         [Fact]

@@ -31,6 +31,19 @@ namespace Enterprise.Tests
         static void MouseDown(Control c, MouseButtons button = MouseButtons.Left) =>
             typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { new MouseEventArgs(button, 1, 1, 1, 0) });
 
+        // The touch screens' drinks: a category (prefix-cat) of a tea (prefix-tea) at 3 and a coffee (prefix-coffee) at 4 of
+        // their price list.
+        static void Drinks(string prefix, string word)
+        {
+            Assert.True(new Items { ItemId = prefix + "-cat", ItemString = "مشروبات " + word, ItemType = "c_cont" }.insert());
+            foreach (var (id, name, price) in new[] { (prefix + "-tea", "شاي " + word, 3.0), (prefix + "-coffee", "قهوة " + word, 4.0) })
+            {
+                Assert.True(new Items { ItemId = id, ItemString = name, ItemType = "a_store", ItemParent = prefix + "-cat" }.insert());
+                new ItemsPrices { PriceListId = 1, ItemId = id, SellPrice = price, BuyPrice = 1, itemunit = "" }.insert();
+            }
+            SelveLor.Classes.Database.SystemOptions.StoreOneOption("Touch-Orders-Price-List", "1");
+        }
+
         // Two notices of new invoices (ConfigFiles/InvSMS.txt: a click prints): a click on one prints its invoice on the
         // invoices' printer (Printer1) and removes that notice only; the notice of an invoice that is not saved stays.
         [Fact]
@@ -742,13 +755,7 @@ namespace Enterprise.Tests
         [Fact]
         public void ATouchSaleOrderIsSavedAsAnOrder()
         {
-            Assert.True(new Items { ItemId = "tso-cat", ItemString = "مشروبات الطلبية", ItemType = "c_cont" }.insert());
-            foreach (var (id, name, price) in new[] { ("tso-tea", "شاي الطلبية", 3.0), ("tso-coffee", "قهوة الطلبية", 4.0) })
-            {
-                Assert.True(new Items { ItemId = id, ItemString = name, ItemType = "a_store", ItemParent = "tso-cat" }.insert());
-                new ItemsPrices { PriceListId = 1, ItemId = id, SellPrice = price, BuyPrice = 1, itemunit = "" }.insert();
-            }
-            SelveLor.Classes.Database.SystemOptions.StoreOneOption("Touch-Orders-Price-List", "1");
+            Drinks("tso", "الطلبية");
             SelveLor.Orders.TouchOrder.ResetVars();
             Control pp = AdminProgram.Open("OrdersTouchSell");
             Screens.Click(Find<Panel>(pp, "PCats").Controls.OfType<Label>().Single(l => l.Tag is Items i && i.ItemId == "tso-cat"));
@@ -814,14 +821,8 @@ namespace Enterprise.Tests
         [Fact]
         public void AHeldTablesLinesAreSavedAsSent()
         {
-            Assert.True(new Items { ItemId = "tht-cat", ItemString = "مشروبات الطاولة", ItemType = "c_cont" }.insert());
-            foreach (var (id, name, price) in new[] { ("tht-tea", "شاي الطاولة", 3.0), ("tht-coffee", "قهوة الطاولة", 4.0) })
-            {
-                Assert.True(new Items { ItemId = id, ItemString = name, ItemType = "a_store", ItemParent = "tht-cat" }.insert());
-                new ItemsPrices { PriceListId = 1, ItemId = id, SellPrice = price, BuyPrice = 1, itemunit = "" }.insert();
-            }
+            Drinks("tht", "الطاولة");
             Assert.True(new SelveLor.Classes.Resources { ResourceString = "طاولة T1", isActive = 'Y', ResourceType = "Room", ResourceF7 = "طاولات" }.insert());
-            SelveLor.Classes.Database.SystemOptions.StoreOneOption("Touch-Orders-Price-List", "1");
             SelveLor.Classes.Database.SystemOptions.StoreOneOption("TouchScreen-UsingTables", "Y");
             SelveLor.Orders.TouchOrder.ResetVars();
             Control pp = AdminProgram.Open("OrdersTouch");

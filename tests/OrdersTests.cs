@@ -82,9 +82,9 @@ namespace Enterprise.Tests
             Assert.Equal("16%", TestDb.Scalar(StartedProgram.Name, "SELECT TaxValue FROM taxes WHERE TaxString = 'ضريبة المبيعات'"));
         }
 
-        // A discount saved twice stays one row, and an edit of it is saved in that row.
+        // A discount saved twice stays one row, an edit of it is saved in that row, and its emptied account is refused.
         [Fact]
-        public void ADiscountSavedTwiceStaysOneRowAndItsEditIsSaved()
+        public void ADiscountSavedTwiceStaysOneRowItsEditIsSavedAndItsEmptiedAccountRefused()
         {
             Control pp = Open("TableDiscounts");
             Control row = pp.Controls.Find("DiscountControl", true).First(r => r.Visible);
@@ -100,26 +100,11 @@ namespace Enterprise.Tests
             Find<TextBox>(row, "DisValue").Text = "7%";
             Find<Button>(pp, "SAVECLK").PerformClick();
             Assert.Equal("7%", Scalar("SELECT GROUP_CONCAT(DiscountValue) FROM discounts WHERE DiscountString = 'خصم الجملة'"));
-        }
-
-        // A saved discount whose purchase account box is emptied is refused: its message shows and the account stays.
-        [Fact]
-        public void ASavedDiscountsEmptiedAccountIsRefused()
-        {
-            Control pp = Open("TableDiscounts");
-            Control row = pp.Controls.Find("DiscountControl", true).First(r => r.Visible && Find<TextBox>(r, "DisString").Text == "");
-            Find<TextBox>(row, "DisString").Text = "خصم الموسم";
-            Find<TextBox>(row, "DisValue").Text = "3%";
-            foreach (string account in new[] { "BuyAccountString", "SellAccountString" })
-            {
-                Find<TextBox>(row, account).Text = "الصندوق";
-                Find<Label>(row, account + "Id").Text = "1001";
-            }
-            Find<Button>(pp, "SAVECLK").PerformClick();
+            // Its purchase account box emptied, it is refused: the message shows and the account stays.
             Find<TextBox>(row, "BuyAccountString").Text = "";
             Find<Button>(pp, "SAVECLK").PerformClick();
             Assert.Contains(pp.Controls.OfType<Label>(), l => l.Text == "أدخل اسم حساب خصم المشتريات");
-            Assert.Equal("1001", Scalar("SELECT BuyAccountId FROM discounts WHERE DiscountString = 'خصم الموسم'"));
+            Assert.Equal("1001", Scalar("SELECT BuyAccountId FROM discounts WHERE DiscountString = 'خصم الجملة'"));
         }
 
         // Rows with a search box (the account types' main account) leave empty rows in sight under the saved ones, so
