@@ -6,7 +6,8 @@ namespace SelveLor.Classes
     /// <summary>
     /// The rows that a new database starts with: the tree of main accounts, the default boxes and
     /// store accounts, the account types of sub (1) and main (2) accounts, the administrator (user 1,
-    /// category 1), currency, project and store 1 and the root item 0.
+    /// category 1), currency, project and store 1, the root item 0 and the words of the program's
+    /// language (ar) that the touch sale's receipt reads (Orders/TouchOrderPrint.cs).
     /// Rows that already exist are kept.
     /// </summary>
     public static partial class DefValues
@@ -21,6 +22,13 @@ namespace SelveLor.Classes
             { "4002", "مردودات المشتريات", "4", "1" }, { "5001", "المشتريات", "5", "1" }, { "5002", "مردودات المبيعات", "5", "1" },
         };
 
+        // word id, word
+        private static readonly string[,] DefWords =
+        {
+            { "ItemName", "اسم الصنف" }, { "Amount", "الكمية" }, { "Price", "السعر" }, { "TotalPrice", "المجموع" },
+            { "Date", "التاريخ" }, { "Dof3a", "الدفعة" }, { "ID", "رقم" }, { "Invoice", "فاتورة" }, { "DiscountValue", "قيمة الخصم" },
+        };
+
         public static void createDefAccounts(MySqlCommand cmd = null)
         {
             cmd = cmd ?? MySQLClass.cmd1;
@@ -33,6 +41,14 @@ namespace SelveLor.Classes
                 cmd.Parameters.AddWithValue("@AccountType", DefAccounts[i, 3]);
                 cmd.CommandText = "INSERT IGNORE INTO accounts (AccountId,AccountString,AccountType,ParentId,ChRange,AccountTitle,EmployeeId,DefCurr,DefStore,DefPrc,DefPrj,IsActive) " +
                     "VALUES (@AccountId,@AccountString,@AccountType,@ParentId,3,0,'0',1,1,1,1,'Y');";
+                cmd.ExecuteNonQuery();
+            }
+            for (int i = 0; i < DefWords.GetLength(0); i++)
+            {
+                cmd.Parameters.Clear();
+                cmd.Parameters.AddWithValue("@WordId", DefWords[i, 0]);
+                cmd.Parameters.AddWithValue("@WordString", DefWords[i, 1]);
+                cmd.CommandText = "INSERT IGNORE INTO words (WordId,LangId,WordString,type) VALUES (@WordId,'ar',@WordString,'');";
                 cmd.ExecuteNonQuery();
             }
             cmd.Parameters.Clear();

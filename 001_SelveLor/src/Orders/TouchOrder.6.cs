@@ -118,6 +118,7 @@ namespace SelveLor.Orders
             else
                 double.TryParse(discountText, out discount);
             total.Text = Math.Round(sum - discount, 2).ToString();
+            PInfo.Tag = total.Text;
             p_Payment_TextChanged(null, null);
             DisplaySecondScreen();
         }

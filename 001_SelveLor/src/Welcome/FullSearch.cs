@@ -66,7 +66,7 @@ namespace SelveLor.Welcome
                 rows.Columns.Add("Image", typeof(Bitmap));
                 foreach (DataRow row in rows.Rows)
                     if (row[0].ToString() == "Item")
-                        row["Image"] = Orders.OrderFunction.Image_Functions.ImageFromServer("http://" + GlobalVars.filesHost + ":" + Vars.HTTPPORT + "/Items/" + row[1] + "_0.png");
+                        row["Image"] = Orders.OrderFunction.Image_Functions.ImageFromServer("http://" + GlobalVars.filesHost + ":" + Vars.HTTPPORT + "/Items" + Vars.DirPrefix + "/" + row[1] + "_0.png");
             }
             dgv.DataSource = rows;
         }
