@@ -159,12 +159,14 @@ namespace Enterprise.Tests
     public class AlveTroTests
     {
         // The number of the printer's last job (CUPS numbers jobs in order; 0 when it has none).
-        internal static int Jobs(string printer)
+        internal static int Jobs(string printer) => JobIds(printer).DefaultIfEmpty(0).Max();
+
+        internal static int[] JobIds(string printer)
         {
             var lpstat = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("lpstat", "-W all -o " + printer) { UseShellExecute = false, RedirectStandardOutput = true });
             string list = lpstat.StandardOutput.ReadToEnd();
             lpstat.WaitForExit();
-            return list.Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries).Select(l => int.Parse(l.Split(' ')[0].Substring(printer.Length + 1))).DefaultIfEmpty(0).Max();
+            return list.Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries).Select(l => int.Parse(l.Split(' ')[0].Substring(printer.Length + 1))).ToArray();
         }
 
         [Fact]

@@ -840,6 +840,29 @@ namespace Enterprise.Tests
             Assert.Equal("7", Scalar($"SELECT SUM(MoneyPos) FROM moneydet WHERE theInvoiceId = {invoice} AND MoneyDetType = 'dofaaBox'"));
             AdminProgram.Home.TabClose(false);
         }
+            // A take-away touch sale of two teas and a coffee of one kitchen (their prop1) saved with its print box ticked on
+        // the new database: the kitchen's receipt goes once to the receipt printer (Printer1) with its lines, its words and
+        // the 10 for payment, and the screen empties for the next sale.
+        [Fact]
+        public void ATouchSalesReceiptIsPrintedWithItsLinesAndTotal()
+        {
+            Drinks("tsr", "الإيصال");
+            Exec("UPDATE items SET prop1 = 'Printer2' WHERE ItemId IN ('tsr-tea', 'tsr-coffee')");
+            SelveLor.Orders.TouchOrder.ResetVars();
+            Control pp = AdminProgram.Open("OrdersTouch");
+            Screens.Click(Find<Panel>(pp, "PCats").Controls.OfType<Label>().Single(l => l.Tag is Items i && i.ItemId == "tsr-cat"));
+            foreach (string id in new[] { "tsr-tea", "tsr-tea", "tsr-coffee" }) MouseDown(Find<Panel>(pp, "PItems").Controls.OfType<Label>().Single(l => l.Tag.ToString().StartsWith(id)));
+            int jobs = AlveTroTests.Jobs("Printer1");
+            Screens.Click(Find<Control>(pp, "btnReport"));
+            Assert.Equal(0, Find<DataGridView>(pp, "dgvItems").Rows.Count);
+            string printed = System.Text.Encoding.UTF8.GetString(Find<Microsoft.Reporting.WinForms.ReportViewer>(pp, "reportViewer1").LocalReport.Render("PDF"));
+            Assert.Single(AlveTroTests.JobIds("Printer1"), id => id > jobs);
+            Assert.Contains("شاي الإيصال\t  \t3\t6", printed);
+            Assert.Contains("قهوة الإيصال\t  \t4\t4", printed);
+            Assert.Contains("total: 10||10.0", printed);
+            Assert.Contains("langForPayment: الدفعة", printed);
+            AdminProgram.Home.TabClose(false);
+        }
             // The point of sale worked by its designed buttons: a pen tapped twice and a book once (their items' buttons),
         // the book's quantity raised and lowered again, then saved for a customer: a paid sale of 2 pens at 3 and a book at 4 (10), its
         // voucher taking the 10 into the money box; the screen empties.
