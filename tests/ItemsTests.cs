@@ -169,7 +169,7 @@ namespace Enterprise.Tests
             Screens.Click(AdminProgram.Find<Control>(tree, "btn_Add"));
             AdminProgram.Pump(null, 300);
             Control card = AdminProgram.Screen;
-            Assert.Equal("ItemName", AdminProgram.Find<Label>(card, "L_TextName").Text);
+            Assert.Equal("اسم الصنف", AdminProgram.Find<Label>(card, "L_TextName").Text);
             var row = AdminProgram.Find<Panel>(card, "PPrices").Controls.OfType<SelveLor.Items.PriceListInfo>().Single(r => r.getItemsPrices().PriceListId == listId);
             Assert.True(row.txt_SellPrice.Visible);
             Control add = AdminProgram.Find<Control>(card, "btn_Add");

@@ -852,6 +852,7 @@ namespace Enterprise.Tests
             Control pp = AdminProgram.Open("OrdersTouch");
             Screens.Click(Find<Panel>(pp, "PCats").Controls.OfType<Label>().Single(l => l.Tag is Items i && i.ItemId == "tsr-cat"));
             foreach (string id in new[] { "tsr-tea", "tsr-tea", "tsr-coffee" }) MouseDown(Find<Panel>(pp, "PItems").Controls.OfType<Label>().Single(l => l.Tag.ToString().StartsWith(id)));
+            Find<CheckBox>(pp, "checkBox1").Checked = true;
             int jobs = AlveTroTests.Jobs("Printer1");
             Screens.Click(Find<Control>(pp, "btnReport"));
             Assert.Equal(0, Find<DataGridView>(pp, "dgvItems").Rows.Count);
