@@ -337,9 +337,123 @@ namespace Enterprise.Tests
             Assert.Equal(1, Find<ComboBox>(pp, "comboBox1").SelectedIndex);
             Assert.Single(Find<Panel>(pp, "PAll").Controls.OfType<Panel>(), p => p.Controls["itemId"]?.Text == "open-pen");
             Assert.Equal("6", Find<TextBox>(pp, "txt_totalAmount").Text);
-            // Opened and not changed, it prints (its report shows) without asking for a save first.
+            // Opened and not changed, it prints (its report shows, from the print choices) without asking for a save first.
             Screens.Click(Find<Control>(pp, "btn_Report"));
+            Screens.Click(Find<Control>(pp, "btn_InvoiceReport"));
             Assert.True(Find<Control>(pp, "InvoiceReport").Visible);
+        }
+
+        // The invoice/order screen opened as name, for customer, with a line of each (item, quantity, price), saved.
+        Control Saved(string name, string customer, params (string item, string quantity, string price)[] lines)
+        {
+            Control pp = Open(name);
+            Find<Label>(pp, "lbl_AccountId").Text = customer;
+            for (int i = 0; i < lines.Length; i++)
+            {
+                Panel line = Find<Panel>(pp, "PAll").Controls.OfType<Panel>().ElementAt(i);
+                Find<Label>(line, "itemId").Text = lines[i].item;
+                Find<TextBox>(line, "T1").Text = lines[i].quantity;
+                Find<TextBox>(line, "T3").Text = lines[i].price;
+            }
+            Screens.Click(Find<Control>(pp, "btn_Save"));
+            Pump();
+            return pp;
+        }
+
+        // The print button of a saved sale of two lines shows the invoice's print choices, not the order's; the receipt
+        // choice puts them away and prints the receipt on the receipt printer (Printer1) with both lines and the total.
+        [Fact]
+        public void ThePrintButtonShowsTheChoicesOfAnInvoiceAndItsReceiptPrints()
+        {
+            string customer = CoreDatabase.NewAccount("6", "زبون الطباعة");
+            CoreDatabase.NewItem("prn-pen", "قلم الطباعة");
+            CoreDatabase.NewItem("prn-book", "دفتر الطباعة");
+            Control pp = Saved("InvoicesSellNew", customer, ("prn-pen", "2", "3"), ("prn-book", "1", "5"));
+            Screens.Click(Find<Control>(pp, "btn_Report"));
+            Assert.True(Find<Panel>(pp, "PInvoiceReportType").Visible);
+            Assert.False(Find<Panel>(pp, "POrderReportType").Visible);
+            int jobs = AlveTroTests.Jobs("Printer1");
+            typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(Find<Button>(pp, "btn_RepNew"), new object[] { new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0) });
+            Assert.False(Find<Panel>(pp, "PInvoiceReportType").Visible);
+            Assert.Contains(AlveTroTests.JobIds("Printer1"), id => id > jobs);
+            string printed = System.Text.Encoding.UTF8.GetString(Find<Microsoft.Reporting.WinForms.ReportViewer>(pp, "InvoiceReport").LocalReport.Render("PDF"));
+            Assert.Contains("قلم الطباعة\t2.0\t3.0\t6.0", printed);
+            Assert.Contains("دفتر الطباعة\t1.0\t5.0\t5.0", printed);
+            Assert.Contains("total: 11.0|", printed);
+        }
+
+        // A saved order of two lines becomes a sale from its Invoice button, once the question is agreed: the invoice
+        // holds both lines and its voucher, the order goes to the archive marked invoiced.
+        [Fact]
+        public void ASavedOrderBecomesAnInvoiceFromItsInvoiceButton()
+        {
+            string customer = CoreDatabase.NewAccount("6", "زبون الفوترة");
+            CoreDatabase.NewItem("toinv-pen", "قلم الفوترة");
+            CoreDatabase.NewItem("toinv-book", "دفتر الفوترة");
+            Control pp = Saved("OrdersSellNew", customer, ("toinv-pen", "2", "3"), ("toinv-book", "1", "5"));
+            string order = Scalar($"SELECT MAX(OrderId) FROM orders WHERE theAccountId = '{customer}'");
+            Screens.Answering(() => Screens.Click(Find<Control>(pp, "btn_Invoice")), f => ((Button)f.Controls["btn_Ok"]).PerformClick());
+            Assert.Equal("0", Scalar($"SELECT COUNT(*) FROM orders WHERE OrderId = {order}"));
+            Assert.Contains("تمت الفوترة", Scalar($"SELECT OrderNote FROM archivedorders WHERE OrderId = {order}"));
+            string invoice = Scalar($"SELECT MAX(InvoiceId) FROM invoices WHERE theAccountId = '{customer}' AND InvoiceType = 'Sell'");
+            Assert.Equal("-2.000000|3,-1.000000|5", Scalar($"SELECT GROUP_CONCAT(CONCAT(Quantity, '|', Price) ORDER BY Price) FROM invoicesdet WHERE theInvoiceId = {invoice}"));
+            Assert.Equal("11", Scalar($"SELECT SUM(MoneyPos) FROM moneydet WHERE theInvoiceId = {invoice} AND theAccountId = '{customer}'"));
+        }
+
+        // An order's Delete asks first: refused, the order stays; agreed, it goes to the archive with its line and its
+        // tab closes.
+        [Fact]
+        public void AnOrderIsDeletedToTheArchiveOnceItsQuestionIsAgreed()
+        {
+            string customer = CoreDatabase.NewAccount("6", "زبون الحذف");
+            CoreDatabase.NewItem("del-pen", "قلم الحذف");
+            Control pp = Saved("OrdersSellNew", customer, ("del-pen", "4", "2"));
+            string order = Scalar($"SELECT MAX(OrderId) FROM orders WHERE theAccountId = '{customer}'");
+            Screens.Answering(() => Screens.Click(Find<Control>(pp, "btn_DeleteOrder")));
+            Assert.Equal("1", Scalar($"SELECT COUNT(*) FROM orders WHERE OrderId = {order}"));
+            Screens.Answering(() => Screens.Click(Find<Control>(pp, "btn_DeleteOrder")), f => ((Button)f.Controls["btn_Ok"]).PerformClick());
+            Assert.Equal("0|del-pen", Scalar($"SELECT CONCAT((SELECT COUNT(*) FROM orders WHERE OrderId = {order}), '|', theItemId) FROM archivedordersdet WHERE theOrderId = {order}"));
+            // The main window takes the closed tab away after the click.
+            for (int i = 0; i < 20 && home.tabControl1.TabPages.Cast<TabPage>().Any(t => t.Controls.Contains(pp)); i++) Pump();
+            Assert.DoesNotContain(home.tabControl1.TabPages.Cast<TabPage>(), t => t.Controls.Contains(pp));
+        }
+
+        // With option Invoice-Allow-InOut a sale shows its receipt among its tabs; a cheque typed in the receipt's cheques
+        // tab is saved with the invoice, in a receipt tied to it, and held in the cheques' box.
+        [Fact]
+        public void WithTheInvoicesVoucherOptionASaleKeepsTheChequeOfItsReceipt()
+        {
+            SelveLor.Classes.Database.SystemOptions.StoreOneOption("Invoice-Allow-InOut", "Y");
+            try
+            {
+                string customer = CoreDatabase.NewAccount("6", "زبون الشيك");
+                CoreDatabase.NewItem("chq-pen", "قلم الشيك");
+                TestDb.Exec(StartedProgram.Name, "INSERT INTO banks (BankString) VALUES ('بنك الفاتورة')");
+                Control pp = Open("InvoicesSellNew");
+                Find<Label>(pp, "lbl_AccountId").Text = customer;
+                Panel line = Find<Panel>(pp, "PAll").Controls.OfType<Panel>().First();
+                Find<Label>(line, "itemId").Text = "chq-pen";
+                Find<TextBox>(line, "T1").Text = "5";
+                Find<TextBox>(line, "T3").Text = "2";
+                var tabs = Find<SelveLor.Orders.TabControl>(pp, "PTab");
+                tabs.SelectTab(Functions.getLangStr("MoneyIn"));
+                Pump();
+                Find<Label>(pp, "lblBox2").Text = "1001";
+                tabs.SelectTab(Functions.getLangStr("ChecksM", ""));
+                Pump();
+                Control row = pp.Controls.Find("txt_checkNo", true)[0].Parent;
+                Find<TextBox>(row, "txt_checkNo").Text = "556677";
+                Find<ComboBox>(row, "cmb_Bank").SelectedIndex = 0;
+                Find<TextBox>(row, "txt_CheckMoney").Text = "10";
+                Screens.Click(Find<Control>(pp, "btn_Save"));
+                Pump();
+                string invoice = Scalar($"SELECT MAX(InvoiceId) FROM invoices WHERE theAccountId = '{customer}'");
+                string receipt = Scalar($"SELECT MAX(m.MoneyId) FROM money AS m JOIN moneydet AS d ON d.MoneyId = m.MoneyId WHERE m.MoneyType = 'MoneyIn' AND d.theInvoiceId = {invoice}");
+                Assert.Equal("556677|10|In", Scalar($"SELECT CONCAT(ChId, '|', CheckValue, '|', Status) FROM checksdet WHERE MoneyId = {receipt} * 10 + 1"));
+                Assert.Equal("10", Scalar($"SELECT SUM(MoneyPos) FROM moneydet WHERE MoneyId = {receipt} AND theAccountId = '1001'"));
+            }
+            finally { SelveLor.Classes.Database.SystemOptions.StoreOneOption("Invoice-Allow-InOut", "N"); }
         }
             // The list of invoices shows a saved sale with its value and counts it in the sales'
         // total; a double click on it opens the invoice.

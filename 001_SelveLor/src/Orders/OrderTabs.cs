@@ -9,7 +9,8 @@ namespace SelveLor.Orders
     /// The tabs of the invoice/order screen (its PTab): the item lines first (the panel that holds
     /// PAll and its scroll arrows), then the document's other fields (PInformation), its extra
     /// costs (P_Costs), its attachments (PImages), and, when their options are on, the linked
-    /// orders (P_OrderConnect), the employees (P_Employee) and an order's status log (P_StatusLog).
+    /// orders (P_OrderConnect), the employees (P_Employee), an order's status log (P_StatusLog) and an
+    /// invoice's receipt or payment voucher (inOutForm).
     /// </summary>
     public class OrderTabs
     {
@@ -28,6 +29,15 @@ namespace SelveLor.Orders
                 Add(tabs, form.P_Employee, Functions.getLangStr("Employees"));
             if (!form.isInvoice && form.order != null)
                 Add(tabs, form.P_StatusLog, Functions.getLangStr("Status"));
+            if (form.isInvoice && form.allowInOut)
+            {
+                // The invoice's voucher (option Invoice-Allow-InOut): a payment for what comes in, a receipt
+                // for the rest; its details tab stands here and adds its cheques' tabs when it first shows,
+                // and the invoice's save saves it (performSave).
+                string type = (form.isbuy ? Enums.MoneyType.MoneyOut : Enums.MoneyType.MoneyIn).ToString();
+                form.inOutForm = new Money.InOut(type, Classes.Money.getInOutIdFromInvoice(form.invoice?.InvoiceId ?? 0).ToString(), true, form.LogId, true);
+                Add(tabs, form.inOutForm.P6, Functions.getLangStr(type));
+            }
         }
 
         private static void Add(TabControl tabs, Control panel, string title)

@@ -431,17 +431,43 @@ namespace SelveLor.Orders
         }
 
         /// <summary>
-        /// Print: an invoice prints its report (btnInvoiceReport_Click, the report of its kind),
-        /// a consignment its consignment report, an order its order report.
+        /// Print: shows, over the print button, the print choices of the document's kind (those of
+        /// an invoice, which hold the consignment's reports too, or of an order); each choice's
+        /// handler hides them and prints. A second press puts them away.
         /// </summary>
         public void reportFun(object sender, EventArgs e)
         {
-            if (isInvoice)
-                btnInvoiceReport_Click(sender, e);
-            else if (isConsignment)
-                btnConsignmentReport_Click(sender, e);
+            Panel choices = isInvoice || isConsignment ? PInvoiceReportType : POrderReportType;
+            if (choices.Visible)
+            {
+                choices.Visible = false;
+                return;
+            }
+            ControlsStyle.PanelBackground(choices, 0, 4);
+            choices.BackColor = ControlsStyle.getColor(0, 20);
+            foreach (Control c in choices.Controls) c.ForeColor = Color.White;
+            choices.Location = new Point(btn_Report.Left - (choices.Width - btn_Report.Width) / 2, btn_Report.Top - choices.Height - 10);
+            choices.Visible = true;
+            choices.BringToFront();
+        }
+
+        /// <summary>
+        /// Delete of an order: after the user agrees, the saved order goes to the archive
+        /// (Orders.delete) and its tab closes.
+        /// </summary>
+        public void btn_DeleteOrder_Click(object sender, EventArgs e)
+        {
+            if (Vars.DisplayApp || order != null && order.archived) return;
+            if (order == null)
+            {
+                ControlsStyle.StatusBarStyle(PP, Functions.getLangStr("SaveFirst"), true);
+                return;
+            }
+            if (!ScreenMessages.GetPanel("حذف الطلبية", "هل ترغب في حذف الطلبية الحالية", true, true)) return;
+            if (order.delete())
+                StartForm.myHome.TabClose(false);
             else
-                button1_MouseDown(sender, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+                ControlsStyle.StatusBarStyle(PP, Functions.getLangStr("Error"), true);
         }
 
         /// <summary>Puts away what a report showed: the report viewer goes, the lines and the header come back.</summary>

@@ -107,7 +107,9 @@ namespace SelveLor.Orders.OrderFunction
             menu.Items.Add(delete);
             menu.Items.Add(details);
             LNumber.ContextMenuStrip = menu;
-            LNumber.Click += (s, e) => form.mainItemSelect(p);
+            // The left button marks the line; under Mono the right one, which opens the menu, raises the
+            // click too, and the mark's change of border then takes the menu away.
+            LNumber.MouseClick += (s, e) => { if (e.Button == MouseButtons.Left) form.mainItemSelect(p); };
 
             new A_Searcher(p, form.PP, itemType, itemId, lblBarCode, T1, "Item", 4, 4, 0, false, false, true, true, null, null, null, form);
 
