@@ -35,7 +35,7 @@ namespace SelveLor.Itqan2024.Helper24
             if (itemControl.lbl_ItemId.Text == "")
                 return;
             // Pic_img_Click opens this same URL, so both must change together.
-            if (Uri.TryCreate("http://" + GlobalVars.filesHost + ":" + Vars.HTTPPORT + "/Items/" + itemControl.lbl_ItemId.Text + "_0.png",
+            if (Uri.TryCreate("http://" + GlobalVars.filesHost + ":" + Vars.HTTPPORT + "/Items" + Vars.DirPrefix + "/" + itemControl.lbl_ItemId.Text + "_0.png",
                               UriKind.Absolute, out var u))
             {
                 var request = System.Net.WebRequest.Create(u);
@@ -143,7 +143,7 @@ namespace SelveLor.Itqan2024.Helper24
             try
             {
 
-                var a = "http://" + GlobalVars.filesHost + ":" + Vars.HTTPPORT + "/Items/" + itemControl.lbl_ItemId.Text + "_0.png";
+                var a = "http://" + GlobalVars.filesHost + ":" + Vars.HTTPPORT + "/Items" + Vars.DirPrefix + "/" + itemControl.lbl_ItemId.Text + "_0.png";
                 System.Diagnostics.Process.Start(a);
             }
             catch { }

@@ -16,6 +16,8 @@ public class PrintOptions
     public static void Save(string path, PrintOptions opts)
     {
         var json = JsonConvert.SerializeObject(opts, Formatting.Indented);
+        // A new install has no UserFiles/TempFiles yet.
+        Directory.CreateDirectory(Path.GetDirectoryName(path.Replace('\\', '/')));
         File.WriteAllText(path, json);
     }
 
