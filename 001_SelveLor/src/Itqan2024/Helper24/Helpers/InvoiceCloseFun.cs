@@ -33,7 +33,7 @@ namespace SelveLor.Itqan2024.Helper24.Helpers
 
         /// <summary>
         /// Asks, then closes the saved invoice: its costs are linked (CostLinkingHelper.DoCostLinking,
-        /// the entry point of closing an invoice) and it is marked closed. Returns whether it is closed.
+        /// the entry point of closing an invoice), it is marked closed and its voucher takes their cost. Returns whether it is closed.
         /// </summary>
         public async Task<bool> CloseInvoice()
         {
@@ -48,6 +48,10 @@ namespace SelveLor.Itqan2024.Helper24.Helpers
                 Messages.ShowError(form, "أعد المحاولة");
                 return false;
             }
+            // The voucher is built again as a closed invoice's (MoneyHelper), with the cost that closing linked.
+            form.totalCost = linked.totalCost;
+            if (await MoneyHelper.PutMoneyData(form, form.money.MoneyUserId))
+                form.money.Update(form.DB24.cmd24, "money", "moneydet");
             await StyleAndDefault.InvoiceClosedStyle(form);
             return true;
         }
