@@ -468,6 +468,14 @@ namespace SelveLor.Classes
         }
 
         /// <summary>
+        /// The serials kept for one invoice line, as the 2024 screens' lines hold them: one entry a
+        /// serial, +1 in and -1 sold.
+        /// </summary>
+        public static List<ItemSerialNew> GetListSerialInvDetItemId(long invoiceId, int invoiceDetId, string itemId) =>
+            GetItemserialBy3Parameter(invoiceId, invoiceDetId, itemId).ConvertAll(it => new ItemSerialNew { SerialString = it.SerialString, InvId = it.InvoiceId,
+                DetId = it.InvoiceDetId, ItemId = it.ItemId, InvType = it.Status, EndDate = it.EndDate, Quantity = it.Status == "Sell" ? -1 : 1 });
+
+        /// <summary>
         /// Only rows of this invoice that a later invoice has already consumed, that is,
         /// UsedInvoice other than 0.
         /// </summary>

@@ -379,7 +379,7 @@ namespace SelveLor.Itqan2024.Controls
             {
 
                 if (itemControl.form.formType == Global24.FormType.Invoice)
-                    listInvSerials = ItemSerialNew.GetItemserialAsListStringDate(id, itemControl.OrderDet.DetId.ToString(), itemControl.lbl_ItemId.Text, itemControl.form.DB24.cmd24);
+                    listInvSerials = ItemSerial.GetListSerialInvDetItemId(id, itemControl.OrderDet.DetId, itemControl.lbl_ItemId.Text);
                 else
                     listOrderSerials = OrderItemSerial.GetItemserialAsListStringDate(id, itemControl.OrderDet.DetId.ToString(), itemControl.lbl_ItemId.Text, itemControl.form.DB24.cmd24);
 
@@ -389,7 +389,7 @@ namespace SelveLor.Itqan2024.Controls
             else
             {
                 if (itemControl.form.formType == Global24.FormType.Invoice)
-                    listInvSerials = ItemSerialNew.GetListSerialInvDetItemId(id, itemControl.OrderDet.DetId.ToString(), itemControl.lbl_ItemId.Text, itemControl.form.DB24.cmd24);
+                    listInvSerials = ItemSerial.GetListSerialInvDetItemId(id, itemControl.OrderDet.DetId, itemControl.lbl_ItemId.Text);
                 else
                     listOrderSerials = OrderItemSerial.GetListSerialInvDetItemId(id, itemControl.OrderDet.DetId.ToString(), itemControl.lbl_ItemId.Text, itemControl.form.DB24.cmd24);
             }

@@ -29,6 +29,9 @@ namespace SelveLor.Itqan2024.Helper24
 
             InitializeComponent();
             this.itemControl = itemControl;
+            // The line's serials are those of its lists, which the save reads.
+            itemControl.txt_Serial.Tag = string.Join(Environment.NewLine, itemControl.form.formType == Global24.FormType.Order
+                ? itemControl.OrderItemSerialList.Select(it => it.SerialString) : itemControl.ItemSerialList.Select(it => it.SerialString));
             dgv.Tag = "";
             PP.BackColor = ControlsStyle.getColor(0, 0);
             ControlsStyle.PanelBackground(P1, 1);
@@ -379,6 +382,13 @@ namespace SelveLor.Itqan2024.Helper24
                 StrSer = StrSer.Trim();
                 itemControl.txt_Serial.Text = first;
                 itemControl.txt_Serial.Tag = StrSer;
+                // One entry a serial, as FindInsert makes them: in +1, sold -1.
+                string[] serials = StrSer.Split(new string[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
+                int sign = itemControl.form.opType == OpType.Sell ? -1 : 1;
+                if (itemControl.form.formType == Global24.FormType.Order)
+                    itemControl.OrderItemSerialList = serials.Select(it => new OrderItemSerial { SerialString = it, ItemId = itemControl.item.ItemId, Quantity = sign }).ToList();
+                else
+                    itemControl.ItemSerialList = serials.Select(it => new ItemSerialNew { SerialString = it, ItemId = itemControl.item.ItemId, Quantity = sign }).ToList();
                 // The quantity follows the counter, which CountRows sets to all rows for purchases
                 // and to ticked rows otherwise. Orders keep their own quantity.
                 if(itemControl.form.formType != Global24.FormType.Order)

@@ -523,7 +523,7 @@ namespace SelveLor.Itqan2024.Scroller
                 // removed list is emptied, because earlier removals are now saved.
                 if (scroller.form.formType == Global24.FormType.Invoice && scroller.form.ProcessType == ProcessType.Edit && dic.ContainsKey("Serials"))
                 {
-                    dic["Serials"] = ItemSerialNew.GetListSerialInvDetItemId(odet.theOrderId, odet.DetId.ToString(), odet.theItemId, scroller.form.DB24.cmd24);
+                    dic["Serials"] = ItemSerial.GetListSerialInvDetItemId(odet.theOrderId, odet.DetId, odet.theItemId);
                     dic["SerialsRemoved"] = new List<ItemSerialNew>();
                 }
                 if (scroller.form.formType == Global24.FormType.Order && scroller.form.ProcessType == ProcessType.Edit && dic.ContainsKey("OSerials"))

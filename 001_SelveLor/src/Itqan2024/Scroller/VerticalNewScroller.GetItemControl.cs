@@ -347,7 +347,7 @@ namespace SelveLor.Itqan2024.Scroller
                         if (!DicInvSerial.ContainsKey(listorder.Count + 1))
                             DicInvSerial.Add(listorder.Count + 1, new List<ItemSerialNew>());
 
-                        DicInvSerial[listorder.Count + 1].Add(itemSerNew);
+                        DicInvSerial[listorder.Count + 1].Add(serialNew);
                     }
                 }
                 long id = scroller.form.invoice != null ? scroller.form.invoice.InvoiceId : 0;

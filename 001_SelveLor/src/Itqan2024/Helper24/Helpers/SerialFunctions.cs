@@ -39,18 +39,18 @@ namespace SelveLor.Itqan2024.Helper24.Helpers
             {
                 // The current invoice id is passed so the invoice's own saved serials are not
                 // counted as duplicates.
-                if (ItemSerialNew.CheckIFExist(ItemId, SerialStr, form.opType.ToString(), form.invoice != null ? form.invoice.InvoiceId.ToString() : "", "", form.DB24.cmd24))
+                if (ItemSerial.CheckIFExist(ItemId, SerialStr, form.opType.ToString(), form.invoice != null ? form.invoice.InvoiceId.ToString() : "", "", form.DB24.cmd24))
                     return "تم إضافة هذا السيريال في فاتورة أخرى لصنف ( " + ItemString + " )";
             }
             else
             {
-                ItemSerialNew serial;
+                ItemSerial serial;
                 // An invoice that is already saved passes its id so the serials it holds still
                 // count as available. A new invoice passes 0.
                 if (form.invoice != null && form.invoice.InvoiceId > 0)
-                    serial = ItemSerialNew.GetItemserialAvailable(SerialStr.Trim(), form.invoice.InvoiceId, form.DB24.cmd24);
+                    serial = ItemSerial.GetItemserialAvailable(SerialStr.Trim(), form.invoice.InvoiceId, form.DB24.cmd24);
                 else
-                    serial = ItemSerialNew.GetItemserialAvailable(SerialStr.Trim(), 0, form.DB24.cmd24);
+                    serial = ItemSerial.GetItemserialAvailable(SerialStr.Trim(), 0, form.DB24.cmd24);
                 if (serial == null)
                     return "السيريال " + SerialStr + " غير متوفر لصنف ( " + ItemString + " )";
             }
