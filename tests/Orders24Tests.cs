@@ -10,6 +10,7 @@ using SelveLor.Global;
 using SelveLor.Home;
 using SelveLor.Itqan2024;
 using SelveLor.Itqan2024.Controls;
+using SelveLor.Itqan2024.Helper24;
 using SelveLor.Itqan2024.Production;
 using SelveLor.Itqan2024.Production.Stage2;
 using SelveLor.Itqan2024.SubItem;
@@ -337,8 +338,10 @@ namespace Enterprise.Tests
             Assert.Equal(id, chosen.Text);
         }
 
+        // Serials typed in a line's Serials panel (its menu) are kept with the buy invoice, shown when it is
+        // reopened, offered on a sale and, once sold there, kept with the sale and no longer offered.
         [Fact]
-        public void TheSerialsOfABuyInvoiceAreSavedWithIt()
+        public void SerialsTypedOnABuyInvoiceAreKeptThenOfferedAndSoldOnASale()
         {
             Assert.True(new ItemsTypes24 { ItemTypeId = "s_serial", ItemTypeString = "سيريال", Serial = Enums.Serial.Serial }.insert());
             Assert.True(new Items { ItemId = "104", ItemString = "هاتف", ItemType = "s_serial" }.insert());
@@ -347,12 +350,104 @@ namespace Enterprise.Tests
             form.txt_AccountString.Text = "مورد";
             form.lbl_AccId.Text = program.Supplier;
             Itqan2024Program.FillLine(form, 0, "104", "1", "100");
-            form.ItemVScroll.MyControl[0].ItemSerialList.Add(new ItemSerialNew { SerialString = "SN-7", ItemId = "104" });
+            var panel = new SerialPanel(form.ItemVScroll.MyControl[0]);
+            panel.Show();
+            Screens.Click(panel.btn_txtStr);
+            panel.txt_SerialsLines.Text = "SN1" + Environment.NewLine + "SN2";
+            Screens.Click(panel.btn_Save);
+            DataGridView rows = Serials(panel);
+            Itqan2024Program.Pump(() => rows.Rows.Count == 2);
+            Screens.Click(panel.btn_Save);
+            Assert.Equal("2", form.ItemVScroll.MyControl[0].txt_Quantity.Text);
             Screens.Click(form.btn_Save);
             Itqan2024Program.Pump(() => form.ProcessType == SelveLor.Itqan2024.Global24.ProcessType.Edit);
+            long bought = form.invoice.InvoiceId;
+            Assert.Equal(2L, Convert.ToInt64(Scalar($"SELECT COUNT(*) FROM itemserials WHERE InvoiceId = {bought} AND InvoiceDetId = 1 AND ItemId = '104' AND Status = 'Buy' AND SerialString IN ('SN1', 'SN2')")));
+
+            form = program.Open("InvoicesBuy2024|" + bought + "|");
+            rows = Serials(new SerialPanel(form.ItemVScroll.MyControl[0]));
+            Assert.Equal(new[] { "SN1", "SN2" }, rows.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].Value.ToString()).OrderBy(v => v));
+
+            form = program.Open("InvoicesSell2024");
+            form.txt_AccountString.Text = "زبون";
+            form.lbl_AccId.Text = program.Customer;
+            Itqan2024Program.FillLine(form, 0, "104", "1", "150");
+            panel = new SerialPanel(form.ItemVScroll.MyControl[0]);
+            panel.Show();
+            rows = Serials(panel);
+            Itqan2024Program.Pump(() => rows.Rows.Count == 2);
+            rows.Rows.Cast<DataGridViewRow>().Single(r => r.Cells[1].Value.ToString() == "SN1").Cells[0].Value = true;
+            Screens.Click(panel.btn_Save);
+            Screens.Click(form.btn_Save);
+            Itqan2024Program.Pump(() => form.ProcessType == SelveLor.Itqan2024.Global24.ProcessType.Edit);
+            long sold = form.invoice.InvoiceId;
+            Assert.Equal("SN1", Scalar($"SELECT SerialString FROM itemserials WHERE InvoiceId = {sold} AND ItemId = '104' AND Status = 'Sell'"));
+            Assert.Equal(sold, Convert.ToInt64(Scalar($"SELECT UsedInvoice FROM itemserials WHERE InvoiceId = {bought} AND SerialString = 'SN1'")));
+
+            form = program.Open("InvoicesSell2024");
+            Itqan2024Program.FillLine(form, 0, "104", "1", "150");
+            rows = Serials(new SerialPanel(form.ItemVScroll.MyControl[0]));
+            Itqan2024Program.Pump(() => rows.Rows.Count > 0, 3);
+            Assert.Equal("SN2", rows.Rows.Cast<DataGridViewRow>().Single().Cells[1].Value);
+        }
+
+        static DataGridView Serials(SerialPanel panel) =>
+            (DataGridView)typeof(SerialPanel).GetField("dgv", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(panel);
+
+        // The line number's menu shows the item's quantities (ItemQuantities): its name and what the store holds.
+        [Fact]
+        public void TheLineMenuShowsTheQuantitiesOfItsItem()
+        {
+            string item = CoreDatabase.NewItem("105", "صنف كميات");
+            Assert.True(new ItemUnitEquivalent { theItemId = item, ItemUnit = "حبة", Quantity = 1, Barcode = item }.insert());
+            CoreDatabase.Invoice("Buy", program.Supplier, (item, 7, 2));
+            Orders24 form = program.Open("InvoicesSell2024");
+            Itqan2024Program.FillLine(form, 0, item, "1", "5");
+            ItemQuantity shown = null;
+            string name = "", store = "";
+            var timer = new System.Windows.Forms.Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                if ((shown = Application.OpenForms.OfType<ItemQuantity>().FirstOrDefault()) == null) return;
+                timer.Stop();
+                name = shown.txt_ItemName.Text;
+                store = ((TextBox)typeof(ItemQuantity).GetField("txt_CurrentStoreSelected", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(shown)).Text;
+                // Back: a click anywhere on the panel.
+                Screens.Click(shown.Controls[0]);
+            };
+            timer.Start();
+            form.ItemVScroll.MyControl[0].L_Number.ContextMenuStrip.Items[0].PerformClick();
+            Assert.NotNull(shown);
+            Assert.Contains("صنف كميات", name);
+            Assert.Equal("7", store);
+            Assert.False(shown.Visible);
+        }
+
+        // Closing a sale links its cost (bought at 3 on a closed buy invoice) and its voucher carries it:
+        // the store gives it and the cost of goods takes it.
+        [Fact]
+        public void AClosedSaleHasTheCostItLinkedInItsVoucher()
+        {
+            string item = CoreDatabase.NewItem("106", "صنف مغلق");
+            Assert.True(new ItemUnitEquivalent { theItemId = item, ItemUnit = "حبة", Quantity = 1, Barcode = item }.insert());
+            Orders24 form = null;
+            foreach (var (name, account, price) in new[] { ("InvoicesBuy2024", program.Supplier, "3"), ("InvoicesSell2024", program.Customer, "5") })
+            {
+                form = program.Open(name);
+                form.lbl_AccId.Text = account;
+                Itqan2024Program.FillLine(form, 0, item, "4", price);
+                Screens.Click(form.btn_Save);
+                Itqan2024Program.Pump(() => form.ProcessType == SelveLor.Itqan2024.Global24.ProcessType.Edit);
+                Itqan2024Program.AnswerYes();
+                Screens.Click(form.btn_CLose);
+                Itqan2024Program.Pump(() => SelveLor.Itqan2024.Helper24.Helpers.InvoiceCloseFun.IsInvoiceClosed(form));
+                Assert.True(SelveLor.Itqan2024.Helper24.Helpers.InvoiceCloseFun.IsInvoiceClosed(form));
+            }
             long id = form.invoice.InvoiceId;
-            Assert.NotEqual(0, id);
-            Assert.Equal("SN-7", Scalar($"SELECT SerialString FROM itemserials WHERE InvoiceId = {id} AND InvoiceDetId = 1 AND ItemId = '104' AND Status = 'Buy'"));
+            Assert.Equal(12.0, Convert.ToDouble(Scalar($"SELECT SUM(MoneyNeg) FROM moneydet WHERE theInvoiceId = {id} AND MoneyDetType = '2'")));
+            Assert.Equal(12.0, Convert.ToDouble(Scalar($"SELECT SUM(MoneyPos) FROM moneydet WHERE theInvoiceId = {id} AND MoneyDetType = '4'")));
+            Assert.Equal(20.0, Convert.ToDouble(Scalar($"SELECT SUM(MoneyPos) FROM moneydet WHERE theInvoiceId = {id} AND theAccountId = '{program.Customer}'")));
+            Assert.Equal(0.0, Convert.ToDouble(Scalar($"SELECT SUM(MoneyPos - MoneyNeg) FROM moneydet WHERE theInvoiceId = {id}")));
         }
 
         [Fact]
