@@ -1,7 +1,11 @@
 // Stand-in for the ReportViewer control of Microsoft.Reporting.WinForms (not served by any registry here): a
 // plain stand-in. RefreshReport shows the local report's data as plain grids, one tab for the parameters and
-// one for each data source, so that a user sees the report's data; nothing is laid out from an .rdlc file.
+// one for each data source, so that a user sees the report's data; nothing is laid out from an .rdlc file. Its
+// toolbar's Print prints the report's page (LocalReport.Render("IMAGE")) on the default printer.
 using System.Data;
+using System.Drawing;
+using System.Drawing.Printing;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 
@@ -14,6 +18,19 @@ namespace Microsoft.Reporting.WinForms
         public ReportViewer()
         {
             Controls.Add(tabs);
+            var tools = new ToolStrip { Dock = DockStyle.Top };
+            tools.Items.Add("Print", null, (s, e) => Print());
+            Controls.Add(tools);
+        }
+
+        private void Print()
+        {
+            using (Image page = Image.FromStream(new MemoryStream(LocalReport.Render("IMAGE"))))
+            using (var doc = new PrintDocument())
+            {
+                doc.PrintPage += (s, e) => e.Graphics.DrawImage(page, e.MarginBounds.Location);
+                doc.Print();
+            }
         }
 
         public LocalReport LocalReport { get; private set; } = new LocalReport();

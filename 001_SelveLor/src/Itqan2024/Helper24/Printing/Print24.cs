@@ -84,6 +84,7 @@ namespace SelveLor.Itqan2024.Helper24.Printing
                 new ReportParameter("Note", form.txt_Note.Text),
             });
             form.report.RefreshReport();
+            form.report.Size = new System.Drawing.Size(form.PP.ClientSize.Width - 2 * form.report.Left, form.btn_Print.Top - form.report.Top - 5);
             form.report.Visible = true;
             form.report.BringToFront();
             form.LLL.Visible = false;
