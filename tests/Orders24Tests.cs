@@ -189,6 +189,32 @@ namespace Enterprise.Tests
             Assert.Equal(0.0, Convert.ToDouble(Scalar($"SELECT SUM(MoneyPos - MoneyNeg) FROM moneydet WHERE theInvoiceId = {id}")));
         }
 
+        // The tax and discount chosen on a new invoice: their values and accounts are taken before the totals.
+        [Fact]
+        public void ANewInvoiceTakesTheTaxAndDiscountChosen()
+        {
+            string taxAccount = CoreDatabase.NewAccount("0", "ضريبة"), discountAccount = CoreDatabase.NewAccount("0", "خصم");
+            Assert.True(new Taxes { TaxString = "VAT10", TaxType = Taxes.Type.accTaxesExclusive, TaxValue = "10%", AccountId = taxAccount }.insert());
+            Assert.True(new Discounts { DiscountString = "Disc5", DiscountType = Discounts.Type.accDiscountsExclusive, DiscountValue = "5", SellAccountId = discountAccount }.insert());
+            Orders24 form = program.Open("InvoicesSell2024");
+            form.txt_AccountString.Text = "زبون";
+            form.lbl_AccId.Text = program.Customer;
+            Itqan2024Program.FillLine(form, 0, program.Item1, "4", "5");
+            Itqan2024Program.FillLine(form, 1, program.Item2, "2", "12");
+            form.cmb_TaxType.SelectedIndex = 1;
+            form.cmb_DiscType.SelectedIndex = 1;
+            Itqan2024Program.Pump(() => form.txt_TAmount.Text == "42.90", 5);
+            Assert.Equal("42.90", form.txt_TAmount.Text);
+
+            Screens.Click(form.btn_Save);
+            Itqan2024Program.Pump(() => form.ProcessType == SelveLor.Itqan2024.Global24.ProcessType.Edit);
+            long id = form.invoice.InvoiceId;
+            Assert.Equal(42.9, Convert.ToDouble(Scalar($"SELECT SUM(MoneyPos) FROM moneydet WHERE theInvoiceId = {id} AND theAccountId = '{program.Customer}'")), 2);
+            Assert.Equal(3.9, Convert.ToDouble(Scalar($"SELECT SUM(MoneyNeg) FROM moneydet WHERE theInvoiceId = {id} AND theAccountId = '{taxAccount}'")), 2);
+            Assert.Equal(5.0, Convert.ToDouble(Scalar($"SELECT SUM(MoneyPos) FROM moneydet WHERE theInvoiceId = {id} AND theAccountId = '{discountAccount}'")), 2);
+            Assert.Equal(0.0, Convert.ToDouble(Scalar($"SELECT SUM(MoneyPos - MoneyNeg) FROM moneydet WHERE theInvoiceId = {id}")), 2);
+        }
+
         [Fact]
         public void AnOrderIsConvertedToAnInvoice()
         {

@@ -84,8 +84,9 @@ namespace SelveLor.Itqan2024 {
             cmb_Status.SelectedValueChanged += async (s, e) => { if (!PLoading.Visible) await OrderStatusHelper.cmb_Status_SelectedValueChanged(this); };
             cmb_OutDate.SelectedValueChanged += async (s, e) => { if (!PLoading.Visible) await OrderOutDateHelper.cmb_OutDate_SelectedValueChanged(this); };
             L_DateStatus.Click += async (s, e) => await OrderOutDateHelper.L_DateStatus_Click(this);
-            cmb_TaxType.SelectedValueChanged += async (s, e) => await TaxDiscClass.CalculateTaxDiscount(this);
-            cmb_DiscType.SelectedValueChanged += async (s, e) => await TaxDiscClass.CalculateTaxDiscount(this);
+            // A tax or discount chosen brings its value and account, then the totals are worked out again.
+            cmb_TaxType.SelectedValueChanged += async (s, e) => { if (cmb_TaxType.SelectedValue is TempClasses.Taxes) await TaxDiscClass.LoadTaxes(this); StyleAndDefault.FooterArrangeSummation(this); UpdateTAmount(); };
+            cmb_DiscType.SelectedValueChanged += async (s, e) => { if (cmb_DiscType.SelectedValue is TempClasses.Discounts) await TaxDiscClass.LoadDiscounts(this); StyleAndDefault.FooterArrangeSummation(this); UpdateTAmount(); };
             Pic_Switch.Click += async (s, e) => { if (P_SubItemsAll_Alm.Tag != null) await ItemVScroll.SwitchGUISubItem((int)P_SubItemsAll_Alm.Tag); };
             StyleAndDefault.SetFormType(this, formType, opType, processType == Global24.ProcessType.Edit && !string.IsNullOrWhiteSpace(id) ? Global24.ProcessType.Edit : Global24.ProcessType.Add);
             this.SelectProduction = SelectProduction;

@@ -228,7 +228,6 @@ namespace SelveLor.Itqan2024.Helper24.Helpers
                 {
                     case Discounts.Type.accDiscountsInclusive:
                     case Discounts.Type.accDiscountsExclusive:
-                        break;
                     default:
                         form.txt_TDisc.Text = DiscValue.ToString("0.00");
                         form.txt_TAmount.Text = (double.Parse(form.txt_TTaxDisc.Text) - DiscValue).ToString("0.00");
