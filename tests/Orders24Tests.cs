@@ -215,6 +215,36 @@ namespace Enterprise.Tests
             Assert.Equal(0.0, Convert.ToDouble(Scalar($"SELECT SUM(MoneyPos - MoneyNeg) FROM moneydet WHERE theInvoiceId = {id}")), 2);
         }
 
+        // The barcode box (option Invoice-Barcode): a barcode typed and Enter, as a scanner gives it.
+        static Orders24 Scanning(Itqan2024Program program, string name, params string[] barcodes)
+        {
+            SystemOptions.StoreOneOption("Invoice-Barcode", "Y");
+            try
+            {
+                Orders24 form = program.Open(name);
+                foreach (string barcode in barcodes)
+                {
+                    form.txt_Barcode.Text = barcode;
+                    typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form.txt_Barcode, new object[] { new KeyEventArgs(Keys.Return) });
+                    Itqan2024Program.Pump(() => form.txt_Barcode.Text == "", 5);
+                }
+                return form;
+            }
+            finally { SystemOptions.StoreOneOption("Invoice-Barcode", "N"); }
+        }
+
+        [Fact]
+        public void TheBarcodeBoxFindsAnItemByItsUnitsBarcode()
+        {
+            string item = CoreDatabase.NewItem("105", "صنف بوحدتين");
+            Assert.True(new ItemUnitEquivalent { theItemId = item, ItemUnit = "حبة", Quantity = 1, Barcode = "880105", OrderNum = 1 }.insert());
+            Assert.True(new ItemUnitEquivalent { theItemId = item, ItemUnit = "كرتونة", Quantity = 12, Barcode = "880106", OrderNum = 2 }.insert());
+            Orders24 form = Scanning(program, "InvoicesBuy2024", "880106");
+            ItemControl row = form.ItemVScroll.MyControl[0];
+            Assert.Equal(item, row.lbl_ItemId.Text);
+            Assert.Equal("كرتونة", row.cmb_Unit.Text);
+        }
+
         [Fact]
         public void AnOrderIsConvertedToAnInvoice()
         {

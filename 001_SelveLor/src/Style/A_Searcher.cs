@@ -110,7 +110,7 @@ namespace SelveLor.Classes
             {
                 string t = txt.Text.Trim();
                 // An exact id (st_isAccId) or barcode (st_Barcode) is taken as it is typed.
-                int exact = rows.FindIndex(r => (st_isAccId && r[0] == t) || (st_Barcode && r.Length > 2 && (r[2] ?? "").Split(',').Contains(t)));
+                int exact = rows.FindIndex(r => (st_isAccId && r[0] == t) || (st_Barcode && r.Length > 2 && (r[2] ?? "").Split(',', '█').Contains(t)));
                 if (exact >= 0) LPanel.SelectedIndex = exact;
                 if (LPanel.Visible && LPanel.SelectedIndex >= 0) Choose();
                 else if (lblId.Text != "") next?.Focus();
@@ -131,6 +131,8 @@ namespace SelveLor.Classes
                 txt.Text = row[1];
                 if (lbl2 != null && lbl2 != lblId && lbl2 != txt) lbl2.Text = row[2];
                 if (lblName != null) lblName.Text = row[1];
+                // The unit's row: its item and unit ("item unit"), which the 2024 barcode box reads from the tag.
+                if (St_Store) txt.Tag = row[1];
                 lblId.Text = row[0];
             }
             finally { choosing = false; }
@@ -151,11 +153,14 @@ namespace SelveLor.Classes
                 return "SELECT s.Id, w.WordString, s.Barcode FROM subitem AS s JOIN subitemwords AS w ON w.theId = s.Id AND w.LangId = ?lang WHERE s.SType = " + int.Parse(t.Substring("SubItem".Length));
             if (t.StartsWith("Item") || t == "item" || t == "Map")
             {
+                // St_Store: the items are counted by their units (option Items-Unit-Equivalent), each unit with its
+                // own barcode (as ItemUnitEquivalent.BarcodeSearcher finds them): a row for each unit, "item unit".
+                if (St_Store)
+                    return "SELECT ItemId, ItemUnitLabel, Barcode FROM (SELECT i.ItemId, CONCAT(i.ItemString, ' ', ie.ItemUnit) AS ItemUnitLabel, ie.Barcode, i.IsActive"
+                        + " FROM itemunitequivalent AS ie JOIN items AS i ON i.ItemId = ie.theItemId) AS u WHERE IFNULL(IsActive, 'Y') <> 'N'";
                 string q = "SELECT ItemId, ItemString, Barcode FROM items WHERE IFNULL(IsActive, 'Y') <> 'N'";
                 if (t.StartsWith("ItemParent")) q += " AND ChRange > 0";
                 else q += " AND (ChRange = 0 OR ChRange IS NULL)";
-                if (St_Store && Global.UserParameter.CurrentUser != null)
-                    q += " AND ItemDefStore = '" + MySqlHelper.EscapeString(Global.UserParameter.CurrentUser.DefStore ?? "") + "'";
                 return q;
             }
             if (t == "Account") return "SELECT AccountId, AccountString, Tel1 FROM accounts WHERE IFNULL(IsActive, 'Y') <> 'N'";
