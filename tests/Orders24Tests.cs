@@ -246,6 +246,26 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void AnItemScannedTwiceIsOneLineOfTwoAtItsPrice()
+        {
+            string item = CoreDatabase.NewItem("106", "صنف ممسوح");
+            Assert.True(new ItemUnitEquivalent { theItemId = item, ItemUnit = "حبة", Quantity = 1, Barcode = "880107", OrderNum = 1 }.insert());
+            new ItemsPrices { PriceListId = 1, ItemId = item, SellPrice = 9, BuyPrice = 7, itemunit = "حبة" }.insert();
+            Orders24 form = Scanning(program, "InvoicesBuy2024", "880107", "880107");
+            ItemControl row = form.ItemVScroll.MyControl[0];
+            Assert.Equal(new[] { "2", "7", "14" }, new[] { row.txt_Quantity.Text, row.txt_PriceVal.Text, row.txt_TotPrice.Text });
+            Assert.True(form.ItemVScroll.MyControl[1].isEmpty());
+
+            form.txt_AccountString.Text = "مورد";
+            form.lbl_AccId.Text = program.Supplier;
+            Screens.Click(form.btn_Save);
+            Itqan2024Program.Pump(() => form.ProcessType == SelveLor.Itqan2024.Global24.ProcessType.Edit);
+            long id = form.invoice.InvoiceId;
+            Assert.Equal(2.0, Convert.ToDouble(Scalar($"SELECT SUM(Quantity) FROM invoicesdet WHERE theInvoiceId = {id}")));
+            Assert.Equal(7.0, Convert.ToDouble(Scalar($"SELECT MAX(Price) FROM invoicesdet WHERE theInvoiceId = {id}")));
+        }
+
+        [Fact]
         public void AnOrderIsConvertedToAnInvoice()
         {
             Orders24 form = program.Open("OrdersSell2024");

@@ -233,7 +233,8 @@ namespace SelveLor.Itqan2024.Controls
             cmb_Unit = new ComboBox { Name = "cmb_Unit", TabIndex = 1, DropDownStyle = ComboBoxStyle.DropDownList };
             cmb_Color = new ComboBox { Name = "cmb_Color", TabIndex = 2, DropDownStyle = ComboBoxStyle.DropDownList };
             cmb_ShoesType = new ComboBox { Name = "cmb_ShoesType", TabIndex = 3, DropDownStyle = ComboBoxStyle.DropDownList };
-            txt_Size = new TextBox { Name = "txt_Size", TabIndex = 4 };
+            // The tag holds a shoe item's sizes; the scroller copies it with the line's values (DataItemControl).
+            txt_Size = new TextBox { Name = "txt_Size", TabIndex = 4, Tag = "" };
             txt_Serial = new TextBox { Name = "txt_Serial", TabIndex = 5 };
             cmb_Date = new ComboBox { Name = "cmb_Date", TabIndex = 6, DropDownStyle = ComboBoxStyle.DropDownList };
             txt_Date = new DateTimePicker { Name = "txt_Date", TabIndex = 7, Format = DateTimePickerFormat.Short };
