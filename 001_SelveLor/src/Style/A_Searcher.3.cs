@@ -18,10 +18,13 @@ namespace SelveLor.Classes
         /// <summary>"Y" while F10 asks for the item of the serial typed.</summary>
         public string SerSerch = "N";
         public bool Enable_Spec_Shoes_Barcode, Enable_Gold;
+        /// <summary>The screen forwards its keys to the searcher (txtKeyDown, txtChange) from its own KeyDown.</summary>
+        bool forwarded;
 
         /// <summary>The searcher's key handling, called by the screen for a key it forwards (Return, Up, Down, Escape, F10).</summary>
         public void txtKeyDown(object sender, KeyEventArgs e)
         {
+            forwarded = true;
             if (e.KeyCode == Keys.F10 && SerSerch == "Y")
             {
                 string serial = txt.Text.Trim();
@@ -44,6 +47,7 @@ namespace SelveLor.Classes
         /// </summary>
         public void txtChange(object sender, EventArgs e)
         {
+            forwarded = true;
             string text = txt.Text.Trim();
             if (text == "" || !SearchOrNot) return;
             Search(text);

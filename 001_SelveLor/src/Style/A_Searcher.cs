@@ -99,7 +99,7 @@ namespace SelveLor.Classes
 
         void Txt_KeyDown(object sender, KeyEventArgs e)
         {
-            if (e.Handled) return; // the screen's own KeyDown on the box has handled this key
+            if (e.Handled && forwarded) return; // the screen's own KeyDown has handled this key and forwarded it (txtKeyDown)
             if (e.KeyCode == Keys.Down && LPanel.Visible && LPanel.Items.Count > 0)
                 LPanel.SelectedIndex = Math.Min(LPanel.SelectedIndex + 1, LPanel.Items.Count - 1);
             else if (e.KeyCode == Keys.Up && LPanel.Visible && LPanel.Items.Count > 0)
@@ -226,7 +226,14 @@ namespace SelveLor.Classes
             LPanel.Items.Clear();
             LPanel.Items.AddRange(rows.Select(r => (object)r[1]).ToArray());
             if (rows.Count == 0) { HideLPanel(); return; }
-            Point at = PP.PointToClient(txt.Parent.PointToScreen(txt.Location));
+            // A row given as the host (a row control smaller than the list) gives the list to the first
+            // container that holds it under the box.
+            Control host = PP;
+            if (PP is UserControl && PP.Height < LPanel.Height)
+                while (host.Parent != null && host.Height < host.PointToClient(txt.Parent.PointToScreen(txt.Location)).Y + txt.Height + Top + LPanel.Height)
+                    host = host.Parent;
+            if (LPanel.Parent != host) host.Controls.Add(LPanel);
+            Point at = host.PointToClient(txt.Parent.PointToScreen(txt.Location));
             LPanel.Width = txt.Width * Width / 4;
             LPanel.Left = at.X + txt.Width * widthPlace / 4 - LPanel.Width;
             LPanel.Top = at.Y + txt.Height + Top;
