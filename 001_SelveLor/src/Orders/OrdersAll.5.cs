@@ -318,7 +318,15 @@ namespace SelveLor.Orders
         {
             if (e.RowIndex < 0 || e.Button != MouseButtons.Left) return;
             GlobalVars.idParameter = Convert.ToString(dgv.Rows[e.RowIndex].Cells[0].Value);
-            if (isInvoice)
+            // With the 2024 screens on, the document opens in the 2024 screen of its kind, as the search panel opens it.
+            if (Vars.ITQAN2024 && !isConsignment)
+            {
+                string id = GlobalVars.idParameter;
+                string type = isInvoice ? Functions.GetVal("invoiceType", "invoices", "InvoiceId", id) : Functions.GetVal("OrderType", archived ? "archivedorders" : "orders", "OrderId", id);
+                Enum.TryParse(type, out Itqan2024.Global24.OpType opType);
+                Functions.OpenInvoice(id, isInvoice ? Itqan2024.Global24.FormType.Invoice : archived ? Itqan2024.Global24.FormType.ArchiveOrder : Itqan2024.Global24.FormType.Order, opType);
+            }
+            else if (isInvoice)
                 StartForm.myHome.TabMethod("new", "InvoicesEdit", Functions.getLangStr("InvoiceEdit"));
             else if (isConsignment)
                 StartForm.myHome.TabMethod("new", "ConsignmentsEdit", Functions.getLangStr("Edit"));
