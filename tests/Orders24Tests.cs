@@ -190,6 +190,82 @@ namespace Enterprise.Tests
             Assert.Equal(0.0, Convert.ToDouble(Scalar($"SELECT SUM(MoneyPos - MoneyNeg) FROM moneydet WHERE theInvoiceId = {id}")));
         }
 
+        // The tax and discount chosen on a new invoice: their values and accounts are taken before the totals.
+        [Fact]
+        public void ANewInvoiceTakesTheTaxAndDiscountChosen()
+        {
+            string taxAccount = CoreDatabase.NewAccount("0", "ضريبة"), discountAccount = CoreDatabase.NewAccount("0", "خصم");
+            Assert.True(new Taxes { TaxString = "VAT10", TaxType = Taxes.Type.accTaxesExclusive, TaxValue = "10%", AccountId = taxAccount }.insert());
+            Assert.True(new Discounts { DiscountString = "Disc5", DiscountType = Discounts.Type.accDiscountsExclusive, DiscountValue = "5", SellAccountId = discountAccount }.insert());
+            Orders24 form = program.Open("InvoicesSell2024");
+            form.txt_AccountString.Text = "زبون";
+            form.lbl_AccId.Text = program.Customer;
+            Itqan2024Program.FillLine(form, 0, program.Item1, "4", "5");
+            Itqan2024Program.FillLine(form, 1, program.Item2, "2", "12");
+            form.cmb_TaxType.SelectedIndex = 1;
+            form.cmb_DiscType.SelectedIndex = 1;
+            Itqan2024Program.Pump(() => form.txt_TAmount.Text == "42.90", 5);
+            Assert.Equal("42.90", form.txt_TAmount.Text);
+
+            Screens.Click(form.btn_Save);
+            Itqan2024Program.Pump(() => form.ProcessType == SelveLor.Itqan2024.Global24.ProcessType.Edit);
+            long id = form.invoice.InvoiceId;
+            Assert.Equal(42.9, Convert.ToDouble(Scalar($"SELECT SUM(MoneyPos) FROM moneydet WHERE theInvoiceId = {id} AND theAccountId = '{program.Customer}'")), 2);
+            Assert.Equal(3.9, Convert.ToDouble(Scalar($"SELECT SUM(MoneyNeg) FROM moneydet WHERE theInvoiceId = {id} AND theAccountId = '{taxAccount}'")), 2);
+            Assert.Equal(5.0, Convert.ToDouble(Scalar($"SELECT SUM(MoneyPos) FROM moneydet WHERE theInvoiceId = {id} AND theAccountId = '{discountAccount}'")), 2);
+            Assert.Equal(0.0, Convert.ToDouble(Scalar($"SELECT SUM(MoneyPos - MoneyNeg) FROM moneydet WHERE theInvoiceId = {id}")), 2);
+        }
+
+        // The barcode box (option Invoice-Barcode): a barcode typed and Enter, as a scanner gives it.
+        static Orders24 Scanning(Itqan2024Program program, string name, params string[] barcodes)
+        {
+            SystemOptions.StoreOneOption("Invoice-Barcode", "Y");
+            try
+            {
+                Orders24 form = program.Open(name);
+                foreach (string barcode in barcodes)
+                {
+                    form.txt_Barcode.Text = barcode;
+                    typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form.txt_Barcode, new object[] { new KeyEventArgs(Keys.Return) });
+                    Itqan2024Program.Pump(() => form.txt_Barcode.Text == "", 5);
+                }
+                return form;
+            }
+            finally { SystemOptions.StoreOneOption("Invoice-Barcode", "N"); }
+        }
+
+        [Fact]
+        public void TheBarcodeBoxFindsAnItemByItsUnitsBarcode()
+        {
+            string item = CoreDatabase.NewItem("105", "صنف بوحدتين");
+            Assert.True(new ItemUnitEquivalent { theItemId = item, ItemUnit = "حبة", Quantity = 1, Barcode = "880105", OrderNum = 1 }.insert());
+            Assert.True(new ItemUnitEquivalent { theItemId = item, ItemUnit = "كرتونة", Quantity = 12, Barcode = "880106", OrderNum = 2 }.insert());
+            Orders24 form = Scanning(program, "InvoicesBuy2024", "880106");
+            ItemControl row = form.ItemVScroll.MyControl[0];
+            Assert.Equal(item, row.lbl_ItemId.Text);
+            Assert.Equal("كرتونة", row.cmb_Unit.Text);
+        }
+
+        [Fact]
+        public void AnItemScannedTwiceIsOneLineOfTwoAtItsPrice()
+        {
+            string item = CoreDatabase.NewItem("106", "صنف ممسوح");
+            Assert.True(new ItemUnitEquivalent { theItemId = item, ItemUnit = "حبة", Quantity = 1, Barcode = "880107", OrderNum = 1 }.insert());
+            new ItemsPrices { PriceListId = 1, ItemId = item, SellPrice = 9, BuyPrice = 7, itemunit = "حبة" }.insert();
+            Orders24 form = Scanning(program, "InvoicesBuy2024", "880107", "880107");
+            ItemControl row = form.ItemVScroll.MyControl[0];
+            Assert.Equal(new[] { "2", "7", "14" }, new[] { row.txt_Quantity.Text, row.txt_PriceVal.Text, row.txt_TotPrice.Text });
+            Assert.True(form.ItemVScroll.MyControl[1].isEmpty());
+
+            form.txt_AccountString.Text = "مورد";
+            form.lbl_AccId.Text = program.Supplier;
+            Screens.Click(form.btn_Save);
+            Itqan2024Program.Pump(() => form.ProcessType == SelveLor.Itqan2024.Global24.ProcessType.Edit);
+            long id = form.invoice.InvoiceId;
+            Assert.Equal(2.0, Convert.ToDouble(Scalar($"SELECT SUM(Quantity) FROM invoicesdet WHERE theInvoiceId = {id}")));
+            Assert.Equal(7.0, Convert.ToDouble(Scalar($"SELECT MAX(Price) FROM invoicesdet WHERE theInvoiceId = {id}")));
+        }
+
         [Fact]
         public void AnOrderIsConvertedToAnInvoice()
         {
