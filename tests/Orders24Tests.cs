@@ -202,8 +202,8 @@ namespace Enterprise.Tests
             form.lbl_AccId.Text = program.Customer;
             Itqan2024Program.FillLine(form, 0, program.Item1, "4", "5");
             Itqan2024Program.FillLine(form, 1, program.Item2, "2", "12");
-            form.cmb_TaxType.SelectedIndex = 1;
-            form.cmb_DiscType.SelectedIndex = 1;
+            form.cmb_TaxType.SelectedIndex = form.cmb_TaxType.FindStringExact("VAT10");
+            form.cmb_DiscType.SelectedIndex = form.cmb_DiscType.FindStringExact("Disc5");
             Itqan2024Program.Pump(() => form.txt_TAmount.Text == "42.90", 5);
             Assert.Equal("42.90", form.txt_TAmount.Text);
 
@@ -237,7 +237,7 @@ namespace Enterprise.Tests
         [Fact]
         public void TheBarcodeBoxFindsAnItemByItsUnitsBarcode()
         {
-            string item = CoreDatabase.NewItem("105", "صنف بوحدتين");
+            string item = CoreDatabase.NewItem("110", "صنف بوحدتين");
             Assert.True(new ItemUnitEquivalent { theItemId = item, ItemUnit = "حبة", Quantity = 1, Barcode = "880105", OrderNum = 1 }.insert());
             Assert.True(new ItemUnitEquivalent { theItemId = item, ItemUnit = "كرتونة", Quantity = 12, Barcode = "880106", OrderNum = 2 }.insert());
             Orders24 form = Scanning(program, "InvoicesBuy2024", "880106");
@@ -249,7 +249,7 @@ namespace Enterprise.Tests
         [Fact]
         public void AnItemScannedTwiceIsOneLineOfTwoAtItsPrice()
         {
-            string item = CoreDatabase.NewItem("106", "صنف ممسوح");
+            string item = CoreDatabase.NewItem("111", "صنف ممسوح");
             Assert.True(new ItemUnitEquivalent { theItemId = item, ItemUnit = "حبة", Quantity = 1, Barcode = "880107", OrderNum = 1 }.insert());
             new ItemsPrices { PriceListId = 1, ItemId = item, SellPrice = 9, BuyPrice = 7, itemunit = "حبة" }.insert();
             Orders24 form = Scanning(program, "InvoicesBuy2024", "880107", "880107");
@@ -504,14 +504,17 @@ namespace Enterprise.Tests
         [Fact]
         public void AClosedSaleHasTheCostItLinkedInItsVoucher()
         {
-            string item = CoreDatabase.NewItem("106", "صنف مغلق");
+            string item = CoreDatabase.NewItem("106", "صنف مغلق"), taxAccount = CoreDatabase.NewAccount("0", "ضريبة الإغلاق");
             Assert.True(new ItemUnitEquivalent { theItemId = item, ItemUnit = "حبة", Quantity = 1, Barcode = item }.insert());
+            Assert.True(new Taxes { TaxString = "VAT10C", TaxType = Taxes.Type.accTaxesExclusive, TaxValue = "10%", AccountId = taxAccount }.insert());
             Orders24 form = null;
             foreach (var (name, account, price) in new[] { ("InvoicesBuy2024", program.Supplier, "3"), ("InvoicesSell2024", program.Customer, "5") })
             {
                 form = program.Open(name);
                 form.lbl_AccId.Text = account;
                 Itqan2024Program.FillLine(form, 0, item, "4", price);
+                // The sale carries a tax, which its voucher keeps once closed.
+                if (price == "5") form.cmb_TaxType.SelectedIndex = form.cmb_TaxType.FindStringExact("VAT10C");
                 Screens.Click(form.btn_Save);
                 Itqan2024Program.Pump(() => form.ProcessType == SelveLor.Itqan2024.Global24.ProcessType.Edit);
                 Itqan2024Program.AnswerYes();
@@ -522,7 +525,8 @@ namespace Enterprise.Tests
             long id = form.invoice.InvoiceId;
             Assert.Equal(12.0, Convert.ToDouble(Scalar($"SELECT SUM(MoneyNeg) FROM moneydet WHERE theInvoiceId = {id} AND MoneyDetType = '2'")));
             Assert.Equal(12.0, Convert.ToDouble(Scalar($"SELECT SUM(MoneyPos) FROM moneydet WHERE theInvoiceId = {id} AND MoneyDetType = '4'")));
-            Assert.Equal(20.0, Convert.ToDouble(Scalar($"SELECT SUM(MoneyPos) FROM moneydet WHERE theInvoiceId = {id} AND theAccountId = '{program.Customer}'")));
+            Assert.Equal(22.0, Convert.ToDouble(Scalar($"SELECT SUM(MoneyPos) FROM moneydet WHERE theInvoiceId = {id} AND theAccountId = '{program.Customer}'")));
+            Assert.Equal(2.0, Convert.ToDouble(Scalar($"SELECT SUM(MoneyNeg) FROM moneydet WHERE theInvoiceId = {id} AND theAccountId = '{taxAccount}'")));
             Assert.Equal(0.0, Convert.ToDouble(Scalar($"SELECT SUM(MoneyPos - MoneyNeg) FROM moneydet WHERE theInvoiceId = {id}")));
         }
 

@@ -48,8 +48,10 @@ namespace SelveLor.Itqan2024.Helper24.Helpers
                 Messages.ShowError(form, "أعد المحاولة");
                 return false;
             }
-            // The voucher is built again as a closed invoice's (MoneyHelper), with the cost that closing linked.
+            // The voucher is built again as a closed invoice's (MoneyHelper), with the cost that closing linked
+            // and the invoice's tax and discount, as its save works them out.
             form.totalCost = linked.totalCost;
+            TaxDiscClass.AddToInvoiceDet(form, out form.taxValue, out form.discountValue);
             if (await MoneyHelper.PutMoneyData(form, form.money.MoneyUserId))
                 form.money.Update(form.DB24.cmd24, "money", "moneydet");
             await StyleAndDefault.InvoiceClosedStyle(form);
