@@ -1,7 +1,7 @@
 // Stand-in for the web servers that the helper programs talk to and that can't be had here (012's sync
 // endpoint, 010's order service, 005's image server, 009's support server, and 001's web import and export, orders link,
-// update server, SMS gateway and the web server of its files): one small HTTP server on 127.0.0.1 that does their work on
-// files in its folder. The programs reach it through the settings they already read.
+// update server, SMS gateway, delivery link and the web server of its files): one small HTTP server on 127.0.0.1 that
+// does their work on files in its folder. The programs reach it through the settings they already read.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -101,6 +101,8 @@ namespace HelperServers
                 return Changes(int.Parse(form["v"]));
             if (path == "/api.php")
                 return Sms(form);
+            if (form.TryGetValue("fun", out string fun) && (fun == "insert" || fun == "showdelete"))
+                return Delivery(fun, form);
             throw new FileNotFoundException(path);
         }
 
@@ -197,6 +199,22 @@ namespace HelperServers
             sent.Add(new JObject { ["u"] = form["u"], ["p"] = form.ContainsKey("p") ? form["p"] : "", ["n"] = form["n"], ["m"] = form["m"], ["s"] = form.ContainsKey("s") ? form["s"] : "" });
             File.WriteAllText(file, sent.ToString(Formatting.Indented));
             return "done";
+        }
+
+        /// <summary>001's delivery link (the touch screen's option Delivery-Link, an address that the screen follows with
+        /// "&amp;fun=..."): fun=insert&amp;body= keeps a copy's order (added to delivery/orders.txt) and answers "INSERT-DONE";
+        /// fun=showdelete answers the orders kept, "&lt;br&gt;" between them, and forgets them, or "DELETE-DONE" when none is kept.</summary>
+        private string Delivery(string fun, Dictionary<string, string> form)
+        {
+            string file = Path.Combine(Directory.CreateDirectory(Path.Combine(Folder, "delivery")).FullName, "orders.txt");
+            if (fun == "insert")
+            {
+                File.AppendAllText(file, form["body"] + "<br>");
+                return "INSERT-DONE";
+            }
+            string kept = File.Exists(file) ? File.ReadAllText(file) : "";
+            File.Delete(file);
+            return kept == "" ? "DELETE-DONE" : kept.Substring(0, kept.Length - "<br>".Length);
         }
 
         /// <summary>012_WebSyn: takes the posted vouchers, their lines and invoice lines and adds them to the

@@ -226,7 +226,8 @@ namespace SelveLor.Orders
         }
 
         /// <summary>
-        /// Saves the order as a sale invoice. Taken away or delivered, it is paid at once (its
+        /// Saves the order as a sale invoice; a copy that sends its orders to the delivery link (TouchScreen-Options "Y-4")
+        /// sends its new lines there too. Taken away or delivered, it is paid at once (its
         /// voucher takes the payment into the user's money box), printed and sent to the kitchens,
         /// and the screen empties for the next one. At a table the order stays open on the table
         /// (its lines sent to the kitchens turn red); saving it again with nothing new to send
@@ -268,6 +269,7 @@ namespace SelveLor.Orders
                 discount = discount < 0 ? -discount : 0;
                 invoice.InsertInvoice(insertNew ? Enums.FormType._ADD : Enums.FormType._EDIT, theId.ToString(), MySQLClass.cmd1, discount, TaxAdditional,
                     discount > 0 ? "1" : "0", "0", 1, 1, 0, StoreId(), null, pay, true, "", pay ? totalValue : 0);
+                if (Touch_Option_Val.Equals("Y-4") && newLines) SendInvoice_TO_Server();
                 bool print = checkBox1.Checked, kitchen = sendVisible && checkBox2.Checked && DicInvoice.Count > 0;
                 if (kitchen) btnSend_Click(sender, e);
                 if (print && (pay || !atTable)) btn_Print_Click(sender, e);
@@ -305,23 +307,24 @@ namespace SelveLor.Orders
         /// <summary>
         /// The invoice of the lines: a sale to the chosen account or to the user's cash customer
         /// (DefDiscountOutBox), numbered by the kind of order ("safari-12"); each line sold
-        /// (negative quantity), its kitchens (raf) kept in SPCol8 and collected in DicInvoice for
-        /// the lines not sent yet, a line already sent or sent by this save at the table marked in Col4. onTable keeps the table in
+        /// (negative quantity), its kitchens (raf) kept in SPCol8 and collected in kitchens (DicInvoice unless given) for
+        /// the lines not sent yet, a line with no kitchen under "", a line already sent or sent by this save at the table marked in Col4. onTable keeps the table in
         /// ResourceId; a paid order frees it.
         /// </summary>
-        internal void FillInvoice(Invoices target, List<DataGridViewRow> lines, bool onTable)
+        internal void FillInvoice(Invoices target, List<DataGridViewRow> lines, bool onTable, Dictionary<string, List<string>> kitchens = null)
         {
             int store = StoreId();
+            kitchens = kitchens ?? DicInvoice;
             target.InvoiceDetailList = new List<InvoicesDet>();
             foreach (DataGridViewRow r in lines)
             {
                 string raf = Convert.ToString(r.Cells[5].Value);
                 bool sent = r.DefaultCellStyle.BackColor == Color.Red;
                 if (!sent)
-                    foreach (string kitchen in raf.Split(',').Where(k => k.Trim() != ""))
+                    foreach (string kitchen in raf.Split(','))
                     {
-                        if (!DicInvoice.ContainsKey(kitchen)) DicInvoice[kitchen] = new List<string>();
-                        DicInvoice[kitchen].Add(Convert.ToString(r.Cells[0].Value));
+                        if (!kitchens.ContainsKey(kitchen)) kitchens[kitchen] = new List<string>();
+                        kitchens[kitchen].Add(Convert.ToString(r.Cells[0].Value));
                     }
                 target.InvoiceDetailList.Add(new InvoicesDet
                 {
@@ -380,7 +383,7 @@ namespace SelveLor.Orders
                 string oldNote = txt_NoteStr.Text, oldTotal = total.Text;
                 txt_NoteStr.Text = note;
                 total.Text = parts.Length > 4 ? parts[4] : lines.Sum(r => double.Parse(Convert.ToString(r.Cells[6].Value))).ToString();
-                FillInvoice(remote, lines, false);
+                FillInvoice(remote, lines, false, DicInvoiceRemote);
                 txt_NoteStr.Text = oldNote;
                 total.Text = oldTotal;
                 remote.ManualId = (parts.Length > 6 ? parts[6] : DeliveryLang) + "-" + (parts.Length > 1 ? parts[1] : "0");
@@ -392,19 +395,35 @@ namespace SelveLor.Orders
             }
         }
 
-        /// <summary>The delivery link's order just saved (dgvRemote) is printed as the screen prints its own.</summary>
+        /// <summary>
+        /// The delivery link's order just saved (dgvRemote) is printed as the screen prints its own: its lines not sent yet to
+        /// their kitchens (DicInvoiceRemote), then its receipt with its number, note, kind and total; the screen's own
+        /// order then comes back as it was (its lines sent to the kitchens still red).
+        /// </summary>
         public void Print_Remote(string order)
         {
-            if (dgvRemote == null || dgvRemote.Rows.Count == 0 || !checkBox1.Checked) return;
-            var savedRows = dgvItems.Rows.Cast<DataGridViewRow>().Select(r => r.Cells.Cast<DataGridViewCell>().Select(c => c.Value).ToArray()).ToList();
+            if (dgvRemote == null || dgvRemote.Rows.Count == 0) return;
+            string[] parts = order.Split(GlobalVars.SEPT1);
+            var savedRows = dgvItems.Rows.Cast<DataGridViewRow>().ToArray();
+            var own = (DicInvoice, theId, txt_NoteStr.Text, OptionType);
             dgvItems.Rows.Clear();
             foreach (DataGridViewRow r in dgvRemote.Rows)
                 dgvItems.Rows.Add(Line(r.Cells.Cast<DataGridViewCell>().Select(c => c.Value).ToArray()));
-            try { btn_Print_Click(null, null); }
+            DicInvoice = DicInvoiceRemote;
+            long.TryParse(parts.Length > 1 ? parts[1] : "0", out theId);
+            txt_NoteStr.Text = parts.Length > 2 ? parts[2] : "";
+            OptionType = parts.Length > 6 ? parts[6] : DeliveryLang;
+            PInfo.Tag = total.Text = parts.Length > 4 ? parts[4] : dgvRemote.Rows.Cast<DataGridViewRow>().Sum(r => double.Parse(Convert.ToString(r.Cells[6].Value))).ToString();
+            try
+            {
+                if (sendVisible && checkBox2.Checked) sendprint(dgvRemote, DicInvoiceRemote);
+                btn_Print_Click(null, null);
+            }
             finally
             {
+                (DicInvoice, theId, txt_NoteStr.Text, OptionType) = own;
                 dgvItems.Rows.Clear();
-                foreach (object[] r in savedRows) dgvItems.Rows.Add(Line(r));
+                dgvItems.Rows.AddRange(savedRows);
                 updateTot();
             }
         }

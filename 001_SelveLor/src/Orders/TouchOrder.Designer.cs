@@ -118,7 +118,7 @@ namespace SelveLor.Orders
                     notedelivery = txt_NoteStr.Text.Trim();
 
                 string theaccount = txt_AccString.Text;
-                output += (invoiceNumberZero ? 0 : theId) + GlobalVars.SEPT1 + notedelivery + GlobalVars.SEPT1 + theaccount + GlobalVars.SEPT1;
+                output += (invoiceNumberZero ? 0 : theId).ToString() + GlobalVars.SEPT1 + notedelivery + GlobalVars.SEPT1 + theaccount + GlobalVars.SEPT1;
                 output += cost.ToString("0.0") + GlobalVars.SEPT1;
                 output += txt_DiscountAmount.Text + GlobalVars.SEPT1;
                 output += L02.Text + GlobalVars.SEPT1;
