@@ -840,14 +840,14 @@ namespace Enterprise.Tests
             Assert.Equal("7", Scalar($"SELECT SUM(MoneyPos) FROM moneydet WHERE theInvoiceId = {invoice} AND MoneyDetType = 'dofaaBox'"));
             AdminProgram.Home.TabClose(false);
         }
-            // A take-away touch sale of two teas and a coffee of one kitchen (their prop1) saved with its print box ticked on
-        // the new database: the kitchen's receipt goes once to the receipt printer (Printer1) with its lines, its words and
-        // the 10 for payment, and the screen empties for the next sale.
+            // A take-away touch sale of two teas of a kitchen (their prop1) and a coffee of none saved with its print box ticked on
+        // the new database: each goes once to the receipt printer (Printer1) on a receipt of its own, the last one the coffee's
+        // with its line, its words and the 10 for payment, and the screen empties for the next sale.
         [Fact]
         public void ATouchSalesReceiptIsPrintedWithItsLinesAndTotal()
         {
             Drinks("tsr", "الإيصال");
-            Exec("UPDATE items SET prop1 = 'Printer2' WHERE ItemId IN ('tsr-tea', 'tsr-coffee')");
+            Exec("UPDATE items SET prop1 = 'Printer2' WHERE ItemId = 'tsr-tea'");
             SelveLor.Orders.TouchOrder.ResetVars();
             Control pp = AdminProgram.Open("OrdersTouch");
             Screens.Click(Find<Panel>(pp, "PCats").Controls.OfType<Label>().Single(l => l.Tag is Items i && i.ItemId == "tsr-cat"));
@@ -857,12 +857,68 @@ namespace Enterprise.Tests
             Screens.Click(Find<Control>(pp, "btnReport"));
             Assert.Equal(0, Find<DataGridView>(pp, "dgvItems").Rows.Count);
             string printed = System.Text.Encoding.UTF8.GetString(Find<Microsoft.Reporting.WinForms.ReportViewer>(pp, "reportViewer1").LocalReport.Render("PDF"));
-            Assert.Single(AlveTroTests.JobIds("Printer1"), id => id > jobs);
-            Assert.Contains("شاي الإيصال\t  \t3\t6", printed);
+            Assert.Equal(2, AlveTroTests.JobIds("Printer1").Count(id => id > jobs));
+            Assert.DoesNotContain("شاي الإيصال", printed);
             Assert.Contains("قهوة الإيصال\t  \t4\t4", printed);
-            Assert.Contains("total: 10||10.0", printed);
+            Assert.Contains("total: 10||4.0", printed);
             Assert.Contains("langForPayment: الدفعة", printed);
             AdminProgram.Home.TabClose(false);
+        }
+        // The delivery link (option Delivery-Link, the stand-in): the copy that sends its orders (TouchScreen-Options "Y-4")
+        // saves a sale of two teas of a kitchen and a coffee, which goes to the link too; the copy that receives them ("Y-1"),
+        // a coffee of its own on the screen, polls twice: the order is saved once, a paid sale of its two lines whose voucher
+        // takes its 10 into the money box, its receipt printed with the order's 10 for payment and its lines sent to the
+        // kitchen (Printer2), and the screen's own coffee stays.
+        [Fact]
+        public void AnOrderSentThroughTheDeliveryLinkIsSavedAndPrintedByTheCopyThatReceivesIt()
+        {
+            Drinks("tdl", "التوصيل");
+            Exec("UPDATE items SET prop1 = 'Printer2' WHERE ItemId = 'tdl-tea'");
+            string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "delivery" + Guid.NewGuid().ToString("N"))).FullName;
+            string[] options = { "Delivery-Link", "TouchScreen-Options", "TouchScreen-MultiPrinters" };
+            string[] saved = options.Select(SelveLor.Classes.Database.SystemOptions.GetVal).ToArray();
+            Control Screen(string option, params string[] taps)
+            {
+                SelveLor.Classes.Database.SystemOptions.StoreOneOption("TouchScreen-Options", option);
+                SelveLor.Orders.TouchOrder.ResetVars();
+                Control pp = AdminProgram.Open("OrdersTouch");
+                Screens.Click(Find<Panel>(pp, "PCats").Controls.OfType<Label>().Single(l => l.Tag is Items i && i.ItemId == "tdl-cat"));
+                foreach (string id in taps) MouseDown(Find<Panel>(pp, "PItems").Controls.OfType<Label>().Single(l => l.Tag.ToString().StartsWith(id)));
+                return pp;
+            }
+            int port = Folder.FreePort();
+            try
+            {
+                using (new HelperServers.Server(port, dir))
+                {
+                    SelveLor.Classes.Database.SystemOptions.StoreOneOption("Delivery-Link", "http://127.0.0.1:" + port + "/delivery.php?");
+                    Control pp = Screen("Y-4", "tdl-tea", "tdl-tea", "tdl-coffee");
+                    Find<CheckBox>(pp, "checkBox1").Checked = false;
+                    Screens.Click(Find<Control>(pp, "btnReport"));
+                    AdminProgram.AnsweringOk(() => Screens.Click(Find<Control>(pp, "btnBack")));
+                    SelveLor.Classes.Database.SystemOptions.StoreOneOption("TouchScreen-MultiPrinters", "Y");
+                    pp = Screen("Y-1", "tdl-coffee");
+                    Find<CheckBox>(pp, "checkBox1").Checked = Find<CheckBox>(pp, "checkBox2").Checked = true;
+                    var receiving = (SelveLor.Orders.TouchOrder)((EventHandler)Find<Control>(pp, "btnReport").Tag).Target;
+                    int kitchen = AlveTroTests.Jobs("Printer2");
+                    receiving.GetNewInvoice(null, null);
+                    receiving.GetNewInvoice(null, null);
+                    Assert.Equal("2", Scalar("SELECT COUNT(DISTINCT theInvoiceId) FROM invoicesdet WHERE theItemId = 'tdl-tea'"));
+                    string invoice = Scalar("SELECT MAX(theInvoiceId) FROM invoicesdet WHERE theItemId = 'tdl-tea'");
+                    Assert.Equal("tdl-coffee|-1.000000|4,tdl-tea|-2.000000|3", Scalar($"SELECT GROUP_CONCAT(CONCAT(theItemId, '|', Quantity, '|', Price) ORDER BY theItemId) FROM invoicesdet WHERE theInvoiceId = {invoice}"));
+                    Assert.Equal("10|Sell", Scalar($"SELECT CONCAT(totValue, '|', InvoiceType) FROM invoices WHERE InvoiceId = {invoice}"));
+                    Assert.Equal("10", Scalar($"SELECT SUM(MoneyPos) FROM moneydet WHERE theInvoiceId = {invoice} AND MoneyDetType = 'dofaaBox'"));
+                    Assert.Contains("total: 10.0||", System.Text.Encoding.UTF8.GetString(Find<Microsoft.Reporting.WinForms.ReportViewer>(pp, "reportViewer1").LocalReport.Render("PDF")));
+                    Assert.True(AlveTroTests.Jobs("Printer2") > kitchen);
+                    Assert.Equal("tdl-coffee|4", Find<DataGridView>(pp, "dgvItems").Rows[0].Cells[0].Value + "|" + Find<TextBox>(pp, "total").Text);
+                    AdminProgram.AnsweringOk(() => Screens.Click(Find<Control>(pp, "btnBack")));
+                }
+            }
+            finally
+            {
+                for (int i = 0; i < options.Length; i++) SelveLor.Classes.Database.SystemOptions.StoreOneOption(options[i], saved[i]);
+                Directory.Delete(dir, true);
+            }
         }
             // The point of sale worked by its designed buttons: a pen tapped twice and a book once (their items' buttons),
         // the book's quantity raised and lowered again, then saved for a customer: a paid sale of 2 pens at 3 and a book at 4 (10), its
