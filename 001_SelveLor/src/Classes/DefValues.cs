@@ -7,7 +7,8 @@ namespace SelveLor.Classes
     /// The rows that a new database starts with: the tree of main accounts, the default boxes and
     /// store accounts, the account types of sub (1) and main (2) accounts, the administrator (user 1,
     /// category 1), currency, project and store 1, the root item 0 and the words of the program's
-    /// language (ar) that the touch sale's receipt reads (Orders/TouchOrderPrint.cs).
+    /// language (ar) that the touch sale's receipt reads (Orders/TouchOrderPrint.cs) and the titles of
+    /// the vouchers' cheque tabs, whose words choose the tabs' tools (Money/InOut.cs).
     /// Rows that already exist are kept.
     /// </summary>
     public static partial class DefValues
@@ -27,6 +28,7 @@ namespace SelveLor.Classes
         {
             { "ItemName", "اسم الصنف" }, { "Amount", "الكمية" }, { "Price", "السعر" }, { "TotalPrice", "المجموع" },
             { "Date", "التاريخ" }, { "Dof3a", "الدفعة" }, { "ID", "رقم" }, { "Invoice", "فاتورة" }, { "DiscountValue", "قيمة الخصم" },
+            { "ChecksO", "الشيكات الصادرة" }, { "ChecksRcvOut", "الشيكات المجيرة" }, { "ChecksM", "الشيكات الواردة" },
         };
 
         public static void createDefAccounts(MySqlCommand cmd = null)
