@@ -189,7 +189,7 @@ namespace SelveLor.Money
         }
         /// <summary>
         /// Writes one pipe-separated line per non-zero cheque to cdata.it, then starts the external
-        /// printer from that folder. Both paths are relative to the current directory.
+        /// printer (002) of that folder in it. Both paths are relative to the current directory.
         /// </summary>
         private void btn_PrintCheckTemplate_Click(object sender, EventArgs e)
         {
@@ -227,7 +227,7 @@ namespace SelveLor.Money
                 File.WriteAllLines(@"SystemFiles/C-Progs/CheckPrinter/cdata.it", printlines.ToArray());
                 var processStartInfo = new ProcessStartInfo();
                 processStartInfo.WorkingDirectory = @"SystemFiles/C-Progs/CheckPrinter/";
-                processStartInfo.FileName = "CheckTemplate.exe";
+                processStartInfo.FileName = Path.GetFullPath(processStartInfo.WorkingDirectory + "CheckTemplate.exe");
                 Process.Start(processStartInfo);
             }
             catch (Exception EE) { MessageBox.Show(EE.Message); }
