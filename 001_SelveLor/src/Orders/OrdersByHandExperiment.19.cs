@@ -88,6 +88,12 @@ namespace SelveLor.Orders
             }
             else
                 ShowDocument();
+            // An account handed over in InvAccountID (a voucher's Alt+N) starts a new document, once, as in the 2024 screen.
+            if (!loaded && string.IsNullOrWhiteSpace(requiredAccount) && !string.IsNullOrWhiteSpace(Welcome.Globals.GlobalVars.InvAccountID))
+            {
+                requiredAccount = Welcome.Globals.GlobalVars.InvAccountID;
+                Welcome.Globals.GlobalVars.InvAccountID = "";
+            }
             if (!string.IsNullOrWhiteSpace(requiredAccount))
             {
                 txt_AccountString.Enabled = false;
