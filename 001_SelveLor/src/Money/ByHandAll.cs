@@ -1,4 +1,6 @@
 using System;
+using System.Data;
+using System.Linq;
 using System.Windows.Forms;
 using SelveLor.Global;
 using SelveLor.Welcome.Globals;
@@ -7,7 +9,7 @@ namespace SelveLor.Money
 {
     /// <summary>
     /// The list of the entries (مستندات القيد) between two dates, through Money.MoneyBetween, with
-    /// their total (Money.TotalInOutMoneyBetween): _Type1 the journal entries, _Type2 the receipt and
+    /// the total of those listed (Money.TotalInOutMoneyBetween): _Type1 the journal entries, _Type2 the receipt and
     /// payment vouchers (the filter: an account id), _Type3 the cheques' transfers, "الكل" every entry
     /// (the filter: an account id). The search panel's word (GlobalVars.SrchSerial) is searched in
     /// the notes. A double click opens the entry in its own screen.
@@ -57,9 +59,11 @@ namespace SelveLor.Money
         {
             // MoneyBetween reads the account from the sixth character on, after either prefix.
             string account = type == _Type2 ? "InOut" + lbl_AccId.Text : type == "الكل" ? "All  " + lbl_AccId.Text : "";
-            Fill(await Classes.Money.MoneyBetween(Condition(), "", "", cmb_Kind.SelectedIndex, txt_Date1.Value, txt_Date2.Value, true, account, true, txt_Search.Text.Trim()),
-                "MoneyType", "theinvoiceid");
-            lbl_Total.Text = "المجموع: " + Classes.Money.TotalInOutMoneyBetween(Condition(), "", "", Math.Min(cmb_Kind.SelectedIndex, 3), txt_Date1.Value, txt_Date2.Value, account, "");
+            DataTable rows = await Classes.Money.MoneyBetween(Condition(), "", "", cmb_Kind.SelectedIndex, txt_Date1.Value, txt_Date2.Value, true, account, true, txt_Search.Text.Trim());
+            Fill(rows, "MoneyType", "theinvoiceid");
+            // The total of the entries found (their ids); none found, none summed.
+            string ids = string.Join(",", rows.Rows.Cast<DataRow>().Select(r => r["#"]));
+            lbl_Total.Text = "المجموع: " + (ids == "" ? "0.0" : Classes.Money.TotalInOutMoneyBetween(Condition(), "", "", Math.Min(cmb_Kind.SelectedIndex, 3), txt_Date1.Value, txt_Date2.Value, "", ids));
         }
 
         protected override void RowOpened(DataGridViewRow row)
