@@ -35,7 +35,7 @@ namespace Enterprise.Tests
         }
 
         // The journal entries' list shows the two saved entries with their values, finds one by a
-        // word of its note, and opens it on a double click.
+        // word of its note with the total of what it found, and opens it on a double click.
         [Fact]
         public void JournalListShowsTheEntriesFindsOneByItsNoteAndOpensIt()
         {
@@ -56,6 +56,7 @@ namespace Enterprise.Tests
             var row = Screens.Find<DataGridView>(list, "dgv").Rows.Cast<DataGridViewRow>().Single();
             Assert.Equal(first.ToString(), row.Cells["#"].Value.ToString());
             Assert.Equal(70.0, Convert.ToDouble(row.Cells["Value"].Value));
+            Assert.Equal("المجموع: 70.0", Screens.Find<Label>(list, "lbl_Total").Text);
 
             Screens.DoubleClick(row);
             Assert.Equal("قيد الإيجار الأول", Screens.Find<TextBox>(Screens.Current(), "txt_MoneyString").Text);

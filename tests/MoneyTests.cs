@@ -212,6 +212,45 @@ namespace Enterprise.Tests
             }
         }
 
+        // A voucher's cheque tabs are titled by the new database's words, whose text chooses their tools: a payment's
+        // issued cheques show the cheque template's button, its endorsed cheques their search, a receipt's cheques the
+        // cheque reader's box.
+        [Fact]
+        public void ChequeTabsOfANewDatabaseShowTheirTools()
+        {
+            Words.fillLangTable("ar");
+            foreach (var (kind, word, tool) in new[] { ("MoneyOut", "ChecksO", "btn_PrintCheckTemplate"), ("MoneyOut", "ChecksRcvOut", "L_SearchChk"), ("MoneyIn", "ChecksM", "txt_CheckReader") })
+            {
+                Control screen = Screens.Open(kind);
+                Label tab = Screens.Find<Panel>(screen, "panel2").Controls.OfType<Label>().Single(l => l.Text == Functions.getLangStr(word));
+                typeof(Control).GetMethod("OnMouseClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(tab, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
+                Assert.True(Screens.Find<Control>(screen, tool).Visible, word);
+            }
+        }
+
+        // Alt+N on a receipt saves it and opens a new sale invoice (the invoice screen, the 2024 screens being off) for
+        // its account.
+        [Fact]
+        public void AltNOnAReceiptOpensASaleInvoiceForItsAccount()
+        {
+            string customer = CoreDatabase.NewAccount("6", "زبون فاتورة السند");
+            Screens.Show(new Panel()).Dispose();
+            var home = SelveLor.Welcome.StartForm.myHome;
+            home.Show();
+            home.TabMethod("new", "MoneyIn", "MoneyIn");
+            Control receipt = home.tabControl1.SelectedTab.Controls[0];
+            Screens.Find<Label>(receipt, "lbl_AccountID").Text = customer;
+            Screens.Find<TextBox>(receipt, "txt_AccountString").Text = "زبون فاتورة السند";
+            Screens.Find<Label>(receipt, "lblBox1").Text = "1001";
+            Screens.Find<TextBox>(receipt, "txt_CashValue").Text = "40";
+            typeof(SelveLor.Home.MainForm).GetMethod("MainForm_KeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(home, new object[] { null, new KeyEventArgs(Keys.Alt | Keys.N) });
+            Assert.Equal(40, -Accounts.TotalMoney(customer));
+            Control invoice = home.tabControl1.SelectedTab.Controls[0];
+            Assert.StartsWith("Order-Invoice", invoice.AccessibleDescription);
+            Assert.Equal(customer, Screens.Find<Control>(invoice, "lbl_AccountId").Text);
+            Assert.Equal("زبون فاتورة السند", Screens.Find<TextBox>(invoice, "txt_AccountString").Text);
+        }
+
         // The screens open from the main window's tabs (MainForm.TabLoad), not as placeholders.
         [Theory]
         [InlineData("MoneyIn", "txt_CashValue")]
@@ -247,8 +286,8 @@ namespace Enterprise.Tests
         }
 
         // An account is added from the tree (Add, then the button of its type, customer, whose
-        // parent is the customers), shows in the tree, and is moved to the suppliers: it takes the
-        // next number there.
+        // parent is the customers) with its phones, address and money data in one save, shows in the
+        // tree, and is moved to the suppliers: it takes the next number there.
         [Fact]
         public void AccountIsCreatedInTheTreeAndMoved()
         {
@@ -261,10 +300,14 @@ namespace Enterprise.Tests
                 Screens.Click(typeButton.GetPic);
                 Control card = Screens.Current();
                 Screens.Find<TextBox>(card, "textName").Text = "زبون الشجرة";
+                foreach (var (box, text) in new[] { ("txt_tel1", "0599111222"), ("txt_tel2", "0599333444"), ("txt_email", "alpha@x.com"), ("txt_address1", "Main St 5"),
+                    ("txt_MaxMoney", "5000"), ("txt_Days", "30"), ("txt_VerifyId", "5551"), ("txt_BankDet", "Bank A 123") })
+                    Screens.Find<TextBox>(card, box).Text = text;
                 string id = Screens.Find<TextBox>(card, "lbl_AccountId").Text;
                 Assert.StartsWith("6", id);
                 Screens.Click(Screens.Find<Control>(card, "btn_Save"));
-                Assert.Equal("زبون الشجرة", Accounts.RetreiveAccountString(id));
+                Assert.Equal("زبون الشجرة|972599111222|0599333444|alpha@x.com|Main St 5|5000|30|5551|Bank A 123", TestDb.Scalar(MoneyDatabase.Name,
+                    $"SELECT CONCAT_WS('|', AccountString, Tel1, Tel2, Email, AccountAddress, MaxMoney, Days, VerifiedId, BankDetails) FROM accounts WHERE AccountId = '{id}'"));
                 TreeNode node = SelveLor.Classes.Database.GlobalVars.AccountsTree.Nodes.Find(id, true).Single();
 
                 var view = Screens.Field<TreeView>(tree, "tree_Accounts");
