@@ -54,5 +54,28 @@ namespace Enterprise.Tests
             var parameters = Screens.Field<Microsoft.Reporting.WinForms.ReportParameterCollection>(report.LocalReport, "Parameters");
             Assert.Equal(new[] { "400.0", "150.0" }, new[] { parameters["total"].Values[0], parameters["totalIn"].Values[0] });
         }
+
+        // A booking of status N opened as the wedding list opens it (NoteWeddingsEdit) shows Save and its status's
+        // buttons; its price changed and saved (Ctrl+S) is kept.
+        [Fact]
+        public void OpenedBookingIsSavedWithANewPrice()
+        {
+            var note = new SelveLor.Classes.Notes('N') { NoteTitle = "عريس التعديل", NoteF3 = "suit-edit", NoteF4 = "500", NoteF = 'N', NoteF5 = "100", NoteF6 = "0",
+                NoteF7 = "0", NoteF10 = SelveLor.Classes.Database.SystemOptions.GetVal("Wedding-Type").Split('|')[0], NoteDate2 = new DateTime(2031, 7, 20), NoteDate3 = new DateTime(2031, 7, 22) };
+            Assert.True(note.insert());
+            UserParameter.CurrentUser.DefMoneyBox = "1001";
+            Screens.Show(new Panel()).Dispose();
+            var home = SelveLor.Welcome.StartForm.myHome;
+            home.Show();
+            SelveLor.Welcome.Globals.GlobalVars.idParameter = note.NoteId.ToString();
+            home.TabMethod("new", "NoteWeddingsEdit", "NoteWeddingsEdit");
+            Screens.Pump();
+            Control booking = home.tabControl1.SelectedTab.Controls[0];
+            Assert.All(new[] { "btn_Save", "btn_TasleemZaboon", "btn_Pending", "btn_Cancel", "btn_DryClean" }, b => Assert.True(Screens.Find<Control>(booking, b).Visible));
+            Screens.Find<TextBox>(booking, "price").Text = "550";
+            typeof(SelveLor.Home.MainForm).GetMethod("MainForm_KeyDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(home, new object[] { null, new KeyEventArgs(Keys.Control | Keys.S) });
+            Assert.Equal("550", TestDb.Scalar(MoneyDatabase.Name, $"SELECT NoteF4 FROM notes WHERE NoteId = {note.NoteId}"));
+        }
     }
 }

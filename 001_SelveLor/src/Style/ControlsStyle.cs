@@ -194,13 +194,17 @@ namespace SelveLor.Style
             }
         }
 
-        /// <summary>Puts the visible buttons in a row from right to left, the first ending at right.</summary>
+        /// <summary>
+        /// Shows the buttons given in a row from right to left, the first ending at right; those tagged
+        /// "Remove" (kept out by the screen) stay hidden.
+        /// </summary>
         public static void ArrangeButtons(int right, int top, int gap, params Control[] buttons)
         {
             foreach (Control b in buttons)
             {
-                if (b == null || !b.Visible) continue;
+                if (b == null || "Remove".Equals(b.Tag)) continue;
                 b.Location = new Point(right - b.Width, top);
+                b.Visible = true;
                 right -= b.Width + gap;
             }
         }
