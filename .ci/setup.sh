@@ -27,6 +27,11 @@ for i in $(seq 30); do $SUDO mysqladmin ping >/dev/null 2>&1 && break; sleep 1; 
 $SUDO mysql -uroot -e "CREATE USER IF NOT EXISTS 'selvelor'@'localhost' IDENTIFIED BY 'selvelor';
   CREATE USER IF NOT EXISTS 'selvelor'@'%' IDENTIFIED BY 'selvelor';
   GRANT ALL ON *.* TO 'selvelor'@'localhost' WITH GRANT OPTION; GRANT ALL ON *.* TO 'selvelor'@'%' WITH GRANT OPTION;"
+# The admin panel's restore creates the database as root with the database's password (selvelor) on 127.0.0.1: root,
+# while it has no password of its own (Debian's 'invalid'), gets that one beside its login by socket.
+if [ "$($SUDO mysql -uroot -N -e "SELECT authentication_string FROM mysql.user WHERE User = 'root' AND Host = 'localhost'")" = invalid ]; then
+  $SUDO mysql -uroot -e "ALTER USER 'root'@'localhost' IDENTIFIED VIA mysql_native_password USING PASSWORD('selvelor') OR unix_socket;"
+fi
 # A printer for the programs that print: CUPS and its PDF printer as the default (cups-pdf writes the pages to ~/PDF).
 lpstat -r 2>/dev/null | grep -q "is running" || $SUDO service cups start
 for i in $(seq 30); do lpstat -r 2>/dev/null | grep -q "is running" && break; sleep 1; done

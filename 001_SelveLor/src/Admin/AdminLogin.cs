@@ -663,7 +663,7 @@ namespace SelveLor.Admin
             {
                 try
                 {
-                    new Thread(() =>
+                    dialog.Shown += (s, a) => new Thread(() =>
                     {
                         dialog.ImportDB(dbname);
                     }).Start();
