@@ -59,6 +59,24 @@ namespace Enterprise.Tests
             Assert.Equal("متابعة", TestDb.Scalar(MoneyDatabase.Name, $"SELECT NoteBody FROM notes WHERE NoteId = {id}"));
         }
 
+        // A booking whose account is chosen by its name (typed, then Return) is saved, and saved again
+        // in its screen with another note: it keeps its account.
+        [Fact]
+        public void AppointmentSavedTwiceInItsScreenKeepsItsAccount()
+        {
+            string account = CoreDatabase.NewAccount("6", "زبون الحفظ الثاني");
+            string room = Room("غرفة الحفظ الثاني");
+            Control screen = Screens.Open("Appointment");
+            Fill(screen, account, room, 12, 30);
+            TextBox name = Screens.Find<TextBox>(screen, "txt_AccountString");
+            name.Text = "زبون الحفظ الثاني";
+            typeof(Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(name, new object[] { new KeyEventArgs(Keys.Return) });
+            Screens.Click(Screens.Find<Control>(screen, "btn_SaveAppointment"));
+            Screens.Find<TextBox>(screen, "txt_Note").Text = "ثانية";
+            Screens.Click(Screens.Find<Control>(screen, "btn_SaveAppointment"));
+            Assert.Equal($"{account}|ثانية", TestDb.Scalar(MoneyDatabase.Name, $"SELECT CONCAT(NoteAccountId, '|', NoteBody) FROM notes WHERE NoteRoomId = {room}"));
+        }
+
         // A booking that overlaps another in the same room is refused and the clash is listed; the
         // same times in another room are free.
         [Fact]

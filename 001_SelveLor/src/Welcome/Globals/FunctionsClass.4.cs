@@ -109,11 +109,11 @@ namespace SelveLor.Welcome.Globals
         /// <summary>
         /// Writes value in a searcher's box as the user types a name and takes it with Return: the
         /// box's searcher lists the rows holding it and writes the first one's id in lblId. A blank
-        /// value leaves both as they are.
+        /// value leaves both as they are, and so does the value already in the box with its id chosen.
         /// </summary>
         public static void PopulateSercherValue(Control lblId, TextBox txt, string value)
         {
-            if (string.IsNullOrWhiteSpace(value)) return;
+            if (string.IsNullOrWhiteSpace(value) || (txt.Text == value && lblId.Text != "")) return;
             lblId.Text = "";
             txt.Text = value;
             typeof(Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
