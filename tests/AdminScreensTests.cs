@@ -196,7 +196,7 @@ namespace Enterprise.Tests
         [Fact]
         public void TheLogOfChangesListsOneVouchersEntriesOrThoseTheUserWatches()
         {
-            using (var con = TestDb.Open(Name + "_log"))
+            using (var con = TestDb.Open(Name + "Log"))
             {
                 TestDb.Exec(con, "INSERT INTO userslog (Id, UserId, TDate, Action, OPName, LType) VALUES (901, 1, NOW(), 'Add', 'MoneyIn', 'Money'), " +
                     "(902, 1, NOW(), 'Edit', 'MoneyIn', 'Money'), (903, 1, NOW(), 'Add', 'MoneyOut', 'Money'), (904, 1, NOW(), 'Edit', 'FilesTree', 'FilesTree');" +
@@ -273,14 +273,14 @@ namespace Enterprise.Tests
             Find<Button>(options, "btn_Statement").PerformClick();
             Assert.False(options.Visible);
             Assert.EndsWith("الصندوق", Main.tabControl1.SelectedTab.Text);
-            Assert.Equal("AccountMoney", TestDb.Scalar(Name + "_log", "SELECT OPName FROM userslog ORDER BY Id DESC LIMIT 1"));
+            Assert.Equal("AccountMoney", TestDb.Scalar(Name + "Log", "SELECT OPName FROM userslog ORDER BY Id DESC LIMIT 1"));
             Close();
 
             Main.tabControl1.SelectedIndex = 0;
             Pick("الصندوق");
             Find<Button>(options, "btn_AccountCard").PerformClick();
             Assert.Equal("الصندوق", Main.tabControl1.SelectedTab.Text);
-            Assert.Equal("Account_1001", TestDb.Scalar(Name + "_log", "SELECT OPName FROM userslog ORDER BY Id DESC LIMIT 1"));
+            Assert.Equal("Account_1001", TestDb.Scalar(Name + "Log", "SELECT OPName FROM userslog ORDER BY Id DESC LIMIT 1"));
             Close();
         }
     
@@ -307,7 +307,7 @@ namespace Enterprise.Tests
             Button key = Find<Button>(screen, "SAVECLK");
             key.Tag = "F2";
             key.PerformClick();
-            Assert.Equal("Account_1001", TestDb.Scalar(Name + "_log", "SELECT OPName FROM userslog ORDER BY Id DESC LIMIT 1"));
+            Assert.Equal("Account_1001", TestDb.Scalar(Name + "Log", "SELECT OPName FROM userslog ORDER BY Id DESC LIMIT 1"));
             Close();
             Close();
         }

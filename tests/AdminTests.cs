@@ -21,7 +21,7 @@ namespace Enterprise.Tests
         public static readonly string Name = TestDb.Own("selvelor_admin_test");
         public readonly string Dir;
         readonly string dir0 = Environment.CurrentDirectory;
-        readonly string[] saved = { GlobalVars.theDBHost, GlobalVars.theDBName, GlobalVars.theDBUser, GlobalVars.theDBPassword, GlobalVars.TheLogDbName };
+        readonly string[] saved = { GlobalVars.theDBHost, GlobalVars.theDBName, GlobalVars.theDBUser, GlobalVars.theDBPassword };
         readonly Users savedUser = UserParameter.CurrentUser;
         readonly StartForm start;
 
@@ -32,7 +32,7 @@ namespace Enterprise.Tests
         {
             Dir = Path.Combine(Path.GetTempPath(), name);
             using (var con = TestDb.Open())
-                TestDb.Exec(con, $"DROP DATABASE IF EXISTS {name}; DROP DATABASE IF EXISTS {name}_log; DROP DATABASE IF EXISTS {name}_copy;");
+                TestDb.Exec(con, $"DROP DATABASE IF EXISTS {name}; DROP DATABASE IF EXISTS {name}Log; DROP DATABASE IF EXISTS {name}_copy;");
             if (Directory.Exists(Dir)) Directory.Delete(Dir, true);
             string bin = AppDomain.CurrentDomain.BaseDirectory;
             foreach (string file in Directory.GetFiles(Path.Combine(bin, "SystemFiles"), "*", SearchOption.AllDirectories))
@@ -46,7 +46,6 @@ namespace Enterprise.Tests
             File.WriteAllText(Path.Combine(Dir, "ConfigFiles", "dbname.txt"), name);
             File.WriteAllText(Path.Combine(Dir, "ConfigFiles", "connect.txt"), "jj" + TestDb.User + "j" + TestDb.Password + "j");
             Environment.CurrentDirectory = Dir;
-            GlobalVars.TheLogDbName = name + "_log";
             UserParameter.CurrentUser = null;
             TestDb.StopTimers();
             start = new StartForm();
@@ -133,7 +132,7 @@ namespace Enterprise.Tests
             StartForm.myHome?.Dispose();
             start.Dispose();
             GlobalVars.theDBHost = saved[0]; GlobalVars.theDBName = saved[1]; GlobalVars.theDBUser = saved[2];
-            GlobalVars.theDBPassword = saved[3]; GlobalVars.TheLogDbName = saved[4];
+            GlobalVars.theDBPassword = saved[3];
             MySQLClass.openConnection();
             MySQLClass.OpenLogConnection();
             UserParameter.CurrentUser = savedUser;
@@ -212,7 +211,7 @@ namespace Enterprise.Tests
                 File.Delete(Path.Combine("ConfigFiles", "MultiDB.txt"));
                 MySQLClass.ConnectNewDB(StartForm.ReadSettings());
                 AdminProgram.LogIn();
-                using (var con = TestDb.Open()) TestDb.Exec(con, $"DROP DATABASE IF EXISTS {other};");
+                using (var con = TestDb.Open()) TestDb.Exec(con, $"DROP DATABASE IF EXISTS {other}; DROP DATABASE IF EXISTS {other}Log;");
             }
         }
 

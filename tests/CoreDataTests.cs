@@ -23,9 +23,8 @@ namespace Enterprise.Tests
             SelveLor.Classes.Database.GlobalVars.theDBUser = TestDb.User;
             SelveLor.Classes.Database.GlobalVars.theDBPassword = TestDb.Password;
             SelveLor.Classes.Database.GlobalVars.theDBName = Name;
-            SelveLor.Classes.Database.GlobalVars.TheLogDbName = Name + "_log";
             using (var con = TestDb.Open())
-                TestDb.Exec(con, $"DROP DATABASE IF EXISTS {Name}; DROP DATABASE IF EXISTS {Name}_log;");
+                TestDb.Exec(con, $"DROP DATABASE IF EXISTS {Name}; DROP DATABASE IF EXISTS {Name}Log;");
 
             string server = $"SERVER={TestDb.Host};UID={TestDb.User};PASSWORD='{TestDb.Password}'";
             MySQLClass.con1 = new MySqlConnection(server + MySQLClass.ConnStringOpt);

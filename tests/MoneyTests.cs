@@ -22,9 +22,8 @@ namespace Enterprise.Tests
             SelveLor.Classes.Database.GlobalVars.theDBUser = TestDb.User;
             SelveLor.Classes.Database.GlobalVars.theDBPassword = TestDb.Password;
             SelveLor.Classes.Database.GlobalVars.theDBName = Name;
-            SelveLor.Classes.Database.GlobalVars.TheLogDbName = Name + "_log";
             using (var con = TestDb.Open())
-                TestDb.Exec(con, $"DROP DATABASE IF EXISTS {Name}; DROP DATABASE IF EXISTS {Name}_log;");
+                TestDb.Exec(con, $"DROP DATABASE IF EXISTS {Name}; DROP DATABASE IF EXISTS {Name}Log;");
             string server = $"SERVER={TestDb.Host};UID={TestDb.User};PASSWORD='{TestDb.Password}'";
             SelveLor.Classes.Database.MySQLClass.con1 = new MySql.Data.MySqlClient.MySqlConnection(server + SelveLor.Classes.Database.MySQLClass.ConnStringOpt);
             SelveLor.Classes.Database.MySQLClass.cmd1 = SelveLor.Classes.Database.MySQLClass.con1.CreateCommand();
@@ -33,7 +32,7 @@ namespace Enterprise.Tests
             SelveLor.Classes.Database.MySQLClass.ConLog = new MySql.Data.MySqlClient.MySqlConnection(server + SelveLor.Classes.Database.MySQLClass.ConnStringOpt);
             SelveLor.Classes.Database.MySQLClass.CmdLog = SelveLor.Classes.Database.MySQLClass.ConLog.CreateCommand();
             SelveLor.Classes.Database.MySQLClass.ConLog.Open();
-            SelveLor.Classes.Database.MySQLClass.CreateLogDataBase(Name + "_log");
+            SelveLor.Classes.Database.MySQLClass.CreateLogDataBase(Name + "Log");
             SelveLor.Classes.Database.MySQLClass.openConnection();
             SelveLor.Classes.Database.MySQLClass.OpenLogConnection();
             UserParameter.CurrentUser = Users.AllUsers().Find(u => u.UserId == 1);

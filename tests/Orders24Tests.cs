@@ -26,14 +26,14 @@ namespace Enterprise.Tests
         public static readonly string Name = TestDb.Own("selvelor_itqan_test");
         public readonly StartForm Start;
         readonly string dir0 = Environment.CurrentDirectory;
-        readonly string[] saved = { GlobalVars.theDBHost, GlobalVars.theDBName, GlobalVars.theDBUser, GlobalVars.theDBPassword, GlobalVars.TheLogDbName };
+        readonly string[] saved = { GlobalVars.theDBHost, GlobalVars.theDBName, GlobalVars.theDBUser, GlobalVars.theDBPassword };
         readonly Users savedUser = UserParameter.CurrentUser;
         public readonly string Customer, Supplier, Item1, Item2;
 
         public Itqan2024Program()
         {
             using (var con = TestDb.Open())
-                TestDb.Exec(con, $"DROP DATABASE IF EXISTS {Name}; DROP DATABASE IF EXISTS {Name}_log;");
+                TestDb.Exec(con, $"DROP DATABASE IF EXISTS {Name}; DROP DATABASE IF EXISTS {Name}Log;");
             string dir = Path.Combine(Path.GetTempPath(), Name);
             if (Directory.Exists(dir)) Directory.Delete(dir, true);
             Directory.CreateDirectory(Path.Combine(dir, "ConfigFiles"));
@@ -47,7 +47,6 @@ namespace Enterprise.Tests
             File.WriteAllText(Path.Combine(dir, "ConfigFiles", "dbname.txt"), Name);
             File.WriteAllText(Path.Combine(dir, "ConfigFiles", "connect.txt"), "jj" + TestDb.User + "j" + TestDb.Password + "j");
             Environment.CurrentDirectory = dir;
-            GlobalVars.TheLogDbName = Name + "_log";
             UserParameter.CurrentUser = null;
             StartForm.myHome = null;
             TestDb.StopTimers();
@@ -148,7 +147,7 @@ namespace Enterprise.Tests
             StartForm.myHome?.Dispose();
             Start.Dispose();
             GlobalVars.theDBHost = saved[0]; GlobalVars.theDBName = saved[1]; GlobalVars.theDBUser = saved[2];
-            GlobalVars.theDBPassword = saved[3]; GlobalVars.TheLogDbName = saved[4];
+            GlobalVars.theDBPassword = saved[3];
             MySQLClass.openConnection();
             MySQLClass.OpenLogConnection();
             UserParameter.CurrentUser = savedUser;

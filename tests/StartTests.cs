@@ -20,13 +20,13 @@ namespace Enterprise.Tests
         public static readonly string Name = TestDb.Own("selvelor_start_test");
         public readonly StartForm Start;
         readonly string dir0 = Environment.CurrentDirectory;
-        readonly string[] saved = { GlobalVars.theDBHost, GlobalVars.theDBName, GlobalVars.theDBUser, GlobalVars.theDBPassword, GlobalVars.TheLogDbName };
+        readonly string[] saved = { GlobalVars.theDBHost, GlobalVars.theDBName, GlobalVars.theDBUser, GlobalVars.theDBPassword };
         readonly Users savedUser = UserParameter.CurrentUser;
 
         public StartedProgram()
         {
             using (var con = TestDb.Open())
-                TestDb.Exec(con, $"DROP DATABASE IF EXISTS {Name}; DROP DATABASE IF EXISTS {Name}_log;");
+                TestDb.Exec(con, $"DROP DATABASE IF EXISTS {Name}; DROP DATABASE IF EXISTS {Name}Log;");
             string dir = Path.Combine(Path.GetTempPath(), Name);
             if (Directory.Exists(dir)) Directory.Delete(dir, true);
             Directory.CreateDirectory(Path.Combine(dir, "ConfigFiles"));
@@ -40,7 +40,6 @@ namespace Enterprise.Tests
             File.WriteAllText(Path.Combine(dir, "ConfigFiles", "dbname.txt"), Name);
             File.WriteAllText(Path.Combine(dir, "ConfigFiles", "connect.txt"), "jj" + TestDb.User + "j" + TestDb.Password + "j");
             Environment.CurrentDirectory = dir;
-            GlobalVars.TheLogDbName = Name + "_log";
             UserParameter.CurrentUser = null;
             TestDb.StopTimers();
             Start = new StartForm();
@@ -58,7 +57,7 @@ namespace Enterprise.Tests
             StartForm.myHome?.Dispose();
             Start.Dispose();
             GlobalVars.theDBHost = saved[0]; GlobalVars.theDBName = saved[1]; GlobalVars.theDBUser = saved[2];
-            GlobalVars.theDBPassword = saved[3]; GlobalVars.TheLogDbName = saved[4];
+            GlobalVars.theDBPassword = saved[3];
             MySQLClass.openConnection();
             MySQLClass.OpenLogConnection();
             UserParameter.CurrentUser = savedUser;
@@ -78,7 +77,7 @@ namespace Enterprise.Tests
             MainForm home = StartForm.myHome;
             Assert.True(home.Visible);
             Assert.Equal("admin", TestDb.Scalar(StartedProgram.Name, "SELECT UserString FROM users WHERE UserId = 1"));
-            Assert.Equal(1L, Convert.ToInt64(TestDb.Scalar(StartedProgram.Name + "_log", "SELECT COUNT(*) FROM userslog WHERE OPName = 'Login'")));
+            Assert.Equal(1L, Convert.ToInt64(TestDb.Scalar(StartedProgram.Name + "Log", "SELECT COUNT(*) FROM userslog WHERE OPName = 'Login'")));
 
             TabPage first = home.tabControl1.TabPages[0];
             Control login = first.Controls[0];
@@ -107,7 +106,7 @@ namespace Enterprise.Tests
         {
             MainForm home0 = StartForm.myHome;
             Users user0 = UserParameter.CurrentUser;
-            string log = StartedProgram.Name + "_log";
+            string log = StartedProgram.Name + "Log";
             object lastLog = TestDb.Scalar(log, "SELECT IFNULL(MAX(id), 0) FROM userslog");
             const string options = " WHERE OptionDesc IN ('Login-User', 'Logout-Sleep', 'Order-Status-Notification')";
             TestDb.Exec(StartedProgram.Name, "UPDATE systemoptions SET OptionVal = ELT(FIELD(OptionDesc, 'Login-User', 'Logout-Sleep', 'Order-Status-Notification'), '0', 'T|5', 'Y')" + options);
@@ -138,6 +137,34 @@ namespace Enterprise.Tests
                 StartForm.myHome = home0;
                 StartForm.myMain = program.Start;
                 UserParameter.CurrentUser = user0;
+            }
+        }
+
+        // Each database keeps its own users' log: the program taken to a second database logs its user's
+        // login in that database's log, and the first database's log is left as it was.
+        [Fact]
+        public void EachDatabaseKeepsItsOwnUsersLog()
+        {
+            string other = StartedProgram.Name + "_2", log = StartedProgram.Name + "Log";
+            Users user0 = UserParameter.CurrentUser;
+            object rows = TestDb.Scalar(log, "SELECT COUNT(*) FROM userslog");
+            var db = StartForm.ReadSettings();
+            db.DBName = other;
+            try
+            {
+                MySQLClass.ConnectNewDB(db);
+                Control login = StartForm.myHome.tabControl1.TabPages[0].Controls[0];
+                login.Controls.OfType<TextBox>().Single().Text = "";
+                login.Controls.OfType<Button>().Single().PerformClick();
+                Assert.Equal(1, UserParameter.CurrentUser.UserId);
+                Assert.Equal(1L, Convert.ToInt64(TestDb.Scalar(other + "Log", "SELECT COUNT(*) FROM userslog WHERE OPName = 'Login'")));
+                Assert.Equal(rows, TestDb.Scalar(log, "SELECT COUNT(*) FROM userslog"));
+            }
+            finally
+            {
+                MySQLClass.ConnectNewDB(StartForm.ReadSettings());
+                UserParameter.CurrentUser = user0;
+                using (var con = TestDb.Open()) TestDb.Exec(con, $"DROP DATABASE IF EXISTS {other}; DROP DATABASE IF EXISTS {other}Log;");
             }
         }
 

@@ -15,7 +15,8 @@ namespace SelveLor.Classes.Database
         public static string theConnType = "local";
         public static string filesHost = "127.0.0.1";
         public static string theDBUser = "selvelor";
-        public static string TheLogDbName = "SampleDb2015Log";
+        /// <summary>The database's own log database: its name followed by "Log".</summary>
+        public static string TheLogDbName { get { return theDBName + "Log"; } }
         public static string theFTPUser = "ftpuser";
         public static string theFTPPassword = "<FTP_PASSWORD>";
 
