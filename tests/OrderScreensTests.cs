@@ -840,6 +840,48 @@ namespace Enterprise.Tests
             Assert.Equal("7", Scalar($"SELECT SUM(MoneyPos) FROM moneydet WHERE theInvoiceId = {invoice} AND MoneyDetType = 'dofaaBox'"));
             AdminProgram.Home.TabClose(false);
         }
+
+        // One of two teas of a table's order sent to its kitchen (its prop1) taken back (TouchOrder-Cancel): the line and the
+        // order keep one tea, and the save that pays it, with no new line to send, prints the kitchen's cancel ticket and
+        // charges the one tea.
+        [Fact]
+        public void ATeaTakenBackFromATablesSentOrderIsChargedOffAndItsCancelTicketPrinted()
+        {
+            Drinks("ttb", "المرتجع");
+            Exec("UPDATE items SET prop1 = 'Printer2' WHERE ItemId = 'ttb-tea'");
+            Assert.True(new SelveLor.Classes.Resources { ResourceString = "طاولة المرتجع", isActive = 'Y', ResourceType = "Room", ResourceF7 = "طاولات" }.insert());
+            string printers = SelveLor.Classes.Database.SystemOptions.GetVal("TouchScreen-MultiPrinters");
+            foreach (var (option, value) in new[] { ("TouchScreen-UsingTables", "Y"), ("TouchOrder-Cancel", "Y"), ("TouchScreen-MultiPrinters", "Y") })
+                SelveLor.Classes.Database.SystemOptions.StoreOneOption(option, value);
+            try
+            {
+                SelveLor.Orders.TouchOrder.ResetVars();
+                Control pp = AdminProgram.Open("OrdersTouch");
+                Control Table() { Screens.Click(Find<Control>(pp, "L03")); return Find<Panel>(pp, "P_Salat").Controls.Cast<Control>().Single(c => c.Text.StartsWith("طاولة المرتجع")); }
+                Screens.Click(Table());
+                Screens.Click(Find<Panel>(pp, "PCats").Controls.OfType<Label>().Single(l => l.Tag is Items i && i.ItemId == "ttb-cat"));
+                for (int i = 0; i < 2; i++) MouseDown(Find<Panel>(pp, "PItems").Controls.OfType<Label>().Single(l => l.Tag.ToString().StartsWith("ttb-tea")));
+                Find<CheckBox>(pp, "checkBox1").Checked = false;
+                Find<CheckBox>(pp, "checkBox2").Checked = true;
+                Screens.Click(Find<Control>(pp, "btnReport"));
+                Screens.Click(Table());
+                DataGridView lines = Find<DataGridView>(pp, "dgvItems");
+                typeof(DataGridView).GetMethod("OnCellClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(lines, new object[] { new DataGridViewCellEventArgs(1, 0) });
+                Assert.Equal("1|3|3", lines.Rows[0].Cells[2].Value + "|" + lines.Rows[0].Cells["مجموع"].Value + "|" + Find<TextBox>(pp, "total").Text);
+                int jobs = AlveTroTests.Jobs("Printer2");
+                Screens.Click(Find<Control>(pp, "btnReport"));
+                Assert.True(AlveTroTests.Jobs("Printer2") > jobs);
+                string invoice = Scalar("SELECT MAX(theInvoiceId) FROM invoicesdet WHERE theItemId = 'ttb-tea'");
+                Assert.Equal("-1.000000|3", Scalar($"SELECT CONCAT(d.Quantity, '|', i.totValue) FROM invoicesdet AS d JOIN invoices AS i ON i.InvoiceId = d.theInvoiceId WHERE i.InvoiceId = {invoice}"));
+                Assert.Equal("3", Scalar($"SELECT SUM(MoneyPos) FROM moneydet WHERE theInvoiceId = {invoice} AND MoneyDetType = 'dofaaBox'"));
+                AdminProgram.Home.TabClose(false);
+            }
+            finally
+            {
+                SelveLor.Classes.Database.SystemOptions.StoreOneOption("TouchScreen-MultiPrinters", printers);
+                SelveLor.Classes.Database.SystemOptions.StoreOneOption("TouchOrder-Cancel", "N");
+            }
+        }
             // A take-away touch sale of two teas and a coffee of one kitchen (their prop1) saved with its print box ticked on
         // the new database: the kitchen's receipt goes once to the receipt printer (Printer1) with its lines, its words and
         // the 10 for payment, and the screen empties for the next sale.

@@ -383,6 +383,22 @@ namespace Enterprise.Tests
             Assert.Equal("6", Scalar($"SELECT SUM(MoneyPos) FROM moneydet WHERE theInvoiceId = {invoiceId} AND MoneyDetType = 'dofaaBox' AND theAccountId = '1001'"));
             Assert.Equal(0, Find<DataGridView>(pp, "dgvItems").Rows.Count);
         }
+
+        // A discount of 1 on two teas (6) is taken off the total once: 10 paid on 5 gives 5 back; the saved sale books the
+        // discount on the account that the voucher's own rule gives it (the user's discount account), not on account 1.
+        [Fact]
+        public void ATouchDiscountComesOffTheChangeOnceAndIsBookedOnTheUsersDiscountAccount()
+        {
+            Control pp = TouchTea("tdisc", "الخصم", 2);
+            Find<TextBox>(pp, "txt_DiscountAmount").Text = "1";
+            Assert.Equal("5", Find<TextBox>(pp, "total").Text);
+            Find<TextBox>(pp, "p_Payment").Text = "10";
+            Assert.Equal("5.0", Find<TextBox>(pp, "p_Back").Text);
+            Find<CheckBox>(pp, "checkBox1").Checked = false;
+            Screens.Click(Find<Control>(pp, "btnReport"));
+            string invoiceId = Scalar("SELECT MAX(theInvoiceId) FROM invoicesdet WHERE theItemId = 'tdisc-tea'");
+            Assert.Equal(UserParameter.CurrentUser.DefDiscountInBox + "|1", Scalar($"SELECT CONCAT(theAccountId, '|', MoneyPos) FROM moneydet WHERE theInvoiceId = {invoiceId} AND MoneyDetType = '6'"));
+        }
             // The touch screen's keys on the main window: F9 asks for the last line's quantity (5 teas make 15), F12 opens
         // the cash drawer (its pulse goes to the receipt printer, Printer1) and says so, F2 saves the paid sale.
         [Fact]

@@ -85,10 +85,10 @@ namespace SelveLor.Orders
         }
 
         /// <summary>
-        /// The order's total: its lines, the delivery cost when the order is a delivery of an item
-        /// that pays it, the service (addServiceToTouch, a percent) and the added tax
-        /// (Touch-Order-TaxValue), less the discount (an amount, or a percent with "%"); the
-        /// change to give back follows.
+        /// The order's total: its lines (each its quantity times its price, written in its
+        /// "مجموع"), the delivery cost when the order is a delivery of an item that pays it, the
+        /// service (addServiceToTouch, a percent) and the added tax (Touch-Order-TaxValue), less
+        /// the discount (an amount, or a percent with "%"); the change to give back follows.
         /// </summary>
         public void updateTot()
         {
@@ -97,13 +97,10 @@ namespace SelveLor.Orders
             foreach (DataGridViewRow r in dgvItems.Rows)
             {
                 if (Convert.ToString(r.Cells[0].Value) == "") continue;
-                double line;
-                if (!double.TryParse(Convert.ToString(r.Cells["مجموع"].Value), out line))
-                {
-                    double.TryParse(Convert.ToString(r.Cells[2].Value), out double q);
-                    double.TryParse(Convert.ToString(r.Cells[3].Value), out double p);
-                    line = q * p;
-                }
+                double.TryParse(Convert.ToString(r.Cells[2].Value), out double q);
+                double.TryParse(Convert.ToString(r.Cells[3].Value), out double p);
+                double line = Math.Round(q * p, 3);
+                r.Cells["مجموع"].Value = line.ToString();
                 sum += line;
                 if (r.Tag != null) delivery = true;
             }
@@ -267,12 +264,13 @@ namespace SelveLor.Orders
                 double discount = totalValue - lines.Sum(r => double.Parse(Convert.ToString(r.Cells["مجموع"].Value))) - ServiceAdditional - TaxAdditional;
                 discount = discount < 0 ? -discount : 0;
                 invoice.InsertInvoice(insertNew ? Enums.FormType._ADD : Enums.FormType._EDIT, theId.ToString(), MySQLClass.cmd1, discount, TaxAdditional,
-                    discount > 0 ? "1" : "0", "0", 1, 1, 0, StoreId(), null, pay, true, "", pay ? totalValue : 0);
-                bool print = checkBox1.Checked, kitchen = sendVisible && checkBox2.Checked && DicInvoice.Count > 0;
-                if (kitchen) btnSend_Click(sender, e);
+                    "0", "0", 1, 1, 0, StoreId(), null, pay, true, "", pay ? totalValue : 0);
+                bool print = checkBox1.Checked, kitchen = sendVisible && checkBox2.Checked && DicInvoice.Count + DicInvoiceReturned.Count > 0;
+                if (kitchen) { btnSend_Click(sender, e); DicInvoiceReturned.Clear(); DicQuantReturned.Clear(); }
                 if (print && (pay || !atTable)) btn_Print_Click(sender, e);
                 if (pay)
                 {
+                    if (P_Curr.Visible && double.Parse("0" + txt_StrCrr.Text) > 0) { prepareCurr(); btnBack_Click(null, null); }
                     ControlsStyle.StatusBarStyle(PP, "تم الحفظ بنجاح", false, PItemsList.Left, PItemsAll.Right - PItemsList.Left, 60, PItemsAll.Bottom - 60, 2000);
                     if (isCasher) Global.CashDrawerClass.OpenCashDrawer(File.Exists("ConfigFiles/PrinterName.txt") ? File.ReadAllText("ConfigFiles/PrinterName.txt") : "Printer1");
                     RoomId = 0;

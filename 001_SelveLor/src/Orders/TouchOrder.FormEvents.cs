@@ -61,10 +61,9 @@ namespace SelveLor.Orders
 
             // تقريب إجمالي الفاتورة إلى أقرب 0.5
             p_Paymentt = Math.Round(p_Paymentt * 2) / 2;
-            // Change equals payment minus rounded total, plus a fixed discount amount; a
-            // percentage discount adds nothing here. Prefixing "0" makes an empty discount parse
-            // as zero.
-            p_Back.Text = (res - p_Paymentt + (txt_DiscountAmount.Text.Contains("%") ? 0 : double.Parse("0" + txt_DiscountAmount.Text))).ToString("0.0");
+            // Change equals payment minus rounded total, which updateTot has already lowered by
+            // the discount.
+            p_Back.Text = (res - p_Paymentt).ToString("0.0");
         }
         public void p_Payment_Leave(object sender, EventArgs e)
         {
