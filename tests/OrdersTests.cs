@@ -266,6 +266,26 @@ namespace Enterprise.Tests
             // quantities are negative).
             Assert.Equal("30|-30", Scalar("SELECT CONCAT(ROUND(i.totValue), '|', ROUND(SUM(d.Quantity * d.Price))) FROM invoicesdet AS d JOIN invoices AS i ON i.InvoiceId = d.theInvoiceId JOIN resources AS r ON r.ResourceId = i.ResourceId WHERE r.ResourceString = 'شاشة 1' AND d.theItemId = 'ps-time' GROUP BY i.InvoiceId"));
         }
+
+        // Two stations' bills, saved one after the other, take two numbers (the station's name, then the number).
+        [Fact]
+        public void EachNewPlayStationBillTakesTheNextNumber()
+        {
+            SelveLor.Classes.Database.SystemOptions.StoreOneOption("Play-Station-Item-Id", CoreDatabase.NewItem("ps-bills", "وقت الفواتير"));
+            string[] stations = { "شاشة أ", "شاشة ب" };
+            foreach (string name in stations)
+                Assert.True(new Resources { ResourceString = name, ResourceType = "Room", ResourceF1 = "60", ResourceF7 = "شاشات" }.insert());
+            Control pp = Open("PlayStationNew");
+            foreach (string name in stations)
+            {
+                Control tile = Find<Panel>(pp, "P_Tables").Controls.Cast<Control>().Single(c => c.Text == name);
+                typeof(Control).GetMethod("OnMouseClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tile, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0) });
+                Key(Keys.Control | Keys.S);
+                Screens.Click(Find<Control>(pp, "btn_Back"));
+            }
+            long[] numbers = stations.Select(name => long.Parse(Scalar($"SELECT i.ManualId FROM invoices AS i JOIN resources AS r ON r.ResourceId = i.ResourceId WHERE r.ResourceString = '{name}'").Split('-').Last())).ToArray();
+            Assert.Equal(numbers[0] + 1, numbers[1]);
+        }
             // A sale typed by hand in the invoice screen: a customer, one line of 3 at 2.5; the
         // total follows the line, and the save stores the invoice and posts its voucher (the
         // customer owes the total, the sales account takes it).

@@ -231,8 +231,8 @@ namespace SelveLor.PlayStation
             }
         }
         /// <summary>
-        /// Resets the station view to an empty invoice and starts the order group counter Col5
-        /// again at 1.
+        /// Resets the station view to an empty invoice with no number yet and starts the order
+        /// group counter Col5 again at 1.
         /// </summary>
         private void ClearGUI()
         {
@@ -256,6 +256,7 @@ namespace SelveLor.PlayStation
                 Btn_Print.Enable = true;
 
                 invoice = null;
+                theId = 0;
                 inData = null;
 
                 Col6 = "";

@@ -271,6 +271,13 @@ namespace SelveLor.PlayStation
             this.btn_Save.Click += new System.EventHandler(this.btn_Save_Click);
             this.btn_StopTime.Click += new System.EventHandler(this.btn_StopTime_Click);
             this.dgv_Foods.CellClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgv_Foods_CellClick);
+            // A click on the header is a CellClick of row -1 under .NET; Mono raises only the grid's MouseClick for it
+            // (which .NET raises for no cell or header).
+            this.dgv_Foods.MouseClick += (s, e) =>
+            {
+                DataGridView.HitTestInfo hit = this.dgv_Foods.HitTest(e.X, e.Y);
+                if (hit.Type == DataGridViewHitTestType.ColumnHeader) this.dgv_Foods_CellClick(s, new DataGridViewCellEventArgs(hit.ColumnIndex, -1));
+            };
             this.dgv_Foods.CellDoubleClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgv_Foods_CellDoubleClick);
             this.dgv_Money.CellDoubleClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgv_Money_CellDoubleClick);
             this.dgv_Time.CellBeginEdit += new System.Windows.Forms.DataGridViewCellCancelEventHandler(this.dgv_Time_CellBeginEdit);

@@ -16,8 +16,9 @@ namespace SelveLor.PlayStation
     {
         /// <summary>
         /// After a save: the kitchen gets, on the printer that each item names (its raf column),
-        /// the food lines that it has not had yet, which are then marked as sent (red); the
-        /// customer's bill (time, food, payments and what remains) goes to the receipt printer.
+        /// the food lines that it has not had yet, which are then marked as sent (red, and in their
+        /// "printed" cell, which the next save keeps); the customer's bill (time, food, payments
+        /// and what remains) goes to the receipt printer.
         /// </summary>
         private void Btn_Print_Click(object sender, EventArgs e)
         {
@@ -41,6 +42,7 @@ namespace SelveLor.PlayStation
                     kitchen[printer].Rows.Add("x" + quantity, r.Cells["الصنف"].Value, "", "");
                 }
                 sent.Add(Convert.ToString(r.Cells["DetIdd"].Value));
+                r.Cells["printed"].Value = 1;
                 r.DefaultCellStyle.BackColor = r.DefaultCellStyle.SelectionBackColor = Color.Red;
             }
             foreach (var k in kitchen)
