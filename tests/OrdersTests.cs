@@ -266,6 +266,26 @@ namespace Enterprise.Tests
             // quantities are negative).
             Assert.Equal("30|-30", Scalar("SELECT CONCAT(ROUND(i.totValue), '|', ROUND(SUM(d.Quantity * d.Price))) FROM invoicesdet AS d JOIN invoices AS i ON i.InvoiceId = d.theInvoiceId JOIN resources AS r ON r.ResourceId = i.ResourceId WHERE r.ResourceString = 'شاشة 1' AND d.theItemId = 'ps-time' GROUP BY i.InvoiceId"));
         }
+
+        // Two stations' bills, saved one after the other, take two numbers (the station's name, then the number).
+        [Fact]
+        public void EachNewPlayStationBillTakesTheNextNumber()
+        {
+            SelveLor.Classes.Database.SystemOptions.StoreOneOption("Play-Station-Item-Id", CoreDatabase.NewItem("ps-bills", "وقت الفواتير"));
+            string[] stations = { "شاشة أ", "شاشة ب" };
+            foreach (string name in stations)
+                Assert.True(new Resources { ResourceString = name, ResourceType = "Room", ResourceF1 = "60", ResourceF7 = "شاشات" }.insert());
+            Control pp = Open("PlayStationNew");
+            foreach (string name in stations)
+            {
+                Control tile = Find<Panel>(pp, "P_Tables").Controls.Cast<Control>().Single(c => c.Text == name);
+                typeof(Control).GetMethod("OnMouseClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tile, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0) });
+                Key(Keys.Control | Keys.S);
+                Screens.Click(Find<Control>(pp, "btn_Back"));
+            }
+            long[] numbers = stations.Select(name => long.Parse(Scalar($"SELECT i.ManualId FROM invoices AS i JOIN resources AS r ON r.ResourceId = i.ResourceId WHERE r.ResourceString = '{name}'").Split('-').Last())).ToArray();
+            Assert.Equal(numbers[0] + 1, numbers[1]);
+        }
             // A sale typed by hand in the invoice screen: a customer, one line of 3 at 2.5; the
         // total follows the line, and the save stores the invoice and posts its voucher (the
         // customer owes the total, the sales account takes it).
@@ -496,6 +516,22 @@ namespace Enterprise.Tests
             Assert.Equal("-2.000000|3|6", Scalar($"SELECT CONCAT(d.Quantity, '|', d.Price, '|', i.totValue) FROM invoicesdet AS d JOIN invoices AS i ON i.InvoiceId = d.theInvoiceId WHERE i.InvoiceId = {invoiceId}"));
             Assert.Equal("6", Scalar($"SELECT SUM(MoneyPos) FROM moneydet WHERE theInvoiceId = {invoiceId} AND MoneyDetType = 'dofaaBox' AND theAccountId = '1001'"));
             Assert.Equal(0, Find<DataGridView>(pp, "dgvItems").Rows.Count);
+        }
+
+        // A discount of 1 on two teas (6) is taken off the total once: 10 paid on 5 gives 5 back; the saved sale books the
+        // discount on the account that the voucher's own rule gives it (the user's discount account), not on account 1.
+        [Fact]
+        public void ATouchDiscountComesOffTheChangeOnceAndIsBookedOnTheUsersDiscountAccount()
+        {
+            Control pp = TouchTea("tdisc", "الخصم", 2);
+            Find<TextBox>(pp, "txt_DiscountAmount").Text = "1";
+            Assert.Equal("5", Find<TextBox>(pp, "total").Text);
+            Find<TextBox>(pp, "p_Payment").Text = "10";
+            Assert.Equal("5.0", Find<TextBox>(pp, "p_Back").Text);
+            Find<CheckBox>(pp, "checkBox1").Checked = false;
+            Screens.Click(Find<Control>(pp, "btnReport"));
+            string invoiceId = Scalar("SELECT MAX(theInvoiceId) FROM invoicesdet WHERE theItemId = 'tdisc-tea'");
+            Assert.Equal(UserParameter.CurrentUser.DefDiscountInBox + "|1", Scalar($"SELECT CONCAT(theAccountId, '|', MoneyPos) FROM moneydet WHERE theInvoiceId = {invoiceId} AND MoneyDetType = '6'"));
         }
             // The touch screen's keys on the main window: F9 asks for the last line's quantity (5 teas make 15), F12 opens
         // the cash drawer (its pulse goes to the receipt printer, Printer1) and says so, F2 saves the paid sale.
