@@ -196,8 +196,7 @@ namespace Enterprise.Tests
         }
 
         // Two serials bought, one sold: the reports list the one in stock and the one sold (its
-        // warranty running), and the sold one's movement shows its two invoices; the 2024 screens'
-        // serials are listed when they are on.
+        // warranty running), and the sold one's movement shows its two invoices.
         [Fact]
         public void TheSerialReportsListTheSerialsInStockAndSoldAndASerialsMovement()
         {
@@ -209,25 +208,15 @@ namespace Enterprise.Tests
             Assert.True(new ItemSerial { SerialString = "SN-1", InvoiceId = buy.InvoiceId, InvoiceDetId = 1, ItemId = "ser-phone", Status = "Buy", EndDate = DateTime.Today, UsedInvoice = sell.InvoiceId, UsedInvoiceDetId = 1 }.Insert());
             Assert.True(new ItemSerial { SerialString = "SN-2", InvoiceId = buy.InvoiceId, InvoiceDetId = 1, ItemId = "ser-phone", Status = "Buy", EndDate = DateTime.Today }.Insert());
             Assert.True(new ItemSerial { SerialString = "SN-1", InvoiceId = sell.InvoiceId, InvoiceDetId = 1, ItemId = "ser-phone", Status = "Sell", EndDate = DateTime.Today }.Insert());
-            bool was = SelveLor.Global.Vars.ITQAN2024;
-            try
-            {
-                SelveLor.Global.Vars.ITQAN2024 = false;
-                Control screen = Screens.Open("ItemsSerialReportser-phone");
-                Assert.Equal(new[] { "SN-2" }, Serials(screen));
-                Screens.Find<ComboBox>(screen, "cmb_Type").SelectedIndex = 1;
-                Assert.Equal(new[] { "SN-1" }, Serials(screen));
-                Screens.Find<ComboBox>(screen, "cmb_Type").SelectedIndex = 2;
-                Assert.Empty(Serials(screen));
-                var movement = Screens.Find<DataGridView>(Screens.Open("ItemsSerialMovementser-phone*SN-1"), "dgv").Rows.Cast<DataGridViewRow>().Select(r => r.Cells["invoiceid"].Value.ToString());
-                // Both invoices are of today: the movement lists them by date, in no order between them.
-                Assert.Equal(new[] { buy.InvoiceId.ToString(), sell.InvoiceId.ToString() }, movement.OrderBy(id => long.Parse(id)));
-
-                SelveLor.Global.Vars.ITQAN2024 = true;
-                Assert.True(new ItemSerialNew { SerialString = "SN-3", InvId = buy.InvoiceId, DetId = 1, ItemId = "ser-phone", Quantity = 1, InvType = "Buy", EndDate = DateTime.Today }.Insert().GetAwaiter().GetResult());
-                Assert.Equal(new[] { "SN-3" }, Serials(Screens.Open("ItemsSerialReportser-phone")));
-            }
-            finally { SelveLor.Global.Vars.ITQAN2024 = was; }
+            Control screen = Screens.Open("ItemsSerialReportser-phone");
+            Assert.Equal(new[] { "SN-2" }, Serials(screen));
+            Screens.Find<ComboBox>(screen, "cmb_Type").SelectedIndex = 1;
+            Assert.Equal(new[] { "SN-1" }, Serials(screen));
+            Screens.Find<ComboBox>(screen, "cmb_Type").SelectedIndex = 2;
+            Assert.Empty(Serials(screen));
+            var movement = Screens.Find<DataGridView>(Screens.Open("ItemsSerialMovementser-phone*SN-1"), "dgv").Rows.Cast<DataGridViewRow>().Select(r => r.Cells["invoiceid"].Value.ToString());
+            // Both invoices are of today: the movement lists them by date, in no order between them.
+            Assert.Equal(new[] { buy.InvoiceId.ToString(), sell.InvoiceId.ToString() }, movement.OrderBy(id => long.Parse(id)));
         }
 
         static long LastPartition() => Convert.ToInt64(Scalar("SELECT IFNULL(MAX(PartitionId), 0) FROM itempartition"));

@@ -10,8 +10,8 @@ namespace SelveLor.Items.Serials
     /// <summary>
     /// The serial numbers of the items (of the item itemId, or the one chosen): those in stock, sold
     /// with their warranty running or ended, or returned to the supplier, of the invoices of the
-    /// chosen days, whose serial holds the searched text; from the 2024 invoices' serials
-    /// (ItemSerialNew) when the 2024 screens are on, else from the invoices' serials (ItemSerial).
+    /// chosen days, whose serial holds the searched text; from the invoices' serials (ItemSerial), where
+    /// the 2024 invoices keep theirs too.
     /// </summary>
     public class ItemSerialReports : Form
     {
@@ -47,9 +47,7 @@ namespace SelveLor.Items.Serials
         public void ShowRows()
         {
             string from = dtp_From.Value.ToString("yyyy-MM-dd"), to = dtp_To.Value.ToString("yyyy-MM-dd");
-            DataTable rows = Global.Vars.ITQAN2024
-                ? ItemSerialNew.GetDTOfAvailableItemserial(lbl_ItemId.Text, from, to, (ItemSerialType)cmb_Type.SelectedIndex, txt_Search.Text.Trim(), chk_Date.Checked)
-                : ItemSerial.GetDTOfAvailableItemserial(lbl_ItemId.Text, from, to, cmb_Type.SelectedIndex, txt_Search.Text.Trim(), chk_Date.Checked);
+            DataTable rows = ItemSerial.GetDTOfAvailableItemserial(lbl_ItemId.Text, from, to, cmb_Type.SelectedIndex, txt_Search.Text.Trim(), chk_Date.Checked);
             dgv.DataSource = rows;
             if (dgv.Columns.Contains("invoiceid")) dgv.Columns["invoiceid"].HeaderText = "رقم الفاتورة";
         }
@@ -57,7 +55,7 @@ namespace SelveLor.Items.Serials
 
     /// <summary>
     /// The invoices that moved a serial number of an item, oldest first ("itemId" or
-    /// "itemId*serial"); from the 2024 invoices' serials when the 2024 screens are on.
+    /// "itemId*serial").
     /// </summary>
     public class SerialMovement : Form
     {
@@ -85,7 +83,7 @@ namespace SelveLor.Items.Serials
 
         public void ShowRows()
         {
-            dgv.DataSource = Global.Vars.ITQAN2024 ? ItemSerialNew.SerialMovement(lbl_ItemId.Text, txt_Serial.Text.Trim()) : ItemSerial.SerialMovement(lbl_ItemId.Text, txt_Serial.Text.Trim());
+            dgv.DataSource = ItemSerial.SerialMovement(lbl_ItemId.Text, txt_Serial.Text.Trim());
             if (dgv.Columns.Contains("invoiceid")) dgv.Columns["invoiceid"].HeaderText = "رقم الفاتورة";
         }
     }
