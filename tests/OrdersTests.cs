@@ -421,6 +421,28 @@ namespace Enterprise.Tests
             Assert.Equal("11", Scalar($"SELECT SUM(MoneyPos) FROM moneydet WHERE theInvoiceId = {invoice} AND theAccountId = '{customer}'"));
         }
 
+        // The main window's keys act on an order: Ctrl+S saves it new, then its change once saved; Ctrl+P shows its print choices.
+        [Fact]
+        public void AnOrdersCtrlSSavesItNewAndSavedAndCtrlPShowsItsPrintChoices()
+        {
+            string customer = CoreDatabase.NewAccount("6", "زبون مفاتيح الطلبية");
+            CoreDatabase.NewItem("key-pen", "قلم مفاتيح الطلبية");
+            Control pp = Open("OrdersSellNew");
+            Find<Label>(pp, "lbl_AccountId").Text = customer;
+            Panel line = Find<Panel>(pp, "PAll").Controls.OfType<Panel>().First();
+            Find<Label>(line, "itemId").Text = "key-pen";
+            Find<TextBox>(line, "T3").Text = "4";
+            foreach (string quantity in new[] { "2", "5" })
+            {
+                Find<TextBox>(line, "T1").Text = quantity;
+                Key(Keys.Control | Keys.S);
+                Pump();
+                Assert.Equal("1|-" + quantity + ".000000", Scalar($"SELECT CONCAT(COUNT(*), '|', MAX(d.Quantity)) FROM orders AS o JOIN ordersdet AS d ON d.theOrderId = o.OrderId WHERE o.theAccountId = '{customer}'"));
+            }
+            Key(Keys.Control | Keys.P);
+            Assert.True(Find<Panel>(pp, "POrderReportType").Visible);
+        }
+
         // An order's Delete asks first: refused, the order stays; agreed, it goes to the archive with its line and its
         // tab closes.
         [Fact]

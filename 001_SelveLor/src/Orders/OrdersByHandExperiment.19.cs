@@ -79,6 +79,7 @@ namespace SelveLor.Orders
             {
                 if (this.isConsignment) consignmentForm();
                 fillData();
+                AccessibleF1();
                 LoadOrderStatus();
             }
             if (!loaded)
