@@ -421,6 +421,34 @@ namespace Enterprise.Tests
             Assert.Equal("11", Scalar($"SELECT SUM(MoneyPos) FROM moneydet WHERE theInvoiceId = {invoice} AND theAccountId = '{customer}'"));
         }
 
+        // With option Invoice-Allow-InOut an order turned into a sale shows the sale's receipt tab: with its account changed
+        // and a payment typed in that tab, its save keeps the invoice on the new account and the receipt tied to it.
+        [Fact]
+        public void WithTheInvoicesVoucherOptionAnOrderTurnedIntoASaleSavesItsReceiptAfterItsAccountChanged()
+        {
+            SelveLor.Classes.Database.SystemOptions.StoreOneOption("Invoice-Allow-InOut", "Y");
+            try
+            {
+                string customer = CoreDatabase.NewAccount("6", "زبون الطلبية"), other = CoreDatabase.NewAccount("6", "زبون السند");
+                CoreDatabase.NewItem("inout-pen", "قلم السند");
+                CoreDatabase.NewItem("inout-book", "دفتر السند");
+                Control pp = Saved("OrdersSellNew", customer, ("inout-pen", "2", "3"), ("inout-book", "1", "5"));
+                Screens.Answering(() => Screens.Click(Find<Control>(pp, "btn_Invoice")), f => ((Button)f.Controls["btn_Ok"]).PerformClick());
+                string invoice = Scalar($"SELECT MAX(InvoiceId) FROM invoices WHERE theAccountId = '{customer}'");
+                Find<TextBox>(pp, "txt_AccountString").Text = "زبون السند";
+                Find<Label>(pp, "lbl_AccountId").Text = other;
+                Find<SelveLor.Orders.TabControl>(pp, "PTab").SelectTab(Functions.getLangStr("MoneyIn"));
+                Pump();
+                Find<Label>(pp, "lblBox1").Text = "1001";
+                Find<TextBox>(pp, "txt_CashValue").Text = "4";
+                Screens.Answering(() => Screens.Click(Find<Control>(pp, "btn_Save")));
+                Pump();
+                Assert.Equal(other + "|11", Scalar($"SELECT CONCAT(theAccountId, '|', totValue) FROM invoices WHERE InvoiceId = {invoice}"));
+                Assert.Equal("4|4", Scalar($"SELECT CONCAT(SUM(IF(d.theAccountId = '{other}', d.MoneyNeg, 0)), '|', SUM(IF(d.theAccountId = '1001', d.MoneyPos, 0))) FROM money AS m JOIN moneydet AS d ON d.MoneyId = m.MoneyId WHERE m.MoneyType = 'MoneyIn' AND d.theInvoiceId = {invoice}"));
+            }
+            finally { SelveLor.Classes.Database.SystemOptions.StoreOneOption("Invoice-Allow-InOut", "N"); }
+        }
+
         // An order's Delete asks first: refused, the order stays; agreed, it goes to the archive with its line and its
         // tab closes.
         [Fact]

@@ -489,7 +489,7 @@ namespace SelveLor.Orders
 
         /// <summary>
         /// Makes the order shown into an invoice of the same kind: the screen becomes an invoice
-        /// screen (its kinds, the user's store, project and accounts), and the save that follows
+        /// screen (its kinds, the user's store, project and accounts, an invoice's tabs), and the save that follows
         /// stores the invoice and takes the order away (removeOrder).
         /// </summary>
         public void MyOrderToInvoice()
@@ -499,6 +499,7 @@ namespace SelveLor.Orders
             FillKinds();
             comboBox1.SelectedIndex = Math.Min(kind, comboBox1.Items.Count - 1);
             invoiceFrom();
+            new OrderTabs(this);
             removeOrder = true;
             LoadUserValues();
             txt_Date.Value = DateTime.Now;
