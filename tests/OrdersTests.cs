@@ -518,16 +518,20 @@ namespace Enterprise.Tests
             Assert.Equal(0, Find<DataGridView>(pp, "dgvItems").Rows.Count);
         }
 
-        // A discount of 1 on two teas (6) is taken off the total once: 10 paid on 5 gives 5 back; the saved sale books the
-        // discount on the account that the voucher's own rule gives it (the user's discount account), not on account 1.
+        // A discount of 1 on a delivery of two teas (6) with its delivery cost (2) is taken off the total once: 10 paid on 7
+        // gives 3 back; the saved sale books the discount on the account that the voucher's own rule gives it (the user's
+        // discount account), not on account 1.
         [Fact]
         public void ATouchDiscountComesOffTheChangeOnceAndIsBookedOnTheUsersDiscountAccount()
         {
+            SelveLor.Classes.Database.SystemOptions.StoreOneOption("Touch-Order-Delivery-Cost", "2|tdisc-cat");
             Control pp = TouchTea("tdisc", "الخصم", 2);
+            SelveLor.Classes.Database.SystemOptions.StoreOneOption("Touch-Order-Delivery-Cost", "0");
+            Screens.Click(Find<Label>(pp, "L02"));
             Find<TextBox>(pp, "txt_DiscountAmount").Text = "1";
-            Assert.Equal("5", Find<TextBox>(pp, "total").Text);
+            Assert.Equal("7", Find<TextBox>(pp, "total").Text);
             Find<TextBox>(pp, "p_Payment").Text = "10";
-            Assert.Equal("5.0", Find<TextBox>(pp, "p_Back").Text);
+            Assert.Equal("3.0", Find<TextBox>(pp, "p_Back").Text);
             Find<CheckBox>(pp, "checkBox1").Checked = false;
             Screens.Click(Find<Control>(pp, "btnReport"));
             string invoiceId = Scalar("SELECT MAX(theInvoiceId) FROM invoicesdet WHERE theItemId = 'tdisc-tea'");

@@ -93,6 +93,7 @@ namespace SelveLor.Orders
         public bool invoiceNumberZero = SystemOptions.GetVal("Touch-Orders-Zero-Number") == "Y";
         Dictionary<string, double> DicQuantReturned = new Dictionary<string, double>();
         public double TaxAdditional = 0, ServiceAdditional = 0;
+        public double Discount = 0;
         private string TaxSystemOption = SystemOptions.GetVal("Touch-Order-TaxValue");
         private bool isError = false, FTimeLoad = true;
         public bool replace = false;

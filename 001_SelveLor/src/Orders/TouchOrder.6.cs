@@ -114,6 +114,7 @@ namespace SelveLor.Orders
                 discount = Math.Round(sum * percent / 100, 2);
             else
                 double.TryParse(discountText, out discount);
+            Discount = discount;
             total.Text = Math.Round(sum - discount, 2).ToString();
             PInfo.Tag = total.Text;
             p_Payment_TextChanged(null, null);
@@ -262,9 +263,7 @@ namespace SelveLor.Orders
                 bool insertNew = invoice == null;
                 if (insertNew) invoice = new Invoices();
                 FillInvoice(invoice, lines, atTable && !pay);
-                double discount = totalValue - lines.Sum(r => double.Parse(Convert.ToString(r.Cells["مجموع"].Value))) - ServiceAdditional - TaxAdditional;
-                discount = discount < 0 ? -discount : 0;
-                invoice.InsertInvoice(insertNew ? Enums.FormType._ADD : Enums.FormType._EDIT, theId.ToString(), MySQLClass.cmd1, discount, TaxAdditional,
+                invoice.InsertInvoice(insertNew ? Enums.FormType._ADD : Enums.FormType._EDIT, theId.ToString(), MySQLClass.cmd1, Discount, TaxAdditional,
                     "0", "0", 1, 1, 0, StoreId(), null, pay, true, "", pay ? totalValue : 0);
                 if (Touch_Option_Val.Equals("Y-4") && newLines) SendInvoice_TO_Server();
                 bool print = checkBox1.Checked, kitchen = sendVisible && checkBox2.Checked && DicInvoice.Count + DicInvoiceReturned.Count > 0;
