@@ -16,9 +16,11 @@ if [ ${#need[@]} -gt 0 ]; then
   DEBIAN_FRONTEND=noninteractive $SUDO apt-get install -y -q "${need[@]}"
 fi
 # 001 names its tables in mixed case, as MySQL on Windows takes them: table names are compared without case.
+# Its saves take a value longer than its column to be cut to it (the account card retries an insert for ever):
+# MariaDB's default modes without STRICT_TRANS_TABLES, also on a machine set up before.
 CNF=/etc/mysql/mariadb.conf.d/60-selvelor.cnf
-if [ ! -f "$CNF" ]; then
-  printf '[mysqld]\nlower_case_table_names=1\n' | $SUDO tee "$CNF" >/dev/null
+if ! grep -qs '^sql_mode' "$CNF"; then
+  printf '[mysqld]\nlower_case_table_names=1\nsql_mode=ERROR_FOR_DIVISION_BY_ZERO,NO_AUTO_CREATE_USER,NO_ENGINE_SUBSTITUTION\n' | $SUDO tee "$CNF" >/dev/null
   if $SUDO mysqladmin ping >/dev/null 2>&1; then $SUDO service mariadb restart; fi
 fi
 $SUDO mysqladmin ping >/dev/null 2>&1 || $SUDO service mariadb start

@@ -286,10 +286,12 @@ namespace Enterprise.Tests
 
         // An account is added from the tree (Add, then the button of its type, customer, whose
         // parent is the customers) with its phones, address and money data in one save, shows in the
-        // tree, and is moved to the suppliers: it takes the next number there.
+        // tree, and is moved to the suppliers: it takes the next number there. A phone longer than its column (Tel2, 15)
+        // is cut to it by the server that .ci/setup.sh sets up (a strict sql_mode refuses it and the save retries for ever).
         [Fact]
         public void AccountIsCreatedInTheTreeAndMoved()
         {
+            Assert.DoesNotContain("STRICT_TRANS_TABLES", TestDb.Scalar(MoneyDatabase.Name, "SELECT @@sql_mode").ToString());
             Assert.True(new AccountTypes { AccountTypeString = "زبون الشجرة", DefParent = "6", canEdit = "Y", isEmp = "N", isCash = "N", isLastPrice = "N", OrderNum = 1, isActive = "Y" }.insert());
             var tree = new SelveLor.Accounts.AccountsTree();
             using (Form window = Screens.Show(tree.PP))
@@ -299,13 +301,13 @@ namespace Enterprise.Tests
                 Screens.Click(typeButton.GetPic);
                 Control card = Screens.Current();
                 Screens.Find<TextBox>(card, "textName").Text = "زبون الشجرة";
-                foreach (var (box, text) in new[] { ("txt_tel1", "0599111222"), ("txt_tel2", "0599333444"), ("txt_email", "alpha@x.com"), ("txt_address1", "Main St 5"),
+                foreach (var (box, text) in new[] { ("txt_tel1", "0599111222"), ("txt_tel2", "+970 599 333 444"), ("txt_email", "alpha@x.com"), ("txt_address1", "Main St 5"),
                     ("txt_MaxMoney", "5000"), ("txt_Days", "30"), ("txt_VerifyId", "5551"), ("txt_BankDet", "Bank A 123") })
                     Screens.Find<TextBox>(card, box).Text = text;
                 string id = Screens.Find<TextBox>(card, "lbl_AccountId").Text;
                 Assert.StartsWith("6", id);
                 Screens.Click(Screens.Find<Control>(card, "btn_Save"));
-                Assert.Equal("زبون الشجرة|972599111222|0599333444|alpha@x.com|Main St 5|5000|30|5551|Bank A 123", TestDb.Scalar(MoneyDatabase.Name,
+                Assert.Equal("زبون الشجرة|972599111222|+970 599 333 44|alpha@x.com|Main St 5|5000|30|5551|Bank A 123", TestDb.Scalar(MoneyDatabase.Name,
                     $"SELECT CONCAT_WS('|', AccountString, Tel1, Tel2, Email, AccountAddress, MaxMoney, Days, VerifiedId, BankDetails) FROM accounts WHERE AccountId = '{id}'"));
                 TreeNode node = SelveLor.Classes.Database.GlobalVars.AccountsTree.Nodes.Find(id, true).Single();
 
