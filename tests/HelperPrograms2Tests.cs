@@ -118,21 +118,35 @@ namespace Enterprise.Tests
         [Fact]
         public void WebSyn_PostsTheNewVouchersToTheServerAndTagsThemSent()
         {
-            // The program's connection names the database SelveLor; its server comes from the option Web-Server-IP.
+            // The program's connection names the database SelveLor; its server comes from the option Web-Server-IP. SelveLor
+            // may be the database of README's start: its tables wait in a side database while the test runs, and come back.
             int port = Folder.FreePort();
-            TestDb.Create("SelveLor",
-                "CREATE TABLE systemoptions (optiondesc varchar(50), optionval varchar(200))",
-                "CREATE TABLE money (MoneyId int primary key, MoneyType varchar(10), MoneyString varchar(100), MoneyDate datetime, MoneyInsertDate datetime, CurrId int, CurrVal double, MoneyUserId int, TypeCNTR int, MoneyNotes1 varchar(100), MoneyNotes2 varchar(100), MonayHand varchar(20), MoneyPrjId int, FileId int, isActive varchar(2))",
-                "CREATE TABLE moneydet (MoneyId int, detid int, theAccountId varchar(20), MoneyDetString varchar(100), MoneyDetType varchar(5), MoneyPos double, MoneyNeg double, Checks int, theInvoiceId int)",
-                "CREATE TABLE invoicesdet (theinvoiceid int, theItemId varchar(20), quantity double, price double, storeid int, spcol7 varchar(50), spcol9 varchar(50))",
-                "CREATE TABLE items (itemid varchar(20), itemcost double, itemnote varchar(100))",
-                "INSERT INTO systemoptions VALUES ('Web-Server-IP','127.0.0.1:" + port + "')",
-                "INSERT INTO money VALUES (1,'1','Receipt','2024-03-01 10:00:00','2024-03-01 10:00:00',1,1,1,0,'n1','n2','',0,0,'1')," +
-                "(2,'2','Sent','2024-03-02 10:00:00','2024-03-02 10:00:00',1,1,1,0,'','','$$$',0,0,'1'),(3,'1','Old','2019-03-02 10:00:00','2019-03-02 10:00:00',1,1,1,0,'','','',0,0,'1')",
-                "INSERT INTO moneydet VALUES (1,1,'101','cash','1',50,0,0,0),(1,2,'201','sales','2',0,50,0,0),(2,1,'102','x','1',5,0,0,0),(3,1,'103','y','1',5,0,0,0)");
+            string aside = TestDb.Own("selvelor_aside");
+            bool existed = Convert.ToInt64(TestDb.Scalar("", "SELECT COUNT(*) FROM information_schema.schemata WHERE schema_name = 'SelveLor'")) > 0;
+            var kept = new System.Collections.Generic.List<string>();
+            using (var con = TestDb.Open())
+            using (var read = new MySqlCommand("SELECT table_name FROM information_schema.tables WHERE table_schema = 'SelveLor' AND table_type = 'BASE TABLE'", con).ExecuteReader())
+                while (read.Read()) kept.Add(read.GetString(0));
+            void Move(string from, string to)
+            {
+                if (kept.Count > 0) TestDb.Exec("", $"CREATE DATABASE IF NOT EXISTS `{to}`; RENAME TABLE " + string.Join(", ", kept.Select(t => $"`{from}`.`{t}` TO `{to}`.`{t}`")));
+            }
+            Move("SelveLor", aside);
             string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "websyn" + Guid.NewGuid().ToString("N"))).FullName, held = Path.Combine(dir, "websync", "T1.json");
             try
             {
+                TestDb.Exec("", "CREATE DATABASE IF NOT EXISTS SelveLor CHARACTER SET utf8");
+                foreach (string sql in new[] {
+                    "CREATE TABLE systemoptions (optiondesc varchar(50), optionval varchar(200))",
+                    "CREATE TABLE money (MoneyId int primary key, MoneyType varchar(10), MoneyString varchar(100), MoneyDate datetime, MoneyInsertDate datetime, CurrId int, CurrVal double, MoneyUserId int, TypeCNTR int, MoneyNotes1 varchar(100), MoneyNotes2 varchar(100), MonayHand varchar(20), MoneyPrjId int, FileId int, isActive varchar(2))",
+                    "CREATE TABLE moneydet (MoneyId int, detid int, theAccountId varchar(20), MoneyDetString varchar(100), MoneyDetType varchar(5), MoneyPos double, MoneyNeg double, Checks int, theInvoiceId int)",
+                    "CREATE TABLE invoicesdet (theinvoiceid int, theItemId varchar(20), quantity double, price double, storeid int, spcol7 varchar(50), spcol9 varchar(50))",
+                    "CREATE TABLE items (itemid varchar(20), itemcost double, itemnote varchar(100))",
+                    "INSERT INTO systemoptions VALUES ('Web-Server-IP','127.0.0.1:" + port + "')",
+                    "INSERT INTO money VALUES (1,'1','Receipt','2024-03-01 10:00:00','2024-03-01 10:00:00',1,1,1,0,'n1','n2','',0,0,'1')," +
+                    "(2,'2','Sent','2024-03-02 10:00:00','2024-03-02 10:00:00',1,1,1,0,'','','$$$',0,0,'1'),(3,'1','Old','2019-03-02 10:00:00','2019-03-02 10:00:00',1,1,1,0,'','','',0,0,'1')",
+                    "INSERT INTO moneydet VALUES (1,1,'101','cash','1',50,0,0,0),(1,2,'201','sales','2',0,50,0,0),(2,1,'102','x','1',5,0,0,0),(3,1,'103','y','1',5,0,0,0)" })
+                    TestDb.Exec("SelveLor", sql);
                 using (var server = new HelperServers.Server(port, dir))
                 {
                     // The program sits two folders below the one that holds ConfigFiles and syncs every period until it is stopped.
@@ -149,8 +163,10 @@ namespace Enterprise.Tests
             }
             finally
             {
-                // The half-made database is not left for 001's start to open, whatever the test found.
-                using (var con = TestDb.Open()) TestDb.Exec(con, "DROP DATABASE IF EXISTS SelveLor");
+                // The test's tables are not left for 001's start to open, whatever the test found; SelveLor's own come back.
+                TestDb.Exec("", "DROP TABLE IF EXISTS SelveLor.systemoptions, SelveLor.money, SelveLor.moneydet, SelveLor.invoicesdet, SelveLor.items");
+                Move(aside, "SelveLor");
+                TestDb.Exec("", $"DROP DATABASE IF EXISTS `{aside}`" + (existed ? "" : "; DROP DATABASE SelveLor"));
             }
         }
     }
