@@ -197,14 +197,7 @@ namespace Enterprise.Tests
             CoreDatabase.NewItem("status-pen", "قلم حالة الطلبية");
             string Save()
             {
-                Control pp = Open("OrdersSellNew");
-                Find<Label>(pp, "lbl_AccountId").Text = customer;
-                Panel line = Find<Panel>(pp, "PAll").Controls.OfType<Panel>().First();
-                Find<Label>(line, "itemId").Text = "status-pen";
-                Find<TextBox>(line, "T1").Text = "2";
-                Find<TextBox>(line, "T3").Text = "4";
-                Screens.Click(Find<Control>(pp, "btn_Save"));
-                Pump();
+                Saved("OrdersSellNew", customer, ("status-pen", "2", "4"));
                 return Scalar($"SELECT CONCAT(COUNT(*), '|', MAX(orderstatus)) FROM orders WHERE theAccountId = '{customer}' AND OrderId = (SELECT MAX(OrderId) FROM orders WHERE theAccountId = '{customer}')");
             }
             Assert.Equal("1|0", Save());
@@ -321,12 +314,7 @@ namespace Enterprise.Tests
             CoreDatabase.NewItem("tax-pen", "قلم الضريبة");
             TestDb.Exec(StartedProgram.Name, "INSERT INTO taxes (TaxValue, AccountId, TaxType, TaxString, isActive) VALUES ('10%', '1001', 1, 'ضريبة العشرة', 'Y');" +
                 "INSERT INTO discounts (DiscountValue, BuyAccountId, SellAccountId, DiscountType, DiscountString, isActive) VALUES ('5', '4001', '4001', 0, 'خصم الخمسة', 'Y');");
-            Control pp = Open("InvoicesSellNew");
-            Find<Label>(pp, "lbl_AccountId").Text = customer;
-            Panel line = Find<Panel>(pp, "PAll").Controls.OfType<Panel>().First();
-            Find<Label>(line, "itemId").Text = "tax-pen";
-            Find<TextBox>(line, "T1").Text = "10";
-            Find<TextBox>(line, "T3").Text = "10";
+            Control pp = Filled("InvoicesSellNew", customer, ("tax-pen", "10", "10"));
             Assert.Equal("100", Find<TextBox>(pp, "txt_totalAmount").Text);
             ComboBox taxes = Find<ComboBox>(pp, "cbTaxes"), discounts = Find<ComboBox>(pp, "cbox_Discounts");
             taxes.SelectedIndex = taxes.Items.IndexOf("ضريبة العشرة");
@@ -366,6 +354,15 @@ namespace Enterprise.Tests
         // The invoice/order screen opened as name, for customer, with a line of each (item, quantity, price), saved.
         Control Saved(string name, string customer, params (string item, string quantity, string price)[] lines)
         {
+            Control pp = Filled(name, customer, lines);
+            Screens.Click(Find<Control>(pp, "btn_Save"));
+            Pump();
+            return pp;
+        }
+
+        // The screen opened with its account and lines typed, not saved.
+        Control Filled(string name, string customer, params (string item, string quantity, string price)[] lines)
+        {
             Control pp = Open(name);
             Find<Label>(pp, "lbl_AccountId").Text = customer;
             for (int i = 0; i < lines.Length; i++)
@@ -375,8 +372,6 @@ namespace Enterprise.Tests
                 Find<TextBox>(line, "T1").Text = lines[i].quantity;
                 Find<TextBox>(line, "T3").Text = lines[i].price;
             }
-            Screens.Click(Find<Control>(pp, "btn_Save"));
-            Pump();
             return pp;
         }
 
@@ -427,14 +422,10 @@ namespace Enterprise.Tests
         {
             string customer = CoreDatabase.NewAccount("6", "زبون مفاتيح الطلبية");
             CoreDatabase.NewItem("key-pen", "قلم مفاتيح الطلبية");
-            Control pp = Open("OrdersSellNew");
-            Find<Label>(pp, "lbl_AccountId").Text = customer;
-            Panel line = Find<Panel>(pp, "PAll").Controls.OfType<Panel>().First();
-            Find<Label>(line, "itemId").Text = "key-pen";
-            Find<TextBox>(line, "T3").Text = "4";
+            Control pp = Filled("OrdersSellNew", customer, ("key-pen", "2", "4"));
             foreach (string quantity in new[] { "2", "5" })
             {
-                Find<TextBox>(line, "T1").Text = quantity;
+                Find<TextBox>(Find<Panel>(pp, "PAll").Controls.OfType<Panel>().First(), "T1").Text = quantity;
                 Key(Keys.Control | Keys.S);
                 Pump();
                 Assert.Equal("1|-" + quantity + ".000000", Scalar($"SELECT CONCAT(COUNT(*), '|', MAX(d.Quantity)) FROM orders AS o JOIN ordersdet AS d ON d.theOrderId = o.OrderId WHERE o.theAccountId = '{customer}'"));
@@ -500,12 +491,7 @@ namespace Enterprise.Tests
                 string customer = CoreDatabase.NewAccount("6", "زبون الشيك");
                 CoreDatabase.NewItem("chq-pen", "قلم الشيك");
                 TestDb.Exec(StartedProgram.Name, "INSERT INTO banks (BankString) VALUES ('بنك الفاتورة')");
-                Control pp = Open("InvoicesSellNew");
-                Find<Label>(pp, "lbl_AccountId").Text = customer;
-                Panel line = Find<Panel>(pp, "PAll").Controls.OfType<Panel>().First();
-                Find<Label>(line, "itemId").Text = "chq-pen";
-                Find<TextBox>(line, "T1").Text = "5";
-                Find<TextBox>(line, "T3").Text = "2";
+                Control pp = Filled("InvoicesSellNew", customer, ("chq-pen", "5", "2"));
                 var tabs = Find<SelveLor.Orders.TabControl>(pp, "PTab");
                 tabs.SelectTab(Functions.getLangStr("MoneyIn"));
                 Pump();
