@@ -500,8 +500,10 @@ Classes.DBClass.ListTableNameList("'AccountId','theAccountId','accid','DefParent
                 Done = true;
                 Welcome.Globals.GlobalVars.Reload = Done;
             }
-            catch
+            catch (Exception ex)
             {
+                SelveLor.Style.ControlsStyle.StatusBarStyle(PP, ex.Message, true, PP2.Left, PP2.Width, 60, btn_Save.Top, 2000, false,
+                       null, true);
             }
             finally
             {
