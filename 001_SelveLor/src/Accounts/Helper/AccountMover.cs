@@ -244,6 +244,7 @@ INSERT INTO `{originalTable}` SELECT * FROM `{backupTable}`;
             var backups = new List<(string orig, string bak)>();
             foreach (var t in tablesToBackup)
                 backups.Add((t, MakeBackupTableName(t)));
+            var created = new List<(string orig, string bak)>();
 
             try
             {
@@ -251,7 +252,10 @@ INSERT INTO `{originalTable}` SELECT * FROM `{backupTable}`;
                 // rollback below rebuilds each table from its copy rather than reversing single
                 // statements.
                 foreach (var b in backups)
+                {
                     CreateFullCopy(cmd, b.orig, b.bak);
+                    created.Add(b);
+                }
 
                 cmd.Parameters.Clear();
                 cmd.Parameters.AddWithValue("@oldId", oldAccId);
@@ -310,7 +314,10 @@ WHERE theaccountid = @oldId;
                 // The copies are dropped only after every update has succeeded. Any exception
                 // before this point still has them available for the rollback.
                 foreach (var b in backups)
+                {
                     DropTable(cmd, b.bak);
+                    created.Remove(b);
+                }
                 MarkNodeMoved(node);
 
                 // The copy of the node is added under the first tree node whose key matches the
@@ -334,10 +341,12 @@ WHERE theaccountid = @oldId;
                 // Rollback truncates each original table and refills it from its copy. If one
                 // restore throws, the tables after it in the list are not restored, and only the
                 // error is logged.
+                bool restored = false;
                 try
                 {
-                    foreach (var b in backups)
+                    foreach (var b in created)
                         RestoreFullTable(cmd, b.orig, b.bak);
+                    restored = true;
                 }
                 catch (Exception ex2)
                 {
@@ -345,10 +354,11 @@ WHERE theaccountid = @oldId;
                 }
                 finally
                 {
-                    // The copies are always dropped after a failed move, even when the restore
-                    // failed, so a failed restore leaves no copy to recover from.
+                    // The copies are dropped after a failed move only when every restore
+                    // succeeded, so a failed restore keeps them to recover from.
                     foreach (var b in backups)
                     {
+                        if (!restored) break;
                         try
                         {
                             DropTable(cmd, b.bak);
