@@ -43,6 +43,7 @@ namespace SelveLor.Accounts
         string tel = "";
 
         bool isNotFirstTime = false;
+        bool grp2RowShown = false;
         int EditAccountRowIndex = 0;
 
         private IContainer components = null;
@@ -348,12 +349,20 @@ namespace SelveLor.Accounts
             if (GRP1_ID.Text.Trim().Equals(""))
             {
                 comboSearch.Visible = false;
-                comboSearch_Visable(false);
+                if (grp2RowShown)
+                {
+                    comboSearch_Visable(false);
+                    grp2RowShown = false;
+                }
             }
             else
             {
                 comboSearch.Visible = true;
-                comboSearch_Visable(true);
+                if (!grp2RowShown)
+                {
+                    comboSearch_Visable(true);
+                    grp2RowShown = true;
+                }
             }
         }
 
