@@ -1117,6 +1117,11 @@ namespace SelveLor.Admin
             {
                 int count = 0;
                 Int32.TryParse(SystemOptions.GetVal("Import-Invoice-Det-Count"), out count);
+                if (count <= 0)
+                {
+                    ControlsStyle.StatusBarStyle(PP, "عدد تفاصيل الفاتورة غير محدد في خصائص النظام", true);
+                    return;
+                }
 
                 string invid = Global.Functions.GetVal3("invoiceid", "invoices",
                     "invoicetype = 'Buy' AND theaccountid = '" + UserParameter.CurrentUser.DefCapitalAcc + "'");
@@ -1124,7 +1129,7 @@ namespace SelveLor.Admin
 
                 List<Classes.InvoicesDet> liInvDet = new System.Collections.Generic.List<Classes.InvoicesDet>();
 
-                foreach (string id in invid.Split(','))
+                foreach (string id in invid.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
                 {
                     foreach (Classes.InvoicesDet invDet in Classes.InvoicesDet.retreiveInvoiceDetList(long.Parse(id), MySQLClass.cmd1, "invoicesdet", 0))
                     {
@@ -1326,10 +1331,11 @@ namespace SelveLor.Admin
 
             foreach(Classes.Stores store in liStores)
             {
-                var liitemPrices= Classes.Items.GetSellGroupedItemsQuantity(store.StoreId.ToString(), from, to);
                 int invColCount = int.Parse(SystemOptions.GetVal("Import-Invoice-Det-Count"));
                 try
                 {
+                    // A failed read of the sales throws here: the catch below reports it and no invoice is deleted.
+                    var liitemPrices= Classes.Items.GetSellGroupedItemsQuantity(store.StoreId.ToString(), from, to);
                     foreach (var item in liitemPrices)
                     {
 
@@ -1542,6 +1548,7 @@ namespace SelveLor.Admin
 
         private void Dgv_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
+            if (e.RowIndex < 0 || ((DataGridView)sender).Rows[e.RowIndex].Cells[1].Value == null) return;
             try
             {
                 if (Vars.ITQAN2024)
