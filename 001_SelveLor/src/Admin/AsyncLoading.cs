@@ -102,6 +102,7 @@ namespace SelveLor.Admin
                             catch (Exception exx)
                             {
                                 var ex = exx;
+                                throw;
                             }
                         }
                         // Removes the extracted scripts once all entries have been processed.
@@ -109,6 +110,9 @@ namespace SelveLor.Admin
                     }
                     catch
                     {
+                        if (Directory.Exists(directory))
+                            Directory.Delete(directory, true);
+                        throw;
                     }
                     finally
                     {
@@ -119,6 +123,7 @@ namespace SelveLor.Admin
                 {
                     MessageBox.Show(ex.ToString());
                     DialogResult = DialogResult.Cancel;
+                    return;
                 }
             }
             finally
