@@ -192,13 +192,13 @@ namespace SelveLor.Admin
                                 ListInvoices = ListSellInvoices;
                             }
                             // Grouping is only continued when the last invoice's first row has the
-                            // same store and the same sign as this balance. An invoice with no
+                            // same store and its type matches the sign of this balance. An invoice with no
                             // rows always starts a new one.
                             if ((ListInvoices.Count > 0) && (ListInvoices[ListInvoices.Count - 1].InvoiceDetailList.Count > 0))
                             {
                                 if ((((ListInvoices[ListInvoices.Count - 1].InvoiceDetailList[0].StoreId == CStore.StoreId)) 
-                                    && ((ListInvoices[ListInvoices.Count - 1].InvoiceDetailList[0].Quantity > 0 && keyval.Value[0] > 0) ||
-                                    (ListInvoices[ListInvoices.Count - 1].InvoiceDetailList[0].Quantity < 0 && keyval.Value[0] < 0))))
+                                    && ((ListInvoices[ListInvoices.Count - 1].invoiceType == "Buy" && keyval.Value[0] > 0) ||
+                                    (ListInvoices[ListInvoices.Count - 1].invoiceType == "Sell" && keyval.Value[0] < 0))))
                                 {
                                     IsSameStore = true;
                                 }
@@ -216,7 +216,7 @@ namespace SelveLor.Admin
 
                             // A new invoice starts when the list is empty, when the last invoice
                             // already holds CountDet or more rows, or when its first row is for
-                            // another store or has the other sign. Header rows added below count
+                            // another store or its type has the other sign. Header rows added below count
                             // toward CountDet too.
                             if ((!(ListInvoices.Count > 0 && ListInvoices[ListInvoices.Count - 1].InvoiceDetailList.Count < CountDet) || !IsSameStore))
                             {
@@ -297,7 +297,7 @@ namespace SelveLor.Admin
 
                             ListInvoices[ListInvoices.Count - 1].InvoiceDetailList.Add(invoicedet);
 
-                            ListInvoices[ListInvoices.Count - 1].totValue += Math.Abs(keyval.Value[0] * keyval.Value[1]);
+                            ListInvoices[ListInvoices.Count - 1].totValue += Math.Abs(keyval.Value[0] * invoicedet.Price);
                             if (keyval.Value[2] == IsThereShose)
                             {
                                 //handle sheosz
@@ -383,7 +383,7 @@ namespace SelveLor.Admin
                             // file. The total is adjusted before the quantity sign is reversed.
                             if (detInv.Price < 0)
                             {
-                                invoice.totValue -= detInv.Price * detInv.Quantity;
+                                invoice.totValue -= Math.Abs(detInv.Price * detInv.Quantity);
                                 detInv.Price = 0;
                                 MinusItems += Classes.Items.retreiveItemString(detInv.theItemId) + Environment.NewLine 
                                     + detInv.theItemId + Environment.NewLine + "***************************************" + Environment.NewLine;
@@ -558,6 +558,7 @@ namespace SelveLor.Admin
             chk_Accounts.TabIndex = 2;
             chk_Accounts.Text = "اعادة ضبط الحسابات";
             chk_Accounts.UseVisualStyleBackColor = true;
+            chk_Accounts.CheckedChanged += chk_Items_CheckedChanged;
             // 
             // chk_Items
             // 
