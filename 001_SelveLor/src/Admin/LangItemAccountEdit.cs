@@ -85,10 +85,10 @@ namespace SelveLor.Admin
             int pIndex = 0;
 
             bool ret = ScreenMessages.GetPanel("", "هل تود تعديل الاسم الأصلي؟", true, true, true, "نعم", "لا");
-            string weight = "0";
+            string weight = "";
             // The weight prompt appears only in this case: deduplicated item view, at least one
             // row, and the first row's item type is "b_al". In every other case the weight stays
-            // "0".
+            // empty.
             if (deleteRedundance && cb_type.SelectedIndex == 1 && dgv.Rows.Count > 0 && Classes.Items.retreiveItemType(dgv.Rows[0].Cells[0].Value.ToString()) == "b_al")
             {
                 weight = ScreenMessages.GetPanelEditText("أدخل الوزن", true, true, "نعم", "لا");
@@ -119,9 +119,9 @@ namespace SelveLor.Admin
                 if (deleteRedundance)
                 {
                     WObj.updateSameWordString(dgvr.Cells["الكلمة"].Value.ToString());
-                    // The weight starts as "0" and only becomes empty if the prompt returns "". So
-                    // this statement is skipped only when the rename was declined and the weight
-                    // was left blank.
+                    // The weight starts empty and only gets a value from the prompt. So this
+                    // statement is skipped only when the rename was declined and no weight was
+                    // given.
                     if (ret || weight != "")
                     {
                         // MySQL will not let an UPDATE read its own table in a subquery. Wrapping
@@ -139,7 +139,7 @@ namespace SelveLor.Admin
                         prms.Add(new MySqlParameter("@i" + n, dgvr.Cells["الرقم"].Value.ToString()));
                     }
                 }
-                else
+                else if (ret)
                 {
                     q += "update " + itemOrAcc + "s set " + itemOrAcc + "string = @w" + n + " where " + itemOrAcc + "id = @i" + n + " ;";
                     prms.Add(new MySqlParameter("@w" + n, dgvr.Cells["الكلمة"].Value.ToString()));
@@ -402,6 +402,7 @@ namespace SelveLor.Admin
             Excel.Workbook xlWorkBook = null;
             Excel.Worksheet xlWorkSheet = null;
             Excel.Range range = null;
+            var excelPids = System.Diagnostics.Process.GetProcessesByName("EXCEL").Select(p => p.Id).ToList();
 
             try
             {
@@ -446,8 +447,8 @@ namespace SelveLor.Admin
                     // Integer percent of the used range. For example, row 25 of 50 gives 50. Row 2
                     // of 3 gives 66.
                     backgroundWorker1.ReportProgress(rCnt * 100/ range.Rows.Count);
-                    string itemId = (range.Cells[rCnt, 1] as Excel.Range).Value2;
-                    string itemOrAccname = (range.Cells[rCnt, 2] as Excel.Range).Value2;
+                    string itemId = Convert.ToString((range.Cells[rCnt, 1] as Excel.Range).Value2);
+                    string itemOrAccname = Convert.ToString((range.Cells[rCnt, 2] as Excel.Range).Value2);
                     // Both the id and the name must pass the existence check, or the line is
                     // logged and skipped.
                     if(!Classes.Items.CheckExist(itemId)|| !Classes.Items.CheckExist(itemOrAccname))
@@ -461,8 +462,11 @@ namespace SelveLor.Admin
                 }
                 if (!CloseBackgService)
                 {
-                    ControlsStyle.StatusBarStyle(PP, "تم الاستيراد", true);
-                    cb_Lang_SelectedIndexChanged(null, null);
+                    PP.Invoke((MethodInvoker)delegate
+                    {
+                        ControlsStyle.StatusBarStyle(PP, "تم الاستيراد", true);
+                        cb_Lang_SelectedIndexChanged(null, null);
+                    });
                 }
             }
             catch (Exception ex)
@@ -478,10 +482,9 @@ namespace SelveLor.Admin
                 releaseObject(xlWorkBook);
                 releaseObject(xlApp);
 
-                // Releasing COM references can leave the Excel process running. The most recently
-                // started EXCEL process is killed, on the assumption that it is the one opened
-                // above.
-                System.Diagnostics.Process process = System.Diagnostics.Process.GetProcessesByName("EXCEL").OrderByDescending(p => p.StartTime).FirstOrDefault();
+                // Releasing COM references can leave the Excel process running. The EXCEL
+                // process that the import started (one not running before it) is killed.
+                System.Diagnostics.Process process = System.Diagnostics.Process.GetProcessesByName("EXCEL").Where(p => !excelPids.Contains(p.Id)).OrderByDescending(p => p.StartTime).FirstOrDefault();
                 if (process != null && !process.HasExited)
                     process.Kill();
             }
