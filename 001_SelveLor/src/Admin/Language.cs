@@ -69,7 +69,7 @@ namespace SelveLor.Admin
                 fIndex++;
                 // Rows tagged "D" or "N" are left out of the duplicate checks as well as the
                 // insert.
-                if ((row.Tag != null && row.Tag.ToString().Equals("D")) || row.Tag.ToString().Equals("N"))
+                if (row.Tag != null && (row.Tag.ToString().Equals("D") || row.Tag.ToString().Equals("N")))
                     continue;
 
                 word = null;
