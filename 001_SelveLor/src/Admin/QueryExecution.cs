@@ -98,7 +98,8 @@ namespace SelveLor.Admin
                     data.QueryString = txt_Query.Text;
                     if (data.Id == 0)
                     {
-                        data.insert();
+                        if (!data.insert())
+                            throw new Exception("لم يتم الحفظ");
                         // The log title uses a fixed label only when the name is exactly empty.
                         // Whitespace-only names never reach this point because of the checks
                         // above.
@@ -106,16 +107,17 @@ namespace SelveLor.Admin
                     }
                     else
                     {
-                        data.update();
+                        if (!data.update())
+                            throw new Exception("لم يتم الحفظ");
                         LogQuery("Edit", data.QueryName == "" ? "استعلامات" : data.QueryName, data.QueryString);
                     }
                 }
-                catch
+                catch (Exception ex)
                 {
-
+                    MessageBox.Show(ex.Message);
+                    return;
                 }
-                // The saved message shows even when insert or update threw, because the catch
-                // above is empty.
+                // The saved message shows only when insert or update succeeded.
                 Style.ControlsStyle.StatusBarStyle(PP, "تم الحفظ", false, position: 20, sizeW: 850, sizeH: 60, location: 488, duration: 2000);
             }
         }
