@@ -324,15 +324,13 @@ namespace SelveLor.Attendance.Helper
             double reuiredMinPerDay = GetRequiredMinutesPerDay(att, sys);
 
 
-            // Only one of start or end needs to be set. A missing stamp stays DateTime.MinValue,
-            // so the worked span is measured from or to year one.
-            if (att.EndHour != DateTime.MinValue || att.StartHour != DateTime.MinValue)
+            // Both start and end stamps are required. Otherwise both outputs stay "00:00".
+            if (att.EndHour != DateTime.MinValue && att.StartHour != DateTime.MinValue)
             {
 
-                // Either break stamp being set is enough. If one is missing, the break length
-                // becomes huge, positive or negative, and lastWorkingMin grows or shrinks to
-                // match.
-                if (att.StartBreak != DateTime.MinValue || att.EndBreak != DateTime.MinValue)
+                // Both break stamps are required. If one is missing, the day is treated as
+                // having no break.
+                if (att.StartBreak != DateTime.MinValue && att.EndBreak != DateTime.MinValue)
                 {
                     TimeSpan empBreakInterval = att.EndBreak.Subtract(att.StartBreak);
                     double empBreakTimeMin = empBreakInterval.TotalMinutes;
