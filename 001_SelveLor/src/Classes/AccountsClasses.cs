@@ -413,8 +413,9 @@ namespace SelveLor.Classes
         typeInDB = myData["SearcherType"] as string;
         // A stored type list is comma-separated integers; a negative first entry marks the whole
         // filter as negated, so "N" is prefixed. Example: "-3,5" becomes "N(3,5)" and "3,5"
-        // becomes "(3,5)". A non-numeric first entry throws here, outside any try block.
-        if (int.Parse(typeInDB.Split(',')[0]) < 0)
+        // becomes "(3,5)". An empty, missing or non-numeric first entry adds no prefix.
+        int firstType;
+        if (typeInDB != null && int.TryParse(typeInDB.Split(',')[0], out firstType) && firstType < 0)
           AS.SearcherType = "N";
       }
 
