@@ -165,6 +165,7 @@ namespace SelveLor.Classes
         public static List<AndroidSystemOptions> GetProfileSystemOptions(string profileID, string SearchStr="")
         {
 
+            MySql.Data.MySqlClient.MySqlDataReader Reader = null;
             try
             {
                 List<AndroidSystemOptions> atms = new List<AndroidSystemOptions>();
@@ -182,7 +183,7 @@ namespace SelveLor.Classes
                 if (!string.IsNullOrWhiteSpace(SearchStr))
                     MySQLClass.cmd1.Parameters.AddWithValue("@SearchStr", SearchStr);
                
-                MySql.Data.MySqlClient.MySqlDataReader Reader = MySQLClass.cmd1.ExecuteReader();
+                Reader = MySQLClass.cmd1.ExecuteReader();
                 while (Reader.Read())
                 {
                 AndroidSystemOptions c = new AndroidSystemOptions();
@@ -203,6 +204,7 @@ namespace SelveLor.Classes
             catch (Exception ex)
             {
 
+                if (Reader != null) Reader.Close();
                 MessageBox.Show(ex.Message);
                 return null;
 
@@ -212,8 +214,8 @@ namespace SelveLor.Classes
         }
 
         /// <summary>
-        /// Copies every row of template profile '0' under the given ProfileID. All errors are
-        /// swallowed, so a failed copy goes unnoticed.
+        /// Copies every row of template profile '0' under the given ProfileID. An error is shown
+        /// to the user and is not passed to the caller.
         /// </summary>
         public static void InitializeProfileOptions(string ProfileID)
         {
@@ -238,8 +240,9 @@ namespace SelveLor.Classes
                 MySQLClass.cmd1.ExecuteNonQuery();
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message);
 
             
             }
