@@ -3,6 +3,7 @@ using SelveLor.Welcome.Globals;
 using MySql.Data.MySqlClient;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 using static SelveLor.Classes.Database.MySQLClass;
 using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
@@ -64,7 +65,7 @@ namespace SelveLor.Classes
                          "'" + ForceBreak.ConvertToChar() + "'," +
                          "'" + Substitute.ConvertToChar() + "'," +
                          "" + TotalMinutes.ToString() + "," +
-                         "" + OverTimeFactor.ToString() + "," +
+                         "" + OverTimeFactor.ToString(CultureInfo.InvariantCulture) + "," +
                          "'" + TempStartHour.ToString("c") + "'," +
                          "'" + TempEndHour.ToString("c") + "'," +
                          "'" + TempStartBreak.ToString("c") + "'," +
@@ -73,7 +74,7 @@ namespace SelveLor.Classes
                          "'" + TempForceBreak.ConvertToChar() + "'," +
                          "'" + TempSubstitute.ConvertToChar() + "'," +
                          "" + TempTotalMinutes.ToString() + "," +
-                         "" + TempOverTimeFactor.ToString() + "," +
+                         "" + TempOverTimeFactor.ToString(CultureInfo.InvariantCulture) + "," +
                          "'" + TempStartDate.ToString(GlobalVars.DateOnlyFormat) + "'," +
                          "'" + TempEndDate.ToString(GlobalVars.DateOnlyFormat) + "'," +
                          "'" + isActive.ToString() + "'," +
@@ -112,7 +113,7 @@ namespace SelveLor.Classes
                          "ForceBreak = '" + ForceBreak.ConvertToChar() + "'," +
                          "Substitute = '" + Substitute.ConvertToChar() + "'," +
                          "TotalMinutes = " + TotalMinutes.ToString() + "," +
-                         "OverTimeFactor = " + OverTimeFactor.ToString() + "," +
+                         "OverTimeFactor = " + OverTimeFactor.ToString(CultureInfo.InvariantCulture) + "," +
                          "TempStartHour = '" + TempStartHour.ToString("c") + "'," +
                          "TempEndHour = '" + TempEndHour.ToString("c") + "'," +
                          "TempStartBreak = '" + TempStartBreak.ToString("c") + "'," +
@@ -121,7 +122,7 @@ namespace SelveLor.Classes
                          "TempForceBreak = '" + TempForceBreak.ConvertToChar() + "'," +
                          "TempSubstitute = '" + TempSubstitute.ConvertToChar() + "'," +
                          "TempTotalMinutes = " + TempTotalMinutes.ToString() + "," +
-                         "TempOverTimeFactor = " + TempOverTimeFactor.ToString() + "," +
+                         "TempOverTimeFactor = " + TempOverTimeFactor.ToString(CultureInfo.InvariantCulture) + "," +
                          "TempStartDate = '" + TempStartDate.ToString(GlobalVars.DateOnlyFormat) + "'," +
                          "TempEndDate = '" + TempEndDate.ToString(GlobalVars.DateOnlyFormat) + "', " +
                          "isActive= '" + isActive.ToString() + "' ," +
