@@ -80,8 +80,8 @@ namespace SelveLor.Classes
                 this.BankId = Convert.ToInt32(MySQLClass.cmd1.ExecuteScalar());
 
                 // COMMIT runs as a separate command on the same shared cmd1 connection; if
-                // ExecuteScalar throws a MySqlException, the transaction started above is left
-                // open and false is returned.
+                // ExecuteScalar throws a MySqlException, the transaction started above is rolled
+                // back and false is returned.
                 MySQLClass.cmd1.CommandText = "COMMIT;";
                 MySQLClass.cmd1.ExecuteNonQuery();
                 return true;
@@ -89,6 +89,14 @@ namespace SelveLor.Classes
 
             catch (MySqlException)
             {
+                try
+                {
+                    MySQLClass.cmd1.CommandText = "ROLLBACK;";
+                    MySQLClass.cmd1.ExecuteNonQuery();
+                }
+                catch (MySqlException)
+                {
+                }
             }
 
             return false;
@@ -357,6 +365,8 @@ namespace SelveLor.Classes
             MySQLClass.cmd1.CommandText = "SELECT * FROM banks;";
             MySqlDataReader reader = MySQLClass.cmd1.ExecuteReader();
 
+            try
+            {
             while (reader.Read())
             {
                 Bank Retrived_Bank = new Bank();
@@ -372,7 +382,8 @@ namespace SelveLor.Classes
                 Retrived_Bank.Code = reader["Code"] as string;
                 banksString.Add(Retrived_Bank);
             }
-            reader.Close();
+            }
+            finally { reader.Close(); }
             return banksString;
         }
 
