@@ -37,7 +37,7 @@ namespace SelveLor.Classes
                 "PDate," +
                 "PStatus) VALUES " +
                 " ('" + theId.ToString() + "', " +
-                    " '" + COST.ToString() + "', " +
+                    " '" + COST.ToString(System.Globalization.CultureInfo.InvariantCulture) + "', " +
                 " '" + PDate.ToString(GlobalVars.DateOnlyFormat) + "', " +
                 " ?PStatus);";
                 MySQLClass.cmd1.CommandText += "SELECT LAST_INSERT_ID();";
@@ -58,7 +58,7 @@ namespace SelveLor.Classes
             try
             {
                 MySQLClass.cmd1.CommandText = " UPDATE billsdet SET " +
-                "  COST = '" + COST.ToString() + "', " +
+                "  COST = '" + COST.ToString(System.Globalization.CultureInfo.InvariantCulture) + "', " +
                 "  PDate = '" + PDate.ToString(GlobalVars.DateOnlyFormat) + "', " +
                 "  PStatus = ?PStatus" +
                 "  WHERE theId = '" + theId.ToString() + "' AND detid = '" + DetId.ToString() + "';";
@@ -104,6 +104,8 @@ namespace SelveLor.Classes
             MySQLClass.cmd1.Parameters.Add(new MySql.Data.MySqlClient.MySqlParameter("?ID", ID));
             MySql.Data.MySqlClient.MySqlDataReader dataReader = MySQLClass.cmd1.ExecuteReader();
             BillsDet obj = null;
+            try
+            {
 
             while (dataReader.Read())
             {
@@ -115,8 +117,11 @@ namespace SelveLor.Classes
                 obj.PStatus = dataReader.GetValue<string>(4);
                 list.Add(obj);
             }
-
-            dataReader.Close();
+            }
+            finally
+            {
+                dataReader.Close();
+            }
             return list;
         }
     }
