@@ -5,6 +5,7 @@ using MySql.Data.MySqlClient;
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
 
 namespace SelveLor.Classes
@@ -212,8 +213,8 @@ namespace SelveLor.Classes
                         ",\"itemaccid\":\"" + rdr.GetValue<string>(1) +
                         "\",\"userid\":\"" + rdr.GetValue<string>(2) +
                         "\",\"itemunit\":\"" + rdr.GetValue<string>(3) +
-                        "\",\"progquantity\":" + rdr.GetValue<string>(4) +
-                        ",\"userquantity\":" + rdr.GetValue<string>(5) +
+                        "\",\"progquantity\":" + JsonNumber(rdr.GetValue<string>(4)) +
+                        ",\"userquantity\":" + JsonNumber(rdr.GetValue<string>(5)) +
                         ",\"printdate\":\"" + rdr.GetDateTime(6).ToString(GlobalVars.DateTimeFormat) +
                         "\",\"note\":\"@" + progid + "@\"}";
                     // Entries are keyed by id. A repeated key makes Add throw, the empty catch
@@ -252,8 +253,8 @@ namespace SelveLor.Classes
                         ",\"itemaccid\":\"" + rdr.GetValue<string>(1) +
                         "\",\"userid\":\"" + rdr.GetValue<string>(2) +
                         "\",\"itemunit\":\"" + rdr.GetValue<string>(3) +
-                        "\",\"progquantity\":" + rdr.GetValue<string>(4) +
-                        ",\"userquantity\":" + rdr.GetValue<string>(5) +
+                        "\",\"progquantity\":" + JsonNumber(rdr.GetValue<string>(4)) +
+                        ",\"userquantity\":" + JsonNumber(rdr.GetValue<string>(5)) +
                         ",\"printdate\":\"" + rdr.GetDateTime(6).ToString(GlobalVars.DateTimeFormat) +
                         "\",\"note\":\"$" + progid + "$\"},";
                 }
@@ -276,6 +277,14 @@ namespace SelveLor.Classes
             // With no rows this returns {"CashItems":[]}, and the result always ends with a comma.
             x = "{\"CashItems\":[" + x + "]},";
             return x;
+        }
+
+        private static string JsonNumber(string text)
+        {
+            decimal d;
+            if (decimal.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out d))
+                return d.ToString(CultureInfo.InvariantCulture);
+            return "null";
         }
     }
 }
