@@ -109,7 +109,7 @@ namespace SelveLor.Classes
                         "IFNULL(odet.col1, '0') AS '32',IFNULL(odet.col3, '0') AS '33',o.orderid AS 'MoneyId', 0 AS '35', 0 AS '36', 0 AS '37',0 AS '38', '' AS '39', " + Environment.NewLine +
                         "IFNULL(odet.spcol7, 'IEU█x') AS '40',IFNULL(odet.spcol9, '') AS '41', " + Environment.NewLine +
                         "IFNULL(odet.col1, '') AS '42',IFNULL(odet.col2, '') AS '43',IFNULL(odet.col3, '') AS '44', IFNULL(odet.col5, '') AS '45', IFNULL(odet.spcol8, '') AS '46', " + Environment.NewLine +
-                        "'1' AS ddd,odet.size,odet.color,odet.tsize,odet.tqnts FROM orders AS o LEFT JOIN ordersdet AS odet ON odet.theorderId = o.orderId " + Environment.NewLine +
+                        "'1' AS ddd,'' AS '48',odet.size,odet.color,odet.tsize,odet.tqnts,'' AS '53','' AS '54','' AS TYPECNTR,'' AS MoneyDetString,0 AS currid,'' AS currstring,0 AS currval,'' AS OtherAccStr,'' AS MoneyString FROM orders AS o LEFT JOIN ordersdet AS odet ON odet.theorderId = o.orderId " + Environment.NewLine +
                         "LEFT JOIN items AS it ON it.ItemId = odet.theItemId " + Environment.NewLine +
                         "WHERE o.theAccountId = @AccountID " + Environment.NewLine +
                         "AND DATE(o.orderDate) BETWEEN DATE(@DateFrom) AND DATE(@DateTo) " + Environment.NewLine;
@@ -210,7 +210,6 @@ namespace SelveLor.Classes
                 (JustHolla ? " AND i.invoiceid != '0' " : " ") + Environment.NewLine +
                 " AND m.moneytype != 'Invoice_ST' " + Environment.NewLine +
                 (string.IsNullOrWhiteSpace(PrjId) ? "" : " AND m.moneyprjid = @PrjId ") + Environment.NewLine +
-                (string.IsNullOrWhiteSpace(SrchStr) ? "" : " HAVING Rs1 LIKE CONCAT('%', @SrchStr, '%') ") + Environment.NewLine +
                 @" AND IF(moneydettype = 'dofaaAcc' AND NOT ISNULL(id.detid),id.detid =1,TRUE) " + Environment.NewLine +
                 @" AND IF(moneydettype = 'dofaaBox' AND NOT ISNULL(id.detid),id.detid =1,TRUE) " + Environment.NewLine +
                 @" AND IF(moneydettype = 'C' AND NOT ISNULL(id.detid),id.detid =1,TRUE)  " + (Vars.Invoice_Zero ? "" : " AND (d.moneydettype = 'dofaaAcc' OR IFNULL(i.totvalue,'-1') != 0) ") + Environment.NewLine + 
@@ -218,12 +217,15 @@ namespace SelveLor.Classes
                 " AND IF((m.moneytype = 'MoneyIn' OR m.moneytype = 'MoneyOut') AND d.theinvoiceid != 0,id.detid = 1,TRUE) " + Environment.NewLine +
                 " GROUP BY m.moneyid,d.theaccountid,id.theitemid,id.detid,c.checkid," +
                 "IF(m.moneytype = 'ByHand' OR m.moneytype LIKE 'Money%' OR d.moneydettype LIKE 'dofaa%',d.detid,TRUE) " + Environment.NewLine +
-                (JustHolla? " HAVING ( n35 != 0 OR n36 != 0) " : " ") + Environment.NewLine +
+                (JustHolla? " HAVING ( n35 != 0 OR n36 != 0) " : " ") +
+                (string.IsNullOrWhiteSpace(SrchStr) ? "" : (JustHolla ? " AND " : " HAVING ") + "Rs1 LIKE CONCAT('%', @SrchStr, '%') ") + Environment.NewLine +
                 // vouchar
                 (string.IsNullOrWhiteSpace(VouString) ? "" : VouString) +
                 " ORDER BY " + (!string.IsNullOrWhiteSpace(VouString) ? " ddd ASC," : " ") +
-                (SpecOrderBy?" moneytype ASC,":" ") + " CAST( m.MoneyDate AS DATETIME) ASC,m.MoneyId ASC,MoneyDetType ASC" + 
-                (Shoe ? ",id.detid" : ",id.detid") + ";" + Environment.NewLine;
+                (SpecOrderBy?" moneytype ASC,":" ") +
+                // A UNION's ORDER BY names the result's columns, not the tables'.
+                (string.IsNullOrWhiteSpace(VouString) ? " CAST( m.MoneyDate AS DATETIME) ASC,m.MoneyId ASC,MoneyDetType ASC" + 
+                (Shoe ? ",id.detid" : ",id.detid") : " MoneyDate ASC,MoneyId ASC,MoneyDetType ASC,`20` + 0") + ";" + Environment.NewLine;
             #endregion
             // The shared command object keeps parameters from earlier uses, so they are cleared
             // before the new ones are bound.
@@ -235,9 +237,11 @@ namespace SelveLor.Classes
             SelveLor.Classes.Database.MySQLClass.cmd1.Parameters.AddWithValue("@CurrVal", CurrVal);
             SelveLor.Classes.Database.MySQLClass.cmd1.Parameters.AddWithValue("@PrjId", PrjId);
             SelveLor.Classes.Database.MySQLClass.cmd1.Parameters.AddWithValue("@SrchStr", SrchStr);
-            // The reader stays open until the end of the method and is closed only on the normal
-            // path; an exception thrown while reading leaves it open on the shared connection.
+            // The reader stays open until the end of the method and is closed in the finally
+            // block, also when an exception is thrown while reading.
             MySqlDataReader dr = SelveLor.Classes.Database.MySQLClass.cmd1.ExecuteReader();
+            try
+            {
             // Set when the shoe-set grouping loop has already read the next row ahead; the while
             // condition then reprocesses that row without calling Read again, so it is not
             // skipped.
@@ -262,8 +266,9 @@ namespace SelveLor.Classes
                 tempNum = dr.GetValue<string>(54);
                 OrdersDet d = new OrdersDet();
                 // Numeric detail columns may hold text or NULL. Any failure here is swallowed,
-                // leaving the earlier values of MOD, OilDay, MileDay, theMiles and OilCost and a
-                // partly filled d.
+                // leaving zero in MOD, OilDay, MileDay, theMiles and OilCost for the values not
+                // yet read and a partly filled d.
+                MOD = 0; OilDay = 0; MileDay = 0; theMiles = 0; OilCost = 0;
                 try
                 {
                     MOD = dr.GetDouble(32);
@@ -472,10 +477,9 @@ namespace SelveLor.Classes
                                         bool sh = false;
                                         while (dr.Read())
                                         {
-                                            // d is not refreshed from the new row, so the
-                                            // comparison uses the colour and size of the first
-                                            // row.
-                                            if (dr.GetValue<string>(0) == inv && i.Equals(dr.GetValue<string>(18) + d.Color + d.tSize + d.tQnts))
+                                            // The colour and sizes of the new row are read from
+                                            // the reader for the comparison.
+                                            if (dr.GetValue<string>(0) == inv && i.Equals(dr.GetValue<string>(18) + dr.GetValue<string>(dr.GetOrdinal("color")) + dr.GetValue<string>(dr.GetOrdinal("tsize")) + dr.GetValue<string>(dr.GetOrdinal("tqnts"))))
                                             {
                                                 sizee = dr.GetValue<string>(dr.GetOrdinal("size"));
                                                 Quant = Quant + (Math.Abs(dr.GetDouble(10)));
@@ -797,7 +801,10 @@ namespace SelveLor.Classes
                                 TotalCost = Quant * Price;
                             }
                             if (dr.GetValue<string>(45)?.Equals("*") == true)
+                            {
+                                OnInv = true; lastinv = LeadInv;
                                 continue;
+                            }
                             if (St.Equals("a_storeArea"))
                             {
                                 double area = Quant / double.Parse(dr.GetValue<string>(42)) / double.Parse(dr.GetValue<string>(43));
@@ -836,7 +843,7 @@ namespace SelveLor.Classes
                                     bool sh = false;
                                     while (dr.Read())
                                     {
-                                        if (dr.GetValue<string>(0) == inv && i.Equals(dr.GetValue<string>(18) + d.Color + d.tSize + d.tQnts))
+                                        if (dr.GetValue<string>(0) == inv && i.Equals(dr.GetValue<string>(18) + dr.GetValue<string>(dr.GetOrdinal("color")) + dr.GetValue<string>(dr.GetOrdinal("tsize")) + dr.GetValue<string>(dr.GetOrdinal("tqnts"))))
                                         {
                                             sizee = dr.GetValue<string>(dr.GetOrdinal("size"));
                                             Quant = Quant + (Math.Abs(dr.GetDouble(10)));
@@ -994,7 +1001,11 @@ namespace SelveLor.Classes
                     }
                 }
             }
-            dr.Close();
+            }
+            finally
+            {
+                dr.Close();
+            }
             // Items missing a unit separator are listed once, after the report is built.
             if (!string.IsNullOrWhiteSpace(strings))
                 MessageBox.Show("Error " + Environment.NewLine + strings);
