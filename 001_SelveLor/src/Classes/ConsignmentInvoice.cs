@@ -2,6 +2,7 @@ using SelveLor.Classes.Database;
 using SelveLor.Welcome.Globals;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Windows.Forms;
 using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
 
@@ -43,8 +44,8 @@ namespace SelveLor.Classes
         {
             try
             {
-                // Quantity, Price and MoneyId are written as quoted text built with ToString, so
-                // the current culture's decimal separator ends up in the SQL; only the four string
+                // Quantity, Price and MoneyId are written as quoted text built with ToString, with
+                // the invariant culture for the two decimals; only the four string
                 // fields go through parameters.
                 MySQLClass.cmd1.CommandText = " INSERT INTO consignmentinvoice " +
                 " (AccId," +
@@ -57,8 +58,8 @@ namespace SelveLor.Classes
                 "MoneyId) VALUES " +
                 " (?AccId, " +
                 " ?ItemId, " +
-                    " '" + Quantity.ToString() + "', " +
-                    " '" + Price.ToString() + "', " +
+                    " '" + Quantity.ToString(CultureInfo.InvariantCulture) + "', " +
+                    " '" + Price.ToString(CultureInfo.InvariantCulture) + "', " +
                 " '" + CDate.ToString(GlobalVars.DateOnlyFormat) + "', " +
                 " ?DRId, " +
                 " ?CRId, " +
@@ -93,8 +94,8 @@ namespace SelveLor.Classes
                 MySQLClass.cmd1.CommandText = " UPDATE consignmentinvoice SET " +
                 "  AccId = ?AccId, " +
                 "  ItemId = ?ItemId, " +
-                "  Quantity = '" + Quantity.ToString() + "', " +
-                "  Price = '" + Price.ToString() + "', " +
+                "  Quantity = '" + Quantity.ToString(CultureInfo.InvariantCulture) + "', " +
+                "  Price = '" + Price.ToString(CultureInfo.InvariantCulture) + "', " +
                 "  CDate = '" + CDate.ToString(GlobalVars.DateOnlyFormat) + "', " +
                 "  DRId = ?DRId, " +
                 "  CRId = ?CRId, " +
@@ -142,6 +143,8 @@ namespace SelveLor.Classes
             MySQLClass.cmd1.Parameters.Add(new MySql.Data.MySqlClient.MySqlParameter("?ID", ID));
             MySql.Data.MySqlClient.MySqlDataReader dataReader = MySQLClass.cmd1.ExecuteReader();
 
+            try
+            {
             if (dataReader.Read())
             {
                 Id = ID;
@@ -155,8 +158,12 @@ namespace SelveLor.Classes
 				MoneyId = dataReader.GetInt64(8);
         }
 
-            // If a read above throws, this line is not reached and the reader stays open on cmd1.
+            }
+            finally
+            {
+            // The reader is closed even when a read above throws.
             dataReader.Close();
+            }
         }
         /// <summary>
         /// Returns null when no row has this Id.
@@ -201,6 +208,8 @@ namespace SelveLor.Classes
             MySQLClass.cmd1.Parameters.Add(new MySql.Data.MySqlClient.MySqlParameter("?date", date ?? ""));
             MySql.Data.MySqlClient.MySqlDataReader dataReader = MySQLClass.cmd1.ExecuteReader();
 
+            try
+            {
             while (dataReader.Read())
             {
                 obj = new ConsignmentInvoice();
@@ -215,8 +224,11 @@ namespace SelveLor.Classes
                 obj.MoneyId = dataReader.GetInt64(8);
                 list.Add (obj);
             }
-
+            }
+            finally
+            {
             dataReader.Close();
+            }
             return list;
         }
     }
