@@ -2,6 +2,7 @@ using SelveLor.Classes.Database;
 using MySql.Data.MySqlClient;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 
 
@@ -180,8 +181,7 @@ namespace SelveLor.Classes
 
 
         /// <summary>
-        /// Returns 1 when the read fails. When there are no rows, MAX gives NULL, GetInt32 throws,
-        /// and the 1 is kept.
+        /// Returns 1 when the read fails. When there are no rows, MAX gives NULL and the 1 is kept.
         /// </summary>
         public static int GetLastDetIdFromInvoiceId(long InvoiceID)
         {
@@ -194,7 +194,7 @@ namespace SelveLor.Classes
             try
             {
             MySqlDataReader dataReader = Database.MySQLClass.cmd1.ExecuteReader();
-            if (dataReader.Read())
+            if (dataReader.Read() && !dataReader.IsDBNull(0))
             {
                     det = dataReader.GetInt32(0);
             }
@@ -213,14 +213,14 @@ namespace SelveLor.Classes
         /// Returns the first unlinked row (relatedDetId 0) for the item in the given store whose
         /// Quantity is no more than amount, or null. With no ORDER BY, which row comes back is up
         /// to the server. The amount and store id are put into the SQL text as strings, so
-        /// amount.ToString() follows the current culture's number format.
+        /// amount is formatted with the invariant culture.
         /// </summary>
         public static CostsDet retriveInvoicePending( string itemId , double amount , long storeId , MySqlCommand cmd1 )
         {
             CostsDet c= null ;
             // The LEFT JOIN is filtered on invoicesdet.StoreId, so cost rows that have no matching
             // invoice line are never returned.
-            cmd1.CommandText = "SELECT costdet.theInvoiceId , costdet.DetId , costdet.Quantity , costdet.Cost, costdet.Price ,costdet.theItemId , costdet.relatedInvoiceId , costdet.relatedDetId  FROM costsdet AS costdet LEFT JOIN invoicesdet ON costdet.theInvoiceId =invoicesdet.theInvoiceId AND costdet.DetId = invoicesdet.DetId  WHERE costdet.theItemId= ?itemId AND costdet.relatedDetId=0 AND costdet.Quantity <= " +amount.ToString()+" AND invoicesdet.StoreId = "+storeId.ToString() + " LIMIT 1 ; ";
+            cmd1.CommandText = "SELECT costdet.theInvoiceId , costdet.DetId , costdet.Quantity , costdet.Cost, costdet.Price ,costdet.theItemId , costdet.relatedInvoiceId , costdet.relatedDetId  FROM costsdet AS costdet LEFT JOIN invoicesdet ON costdet.theInvoiceId =invoicesdet.theInvoiceId AND costdet.DetId = invoicesdet.DetId  WHERE costdet.theItemId= ?itemId AND costdet.relatedDetId=0 AND costdet.Quantity <= " +amount.ToString(CultureInfo.InvariantCulture)+" AND invoicesdet.StoreId = "+storeId.ToString() + " LIMIT 1 ; ";
             cmd1.Parameters.Clear();
             cmd1.Parameters.Add(new MySqlParameter("?itemId", itemId));
 
@@ -463,15 +463,15 @@ namespace SelveLor.Classes
                 cmd1.CommandText = "INSERT INTO costsdet(theInvoiceId, DetId, Quantity, Cost, Price, theItemId,relatedDetId,relatedInvoiceId ) VALUES " +
                             " ('" + this.theInvoiceId.ToString() +
                             "','" + this.DetId.ToString() +
-                            "','" + this.Quantity.ToString() +
-                            "','" + this.Cost.ToString() +
-                            "','" + this.Price.ToString() +
+                            "','" + this.Quantity.ToString(CultureInfo.InvariantCulture) +
+                            "','" + this.Cost.ToString(CultureInfo.InvariantCulture) +
+                            "','" + this.Price.ToString(CultureInfo.InvariantCulture) +
                             "',?theItemId" +
                             ",'" + this.relatedDetId.ToString() +
                             "','" + this.relatedInvoiceId.ToString() + "'); ";
                 // A second statement in the same command returns the new auto-increment id, which
                 // ExecuteScalar reads into DetId. Numbers are put into the SQL text through
-                // ToString, so their format follows the current culture.
+                // ToString with the invariant culture.
                 cmd1.CommandText += "SELECT LAST_INSERT_ID();";
                 cmd1.Parameters.Clear();
                 cmd1.Parameters.Add(new MySqlParameter("?theItemId", this.theItemId));
