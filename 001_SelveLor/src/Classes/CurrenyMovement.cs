@@ -4,6 +4,7 @@ using MySql.Data.MySqlClient;
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.Windows.Forms;
 using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
 
@@ -38,9 +39,9 @@ namespace SelveLor.Classes
             try
             {
                 // Values are concatenated into the SQL text, so PrevVal and NextVal are written
-                // with the current culture's ToString and the date with GlobalVars.DateTimeFormat.
+                // with the invariant culture's ToString and the date with GlobalVars.DateTimeFormat.
                 MySQLClass.cmd1.CommandText = " INSERT INTO currenymovement (CurrId,PrevVal,NextVal,DateOfMove) VALUES ";
-                MySQLClass.cmd1.CommandText += "('" + CurrId.ToString() + "', '" + PrevVal.ToString() + "', '" + NextVal.ToString() + "', '" + DateOfMove.ToString(GlobalVars.DateTimeFormat) +"');";
+                MySQLClass.cmd1.CommandText += "('" + CurrId.ToString() + "', '" + PrevVal.ToString(CultureInfo.InvariantCulture) + "', '" + NextVal.ToString(CultureInfo.InvariantCulture) + "', '" + DateOfMove.ToString(GlobalVars.DateTimeFormat, CultureInfo.InvariantCulture) +"');";
                 // Both statements go in one command so that LAST_INSERT_ID comes from the same
                 // connection as the insert; ExecuteScalar returns the new key from the SELECT.
                 MySQLClass.cmd1.CommandText += "SELECT LAST_INSERT_ID();";
@@ -65,9 +66,9 @@ namespace SelveLor.Classes
                 // placeholders, so leftover parameters are not referenced.
                 MySQLClass.cmd1.CommandText = " UPDATE currenymovement SET " +
                                                          " CurrId = '" + CurrId.ToString() + "', " +
-                                                         " PrevVal = '" + PrevVal.ToString() + "', " +
-                                                         " NextVal = '" + NextVal.ToString() + "', " +
-                                                         " DateOfMove = '" + DateOfMove.ToString(GlobalVars.DateTimeFormat) + "' " +
+                                                         " PrevVal = '" + PrevVal.ToString(CultureInfo.InvariantCulture) + "', " +
+                                                         " NextVal = '" + NextVal.ToString(CultureInfo.InvariantCulture) + "', " +
+                                                         " DateOfMove = '" + DateOfMove.ToString(GlobalVars.DateTimeFormat, CultureInfo.InvariantCulture) + "' " +
                                                          " WHERE CurrenyMovementId = '" + CurrenyMovementId.ToString() + "';";
                 MySQLClass.cmd1.ExecuteNonQuery();
                 return true;
