@@ -201,11 +201,10 @@ namespace SelveLor.Classes
         {
             // The first three columns are id, the latest moneyfile id for the customer (-1 when
             // there is none) and its file type; the rest are display columns with Arabic headers.
-            // Because MfileType is not grouped, its value is not guaranteed to belong to that
-            // latest file.
-            MySQLClass.cmd1.CommandText = "SELECT id,IFNULL(mf.mfid,-1),ifNULL(mf.mfiletype,''),(@row:=@row+1) AS 'الرقم',ac.accountString AS 'الزبون',DATE_FORMAT(ADate,'%Y-%m-%d %h:%i') AS 'تاريخ الحضور',IF(ComeWithDate = '0','لا','نعم') AS 'حضر بموعد',u.userstring AS 'الدكتور',IF(checkedornot,'تم','لم يتم') AS 'تم الفحص',info as 'ملاحظة'  FROM drappointment AS dr JOIN accounts AS ac ON dr.accid = ac.AccountId " +
+            // The file type is read from that latest file.
+            MySQLClass.cmd1.CommandText = "SELECT id,IFNULL(mf.mfid,-1),ifNULL(mf.mfiletype,''),(@row:=@row+1) AS 'الرقم',ac.accountString AS 'الزبون',DATE_FORMAT(ADate,'%Y-%m-%d %H:%i') AS 'تاريخ الحضور',IF(ComeWithDate = '0','لا','نعم') AS 'حضر بموعد',u.userstring AS 'الدكتور',IF(checkedornot,'تم','لم يتم') AS 'تم الفحص',info as 'ملاحظة'  FROM drappointment AS dr JOIN accounts AS ac ON dr.accid = ac.AccountId " +
                 " LEFT JOIN users AS u ON u.userid = dr.DRUserId " +
-                " LEFT JOIN (SELECT acc1,MfileType,MAX(moneyfileid) as mfid FROM moneyfile GROUP BY acc1) AS mf ON mf.acc1 = dr.accid " +
+                " LEFT JOIN (SELECT m.acc1,m.MfileType,m.moneyfileid as mfid FROM moneyfile AS m JOIN (SELECT acc1,MAX(moneyfileid) AS maxid FROM moneyfile GROUP BY acc1) AS mx ON mx.acc1 = m.acc1 AND mx.maxid = m.moneyfileid) AS mf ON mf.acc1 = dr.accid " +
                 " ,(SELECT @row := 0) r " +
                 " WHERE DATE(ADate) BETWEEN DATE(?fromDate) AND DATE(?toDate) "+
                 (string.IsNullOrWhiteSpace(AccId)?"": " AND dr.AccId = ?AccId ")+
