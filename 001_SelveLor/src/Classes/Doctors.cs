@@ -33,7 +33,10 @@ PRIMARY KEY(DoctorId)) ENGINE=MyISAM DEFAULT CHARSET=utf8;";
         {
             return value == null ? "" : MySqlHelper.EscapeString(value);
         }
-        public void insert()
+        /// <summary>
+        /// Returns false when the insert fails; DoctorId then stays 0.
+        /// </summary>
+        public bool insert()
         {
             try
             {
@@ -45,10 +48,12 @@ PRIMARY KEY(DoctorId)) ENGINE=MyISAM DEFAULT CHARSET=utf8;";
                 // Logging happens only after the statement succeeded. The logged text includes the
                 // trailing SELECT LAST_INSERT_ID.
                 if (Vars.SaveQueries) Functions.SaveLogQueries(MySQLClass.cmd1.CommandText);
+                return true;
             }
             catch (MySqlException)
             {
             }
+            return false;
         }
         /// <summary>
         /// Returns true when the statement ran, whether or not a row matched DoctorId.

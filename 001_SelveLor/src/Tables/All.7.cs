@@ -911,7 +911,12 @@ namespace SelveLor.Tables
                     if (doc.DoctorString.Trim().Length == 0)
                         continue;
 
-                    doc.insert();
+                    if (!doc.insert())
+                    {
+                        isFinished = false;
+                        ControlsStyle.StatusBarStyle(PP, "غير قادر على ادخال بيانات جديدة", true, P2.Left, P2.Width, btn_Back.Height, btn_Back.Top);
+                        continue;
+                    }
                 }
                 else if (doc.DoctorString.Trim().Length == 0)
                 {
