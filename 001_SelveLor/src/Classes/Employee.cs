@@ -4,6 +4,7 @@ using MySql.Data.MySqlClient;
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.Linq;
 
 namespace SelveLor.Classes
@@ -65,8 +66,8 @@ namespace SelveLor.Classes
                 // The INSERT names no columns, so the value order must match the table's column
                 // order exactly.
                 MySQLClass.cmd1.CommandText = "INSERT INTO employees VALUES ('" + Escape(EmployeeId) + "','"
-                    + Escape(EmployeeString) + "','" + Escape(hierarchy) + "','" + NumOfChildren + "','" + CostPerHour
-                    + "','" + Escape(Relathionship.ToString()) + "','" + Salary + "','" + GrpID + "','" + AttendanceID
+                    + Escape(EmployeeString) + "','" + Escape(hierarchy) + "','" + NumOfChildren + "','" + CostPerHour.ToString(CultureInfo.InvariantCulture)
+                    + "','" + Escape(Relathionship.ToString()) + "','" + Salary.ToString(CultureInfo.InvariantCulture) + "','" + GrpID + "','" + AttendanceID
                     + "','" + ProjectId + "','" + Escape(GetString(fingerprint)) + "','" + fingersize + "');";
                 // A database error returns false and leaves the record unsaved. The exception
                 // itself is dropped.
@@ -83,7 +84,7 @@ namespace SelveLor.Classes
                 // Every column except EmployeeId is rewritten. Use UpdateEmpId to change the id.
                 MySQLClass.cmd1.CommandText = "UPDATE employees SET NumOfChildren = '" + NumOfChildren
                     + "', Relathionship = '" + Escape(Relathionship.ToString()) + "', EmployeeString = '" + Escape(EmployeeString)
-                    + "', hierarchy = '" + Escape(hierarchy) + "', CostPerHour = '" + CostPerHour + "', Salary ='" + Salary
+                    + "', hierarchy = '" + Escape(hierarchy) + "', CostPerHour = '" + CostPerHour.ToString(CultureInfo.InvariantCulture) + "', Salary ='" + Salary.ToString(CultureInfo.InvariantCulture)
                     + "', GrpID = '" + GrpID + "', ProjectId ='" + ProjectId + "', AttendanceID ='"
                     + AttendanceID + "', fingerprint = '" + Escape(GetString(fingerprint)) + "', fingersize = '"
                     + fingersize + "'  WHERE EmployeeId = '" + Escape(EmployeeId) + "'; ";
