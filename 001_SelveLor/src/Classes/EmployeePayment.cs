@@ -74,7 +74,6 @@ namespace SelveLor.Classes
             catch (MySqlException)
             {
 
-                Database.MySQLClass.cmd1.ExecuteNonQuery();
                 return false;
             }
         }
@@ -106,7 +105,6 @@ namespace SelveLor.Classes
             }
             catch (MySqlException)
             {
-                Database.MySQLClass.cmd1.ExecuteNonQuery();
                 return false;
             }
         }
@@ -123,7 +121,6 @@ namespace SelveLor.Classes
             }
             catch (MySqlException)
             {
-                Database.MySQLClass.cmd1.ExecuteNonQuery();
                 return false;
             }
         }
@@ -232,7 +229,7 @@ namespace SelveLor.Classes
             var emppayHoursJoin = n +
                 " JOIN ( " + n +
                 " SELECT employeeid, SUM(nohour) AS SumHour,SUM(cost * nohour) AS TotCost FROM employeepayment AS emppay " + n +
-                " WHERE DATE(mdate) BETWEEN DATE(?from) AND DATE(?to) " + n +
+                (string.IsNullOrWhiteSpace(from) || string.IsNullOrWhiteSpace(to) ? "" : " WHERE DATE(mdate) BETWEEN DATE(?from) AND DATE(?to) ") + n +
                 " GROUP BY employeeid " + n +
                 " ) AS NHour ON NHour.employeeid = emppay.employeeid" + n
             ;
@@ -244,12 +241,12 @@ namespace SelveLor.Classes
                 " LEFT JOIN ( " + n +
                 " SELECT mdet.theaccountid,IFNULL(ABS(SUM(mdet.moneypos)-SUM(mdet.moneyneg)),0) AS MInTot " + n +
                 " FROM money AS m JOIN moneydet AS mdet ON m.moneyid=mdet.moneyid " + n +
-                " WHERE m.moneytype = '" + Enums.MoneyType.MoneyOut.ToString() + "' AND DATE(moneydate) BETWEEN DATE(?from) AND DATE(?to)  GROUP BY theaccountid " + n +
+                " WHERE m.moneytype = '" + Enums.MoneyType.MoneyOut.ToString() + "' " + (string.IsNullOrWhiteSpace(from) || string.IsNullOrWhiteSpace(to) ? "" : " AND DATE(moneydate) BETWEEN DATE(?from) AND DATE(?to) ") + " GROUP BY theaccountid " + n +
                 " ) AS acc ON acc.theaccountid = ac.accountid " + n
             ;
 
-            // If either bound is blank, the daily rows are not filtered by date. The NHour and acc
-            // subqueries still filter by ?from and ?to.
+            // If either bound is blank, the daily rows are not filtered by date, nor are the
+            // NHour and acc subqueries.
             if (!string.IsNullOrWhiteSpace(from) && !string.IsNullOrWhiteSpace(to))
                 from = " Where emppay.mdate BETWEEN Date(?from) AND Date(?to) ";
             else
