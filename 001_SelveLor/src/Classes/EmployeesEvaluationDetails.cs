@@ -33,7 +33,7 @@ namespace SelveLor.Classes
                 // Month, ParId and ParValue are concatenated into the SQL text and only EmpID and
                 // Note are bound parameters. The VALUES list is positional, so it must match the
                 // table's column order.
-                MySQLClass.cmd1.CommandText = "INSERT INTO employeesevaluationdetails VALUES (?EmpID," + month.ToString() + "," + ParId.ToString() + "," + ParValue.ToString() + ",?Note);";
+                MySQLClass.cmd1.CommandText = "INSERT INTO employeesevaluationdetails VALUES (?EmpID," + month.ToString() + "," + ParId.ToString() + "," + ParValue.ToString(System.Globalization.CultureInfo.InvariantCulture) + ",?Note);";
                 MySQLClass.cmd1.Parameters.Clear();
                 MySQLClass.cmd1.Parameters.AddWithValue("?EmpID", EmpID ?? "");
                 MySQLClass.cmd1.Parameters.AddWithValue("?Note", Note ?? "");
@@ -102,7 +102,7 @@ namespace SelveLor.Classes
             {
                 if (ParValue > 100)
                     return false;
-                MySQLClass.cmd1.CommandText = "UPDATE employeesevaluationdetails SET ParValue = " + ParValue.ToString() + ", Note = ?Note WHERE ParId = " + ParId.ToString() + " and month = " + month.ToString() + " and EmployeeID = ?EmpID;";
+                MySQLClass.cmd1.CommandText = "UPDATE employeesevaluationdetails SET ParValue = " + ParValue.ToString(System.Globalization.CultureInfo.InvariantCulture) + ", Note = ?Note WHERE ParId = " + ParId.ToString() + " and month = " + month.ToString() + " and EmployeeID = ?EmpID;";
                 MySQLClass.cmd1.Parameters.Clear();
                 MySQLClass.cmd1.Parameters.AddWithValue("?Note", Note ?? "");
                 MySQLClass.cmd1.Parameters.AddWithValue("?EmpID", EmpID ?? "");
