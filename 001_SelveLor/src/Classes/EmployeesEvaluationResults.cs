@@ -30,7 +30,7 @@ namespace SelveLor.Classes
                 // employee, month, result, positives, negatives.
                 cmd1.CommandText = "INSERT INTO employeesevaluationresults VALUES (?EmpID," + 
                                       this.month + "," + 
-                                      this.Result + ",?Pos,?Neg);";
+                                      this.Result.ToString(System.Globalization.CultureInfo.InvariantCulture) + ",?Pos,?Neg);";
                 cmd1.Parameters.Clear();
                 cmd1.Parameters.Add(new MySqlParameter("?EmpID", this.EmpID ?? ""));
                 cmd1.Parameters.Add(new MySqlParameter("?Pos", this.Pos ?? ""));
@@ -84,7 +84,7 @@ namespace SelveLor.Classes
                 // Matches on both employee and month, so at most that one month's row changes; a
                 // missing row is not inserted and true is still returned.
                 cmd1.CommandText = "UPDATE employeesevaluationresults SET " +
-                                    "Result = " + this.Result + ", " +
+                                    "Result = " + this.Result.ToString(System.Globalization.CultureInfo.InvariantCulture) + ", " +
                                     "Positives = ?Pos, " +
                                     "Negatives = ?Neg" +
                                     " WHERE EmployeeId = ?EmpID and " +
@@ -193,7 +193,7 @@ namespace SelveLor.Classes
                 // without any result row pass the month filter with a score of 0.
                 cmd1.CommandText = " SELECT EMP.Employeeid,EMP.EmployeeString,IFNULL(EmpRes.Result,0) " +
                                    " FROM employeesevaluationresults AS EmpRes " +
-                                   " RIGHT JOIN employees AS EMP ON EMP.EmployeeId = EmpRes.EmployeeId " +
+                                   " RIGHT JOIN employees AS EMP ON EMP.EmployeeId = EmpRes.EmployeeId AND EmpRes.Month = ?month " +
                                    " WHERE IFNULL(EmpRes.Month,?month) = ?month "; 
                 cmd1.Parameters.Clear();
                 cmd1.Parameters.Add(new MySqlParameter("?month", month ?? ""));
