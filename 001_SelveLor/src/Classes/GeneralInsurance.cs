@@ -98,6 +98,13 @@ namespace SelveLor.Classes
             }
             catch (MySqlException)
             {
+                try
+                {
+                    MySQLClass.cmd1.CommandText = "ROLLBACK;";
+                    MySQLClass.cmd1.ExecuteNonQuery();
+                }
+                catch (MySqlException)
+                { }
                 return false;
             }
         }
@@ -158,9 +165,6 @@ namespace SelveLor.Classes
             }
             catch (MySqlException)
             {
-                // On failure the same DELETE is executed again, outside the try. A second
-                // exception from it propagates to the caller.
-                MySQLClass.cmd1.ExecuteNonQuery();
                 return false;
             }
         }
@@ -285,8 +289,9 @@ namespace SelveLor.Classes
                 MySQLClass.cmd1.Parameters.AddWithValue("?IncomeAccountId", AccountId1);
 
                 MySqlDataAdapter da = new MySqlDataAdapter(MySQLClass.cmd1);
-                dt = new DataSet();
-                da.Fill(dt);
+                DataSet ds = new DataSet();
+                da.Fill(ds);
+                dt = ds;
 
             }
             catch (Exception)
