@@ -309,7 +309,9 @@ namespace SelveLor.Classes.Helper
                 theItemId = det.theItemId
             };
 
-            var listBuyClosed = await CostLinking.BuyInvoiceClosedByItemId(det.theItemId, det.StoreId.ToString(), SerialString, cmd);
+            // Links already drawn from in this run are reused, so their reduced quantity is seen.
+            var listBuyClosed = (await CostLinking.BuyInvoiceClosedByItemId(det.theItemId, det.StoreId.ToString(), SerialString, cmd))
+                .Select(b => BuyCostLinkList.FirstOrDefault(x => x.Id == b.Id) ?? b).ToList();
 
             // A serial always counts as one unit. Otherwise the sign of the quantity is ignored,
             // so -5 and 5 both need 5.
@@ -430,7 +432,8 @@ namespace SelveLor.Classes.Helper
 
             // Only sales to the same account, item and store are eligible, so a return cannot
             // consume another customer's sale.
-            var listSellClosed = await CostLinking.SellInvoiceClosedByItemIdSameAcc(det.theItemId, invoice.theAccountId, det.StoreId.ToString(), SerialString, cmd);
+            var listSellClosed = (await CostLinking.SellInvoiceClosedByItemIdSameAcc(det.theItemId, invoice.theAccountId, det.StoreId.ToString(), SerialString, cmd))
+                .Select(s => SellCostLinkList.FirstOrDefault(x => x.Id == s.Id) ?? s).ToList();
 
             double remainingQuantity = !string.IsNullOrWhiteSpace(SerialString) ? 1 : Math.Abs(det.Quantity);
             if (remainingQuantity > 0)
@@ -533,7 +536,8 @@ namespace SelveLor.Classes.Helper
                 theItemId = det.theItemId
             };
             // Only purchases from the same account, item and store can be returned against.
-            var listBuyClosed = await CostLinking.BuyInvoiceClosedByItemIdSameAcc(det.theItemId, invoice.theAccountId, det.StoreId.ToString(), SerialString, cmd);
+            var listBuyClosed = (await CostLinking.BuyInvoiceClosedByItemIdSameAcc(det.theItemId, invoice.theAccountId, det.StoreId.ToString(), SerialString, cmd))
+                .Select(b => BuyCostLinkList.FirstOrDefault(x => x.Id == b.Id) ?? b).ToList();
 
             double remainingQuantity = !string.IsNullOrWhiteSpace(SerialString) ? 1 : Math.Abs(det.Quantity);
             if (remainingQuantity > 0)
