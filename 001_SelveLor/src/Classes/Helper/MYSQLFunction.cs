@@ -21,8 +21,8 @@ namespace SelveLor.Classes.Helper
 
             try
             {
-                // This runs on a worker thread from Task.Run, yet it touches WinForms controls
-                // directly.
+                // This runs on the UI thread once the dialog is shown, so it may touch WinForms
+                // controls directly.
                 StartForm.myHome.Enabled = false;
                 StartForm.myHome.DateTimeTimer.Enabled = false;
                 if (PrgDialog != null)
@@ -119,10 +119,9 @@ namespace SelveLor.Classes.Helper
                 SelveLor.Welcome.Globals.GlobalVars.SearchDisable = false;
                 
             }
-            // This runs after both success and failure. If the OK result set earlier has already
-            // closed the dialog, this assignment decides nothing; otherwise it closes the dialog
-            // as a failure.
-            if (PrgDialog != null)
+            // This runs after both success and failure. An OK result set earlier is kept;
+            // otherwise it closes the dialog as a failure.
+            if (PrgDialog != null && PrgDialog.DialogResult != DialogResult.OK)
                 PrgDialog.DialogResult = DialogResult.Cancel;
         }
 
@@ -137,12 +136,12 @@ namespace SelveLor.Classes.Helper
                     
 
                     PrgDialog.lbl_Title.Text = "جار التسريع ... الرجاء الانتظار";
-                    // The task is started without being awaited, so ShowDialog blocks here until
-                    // SpeedUP sets a DialogResult.
-                    Task.Run(async () =>
+                    // SpeedUP starts on the UI thread once the dialog is shown, so ShowDialog
+                    // blocks here until SpeedUP sets a DialogResult.
+                    PrgDialog.Shown += async (s, e) =>
                     {
                         await SpeedUP(PrgDialog);
-                    });
+                    };
 
                     if (PrgDialog.ShowDialog() == DialogResult.OK)
                         BeautifulDialog.Show("رسالة", "تمت التسريع بنجاح", DialogType.Success, true, RightToLeft.Yes);
@@ -307,7 +306,8 @@ namespace SelveLor.Classes.Helper
                 StartForm.myHome.TopMost = false;
                 SelveLor.Welcome.Globals.GlobalVars.SearchDisable = false;
             }
-            PrgDialog.DialogResult = DialogResult.Cancel;
+            if (PrgDialog.DialogResult != DialogResult.OK)
+                PrgDialog.DialogResult = DialogResult.Cancel;
         }
     }
 }
