@@ -59,6 +59,15 @@ namespace SelveLor.Classes.Helper
             return null;
         }
 
+        /// <summary>
+        /// WMI return code 0 means success and 1 means success with a reboot required.
+        /// </summary>
+        private static bool WmiSucceeded(System.Management.ManagementBaseObject outParams)
+        {
+            uint code = Convert.ToUInt32(outParams["ReturnValue"]);
+            return code == 0 || code == 1;
+        }
+
         public static void SetAutoStaticIP(string subnetMask = "255.255.255.0", string[] dnsServers = null)
         {
             var mo = GetActiveAdapter();
@@ -82,22 +91,34 @@ namespace SelveLor.Classes.Helper
             var ipResult = mo.GetMethodParameters("EnableStatic");
             ipResult["IPAddress"] = new[] { ip };
             ipResult["SubnetMask"] = new[] { subnetMask };
-            // The WMI return codes are not checked, so the success message shows even if the
-            // change was rejected.
-            mo.InvokeMethod("EnableStatic", ipResult, null);
+            // The WMI return codes are checked, so the success message shows only if the
+            // change was accepted.
+            if (!WmiSucceeded(mo.InvokeMethod("EnableStatic", ipResult, null)))
+            {
+                BeautifulDialog.Show("Warning", "Failed to set static IP " + ip + ".", DialogType.Warning, true, RightToLeft.Yes);
+                return;
+            }
 
             // Set gateway
             var gwResult = mo.GetMethodParameters("SetGateways");
             gwResult["DefaultIPGateway"] = new[] { gateway };
             gwResult["GatewayCostMetric"] = new[] { 1 };
-            mo.InvokeMethod("SetGateways", gwResult, null);
+            if (!WmiSucceeded(mo.InvokeMethod("SetGateways", gwResult, null)))
+            {
+                BeautifulDialog.Show("Warning", "Failed to set gateway " + gateway + ".", DialogType.Warning, true, RightToLeft.Yes);
+                return;
+            }
 
             // Optional: set DNS
             if (dnsServers != null && dnsServers.Length > 0)
             {
                 var dnsResult = mo.GetMethodParameters("SetDNSServerSearchOrder");
                 dnsResult["DNSServerSearchOrder"] = dnsServers;
-                mo.InvokeMethod("SetDNSServerSearchOrder", dnsResult, null);
+                if (!WmiSucceeded(mo.InvokeMethod("SetDNSServerSearchOrder", dnsResult, null)))
+                {
+                    BeautifulDialog.Show("Warning", "Failed to set DNS servers.", DialogType.Warning, true, RightToLeft.Yes);
+                    return;
+                }
             }
 
             BeautifulDialog.Show("Success", "Static IP " + ip + " Configured Successfully.", DialogType.Success, true, RightToLeft.Yes);
