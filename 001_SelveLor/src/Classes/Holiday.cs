@@ -79,6 +79,7 @@ namespace SelveLor.Classes
         public static List<Holiday> getAllHolidays()
         {
             List<Holiday> HolidayList = new List<Holiday>();
+            MySqlDataReader reader = null;
             try
             {
                 // DISTINCT collapses repeated hrattnotready rows for the same employee, leaving
@@ -88,7 +89,7 @@ namespace SelveLor.Classes
                                              " JOIN hrattsystems AS hrsys ON hrsys.SysId = emp.AttendanceID " +
                                              " JOIN holidays AS hl ON hl.SysId = hrsys.SysId " +
                                              " WHERE hrnot.Processed = 'N' ORDER BY hl.SysId, hl.Date;";
-                MySqlDataReader reader = MySQLClass.cmd1.ExecuteReader();
+                reader = MySQLClass.cmd1.ExecuteReader();
                 while (reader.Read())
                 {
 
@@ -108,6 +109,10 @@ namespace SelveLor.Classes
                 return HolidayList;
             }
             catch { }
+            finally {
+                if (reader != null)
+                    reader.Close();
+            }
             return HolidayList;
         }
 
@@ -269,10 +274,12 @@ namespace SelveLor.Classes
                     // one entry, and Math.Abs folds a negative span into the same key as its
                     // positive.
                     minutes = Math.Abs(reader.GetTimeSpan(1).TotalHours);
-                    // Add throws on a repeated key, which the catch swallows and which ends the
-                    // whole count early; the first query gives at most two groups, one per side of
-                    // the Ramadan range.
-                    res.Add(minutes, reader.GetInt32(0));
+                    // A repeated key adds onto the existing count; the first query gives at most
+                    // two groups, one per side of the Ramadan range.
+                    if (!res.ContainsKey(minutes))
+                        res.Add(minutes, 0);
+
+                    res[minutes] += reader.GetInt32(0);
  
                 }
                 reader.Close();
@@ -358,6 +365,8 @@ namespace SelveLor.Classes
             MySQLClass.cmd1.CommandText = " SELECT HolidayId  ,Date , Description FROM holidays " +
                 " WHERE SysId = " + SysId.ToString() + "  order by Date;" ;
             MySqlDataReader reader = MySQLClass.cmd1.ExecuteReader();
+            try
+            {
 
             while (reader.Read())
             {
@@ -370,7 +379,11 @@ namespace SelveLor.Classes
 
                 dt.Rows.Add(firstRow);
             }
-            reader.Close();
+            }
+            finally
+            {
+                reader.Close();
+            }
 
             return dt;
         }
