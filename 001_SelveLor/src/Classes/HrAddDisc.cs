@@ -125,9 +125,8 @@ namespace SelveLor.Classes
                     A.ANAME = Reader.GetValue<string>(1);
                     A.AType = Reader.GetBoolean(2);
                     A.APer = Reader.GetInt32(3);
-                    // GetString fails on a NULL AVal; that exception is not a MySqlException, so
-                    // this catch does not stop it.
-                    A.AVal = Reader.GetString(4);
+                    // A NULL AVal is read as null, since GetString would fail on it.
+                    A.AVal = Reader.IsDBNull(4) ? null : Reader.GetString(4);
                     ADList.Add(A);
                 }
             }
