@@ -58,12 +58,12 @@ namespace SelveLor.Classes
                 MySQLClass.cmd1.CommandText = "INSERT INTO hrattsystems VALUES (null,'" + EscapeSql(SysString) + "',"
                     + SysType.ToString() + ",'" + StartHour.ToString("c") + "','" + EndHour.ToString("c") + "','"
                     + BeforeStart.ConvertToChar().ToString() + "','" + Substitute.ConvertToChar().ToString() + "','"
-                    + EscapeSql(NumHoldayDays) + "'," + TotalMinutes.ToString() + "," + OverTimeFactor.ToString() + ",'" + NumDay.ToString() +
+                    + EscapeSql(NumHoldayDays) + "'," + TotalMinutes.ToString() + "," + OverTimeFactor.ToString(System.Globalization.CultureInfo.InvariantCulture) + ",'" + NumDay.ToString() +
                     "','" + NumVacDay.ToString() + "','" + NumVacSick.ToString() + "','" + isActive.ToString() +
                     "','" + isRamadanActive.ToString() + "'," + LateAfter.ToString() + "," + ExtraAfter.ToString() + ",'" +
                     StartDateRam.ToString(GlobalVars.DateTimeFormat) + "','" + EndDateRam.ToString(GlobalVars.DateTimeFormat) + "','" + StartHourRam.ToString("c") + "','" +
                     EndHourRam.ToString("c") + "'," + TotalMinutesRam.ToString() + "," + MaxWorkMinutes.ToString() + "," + ShiftMinutes.ToString() + "," + RamShiftMinutes.ToString() + "," + plusholday.ToString() + "," + costbymonth.ToString() + "," + ComputeVac.ToString() +
-                    ",'" + StartHolidayDate.ToString(GlobalVars.DateOnlyFormat) + "','" + EscapeSql(WeakHolidays) + "'," + OverDaysTimeFactor.ToString() + ");";
+                    ",'" + StartHolidayDate.ToString(GlobalVars.DateOnlyFormat) + "','" + EscapeSql(WeakHolidays) + "'," + OverDaysTimeFactor.ToString(System.Globalization.CultureInfo.InvariantCulture) + ");";
                 MySQLClass.cmd1.ExecuteNonQuery();
                 // @@IDENTITY is tied to this connection, so this must run on cmd1 straight after
                 // the insert, before anything else inserts on the same connection.
@@ -91,14 +91,14 @@ namespace SelveLor.Classes
                     + ",StartHour = '" + StartHour.ToString("c") + "',EndHour = '" + EndHour.ToString("c") + "',BeforeStart = '"
                     + BeforeStart.ConvertToChar().ToString() + "',Substitute = '" + Substitute.ConvertToChar().ToString()
                     + "',NumHoldayDays = '" + EscapeSql(NumHoldayDays) + "',TotalMinutes = " + TotalMinutes.ToString() + ",OverTimeFactor = "
-                    + OverTimeFactor.ToString() + ",NumDay = " + NumDay.ToString()
+                    + OverTimeFactor.ToString(System.Globalization.CultureInfo.InvariantCulture) + ",NumDay = " + NumDay.ToString()
                     + ",NumVacDay = " + NumVacDay.ToString() + ",NumVacSick = " + NumVacSick.ToString()
                     + ",isActive= '" + isActive.ToString() + "' ,isRamadanActive= '" + isRamadanActive.ToString() + "' ,LateAfter= '" + LateAfter.ToString() + "' ,ExtraAfter= '" + ExtraAfter.ToString()
                     + "', StartDateRam= '" + StartDateRam.ToString(GlobalVars.DateTimeFormat) + "', EndDateRam= '" + EndDateRam.ToString(GlobalVars.DateTimeFormat)
                     + "', StartHourRam = '" + StartHourRam.ToString("c") + "',EndHourRam = '" + EndHourRam.ToString("c") + "',TotalMinutesRam = " + TotalMinutesRam.ToString()
                     + ", MaxWorkMinutes= " + MaxWorkMinutes.ToString() + ", ShiftMinutes = " + ShiftMinutes.ToString() + ", RamShiftMinutes = " + RamShiftMinutes.ToString() + ", plusholday = " + plusholday.ToString()
                     + ", costbymonth = " + costbymonth.ToString() + ", ComputeVac = " + ComputeVac.ToString()
-                    + ", StartHolidayDate = '" + StartHolidayDate.ToString(GlobalVars.DateOnlyFormat) + "', WeakHolidays= '" + EscapeSql(WeakHolidays) + "', OverDaysTimeFactor = " + OverDaysTimeFactor.ToString()
+                    + ", StartHolidayDate = '" + StartHolidayDate.ToString(GlobalVars.DateOnlyFormat) + "', WeakHolidays= '" + EscapeSql(WeakHolidays) + "', OverDaysTimeFactor = " + OverDaysTimeFactor.ToString(System.Globalization.CultureInfo.InvariantCulture)
                     + " WHERE SysId = " + SysId.ToString() + ";";
                 MySQLClass.cmd1.ExecuteNonQuery();
                 return true;
@@ -440,7 +440,7 @@ namespace SelveLor.Classes
                 {
                     // If the employee is missing, attId stays 0 and the lookup by id 0 usually
                     // returns null.
-                    attId = Reader.GetInt32(0);
+                    attId = Reader.IsDBNull(0) ? 0 : Reader.GetInt32(0);
                 }
                 Reader.Close();
 
