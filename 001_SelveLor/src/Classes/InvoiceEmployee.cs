@@ -52,9 +52,9 @@ namespace SelveLor.Classes
                 MySQLClass.cmd1.Parameters.Clear();
                 MySQLClass.cmd1.Parameters.AddWithValue("@theEmpID", theEmpID);
                 MySQLClass.cmd1.Parameters.AddWithValue("@NoteId", NoteId);
-                // Points and theInvoiceId are spliced in as text, so Points.ToString() follows the
-                // current culture; a comma decimal separator would change what MySQL receives.
-                MySQLClass.cmd1.CommandText = "INSERT INTO InvoiceEmployee(theEmpID,NoteId,Points,theInvoiceId) VALUES (@theEmpID,@NoteId,'" + Points.ToString() + "','" + theInvoiceId.ToString() + "');";
+                // Points and theInvoiceId are spliced in as text; Points is formatted with the
+                // invariant culture so MySQL always receives a dot decimal separator.
+                MySQLClass.cmd1.CommandText = "INSERT INTO InvoiceEmployee(theEmpID,NoteId,Points,theInvoiceId) VALUES (@theEmpID,@NoteId,'" + Points.ToString(System.Globalization.CultureInfo.InvariantCulture) + "','" + theInvoiceId.ToString() + "');";
                 MySQLClass.cmd1.CommandText += "SELECT LAST_INSERT_ID();";
                 Id = Convert.ToInt64(MySQLClass.cmd1.ExecuteScalar());
                 return true;
@@ -187,9 +187,8 @@ namespace SelveLor.Classes
             MySQLClass.cmd1.Parameters.Clear();
             MySQLClass.cmd1.Parameters.AddWithValue("@date1", date1);
             MySQLClass.cmd1.Parameters.AddWithValue("@date2", date2);
-            // The number column shows one invEmp.id and one noteid from the group, not the
-            // employee id.
-            MySQLClass.cmd1.CommandText = " SELECT DISTINCT invEmp.id AS '"+ Global.Functions.getLangStr("EmployeeNumber") + "',emp.employeestring AS '"+ Global.Functions.getLangStr("Employee") + "',n.noteid AS '"+ Global.Functions.getLangStr("Number") + "',COUNT(Points) AS 'النقاط',acc.accountstring AS '"+ Global.Functions.getLangStr("AccountName") + "' " + Environment.NewLine +
+            // The number column shows one noteid from the group.
+            MySQLClass.cmd1.CommandText = " SELECT DISTINCT emp.employeeid AS '"+ Global.Functions.getLangStr("EmployeeNumber") + "',emp.employeestring AS '"+ Global.Functions.getLangStr("Employee") + "',n.noteid AS '"+ Global.Functions.getLangStr("Number") + "',COUNT(Points) AS 'النقاط',acc.accountstring AS '"+ Global.Functions.getLangStr("AccountName") + "' " + Environment.NewLine +
                                           " FROM invoiceemployee AS invEmp  " + Environment.NewLine +
                                           " JOIN Employees AS emp ON emp.employeeid = invEmp.theempid  " + Environment.NewLine +
                                           " JOIN notes AS n ON n.noteid = invEmp.noteid  " + Environment.NewLine +
