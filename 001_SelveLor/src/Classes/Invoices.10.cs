@@ -68,7 +68,7 @@ namespace SelveLor.Classes
                             " ,IFNULL((SELECT CONCAT(m.currid,'|',mdet.moneyneg/m.currval) FROM money AS m JOIN moneydet AS mdet ON m.moneyid = mdet.moneyid " + Environment.NewLine +
                             " WHERE m.moneynotes1 = i.invoiceid AND m.currid != 1 LIMIT 1),0) AS crr2 " + Environment.NewLine +
                             " ,IFNULL((SELECT CONCAT(m.currid,'|',mdet.moneypos/m.currval) FROM money AS m JOIN moneydet AS mdet ON m.moneyid = mdet.moneyid " + Environment.NewLine +
-                            " WHERE m.moneynotes1 = i.invoiceid AND m.currid = 1 LIMIT 1),0) AS crr1 " + Environment.NewLine +
+                            " WHERE m.moneynotes1 = i.invoiceid AND m.currid = 1 LIMIT 1),'0|0') AS crr1 " + Environment.NewLine +
                             SQlmonth + Environment.NewLine +
                             " ,i.invoiceid AS 'invoiceid13' " + Environment.NewLine +
                             " FROM invoices AS i JOIN invoicesdet AS idet ON i.invoiceid = idet.theinvoiceid " + Environment.NewLine +
@@ -107,8 +107,8 @@ namespace SelveLor.Classes
             string byacc = "";
             int cust = 0;
             long byinv = 0;
-            // Item count plus 7 slots, for the seven trailing column totals.
-            double[] sums = new double[Itms.Count + 7];
+            // Nine item slots plus 7 slots, for the seven trailing column totals.
+            double[] sums = new double[9 + 7];
             double d = 0;
             int indx = 0;
             while (Reader.Read())
@@ -130,9 +130,8 @@ namespace SelveLor.Classes
                     // TryParse under the current culture may drop such values as 0 and skip them
                     // in the totals.
                     double.TryParse(Reader.GetValue<string>(3), out d);
-                    // sums layout: 0 .. item count - 1 hold item quantities, and 9 to 15 hold the
-                    // other columns. This lines up only when there are 9 or fewer items, or
-                    // exactly 9 so that nothing overlaps.
+                    // sums layout: 0 to 8 hold item quantities, and 9 to 15 hold the
+                    // other columns.
                     sums[9] += d;
                     double.TryParse(Reader.GetValue<string>(4), out d);
                     sums[10] += d;
@@ -173,10 +172,10 @@ namespace SelveLor.Classes
                     sums[11 + int.Parse(tmp2[0]) - 1] += double.Parse(tmp2[1]);
                     dt.Rows[cust - 1][13 + int.Parse(tmp2[0]) - 1] = double.Parse(dt.Rows[cust - 1][13 + int.Parse(tmp2[0]) - 1].ToString()) + double.Parse(tmp2[1]);
                 }
-                // Items not in ItemIds still feed the per-account columns and the "other" value,
-                // but they get no quantity column.
+                // Items not in ItemIds, or past the ninth, still feed the per-account columns and
+                // the "other" value, but they get no quantity column.
                 indx = Itms.IndexOf(Reader.GetValue<string>(2));
-                if (indx < 0)
+                if (indx < 0 || indx >= 9)
                     continue;
                 // Quantity column indx + 2 follows the serial and account-name columns. Quantities
                 // of one item across several invoices of an account add up in the same cell.
