@@ -33,7 +33,7 @@ namespace SelveLor.Classes
              " FROM items AS it JOIN invoicesdet AS idet ON it.itemid = idet.theitemid " + Environment.NewLine +
              " JOIN invoices AS i ON i.invoiceid = idet.theinvoiceid " + Environment.NewLine +
             (string.IsNullOrWhiteSpace(AccId) ? " " :
-            " JOIN (SELECT theitemid FROM invoicesdet JOIN invoices ON theinvoiceid = invoiceid AND theaccountid = @AccId AND invoicetype = 'Buy' ) "+
+            " JOIN (SELECT DISTINCT theitemid FROM invoicesdet JOIN invoices ON theinvoiceid = invoiceid AND theaccountid = @AccId AND invoicetype = 'Buy' ) "+
             " AS res ON res.theitemid = it.itemid ")
             + Environment.NewLine+
             (group?"JOIN items AS it1 ON it1.itemid = it.itemparent":"") +
@@ -66,6 +66,7 @@ namespace SelveLor.Classes
             double rowtotal = 0;
             double tempval = 0;
             double itemPrice = 0;
+            double rowValue = 0;
             while (reader.Read())
             {
                 // A new output row starts whenever the item name or the month-year text changes.
@@ -89,8 +90,9 @@ namespace SelveLor.Classes
                             {
                                 // In item mode the value is the average price times the summed
                                 // quantity. For example, 2.75 * 40 = 110.0.
-                                dt.Rows[rowNumber][34] = (itemPrice * rowtotal).ToString("0.0");
-                                inv_total += itemPrice*rowtotal;
+                                dt.Rows[rowNumber][33] = (rowtotal == 0 ? 0 : rowValue / rowtotal).ToString("0.0");
+                                dt.Rows[rowNumber][34] = rowValue.ToString("0.0");
+                                inv_total += rowValue;
                             }
                            
                         }
@@ -125,12 +127,14 @@ namespace SelveLor.Classes
 
 
                     rowtotal = 0;
+                    rowValue = 0;
                 }
                 tempval = 0;
                 // A quantity that does not parse adds 0 to the row total. It is still written into
                 // its day cell as text.
                 double.TryParse(reader.GetValue<string>(2), out tempval);
                 rowtotal += tempval;
+                rowValue += reader.GetDouble(3) * tempval;
                 // GetInt32(1) is the day of the month (1 to 31), which is also the column index of
                 // that day.
                 dt.Rows[rowNumber][reader.GetInt32(1)] = reader.GetValue<string>(2);
@@ -150,8 +154,9 @@ namespace SelveLor.Classes
                     }
                     else
                     {
-                        dt.Rows[rowNumber][34] = (itemPrice * rowtotal).ToString("0.0");
-                        inv_total += itemPrice * rowtotal;
+                        dt.Rows[rowNumber][33] = (rowtotal == 0 ? 0 : rowValue / rowtotal).ToString("0.0");
+                        dt.Rows[rowNumber][34] = rowValue.ToString("0.0");
+                        inv_total += rowValue;
                     }
 
                 }
@@ -177,7 +182,7 @@ namespace SelveLor.Classes
             "FROM items AS it JOIN invoicesdet AS idet ON it.itemid = idet.theitemid  " + Environment.NewLine +
             "JOIN invoices AS i ON i.invoiceid = idet.theinvoiceid  " + Environment.NewLine +
             (string.IsNullOrWhiteSpace(AccId) ? " " :
-            " JOIN (SELECT theitemid FROM invoicesdet JOIN invoices ON theinvoiceid = invoiceid AND theaccountid = @AccId AND invoicetype = 'Buy' ) " +
+            " JOIN (SELECT DISTINCT theitemid FROM invoicesdet JOIN invoices ON theinvoiceid = invoiceid AND theaccountid = @AccId AND invoicetype = 'Buy' ) " +
             " AS res ON res.theitemid = it.itemid ") +
             "WHERE " +
             (string.IsNullOrWhiteSpace(ItemId) ? " " : " it.ItemParent LIKE CONCAT(@ItemId, '%') AND ") +
@@ -332,11 +337,11 @@ namespace SelveLor.Classes
                     if (reader.GetValue<string>(13).Equals("a_SerialNumber"))
                     {
                         dt.Rows.Add(reader.GetValue<string>(15).Split(GlobalVars.SEP)[0], reader.GetValue<string>(14),
-                         ((reader.GetDouble(8) == 0 && reader.GetValue<string>(13) == "a_al") ? "" : Math.Abs(reader.GetDouble(8)).ToString()), reader.GetDouble(9).ToString(),
-                       Math.Round((reader.GetDouble(9) * Math.Abs(reader.GetDouble(8))), 2).ToString("0.0"),reader.GetValue<string>(11),
+                         ((reader.GetDouble(8) == 0 && reader.GetValue<string>(13) == "a_al") ? "" : Math.Abs(reader.GetDouble(8)).ToString()), (ShowCosts) ? reader.GetDouble(9).ToString() : "***",
+                       (ShowCosts) ? Math.Round((reader.GetDouble(9) * Math.Abs(reader.GetDouble(8))), 2).ToString("0.0") : "***",reader.GetValue<string>(11),
                        (reader.GetValue<string>(13).StartsWith("a_store") || reader.GetValue<string>(13).StartsWith("a_Serial")) ? (reader.GetValue<string>(13).ToLower().Contains("note") ? 6 : 0) : 1, "", reader.GetValue<string>(18),
                          reader.GetValue<string>(2), dataByAcc[reader.GetValue<string>(17)],
-                     reader.GetDouble(4).ToString("0.0") + " " + Functions.GetVal("CurrStr", "Currency", "CurrId", "1"), reader.GetValue<string>(19),
+                     (ShowCosts) ? (reader.GetDouble(4).ToString("0.0") + " " + Functions.GetVal("CurrStr", "Currency", "CurrId", "1")) : "***", reader.GetValue<string>(19),
                      reader.GetValue<string>(1), reader.GetValue<string>(7), CurrentByAcc[reader.GetValue<string>(17)].ToString("0.0"), u.ToString("0.0"), v.ToString("0.0"), "");
                     }
                     else
