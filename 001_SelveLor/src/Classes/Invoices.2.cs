@@ -415,9 +415,9 @@ namespace SelveLor.Classes
         public static long getCountofAccountInvoices(string ID,string Sh, MySqlCommand cmd1)
         {
             long res = 0;
-            // AND binds tighter than OR, so every invoice whose manualid contains the literal text
-            // is counted whatever the account.
-            cmd1.CommandText = "select count(Distinct invoiceid) FROM invoices LEFT JOIN invoicesdet on invoiceid = theinvoiceid LEFT JOIN items on itemid = theitemid where theaccountid = ?ID and IFNULL(prop1,'') = ?Sh OR manualid LIKE '%ديلفري%';";
+            // The OR is grouped so an invoice whose manualid contains the literal text is counted
+            // only for this account.
+            cmd1.CommandText = "select count(Distinct invoiceid) FROM invoices LEFT JOIN invoicesdet on invoiceid = theinvoiceid LEFT JOIN items on itemid = theitemid where theaccountid = ?ID and (IFNULL(prop1,'') = ?Sh OR manualid LIKE '%ديلفري%');";
             cmd1.Parameters.Clear();
             cmd1.Parameters.AddWithValue("?ID", $"{ID}");
             cmd1.Parameters.AddWithValue("?Sh", $"{Sh}");
