@@ -129,7 +129,7 @@ namespace SelveLor.Classes
             // When date is blank the query has no WHERE at all and loads every invoice of every
             // type; the InvoiceType argument is then ignored.
             MySQLClass.cmd1.CommandText = "SELECT * FROM invoices " +
-                (string.IsNullOrWhiteSpace(date) ? "" : " WHERE DATE(InvoiceDate) = DATE(@date) AND invoicetype = @InvoiceType  AND totvalue != 0;") + options;
+                (string.IsNullOrWhiteSpace(date) ? "" : " WHERE DATE(InvoiceDate) = DATE(@date) AND invoicetype = @InvoiceType  AND totvalue != 0 ") + options;
             MySQLClass.cmd1.Parameters.Clear();
             // The date parameter is always added, even when the query text does not use it.
             MySQLClass.cmd1.Parameters.AddWithValue("@date", date);
@@ -283,7 +283,7 @@ namespace SelveLor.Classes
             MySQLClass.cmd1.Parameters.Clear();
 
             foreach (Invoices inv in ret)
-                inv.InvoiceDetailList = inv.retreiveInvoiceDetList(MySQLClass.cmd1, "invoicesdet2", 0);
+                inv.InvoiceDetailList = inv.retreiveInvoiceDetList(MySQLClass.cmd1, "InvoicesDet", 0);
 
             return ret;
         }
