@@ -131,6 +131,9 @@ namespace SelveLor.Classes
             // unit. The unit shows bare when its quantity is 1, otherwise as "[unit,quantity]",
             // e.g. a unit of 12 gives "[box,12]".
             bool Is_Unit_Equi = SystemOptions.GetVal("Items-Unit-Equivalent") == "Y";  // وحدة التعادل في اصناف
+            string IdList = Regex.Replace(Ids ?? "", "[^0-9,]", "");
+            if (IdList.Trim(',') == "")
+                return;
             MySQLClass.cmd1.CommandText = $" SELECT it.barcode,CONCAT( '{(Is_Unit_Equi ? "" : "")}' ,it.ItemString),SUM(ABS(IF({Is_Unit_Equi} ,idet.spcol9,idet.Quantity))) "
                 + Environment.NewLine
                 + (Is_Unit_Equi ? " ,IF(itq.quantity = 1 ,itq.`itemunit`,CONCAT('[',itq.`itemunit`,',',itq.quantity,']')) " : " , ' ' ")
@@ -142,7 +145,7 @@ namespace SelveLor.Classes
                 + Environment.NewLine
                 + (Is_Unit_Equi ? " LEFT JOIN itemunitequivalent AS itq ON itq.`id` = idet.`SPCol8` " : " ")
                 + Environment.NewLine
-                + " WHERE i.ManualId != '***'  AND i.invoiceid IN (" + Regex.Replace(Ids ?? "", "[^0-9,]", "") + ") "
+                + " WHERE i.ManualId != '***'  AND i.invoiceid IN (" + IdList + ") "
                 + " AND DATE(i.InvoiceDate) >= DATE(@DateFrom) "
                 + Environment.NewLine
                 + " AND DATE(i.InvoiceDate) <= DATE(@DateTo) "
@@ -199,7 +202,7 @@ namespace SelveLor.Classes
             if (!string.IsNullOrWhiteSpace(PlayStationId))
             {
                 ItemPriceCol = " IF(it.ItemId = @PlayStationId,SUM(idet.Price),idet.Price) ";
-                ItemQtyCol = " IF(it.ItemId = @PlayStationId,ABS(SUM(idet.Quantity)),ABS(idet.Quantity)) ";
+                ItemQtyCol = " IF(it.ItemId = @PlayStationId,ABS(SUM(idet.Quantity)),SUM(ABS(IF(it.itemtype = 'a_GatheringGaz' ,idet.spcol7,idet.Quantity)))) ";
             }
 
             bool Buy = GlobalVars.PrivilegesTable["Prices-SeeBuy"].ToString() == "T";
@@ -273,17 +276,19 @@ namespace SelveLor.Classes
             double AllTotal = 0;
             while (dr.Read())
             {
-                Itmstr = ht!= null ? ht[dr.GetValue<string>(6)].ToString() : dr.GetValue<string>(0);
+                Itmstr = ht!= null && ht[dr.GetValue<string>(6)] != null ? ht[dr.GetValue<string>(6)].ToString() : dr.GetValue<string>(0);
                 // Column 1 is the price expression and column 2 the quantity expression. So itmprc
                 // holds the quantity, and AllTotal sums quantities.
                 itmprc = dr.GetDouble(2);
-                // Quantity and total are read only when the price is not masked. Otherwise they
-                // keep the values from the previous row.
+                // Quantity and total are read only when the price is not masked. Otherwise the
+                // quantity keeps the previous row's value and the total counts as zero.
                 if (!dr.GetValue<string>(1).Contains("*"))
                 {
                     itmQt = dr.GetDouble(1);
                     Itemtot= dr.GetDouble(3);
                 }
+                else
+                    Itemtot = 0;
 
                 // Rows are ordered by prop1 descending, so each group is contiguous. A new prop1
                 // value closes the previous group's subtotal, if it had a name, and writes a
