@@ -108,7 +108,7 @@ namespace SelveLor.Classes
                         "', acc.AccountString AS '" + SelveLor.Global.Functions.getLangStr("AccountName") +
                         "', project.ProjectString AS '" + SelveLor.Global.Functions.getLangStr("Project") +
                         "', @inval := invoice.totValue AS '" + SelveLor.Global.Functions.getLangStr("InvoiceValue") +
-                        "', @incost := FORMAT((SELECT IFNULL(ABS(SUM( Quantity * " + incost + " )),0) FROM items AS it " + tjData + ",invoicesdet AS det WHERE det.theinvoiceid = invoice.InvoiceId AND it.itemid = det.theitemid),2) as 'تكلفة الربح' " + Environment.NewLine +
+                        "', FORMAT(@incost := (SELECT IFNULL(ABS(SUM( Quantity * " + incost + " )),0) FROM items AS it " + tjData + ",invoicesdet AS det WHERE det.theinvoiceid = invoice.InvoiceId AND it.itemid = det.theitemid),2) as 'تكلفة الربح' " + Environment.NewLine +
                         " ,CONCAT(IFNULL(FORMAT(((SELECT @inval) -  (SELECT @incost  ) ) * 100 / (SELECT @incost),1),0) , '%') AS 'نسبة الربح' " + Environment.NewLine +
                         ", CONCAT(IF(invoice.InvoiceType='ReturnSell','-',''),FORMAT(invoice.totValue - (SELECT IFNULL(ABS(SUM( Quantity * " + incost + ")),0) FROM items AS it " + tjData + ",invoicesdet AS det WHERE det.theinvoiceid = invoice.InvoiceId AND it.itemid = det.theitemid),2)) AS 'الربح' " + Environment.NewLine +
                         ", DATE_FORMAT(invoice.InvoiceDate,'%Y-%m-%d') AS '" + SelveLor.Global.Functions.getLangStr("InvoiceDate") +
@@ -128,7 +128,7 @@ namespace SelveLor.Classes
                         "', acc.AccountString AS '" + SelveLor.Global.Functions.getLangStr("AccountName") +
                         "', project.ProjectString AS '" + SelveLor.Global.Functions.getLangStr("Project") +
                         "', @inval := invoice.totValue AS '" + SelveLor.Global.Functions.getLangStr("InvoiceValue") +
-                        "', @incost := FORMAT((SELECT IFNULL(ABS(SUM( Quantity * " + incost + " )),0) FROM items AS it " + tjData + ",invoicesdet AS det WHERE det.theinvoiceid = invoice.InvoiceId AND it.itemid = det.theitemid),2) as 'تكلفة الربح' " + Environment.NewLine +
+                        "', FORMAT(@incost := (SELECT IFNULL(ABS(SUM( Quantity * " + incost + " )),0) FROM items AS it " + tjData + ",invoicesdet AS det WHERE det.theinvoiceid = invoice.InvoiceId AND it.itemid = det.theitemid),2) as 'تكلفة الربح' " + Environment.NewLine +
                         " ,CONCAT(IFNULL(FORMAT(((SELECT @inval) -  (SELECT @incost  ) ) * 100 / (SELECT @incost),1),0) , '%') AS 'نسبة الربح' " + Environment.NewLine +
                         ", CONCAT(IF(invoice.InvoiceType='ReturnSell','-',''),FORMAT(invoice.totValue - (SELECT IFNULL(ABS(SUM( Quantity * " + incost + " )),0) FROM items AS it " + tjData + ",invoicesdet AS det WHERE det.theinvoiceid = invoice.InvoiceId AND it.itemid = det.theitemid),2)) AS 'الربح' " + Environment.NewLine +
                         ", DATE_FORMAT(invoice.InvoiceDate,'%Y-%m-%d') AS '" + SelveLor.Global.Functions.getLangStr("InvoiceDate") +
@@ -152,8 +152,8 @@ namespace SelveLor.Classes
                         "', invoice.InvoiceType AS '" + SelveLor.Global.Functions.getLangStr("InvoiceType") +
                         "', acc.AccountString AS '" + SelveLor.Global.Functions.getLangStr("AccountName") +
                         "', project.ProjectString AS '" + SelveLor.Global.Functions.getLangStr("Project") +
-                        "', @inval := IFNULL(FORMAT(" + comQuery + ",1),'0') AS '" + SelveLor.Global.Functions.getLangStr("InvoiceValue") +
-                        "', @incost := IFNULL(FORMAT((SELECT IFNULL(SUM( Quantity * Cost ),0) FROM costsdet as c WHERE c.theInvoiceId = invoice.InvoiceId),2),'0') AS 'تكلفة الربح' " + Environment.NewLine +
+                        "', IFNULL(FORMAT(@inval := " + comQuery + ",1),'0') AS '" + SelveLor.Global.Functions.getLangStr("InvoiceValue") +
+                        "', IFNULL(FORMAT(@incost := (SELECT IFNULL(SUM( Quantity * Cost ),0) FROM costsdet as c WHERE c.theInvoiceId = invoice.InvoiceId),2),'0') AS 'تكلفة الربح' " + Environment.NewLine +
                         " ,CONCAT(IFNULL(FORMAT(((SELECT @inval) -  (SELECT @incost  ) ) * 100 / (SELECT @incost),1),0) , '%') AS 'نسبة الربح' " + Environment.NewLine +
                         ", IFNULL(FORMAT(" + comQuery + " - (SELECT IFNULL(SUM( Quantity * Cost ),0) FROM costsdet as c WHERE c.theInvoiceId = invoice.InvoiceId),2),'0') AS 'الربح' " + Environment.NewLine +
                         ", DATE_FORMAT(invoice.InvoiceDate,'%Y-%m-%d') AS '" + SelveLor.Global.Functions.getLangStr("InvoiceDate") +
@@ -175,8 +175,8 @@ namespace SelveLor.Classes
                         "', invoice.InvoiceType AS '" + SelveLor.Global.Functions.getLangStr("InvoiceType") +
                         "', acc.AccountString AS '" + SelveLor.Global.Functions.getLangStr("AccountName") +
                         "', project.ProjectString AS '" + SelveLor.Global.Functions.getLangStr("Project") +
-                        "', @inval := FORMAT(" + comQuery + ",1) AS '" + SelveLor.Global.Functions.getLangStr("InvoiceValue") +
-                        "', @incost := FORMAT((SELECT IFNULL(SUM( Quantity * Cost ),0) FROM costsdet as c WHERE c.theInvoiceId = invoice.InvoiceId),2) as 'تكلفة الربح' " + Environment.NewLine +
+                        "', FORMAT(@inval := " + comQuery + ",1) AS '" + SelveLor.Global.Functions.getLangStr("InvoiceValue") +
+                        "', FORMAT(@incost := (SELECT IFNULL(SUM( Quantity * Cost ),0) FROM costsdet as c WHERE c.theInvoiceId = invoice.InvoiceId),2) as 'تكلفة الربح' " + Environment.NewLine +
                         " ,CONCAT(IFNULL(FORMAT(((SELECT @inval) -  (SELECT @incost  ) ) * 100 / (SELECT @incost),1),0) , '%') AS 'نسبة الربح' " + Environment.NewLine +
                         ", FORMAT(" + comQuery + " - (SELECT IFNULL(SUM( Quantity * Cost ),0) FROM costsdet as c WHERE c.theInvoiceId = invoice.InvoiceId),2) AS 'الربح' " + Environment.NewLine +
                         ", DATE_FORMAT(invoice.InvoiceDate,'%Y-%m-%d') AS '" + SelveLor.Global.Functions.getLangStr("InvoiceDate") +
@@ -468,10 +468,12 @@ namespace SelveLor.Classes
                 // The last entry may be only partly needed, so only neededCount units are priced.
                 // Example: with neededCount 5, an entry of 3 at cost 10 gives 30 and leaves 2. The
                 // next entry of 4 at cost 12 gives 24.
+                double entryCost;
                 if (neededCount - cost.Quantity >= 0)
-                    costWithoutTax = cost.Cost * cost.Quantity;
+                    entryCost = cost.Cost * cost.Quantity;
                 else
-                    costWithoutTax = cost.Cost * neededCount;
+                    entryCost = cost.Cost * neededCount;
+                costWithoutTax += entryCost;
 
 
                 // The link and cost are cleared only after the amount above has been computed from
@@ -489,11 +491,11 @@ namespace SelveLor.Classes
                         // the same value.
                         if (moneydetCost.MoneyDetType == "2")
                         {
-                            moneydetCost.MoneyNeg -= costWithoutTax;
+                            moneydetCost.MoneyNeg -= entryCost;
                         }
                         else if (moneydetCost.MoneyDetType == "4")
                         {
-                            moneydetCost.MoneyPos -= costWithoutTax;
+                            moneydetCost.MoneyPos -= entryCost;
                         }
                     }
 
