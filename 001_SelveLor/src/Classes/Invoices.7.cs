@@ -149,7 +149,7 @@ namespace SelveLor.Classes
                     // For a returned purchase, only lines from invoices with the same account are
                     // used. This loads the whole source invoice on the shared global command for
                     // every candidate.
-                    if (invoice.invoiceType == "returnBuy" && retreiveInvoice(invdets[j].theInvoiceId, Database.MySQLClass.cmd1, "invoices", "invoicesdet", 0L).theAccountId != invoice.theAccountId)
+                    if (invoice.invoiceType == "ReturnBuy" && retreiveInvoice(invdets[j].theInvoiceId, Database.MySQLClass.cmd1, "invoices", "invoicesdet", 0L).theAccountId != invoice.theAccountId)
                         continue;
                     // Q = CostIN Q
                     if (costdet.Quantity - (invdets[j].Quantity - invdets[j].Used) <= 0)
@@ -233,7 +233,7 @@ namespace SelveLor.Classes
                 return returnVal;
             InvoicesDet invdet = InvoicesDet.retreiveInvoiceDet(theinvoiceid, (int)thedetid, cmd1);
             // Q = CostIN Q
-            if (Math.Abs(costdet.Quantity + invdet.Used) <= invdet.Quantity)
+            if (Math.Abs(costdet.Quantity) + invdet.Used <= invdet.Quantity)
             {
                 costdet.Cost = invdet.Price;
 
@@ -387,7 +387,7 @@ namespace SelveLor.Classes
                 for (int j = 0; (!done) && (j != invdets.Count); j++)
                 {
                     double tempReturnVal = 0;
-                    if (invoice.invoiceType == "returnBuy" && retreiveInvoice(invdets[j].theInvoiceId, cmd1, "invoices", "invoicesdet", 0L).theAccountId != invoice.theAccountId)
+                    if (invoice.invoiceType == "ReturnBuy" && retreiveInvoice(invdets[j].theInvoiceId, cmd1, "invoices", "invoicesdet", 0L).theAccountId != invoice.theAccountId)
                         continue;
                     // Q = CostIN Q
                     if (costdet.Quantity - (invdets[j].Quantity - invdets[j].Used) <= 0)
@@ -654,6 +654,7 @@ namespace SelveLor.Classes
                         money.CurrVal = currval;
                         money.CurrId = currid;
                         MoneyHelper24.PutMoneyData(money, this, 0, tax, disc, disid, taxid, 0, cmd1);
+                        Money.putCostDetsData(money, this, listCostmdets, CostsAccid);
                         money.MoneyUserId = userid;
                         money.Update(cmd1, "money", "moneydet");
                     }
