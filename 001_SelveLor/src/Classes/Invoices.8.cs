@@ -169,8 +169,8 @@ namespace SelveLor.Classes
                     {
                         List<CostsDet> list = CostsDet.costsdetsFromInvoice(this, cmd1);
 
-                        // Relinking on edit always uses store 1 here, whatever storeId was passed.
-                        Value = putConnectionOn(list, this, 1, cmd1);
+                        // Relinking on edit uses the storeId that was passed, as in add mode.
+                        Value = putConnectionOn(list, this, storeId, cmd1);
 
                         insertCostsDets(list, cmd1);
                     }
