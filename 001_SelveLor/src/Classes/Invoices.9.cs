@@ -114,7 +114,7 @@ namespace SelveLor.Classes
                     res += Reader.GetValue<string>(0) + GlobalVars.SEPD2;
                     res += Reader.GetValue<string>(1) + GlobalVars.SEPD2;
                     // Line breaks are removed from the note so that a note cannot split a row.
-                    res += Reader.GetValue<string>(2).Replace(Environment.NewLine, "") + GlobalVars.SEPD2;
+                    res += (Reader.GetValue<string>(2) ?? "").Replace(Environment.NewLine, "").Replace("\n", "").Replace("\r", "") + GlobalVars.SEPD2;
                     res += Reader.GetDateTime(3).ToString(GlobalVars.DateTimeFormat) + GlobalVars.SEPD2;
                     res += Reader.GetDateTime(4).ToString(GlobalVars.DateTimeFormat) + GlobalVars.SEPD2;
                     res += Reader.GetValue<string>(5) + GlobalVars.SEPD2;
@@ -141,7 +141,7 @@ namespace SelveLor.Classes
             }
             catch (Exception ex)
             {
-
+                throw;
             }
             finally
             {
@@ -261,10 +261,10 @@ namespace SelveLor.Classes
                                                                      " XXX ) ";
 
             MySQLClass.cmd3.CommandText = " SELECT " +
-                                            "FORMAT(SUM(شيكل),'1')," +
-                                            "FORMAT(SUM(دينار),'1')," +
-                                            "FORMAT(SUM(دولار),'1')," +
-                                            "FORMAT(SUM(يورو),'1')" +
+                                            "SUM(شيكل)," +
+                                            "SUM(دينار)," +
+                                            "SUM(دولار)," +
+                                            "SUM(يورو)" +
                                             " FROM ( " +
                                             "SELECT " + Environment.NewLine +
                                             source.Replace("XXX", "").Replace("YYY", "<=").Replace("currval", "1") + " - " + source.Replace("XXX", "AND m.currid != '1'").Replace("YYY", "=").Replace("currval", "1") + " AS 'شيكل', " + Environment.NewLine +
@@ -284,8 +284,8 @@ namespace SelveLor.Classes
             try
             {
                 Reader = MySQLClass.cmd3.ExecuteReader();
-                // If there is no row, or an error is caught, the array stays at zeros. The FORMAT
-                // results are strings read with GetDouble, so the conversion depends on that text.
+                // If there is no row the array stays at zeros; an error is passed on to the caller.
+                // The sums are read with GetDouble.
                 if (Reader.Read())
                 {
                     res[0] = Reader.GetDouble(0);
@@ -297,7 +297,7 @@ namespace SelveLor.Classes
             }
             catch (Exception ex)
             {
-
+                throw;
             }
             finally
             {
