@@ -108,6 +108,7 @@ namespace SelveLor.Classes
             try
             {
                 cmd1.CommandText = "START TRANSACTION;";
+                cmd1.ExecuteNonQuery();
                 cmd1.CommandText = " INSERT INTO " + Table + " (InvoiceDate, InvoiceNote, invoiceType, theAccountId,ManualId,GetDate,MaintenanceId,ResourceId,totValue,TaxId,DiscountValue, DiscountId, theProjectId,ImagesCount) VALUES "
                      + " (?InvoiceDate, ?InvoiceNote,?invoiceType, ?theAccountId,?ManualId,?GetDate,?MaintenanceId,?ResourceId,?totValue,?TaxId,?DiscountValue, ?DiscountId, ?theProjectId,?ImagesCount );";
 
@@ -137,10 +138,6 @@ namespace SelveLor.Classes
                 InvoiceId = Convert.ToInt64(cmd1.ExecuteScalar());
 
  
-                cmd1.CommandText = "COMMIT;";
-                cmd1.ExecuteNonQuery();
-
-
                 StaticVars.LogStageInner("Invoice", InvoiceId.ToString(), "End ", "Inner Invoice Insert");
 
                 // Any profile rows already stored under the new id are removed before the detail
@@ -155,6 +152,9 @@ namespace SelveLor.Classes
                     T.DetId = i++;
                     T.insert(cmd1, Table1);
                 }
+
+                cmd1.CommandText = "COMMIT;";
+                cmd1.ExecuteNonQuery();
   
                 return true;
             }
@@ -192,6 +192,10 @@ namespace SelveLor.Classes
             {
                 try
                 {
+                    if (isOkay)
+                    {
+                        try { cmd1.CommandText = "ROLLBACK;"; cmd1.ExecuteNonQuery(); } catch { }
+                    }
                     // The panel shows when a MySqlException was caught, and also when no exception
                     // occurred but InvoiceId is still 0.
                     if (isOkay || InvoiceId == 0)
@@ -222,6 +226,8 @@ namespace SelveLor.Classes
             try
             {
                 StaticVars.LogStageInner("Invoice", InvoiceId.ToString(), "Start ", "Inner Update Header");
+                cmd1.CommandText = "START TRANSACTION;";
+                cmd1.ExecuteNonQuery();
                 cmd1.CommandText = " UPDATE " + Table + " SET "
                     + " InvoiceDate = ?InvoiceDate, "
                     + " InvoiceNote = ?InvoiceNote, "
@@ -274,6 +280,9 @@ namespace SelveLor.Classes
                     T.insert(cmd1, Table1);
                 }
 
+                cmd1.CommandText = "COMMIT;";
+                cmd1.ExecuteNonQuery();
+
                 return true;
 
             }
@@ -305,6 +314,10 @@ namespace SelveLor.Classes
             {
                 try
                 {
+                    if (isOkay)
+                    {
+                        try { cmd1.CommandText = "ROLLBACK;"; cmd1.ExecuteNonQuery(); } catch { }
+                    }
                     // Shown when an exception was caught, or when the invoice being updated has id
                     // 0.
                     if (isOkay || InvoiceId == 0)
