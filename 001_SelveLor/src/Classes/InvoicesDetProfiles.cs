@@ -299,7 +299,7 @@ namespace SelveLor.Classes
             // invoicesdet.Color, with spaces trimmed. A blank ColorStr leaves out both joins and
             // so puts no colour limit on the result.
             string jecolor = string.IsNullOrWhiteSpace(ColorStr) ? "" : "JOIN invoices AS i ON i.invoiceid = prof.theinvoiceid " + Environment.NewLine +
-                "JOIN invoicesdet AS idet ON i.invoiceid = idet.theinvoiceid AND TRIM(SUBSTR(idet.Color, LOCATE('█', idet.Color) + 1)) = @ColorStr ";
+                "JOIN invoicesdet AS idet ON i.invoiceid = idet.theinvoiceid AND idet.detid = prof.thedetid AND TRIM(SUBSTR(idet.Color, LOCATE('█', idet.Color) + 1)) = @ColorStr ";
             cmd1.Parameters.Clear();
             // The result is ABS of the summed quantity, so a total of -4 and a total of 4 both
             // read as 4. When no row matches, SUM gives NULL, GetDouble throws, the empty catch
