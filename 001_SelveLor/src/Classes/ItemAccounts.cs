@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using MySql.Data.MySqlClient;
 using SelveLor.Classes.Database;
 
@@ -27,10 +28,10 @@ namespace SelveLor.Classes
         {
             try
             {
-                // ItemPrice is written with the current culture's ToString, so the text sent to
-                // the server depends on the machine's decimal separator. The query is logged only
+                // ItemPrice is written with the invariant culture, so the text sent to the server
+                // always uses a dot as the decimal separator. The query is logged only
                 // after it succeeds.
-                MySQLClass.cmd1.CommandText = "INSERT INTO itemaccounts (ItemAccountId,ItemNote,ItemPrice,theItemId) VALUES ('" + MySqlHelper.EscapeString(ItemAccountId ?? "") + "','" + MySqlHelper.EscapeString(ItemNote ?? "") + "','" + ItemPrice.ToString() + "','" + MySqlHelper.EscapeString(theItemId ?? "") + "');";
+                MySQLClass.cmd1.CommandText = "INSERT INTO itemaccounts (ItemAccountId,ItemNote,ItemPrice,theItemId) VALUES ('" + MySqlHelper.EscapeString(ItemAccountId ?? "") + "','" + MySqlHelper.EscapeString(ItemNote ?? "") + "','" + ItemPrice.ToString(CultureInfo.InvariantCulture) + "','" + MySqlHelper.EscapeString(theItemId ?? "") + "');";
                 MySQLClass.cmd1.ExecuteNonQuery();
                 if (Global.Vars.SaveQueries)
                     Global.Functions.SaveLogQueries(MySQLClass.cmd1.CommandText, null);
@@ -50,7 +51,7 @@ namespace SelveLor.Classes
                 // The WHERE clause uses the same values that the SET clause writes, so the two key
                 // columns are rewritten with their own values. Only the price and note actually
                 // change, and a row can't be moved to another account or item this way.
-                MySQLClass.cmd1.CommandText = " UPDATE itemaccounts SET  ItemAccountId = '" + MySqlHelper.EscapeString(ItemAccountId ?? "") + "',  ItemNote = '" + MySqlHelper.EscapeString(ItemNote ?? "") + "',  ItemPrice = '" + ItemPrice.ToString() + "',  theItemId = '" + MySqlHelper.EscapeString(theItemId ?? "") + "'  WHERE ItemAccountId = '" + MySqlHelper.EscapeString(ItemAccountId ?? "") + "' AND theItemId = '" + MySqlHelper.EscapeString(theItemId ?? "") + "';";
+                MySQLClass.cmd1.CommandText = " UPDATE itemaccounts SET  ItemAccountId = '" + MySqlHelper.EscapeString(ItemAccountId ?? "") + "',  ItemNote = '" + MySqlHelper.EscapeString(ItemNote ?? "") + "',  ItemPrice = '" + ItemPrice.ToString(CultureInfo.InvariantCulture) + "',  theItemId = '" + MySqlHelper.EscapeString(theItemId ?? "") + "'  WHERE ItemAccountId = '" + MySqlHelper.EscapeString(ItemAccountId ?? "") + "' AND theItemId = '" + MySqlHelper.EscapeString(theItemId ?? "") + "';";
                 MySQLClass.cmd1.ExecuteNonQuery();
                 if (Global.Vars.SaveQueries)
                     Global.Functions.SaveLogQueries(MySQLClass.cmd1.CommandText, null);
@@ -86,23 +87,29 @@ namespace SelveLor.Classes
         /// <summary>
         /// Columns are read by position, so this relies on the table's column order being
         /// ItemAccountId, ItemNote, ItemPrice, theItemId. A database error propagates to the caller
-        /// here, and the reader then stays open on the shared command.
+        /// here, and the reader is closed first.
         /// </summary>
         public static List<ItemAccounts> AllItemAccounts(string theitemid)
         {
             List<ItemAccounts> retval = new List<ItemAccounts>();
             MySQLClass.cmd1.CommandText = "SELECT * FROM itemaccounts WHERE theItemId = '" + MySqlHelper.EscapeString(theitemid ?? "") + "';";
             var reader = MySQLClass.cmd1.ExecuteReader();
-            while (reader.Read())
+            try
             {
-                ItemAccounts x = new ItemAccounts();
-                x.ItemAccountId = reader.GetValue<string>(0);
-                x.ItemNote = reader.GetValue<string>(1);
-                x.ItemPrice = reader.GetDouble(2);
-                x.theItemId = reader.GetValue<string>(3);
-                retval.Add(x);
+                while (reader.Read())
+                {
+                    ItemAccounts x = new ItemAccounts();
+                    x.ItemAccountId = reader.GetValue<string>(0);
+                    x.ItemNote = reader.GetValue<string>(1);
+                    x.ItemPrice = reader.GetDouble(2);
+                    x.theItemId = reader.GetValue<string>(3);
+                    retval.Add(x);
+                }
             }
-            reader.Close();
+            finally
+            {
+                reader.Close();
+            }
             return retval;
         }
         /// <summary>
@@ -115,12 +122,18 @@ namespace SelveLor.Classes
             List<string> names2 = new List<string>();
             MySQLClass.cmd1.CommandText = " SELECT it.itemid as 'رقم الصنف',it.itemstring AS 'اسم الصنف' FROM itemaccounts as itac join items as it on it.itemid = itac.theitemid  WHERE itac.ItemAccountId = '" + MySqlHelper.EscapeString(AccID ?? "") + "';";
             var reader = MySQLClass.cmd1.ExecuteReader();
-            while (reader.Read())
+            try
             {
-                names2.Add(reader.GetValue<string>(0));
-                names1.Add(reader.GetValue<string>(1));
+                while (reader.Read())
+                {
+                    names2.Add(reader.GetValue<string>(0));
+                    names1.Add(reader.GetValue<string>(1));
+                }
             }
-            reader.Close();
+            finally
+            {
+                reader.Close();
+            }
             return new List<string>[] { names1, names2 };
         }
         /// <summary>
