@@ -230,7 +230,6 @@ namespace SelveLor.Classes
             }
             catch (MySqlException)
             {
-                MySQLClass.cmd1.ExecuteNonQuery();
             }
             return false;
         }
