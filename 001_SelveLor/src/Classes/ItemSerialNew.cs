@@ -468,8 +468,8 @@ namespace SelveLor.Classes
         }
 
         /// <summary>
-        /// True when the serial already exists for this item and type on a different invoice and
-        /// detail, and is not linked to any invoice line (LInvId and LDetId both 0). Excluding
+        /// True when the serial already exists for this item and type on an invoice line other
+        /// than the given one, and is not linked to any invoice line (LInvId and LDetId both 0). Excluding
         /// OrderId and OrderdetId keeps a line being edited from matching itself. Any query error
         /// yields false.
         /// </summary>
@@ -483,8 +483,8 @@ namespace SelveLor.Classes
             cmd.Parameters.Clear();
             cmd.CommandText = "SELECT EXISTS (SELECT 1 FROM ItemSerialNew AS its " +
                 " WHERE its.itemid = @ItemId AND its.serialstring = @SerialString " +
-                " AND its.InvType = @InvType AND its.InvId != @OrderId " +
-                " AND its.detid != @OrderdetId " +
+                " AND its.InvType = @InvType " +
+                " AND NOT (its.InvId = @OrderId AND its.detid = @OrderdetId) " +
                 " AND LInvId = '0' AND LDetId = '0') AS res";
             cmd.Parameters.AddWithValue("@ItemId", ItemId);
             cmd.Parameters.AddWithValue("@SerialString", SerialString.Trim());
