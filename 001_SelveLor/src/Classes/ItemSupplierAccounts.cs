@@ -106,7 +106,7 @@ namespace SelveLor.Classes
         {
             ItemSupplierAccounts itemsPairs = null;
             MySQLClass.cmd1.Parameters.Clear();
-            MySQLClass.cmd1.CommandText = "SELECT * FROM itemsupplieraccounts WHERE ItemId = @ItemId;";
+            MySQLClass.cmd1.CommandText = "SELECT * FROM itemsupplieraccounts WHERE theItemId = @ItemId;";
             MySQLClass.cmd1.Parameters.AddWithValue("@ItemId", ItemId ?? "");
             var cr = MySQLClass.cmd1.ExecuteReader();
             if (cr.Read())
