@@ -77,11 +77,17 @@ namespace SelveLor.Classes
             List<string> retval = new List<string>();
             MySQLClass.cmd1.CommandText = "Select unitString from itemunit";
             var reader = MySQLClass.cmd1.ExecuteReader();
-            while (reader.Read())
+            try
             {
-                retval.Add(reader.GetValue<string>(0));
+                while (reader.Read())
+                {
+                    retval.Add(reader.GetValue<string>(0));
+                }
             }
-            reader.Close();
+            finally
+            {
+                reader.Close();
+            }
             return retval;
         }
         public static List<ItemUnit> AllItemUnitsObj()
