@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
+using System.Globalization;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using MySql.Data.MySqlClient;
@@ -56,7 +57,7 @@ namespace SelveLor.Classes
                 cmd1 = MySQLClass.cmd1;
             try
             {
-                cmd1.CommandText = "INSERT INTO itemunitequivalent (ItemUnit,Quantity,Barcode,theItemId,OrderNum) VALUES (@ItemUnit,'" + Quantity + "',@Barcode,@theItemId,'" + OrderNum + "');";
+                cmd1.CommandText = "INSERT INTO itemunitequivalent (ItemUnit,Quantity,Barcode,theItemId,OrderNum) VALUES (@ItemUnit,'" + Quantity.ToString(CultureInfo.InvariantCulture) + "',@Barcode,@theItemId,'" + OrderNum + "');";
                 // LAST_INSERT_ID is read in the same batch and on the same connection, so
                 // ExecuteScalar returns the id just assigned and Id is set from it.
                 cmd1.CommandText += "SELECT LAST_INSERT_ID();";
@@ -81,7 +82,7 @@ namespace SelveLor.Classes
         {
             try
             {
-                MySQLClass.cmd1.CommandText = "INSERT INTO itemunitequivalent (id,ItemUnit,Quantity,Barcode,theItemId,OrderNum) VALUES ('" + Id + "',@ItemUnit,'" + Quantity + "',@Barcode,@theItemId,'" + OrderNum + "');";
+                MySQLClass.cmd1.CommandText = "INSERT INTO itemunitequivalent (id,ItemUnit,Quantity,Barcode,theItemId,OrderNum) VALUES ('" + Id + "',@ItemUnit,'" + Quantity.ToString(CultureInfo.InvariantCulture) + "',@Barcode,@theItemId,'" + OrderNum + "');";
                 MySQLClass.cmd1.Parameters.Clear();
                 MySQLClass.cmd1.Parameters.AddWithValue("@ItemUnit", ItemUnit ?? "");
                 MySQLClass.cmd1.Parameters.AddWithValue("@Barcode", Barcode ?? "");
@@ -101,7 +102,7 @@ namespace SelveLor.Classes
                 cmd1 = MySQLClass.cmd1;
             try
             {
-                cmd1.CommandText = " UPDATE itemunitequivalent SET  ItemUnit = @ItemUnit,  Quantity = '" + Quantity + "',  Barcode = @Barcode,  theItemId = @theItemId,  OrderNum = '" + OrderNum + "'  WHERE Id = '" + Id + "';";
+                cmd1.CommandText = " UPDATE itemunitequivalent SET  ItemUnit = @ItemUnit,  Quantity = '" + Quantity.ToString(CultureInfo.InvariantCulture) + "',  Barcode = @Barcode,  theItemId = @theItemId,  OrderNum = '" + OrderNum + "'  WHERE Id = '" + Id + "';";
                 cmd1.Parameters.Clear();
                 cmd1.Parameters.AddWithValue("@ItemUnit", ItemUnit ?? "");
                 cmd1.Parameters.AddWithValue("@Barcode", Barcode ?? "");
@@ -121,7 +122,7 @@ namespace SelveLor.Classes
             {
                 // Matches rows by unit name and item, not by Id. Every row with that name for that
                 // item is changed. ItemUnit and theItemId themselves are never altered here.
-                MySQLClass.cmd1.CommandText = " UPDATE itemunitequivalent SET  Quantity = '" + Quantity + "',  Barcode = @Barcode,  OrderNum = '" + OrderNum + "'  WHERE ItemUnit = @ItemUnit AND theItemId = @theItemId;";
+                MySQLClass.cmd1.CommandText = " UPDATE itemunitequivalent SET  Quantity = '" + Quantity.ToString(CultureInfo.InvariantCulture) + "',  Barcode = @Barcode,  OrderNum = '" + OrderNum + "'  WHERE ItemUnit = @ItemUnit AND theItemId = @theItemId;";
                 MySQLClass.cmd1.Parameters.Clear();
                 MySQLClass.cmd1.Parameters.AddWithValue("@ItemUnit", ItemUnit ?? "");
                 MySQLClass.cmd1.Parameters.AddWithValue("@Barcode", Barcode ?? "");
@@ -444,7 +445,7 @@ namespace SelveLor.Classes
             // caps how many come back.
             string s = "SELECT DISTINCT i.itemid,CONCAT(i.barcode,ie.barcode),i.itemstring" + (Qnt ? ",' '" : "") + " FROM itemunitequivalent AS ie " +
                 " LEFT JOIN items AS i ON i.itemid = ie.theitemid " +
-                " WHERE ie.barcode LIKE CONCAT('%', @srch, '%') OR i.barcode = CONCAT('%', @srch, '%')"
+                " WHERE ie.barcode LIKE CONCAT('%', @srch, '%') OR i.barcode LIKE CONCAT('%', @srch, '%')"
               + " LIMIT " + limit + " ;";
             MySQLClass.cmd1.CommandText = s;
             MySQLClass.cmd1.Parameters.Clear();
