@@ -301,6 +301,7 @@ namespace SelveLor.Classes
             }
             catch
             {
+                throw;
             }
             finally
             { if (Reader != null) Reader.Close(); }
@@ -344,6 +345,7 @@ namespace SelveLor.Classes
             }
             catch
             {
+                throw;
             }
             finally
             { Reader?.Close(); }
