@@ -361,7 +361,7 @@ namespace SelveLor.Classes
             }
             catch (MySqlException mysqlex)
             {
-                MySQLClass.cmd1.ExecuteNonQuery();
+                return false;
             }
             return false;
         }
