@@ -29,11 +29,13 @@ namespace SelveLor.Classes
             Classes.Database.MySQLClass.cmd1.Parameters.Clear();
             Classes.Database.MySQLClass.cmd1.Parameters.AddWithValue("@itemId", this.ItemId);
             // Item type "a_al" is counted from Col1 and "a_store" from Quantity. Any other type
-            // leaves the previous CommandText on the shared command, which then runs again.
+            // returns 0 without running a query.
             if (this.ItemType.Equals("a_al"))
                 Classes.Database.MySQLClass.cmd1.CommandText = " SELECT SUM(Col1) FROM invoicesdet WHERE theItemId=@itemId;";
             else if (this.ItemType.Equals("a_store"))
                 Classes.Database.MySQLClass.cmd1.CommandText = " SELECT SUM(Quantity) FROM invoicesdet WHERE theItemId=@itemId;";
+            else
+                return count;
             MySqlDataReader myreader = Classes.Database.MySQLClass.cmd1.ExecuteReader();
             if (myreader.Read())
             {
@@ -220,13 +222,16 @@ namespace SelveLor.Classes
             MySqlDataReader myreader = null;
             Classes.Database.MySQLClass.cmd1.Parameters.Clear();
             Classes.Database.MySQLClass.cmd1.Parameters.AddWithValue("@itemId", itemId);
+            Classes.Database.MySQLClass.cmd1.Parameters.AddWithValue("@storeId", storeId);
             // The SQL computes the same weighted average as GetPriceOfItem, but in one aggregate.
             // IFNULL turns an empty set into 0.
             Classes.Database.MySQLClass.cmd1.CommandText =
                 "SELECT IFNULL(SUM(det.Price * (det.Quantity - det.used))/SUM(det.Quantity - det.used),0) AS 'free' " +
                 " FROM invoicesdet AS det " +
                 " LEFT JOIN invoices AS invoice ON det.theInvoiceId = invoice.InvoiceId " +
-                " WHERE (det.Quantity - det.used) > 0 AND det.theItemId = @itemId AND (invoice.InvoiceType = 'Buy' OR invoice.InvoiceType='ReturnSell');";
+                " WHERE (det.Quantity - det.used) > 0 AND det.theItemId = @itemId " +
+                (storeId > 0 ? "AND det.StoreId = @storeId " : "") +
+                "AND (invoice.InvoiceType = 'Buy' OR invoice.InvoiceType='ReturnSell');";
             try
             {
                 myreader = Classes.Database.MySQLClass.cmd1.ExecuteReader();
@@ -285,7 +290,7 @@ namespace SelveLor.Classes
             // means no store filter.
             if (storeId > 0)
             {
-                storeCondition = "AND StoreId = " + storeId.ToString();
+                storeCondition = "AND det.StoreId = " + storeId.ToString();
             }
             MySqlDataReader myreader = null;
             Classes.Database.MySQLClass.cmd1.Parameters.Clear();
@@ -298,7 +303,7 @@ namespace SelveLor.Classes
                 " FROM invoicesdet AS det " +
                 " LEFT JOIN invoices AS invoice ON det.theInvoiceId = invoice.InvoiceId " +
                 " WHERE (det.Quantity - det.used) > 0 AND " +
-                " det.theItemId = @itemId AND " +
+                " det.theItemId = @itemId " + storeCondition + " AND " +
                 " (invoice.InvoiceType = 'Buy' OR invoice.InvoiceType='ReturnSell')";
             try
             {
