@@ -157,7 +157,7 @@ namespace SelveLor.Classes
                 " CREATE TEMPORARY TABLE it" + Environment.NewLine +
                 " SELECT DISTINCT i.* FROM items AS i " + (DontSearchSerial?"": " LEFT JOIN itemserials AS itmSer ON itmSer.itemid = i.itemid ") + Environment.NewLine +
                 (itmEquv? " LEFT JOIN " + (String.IsNullOrWhiteSpace(str) ? " (SELECT * FROM itemunitequivalent GROUP BY theitemid) " : " itemunitequivalent ") + " AS iu ON iu.theitemid = i.itemid " : "") + Environment.NewLine +
-                " WHERE i.ItemId != '0' AND i.itemid LIKE '" + UserParameter.CurrentUser.ItemsRoot + "%' AND i.itemtype != 'c_cont' AND i.IsActive = 'Y' " + (!String.IsNullOrWhiteSpace(SearchID) ? " AND (" + SearchID + SearchString + SearchProp6 + SearchBarcode + SearchSerial + ")  " : "") + (numrow != -1 ? " LIMIT " + numrow.ToString() + "," + (numrow + 49).ToString() : " ") + ";" + Environment.NewLine +
+                " WHERE i.ItemId != '0' AND i.itemid LIKE '" + UserParameter.CurrentUser.ItemsRoot + "%' AND i.itemtype != 'c_cont' AND i.IsActive = 'Y' " + (!String.IsNullOrWhiteSpace(SearchID) ? " AND (" + SearchID + SearchString + SearchProp6 + SearchBarcode + SearchSerial + ")  " : "") + (numrow != -1 ? " LIMIT " + numrow.ToString() : " ") + ";" + Environment.NewLine +
                 " " + Environment.NewLine +
                 " CREATE TEMPORARY TABLE itwithp" + Environment.NewLine +
                 " SELECT it.itemid,it.barcode,it.itemstring AS itstr ,itparent.itemstring AS itpstr" + Environment.NewLine +
@@ -323,7 +323,7 @@ namespace SelveLor.Classes
                 " CREATE TEMPORARY TABLE it" + Environment.NewLine +
                 " SELECT DISTINCT i.* FROM items AS i " + (DontSearchSerial ? "" : " LEFT JOIN itemserials AS itmSer ON itmSer.itemid = i.itemid ") + Environment.NewLine +
                 (itmEquv ? " LEFT JOIN " + (String.IsNullOrWhiteSpace(str) ? " (SELECT * FROM itemunitequivalent GROUP BY theitemid) " : " itemunitequivalent ") + " AS iu ON iu.theitemid = i.itemid " : "") + Environment.NewLine +
-                " WHERE i.ItemId != '0' AND i.`itemtype` != 'c_cont'  AND i.itemid LIKE '" + UserParameter.CurrentUser.ItemsRoot + "%' AND i.IsActive = 'Y' " + (!String.IsNullOrWhiteSpace(SearchID) ? " AND (" + SearchID + SearchString + SearchProp6 + SearchBarcode + SearchSerial + ")  " : "") + (numrow != -1 ? " LIMIT " + numrow.ToString() + "," + (numrow + 49).ToString() : " ") + ";" + Environment.NewLine +
+                " WHERE i.ItemId != '0' AND i.`itemtype` != 'c_cont'  AND i.itemid LIKE '" + UserParameter.CurrentUser.ItemsRoot + "%' AND i.IsActive = 'Y' " + (!String.IsNullOrWhiteSpace(SearchID) ? " AND (" + SearchID + SearchString + SearchProp6 + SearchBarcode + SearchSerial + ")  " : "") + (numrow != -1 ? " LIMIT " + numrow.ToString() : " ") + ";" + Environment.NewLine +
                 " " + Environment.NewLine +
                 " SELECT DISTINCT it.itemid AS '" + Functions.getLangStr("ItemId", "") + "',it.barcode AS '" + Functions.getLangStr("Barcode", "") + "',it.itemstring AS  '" + Functions.getLangStr("ItemName", "") + "', ROUND(SUM(IFNULL(idet.quantity,'0')),3) AS '" + Functions.getLangStr("Amount", "") + "' " + Environment.NewLine +
                 " FROM it LEFT JOIN invoicesdet AS idet ON idet.theitemid = it.itemid " + Environment.NewLine +
@@ -452,7 +452,7 @@ namespace SelveLor.Classes
                 " CREATE TEMPORARY TABLE it" + Environment.NewLine +
                 " SELECT DISTINCT i.* FROM items AS i " + (DontSearchSerial ? "" : " LEFT JOIN itemserials AS itmSer ON itmSer.itemid = i.itemid ") + Environment.NewLine +
                 (itmEquv ? " LEFT JOIN " + (String.IsNullOrWhiteSpace(str) ? " (SELECT * FROM itemunitequivalent GROUP BY theitemid) " : " itemunitequivalent ") + " AS iu ON iu.theitemid = i.itemid " : "") + Environment.NewLine +
-                " WHERE i.ItemId != '0' AND i.`itemtype` != 'c_cont' " + itemparentFilter + " AND i.itemid LIKE '" + UserParameter.CurrentUser.ItemsRoot + "%' AND i.IsActive = 'Y' " + (!String.IsNullOrWhiteSpace(SearchID) ? " AND (" + SearchID + SearchString + SearchProp6 + SearchBarcode + SearchSerial + ")  " : "") + (numrow != -1 ? " LIMIT " + numrow.ToString() + "," + (numrow + 49).ToString() : " ") + ";" + Environment.NewLine +
+                " WHERE i.ItemId != '0' AND i.`itemtype` != 'c_cont' " + itemparentFilter + " AND i.itemid LIKE '" + UserParameter.CurrentUser.ItemsRoot + "%' AND i.IsActive = 'Y' " + (!String.IsNullOrWhiteSpace(SearchID) ? " AND (" + SearchID + SearchString + SearchProp6 + SearchBarcode + SearchSerial + ")  " : "") + (numrow != -1 ? " LIMIT " + numrow.ToString() : " ") + ";" + Environment.NewLine +
                 " " + Environment.NewLine +
                 " SELECT DISTINCT it.itemid AS '" + Functions.getLangStr("ItemId", "") + "',it.barcode AS '" + Functions.getLangStr("Barcode", "") + "',it.itemstring AS  '" + Functions.getLangStr("ItemName", "") + "', ROUND(SUM(IFNULL(idet.quantity,'0')),3) AS '" + Functions.getLangStr("Amount", "") + "' " + Environment.NewLine +
                 " FROM it LEFT JOIN invoicesdet AS idet ON idet.theitemid = it.itemid " + Environment.NewLine +
@@ -652,6 +652,7 @@ namespace SelveLor.Classes
             }
             else
             {
+                the_result.Close();
                 return the_max_id;
             }
 
@@ -701,14 +702,15 @@ namespace SelveLor.Classes
             // This finds the first gap: a sibling id plus one that no sibling already uses. It
             // compares whole item ids cast to numbers, not the part after the parent.
             string makenumpad = "";
-            // The views are created, queried and dropped in one batch on cmd1. Their names are
-            // fixed, so a view left from a failed run makes CREATE VIEW fail.
-            MySQLClass.cmd1.CommandText = "CREATE VIEW viewplus AS SELECT CAST(ItemId AS UNSIGNED)+1 AS id FROM items WHERE ItemParent = @parentId;";
-            MySQLClass.cmd1.CommandText += "CREATE VIEW vieworg AS SELECT CAST(ItemId AS UNSIGNED) AS id FROM items WHERE ItemParent = @parentId;";
+            // The temporary tables are created, queried and dropped in one batch on cmd1. They
+            // belong to the connection, and one left from a failed run is dropped first.
+            MySQLClass.cmd1.CommandText = "DROP TEMPORARY TABLE IF EXISTS viewplus; DROP TEMPORARY TABLE IF EXISTS vieworg;";
+            MySQLClass.cmd1.CommandText += "CREATE TEMPORARY TABLE viewplus AS SELECT CAST(ItemId AS UNSIGNED)+1 AS id FROM items WHERE ItemParent = @parentId;";
+            MySQLClass.cmd1.CommandText += "CREATE TEMPORARY TABLE vieworg AS SELECT CAST(ItemId AS UNSIGNED) AS id FROM items WHERE ItemParent = @parentId;";
             // Without ORDER BY, LIMIT 1 returns whichever gap row comes first, not necessarily the
             // smallest.
             MySQLClass.cmd1.CommandText += "SELECT id FROM viewplus WHERE id NOT IN (SELECT id FROM vieworg) LIMIT 1;";
-            MySQLClass.cmd1.CommandText += "DROP VIEW viewplus; DROP VIEW vieworg;";
+            MySQLClass.cmd1.CommandText += "DROP TEMPORARY TABLE viewplus; DROP TEMPORARY TABLE vieworg;";
             MySQLClass.cmd1.Parameters.Clear();
             MySQLClass.cmd1.Parameters.AddWithValue("@parentId", parentId);
             MySql.Data.MySqlClient.MySqlDataReader theResult = MySQLClass.cmd1.ExecuteReader();
