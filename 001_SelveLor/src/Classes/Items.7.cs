@@ -76,10 +76,10 @@ namespace SelveLor.Classes
             {
                 r = MySQLClass.cmd1.ExecuteReader();
                 // Each tsize value can hold several sizes joined by commas, so they are split and
-                // then de-duplicated across rows. Reading stops at the first NULL row rather than
-                // skipping it.
-                while (r.Read() && !r.IsDBNull(0))
-                    ToReturn.AddRange(r.GetValue<string>(0).Split(','));
+                // then de-duplicated across rows. NULL rows are skipped and reading goes on.
+                while (r.Read())
+                    if (!r.IsDBNull(0))
+                        ToReturn.AddRange(r.GetValue<string>(0).Split(','));
                 ToReturn = ToReturn.Distinct().ToList();
                 // Removes the empty entry left by a blank tsize or a trailing comma; List.Remove
                 // drops only one, and after Distinct there is at most one.
@@ -265,12 +265,12 @@ namespace SelveLor.Classes
                 r = MySQLClass.cmd1.ExecuteReader();
                 while (r.Read())
                 {
-                    // Values are placed into the JSON text as they are, without escaping, so a
-                    // quote or backslash in a name or note produces invalid JSON. ItemType is
+                    // Quotes and backslashes in the name and note are escaped so the JSON stays
+                    // valid. ItemType is
                     // reduced to "1" for types starting with "c_cont" (a NULL type counts as one
                     // of these) and "2" for all others.
                     repString += "{\"ItemId\":\"" + (r["ItemId"] as string) + "\"," +
-                        "\"ItemString\":\"" + (r["ItemString"] as string) + "\"," +
+                        "\"ItemString\":\"" + JsonEscape(r["ItemString"] as string) + "\"," +
                         "\"Barcode\":\"" + (r["Barcode"] as string) + "\"," +
                         "\"ItemType\":\"" + ((r.IsDBNull(r.GetOrdinal("ItemType")) ? "c_cont" : r.GetValue<string>(r.GetOrdinal("ItemType"))).StartsWith("c_cont") ? "1" : "2") + "\"," +
                         "\"ItemCost\":" + (r.IsDBNull(r.GetOrdinal("ItemCost")) ? 0 : r.GetDouble(r.GetOrdinal("ItemCost"))) + "," +
@@ -281,7 +281,7 @@ namespace SelveLor.Classes
                         "\"ItemMin1\":" + r.GetValue<string>(r.GetOrdinal("ItemMin1")) + "," +
                         "\"ItemMin2\":" + r.GetValue<string>(r.GetOrdinal("ItemMin2")) + "," +
                         "\"ExpDays\":" + r.GetValue<string>(r.GetOrdinal("ExpDays")) + "," +
-                        "\"ItemNote\":\"" + (r["ItemNote"] as string) + "\"," +
+                        "\"ItemNote\":\"" + JsonEscape(r["ItemNote"] as string) + "\"," +
                         "\"ChRange\":" + r.GetValue<string>(r.GetOrdinal("ChRange")) + "," +
                         "\"prop1\":\"" + (r["prop1"] as string) + "\"," +
                         "\"prop2\":\"" + (r["prop2"] as string) + "\"," +
@@ -312,6 +312,11 @@ namespace SelveLor.Classes
             return repString;
         }
 
+        private static string JsonEscape(string s)
+        {
+            return s == null ? null : s.Replace("\\", "\\\\").Replace("\"", "\\\"");
+        }
+
         #endregion
 
         internal static List<Items> allItemsNoParent()
@@ -323,9 +328,11 @@ namespace SelveLor.Classes
                     FROM items AS itchild LEFT JOIN items AS itparent
                     ON itchild.itemparent = itparent.`itemid` 
                     WHERE ISNULL(itparent.itemid)  AND itchild.`itemid` != '0';";
-            // No try/finally here: an error while reading leaves the reader open on cmd1, and
-            // later calls on the same command will fail until it is closed.
+            // The finally block closes the reader even when an error occurs while reading, so
+            // later calls on the same command still work.
             MySqlDataReader r = MySQLClass.cmd1.ExecuteReader();
+            try
+            {
             while (r.Read())
             {
                 Items t1 = new Items();
@@ -357,7 +364,11 @@ namespace SelveLor.Classes
                 t1.isActive = r.GetChar(r.GetOrdinal("isActive"));
                 lis.Add(t1);
             }
-            r.Close();
+            }
+            finally
+            {
+                r.Close();
+            }
             return lis;
         }
         public static List<Items> allCats()
@@ -367,9 +378,11 @@ namespace SelveLor.Classes
             // counts any type that starts with "c_cont".
             MySQLClass.cmd1.CommandText = "SELECT * FROM items Where ItemType = 'c_cont'  order by itemid;";
 
-            // Like allItemsNoParent, the reader is not closed if an exception occurs during the
+            // Like allItemsNoParent, the reader is closed even if an exception occurs during the
             // loop.
             MySqlDataReader r = MySQLClass.cmd1.ExecuteReader();
+            try
+            {
             while (r.Read())
             {
                 Items t1 = new Items();
@@ -399,7 +412,11 @@ namespace SelveLor.Classes
                 t1.isActive = r.GetChar(r.GetOrdinal("isActive"));
                 lis.Add(t1);
             }
-            r.Close();
+            }
+            finally
+            {
+                r.Close();
+            }
             return lis;
         }
 
