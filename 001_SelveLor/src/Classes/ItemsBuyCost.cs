@@ -24,7 +24,7 @@ Id BIGINT AUTO_INCREMENT,
 theItemId VARCHAR(30),
 Cost DOUBLE,
 CostCurrId INT,
-CostCurrVal INT,
+CostCurrVal DOUBLE,
 theInvoiceid BIGINT,
 PRIMARY KEY(Id)) ENGINE=MyISAM DEFAULT CHARSET=utf8;";
         /// <summary>
