@@ -202,7 +202,7 @@ namespace SelveLor.Classes
         public static DataTable AllItems()
         {
             // No Parameters.Clear here because this query takes no parameters.
-            MySQLClass.cmd1.CommandText = " SELECT DISTINCT itg.Id as 'الرقم',it.itemstring AS 'اسم الصنف'  FROM itemscollecting AS itg JOIN items AS it ON it.itemid = itg.RefItemId  ORDER BY itg.Id;";
+            MySQLClass.cmd1.CommandText = " SELECT DISTINCT itg.RefItemId as 'الرقم',it.itemstring AS 'اسم الصنف'  FROM itemscollecting AS itg JOIN items AS it ON it.itemid = itg.RefItemId  ORDER BY itg.RefItemId;";
             DataTable dt = new DataTable();
             MySqlDataAdapter da = new MySqlDataAdapter(MySQLClass.cmd1);
             da.Fill(dt);
