@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.Linq;
 using MySql.Data.MySqlClient;
 using SelveLor.Classes.Database;
@@ -27,8 +28,8 @@ namespace SelveLor.Classes
             try
             {
                 // This INSERT lists no columns, so the values must match the table's column order.
-                // Quantity and Price are formatted with the current culture.
-                MySQLClass.cmd1.CommandText = "INSERT INTO itemsgathering VALUES ('" + MySqlHelper.EscapeString(theItemId ?? "") + "','" + Quantity.ToString() + "','" + Price.ToString() + "','" + UnitId.ToString() + "','" + MySqlHelper.EscapeString(RefItemId ?? "") + "');";
+                // Quantity and Price are formatted with the invariant culture.
+                MySQLClass.cmd1.CommandText = "INSERT INTO itemsgathering VALUES ('" + MySqlHelper.EscapeString(theItemId ?? "") + "','" + Quantity.ToString(CultureInfo.InvariantCulture) + "','" + Price.ToString(CultureInfo.InvariantCulture) + "','" + UnitId.ToString() + "','" + MySqlHelper.EscapeString(RefItemId ?? "") + "');";
                 MySQLClass.cmd1.ExecuteNonQuery();
                 return true;
             }
@@ -45,7 +46,7 @@ namespace SelveLor.Classes
             {
                 // The match is on both part and bundle, so only this part's line inside this
                 // bundle is updated.
-                MySQLClass.cmd1.CommandText = "UPDATE itemsgathering SET theItemId = '" + MySqlHelper.EscapeString(theItemId ?? "") + "', Quantity = '" + Quantity.ToString() + "', Price = '" + Price.ToString() + "', UnitId = '" + UnitId.ToString() + "' WHERE theItemId = '" + MySqlHelper.EscapeString(theItemId ?? "") + "' AND RefItemId = '" + MySqlHelper.EscapeString(RefItemId ?? "") + "'; ";
+                MySQLClass.cmd1.CommandText = "UPDATE itemsgathering SET theItemId = '" + MySqlHelper.EscapeString(theItemId ?? "") + "', Quantity = '" + Quantity.ToString(CultureInfo.InvariantCulture) + "', Price = '" + Price.ToString(CultureInfo.InvariantCulture) + "', UnitId = '" + UnitId.ToString() + "' WHERE theItemId = '" + MySqlHelper.EscapeString(theItemId ?? "") + "' AND RefItemId = '" + MySqlHelper.EscapeString(RefItemId ?? "") + "'; ";
                 MySQLClass.cmd1.ExecuteNonQuery();
                 return true;
             }
@@ -179,9 +180,9 @@ namespace SelveLor.Classes
         }
         public static DataTable AllItems()
         {
-            // DISTINCT applies to the pair of Id and bundle name, so each Id still appears once
+            // DISTINCT applies to the pair of bundle id and bundle name, so each bundle appears once
             // per distinct name.
-            MySQLClass.cmd1.CommandText = " SELECT DISTINCT itg.Id as 'الرقم',it.itemstring AS 'اسم الصنف'  FROM itemsgathering AS itg JOIN items AS it ON it.itemid = itg.RefItemId  ORDER BY itg.Id;";
+            MySQLClass.cmd1.CommandText = " SELECT DISTINCT itg.RefItemId as 'الرقم',it.itemstring AS 'اسم الصنف'  FROM itemsgathering AS itg JOIN items AS it ON it.itemid = itg.RefItemId  ORDER BY itg.RefItemId;";
             DataTable table = new DataTable();
             MySqlDataAdapter da = new MySqlDataAdapter(MySQLClass.cmd1);
             da.Fill(table);
