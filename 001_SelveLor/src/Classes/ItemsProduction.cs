@@ -33,7 +33,8 @@ namespace SelveLor.Classes
                 MySQLClass.cmd1.Parameters.Clear();
                 // The values go in table column order (theItemId, Quantity, RefItemId), so the
                 // table's column layout must keep that order.
-                MySQLClass.cmd1.CommandText = "INSERT INTO itemsproduction VALUES (@theItemId,'" + Quantity.ToString() + "',@RefItemId);";
+                MySQLClass.cmd1.CommandText = "INSERT INTO itemsproduction VALUES (@theItemId,@Quantity,@RefItemId);";
+                MySQLClass.cmd1.Parameters.AddWithValue("@Quantity", Quantity);
                 MySQLClass.cmd1.Parameters.AddWithValue("@theItemId", theItemId ?? "");
                 MySQLClass.cmd1.Parameters.AddWithValue("@RefItemId", RefItemId ?? "");
 
@@ -55,8 +56,9 @@ namespace SelveLor.Classes
                 // changes for the matching material and product pair.
                 MySQLClass.cmd1.CommandText = "UPDATE itemsproduction SET " +
                     "theItemId = @theItemId, " +
-                    "Quantity = '" + Quantity.ToString() + "' " +
+                    "Quantity = @Quantity " +
                     "WHERE theItemId = @theItemId AND RefItemId = @RefItemId; ";
+                MySQLClass.cmd1.Parameters.AddWithValue("@Quantity", Quantity);
                 MySQLClass.cmd1.Parameters.AddWithValue("@theItemId", theItemId ?? "");
                 MySQLClass.cmd1.Parameters.AddWithValue("@RefItemId", RefItemId ?? "");
 
@@ -239,7 +241,7 @@ namespace SelveLor.Classes
                 listInvoicesDet.AddRange(listInvoicesDet1);
             }
 
-            catch (Exception myException) { }
+            catch (Exception myException) { successString = myException.Message; }
             finally
             {
                 if (myreader != null)
@@ -260,7 +262,7 @@ namespace SelveLor.Classes
             MySQLClass.cmd1.CommandText = " SELECT DISTINCT itp.RefItemId,i.itemstring " +
                 "AS 'الصنف'  FROM itemsproduction AS itp " +
                 "JOIN items AS i ON i.itemid = itp.RefItemId " +
-                " Order By theItemId DESC;";
+                " Order By itp.RefItemId DESC;";
 
             MySql.Data.MySqlClient.MySqlDataAdapter myAdapt = new MySql.Data.MySqlClient.MySqlDataAdapter(MySQLClass.cmd1);
 
