@@ -35,7 +35,10 @@ PRIMARY KEY(Id)) ENGINE=MyISAM DEFAULT CHARSET=utf8;";
         {
             return value == null ? "" : MySqlHelper.EscapeString(value);
         }
-        public void insert()
+        /// <summary>
+        /// Returns false when the row was not saved; Id then keeps its previous value.
+        /// </summary>
+        public bool insert()
         {
             try
             {
@@ -47,10 +50,11 @@ PRIMARY KEY(Id)) ENGINE=MyISAM DEFAULT CHARSET=utf8;";
                 // returns the Id just created. If the insert throws, Id keeps its previous value.
                 MySQLClass.cmd1.CommandText += "SELECT LAST_INSERT_ID();";
                 Id = Convert.ToInt64(MySQLClass.cmd1.ExecuteScalar());
+                return true;
             }
             catch
             {
-
+                return false;
             }
         }
         /// <summary>

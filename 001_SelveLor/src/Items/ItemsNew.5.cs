@@ -676,7 +676,11 @@ namespace SelveLor.Items
                         value.update();
                     else if (value.Value != "")
                     {
-                        value.insert();
+                        if (!value.insert())
+                        {
+                            ControlsStyle.StatusBarStyle(PP, "لم تحفظ خصائص الصنف", true, PTab.Left, PTab.Width, 60, btn_Back.Top, 2000);
+                            return false;
+                        }
                         row.SetId(value.Id.ToString());
                     }
                 }
