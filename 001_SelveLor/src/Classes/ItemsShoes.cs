@@ -354,7 +354,7 @@ namespace SelveLor.Classes
                 + ",ac.accountstring " +
                 " ,(SELECT IFNULL(SUM(det1.col1),0) FROM ordersdet AS det1 WHERE theorderid = @OrderId AND color LIKE '%جوز%') AS 'ع جواز' " +
                 " ,(SELECT IFNULL(SUM(det1.col1),0) FROM ordersdet AS det1 WHERE theorderid = @OrderId AND col3 != '0' AND color LIKE '%طقم%') AS 'ع أطقم' " +
-                " ,(SELECT IFNULL(SUM(det1.col3),0) FROM ordersdet AS det1 WHERE theorderid = @OrderId AND color LIKE '%طقم%') AS 'ي كلي' " +
+                " ,(SELECT IFNULL(SUM(det1.col3 * det1.col1),0) FROM ordersdet AS det1 WHERE theorderid = @OrderId AND color LIKE '%طقم%') AS 'ي كلي' " +
                 " ,((SELECT IFNULL(SUM(det1.col1),0) FROM ordersdet AS det1 WHERE theorderid = @OrderId AND color LIKE '%جوز%') + (SELECT IFNULL(SUM(det1.col3 * det1.col1),0) FROM ordersdet AS det1 WHERE theorderid = @OrderId AND color LIKE '%طقم%')) AS 'العدد الكلي' " +
                 " ,i.orderid,det.theitemid,it.barcode " +
                 " FROM orders AS i JOIN ordersdet AS det ";
@@ -369,7 +369,7 @@ namespace SelveLor.Classes
                 + ",ac.accountstring " +
                 " ,(SELECT IFNULL(SUM(det1.col1),0) FROM invoicesdet AS det1 WHERE col5 = @OrderId AND color LIKE '%جوز%' AND theinvoiceid = invoiceid) AS 'ع جواز' " +
                 " ,(SELECT IFNULL(SUM(det1.col1),0) FROM invoicesdet AS det1 WHERE col5 = @OrderId AND col3 != '0' AND color LIKE '%طقم%' AND theinvoiceid = invoiceid) AS 'ع أطقم' " +
-                " ,(SELECT IFNULL(SUM(det1.col3),0) FROM invoicesdet AS det1 WHERE col5 = @OrderId AND color LIKE '%طقم%' AND theinvoiceid = invoiceid) AS 'ي كلي' " +
+                " ,(SELECT IFNULL(SUM(det1.col3 * det1.col1),0) FROM invoicesdet AS det1 WHERE col5 = @OrderId AND color LIKE '%طقم%' AND theinvoiceid = invoiceid) AS 'ي كلي' " +
                 " ,((SELECT IFNULL(SUM(det1.col1),0) FROM invoicesdet AS det1 WHERE col5 = @OrderId AND color LIKE '%جوز%' AND theinvoiceid = invoiceid) + (SELECT IFNULL(SUM(det1.col3 * det1.col1),0) FROM invoicesdet AS det1 WHERE col5 = @OrderId AND color LIKE '%طقم%' AND theinvoiceid = invoiceid)) AS 'العدد الكلي' " +
                 " ,i.invoiceid,det.theitemid,it.barcode " +
                 " FROM invoices AS i JOIN invoicesdet AS det " +
