@@ -148,7 +148,7 @@ namespace SelveLor.Classes
 
         /// <summary>
         /// This is a prefix match: the given text matches any barcode that starts with it, and only
-        /// the first row found is returned. It returns null when nothing matches or on any
+        /// one row is returned, an exact match first. It returns null when nothing matches or on any
         /// exception.
         /// </summary>
         public static ItemsShoesMap GetItemsMap(string Barcode)
@@ -158,7 +158,7 @@ namespace SelveLor.Classes
             try
             {
                 MySQLClass.cmd1.Parameters.Clear();
-                MySQLClass.cmd1.CommandText = "SELECT * FROM ItemsShoesMap WHERE Barcode LIKE CONCAT(@Barcode, '%') LIMIT 1;";
+                MySQLClass.cmd1.CommandText = "SELECT * FROM ItemsShoesMap WHERE Barcode LIKE CONCAT(@Barcode, '%') ORDER BY (Barcode = @Barcode) DESC, Barcode LIMIT 1;";
                 MySQLClass.cmd1.Parameters.AddWithValue("@Barcode", Barcode);
                 Reader = MySQLClass.cmd1.ExecuteReader();
                 if (Reader.Read())
