@@ -30,15 +30,16 @@ namespace SelveLor.Classes
             try
             {
                 MySQLClass.cmd1.Parameters.Clear();
-                // Cost is put into the SQL text through ToString() rather than as a parameter, so
-                // the text it produces depends on the current culture's decimal separator.
-                MySQLClass.cmd1.CommandText = "INSERT INTO itemshoesstages(StageName,Cost,MyItems,RefItemId) VALUES (@StageName,'" + Cost.ToString() + "',@MyItems,@RefItemId);";
+                // Cost is passed as a parameter, so the value stored does not depend on the
+                // current culture's decimal separator.
+                MySQLClass.cmd1.CommandText = "INSERT INTO itemshoesstages(StageName,Cost,MyItems,RefItemId) VALUES (@StageName,@Cost,@MyItems,@RefItemId);";
                 // Run in the same batch, so ExecuteScalar returns the new row's key and ID gets
                 // that value.
                 MySQLClass.cmd1.CommandText += "SELECT LAST_INSERT_ID();";
                 MySQLClass.cmd1.Parameters.AddWithValue("@StageName", StageName ?? "");
                 MySQLClass.cmd1.Parameters.AddWithValue("@MyItems", MyItems ?? "");
                 MySQLClass.cmd1.Parameters.AddWithValue("@RefItemId", RefItemId ?? "");
+                MySQLClass.cmd1.Parameters.AddWithValue("@Cost", Cost);
                 ID = Convert.ToInt64(MySQLClass.cmd1.ExecuteScalar());
 
                 return true;
@@ -56,8 +57,9 @@ namespace SelveLor.Classes
                 MySQLClass.cmd1.Parameters.Clear();
                 // RefItemId is not in the SET list, so a stage stays attached to the item it was
                 // created under. The row is matched by ID alone.
-                MySQLClass.cmd1.CommandText = "UPDATE itemshoesstages SET StageName = @StageName, Cost = '" + Cost.ToString() + "', MyItems = @MyItems WHERE Id = '" + ID.ToString() + "' ";
+                MySQLClass.cmd1.CommandText = "UPDATE itemshoesstages SET StageName = @StageName, Cost = @Cost, MyItems = @MyItems WHERE Id = '" + ID.ToString() + "' ";
                 MySQLClass.cmd1.Parameters.AddWithValue("@StageName", StageName ?? "");
+                MySQLClass.cmd1.Parameters.AddWithValue("@Cost", Cost);
                 MySQLClass.cmd1.Parameters.AddWithValue("@MyItems", MyItems ?? "");
                 MySQLClass.cmd1.ExecuteNonQuery();
                 return true;
