@@ -132,7 +132,7 @@ namespace SelveLor.Classes
     /// <summary>
     /// theItemId is the primary key, which is what lets REPLACE in insert overwrite by id.
     /// </summary>
-    public static string StrQuery = "CREATE TABLE IF NOT EXISTS ItemsWeb (" +
+    public static string StrQuery = "CREATE TABLE IF NOT EXISTS itemsweb (" +
     "theItemId VARCHAR(30)," +
     "Value VARCHAR(400)," +
     "PRIMARY KEY(theItemId)) " +
