@@ -54,7 +54,6 @@ namespace SelveLor.Classes
             }
             catch (MySqlException Exep)
             {
-                Classes.Database.MySQLClass.cmd1.ExecuteNonQuery();
                 return false;
             }
         }
@@ -76,7 +75,6 @@ namespace SelveLor.Classes
             }
             catch (MySqlException Exep)
             {
-                Classes.Database.MySQLClass.cmd1.ExecuteNonQuery();
                 return false;
             }
         }
@@ -177,7 +175,7 @@ namespace SelveLor.Classes
             }
             Classes.Database.MySQLClass.cmd1.CommandText = " SELECT DISTINCT Word "
                                 + " FROM keywords "
-                                + " WHERE " + where_str
+                                + (where_str.Equals("") ? "" : " WHERE " + where_str)
                                 + " ORDER BY Word DESC LIMIT 10;";
             System.Data.DataTable DT = new System.Data.DataTable();
             MySqlDataAdapter MyAdapter = new MySqlDataAdapter(Classes.Database.MySQLClass.cmd1);
