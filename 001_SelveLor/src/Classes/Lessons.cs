@@ -165,7 +165,8 @@ namespace SelveLor.Classes
                 (string.IsNullOrWhiteSpace(TrainerId) ? "" : " AND TrainerId = @TrainerId ") +
                 (string.IsNullOrWhiteSpace(CarId) ? "" : " AND CarId = @CarId ") +
                 (exam == "0" ? "" : " AND exam = @exam ") +
-                " AND Result = @result ORDER BY id DESC;";
+                (string.IsNullOrWhiteSpace(result) ? "" : " AND Result = @result ") +
+                " ORDER BY id DESC;";
             MySQLClass.cmd1.Parameters.AddWithValue("@from", from ?? "");
             MySQLClass.cmd1.Parameters.AddWithValue("@to", to ?? "");
             MySQLClass.cmd1.Parameters.AddWithValue("@Tester", Tester ?? "");
