@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using SelveLor.Classes.Database;
 using SelveLor.Welcome.Globals;
 using MySql.Data.MySqlClient;
@@ -65,8 +66,8 @@ namespace SelveLor.Classes
                 AddParameter("@State", State);
                 // Dates are sent as yyyy/MM/dd text, so any time of day is dropped and only the
                 // date part is stored.
-                AddParameter("@StartDate", StartDate.ToString("yyyy/MM/dd"));
-                AddParameter("@EndDate", EndDate.ToString("yyyy/MM/dd"));
+                AddParameter("@StartDate", StartDate.ToString("yyyy/MM/dd", CultureInfo.InvariantCulture));
+                AddParameter("@EndDate", EndDate.ToString("yyyy/MM/dd", CultureInfo.InvariantCulture));
                 AddParameter("@ETCost", ETCost);
                 AddParameter("@ETTime", ETTime);
                 AddParameter("@ResourceId", ResourceId.ToString());
@@ -80,7 +81,7 @@ namespace SelveLor.Classes
             }
             catch (MySqlException)
             {
-                MySQLClass.cmd1.ExecuteNonQuery();
+                MySQLClass.cmd1.Parameters.Clear();
                 return false;
             }
         }
@@ -107,8 +108,8 @@ namespace SelveLor.Classes
                 AddParameter("@Solution", Solution);
                 AddParameter("@Notes", Notes);
                 AddParameter("@State", State);
-                AddParameter("@StartDate", StartDate.ToString("yyyy/MM/dd"));
-                AddParameter("@EndDate", EndDate.ToString("yyyy/MM/dd"));
+                AddParameter("@StartDate", StartDate.ToString("yyyy/MM/dd", CultureInfo.InvariantCulture));
+                AddParameter("@EndDate", EndDate.ToString("yyyy/MM/dd", CultureInfo.InvariantCulture));
                 AddParameter("@ETCost", ETCost);
                 AddParameter("@ETTime", ETTime);
                 AddParameter("@ResourceId", ResourceId.ToString());
@@ -120,7 +121,7 @@ namespace SelveLor.Classes
             }
             catch (MySqlException)
             {
-                MySQLClass.cmd1.ExecuteNonQuery();
+                MySQLClass.cmd1.Parameters.Clear();
                 return false;
             }
         }
@@ -150,7 +151,7 @@ namespace SelveLor.Classes
             }
             catch (MySqlException)
             {
-                MySQLClass.cmd1.ExecuteNonQuery();
+                MySQLClass.cmd1.Parameters.Clear();
                 return false;
             }
         }
@@ -371,6 +372,8 @@ namespace SelveLor.Classes
             MySqlDataReader R = MySQLClass.cmd1.ExecuteReader();
             MySQLClass.cmd1.Parameters.Clear();
 
+            try
+            {
             while (R.Read())
             {
                 String ResourceString,Date,h1,h2;
@@ -388,7 +391,11 @@ namespace SelveLor.Classes
 
                 dt.Rows.Add(new Object[] { ResourceString, Date, h1, h2, cost.ToString("0.0") });
             }
-            R.Close();
+            }
+            finally
+            {
+                R.Close();
+            }
             return total;
         }
 
