@@ -1,6 +1,7 @@
 using SelveLor.Classes.Database;
 using System;
 using System.Data;
+using System.Globalization;
 
 namespace SelveLor.Classes
 {
@@ -54,7 +55,7 @@ namespace SelveLor.Classes
             {
                 MySQLClass.cmd1.CommandText =
                 " INSERT INTO MaintenanceCar (Cause,Problem,Solution,Notes,State,StartDate,EndDate,ETCost,MoneyId,AccId,ResourceId,ResourceString,Status,Guarantor)" +
-               " VALUES ('" + Esc(Cause) + "', '" + Esc(Problem) + "', '" + Esc(Solution) + "', '" + Esc(this.Notes) + "', '" + Esc(State) + "', '" + StartDate.ToString("yyyy/MM/dd") + "', '" + EndDate.ToString("yyyy/MM/dd") + "', '" + Esc(ETCost) + "', '" + MoneyId.ToString() + "', '" + Esc(AccId) + "', '" + Esc(ResourceId) + "', '" + Esc(ResourceString) + "', '" + Esc(Status) + "', '" + Esc(Guarantor) + "');";
+               " VALUES ('" + Esc(Cause) + "', '" + Esc(Problem) + "', '" + Esc(Solution) + "', '" + Esc(this.Notes) + "', '" + Esc(State) + "', '" + StartDate.ToString("yyyy/MM/dd", CultureInfo.InvariantCulture) + "', '" + EndDate.ToString("yyyy/MM/dd", CultureInfo.InvariantCulture) + "', '" + Esc(ETCost) + "', '" + MoneyId.ToString() + "', '" + Esc(AccId) + "', '" + Esc(ResourceId) + "', '" + Esc(ResourceString) + "', '" + Esc(Status) + "', '" + Esc(Guarantor) + "');";
                 // Both statements run in one command, so the new id is read on the same connection
                 // and set on this object before returning.
                 MySQLClass.cmd1.CommandText += "SELECT LAST_INSERT_ID();";
@@ -80,8 +81,8 @@ namespace SelveLor.Classes
                 " Solution = '" + Esc(Solution) + "', " +
                 " Notes = '" + Esc(this.Notes) + "', " +
                 " State = '" + Esc(State) + "', " +
-                " StartDate = '" + StartDate.ToString("yyyy/MM/dd") + "', " +
-                " EndDate = '" + EndDate.ToString("yyyy/MM/dd") + "', " +
+                " StartDate = '" + StartDate.ToString("yyyy/MM/dd", CultureInfo.InvariantCulture) + "', " +
+                " EndDate = '" + EndDate.ToString("yyyy/MM/dd", CultureInfo.InvariantCulture) + "', " +
                 " ETCost = '" + Esc(ETCost) + "', " +
                 " MoneyId = '" + MoneyId.ToString() + "', " +
                 " AccId = '" + Esc(AccId) + "', " +
@@ -118,8 +119,6 @@ namespace SelveLor.Classes
             }
             catch (MySql.Data.MySqlClient.MySqlException)
             {
-                // This reruns the statement that has just failed.
-                MySQLClass.cmd1.ExecuteNonQuery();
             }
             return false;
         }
@@ -170,7 +169,7 @@ namespace SelveLor.Classes
                 MySQLClass.cmd1.CommandText +=  " AND (accountString LIKE '%" + Esc(SerialStr) +
                     "%' OR ResourceString LIKE '%" + Esc(SerialStr) +
                    "%' OR STATUS LIKE '%" + Esc(SerialStr) +
-                    "%' OR ((SELECT company FROM maintenancelog WHERE maintid = m.maintenanceid AND id  = (SELECT MAX(id) FROM maintenancelog))) LIKE '%" + Esc(SerialStr) + "%') ";
+                    "%' OR ((SELECT company FROM maintenancelog WHERE maintid = m.maintenanceid ORDER BY id DESC LIMIT 1)) LIKE '%" + Esc(SerialStr) + "%') ";
             }
             MySQLClass.cmd1.CommandText += " ORDER BY StartDate ASC;";
             DataTable DT = new DataTable();
@@ -197,7 +196,7 @@ namespace SelveLor.Classes
                 MySQLClass.cmd1.CommandText += " (accountString LIKE '%" + Esc(SerialStr) +
                     "%' OR ResourceString LIKE '%" + Esc(SerialStr) +
                    "%' OR STATUS LIKE '%" + Esc(SerialStr) +
-                    "%' OR ((SELECT company FROM maintenancelog WHERE maintid = m.maintenanceid AND id  = (SELECT MAX(id) FROM maintenancelog))) LIKE '%" + Esc(SerialStr) + "%' ) AND ";
+                    "%' OR ((SELECT company FROM maintenancelog WHERE maintid = m.maintenanceid ORDER BY id DESC LIMIT 1)) LIKE '%" + Esc(SerialStr) + "%' ) AND ";
             }
 
             MySQLClass.cmd1.CommandText +=
