@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using MySql.Data.MySqlClient;
 using MySql.Data;
 using System.Data;
+using System.Globalization;
 
 
 
@@ -55,7 +56,7 @@ namespace SelveLor.Classes
                 Database.MySQLClass.cmd1.CommandText  = 
                 " INSERT INTO maintenanceemployees (Mdate,StartHour,EndHour,TCost,MaintenanceId,EmpID,isActive) " +
                 "VALUES ('" +
-                this.Mdate.ToString("yyyy/MM/dd") + "', '" +
+                this.Mdate.ToString("yyyy/MM/dd", CultureInfo.InvariantCulture) + "', '" +
                 this.StartHour.ToString("HH:mm") + "', '" +
                 this.EndHour.ToString("HH:mm") + "', " +
                 "@TCost, '" +
@@ -72,7 +73,6 @@ namespace SelveLor.Classes
             }
             catch (MySqlException)
             {
-                Database.MySQLClass.cmd1.ExecuteNonQuery();
                 return false;
             }
         }
@@ -87,7 +87,7 @@ namespace SelveLor.Classes
                 Database.MySQLClass.cmd1.Parameters.Clear();
                 Database.MySQLClass.cmd1.Parameters.AddWithValue("@TCost", this.TCost ?? "");
                 Database.MySQLClass.cmd1.CommandText = " UPDATE maintenanceemployees SET " +
-                                                       " Mdate = '" + this.Mdate.ToString("yyyy/MM/dd")   +"', " + 
+                                                       " Mdate = '" + this.Mdate.ToString("yyyy/MM/dd", CultureInfo.InvariantCulture)   +"', " + 
                                                        " StartHour = '" + this.StartHour.ToString("HH:mm") + "', " +
                                                        "EndHour = '" + this.EndHour.ToString("HH:mm") + "', " +
                                                        "TCost = @TCost, " +
@@ -101,7 +101,6 @@ namespace SelveLor.Classes
             }
             catch (MySqlException)
             {
-                Database.MySQLClass.cmd1.ExecuteNonQuery();
                 return false;
             }
         }
@@ -120,7 +119,6 @@ namespace SelveLor.Classes
                 this.isActive = 'N';
                 return true;
             } catch (MySqlException) {
-                Database.MySQLClass.cmd1.ExecuteNonQuery();
                 return false;
             }
         }
