@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Globalization;
 using MySql.Data.MySqlClient;
 using SelveLor.Classes.Database;
 using SelveLor.Welcome.Globals;
@@ -65,8 +66,8 @@ namespace SelveLor.Classes
             AddParameter("@State", State);
             // Dates are sent as text in the form 2024/03/05 and carry no time of day. A DateTime
             // left at its default is sent as 0001/01/01.
-            AddParameter("@StartDate", StartDate.ToString("yyyy/MM/dd"));
-            AddParameter("@EndDate", EndDate.ToString("yyyy/MM/dd"));
+            AddParameter("@StartDate", StartDate.ToString("yyyy/MM/dd", CultureInfo.InvariantCulture));
+            AddParameter("@EndDate", EndDate.ToString("yyyy/MM/dd", CultureInfo.InvariantCulture));
             AddParameter("@ETCost", ETCost);
             AddParameter("@MoneyId", MoneyId.ToString());
             AddParameter("@AccId", AccId);
@@ -172,9 +173,6 @@ namespace SelveLor.Classes
             {
 
             }
-            // This runs the last command again after a failure, while its parameters are still
-            // bound.
-            MySQLClass.cmd1.ExecuteNonQuery();
             return false;
         }
 
@@ -237,9 +235,8 @@ namespace SelveLor.Classes
                 AddParameter("@id", id);
             if(!string.IsNullOrWhiteSpace(SerialStr))
             {
-                // The company clause only matches when this job owns the newest log row of the
-                // whole table, which is not the same lookup as the displayed company column.
-                MySQLClass.cmd1.CommandText += " AND (mn.typecntr = @SerialStr OR accountString LIKE CONCAT('%', @SerialStr, '%') OR m.ItemSerial LIKE CONCAT('%', @SerialStr, '%') OR ItemString LIKE CONCAT('%', @SerialStr, '%') OR STATUS LIKE CONCAT('%', @SerialStr, '%') OR ((SELECT company FROM maintenancelog WHERE maintid = m.maintenanceid AND id  = (SELECT MAX(id) FROM maintenancelog))) LIKE CONCAT('%', @SerialStr, '%')) " +
+                // The company clause uses the same lookup as the displayed company column.
+                MySQLClass.cmd1.CommandText += " AND (mn.typecntr = @SerialStr OR accountString LIKE CONCAT('%', @SerialStr, '%') OR m.ItemSerial LIKE CONCAT('%', @SerialStr, '%') OR ItemString LIKE CONCAT('%', @SerialStr, '%') OR STATUS LIKE CONCAT('%', @SerialStr, '%') OR ((SELECT company FROM maintenancelog WHERE maintid = m.maintenanceid ORDER BY id DESC LIMIT 1)) LIKE CONCAT('%', @SerialStr, '%')) " +
                 "";
                 AddParameter("@SerialStr", SerialStr);
             }
@@ -273,7 +270,7 @@ namespace SelveLor.Classes
             }
             if (!string.IsNullOrWhiteSpace(SerialStr))
             {
-                MySQLClass.cmd1.CommandText += " (mn.typecntr = @SerialStr OR accountString LIKE CONCAT('%', @SerialStr, '%') OR m.ItemSerial LIKE CONCAT('%', @SerialStr, '%') OR ItemString LIKE CONCAT('%', @SerialStr, '%') OR STATUS LIKE CONCAT('%', @SerialStr, '%') OR ((SELECT company FROM maintenancelog WHERE maintid = m.maintenanceid AND id  = (SELECT MAX(id) FROM maintenancelog))) LIKE CONCAT('%', @SerialStr, '%') ) AND ";
+                MySQLClass.cmd1.CommandText += " (mn.typecntr = @SerialStr OR accountString LIKE CONCAT('%', @SerialStr, '%') OR m.ItemSerial LIKE CONCAT('%', @SerialStr, '%') OR ItemString LIKE CONCAT('%', @SerialStr, '%') OR STATUS LIKE CONCAT('%', @SerialStr, '%') OR ((SELECT company FROM maintenancelog WHERE maintid = m.maintenanceid ORDER BY id DESC LIMIT 1)) LIKE CONCAT('%', @SerialStr, '%') ) AND ";
                 AddParameter("@SerialStr", SerialStr);
             }
             // DATE() removes the time part, so both end dates are included. For example,
