@@ -144,7 +144,7 @@ namespace SelveLor.Classes
                 " FROM accounts LEFT JOIN moneydet AS d ON AccountId = d.theAccountId " +
              " LEFT JOIN money AS m ON M.MoneyId = d.MoneyId " +
                 " WHERE " + (Acc.Equals("0") ? "" : AccountCondition  ) + " AccountId != '2' AND AccountId !=0 AND AccountType != 2 AND detid = '1' " +
-                " GROUP BY AccountID " + (zero ? " HAVING IFNULL(SUM(d.MoneyPos),0) - IFNULL(SUM(d.MoneyNeg),0) !=0 " : "") + " ORDER BY AccountString ASC;";
+                " GROUP BY AccountID " + (zero ? " HAVING (SELECT IFNULL(SUM(d2.MoneyPos),0) - IFNULL(SUM(d2.MoneyNeg),0) FROM moneydet AS d2 WHERE d2.theAccountId = accounts.AccountId) !=0 " : "") + " ORDER BY AccountString ASC;";
 
             DataTable FillIn = new DataTable();
             MySqlDataAdapter SqlDa = new MySqlDataAdapter(MySQLClass.cmd1);
@@ -191,7 +191,7 @@ namespace SelveLor.Classes
              " WHERE  accounts.AccountID LIKE '" + Escape(Acc) + "%' AND " + 
              " AccountId != '2' AND AccountId != 0 AND AccountType != 2 " +
              " GROUP BY AccountID " + 
-             " ORDER BY AccountString ASC;";
+             " ORDER BY accounts.AccountID = '" + Escape(Acc) + "' DESC, AccountString ASC;";
             
 
             DataTable FillIn = new DataTable();
