@@ -113,6 +113,8 @@ namespace SelveLor.Classes
 
             // A blank row is inserted whenever the date changes, which groups the statement by
             // day.
+            try
+            {
             while (dr_Billes.Read())
             {
                 moneyString = "";
@@ -572,9 +574,12 @@ namespace SelveLor.Classes
                         }
                 }
             }            
-            // The reader is closed only after a normal finish. An exception thrown earlier in the
-            // loop leaves it open on the shared connection.
-            dr_Billes.Close();
+            }
+            finally
+            {
+                // The reader is closed whether the loop finishes normally or throws.
+                dr_Billes.Close();
+            }
 
             return resArr;
         }
