@@ -117,6 +117,8 @@ namespace SelveLor.Classes
             // only postdated.
             bool postdated = false;   //شيك آجل
 
+            try
+            {
             while (dr.Read())
             {
                 // Shoe-set grouping reads ahead; when it reads a row that belongs to another item
@@ -319,7 +321,7 @@ namespace SelveLor.Classes
                                         // add set so it stays in the invoice expansion.
                                         while (dr.Read())
                                         {
-                                            if (dr.GetValue<string>(0) == curBeyan && curItem.Equals(dr.GetValue<string>(18) + OrderExtra.Color + OrderExtra.tSize + dr.GetValue<string>(dr.GetOrdinal("tqnts"))))
+                                            if (dr.GetValue<string>(0) == curBeyan && curItem.Equals(dr.GetValue<string>(18) + dr.GetValue<string>(dr.GetOrdinal("color")) + dr.GetValue<string>(dr.GetOrdinal("tsize")) + dr.GetValue<string>(dr.GetOrdinal("tqnts"))))
                                             {
                                                 itemQty += Math.Abs(dr.GetDouble(10));
                                                 itemsq += Math.Abs(dr.GetDouble(10)) + "-" + dr.GetValue<string>(dr.GetOrdinal("size")) + "      ";
@@ -452,11 +454,11 @@ namespace SelveLor.Classes
                                     if (OrderExtra.Color.Contains(Functions.getLangStr("ShoesSet")))
                                     {
                                         //Set
-                                        itemsq = Math.Abs(dr.GetDouble(10)) + "-" + dr.GetValue<string>(24) + "      ";
+                                        itemsq = Math.Abs(dr.GetDouble(10)) + "-" + OrderExtra.Size + "      ";
                                         var firstSub = false;
                                         while (dr.Read())
                                         {
-                                            if (dr.GetValue<string>(0) == curBeyan && curItem.Equals(dr.GetValue<string>(18) + OrderExtra.Color + OrderExtra.tSize + dr.GetValue<string>(dr.GetOrdinal("tqnts"))))
+                                            if (dr.GetValue<string>(0) == curBeyan && curItem.Equals(dr.GetValue<string>(18) + dr.GetValue<string>(dr.GetOrdinal("color")) + dr.GetValue<string>(dr.GetOrdinal("tsize")) + dr.GetValue<string>(dr.GetOrdinal("tqnts"))))
                                             {
                                                 itemQty += Math.Abs(dr.GetDouble(10));
                                                 itemsq += Math.Abs(dr.GetDouble(10)) + "-" + dr.GetValue<string>(dr.GetOrdinal("size")) + "      ";
@@ -569,7 +571,11 @@ namespace SelveLor.Classes
                 PrevmoneyId = moneyid;
                 AFTERALL:;
             }
-            dr.Close();
+            }
+            finally
+            {
+                dr.Close();
+            }
 
             // Lists every item whose unit text lacked the separator, so a wrong unit factor of 1
             // can be traced per invoice.
