@@ -133,6 +133,8 @@ namespace SelveLor.Classes
             // The outer loop advances the reader once per pass. The inner while(true) lets a row
             // that was read ahead inside the shoe-set scan be processed again with a "continue",
             // without calling Read a second time.
+            try
+            {
             while (Rdr1.Read())
             {
                 while (true)
@@ -337,7 +339,7 @@ namespace SelveLor.Classes
                                             while (Rdr1.Read())
                                             {
                                                 if (Rdr1.GetValue<string>(0) == EvCol4 &&
-                                                    ShoesKey.Equals(Rdr1.GetValue<string>(18) + omd.Color + omd.tSize + Rdr1.GetValue<string>(Rdr1.GetOrdinal("tqnts"))))
+                                                    ShoesKey.Equals(Rdr1.GetValue<string>(18) + Rdr1.GetValue<string>(Rdr1.GetOrdinal("color")) + Rdr1.GetValue<string>(Rdr1.GetOrdinal("tsize")) + Rdr1.GetValue<string>(Rdr1.GetOrdinal("tqnts"))))
                                                 {
                                                     OrgCost += Math.Abs(Rdr1.GetDouble(10));
                                                     ItemSerialNum = ItemSerialNum + Math.Abs(Rdr1.GetDouble(10)).ToString() + "-" + Rdr1.GetValue<string>(Rdr1.GetOrdinal("size")) + "      ";
@@ -534,7 +536,7 @@ namespace SelveLor.Classes
                                             while (Rdr1.Read())
                                             {
                                                 if (Rdr1.GetValue<string>(0) == EvCol4 &&
-                                                    ShoesKey.Equals(Rdr1.GetValue<string>(18) + omd.Color + omd.tSize + Rdr1.GetValue<string>(Rdr1.GetOrdinal("tqnts"))))
+                                                    ShoesKey.Equals(Rdr1.GetValue<string>(18) + Rdr1.GetValue<string>(Rdr1.GetOrdinal("color")) + Rdr1.GetValue<string>(Rdr1.GetOrdinal("tsize")) + Rdr1.GetValue<string>(Rdr1.GetOrdinal("tqnts"))))
                                                 {
                                                     OrgCost += Math.Abs(Rdr1.GetDouble(10));
                                                     ItemSerialNum = ItemSerialNum + Math.Abs(Rdr1.GetDouble(10)).ToString() + "-" + Rdr1.GetValue<string>(Rdr1.GetOrdinal("size")) + "      ";
@@ -552,7 +554,10 @@ namespace SelveLor.Classes
                                                 }
                                             }
                                             if (RepeatRow)
+                                            {
+                                                LastInvoiceId = RdrPreInvoiceId;
                                                 continue;
+                                            }
                                             if (!shouldAdd && !String.IsNullOrWhiteSpace(Inv_Note)) dt.Rows.Add(new object[] { Inv_Note, OrgCost.ToString("0.00"), QuantUnit.ToString("0.00"), (QuantUnit * OrgCost).ToString("0.00") + "   ", hsah3r, "1", "s", ItemSerialNum, "", "", "", "", "", "", InvoiceId });
                                             ReaderEnded = true;
                                             break;
@@ -620,6 +625,11 @@ namespace SelveLor.Classes
                 // compares against this row's invoice and money id.
                 LastInvoiceId = RdrPreInvoiceId;
                 TheaccountId = Rdr1.GetInt64(34);
+            }
+            }
+            finally
+            {
+                Rdr1.Close();
             }
             // Advance payments keyed above every invoice seen are never flushed inside the loop.
             // They are appended after the last movement so their amounts still reach the totals.
