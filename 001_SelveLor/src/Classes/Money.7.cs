@@ -86,6 +86,8 @@ namespace SelveLor.Classes
             bool anyLine = false;
             string AllAccountString = "", lastacid = "", allsumstr = "";
 
+            try
+            {
             while (msqldr.Read())
             {
                 str1 = "";
@@ -387,9 +389,12 @@ namespace SelveLor.Classes
                     TotalFormat(retVals[0] - retVals[1], "0.0"), "2", allsumstr, AllAccountString, retVals[0].ToString("0.0"), retVals[1].ToString("0.0"),
                     TotalFormat(retVals[0] - retVals[1], "0.0"));
             }
-            // The reader is closed only on the normal path; an exception inside the loop leaves it
-            // open on the shared connection.
-            msqldr.Close();
+            }
+            finally
+            {
+                // The reader is closed on every path so the shared connection is released.
+                msqldr.Close();
+            }
             return retVals;
 
         }
