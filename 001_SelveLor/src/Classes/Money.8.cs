@@ -293,8 +293,8 @@ namespace SelveLor.Classes
             string AccJoin = "";
             string StrLastSelect = "";
             // type is a prefix ("InOut" or "All") followed by an optional account id from
-            // character 5 on. Both prefixes are five characters long, so Substring(5) gives the
-            // id.
+            // character 5 on. Both prefixes are five characters long ("All" is padded with two
+            // spaces), so Substring(5) gives the id; a shorter type has no id.
             if (type.StartsWith("InOut") || type.StartsWith("All"))
             {
                 // For each voucher, this picks the detail line that holds the counterpart account.
@@ -312,7 +312,7 @@ namespace SelveLor.Classes
                 StrLastSelect += ",IFNULL(acc.accounttels,'') AS '" + Global.Functions.getLangStr("OtherContact", "") + "'," +
                     "IFNULL(acc.worktime,'') AS '" + Global.Functions.getLangStr("AttendanceTime", "") + "'," +
                     "IFNULL(acc.email,'') AS '" + Global.Functions.getLangStr("Email", "") + "' ";
-                var accid = type.Substring(5).Trim();
+                var accid = type.Length > 5 ? type.Substring(5).Trim() : "";
                 if (!string.IsNullOrWhiteSpace(accid))
                 {
                     int acctype = int.Parse(Accounts.RetreiveAccountType(accid));
@@ -448,7 +448,7 @@ namespace SelveLor.Classes
             MySQLClass.cmd1.Parameters.Clear();
             if (type.StartsWith("InOut") || type.StartsWith("All"))
             {
-                if (!type.Substring(5).Trim().Equals(""))
+                if (type.Length > 5 && !type.Substring(5).Trim().Equals(""))
                 {
                     string accid = type.Substring(5);
                     string acctype = Accounts.RetreiveAccountType(accid);
