@@ -602,10 +602,14 @@ namespace SelveLor.Classes
 
                 newMdet.MoneyDetType += j;
 
-                // The amount has already been subtracted from mdetN at this point, even when the
-                // line is then skipped because it has no account.
+                // The amount has already been subtracted from mdetN at this point, and it is added
+                // back when the line is then skipped because it has no account.
                 if (string.IsNullOrWhiteSpace(newMdet.theAccountId))
                 {
+                    if (buy)
+                        mdetN.MoneyPos += newMdet.MoneyPos;
+                    else
+                        mdetN.MoneyNeg += newMdet.MoneyNeg;
                     i++;
                     continue;
                 }
