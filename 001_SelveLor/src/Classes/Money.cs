@@ -210,7 +210,7 @@ namespace SelveLor.Classes
                 " LEFT JOIN (SELECT theaccountid, ROUND(SUM(moneypos - moneyneg), 1) AS d " + Environment.NewLine +
                 " FROM moneydet WHERE theaccountid LIKE CONCAT(@Accountid, '%') AND theaccountid != @Accountid " + Environment.NewLine +
                 " GROUP BY theaccountid) AS AccMoney ON AccMoney.theaccountid = ac.accountid " + Environment.NewLine +
-                " WHERE accountid LIKE CONCAT(@Accountid, '%') AND accountid != @Accountid AND ABS(AccMoney.d) > 1 " + (ZeroAccMoney ? " " : " AND AccMoney.d != 0 ") +
+                " WHERE accountid LIKE CONCAT(@Accountid, '%') AND accountid != @Accountid " + (ZeroAccMoney ? " " : " AND AccMoney.d != 0 ") +
                 " ORDER BY ac.accountstring;";
 
             Database.MySQLClass.cmd1.Parameters.Clear();
