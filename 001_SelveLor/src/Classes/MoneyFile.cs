@@ -316,7 +316,7 @@ namespace SelveLor.Classes
             if (!string.IsNullOrWhiteSpace(id))
                 wAccID += " AND mf.moneyfileid = @id ";
             if (!string.IsNullOrWhiteSpace(Userid))
-                wAccID += " AND mdet.moneydettype = @Userid ";
+                wAccID += " AND mf.moneyfileid IN (SELECT mu.fileid FROM money AS mu JOIN moneydet AS mdet ON mdet.moneyid = mu.moneyid WHERE mdet.moneydettype = @Userid) ";
 
             if (!string.IsNullOrWhiteSpace(AllowedNotes))
                 wAccID += " AND (nt.notestypesid IN (" + addInParameters("AllowedNote", AllowedNotes) + ") OR ISNULL(nt.notestypesid)) ";
@@ -378,7 +378,7 @@ namespace SelveLor.Classes
                 // A file matches when every word appears in its file number, or every word in its
                 // note text, or every word in one of its money strings. The choice is per column,
                 // not per word.
-                wAccID += " AND (" + WhereCase2 + " OR " + WhereCase3 + " OR " + WhereCase4 + ") ";
+                wAccID += (string.IsNullOrWhiteSpace(wAccID) ? " (" : " AND (") + WhereCase2 + " OR " + WhereCase3 + " OR " + WhereCase4 + ") ";
 
             }
 
@@ -428,7 +428,8 @@ namespace SelveLor.Classes
             }
             if (!string.IsNullOrWhiteSpace(Userid))
             {
-                AccID = AccID.Contains("WHERE") ? AccID + " AND mdet.moneydettype = @Userid " : AccID + " WHERE mdet.moneydettype = @Userid ";
+                string userFilter = "mf.moneyfileid IN (SELECT mu.fileid FROM money AS mu JOIN moneydet AS mdet ON mdet.moneyid = mu.moneyid WHERE mdet.moneydettype = @Userid) ";
+                AccID = AccID.Contains("WHERE") ? AccID + " AND " + userFilter : AccID + " WHERE " + userFilter;
 
             }
 
