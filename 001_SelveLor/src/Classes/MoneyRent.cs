@@ -1,5 +1,6 @@
 using MySql.Data.MySqlClient;
 using System;
+using System.Globalization;
 
 namespace SelveLor.Classes
 {
@@ -28,10 +29,9 @@ namespace SelveLor.Classes
         {
             try
             {
-                // Doubles go through ToString() with the current culture, so a culture using a
-                // comma decimal separator puts a different literal into the SQL than one using a
-                // dot.
-                Classes.Database.MySQLClass.cmd1.CommandText = " INSERT INTO moneyrent (InsteadOfRenting,InsteadKM,Damage,Discount,TotBeforeVat,Vat,CarRentId) VALUES ('" + this.InsteadOfRenting.ToString() + "', '" + this.InsteadKM.ToString() + "', '" + this.Damage.ToString() + "', '" + this.Discount.ToString() + "', '" + this.TotBeforeVat.ToString() + "', '" + this.Vat.ToString() + "', '" + this.CarRentId.ToString() + "');";
+                // Doubles go through ToString() with the invariant culture, so the literal put
+                // into the SQL uses a dot decimal separator whatever the current culture is.
+                Classes.Database.MySQLClass.cmd1.CommandText = " INSERT INTO moneyrent (InsteadOfRenting,InsteadKM,Damage,Discount,TotBeforeVat,Vat,CarRentId) VALUES ('" + this.InsteadOfRenting.ToString(CultureInfo.InvariantCulture) + "', '" + this.InsteadKM.ToString(CultureInfo.InvariantCulture) + "', '" + this.Damage.ToString(CultureInfo.InvariantCulture) + "', '" + this.Discount.ToString(CultureInfo.InvariantCulture) + "', '" + this.TotBeforeVat.ToString(CultureInfo.InvariantCulture) + "', '" + this.Vat.ToString(CultureInfo.InvariantCulture) + "', '" + this.CarRentId.ToString() + "');";
                 // Batching LAST_INSERT_ID() into the same command keeps it on the same connection
                 // as the insert, which is what makes the returned id belong to this row.
                 Classes.Database.MySQLClass.cmd1.CommandText += "SELECT LAST_INSERT_ID();";
@@ -50,12 +50,12 @@ namespace SelveLor.Classes
             try
             {
                 Classes.Database.MySQLClass.cmd1.CommandText = " UPDATE moneyrent SET " +
-                    " InsteadOfRenting = '" + this.InsteadOfRenting.ToString() + "', " +
-                    " InsteadKM = '" + this.InsteadKM.ToString() + "', " +
-                    " Damage = '" + this.Damage.ToString() + "', " +
-                    " Discount = '" + this.Discount.ToString() + "', " +
-                    " TotBeforeVat = '" + this.TotBeforeVat.ToString() + "', " +
-                    " Vat = '" + this.Vat.ToString() + "', " +
+                    " InsteadOfRenting = '" + this.InsteadOfRenting.ToString(CultureInfo.InvariantCulture) + "', " +
+                    " InsteadKM = '" + this.InsteadKM.ToString(CultureInfo.InvariantCulture) + "', " +
+                    " Damage = '" + this.Damage.ToString(CultureInfo.InvariantCulture) + "', " +
+                    " Discount = '" + this.Discount.ToString(CultureInfo.InvariantCulture) + "', " +
+                    " TotBeforeVat = '" + this.TotBeforeVat.ToString(CultureInfo.InvariantCulture) + "', " +
+                    " Vat = '" + this.Vat.ToString(CultureInfo.InvariantCulture) + "', " +
                     " CarRentId = '" + this.CarRentId.ToString() + "' " +
                     " WHERE ID = '" + ID.ToString() + "';";
 
