@@ -70,7 +70,7 @@ namespace SelveLor.Classes
             }
             catch
             {
-
+                throw;
             }
             finally {
                 if (Reader != null) Reader.Close(); 
@@ -85,7 +85,7 @@ namespace SelveLor.Classes
             {
                 SetMoneyParameter(MySQLClass.cmd1, "@mnyFrom", from);
                 SetMoneyParameter(MySQLClass.cmd1, "@mnyTo", to);
-                from = " AND m.moneydate BETWEEN Date(@mnyFrom) AND Date(@mnyTo) ";
+                from = " AND Date(m.moneydate) BETWEEN Date(@mnyFrom) AND Date(@mnyTo) ";
             }
             else
                 from = "";
@@ -109,7 +109,7 @@ namespace SelveLor.Classes
             }
             catch
             {
-
+                throw;
             }
             finally {
                 if (Reader != null) Reader.Close();
@@ -124,7 +124,7 @@ namespace SelveLor.Classes
             {
                 SetMoneyParameter(MySQLClass.cmd1, "@mnyFrom", from);
                 SetMoneyParameter(MySQLClass.cmd1, "@mnyTo", to);
-                from = " AND m.moneydate BETWEEN Date(@mnyFrom) AND Date(@mnyTo) ";
+                from = " AND Date(m.moneydate) BETWEEN Date(@mnyFrom) AND Date(@mnyTo) ";
             }
             else
                 from = "";
@@ -154,7 +154,7 @@ namespace SelveLor.Classes
             }
             catch
             {
-
+                throw;
             }
             finally {
                 if (Reader != null) Reader.Close();
@@ -191,7 +191,7 @@ namespace SelveLor.Classes
             }
             catch
             {
-
+                throw;
             }
             finally {
                 if (Reader != null) Reader.Close();
