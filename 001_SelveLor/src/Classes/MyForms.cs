@@ -67,12 +67,14 @@ namespace SelveLor.Classes
         {
             try
             {
-                // The statement has no WHERE clause, so it writes these two values into every row
-                // of myforms.
+                // The statement writes these two values into the row of myforms whose id matches
+                // this object's id.
                 Classes.Database.MySQLClass.cmd1.CommandText = " UPDATE myforms SET " +
                     " FormString = ?formString, " +
-                    " Formtext = ?formText;";
+                    " Formtext = ?formText" +
+                    " WHERE id = ?id;";
                 Classes.Database.MySQLClass.cmd1.Parameters.Clear();
+                Classes.Database.MySQLClass.cmd1.Parameters.AddWithValue("id", id);
                 Classes.Database.MySQLClass.cmd1.Parameters.AddWithValue("formString", FormString);
                 Classes.Database.MySQLClass.cmd1.Parameters.AddWithValue("formText", Formtext);
 
