@@ -73,7 +73,7 @@ namespace SelveLor.Classes
                 MySQLClass.cmd1.Parameters.AddWithValue("@isActive", isActive.ToString());
                 // Text fields are bound as parameters; dates, counter, user and amounts are
                 // formatted into the SQL, dates through GlobalVars.DateTimeFormat.
-                MySQLClass.cmd1.CommandText = string.Format(
+                MySQLClass.cmd1.CommandText = string.Format(System.Globalization.CultureInfo.InvariantCulture,
                     "INSERT INTO NPostMoney("+
                     "MoneyType,MoneyString,"+
                     "Note,"+
@@ -115,7 +115,7 @@ namespace SelveLor.Classes
                 MySQLClass.cmd1.Parameters.AddWithValue("@isActive", isActive.ToString());
                 // Placeholder {5} carries UserId and {6} TypeCntr here, so the argument order
                 // differs from insert to match the SET order.
-                MySQLClass.cmd1.CommandText = string.Format(
+                MySQLClass.cmd1.CommandText = string.Format(System.Globalization.CultureInfo.InvariantCulture,
                     " UPDATE NPostMoney SET "+
                     
                     "MoneyType = @MoneyType,"+
