@@ -97,14 +97,20 @@ namespace SelveLor.Classes
             MySQLClass.cmd1.Parameters.Clear();
             MySQLClass.cmd1.Parameters.AddWithValue("@NId", NId);
             MySqlDataReader Reader = MySQLClass.cmd1.ExecuteReader();
-            if (Reader.Read())
+            try
             {
-                nekoyMoney = new NekoyMoney();
-                nekoyMoney.Id = Reader.GetInt64(0);
-                nekoyMoney.NId = Reader.GetInt64(1);
-                nekoyMoney.MId = Reader.GetInt64(2);
+                if (Reader.Read())
+                {
+                    nekoyMoney = new NekoyMoney();
+                    nekoyMoney.Id = Reader.GetInt64(0);
+                    nekoyMoney.NId = Reader.GetInt64(1);
+                    nekoyMoney.MId = Reader.GetInt64(2);
+                }
             }
-            Reader.Close();
+            finally
+            {
+                Reader.Close();
+            }
             return nekoyMoney;
         }
 
@@ -120,15 +126,21 @@ namespace SelveLor.Classes
             MySQLClass.cmd1.Parameters.AddWithValue("@NId", NId);
             MySqlDataReader Reader = MySQLClass.cmd1.ExecuteReader();
 
-            while (Reader.Read())
+            try
             {
-                NekoyMoney nekoyMoney = new NekoyMoney();
-                nekoyMoney.Id = Reader.GetInt64(0);
-                nekoyMoney.NId = Reader.GetInt64(1);
-                nekoyMoney.MId = Reader.GetInt64(2);
-                nekoyMoneys.Add(nekoyMoney);
+                while (Reader.Read())
+                {
+                    NekoyMoney nekoyMoney = new NekoyMoney();
+                    nekoyMoney.Id = Reader.GetInt64(0);
+                    nekoyMoney.NId = Reader.GetInt64(1);
+                    nekoyMoney.MId = Reader.GetInt64(2);
+                    nekoyMoneys.Add(nekoyMoney);
+                }
             }
-            Reader.Close();
+            finally
+            {
+                Reader.Close();
+            }
             return nekoyMoneys;
         }
 
