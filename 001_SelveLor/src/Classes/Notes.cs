@@ -622,12 +622,12 @@ namespace SelveLor.Classes
         public static DataTable AllNotes()
         {
             DataSet DS = null;
-            // The NoteF and NoteCategory conditions sit in the LEFT JOIN's ON clause, not in a
-            // WHERE. Every note row is returned, and those conditions only decide whether the
+            // The NoteF and NoteCategory conditions sit in the WHERE clause, so only matching
+            // note rows are returned, and the LEFT JOIN only decides whether the
             // account name is filled in.
             MySQLClass.cmd1.CommandText =
                 selectStr_Notes +
- ", Account.AccountString AS 'حساب التذكير' FROM notes LEFT JOIN accounts AS Account ON NoteAccountId = Account.AccountId AND NoteF = 'A' AND NoteCategory = 'N' ORDER BY NoteDate2 ASC, NoteDate1 ASC;";
+ ", Account.AccountString AS 'حساب التذكير' FROM notes LEFT JOIN accounts AS Account ON NoteAccountId = Account.AccountId WHERE NoteF = 'A' AND NoteCategory = 'N' ORDER BY NoteDate2 ASC, NoteDate1 ASC;";
             MySqlDataAdapter DA = new MySqlDataAdapter(MySQLClass.cmd1);
 
             DS = new DataSet();
