@@ -146,7 +146,8 @@ namespace SelveLor.Classes
                                                  " ORDER BY id; ";
             Database.MySQLClass.cmd1.Parameters.AddWithValue("@orderid", orderid);
 			MySqlDataReader dr = Database.MySQLClass.cmd1.ExecuteReader();
-
+			try
+			{
 			while (dr.Read())
 			{
                 OrderDateConfirm ni = new OrderDateConfirm();
@@ -158,7 +159,11 @@ namespace SelveLor.Classes
 
                 rt.Add(ni);
 			}
+			}
+			finally
+			{
 			dr.Close();
+			}
 			return rt;
 		}	
     }
