@@ -160,7 +160,8 @@ namespace SelveLor.Classes
                                           " FROM OrderShipment AS cd "+
                                           (withid != "" ? " WHERE cd.id in (" + IdListParameters(MySQLClass.cmd1, withid) + ") " : "")+
                                           " ORDER BY id; ";
-            MySqlDataReader dataReader = MySQLClass.cmd1.ExecuteReader();
+            using (MySqlDataReader dataReader = MySQLClass.cmd1.ExecuteReader())
+            {
             if (all)
                 if (dataReader.HasRows)
                 {
@@ -184,6 +185,7 @@ namespace SelveLor.Classes
                 Ords.Add(ord);
             }
             dataReader.Close();
+            }
             return Ords;
         }
 
