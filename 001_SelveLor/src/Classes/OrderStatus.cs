@@ -269,7 +269,7 @@ namespace SelveLor.Classes
             // falls through to the last label.
             MySQLClass.cmd1.CommandText = " SELECT @rownum:= @rownum + 1 AS '#',res.*  FROM " +
                     "(SELECT DISTINCT u.userid AS 'userid',u.userstring as 'اسم المستخدم',DATE_FORMAT(printdate,'%Y-%m-%d') as 'التاريخ',DATE_FORMAT(printdate,'%h:%i:%s %p') AS 'الوقت',IF(DATE_FORMAT(printdate, '%W') = 'Saturday','السبت',IF(DATE_FORMAT(printdate, '%W') = 'Sunday','الأحد',IF(DATE_FORMAT(printdate, '%W') = 'Monday','الإثنين',IF(DATE_FORMAT(printdate, '%W') = 'Tuesday','الثلاثاء',IF(DATE_FORMAT(printdate, '%W') = 'Wednesday','الأربعاء',IF(DATE_FORMAT(printdate, '%W') = 'Thursday','الخميس','الجمعة')))))) AS 'اليوم'  FROM cashdeliveryitems AS cd JOIN users AS u ON cd.userid = u.userid)" 
-                     + " AS Res,(SELECT @rownum:= 0) r " + (string.IsNullOrWhiteSpace(Id) ? "" : " WHERE id = '" + MySqlHelper.EscapeString(Id) + "';")
+                     + " AS Res,(SELECT @rownum:= 0) r " + (string.IsNullOrWhiteSpace(Id) ? "" : " WHERE res.userid = '" + MySqlHelper.EscapeString(Id) + "';")
                      ;
             MySqlDataAdapter da = new MySqlDataAdapter(MySQLClass.cmd1);
             da.Fill(dt);
