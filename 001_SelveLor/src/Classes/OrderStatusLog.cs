@@ -327,7 +327,7 @@ namespace SelveLor.Classes
                 " FROM orders AS o JOIN orderstatuslog AS olog ON o.OrderId = olog.OrderId AND olog.id > @MaxID " +
                 " WHERE orderstatus = @StatusId " +
                 (addquery == "" ? "" : " AND theaccountid IN (SELECT accountid FROM accounts WHERE " + addquery + " ) ") +
-                (addquery2 == "" ? "" : " AND " + addquery2) + " ;";
+                (addquery2 == "" ? "" : " AND (" + addquery2 + ")") + " ;";
             cmdtemp.Parameters.AddWithValue("@MaxID", MaxID);
             cmdtemp.Parameters.AddWithValue("@StatusId", StatusId);
 
