@@ -564,8 +564,8 @@ namespace SelveLor.Classes
             string OrdersDetTable = isarchived ? "archivedordersdet" : "ordersdet";
             double dtotal = 0;
 
-            MySQLClass.cmd1.CommandText = "SELECT I.orderId,I.ManualId AS 'رقم يدوي', (SELECT SUM(quantity*price) FROM ordersdet WHERE theorderid = i.orderid) AS 'قيمة الفاتورة',IF(I.orderType = 'Buy','شراء',IF(I.orderType = 'Sell','بيع',IF(I.orderType = 'Machine','ماكينة',''))) AS 'نوع الفاتورة',  " + Environment.NewLine +
-                                          " ac.AccountString AS 'اسم الحساب', DATE_FORMAT(I.orderDate,'%Y-%m-%d') AS 'تاريخ الفاتورة',IT.ItemString,IDet.Price,ABS(IDet.Quantity),getdate,(SELECT MAX(detid) FROM ordersdet WHERE theorderid = i.orderid),(SELECT COUNT(detid) FROM ordersdet WHERE theorderid = orderid AND STATUS LIKE 'G%'), " + Environment.NewLine +
+            MySQLClass.cmd1.CommandText = "SELECT I.orderId,I.ManualId AS 'رقم يدوي', (SELECT SUM(quantity*price) FROM " + OrdersDetTable + " WHERE theorderid = i.orderid) AS 'قيمة الفاتورة',IF(I.orderType = 'Buy','شراء',IF(I.orderType = 'Sell','بيع',IF(I.orderType = 'Machine','ماكينة',''))) AS 'نوع الفاتورة',  " + Environment.NewLine +
+                                          " ac.AccountString AS 'اسم الحساب', DATE_FORMAT(I.orderDate,'%Y-%m-%d') AS 'تاريخ الفاتورة',IT.ItemString,IDet.Price,ABS(IDet.Quantity),getdate,(SELECT MAX(detid) FROM " + OrdersDetTable + " WHERE theorderid = i.orderid),(SELECT COUNT(detid) FROM " + OrdersDetTable + " WHERE theorderid = orderid AND STATUS LIKE 'G%'), " + Environment.NewLine +
                                           " ac.accountid as '12',I.manualid as '13',i.ordernote as '14' " + Environment.NewLine +
                                           " FROM " + OrdersTable + " AS i JOIN accounts AS ac ON I.theAccountId=ac.AccountId " + Environment.NewLine +
                                           " JOIN " + OrdersDetTable + " AS IDet ON IDet.theorderId = I.orderId " + Environment.NewLine +
@@ -767,7 +767,7 @@ namespace SelveLor.Classes
                                           " FROM items AS it JOIN ordersdet AS idet ON it.itemid = idet.theitemid " + Environment.NewLine +
                                           " JOIN orders AS i ON i.orderid = idet.theorderid " + Environment.NewLine +
                                           " WHERE (i.ordertype = 'Sell' OR i.ordertype = 'ReturnBuy') " + Environment.NewLine +
-                                          " AND (MONTH(i.orderdate) = MONTH(DATE(?Date))) " + Environment.NewLine +
+                                          " AND (MONTH(i.orderdate) = MONTH(DATE(?Date))) AND (YEAR(i.orderdate) = YEAR(DATE(?Date))) " + Environment.NewLine +
                     " GROUP BY it.itemid,DAY(DATE(i.orderdate)) " + Environment.NewLine +
                 " ORDER BY it.itemid,i.orderdate;";
             MySQLClass.cmd3.Parameters.Clear();
@@ -882,7 +882,8 @@ namespace SelveLor.Classes
                 bool OneStepInsert = false;
                 if (!toArchive && OrderId != 0 && askWithId)
                     OneStepInsert = Style.ScreenMessages.GetPanel("تأكيد !", "ارجاع بنفس الرقم ؟", true, true, true, Global.Functions.getLangStr("Yes"), Global.Functions.getLangStr("No"), false);
-                insert(DestTable, OneStepInsert, cmd1);
+                if (!insert(DestTable, OneStepInsert, cmd1))
+                    return false;
                 cmd1.Parameters.Clear();
                 cmd1.CommandText = "DELETE FROM " + DestTableDetDet + " WHERE theOrderId = '" + id + "';";
                 cmd1.CommandText += "DELETE FROM " + DestTableDet + " WHERE OrderId = '" + id + "';";
@@ -1105,7 +1106,7 @@ namespace SelveLor.Classes
                 " JOIN itemunitequivalent AS itq ON itq.id = idet.spcol8 " + Environment.NewLine +
                 " JOIN orders AS o ON o.orderid = idet.theorderid " + Environment.NewLine +
                 " JOIN accounts AS acc ON acc.accountid = o.theaccountid " + Environment.NewLine +
-                " WHERE idet.theinvoiceid IN (" + id + ") AND (i.itemtype NOT LIKE 'a_Shoes%' OR i.itemtype NOT LIKE 'a_storePicture%') " + Environment.NewLine +
+                " WHERE idet.theinvoiceid IN (" + id + ") AND (i.itemtype NOT LIKE 'a_Shoes%' AND i.itemtype NOT LIKE 'a_storePicture%') " + Environment.NewLine +
                 " GROUP BY idet.theorderid,idet.theitemid,spcol8,idet.color,idet.price " + Environment.NewLine +
                 " ORDER BY idet.theorderid,idet.theitemid,idet.spcol8,idet.price;";
 
@@ -1157,7 +1158,7 @@ namespace SelveLor.Classes
             MySqlDataReader reader = null;
             try
             {
-                MySQLClass.cmd1.CommandText = "SELECT IFNULL(CAST(MAX(orders.manualid) AS SIGNED),0) FROM orders WHERE orders.ordertype = 'CBuy' OR orders.ordertype = 'CSell';";
+                MySQLClass.cmd1.CommandText = "SELECT IFNULL(MAX(CAST(orders.manualid AS SIGNED)),0) FROM orders WHERE orders.ordertype = 'CBuy' OR orders.ordertype = 'CSell';";
                 reader = MySQLClass.cmd1.ExecuteReader();
                 if (reader.Read())
                 {
@@ -1181,7 +1182,7 @@ namespace SelveLor.Classes
             MySqlDataReader reader = null;
             try
             {
-                MySQLClass.cmd1.CommandText = "SELECT IFNULL(CAST(MAX(orders.manualid) AS SIGNED),0) FROM orders WHERE orders.ordertype = 'CBuy';";
+                MySQLClass.cmd1.CommandText = "SELECT IFNULL(MAX(CAST(orders.manualid AS SIGNED)),0) FROM orders WHERE orders.ordertype = 'CBuy';";
                 reader = MySQLClass.cmd1.ExecuteReader();
                 if (reader.Read())
                 {
@@ -1205,7 +1206,7 @@ namespace SelveLor.Classes
             MySqlDataReader reader = null;
             try
             {
-                MySQLClass.cmd1.CommandText = "SELECT IFNULL(CAST(MAX(orders.manualid) AS SIGNED),0) FROM orders WHERE orders.ordertype = 'CSell';";
+                MySQLClass.cmd1.CommandText = "SELECT IFNULL(MAX(CAST(orders.manualid AS SIGNED)),0) FROM orders WHERE orders.ordertype = 'CSell';";
                 reader = MySQLClass.cmd1.ExecuteReader();
                 if (reader.Read())
                 {
