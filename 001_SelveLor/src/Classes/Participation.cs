@@ -56,7 +56,7 @@ namespace SelveLor.Classes
                     "'" + StartDate.ToString(GlobalVars.DateTimeFormat) + "'," +
                     "'" + EndDate.ToString(GlobalVars.DateTimeFormat) + "'," +
                     "'" + NumVisit.ToString() + "'," +
-                    "'" + Cost.ToString() + "'," +
+                    "'" + Cost.ToString(System.Globalization.CultureInfo.InvariantCulture) + "'," +
                     "?fingerprint," +
                     "'" + fingersize.ToString() + "');";
 
@@ -83,6 +83,12 @@ namespace SelveLor.Classes
             }
             catch (Exception)
             {
+                try
+                {
+                    Classes.Database.MySQLClass.cmd1.CommandText = "ROLLBACK;";
+                    Classes.Database.MySQLClass.cmd1.ExecuteNonQuery();
+                }
+                catch (Exception) { }
                 return false;
             }
         }
@@ -96,7 +102,7 @@ namespace SelveLor.Classes
                 // template are parameters; dates use GlobalVars.DateTimeFormat so both insert and
                 // update write the same layout.
                 Classes.Database.MySQLClass.cmd1.CommandText = "UPDATE participation SET PType = '" + PType.ToString() + "', AccountId = ?accountId, StartDate = '" + StartDate.ToString(GlobalVars.DateTimeFormat) + "', EndDate = '" + EndDate.ToString(GlobalVars.DateTimeFormat) +
-                    "', NumVisit ='" + NumVisit.ToString() + "', Cost ='" + Cost.ToString() + "', fingerprint = ?fingerprint,fingersize = '" + fingersize.ToString() + "'" + " WHERE PId = '" + PId.ToString() + "'; ";
+                    "', NumVisit ='" + NumVisit.ToString() + "', Cost ='" + Cost.ToString(System.Globalization.CultureInfo.InvariantCulture) + "', fingerprint = ?fingerprint,fingersize = '" + fingersize.ToString() + "'" + " WHERE PId = '" + PId.ToString() + "'; ";
 
                 Classes.Database.MySQLClass.cmd1.Parameters.Clear();
                 Classes.Database.MySQLClass.cmd1.Parameters.AddWithValue("accountId", AccountId);
