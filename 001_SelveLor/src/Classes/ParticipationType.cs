@@ -31,8 +31,8 @@ namespace SelveLor.Classes
         }
 
         /// <summary>
-        /// Numbers go in as text; PPirce.ToString() follows the current culture, so a locale that
-        /// uses a comma decimal separator sends a value MySQL may not read as intended. Id comes
+        /// Numbers go in as text; PPirce is written with the invariant culture, so MySQL always
+        /// sees a dot as the decimal separator. Id comes
         /// from LAST_INSERT_ID in the same command.
         /// </summary>
         public bool insert()
@@ -41,7 +41,7 @@ namespace SelveLor.Classes
             {
                 MySQLClass.cmd1.CommandText = " INSERT INTO participationtype (PTString,PTType,POC,PMVisit,PMonth,PPirce) " +
                   "VALUES (?PTString, '" + PTType.ToString() + "', '" + POC.ToString() + "', " +
-                  "'" + PMVisit.ToString() + "', '" + PMonth.ToString() + "', '" + PPirce.ToString() + "');";
+                  "'" + PMVisit.ToString() + "', '" + PMonth.ToString() + "', '" + PPirce.ToString(System.Globalization.CultureInfo.InvariantCulture) + "');";
                 MySQLClass.cmd1.CommandText += "SELECT LAST_INSERT_ID();";
                 MySQLClass.cmd1.Parameters.Clear();
                 MySQLClass.cmd1.Parameters.AddWithValue("?PTString", PTString);
@@ -68,7 +68,7 @@ namespace SelveLor.Classes
                                               " POC = '" + POC.ToString() + "', " +
                                               " PMVisit = '" + PMVisit.ToString() + "', " +
                                               " PMonth = '" + PMonth.ToString() + "', " +
-                                              " PPirce = '" + PPirce.ToString() + "' " +
+                                              " PPirce = '" + PPirce.ToString(System.Globalization.CultureInfo.InvariantCulture) + "' " +
                                               " WHERE Id = '" + Id.ToString() + "';";
                 MySQLClass.cmd1.Parameters.Clear();
                 MySQLClass.cmd1.Parameters.AddWithValue("?PTString", PTString);
