@@ -131,8 +131,10 @@ namespace SelveLor.Classes
             string conditions = " Where @FormName = FormName AND @CategoryID = PrivilegesCategoryID ;";
             MySQLClass.cmd1.CommandText = "SELECT * FROM  privilegesmanager "+ conditions;
             Console.WriteLine(MySQLClass.cmd1.CommandText);
-            // The reader is not closed if a read throws, which leaves the shared command busy.
+            // The reader is closed even if a read throws, so the shared command is freed.
             MySqlDataReader packet = MySQLClass.cmd1.ExecuteReader();
+            try
+            {
 
 
             while (packet.Read())
@@ -145,7 +147,11 @@ namespace SelveLor.Classes
                 compList.Add(dumComp);
 
             }
-            packet.Close();
+            }
+            finally
+            {
+                packet.Close();
+            }
             MySQLClass.cmd1.Parameters.Clear();
 
             return compList;
