@@ -47,12 +47,13 @@ namespace SelveLor.Classes.ReportsEngine
                 // fields with ids 4, 7 and 9 are passed on as "4,7,9".
                 Delete(cmd1,string.Join(",",items.Select(x=> x.ReportField.Id).ToList()),userId, customizeName);
 
+                var allInserted = true;
                 items.ForEach(temp =>
                 {
-                    Insert(cmd1, temp);
+                    if (!Insert(cmd1, temp)) allInserted = false;
                 });
 
-                return true;
+                return allInserted;
             }
             catch (Exception) { }
             return false;
@@ -170,10 +171,11 @@ namespace SelveLor.Classes.ReportsEngine
                 fields.ForEach(field =>
                 {
                     cmd1.CommandText = null;
-                    cmd1.CommandText = "SELECT * FROM " + table + " WHERE reportfieldid = ?Id AND customizename =?customizename ";
+                    cmd1.CommandText = "SELECT * FROM " + table + " WHERE reportfieldid = ?Id AND customizename =?customizename AND userid = ?userid ";
                     cmd1.Parameters.Clear();
                     cmd1.Parameters.Add(new MySqlParameter("?Id", field.Id));
                     cmd1.Parameters.Add(new MySqlParameter("?customizename", customizename));
+                    cmd1.Parameters.Add(new MySqlParameter("?userid", userId));
 
                     reader = cmd1.ExecuteReader();
                     var temp = new ReportFieldsSpecificationsForUser();
