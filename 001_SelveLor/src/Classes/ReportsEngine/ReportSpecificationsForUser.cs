@@ -65,7 +65,7 @@ namespace SelveLor.Classes.ReportsEngine
             MySQLClass.cmd1.ExecuteNonQuery();
         }
         /// <summary>
-        /// Looks up a row by report id and custom name. If no row exists it still returns an object
+        /// Looks up a row by report id, user id and custom name. If no row exists it still returns an object
         /// filled with defaults. It returns null only if an exception is thrown before the object
         /// is created, because errors are swallowed.
         /// </summary>
@@ -77,9 +77,10 @@ namespace SelveLor.Classes.ReportsEngine
             {
                 cmd1.CommandText = null;
                 cmd1.CommandText = "SELECT * FROM " + table + 
-                    " WHERE reportid = ?Id AND CustomizeName =?CustomName  ";
+                    " WHERE reportid = ?Id AND userid = ?UserId AND CustomizeName =?CustomName  ";
                 cmd1.Parameters.Clear();
                 cmd1.Parameters.Add(new MySqlParameter("?Id", reportId)); 
+                cmd1.Parameters.Add(new MySqlParameter("?UserId", userId)); 
                 cmd1.Parameters.Add(new MySqlParameter("?CustomName", customizeName)); 
 
                 DR = cmd1.ExecuteReader();
@@ -150,9 +151,7 @@ namespace SelveLor.Classes.ReportsEngine
                 // The delete matches on the userid argument, but the inserted row takes
                 // obj.UserId. The two must agree for the old row to be the one replaced.
                 Delete(cmd1, obj.Report.Id, userid, customizeName, "reportspecificationsforuser");
-                ReportSpecificationsForUser.Insert(cmd1 , obj, "reportspecificationsforuser");
-
-                return true;
+                return ReportSpecificationsForUser.Insert(cmd1 , obj, "reportspecificationsforuser");
             }
             catch (Exception error)
             {
