@@ -64,6 +64,7 @@ namespace SelveLor.Classes.ReportsEngine
             }
             catch (Exception ex)
             {
+                throw;
             }
             finally
             {
@@ -87,7 +88,7 @@ namespace SelveLor.Classes.ReportsEngine
                 else
                 {
                     cmd1.CommandText = null;
-                    cmd1.CommandText = "SELECT * FROM Reports WHERE id IN (SELECT reportsfields.reportid FROM reportsfields  WHERE " + reportKeyWord + ") ORDER BY priority LIMIT 10";
+                    cmd1.CommandText = String.Format("SELECT * FROM {0} WHERE id IN (SELECT reportsfields.reportid FROM reportsfields  WHERE {1}) ORDER BY priority LIMIT {2}", table, reportKeyWord, limit);
                 }
                 cmd1.Parameters.Clear();
 
@@ -114,6 +115,7 @@ namespace SelveLor.Classes.ReportsEngine
             }
             catch (Exception ex)
             {
+                throw;
             }
             finally
             {
@@ -152,6 +154,7 @@ namespace SelveLor.Classes.ReportsEngine
             }
             catch (Exception ex)
             {
+                throw;
             }
             finally
             {
@@ -185,9 +188,8 @@ namespace SelveLor.Classes.ReportsEngine
             }
             catch
             {
-                if (dr == null) return items;
-                dr.Close();
-                return items;
+                if (dr != null) dr.Close();
+                throw;
             }
         }
 
@@ -212,9 +214,8 @@ namespace SelveLor.Classes.ReportsEngine
             }
             catch
             {
-                if (dr == null) return items;
-                dr.Close();
-                return items;
+                if (dr != null) dr.Close();
+                throw;
             }
         }
     }
