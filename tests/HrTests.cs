@@ -861,6 +861,43 @@ namespace Enterprise.Tests
             Assert.Equal(new[] { ids[0] + "|1|1|", ids[1] + "|1|0|04-12-2023" }, ((DataTable)report.LocalReport.DataSources[0].Value).Rows.Cast<DataRow>()
                 .Where(r => ids.Contains(r[0].ToString())).Select(r => $"{r[0]}|{r[2]}|{r[3]}|{r[4]}"));
         }
+        // A day of an hours-system employee with one punch only (no leaving punch) has no hours, not
+        // hours counted from year one.
+        [Fact]
+        public void ADayWithOnePunchHasNoHoursUnderTheHoursSystem()
+        {
+            string[] ids = TwoEmployees("موظف البصمة الواحدة 1", "موظف البصمة الواحدة 2");
+            TestDb.Exec(Db, "DELETE FROM attendancesystems");
+            var hours = new SelveLor.Classes.AttendanceSystems { AttendanceString = "ساعات", AttendanceType = 1, TotalMinutes = 480 };
+            Assert.True(hours.Insert());
+            TestDb.Exec(Db, $"UPDATE employees SET AttendanceID = {hours.AttendanceID} WHERE EmployeeId = '{ids[0]}';" +
+                $"INSERT INTO attendancenotready VALUES ('{ids[0]}', '2023-12-05 09:00', 'N', 'N')");
+            DataTable results = SelveLor.Attendance.AttendanceViewResults.Results(ids[0], new DateTime(2023, 12, 5), new DateTime(2023, 12, 5));
+            Assert.Equal(new[] { "00:00|00:00", "00:00|00:00" }, results.Rows.Cast<DataRow>().Select(r => r["ساعات العمل"] + "|" + r["الإضافي"]));
+        }
+
+        // An overtime factor with a fraction is saved and changed under a culture that writes it
+        // with a comma (the user's regional settings).
+        [Fact]
+        public void AFractionalOverTimeFactorIsSavedUnderACommaCulture()
+        {
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                TestDb.Exec(Db, "DELETE FROM attendancesystems");
+                var sys = new SelveLor.Classes.AttendanceSystems { AttendanceString = "إضافي بكسر", AttendanceType = 1, TotalMinutes = 480, OverTimeFactor = 1.5 };
+                Assert.True(sys.Insert());
+                Assert.Equal(1.5, Convert.ToDouble(Scalar($"SELECT OverTimeFactor FROM attendancesystems WHERE AttendanceID = {sys.AttendanceID}")));
+                sys.OverTimeFactor = 1.25;
+                Assert.True(sys.Update());
+                Assert.Equal(1.25, Convert.ToDouble(Scalar($"SELECT OverTimeFactor FROM attendancesystems WHERE AttendanceID = {sys.AttendanceID}")));
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
         // What the HR screens refuse: hours or salaries without the account to charge them to, an
         // employee's number that another employee has or a card without its account, a vacation that ends before it starts, a
         // subscription without its member; nothing of them is saved.
