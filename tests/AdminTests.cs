@@ -246,6 +246,17 @@ namespace Enterprise.Tests
             AdminProgram.Home.TabClose(false);
         }
 
+        // The accounts are not deleted without the invoices and vouchers that name them: ticking
+        // the accounts' box of a fresh start ticks the invoices' box too.
+        [Fact]
+        public void AFreshStartWithTheAccountsDeletesTheirInvoicesToo()
+        {
+            Control screen = AdminProgram.Open("FreshVersion");
+            AdminProgram.Find<CheckBox>(screen, "chk_Accounts").Checked = true;
+            Assert.True(AdminProgram.Find<CheckBox>(screen, "chk_InvoiceMoney").Checked);
+            AdminProgram.Home.TabClose(false);
+        }
+
         [Fact]
         public void AWordIsTranslatedInTheWordsOfALanguage()
         {
