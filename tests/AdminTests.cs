@@ -274,6 +274,23 @@ namespace Enterprise.Tests
             AdminProgram.Home.TabClose(false);
         }
 
+        // The items' translations saved with the repeated names removed, and no weight asked (the
+        // items are no "b_al"): the items keep their weights (prop1).
+        [Fact]
+        public void ItemTranslationsSavedWithoutRepeatsKeepTheItemsWeights()
+        {
+            using (var con = TestDb.Open(Name))
+                TestDb.Exec(con, "REPLACE INTO items (ItemId, ItemString, ItemType, prop1) VALUES ('9101', 'صنف موزون', 'I', '2.5'), ('9102', 'صنف موزون', 'I', '4');");
+            Control screen = AdminProgram.Open("LangItemAccountEdit");
+            AdminProgram.Find<ComboBox>(screen, "cb_type").SelectedIndex = 1;
+            AdminProgram.Find<CheckBox>(screen, "chk_Rredundance").Checked = true;
+            AdminProgram.Find<TextBox>(screen, "txt_SearchStr").Text = "صنف موزون";
+            AdminProgram.AnsweringOk(() => Screens.Click(AdminProgram.Find<Control>(screen, "btn_Save")));
+
+            Assert.Equal("2.5,4", TestDb.Scalar(Name, "SELECT GROUP_CONCAT(prop1 ORDER BY ItemId) FROM items WHERE ItemId IN ('9101', '9102')"));
+            AdminProgram.Home.TabClose(false);
+        }
+
         [Fact]
         public void AccountsAreImportedFromAnExcelFileWithTheirOpeningBalances()
         {
