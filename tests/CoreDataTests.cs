@@ -164,5 +164,24 @@ namespace Enterprise.Tests
             Assert.Equal(4 * 7, second.totalCost);
             Assert.Equal("0.000000,1.000000", TestDb.Scalar(CoreDatabase.Name, $"SELECT GROUP_CONCAT(quantity ORDER BY id) FROM costlinking WHERE theitemid = '{item}' AND invtype = 'Buy'"));
         }
+
+        // Two lines of one item on a sale: the second goes on from what the first left of each
+        // purchase, not from the same stock again.
+        [Fact]
+        public async System.Threading.Tasks.Task TwoLinesOfOneItemOnASaleTakeTheirCostInTurn()
+        {
+            string supplier = CoreDatabase.NewAccount("7", "مورد السطرين"), customer = CoreDatabase.NewAccount("6", "زبون السطرين");
+            string item = CoreDatabase.NewItem("fifo-2", "صنف السطرين");
+            foreach (double price in new[] { 5.0, 7.0 })
+                Assert.True((await CostLinkingHelper.DoCostLinking(CoreDatabase.Invoice("Buy", supplier, (item, 10, price)), MySQLClass.cmd1)).Success);
+
+            var sale = await CostLinkingHelper.DoCostLinking(CoreDatabase.Invoice("Sell", customer, (item, 6, 9), (item, 6, 9)), MySQLClass.cmd1);
+            Assert.Equal(6 * 5 + 4 * 5 + 2 * 7, sale.totalCost);
+            Assert.Equal("0.000000,8.000000", TestDb.Scalar(CoreDatabase.Name, $"SELECT GROUP_CONCAT(quantity ORDER BY id) FROM costlinking WHERE theitemid = '{item}' AND invtype = 'Buy'"));
+
+            // Two lines of it returned to the supplier: the second, too, goes on from what the first took back.
+            Assert.True((await CostLinkingHelper.DoCostLinking(CoreDatabase.Invoice("ReturnBuy", supplier, (item, -3, 7), (item, -3, 7)), MySQLClass.cmd1)).Success);
+            Assert.Equal("6.000000", TestDb.Scalar(CoreDatabase.Name, $"SELECT CONCAT(used) FROM costlinking WHERE theitemid = '{item}' AND invtype = 'Buy' ORDER BY id DESC LIMIT 1"));
+        }
     }
 }
