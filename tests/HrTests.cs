@@ -724,6 +724,18 @@ namespace Enterprise.Tests
             Assert.Equal(40.0, Convert.ToDouble(GridRows(screen).Single(r => r["رقم الموظف"].ToString() == ids[0])["النتيجة"]));
         }
 
+        // The month's evaluation lists an employee whose only result is of another month, with 0.
+        [Fact]
+        public void EvaluationListsAnEmployeeWithAResultOfAnotherMonthOnly()
+        {
+            string[] ids = TwoEmployees("موظف شهر آخر 1", "موظف شهر آخر 2");
+            Assert.True(new SelveLor.Classes.EmployeesEvaluationResults { EmpID = ids[1], month = 9, Result = 70, Pos = "", Neg = "" }.insert());
+            Control screen = Screens.Open("EmployeesEvaluationDetails");
+            Screens.Find<ComboBox>(screen, "cmb_Month").SelectedIndex = 9;
+            Assert.Equal(ids.Select(id => id + "|0").OrderBy(r => r), GridRows(screen).Where(r => ids.Contains(r["رقم الموظف"].ToString()))
+                .Select(r => r["رقم الموظف"] + "|" + r["النتيجة"]).OrderBy(r => r));
+        }
+
         // The evaluation report: the month's results of the employees, best first; their marks on
         // one criterion; and with an end month their average over the months.
         [Fact]
