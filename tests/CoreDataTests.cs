@@ -183,5 +183,22 @@ namespace Enterprise.Tests
             Assert.True((await CostLinkingHelper.DoCostLinking(CoreDatabase.Invoice("ReturnBuy", supplier, (item, -3, 7), (item, -3, 7)), MySQLClass.cmd1)).Success);
             Assert.Equal("6.000000", TestDb.Scalar(CoreDatabase.Name, $"SELECT CONCAT(used) FROM costlinking WHERE theitemid = '{item}' AND invtype = 'Buy' ORDER BY id DESC LIMIT 1"));
         }
+
+        // The month's sales report by item: an item sold on two days at two prices is valued at
+        // each day's price, its price column the month's average.
+        [Fact]
+        public void MonthReportValuesEachDayAtItsOwnPrice()
+        {
+            Privileges.fillPrivilegesTable(UserParameter.CurrentUser.theCategoryId);
+            string customer = CoreDatabase.NewAccount("6", "زبون الشهر");
+            string item = CoreDatabase.NewItem("month-1", "صنف الشهر");
+            foreach (var (day, price) in new[] { (5, 2.0), (6, 4.0) })
+                TestDb.Exec(CoreDatabase.Name, $"UPDATE invoices SET InvoiceDate = '2019-03-0{day}' WHERE InvoiceId = {CoreDatabase.Invoice("Sell", customer, (item, 10, price)).InvoiceId}");
+            var dt = new System.Data.DataTable();
+            for (int i = 1; i <= 37; i++) dt.Columns.Add("C" + i);
+            Invoices.Month_Report(dt, "2019-03-01", "2019-03-31", "", "");
+            System.Data.DataRow row = dt.Rows.Cast<System.Data.DataRow>().Single(r => r[0].ToString() == "صنف الشهر");
+            Assert.Equal("20|3.0|60.0", row[32] + "|" + row[33] + "|" + row[34]);
+        }
     }
 }
