@@ -625,6 +625,22 @@ namespace Enterprise.Tests
             Assert.Equal(0, dgv.Rows.Count);
             AdminProgram.Home.TabClose(false);
         }
+        // The notes credited to an employee are counted under his own number.
+        [Fact]
+        public void TheNotesOfAnEmployeeAreCountedUnderHisNumber()
+        {
+            string customer = CoreDatabase.NewAccount("6", "زبون الملاحظات");
+            Exec("INSERT INTO employees (EmployeeId, EmployeeString) VALUES ('nts-e1', 'موظف الملاحظات');" +
+                $"INSERT INTO notes (NoteId, NoteTitle, NoteDate1) VALUES (9500, '{customer}', NOW()), (9501, '{customer}', NOW());");
+            foreach (string note in new[] { "9500", "9501" })
+                Assert.True(new InvoiceEmployee { theEmpID = "nts-e1", NoteId = note, Points = 1 }.insert());
+            Control screen = AdminProgram.Open("InvoicesEmployees");
+            Find<ComboBox>(screen, "cmb_Kind").SelectedIndex = 1;
+            Screens.Click(Find<Control>(screen, "btn_Show"));
+            Assert.Equal(new[] { "nts-e1|2" }, Find<DataGridView>(screen, "dgv").Rows.Cast<DataGridViewRow>()
+                .Where(r => r.Cells[1].Value.ToString() == "موظف الملاحظات").Select(r => r.Cells[0].Value + "|" + r.Cells[3].Value).ToArray());
+            AdminProgram.Home.TabClose(false);
+        }
             // Two ready orders of a customer are given to a car for a day from the free orders, one is taken off again; the
         // list of the day's cars shows the other with its car.
         [Fact]
