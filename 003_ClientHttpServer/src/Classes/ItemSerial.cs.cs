@@ -252,7 +252,6 @@ namespace ClientHttpServer.Classes
             {
 
             }
-            Database.MySQLClass.cmd1.ExecuteNonQuery();
             return false;
         }
 
