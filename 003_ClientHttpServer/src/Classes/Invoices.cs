@@ -391,8 +391,7 @@ namespace ClientHttpServer.Classes
             try
             {
                 cmd1.CommandText = "START TRANSACTION;";
-                // The START TRANSACTION text is overwritten before any execute, so only the COMMIT
-                // below runs; header and detail rows are not wrapped in one transaction here.
+                cmd1.ExecuteNonQuery();
                 cmd1.CommandText = " INSERT INTO " + Table +
                     " (InvoiceDate, InvoiceNote, invoiceType, theAccountId,ManualId,GetDate,MaintenanceId,ResourceId,totValue,TaxId,DiscountValue, DiscountId, theProjectId,ImagesCount) " +
                     "VALUES  (?InvoiceDate, ?InvoiceNote,?invoiceType, ?theAccountId,?ManualId,?GetDate,?MaintenanceId,?ResourceId,?totValue,?TaxId,?DiscountValue, ?DiscountId, ?theProjectId,?ImagesCount );";
@@ -419,8 +418,6 @@ namespace ClientHttpServer.Classes
                 // rows are written because each row carries it.
                 cmd1.CommandText += "SELECT LAST_INSERT_ID();";
                 InvoiceId = Convert.ToInt64(cmd1.ExecuteScalar());
-                cmd1.CommandText = "COMMIT;";
-                cmd1.ExecuteNonQuery();
                 // Detail rows are numbered from 1 in list order, so DetId reflects position, not
                 // any id the caller supplied.
                 int i = 1;
@@ -430,6 +427,8 @@ namespace ClientHttpServer.Classes
                     ele.DetId = i++;
                     ele.insert(cmd1, Table1);
                 }
+                cmd1.CommandText = "COMMIT;";
+                cmd1.ExecuteNonQuery();
                 return (true);
             }
             catch (MySqlException)
@@ -449,6 +448,7 @@ namespace ClientHttpServer.Classes
                     catch { }
                 }
                 catch { }
+                try { cmd1.CommandText = "ROLLBACK;"; cmd1.ExecuteNonQuery(); } catch { }
             }
             return (false);
         }
@@ -461,6 +461,8 @@ namespace ClientHttpServer.Classes
         {
             try
             {
+                cmd1.CommandText = "START TRANSACTION;";
+                cmd1.ExecuteNonQuery();
                 cmd1.CommandText = " UPDATE " + Table +
                                    " SET " +
                               " InvoiceDate = ?InvoiceDate, " +
@@ -510,6 +512,8 @@ namespace ClientHttpServer.Classes
                     ele.DetId = i++;
                     ele.insert(cmd1, Table1);
                 }
+                cmd1.CommandText = "COMMIT;";
+                cmd1.ExecuteNonQuery();
                 return (true);
             }
             catch (MySqlException)
@@ -529,6 +533,7 @@ namespace ClientHttpServer.Classes
                     catch { }
                 }
                 catch { }
+                try { cmd1.CommandText = "ROLLBACK;"; cmd1.ExecuteNonQuery(); } catch { }
             }
             return (false);
         }
