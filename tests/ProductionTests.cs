@@ -189,6 +189,24 @@ namespace Enterprise.Tests
             return invoice;
         }
 
+        // A sale of 2 pens from the second store, edited: its cost is linked again to the second store's purchase, and store
+        // 1's purchase stays unused.
+        [Fact]
+        public void AnEditedSaleOfTheSecondStoreTakesItsCostFromThatStore()
+        {
+            var t = Stores2("ste");
+            var buy = new Invoices { invoiceType = "Buy", theAccountId = CoreDatabase.NewAccount("7", "مورد المخزن الثاني"), totValue = 30 };
+            buy.InvoiceDetailList.Add(new InvoicesDet { theItemId = t.pen, Quantity = 10, Price = 3, StoreId = (int)t.store });
+            Assert.True(buy.insert());
+            var sell = new Invoices { invoiceType = "Sell", theAccountId = CoreDatabase.NewAccount("6", "زبون المخزن الثاني"), totValue = 18 };
+            sell.InvoiceDetailList.Add(new InvoicesDet { theItemId = t.pen, Quantity = -2, Price = 9, StoreId = (int)t.store });
+            sell.InsertInvoice(SelveLor.Global.Enums.FormType._ADD, storeId: (int)t.store);
+            sell.InsertInvoice(SelveLor.Global.Enums.FormType._EDIT, storeId: (int)t.store);
+            Assert.Equal(buy.InvoiceId.ToString(), Convert.ToString(Scalar($"SELECT GROUP_CONCAT(relatedInvoiceId) FROM costsdet WHERE theInvoiceId = {sell.InvoiceId}")));
+            Assert.Equal(2.0, Number($"SELECT Used FROM invoicesdet WHERE theInvoiceId = {buy.InvoiceId}"));
+            Assert.Equal(0.0, Number($"SELECT SUM(Used) FROM invoicesdet WHERE theItemId = '{t.pen}' AND StoreId = 1 AND Quantity > 0"));
+        }
+
         static string[] Serials(Control screen)
         {
             Click(screen, "btn_Show");
