@@ -436,6 +436,22 @@ namespace Enterprise.Tests
             Assert.Equal("0.00", Find<TextBox>(screen, "txt_Profit").Text);
             AdminProgram.Home.TabClose(false);
         }
+        // The earnings of the sales give the profit's share of a sale of 1,500: of its linked cost of 900, 66.7%; costed at
+        // its item's cost of 1,200 (cost system STN), 25%.
+        [Fact]
+        public void TheEarningsOfASaleOf1500GiveItsProfitsShare()
+        {
+            string customer = CoreDatabase.NewAccount("6", "زبون نسبة الربح");
+            CoreDatabase.NewItem("share-desk", "مكتب النسبة");
+            Invoices sale = CoreDatabase.Invoice("Sell", customer, ("share-desk", 1, 1500));
+            Exec($"UPDATE items SET ItemCost = 1200 WHERE ItemId = 'share-desk'; DELETE FROM costsdet WHERE theInvoiceId = {sale.InvoiceId};" +
+                $"INSERT INTO costsdet (theInvoiceId, Quantity, Cost, Price, theItemId) VALUES ({sale.InvoiceId}, 1, 900, 1500, 'share-desk');");
+            string Share() => Invoices.allSellInvoicesBetween(DateTime.Today, DateTime.Today, "Account", customer).Rows[0]["نسبة الربح"].ToString();
+            Assert.Equal("66.7%", Share());
+            SelveLor.Classes.Database.GlobalVars.STN = true;
+            try { Assert.Equal("25.0%", Share()); }
+            finally { SelveLor.Classes.Database.GlobalVars.STN = false; }
+        }
             // The tax of March 2015: a sale of 110 holds 10 of tax at 10%; of two free purchases of 55 (5 of tax each) one is
         // ticked and saved as counted in March, so 5 is due. In April the counted purchase is no longer offered; unticked in
         // March, it is free again.
