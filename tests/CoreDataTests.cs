@@ -200,5 +200,20 @@ namespace Enterprise.Tests
             System.Data.DataRow row = dt.Rows.Cast<System.Data.DataRow>().Single(r => r[0].ToString() == "صنف الشهر");
             Assert.Equal("20|3.0|60.0", row[32] + "|" + row[33] + "|" + row[34]);
         }
+
+        // A purchase returned to its supplier, its lines' stores kept apart: it takes its cost from that supplier's purchase
+        // (at 3), not from another supplier's older one (at 2).
+        [Fact]
+        public void AReturnedPurchaseTakesItsCostFromItsSuppliersPurchase()
+        {
+            string other = CoreDatabase.NewAccount("7", "مورد آخر"), supplier = CoreDatabase.NewAccount("7", "مورد المرتجع");
+            string item = CoreDatabase.NewItem("ret-1", "صنف المرتجع");
+            CoreDatabase.Invoice("Buy", other, (item, 5, 2));
+            Invoices own = CoreDatabase.Invoice("Buy", supplier, (item, 5, 3)), returned = CoreDatabase.Invoice("ReturnBuy", supplier, (item, -2, 3));
+            var costs = CostsDet.costsdetsFromInvoice(returned, MySQLClass.cmd1);
+            var stores = new System.Collections.Generic.Dictionary<int, Tuple<double, double>> { { 1, Tuple.Create(0.0, 0.0) } };
+            Assert.Equal(6, Invoices.putConnectionOnTest(stores, costs, returned, 1, MySQLClass.cmd1));
+            Assert.Equal(own.InvoiceId, costs.Single().relatedInvoiceId);
+        }
     }
 }
