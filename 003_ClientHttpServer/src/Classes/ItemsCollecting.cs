@@ -178,14 +178,14 @@ namespace ClientHttpServer.Classes
             return itemsCol;
         }
         /// <summary>
-        /// Selects itg.Id, which the CREATE statement above does not define. Column aliases are
+        /// One row per bundle (its RefItemId, as the table has no Id column). Column aliases are
         /// Arabic display headers used by the caller.
         /// </summary>
         public static DataTable AllItems()
         {
-            MySQLClass.cmd1.CommandText = " SELECT DISTINCT itg.Id as 'الرقم',it.itemstring AS 'اسم الصنف'" +
+            MySQLClass.cmd1.CommandText = " SELECT DISTINCT itg.RefItemId as 'الرقم',it.itemstring AS 'اسم الصنف'" +
                 " FROM itemscollecting AS itg JOIN items AS it ON it.itemid = itg.RefItemId " +
-                " ORDER BY itg.Id;";
+                " ORDER BY itg.RefItemId;";
             DataTable dt = new DataTable();
             MySql.Data.MySqlClient.MySqlDataAdapter DA = new MySql.Data.MySqlClient.MySqlDataAdapter(MySQLClass.cmd1);
             DA.Fill(dt);
