@@ -928,5 +928,48 @@ namespace Enterprise.Tests
             }
             finally { SelveLor.Classes.Database.SystemOptions.StoreOneOption("Item-Prop", "N"); }
         }
+
+        // An item's units: one typed with a fraction on a machine whose numbers use a comma keeps
+        // its fraction, and the units' barcode search finds the item by a part of its own barcode.
+        [Fact]
+        public void ItemUnitsKeepTheirFractionAndAreFoundByTheItemsBarcode()
+        {
+            Assert.True(new Items { ItemId = "09500001", ItemString = "زيت بالوحدات", ItemParent = "0", ItemType = "a_store", Barcode = "7788990", ItemDefStore = 1, isActive = 'Y' }.insert());
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try { new ItemUnitEquivalent { ItemUnit = "نصف كرتونة", Quantity = 2.5, theItemId = "09500001" }.insert(); }
+            finally { System.Threading.Thread.CurrentThread.CurrentCulture = culture; }
+            Assert.Equal("2.5", Scalar("SELECT Quantity + 0 FROM itemunitequivalent WHERE theItemId = '09500001'"));
+            Assert.Contains("09500001", ItemUnitEquivalent.BarcodeSearcher("88990", 10, false).Rows.Cast<System.Data.DataRow>().Select(r => r[0].ToString()));
+        }
+
+        // The items search with quantities lists an item that is one of few matches.
+        [Fact]
+        public void QuantitySearchListsAFewMatches()
+        {
+            Item("09510001", "مسطرة الكميات", "0");
+            Assert.Equal(new[] { "09510001" }, Items.itemsSearcher("مسطرة الكميات", 50, true).Rows.Cast<System.Data.DataRow>().Select(r => r[0].ToString()));
+        }
+
+        // An item's sizes are those of all its lines, also of the lines after one that has no size.
+        [Fact]
+        public void SizesOfAllLinesAreListedAfterALineWithoutASize()
+        {
+            Item("09520001", "حذاء المقاسات", "0");
+            TestDb.Exec(Name, "INSERT INTO invoicesdet (theInvoiceId, theItemId, tSize) VALUES (9520, '09520001', NULL), (9520, '09520001', '40,41');");
+            Assert.Equal(new[] { "40", "41" }, Items.getSizes("09520001"));
+        }
+
+        // The lists of the gathered and the collected items show each bundle once, by its number.
+        [Fact]
+        public void GatheredAndCollectedBundlesAreListed()
+        {
+            Item("09530001", "علبة أقلام", "0");
+            Item("09530002", "قلم العلبة", "0");
+            Assert.True(new ItemsGathering { theItemId = "09530002", Quantity = 12, RefItemId = "09530001" }.insert());
+            Assert.True(new ItemsCollecting { theItemId = "09530002", Quantity = 6, RefItemId = "09530001" }.insert());
+            Assert.Contains("09530001", ItemsGathering.AllItems().Rows.Cast<System.Data.DataRow>().Select(r => r[0].ToString()));
+            Assert.Contains("09530001", ItemsCollecting.AllItems().Rows.Cast<System.Data.DataRow>().Select(r => r[0].ToString()));
+        }
     }
 }

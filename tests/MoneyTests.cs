@@ -452,5 +452,19 @@ namespace Enterprise.Tests
             }
             finally { SelveLor.Classes.Database.SystemOptions.StoreOneOption("Dress-Account-Searcher", "N"); }
         }
+
+        // Two readings of one resource for one project on one day make one line of the resources'
+        // report, with their consumption and cost added up.
+        [Fact]
+        public void KasiaReportAddsUpTheReadingsOfADay()
+        {
+            using (var con = TestDb.Open(MoneyDatabase.Name))
+                TestDb.Exec(con, "INSERT INTO resources (ResourceId, ResourceString, ResourceType) VALUES (9601, 'عداد التقرير', 'Kasia');" +
+                    "INSERT INTO projects (ProjectId, ProjectString) VALUES (9601, 'مشروع العداد');" +
+                    "INSERT INTO invoices (InvoiceId, InvoiceDate) VALUES (9601, '2031-05-05 08:00:00'), (9602, '2031-05-05 18:00:00');" +
+                    "INSERT INTO kasia (rscid, PrevRead, CurrRead, Price, InvId, PrjId) VALUES (9601, 100, 130, 2, '9601', 9601), (9601, 130, 150, 2, '9602', 9601);");
+            var report = Kasia.ReportKasia("2031-05-05", "2031-05-05", "9601");
+            Assert.Equal("50 100", string.Join("|", report.Rows.Cast<System.Data.DataRow>().Select(r => Convert.ToDouble(r["C5"]) + " " + Convert.ToDouble(r["C7"]))));
+        }
     }
 }
