@@ -64,9 +64,6 @@ namespace SelveLor.Classes
             }
             catch (MySqlException)
             {
-                // Re-runs the failed batch. A second failure escapes the catch instead of
-                // returning false.
-                MySQLClass.cmd1.ExecuteNonQuery();
                 return false;
             }
         }
@@ -97,7 +94,6 @@ namespace SelveLor.Classes
             }
             catch (MySqlException)
             {
-                MySQLClass.cmd1.ExecuteNonQuery();
                 return false;
             }
         }
@@ -120,7 +116,6 @@ namespace SelveLor.Classes
             }
             catch (MySqlException)
             {
-                MySQLClass.cmd1.ExecuteNonQuery();
                 return false;
             }
         }
