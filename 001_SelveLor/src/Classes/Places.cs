@@ -51,9 +51,6 @@ namespace SelveLor.Classes
             }
             catch (MySqlException)
             {
-                // On failure this re-runs the same command text and parameters. A second
-                // MySqlException here leaves the method uncaught instead of returning false.
-                MySQLClass.cmd1.ExecuteNonQuery();
                 return false;
             }
         }
@@ -78,7 +75,6 @@ namespace SelveLor.Classes
             }
             catch (MySqlException)
             {
-                MySQLClass.cmd1.ExecuteNonQuery();
                 return false;
             }
         }
