@@ -176,7 +176,6 @@ namespace SelveLor.Classes
             }
             catch (MySql.Data.MySqlClient.MySqlException )
             {
-                Classes.Database.MySQLClass.cmd1.ExecuteNonQuery();
             }
             return result;
         }
@@ -217,7 +216,6 @@ namespace SelveLor.Classes
             }
             catch (MySql.Data.MySqlClient.MySqlException )
             {
-                Classes.Database.MySQLClass.cmd1.ExecuteNonQuery();
             }
             return result;
         }
@@ -237,7 +235,6 @@ namespace SelveLor.Classes
             }
             catch (MySql.Data.MySqlClient.MySqlException )
             {
-                Classes.Database.MySQLClass.cmd1.ExecuteNonQuery();
             }
             return result;
         }
