@@ -49,9 +49,6 @@ namespace SelveLor.Classes
                 return true;
             }
             catch (MySqlException) { }
-            // This runs only after a MySqlException, re-executing whatever CommandText holds at
-            // that point.
-            cmd1.ExecuteNonQuery();
             return false;
         }
 
@@ -73,7 +70,6 @@ namespace SelveLor.Classes
                 return true;
             }
             catch (MySqlException) { }
-            cmd1.ExecuteNonQuery();
             return false;
         }
 
@@ -93,7 +89,6 @@ namespace SelveLor.Classes
                 return true;
             }
             catch (MySqlException) { }
-            cmd1.ExecuteNonQuery();
             return false;
         }
 
