@@ -190,7 +190,6 @@ namespace ClientHttpServer.Classes
             {
 
             }
-            MySQLClass.cmd1.ExecuteNonQuery();
             return false;
         }
 
@@ -215,7 +214,6 @@ namespace ClientHttpServer.Classes
             {
 
             }
-            MySQLClass.cmd1.ExecuteNonQuery();
             return false;
         }
 
@@ -239,7 +237,6 @@ namespace ClientHttpServer.Classes
             {
 
             }
-            MySQLClass.cmd1.ExecuteNonQuery();
             return false;
         }
 
