@@ -487,6 +487,48 @@ namespace Enterprise.Tests
             Assert.Equal("0", Text($"SELECT MaintenanceId FROM invoices WHERE InvoiceId = {invoice}"));
         }
 
+        // Two item orders with two companies, the second saved after the first: the orders' list
+        // finds the first by its company, though its log row is not the newest.
+        [Fact]
+        public void ItemMaintenanceOrderIsFoundByItsCompany()
+        {
+            string item = CoreDatabase.NewItem("77002", "شاشة الصيانة");
+            long[] ids = new[] { "شركة الأرز", "شركة الزيتون" }.Select((company, i) =>
+            {
+                Control card = Screens.Open("MaintenanceForm");
+                Screens.Find<TextBox>(card, "txt_ItemId").Text = "شاشة الصيانة";
+                Screens.Find<Label>(card, "lbl_ItemId").Text = item;
+                Screens.Find<Label>(card, "lbl_AccId").Text = CoreDatabase.NewAccount("6", "زبون الشاشة " + i);
+                Screens.Find<TextBox>(card, "txt_Company").Text = company;
+                Screens.Click(Screens.Find<Control>(card, "btn_Save"));
+                return Scalar("SELECT MAX(MaintenanceId) FROM maintenancenew");
+            }).ToArray();
+            Assert.Equal(new[] { ids[0].ToString() }, Column(Screens.Open("MaintenanceAllFormشركة الأرز"), "MaintenanceId"));
+        }
+
+        // Two car orders with two companies, the second saved after the first: the open orders'
+        // list finds the first by its company, though its log row is not the newest.
+        [Fact]
+        public void CarMaintenanceIsFoundByItsCompany()
+        {
+            for (int i = 0; i < 2; i++)
+            {
+                string company = i == 0 ? "كراج الأرز" : "كراج الزيتون";
+                Control card = Screens.Open("MaintenanceCar");
+                Screens.Find<Label>(card, "lbl_AccId").Text = CoreDatabase.NewAccount("6", "زبون الكراج " + i);
+                Screens.Find<TextBox>(card, "txt_CarId").Text = "سيارة الكراج " + i;
+                Screens.Find<Label>(card, "lbl_CarId").Text = NewResource("سيارة الكراج " + i);
+                Screens.Find<TextBox>(card, "txt_Company").Text = company;
+                Screens.Click(Screens.Find<Control>(card, "btn_Save"));
+            }
+            Control list = Screens.Open("MaintenanceAllCar");
+            Screens.Find<TextBox>(list, "txt_SerialString").Text = "كراج الأرز";
+            var state = Screens.Find<ComboBox>(list, "comboBox1");
+            state.SelectedIndex = 1;
+            state.SelectedIndex = 0;
+            Assert.Equal(new[] { "زبون الكراج 0" }, Column(list, "اسم الزبون"));
+        }
+
         // A machine's maintenance is refused without its machine; saved, a worker's hours are
         // added to it (refused while they end before they start); the maintenances' list shows it
         // and opens it with its worker.
