@@ -146,6 +146,27 @@ namespace Enterprise.Tests
             Assert.Equal(-85, Accounts.TotalMoney(box));
         }
 
+        // With the costs kept by store (STN), a purchase's entry moves each item's share to its
+        // group's buy account; a group with no buy account leaves the share on the store's line,
+        // so the entry still balances.
+        [Fact]
+        public void StoreCostPurchaseEntryBalancesWhenTheGroupHasNoBuyAccount()
+        {
+            string supplier = CoreDatabase.NewAccount("7", "مورد المجموعة");
+            Assert.True(new Items { ItemId = "stn-1", ItemString = "صنف المجموعة", ItemType = "a_store", ItemParent = "stn-group" }.insert());
+            TestDb.Exec(CoreDatabase.Name, "INSERT INTO itemsmoneyaccounts (ItemId, BDefAccount, SDefAccount) VALUES ('stn-group', '', '4001')");
+            string was = GlobalVars.FIFO24 ? "FIFO24" : GlobalVars.FIFO ? "FIFO" : GlobalVars.LIFO ? "LIFO" : "STN";
+            Functions.ChangeSystemCost("STN");
+            try
+            {
+                Invoices buy = CoreDatabase.Invoice("Buy", supplier, ("stn-1", 2, 10));
+                var entry = new Money();
+                Money.putMoneyData(entry, buy, MySQLClass.cmd1, buy.totValue);
+                Assert.Equal(entry.MoneyDetailList.Sum(d => d.MoneyNeg), entry.MoneyDetailList.Sum(d => d.MoneyPos), 2);
+            }
+            finally { Functions.ChangeSystemCost(was); }
+        }
+
         // FIFO: a sale takes its cost from the oldest closed purchases first, and a later sale
         // goes on from what the earlier one left of each purchase.
         [Fact]
