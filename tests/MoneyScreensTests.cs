@@ -487,10 +487,10 @@ namespace Enterprise.Tests
             Assert.Equal("0", Text($"SELECT MaintenanceId FROM invoices WHERE InvoiceId = {invoice}"));
         }
 
-        // Two item orders with two companies, the second saved after the first: the orders' list
-        // finds the first by its company, though its log row is not the newest.
+        // Two item orders and two car orders with two companies, the second saved after the first: the orders' lists find
+        // the first by its company, though its log row is not the newest.
         [Fact]
-        public void ItemMaintenanceOrderIsFoundByItsCompany()
+        public void MaintenanceOrdersAreFoundByTheirCompany()
         {
             string item = CoreDatabase.NewItem("77002", "شاشة الصيانة");
             long[] ids = new[] { "شركة الأرز", "شركة الزيتون" }.Select((company, i) =>
@@ -504,13 +504,7 @@ namespace Enterprise.Tests
                 return Scalar("SELECT MAX(MaintenanceId) FROM maintenancenew");
             }).ToArray();
             Assert.Equal(new[] { ids[0].ToString() }, Column(Screens.Open("MaintenanceAllFormشركة الأرز"), "MaintenanceId"));
-        }
 
-        // Two car orders with two companies, the second saved after the first: the open orders'
-        // list finds the first by its company, though its log row is not the newest.
-        [Fact]
-        public void CarMaintenanceIsFoundByItsCompany()
-        {
             for (int i = 0; i < 2; i++)
             {
                 string company = i == 0 ? "كراج الأرز" : "كراج الزيتون";
@@ -527,6 +521,25 @@ namespace Enterprise.Tests
             state.SelectedIndex = 1;
             state.SelectedIndex = 0;
             Assert.Equal(new[] { "زبون الكراج 0" }, Column(list, "اسم الزبون"));
+        }
+
+        // The lessons' statement of a group of students, zero balances left out: a student whose
+        // balance is zero, though not on his entries' first lines, is left out, and the student
+        // after him still shows his lessons.
+        [Fact]
+        public void LessonsStatementWithoutZeroBalancesShowsTheNextStudentsLessons()
+        {
+            string group = CoreDatabase.NewAccount("6", "طلاب الكشف");
+            string paid = CoreDatabase.NewAccount(group, "أ طالب مسدد"), owing = CoreDatabase.NewAccount(group, "ب طالب مدين");
+            foreach (var (student, lessons) in new[] { (paid, "3"), (owing, "5") })
+            {
+                var money = new Money { MoneyType = "ByHand", MoneyString = "دروس", MoneyHand = lessons, MoneyDate = DateTime.Now };
+                money.MoneyDetailList.AddRange(new[] { CoreDatabase.Line(student, 100, 0), CoreDatabase.Line("1001", 0, 100) });
+                Assert.True(money.Insert());
+            }
+            Entry("ByHand", "تسديد الدروس", CoreDatabase.Line("1001", 100, 0), CoreDatabase.Line(paid, 0, 100));
+            var rows = Money.RetreiveDTLessons(group, "", "", true).Rows.Cast<DataRow>();
+            Assert.Equal(new[] { "ب طالب مدين|5" }, rows.Select(r => r["C1"] + "|" + r["C3"]));
         }
 
         // A machine's maintenance is refused without its machine; saved, a worker's hours are
