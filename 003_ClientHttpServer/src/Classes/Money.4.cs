@@ -99,6 +99,8 @@ namespace ClientHttpServer.Classes
             // The loop is a state machine over the ordered rows. CurrRow means the current reader
             // row continues the invoice whose header was already written. CurrRow2 means that
             // header was a Sell invoice written as one summary row.
+            try
+            {
             while (dr.Read())
             {
                 D1s = "";
@@ -583,6 +585,11 @@ namespace ClientHttpServer.Classes
                         }
                     }
                 }
+            }
+            }
+            finally
+            {
+                dr.Close();
             }
             // The reader on the shared command must be closed before cmd1 is used again.
             dr.Close();
