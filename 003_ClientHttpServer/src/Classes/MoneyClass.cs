@@ -76,6 +76,8 @@ namespace ClientHttpServer.Classes
             long theChecfId2 = 0;
             bool isIn = false, CloseFor = false;
             string belongToInv = "", theIName2 = "", theINazeka = "", itIN1 = "", itIN2 = "", lastInvRef = "", itIN4 = "";
+            try
+            {
             while (dr.Read())
             {
                 y = "";
@@ -365,6 +367,11 @@ namespace ClientHttpServer.Classes
                                 l[0].ToString("0.0"), l[1].ToString("0.0"), TotalFormat(l[0] - l[1], "0.0"));
                     }
                 }             
+            }
+            }
+            finally
+            {
+                dr.Close();
             }
             // The last account gets no account change after it, so its closing row is written
             // here.
