@@ -102,6 +102,8 @@ namespace ClientHttpServer.Classes
             // The Shoes branches read ahead to merge size rows. The row that ends a group is
             // already loaded when they stop, so rowPending makes the next pass use it without
             // calling Read again. Otherwise that row would be skipped.
+            try
+            {
             while (rowPending || reader.Read())
             {
                 rowPending = false;
@@ -286,7 +288,7 @@ namespace ClientHttpServer.Classes
                                         // marked pending.
                                         while (reader.Read())
                                         {
-                                            if (reader.GetValue<string>(0) == prevItemId && attr1.Equals(reader.GetValue<string>(18) + Ops.Color + Ops.tSize + reader.GetValue<string>(reader.GetOrdinal("tqnts"))))
+                                            if (reader.GetValue<string>(0) == prevItemId && attr1.Equals(reader.GetValue<string>(18) + reader.GetValue<string>(reader.GetOrdinal("color")) + reader.GetValue<string>(reader.GetOrdinal("tsize")) + reader.GetValue<string>(reader.GetOrdinal("tqnts"))))
                                             {
                                                 TotQnt += Math.Abs(reader.GetDouble(10));
                                                 itemunits = itemunits + Math.Abs(reader.GetDouble(10)) + "-" + reader.GetValue<string>(reader.GetOrdinal("size")) + "      ";
@@ -495,7 +497,7 @@ namespace ClientHttpServer.Classes
                                         var atEnd = false;
                                         while (reader.Read())
                                         {
-                                            if (reader.GetValue<string>(0) == prevItemId && attr1.Equals(reader.GetValue<string>(18) + Ops.Color + Ops.tSize + reader.GetValue<string>(reader.GetOrdinal("tqnts"))))
+                                            if (reader.GetValue<string>(0) == prevItemId && attr1.Equals(reader.GetValue<string>(18) + reader.GetValue<string>(reader.GetOrdinal("color")) + reader.GetValue<string>(reader.GetOrdinal("tsize")) + reader.GetValue<string>(reader.GetOrdinal("tqnts"))))
                                             {
                                                 TotQnt += Math.Abs(reader.GetDouble(10));
                                                 itemunits = itemunits + Math.Abs(reader.GetDouble(10)) + "-" + reader.GetValue<string>(reader.GetOrdinal("size")) + "      ";
@@ -512,7 +514,12 @@ namespace ClientHttpServer.Classes
                                                 break;
                                             }
                                         }
-                                        if (rowPending) continue;
+                                        if (rowPending)
+                                        {
+                                            // The pending row belongs to this invoice: it must not open its header again.
+                                            prevInvItemID = theinvoiceID;
+                                            continue;
+                                        }
                                         if (atEnd || String.IsNullOrWhiteSpace(currentDetail)) break;
                                         dt.Rows.Add(currentDetail, TotQnt.ToString("0.00"), IU_Price.ToString("0.00"), (TotQnt * IU_Price).ToString("0.00") + "   ", showdetails, "1", "s", itemunits, "", "", "", "", "", "", curmoneyid);
                                         break;
@@ -589,6 +596,11 @@ namespace ClientHttpServer.Classes
                 // These values let the next row detect a change of invoice or money id.
                 prevInvItemID = theinvoiceID;
                 prevmoneyid = reader.GetInt64(34);
+            }
+            }
+            finally
+            {
+                reader.Close();
             }
             // dict entries that were never flushed during the loop are printed after the last row.
             if (dict.Count > 0)
