@@ -26,7 +26,7 @@ namespace ClientHttpServer.Classes
  (SELECT * FROM(SELECT CONCAT(md.moneyid,'|',idet.theinvoiceid, '-', inv.invoicetype) AS C1, (inv.invoicedate)AS C2, 
  inv.invoicetype AS C3 
  , i.itemstring AS C4, idet.price AS C5, CONCAT(IF(idet.quantity - CAST(idet.quantity AS SIGNED) = 0,CAST(TRUNCATE(ABS(idet.quantity),0) AS SIGNED),TRUNCATE(ABS(idet.quantity),1)),'') AS C6, SUM(idet.col1) AS C7, idet.col2 AS C8, 
- CONCAT(IFNULL(SUM(md.moneypos - md.moneyneg), 0) / @currval, '') AS C9, '' AS C10  FROM invoicesdet AS idet 
+ CONCAT(IFNULL(SUM(md.moneypos - md.moneyneg)/COUNT(idet.detid), 0) / @currval, '') AS C9, '' AS C10  FROM invoicesdet AS idet 
  JOIN(SELECT * FROM items WHERE itemtype = 'a_VegetableMarket') AS i ON i.itemid = idet.theitemid  LEFT JOIN invoices AS inv ON inv.invoiceid = idet.theinvoiceid 
  LEFT JOIN moneydet AS md ON md.theinvoiceid = idet.theinvoiceid 
  WHERE md.theaccountid = @account AND DATE(inv.invoicedate) BETWEEN DATE(@fromdate) AND DATE(@todate) 
@@ -71,7 +71,7 @@ namespace ClientHttpServer.Classes
  AND DATE(m.moneydate) BETWEEN DATE(@fromdate) AND DATE(@todate) 
  UNION 
  SELECT CONCAT(m.moneyid, '|', m.moneytype,'-',md.moneydettype,'*') AS C1, (m.moneydate)AS C2, m.moneytype AS C3,moneystring AS C4, '' AS C5, '' AS C6, '' AS C7, '' AS C8, 
-   CONCAT(IFNULL((moneypos - moneyneg), 0) / 1, '') AS C9, '' AS C10 
+   CONCAT(IFNULL((moneypos - moneyneg), 0) / @currval, '') AS C9, '' AS C10 
 
  FROM money AS m LEFT JOIN moneydet AS md ON md.moneyid = m.moneyid 
 
