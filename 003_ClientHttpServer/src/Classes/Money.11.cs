@@ -203,7 +203,7 @@ namespace ClientHttpServer.Classes
 + (Acc.Equals("0") ? "" : " accounts.AccountID LIKE CONCAT(@acc, '%') AND ")
 + " AccountId != '2' AND AccountId !=0 AND AccountType != 2 AND detid = '1' "
 + " GROUP BY AccountID "
-+ (zero ? " HAVING IFNULL(SUM(d.MoneyPos),0) - IFNULL(SUM(d.MoneyNeg),0) !=0 " : "")
++ (zero ? " HAVING (SELECT IFNULL(SUM(d2.MoneyPos),0) - IFNULL(SUM(d2.MoneyNeg),0) FROM moneydet AS d2 WHERE d2.theAccountId = accounts.AccountId) !=0 " : "")
 
 + " ORDER BY AccountString ASC;";
 
@@ -290,7 +290,7 @@ namespace ClientHttpServer.Classes
 + " AccountId != '2' AND AccountId != 0 AND AccountType != 2 "
 + " GROUP BY AccountID "
 
-+ " ORDER BY AccountString ASC;";
++ " ORDER BY accounts.AccountID = @acc DESC, AccountString ASC;";
 
             MySQLClass.cmd1.Parameters.Clear();
             MySQLClass.cmd1.Parameters.AddWithValue("@acc", Acc);
@@ -302,7 +302,7 @@ namespace ClientHttpServer.Classes
             adapter.Fill(x);
 
             // This query matches the account exactly, while the main query uses a prefix LIKE. The
-            // totals go into row 0 only, so they are meant for a single-account result.
+            // totals go into row 0 only, where the main query puts the account itself.
             string query1 = " SELECT mdet.`moneydettype`,SUM(mdet.moneypos) AS 'Price' "
                 + " FROM accounts AS acc LEFT JOIN moneydet AS mdet "
                 + " ON mdet.`theaccountid` = acc.`accountid` "
