@@ -44,7 +44,7 @@ namespace ClientHttpServer.Classes
                 {nl}";
                 cols += ",IFNULL(acc.accountstring,'') AS 'Account' ";
                 by += $",IFNULL(acc.accounttels,'') AS '{Functions.getLangStr("OtherContact")}',IFNULL(acc.worktime,'') AS '{Functions.getLangStr("AttendanceTime")}',IFNULL(acc.email,'') AS '{Functions.getLangStr("Email")}' ";
-                var AccType = type.Substring(5).Trim();
+                var AccType = type.Length > 5 ? type.Substring(5).Trim() : "";
                 if (!string.IsNullOrWhiteSpace(AccType))
                 {
                     SetQueryParameter(MySQLClass.cmd1, "@moneyAccType", AccType);
@@ -185,7 +185,7 @@ namespace ClientHttpServer.Classes
             string addCond = "";
             if (type.StartsWith("InOut") || type.StartsWith("All"))
             {
-                if (!type.Substring(5).Trim().Equals(""))
+                if (type.Length > 5 && !type.Substring(5).Trim().Equals(""))
                 {
                     var st = Accounts.RetreiveAccountType(type.Substring(5));
                     SetQueryParameter(MySQLClass.cmd1, "@moneyAccType", type.Substring(5).Trim());
@@ -259,7 +259,7 @@ namespace ClientHttpServer.Classes
             cash = discount = checks = "0.0";
             if (type.StartsWith("InOut") || type.StartsWith("All"))
             {
-                if (!type.Substring(5).Trim().Equals(""))
+                if (type.Length > 5 && !type.Substring(5).Trim().Equals(""))
                 {
                     SetQueryParameter(MySQLClass.cmd1, "@moneyAccType", type.Substring(5).Trim());
                     addCond = $" AND IFNULL((SELECT ac.accountid " +
