@@ -520,6 +520,10 @@ namespace Enterprise.Tests
                 Assert.Equal("عداد العمولة", dgv.Columns[5].HeaderText);
                 Assert.False(dgv.Columns[6].Visible);
                 Assert.Equal(new[] { "20.00", "50.00", "30.00" }, new[] { "txt_TotalNeg", "txt_TotalPos", "txt_Total" }.Select(n => Find<TextBox>(screen, n).Text).ToArray());
+                // Asked for, the even account shows too.
+                Find<CheckBox>(screen, "chk_Zero").Checked = true;
+                Screens.Click(Find<Control>(screen, "btn_Show"));
+                Assert.Equal(new[] { "com9001", "com9002", "com9003" }, dgv.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value.ToString()).OrderBy(id => id).ToArray());
                 AdminProgram.Home.TabClose(false);
             }
             finally { SelveLor.Classes.Database.SystemOptions.StoreOneOption("Commission-ItemS-IDs", ""); }
@@ -552,6 +556,13 @@ namespace Enterprise.Tests
             Assert.Equal("الدفعة الثانية", Scalar($"SELECT NoteBody FROM notes WHERE NoteId = {id}"));
             AdminProgram.AnsweringOk(() => Screens.Click(Find<Control>(edit, "btn_Delete")));
             Assert.Equal("N", Scalar($"SELECT NoteF FROM notes WHERE NoteId = {id}"));
+            // The reminders' list shows the live reminder, not the deleted one.
+            Control list = AdminProgram.Open("NotesAll");
+            Find<TextBox>(list, "txt_searchName").Text = " ";
+            string[] titles = Find<DataGridView>(list, "gridView").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].Value.ToString()).ToArray();
+            Assert.Contains("تجديد الرخصة", titles);
+            Assert.DoesNotContain("دفعة الزبون", titles);
+            AdminProgram.Home.TabClose(false);
 
             Control empty = AdminProgram.Open("note");
             Screens.Click(Find<Control>(empty, "btn_Save"));
