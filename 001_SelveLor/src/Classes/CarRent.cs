@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using SelveLor.Classes.Database;
 using SelveLor.Welcome.Globals;
 using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
@@ -54,8 +55,8 @@ namespace SelveLor.Classes
                 MySQLClass.cmd1.Parameters.AddWithValue("@accId", AccId ?? "");
                 MySQLClass.cmd1.CommandText = " INSERT INTO carrent " +
                     " (noofhours,ReturnDate,DailyCharges,CarOutBy,CarInBy,CType,AddInfo,MoneyId,AccId,ResId,outmeter,inmeter,rentstatus)" +
-                    " VALUES ('" + noofHours.ToString() + "', '" + ReturnDate.ToString(GlobalVars.DateTimeFormat) +
-                    "', '" + DailyCharges.ToString() + "', '" + CarOutBy.ToString(GlobalVars.DateTimeFormat) +
+                    " VALUES ('" + noofHours.ToString(CultureInfo.InvariantCulture) + "', '" + ReturnDate.ToString(GlobalVars.DateTimeFormat) +
+                    "', '" + DailyCharges.ToString(CultureInfo.InvariantCulture) + "', '" + CarOutBy.ToString(GlobalVars.DateTimeFormat) +
                     "', '" + CarInBy.ToString(GlobalVars.DateTimeFormat) + "', '" + CType.ToString() +
                     "', @addInfo, '" + MoneyId.ToString() + "', @accId, '" + ResId.ToString() +
                     "', '" + OutMeter.ToString() + "', '" + InMeter.ToString() + "', '" + RentStatus.ToString() + "');";
@@ -99,9 +100,9 @@ namespace SelveLor.Classes
                 MySQLClass.cmd1.Parameters.AddWithValue("@addInfo", AddInfo ?? "");
                 MySQLClass.cmd1.Parameters.AddWithValue("@accId", AccId ?? "");
                 MySQLClass.cmd1.CommandText = " UPDATE carrent SET " +
-                    " noofhours = '" + noofHours.ToString() +
+                    " noofhours = '" + noofHours.ToString(CultureInfo.InvariantCulture) +
                     "',  ReturnDate = '" + ReturnDate.ToString(GlobalVars.DateTimeFormat) +
-                    "',  DailyCharges = '" + DailyCharges.ToString() +
+                    "',  DailyCharges = '" + DailyCharges.ToString(CultureInfo.InvariantCulture) +
                     "',  CarOutBy = '" + CarOutBy.ToString(GlobalVars.DateTimeFormat) +
                     "',  CarInBy = '" + CarInBy.ToString(GlobalVars.DateTimeFormat) +
                     "',  CType = '" + CType.ToString() +
