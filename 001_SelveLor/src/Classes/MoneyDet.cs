@@ -533,7 +533,7 @@ namespace SelveLor.Classes
                 cmd1.CommandText = "INSERT INTO " + Table + "(MoneyId,theAccountId,MoneyDetString,MoneyDetType,MoneyPos,MoneyNeg,Checks,theInvoiceId)"
                                  + " VALUES ('" + this.MoneyId + "','" + EscapeSql(this.theAccountId) +
                                    "','" + EscapeSql(this.MoneyDetString) + "','" + EscapeSql(this.MoneyDetType) + "'," +
-                                   this.MoneyPos + "," + this.MoneyNeg + "," +
+                                   this.MoneyPos.ToString(CultureInfo.InvariantCulture) + "," + this.MoneyNeg.ToString(CultureInfo.InvariantCulture) + "," +
                                    this.Checks + "," + this.invoiceId + ");";
 
                 // LAST_INSERT_ID runs in the same command and on the same connection as the
@@ -560,8 +560,8 @@ namespace SelveLor.Classes
                                  + "  theAccountId = '" + EscapeSql(this.theAccountId) + "', "
                                  + "  MoneyDetString = '" + EscapeSql(this.MoneyDetString) + "', "
                                  + " MoneyDetType = '" + EscapeSql(this.MoneyDetType) + "', "
-                                 + " MoneyPos = '" + this.MoneyPos + "', "
-                                 + " MoneyNeg = '" + this.MoneyNeg + "', "
+                                 + " MoneyPos = '" + this.MoneyPos.ToString(CultureInfo.InvariantCulture) + "', "
+                                 + " MoneyNeg = '" + this.MoneyNeg.ToString(CultureInfo.InvariantCulture) + "', "
                                  + " Checks = '" + this.Checks + "', "
                                  + " theInvoiceId = '" + this.invoiceId + "'  "
                                  + " WHERE MoneyId = '" + this.MoneyId + "'  " 
