@@ -493,6 +493,40 @@ namespace Enterprise.Tests
             Assert.Equal("EmpSalary", Scalar($"SELECT GROUP_CONCAT(MoneyType) FROM money WHERE FileId = {pid}"));
         }
 
+        // Under a culture that writes a comma for the decimal point, a kind's fractional price, a
+        // subscription's cost and its charge's amounts are stored as they are.
+        [Fact]
+        public void FractionalPricesAreStoredUnderACommaCulture()
+        {
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                var type = new SelveLor.Classes.ParticipationType { PTString = "اشتراك الكسر", PTType = 0, POC = 1, PMVisit = 12, PMonth = 1, PPirce = 12.5 };
+                Assert.True(type.insert());
+                Assert.Equal(12.5, Convert.ToDouble(Scalar($"SELECT PPirce FROM participationtype WHERE id = {type.Id}")));
+                type.PPirce = 7.25;
+                Assert.True(type.update());
+                Assert.Equal(7.25, Convert.ToDouble(Scalar($"SELECT PPirce FROM participationtype WHERE id = {type.Id}")));
+
+                string member = CoreDatabase.NewAccount("6", "مشترك الكسر");
+                var subscription = new SelveLor.Classes.Participation { AccountId = member, PType = (int)type.Id, Cost = 12.5 };
+                Assert.True(subscription.insert());
+                Assert.Equal(12.5, Convert.ToDouble(Scalar($"SELECT Cost FROM participation WHERE PId = {subscription.PId}")));
+                subscription.Cost = 7.25;
+                Assert.True(subscription.update());
+                Assert.Equal(7.25, Convert.ToDouble(Scalar($"SELECT Cost FROM participation WHERE PId = {subscription.PId}")));
+
+                var charge = new SelveLor.Classes.Money { MoneyType = "ByHand", MoneyString = "اشتراك الكسر", MoneyDate = DateTime.Today, FileId = subscription.PId };
+                charge.MoneyDetailList = new System.Collections.Generic.List<SelveLor.Classes.MoneyDet> {
+                    new SelveLor.Classes.MoneyDet { theAccountId = member, MoneyPos = 7.25, MoneyNeg = 0, MoneyDetString = charge.MoneyString },
+                    new SelveLor.Classes.MoneyDet { theAccountId = "6", MoneyPos = 0, MoneyNeg = 7.25, MoneyDetString = charge.MoneyString } };
+                Assert.True(charge.Insert());
+                Assert.Equal("7.25|7.25", Scalar($"SELECT CONCAT(SUM(MoneyPos), '|', SUM(MoneyNeg)) FROM moneydet WHERE MoneyId = {charge.MoneyId}"));
+            }
+            finally { System.Threading.Thread.CurrentThread.CurrentCulture = culture; }
+        }
+
         // The home page's reader matches a finger placed against the members' fingers and records
         // that member's visit; a finger of no member records none.
         [Fact]
