@@ -211,6 +211,35 @@ namespace Enterprise.Tests
             }
         }
 
+        // The statement searched for a voucher's text shows that voucher, and with the option Account-Money-Show-Orders
+        // it shows the account's orders after its money.
+        [Fact]
+        public void StatementIsSearchedAndShowsTheOrders()
+        {
+            string customer = CoreDatabase.NewAccount("6", "زبون كشف الطلبيات");
+            CoreDatabase.Voucher(DateTime.Now, CoreDatabase.Line(customer, 0, 70), CoreDatabase.Line("1001", 70, 0));
+            // An order of 3, which the statement adds to the balance: less than the 5 that makes it show its check panel.
+            TestDb.Exec(MoneyDatabase.Name, $"INSERT INTO orders (theaccountid, orderdate, ordertype, ordernote) VALUES ('{customer}', NOW(), 'Sell', ''); " +
+                "INSERT INTO ordersdet (theorderid, quantity, price) VALUES (LAST_INSERT_ID(), 2, 1.5);");
+            Screens.Show(new Panel()).Dispose();
+            string Statement(string search)
+            {
+                var statement = new SelveLor.Money.Account_Money(false, "", "", customer);
+                using (Form window = Screens.Show(statement.PP))
+                {
+                    Screens.Find<TextBox>(statement.PP, "txt_Search").Text = search;
+                    Screens.Run(statement, "btn_Show_Click");
+                    var report = Screens.Field<Microsoft.Reporting.WinForms.ReportViewer>(statement, "report");
+                    return string.Join("\n", report.LocalReport.DataSources.Select(d => d.Value).OfType<System.Data.DataTable>()
+                        .SelectMany(t => t.Rows.Cast<System.Data.DataRow>()).Select(r => string.Join("|", r.ItemArray)));
+                }
+            }
+            Assert.Contains("|70.00|70.00", Statement("قبض"));
+            SelveLor.Classes.Database.SystemOptions.OptionsHash["Account-Money-Show-Orders"] = "Y";
+            try { Assert.Contains("|3.00|0.00|", Statement("")); }
+            finally { SelveLor.Classes.Database.SystemOptions.OptionsHash["Account-Money-Show-Orders"] = "N"; }
+        }
+
         // A voucher's cheque tabs are titled by the new database's words, whose text chooses their tools: a payment's
         // issued cheques show the cheque template's button, its endorsed cheques their search, a receipt's cheques the
         // cheque reader's box.
