@@ -139,5 +139,17 @@ namespace Enterprise.Tests
                 $"SELECT CONCAT(DATE_FORMAT(NoteDate1, '%Y-%m-%d'), '|', DATE_FORMAT(NoteDate2, '%H:%i'), '|', DATE_FORMAT(NoteDate3, '%H:%i')) FROM notes WHERE NoteRoomId = {room}"));
             Assert.Contains("زبون الحجز", Screens.Find<DataGridView>(screen, "dataGridView_Times").Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells[0].Value)));
         }
+
+        // The doctor's list of appointments (DRAppointmentAll) shows an afternoon appointment's hour as such, and the
+        // type of the patient's latest file.
+        [Fact]
+        public void DoctorsAppointmentsShowTheAfternoonAndTheLatestFile()
+        {
+            string patient = CoreDatabase.NewAccount("6", "مريض المواعيد");
+            TestDb.Exec(MoneyDatabase.Name, $"INSERT INTO moneyfile (mfiletype, acc1) VALUES ('Old', '{patient}'), ('New', '{patient}'); " +
+                $"INSERT INTO drappointment (AccId, ComeWithDate, CheckedOrNot, ADate, info) VALUES ('{patient}', '1', 0, '2030-05-05 14:30', '');");
+            var row = DRAppointment.AllAppointment(patient, "", "2030-05-05", "2030-05-05").Rows.Cast<System.Data.DataRow>().Single();
+            Assert.Equal("New|2030-05-05 14:30", row[2] + "|" + row["تاريخ الحضور"]);
+        }
     }
 }
