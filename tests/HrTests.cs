@@ -493,15 +493,30 @@ namespace Enterprise.Tests
             Assert.Equal("EmpSalary", Scalar($"SELECT GROUP_CONCAT(MoneyType) FROM money WHERE FileId = {pid}"));
         }
 
-        // Under a culture that writes a comma for the decimal point, a kind's fractional price, a
-        // subscription's cost and its charge's amounts are stored as they are.
+        // Under a culture that writes a comma for the decimal point (the user's regional settings), fractions are stored as
+        // they are, added and changed: an employee's cost per hour and salary, an overtime factor, a kind's price, a
+        // subscription's cost and its charge's amounts.
         [Fact]
-        public void FractionalPricesAreStoredUnderACommaCulture()
+        public void FractionsAreStoredUnderACommaCulture()
         {
             var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
             System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
             try
             {
+                var employee = new SelveLor.Classes.Employee { EmployeeId = "7390", EmployeeString = "موظف الفاصلة", CostPerHour = 12.5, Salary = 900.25 };
+                Assert.True(employee.insert());
+                employee.CostPerHour = 17.75;
+                Assert.True(employee.update());
+                Assert.Equal("17.75|900.25", Scalar("SELECT CONCAT(CostPerHour, '|', Salary) FROM employees WHERE EmployeeId = '7390'"));
+
+                TestDb.Exec(Db, "DELETE FROM attendancesystems");
+                var sys = new SelveLor.Classes.AttendanceSystems { AttendanceString = "إضافي بكسر", AttendanceType = 1, TotalMinutes = 480, OverTimeFactor = 1.5 };
+                Assert.True(sys.Insert());
+                Assert.Equal(1.5, Convert.ToDouble(Scalar($"SELECT OverTimeFactor FROM attendancesystems WHERE AttendanceID = {sys.AttendanceID}")));
+                sys.OverTimeFactor = 1.25;
+                Assert.True(sys.Update());
+                Assert.Equal(1.25, Convert.ToDouble(Scalar($"SELECT OverTimeFactor FROM attendancesystems WHERE AttendanceID = {sys.AttendanceID}")));
+
                 var type = new SelveLor.Classes.ParticipationType { PTString = "اشتراك الكسر", PTType = 0, POC = 1, PMVisit = 12, PMonth = 1, PPirce = 12.5 };
                 Assert.True(type.insert());
                 Assert.Equal(12.5, Convert.ToDouble(Scalar($"SELECT PPirce FROM participationtype WHERE id = {type.Id}")));
@@ -907,6 +922,7 @@ namespace Enterprise.Tests
             Assert.Equal(new[] { ids[0] + "|1|1|", ids[1] + "|1|0|04-12-2023" }, ((DataTable)report.LocalReport.DataSources[0].Value).Rows.Cast<DataRow>()
                 .Where(r => ids.Contains(r[0].ToString())).Select(r => $"{r[0]}|{r[2]}|{r[3]}|{r[4]}"));
         }
+
         // A day of an hours-system employee with one punch only (no leaving punch) has no hours, not
         // hours counted from year one.
         [Fact]
@@ -922,28 +938,6 @@ namespace Enterprise.Tests
             Assert.Equal(new[] { "00:00|00:00", "00:00|00:00" }, results.Rows.Cast<DataRow>().Select(r => r["ساعات العمل"] + "|" + r["الإضافي"]));
         }
 
-        // An overtime factor with a fraction is saved and changed under a culture that writes it
-        // with a comma (the user's regional settings).
-        [Fact]
-        public void AFractionalOverTimeFactorIsSavedUnderACommaCulture()
-        {
-            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
-            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
-            try
-            {
-                TestDb.Exec(Db, "DELETE FROM attendancesystems");
-                var sys = new SelveLor.Classes.AttendanceSystems { AttendanceString = "إضافي بكسر", AttendanceType = 1, TotalMinutes = 480, OverTimeFactor = 1.5 };
-                Assert.True(sys.Insert());
-                Assert.Equal(1.5, Convert.ToDouble(Scalar($"SELECT OverTimeFactor FROM attendancesystems WHERE AttendanceID = {sys.AttendanceID}")));
-                sys.OverTimeFactor = 1.25;
-                Assert.True(sys.Update());
-                Assert.Equal(1.25, Convert.ToDouble(Scalar($"SELECT OverTimeFactor FROM attendancesystems WHERE AttendanceID = {sys.AttendanceID}")));
-            }
-            finally
-            {
-                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
-            }
-        }
         // What the HR screens refuse: hours or salaries without the account to charge them to, an
         // employee's number that another employee has or a card without its account, a vacation that ends before it starts, a
         // subscription without its member; nothing of them is saved.
