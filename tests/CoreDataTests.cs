@@ -184,25 +184,15 @@ namespace Enterprise.Tests
             var second = await CostLinkingHelper.DoCostLinking(CoreDatabase.Invoice("Sell", customer, (item, 4, 9)), MySQLClass.cmd1);
             Assert.Equal(4 * 7, second.totalCost);
             Assert.Equal("0.000000,1.000000", TestDb.Scalar(CoreDatabase.Name, $"SELECT GROUP_CONCAT(quantity ORDER BY id) FROM costlinking WHERE theitemid = '{item}' AND invtype = 'Buy'"));
-        }
 
-        // Two lines of one item on a sale: the second goes on from what the first left of each
-        // purchase, not from the same stock again.
-        [Fact]
-        public async System.Threading.Tasks.Task TwoLinesOfOneItemOnASaleTakeTheirCostInTurn()
-        {
-            string supplier = CoreDatabase.NewAccount("7", "مورد السطرين"), customer = CoreDatabase.NewAccount("6", "زبون السطرين");
-            string item = CoreDatabase.NewItem("fifo-2", "صنف السطرين");
-            foreach (double price in new[] { 5.0, 7.0 })
-                Assert.True((await CostLinkingHelper.DoCostLinking(CoreDatabase.Invoice("Buy", supplier, (item, 10, price)), MySQLClass.cmd1)).Success);
-
-            var sale = await CostLinkingHelper.DoCostLinking(CoreDatabase.Invoice("Sell", customer, (item, 6, 9), (item, 6, 9)), MySQLClass.cmd1);
-            Assert.Equal(6 * 5 + 4 * 5 + 2 * 7, sale.totalCost);
-            Assert.Equal("0.000000,8.000000", TestDb.Scalar(CoreDatabase.Name, $"SELECT GROUP_CONCAT(quantity ORDER BY id) FROM costlinking WHERE theitemid = '{item}' AND invtype = 'Buy'"));
-
-            // Two lines of it returned to the supplier: the second, too, goes on from what the first took back.
-            Assert.True((await CostLinkingHelper.DoCostLinking(CoreDatabase.Invoice("ReturnBuy", supplier, (item, -3, 7), (item, -3, 7)), MySQLClass.cmd1)).Success);
-            Assert.Equal("6.000000", TestDb.Scalar(CoreDatabase.Name, $"SELECT CONCAT(used) FROM costlinking WHERE theitemid = '{item}' AND invtype = 'Buy' ORDER BY id DESC LIMIT 1"));
+            // A third purchase, then a sale of two lines of the item: the second line goes on from what the first left, not
+            // from the same stock again; and so do two lines of it returned to the supplier.
+            Assert.True((await CostLinkingHelper.DoCostLinking(CoreDatabase.Invoice("Buy", supplier, (item, 10, 8)), MySQLClass.cmd1)).Success);
+            var twoLines = await CostLinkingHelper.DoCostLinking(CoreDatabase.Invoice("Sell", customer, (item, 3, 9), (item, 3, 9)), MySQLClass.cmd1);
+            Assert.Equal(1 * 7 + 2 * 8 + 3 * 8, twoLines.totalCost);
+            Assert.Equal("0.000000,0.000000,5.000000", TestDb.Scalar(CoreDatabase.Name, $"SELECT GROUP_CONCAT(quantity ORDER BY id) FROM costlinking WHERE theitemid = '{item}' AND invtype = 'Buy'"));
+            Assert.True((await CostLinkingHelper.DoCostLinking(CoreDatabase.Invoice("ReturnBuy", supplier, (item, -2, 8), (item, -2, 8)), MySQLClass.cmd1)).Success);
+            Assert.Equal("4.000000", TestDb.Scalar(CoreDatabase.Name, $"SELECT CONCAT(used) FROM costlinking WHERE theitemid = '{item}' AND invtype = 'Buy' ORDER BY id DESC LIMIT 1"));
         }
 
         // The month's sales report by item: an item sold on two days at two prices is valued at
