@@ -126,17 +126,18 @@ namespace SelveLor.Classes
         }
 
         /// <summary>
-        /// When all is true and rows exist, the reader is read from before Read() has been called
-        /// once.
+        /// When all is true and rows exist, the first row is read by the block before the loop.
         /// </summary>
         public static List<SerialNotes> AllSerialNotes(bool all = false)
         {
             List<SerialNotes> Tool = new List<SerialNotes>();
             MySQLClass.cmd1.CommandText = "SELECT * FROM SerialNotes ;";
             MySqlDataReader Reader = MySQLClass.cmd1.ExecuteReader();
+            try
+            {
             int i = 0;
-            // The first row then goes through the while loop as well.
-            if (all && Reader.HasRows)
+            // The while loop then continues from the second row.
+            if (all && Reader.Read())
             {
                 SerialNotes addTool = new SerialNotes();
                 addTool.Id = Reader.GetInt64(i++);
@@ -153,7 +154,8 @@ namespace SelveLor.Classes
                 addTool.Note = Reader.GetString(i++);
                 Tool.Add(addTool);
             }
-            Reader.Close();
+            }
+            finally { Reader.Close(); }
             return Tool;
         }
 
