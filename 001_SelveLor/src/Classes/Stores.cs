@@ -417,7 +417,16 @@ namespace SelveLor.Classes
                 return true;
             }
             catch (MySqlException)
-            { return false; }
+            {
+                try
+                {
+                    Database.MySQLClass.cmd1.Parameters.Clear();
+                    Database.MySQLClass.cmd1.CommandText = "ROLLBACK;";
+                    Database.MySQLClass.cmd1.ExecuteNonQuery();
+                }
+                catch (MySqlException) { }
+                return false;
+            }
         }
 
         /// <summary>
@@ -454,7 +463,16 @@ namespace SelveLor.Classes
                 return true;
             }
             catch (MySqlException)
-            { return false; }
+            {
+                try
+                {
+                    Database.MySQLClass.cmd1.Parameters.Clear();
+                    Database.MySQLClass.cmd1.CommandText = "ROLLBACK;";
+                    Database.MySQLClass.cmd1.ExecuteNonQuery();
+                }
+                catch (MySqlException) { }
+                return false;
+            }
         }
 
         /// <summary>
