@@ -42,14 +42,14 @@ namespace SelveLor.Classes
                 // With no command given, the shared MySQLClass.cmd1 is used, and its text and
                 // parameters are overwritten on every call.
                 cmd1 = cmd1 ?? MySQLClass.cmd1;
-                // Numbers are put into the SQL text as quoted strings, so they are formatted with
-                // the current culture; only SubItemId and theItemId go in as parameters.
+                // Numbers are put into the SQL text as quoted strings, formatted with the
+                // invariant culture; only SubItemId and theItemId go in as parameters.
                 cmd1.CommandText = "INSERT INTO " + OrdersDetStr + " (Id,SubItemId,Quantity,Price,Height,theOrderId,theItemId,theDetId) VALUES " +
                                         $"('{Id}'," +
                                         "@SubItemId," +
-                                         $"'{Quantity}'," +
-                                         $"'{Price}'," +
-                                         $"'{Height}'," +
+                                         $"'{Quantity.ToString(System.Globalization.CultureInfo.InvariantCulture)}'," +
+                                         $"'{Price.ToString(System.Globalization.CultureInfo.InvariantCulture)}'," +
+                                         $"'{Height.ToString(System.Globalization.CultureInfo.InvariantCulture)}'," +
                                         $"'{theOrderId}'," +
                                         "@theItemId," +
                                        $"'{theDetId}');";
@@ -75,9 +75,9 @@ namespace SelveLor.Classes
                 cmd1 = cmd1 ?? MySQLClass.cmd1;
                 cmd1.CommandText = " UPDATE " + OrdersDetStr + " SET " +
                             "  SubItemId = @SubItemId, " +
-                        $" Quantity = '{Quantity}', " +
-                        $" Price = '{Price}', " +
-                        $" Height = '{Height}', " +
+                        $" Quantity = '{Quantity.ToString(System.Globalization.CultureInfo.InvariantCulture)}', " +
+                        $" Price = '{Price.ToString(System.Globalization.CultureInfo.InvariantCulture)}', " +
+                        $" Height = '{Height.ToString(System.Globalization.CultureInfo.InvariantCulture)}', " +
                             " theItemId = @theItemId " +
                         $" WHERE Id = '{Id}' AND theDetId = '{theDetId}' AND theOrderId = '{theOrderId}';";
                 cmd1.Parameters.Clear();
@@ -161,7 +161,7 @@ namespace SelveLor.Classes
             // for "Red █ Blue" that is "Blue". With no marker LOCATE gives 0, so the whole trimmed
             // string is compared.
             var joinstr = string.IsNullOrWhiteSpace(ColorStr) ? "" :
-            " JOIN ordersdet AS odet ON o.orderid = odet.theorderid\r\nAND TRIM(SUBSTR(odet.Color, LOCATE('█', odet.Color) +1)) = @ColorStr ";
+            " JOIN ordersdet AS odet ON o.orderid = odet.theorderid AND odet.detid = prof.thedetid\r\nAND TRIM(SUBSTR(odet.Color, LOCATE('█', odet.Color) +1)) = @ColorStr ";
             // Only negative quantities are summed here, and ABS turns the total positive; a
             // sub-item with only positive lines gives 0, not a negative figure.
             cmd1.CommandText = $"SELECT ABS(IFNULL(SUM(prof.quantity),0)) {Environment.NewLine}" +
@@ -280,9 +280,9 @@ namespace SelveLor.Classes
             CloneodetProf.Quantity = oprof.Quantity;
             CloneodetProf.Price = oprof.Price;
             CloneodetProf.Height = oprof.Height;
-            CloneodetProf.theOrderId = oprof.Id;
-            // theOrderId is taken from the source row's Id, not from its theOrderId, so the copy's
-            // order link is whatever that Id held.
+            CloneodetProf.theOrderId = oprof.theOrderId;
+            // theOrderId is taken from the source row's theOrderId, so the copy keeps the same
+            // order link.
             CloneodetProf.theItemId = oprof.theItemId;
             CloneodetProf.theDetId = oprof.theDetId;
             return CloneodetProf;
@@ -516,8 +516,8 @@ namespace SelveLor.Classes
                 MySQLClass.cmd1.CommandText = "REPLACE INTO SubItemCustom (theId,theItemId,height,weight,raf,max1,min1,min2) VALUES "
                         + "(@theId,"
                         + "@theItemId,"
-                        + $"'{height}',"
-                        + $"'{weight}',"
+                        + $"'{height.ToString(System.Globalization.CultureInfo.InvariantCulture)}',"
+                        + $"'{weight.ToString(System.Globalization.CultureInfo.InvariantCulture)}',"
                          + "@raf,"
                         + $"'{max1}',"
                         + $"'{min1}',"
@@ -542,8 +542,8 @@ namespace SelveLor.Classes
                 MySQLClass.cmd1.CommandText = "INSERT INTO SubItemCustom (theId,theItemId,height,weight,raf,max1,min1,min2) VALUES "
                         + "(@theId,"
                         + "@theItemId,"
-                        + $"'{height}',"
-                        + $"'{weight}',"
+                        + $"'{height.ToString(System.Globalization.CultureInfo.InvariantCulture)}',"
+                        + $"'{weight.ToString(System.Globalization.CultureInfo.InvariantCulture)}',"
                         + "@raf,"
                         + $"'{max1}',"
                         + $"'{min1}',"
@@ -563,8 +563,8 @@ namespace SelveLor.Classes
             try
             {
                 MySQLClass.cmd1.CommandText = " UPDATE SubItemCustom SET " +
-                        $" height = '{height}', " + 
-                        $" weight = '{weight}', " +
+                        $" height = '{height.ToString(System.Globalization.CultureInfo.InvariantCulture)}', " + 
+                        $" weight = '{weight.ToString(System.Globalization.CultureInfo.InvariantCulture)}', " +
                         " raf = @raf, " +
                         $" max1 = '{max1}', " +
                         $" min1 = '{min1}', " +
