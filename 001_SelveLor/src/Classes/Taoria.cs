@@ -36,7 +36,7 @@ namespace SelveLor.Classes
                 MySQLClass.cmd1.CommandText = " INSERT INTO taoria (StudentId,Mark,LDate,Result) VALUES (@StudentId, @Mark, @LDate, @Result);";
                 MySQLClass.cmd1.CommandText += "SELECT LAST_INSERT_ID();";
                 MySQLClass.cmd1.Parameters.AddWithValue("@StudentId", this.StudentId ?? "");
-                MySQLClass.cmd1.Parameters.AddWithValue("@Mark", this.Mark.ToString());
+                MySQLClass.cmd1.Parameters.AddWithValue("@Mark", this.Mark);
                 // Only the date part is stored, so the time from DateTime.Now is dropped.
                 MySQLClass.cmd1.Parameters.AddWithValue("@LDate", this.LDate.ToString(GlobalVars.DateOnlyFormat));
                 MySQLClass.cmd1.Parameters.AddWithValue("@Result", this.Result ?? "");
@@ -61,7 +61,7 @@ namespace SelveLor.Classes
                                     " Result = @Result " +
                                     " WHERE Id = @Id;";
                 MySQLClass.cmd1.Parameters.AddWithValue("@StudentId", this.StudentId ?? "");
-                MySQLClass.cmd1.Parameters.AddWithValue("@Mark", this.Mark.ToString());
+                MySQLClass.cmd1.Parameters.AddWithValue("@Mark", this.Mark);
                 MySQLClass.cmd1.Parameters.AddWithValue("@LDate", this.LDate.ToString(GlobalVars.DateOnlyFormat));
                 MySQLClass.cmd1.Parameters.AddWithValue("@Result", this.Result ?? "");
                 MySQLClass.cmd1.Parameters.AddWithValue("@Id", this.Id.ToString());
