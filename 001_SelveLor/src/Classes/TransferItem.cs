@@ -137,6 +137,14 @@ namespace SelveLor.Classes
             }
             catch (MySqlException)
             {
+                try
+                {
+                    MySQLClass.cmd1.CommandText = "ROLLBACK;";
+                    MySQLClass.cmd1.ExecuteNonQuery();
+                }
+                catch (MySqlException)
+                {
+                }
             }
             return false;
         }
@@ -164,6 +172,14 @@ namespace SelveLor.Classes
             }
             catch (MySqlException)
             {
+                try
+                {
+                    MySQLClass.cmd1.CommandText = "ROLLBACK;";
+                    MySQLClass.cmd1.ExecuteNonQuery();
+                }
+                catch (MySqlException)
+                {
+                }
             }
             return false;
         }
@@ -283,8 +299,8 @@ namespace SelveLor.Classes
         private static TransferItems FillTransferItemValues(MySqlDataReader Reader)
         {
             // Built with 'Y', which sets the table names to the plain set before IsActive is
-            // overwritten from the row; SendD is not called again, so a row stored with 'N' keeps
-            // the plain table names.
+            // overwritten from the row; SendD is called again afterwards so the table names
+            // match the stored IsActive.
             var TransferItems = new TransferItems('Y');
 
             // The columns are read by position, in the same order the INSERT writes them.
@@ -296,6 +312,7 @@ namespace SelveLor.Classes
             TransferItems.TransferItemDate = Reader.GetDateTime(cIndex++);
             TransferItems.Note = Reader.GetValue<string>(cIndex++);
             TransferItems.IsActive = Reader.GetChar(cIndex++);
+            TransferItems.SendD();
 
             return TransferItems;
         }
@@ -365,7 +382,7 @@ namespace SelveLor.Classes
                 // storeId filters on det1, the sale side, which the SELECT shows as the source
                 // store; storeId1 filters on det, the purchase side, shown as the destination
                 // store.
-                StoreCheck = "AND det1.StoreId = @StoreId";
+                StoreCheck = "AND det1.StoreId = @StoreId ";
                 MySQLClass.cmd1.Parameters.AddWithValue("@StoreId", storeId);
             }
             string StoreCheck1 = "";
