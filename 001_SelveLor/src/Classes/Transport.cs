@@ -159,8 +159,8 @@ namespace SelveLor.Classes
 
             cmd1.Parameters.Clear();
             cmd1.Parameters.AddWithValue("@OrderId", OrderId);
-            // Filters on an OrderId column that the StrQuery table definition does not create.
-            cmd1.CommandText = "SELECT * FROM Transport WHERE OrderId = @OrderId;";
+            // The order id is matched against the invoice the trip is linked to.
+            cmd1.CommandText = "SELECT * FROM Transport WHERE theInvoiceId = @OrderId;";
             try
             {
                 dataReader = cmd1.ExecuteReader();
