@@ -335,10 +335,10 @@ namespace SelveLor.Classes
                             "FROM " + GlobalVars.theDBName + ".checksdet AS cd "+
 
                             " LEFT JOIN(SELECT cd.checkid, m.currval  FROM " + GlobalVars.theDBName + ".checksdet AS cd" +
-                                        " LEFT JOIN " + GlobalVars.theDBName + ".money AS m ON m.moneyid = FORMAT(cd.moneyid / 10, 0)" +
+                                        " LEFT JOIN " + GlobalVars.theDBName + ".money AS m ON m.moneyid = FLOOR(cd.moneyid / 10)" +
                                         "  WHERE refid = checkid) AS cdet ON cdet.checkid = cd.refid" +
 
-                            "  WHERE Format(cd.moneyid/10,0) = '" + TransactionID.ToString() + "' )";
+                            "  WHERE FLOOR(cd.moneyid/10) = '" + TransactionID.ToString() + "' )";
                         MySQLClass.CmdLog.ExecuteNonQuery();
 
                         break;
@@ -419,7 +419,7 @@ namespace SelveLor.Classes
               " IF(ul.action = 'Add', 'اضافة', IF(ul.action = 'Print','طباعة','تعديل')) AS `الاجراء` ,  title AS 'الوصف','-' AS 'القيمة' ,ltype " +
               " FROM userslog AS ul  " +
               " LEFT JOIN " + GlobalVars.theDBName + ".users AS u ON u.userid = ul.userid  " +
-              " WHERE opname = 'FilesTree' OR opname = 'AccountMoney' " +
+              " WHERE (opname = 'FilesTree' OR opname = 'AccountMoney') " +
               (isMon ? "" : " AND (ul.tdate)  >= ('" + date1 + "') AND (ul.tdate) <= ('" + date2 + "')  ") + wUsers + wAction :
               "") +
 
