@@ -277,8 +277,7 @@ namespace SelveLor.Classes
         /// <summary>
         /// Converts text to a value of the property's type. A value that fails to parse becomes the
         /// type default: 0, or DateTime.MinValue. There is no "Float" type name in .NET, so only
-        /// Double reaches that branch, and assigning its boxed double to a Decimal property would
-        /// throw in SetValue.
+        /// Double reaches that branch.
         /// </summary>
         public static object IsNumericType(Type tt, String o)
         {
@@ -297,6 +296,9 @@ namespace SelveLor.Classes
                     Int64.TryParse(o, out id);
                     return id;
                 case "Decimal":
+                    decimal dm;
+                    decimal.TryParse(o, out dm);
+                    return dm;
                 case "Float":
                 case "Double":
                     double dd;
@@ -307,8 +309,9 @@ namespace SelveLor.Classes
                     DateTime.TryParse(o, out dtt);
                     return dtt;
                 case "Single":
-                    // Single properties always get true, whatever text was passed in.
-                    return true;
+                    float ff;
+                    float.TryParse(o, out ff);
+                    return ff;
                 default:
                     return o;
             }
