@@ -36,7 +36,7 @@ namespace SelveLor.Classes
         {
             try
             {
-                cmd.CommandText = @"INSERT INTO VacationSystem(SystemName,NumOfVac,NumOfVacSick) 
+                cmd.CommandText = @"INSERT INTO vacationsystem(SystemName,NumOfVac,NumOfVacSick) 
                         VALUES (@SystemName,@NumOfVac,@NumOfVacSick);";
                 // LAST_INSERT_ID is per connection, so it returns this row's key only while both
                 // statements run on the same command and connection.
@@ -58,7 +58,7 @@ namespace SelveLor.Classes
         {
             try
             {
-                cmd.CommandText = @"update VacationSystem SET
+                cmd.CommandText = @"update vacationsystem SET
                             SystemName = @SystemName,
                             NumOfVac     = @NumOfVac,
                             NumOfVacSick = @NumOfVacSick
@@ -83,7 +83,7 @@ namespace SelveLor.Classes
         {
             try
             {
-                MySQLClass.cmd1.CommandText = " Delete FROM VacationSystem  WHERE id = @ID; ";
+                MySQLClass.cmd1.CommandText = " Delete FROM vacationsystem  WHERE id = @ID; ";
                 MySQLClass.cmd1.Parameters.Clear();
                 MySQLClass.cmd1.Parameters.AddWithValue("@ID", ID);
                 MySQLClass.cmd1.ExecuteNonQuery();
@@ -100,7 +100,7 @@ namespace SelveLor.Classes
         public static async Task<List<VacationSystem>> AllVacations(MySqlCommand cmd)
         {
             List<VacationSystem> list = new List<VacationSystem>();
-            cmd.CommandText = "SELECT * FROM VacationSystem ORDER BY Id ASC;";
+            cmd.CommandText = "SELECT * FROM vacationsystem ORDER BY Id ASC;";
             // The reader must be closed before the same command or connection runs another query,
             // which is why Close follows the loop.
             DbDataReader Reader = await cmd.ExecuteReaderAsync();
