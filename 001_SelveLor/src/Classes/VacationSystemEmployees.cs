@@ -33,13 +33,13 @@ namespace SelveLor.Classes
             try
             {
                 // StartDate is formatted with DateOnlyFormat and must produce a date MySQL accepts
-                // for a DATE column; PreVac is formatted with the current culture's decimal
+                // for a DATE column; PreVac is formatted with the invariant culture's decimal
                 // separator.
                 cmd.CommandText = string.Format(@"INSERT INTO VacationSystemEmployees(SystemId,EmpID,StartDate,PreVac) 
                         VALUES ('{0}',@EmpID,'{1}','{2}');", 
                         SystemId,
                         StartDate.ToString(SelveLor.Welcome.Globals.GlobalVars.DateOnlyFormat),
-                        PreVac);
+                        PreVac.ToString(System.Globalization.CultureInfo.InvariantCulture));
 
                 // Appending LAST_INSERT_ID makes the scalar result the new row's Id, which is then
                 // stored on this object.
@@ -67,7 +67,7 @@ namespace SelveLor.Classes
                             EmpID     = @EmpID,
                             StartDate = '{1}',
                             PreVac     = '{2}'
-                      WHERE Id = '{3}';", SystemId,StartDate.ToString(SelveLor.Welcome.Globals.GlobalVars.DateOnlyFormat),PreVac,Id);
+                      WHERE Id = '{3}';", SystemId,StartDate.ToString(SelveLor.Welcome.Globals.GlobalVars.DateOnlyFormat),PreVac.ToString(System.Globalization.CultureInfo.InvariantCulture),Id);
                 cmd.Parameters.Clear();
                 cmd.Parameters.AddWithValue("@EmpID", EmpID);
 
