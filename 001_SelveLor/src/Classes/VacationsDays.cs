@@ -207,12 +207,12 @@ namespace SelveLor.Classes
                 string empid = "";
                 while (read.Read())
                 {
-                    //stop reading when vacs are not computed
+                    //skip rows whose vacs are not computed
                     if (!read.GetBoolean(6))
-                        break;
+                        continue;
 
-                    // Rows arrive ordered by empid; the running cost is reset only when the
-                    // employee changes.
+                    // Rows arrive ordered by empid; the cost is reset for every leave row.
+                    totalcost = 0;
                     if (empid != read.GetValue<string>(0))
                     {
                         totalcost = 0;
@@ -229,10 +229,10 @@ namespace SelveLor.Classes
 					var WorkHours = (filelEndHour - filelstartHour).TotalHours;
 					var costPerHourTakenEmp = read.GetDouble(1);
 
-					var dayCount = (endVac - startVac).TotalDays;
-					// Each whole day strictly between the first and last day is costed at one full
-					// shift; for a span of 3.5 days, i runs 2 and 3, adding two full shifts.
-					for (int i = 2; i < dayCount; i++)
+					var dayCount = (endVac.Date - startVac.Date).TotalDays;
+					// Each whole calendar day strictly between the first and last day is costed at one full
+					// shift; for leave from Monday to Thursday, i runs 1 and 2, adding two full shifts.
+					for (int i = 1; i < dayCount; i++)
 						totalcost += ((WorkHours) * costPerHourTakenEmp); // Add all middle days cost
 
 					//start & end is the same day
@@ -256,7 +256,7 @@ namespace SelveLor.Classes
 							staffrom2 = startVac.TimeOfDay < filelstartHour ? filelstartHour : startVac.TimeOfDay;
 							staffto2 = filelEndHour;
 							var TotalStaff = (staffto2.TotalHours - staffrom2.TotalHours);
-							totalcost = (TotalStaff) * costPerHourTakenEmp;
+							totalcost += (TotalStaff) * costPerHourTakenEmp;
 						}
 						//take vac at the same day
 						if (endVac.TimeOfDay > filelstartHour)
@@ -264,7 +264,7 @@ namespace SelveLor.Classes
 							staffrom2 = filelstartHour;
 							staffto2 = endVac.TimeOfDay > filelEndHour ? filelEndHour : endVac.TimeOfDay;
 							var TotalStaff = ((staffto2.TotalHours - staffrom2.TotalHours));
-							totalcost = (TotalStaff) * costPerHourTakenEmp;
+							totalcost += (TotalStaff) * costPerHourTakenEmp;
 						}
 					}
 
@@ -363,7 +363,7 @@ JOIN hrattsystems AS hr ON hr.`sysid` = e.`attendanceid`
 LEFT JOIN vacationsdays AS vc ON e.`employeeid` = vc.`empid` 
 AND IFNULL(accepted,'1') = '1' AND IFNULL(YEAR(vc.`transinfo1`),'{currentyear}') = '{currentyear}' AND IFNULL(YEAR(vc.`transinfo2`),'{currentyear}') = '{currentyear}'
 
-WHERE emplog.id IN (SELECT empselc.id FROM (SELECT * FROM employeeslog ORDER BY id DESC) AS empselc GROUP BY empselc.empid )
+WHERE emplog.id IN (SELECT MAX(empselc.id) FROM employeeslog AS empselc GROUP BY empselc.empid )
 AND emplog.`eopname` = '0'
 
 GROUP BY e.employeeid
