@@ -537,9 +537,9 @@ namespace SelveLor.Classes
         }
 
         /// <summary>
-        /// Replaces the whole layout. Every button is first deactivated, then each given button is
-        /// inserted or, on a matching Id, updated and reactivated. Buttons that are not in the list
-        /// end up inactive.
+        /// Replaces the whole layout. Each given button is first inserted or, on a matching Id,
+        /// updated and reactivated; then the older buttons that are not in the list are deactivated.
+        /// Buttons that are not in the list end up inactive.
         /// </summary>
         public static bool SaveAll(IEnumerable<POSButtons> buttons, MySqlCommand cmd1 = null)
         {
@@ -548,9 +548,11 @@ namespace SelveLor.Classes
             try
             {
                 cmd1.Parameters.Clear();
+                cmd1.CommandText = "SELECT IFNULL(MAX(Id),0) FROM POSButtons;";
+                long maxBefore = Convert.ToInt64(cmd1.ExecuteScalar());
+                var keep = new List<string>();
                 var sb = new System.Text.StringBuilder();
                 sb.Append("START TRANSACTION;");
-                sb.Append("UPDATE POSButtons SET IsActive=0;");
 
                 foreach (var b in buttons)
                 {
@@ -559,6 +561,7 @@ namespace SelveLor.Classes
                     // An Id of 0 or less is sent as null so that the table assigns a new key. A
                     // positive Id updates the existing row through ON DUPLICATE KEY.
                     string idVal = b.Id > 0 ? b.Id.ToString() : "null";
+                    if (b.Id > 0) keep.Add(b.Id.ToString());
                     string hkStr = MySql.Data.MySqlClient.MySqlHelper.EscapeString(b.Hotkey.ToString());
                     string iidVal = MySql.Data.MySqlClient.MySqlHelper.EscapeString(b.ItemId ?? "");
                     sb.Append($"INSERT INTO POSButtons (Id, `Text`, `Row`, `Col`, ColSpan, RowSpan, Action, Hotkey, ItemId, IsActive) " +
@@ -566,6 +569,8 @@ namespace SelveLor.Classes
                          $"ON DUPLICATE KEY UPDATE `Text`=VALUES(`Text`), `Row`=VALUES(`Row`), `Col`=VALUES(`Col`), " +
                          $"ColSpan=VALUES(ColSpan), RowSpan=VALUES(RowSpan), Action=VALUES(Action), Hotkey=VALUES(Hotkey), ItemId=VALUES(ItemId), IsActive=1;");
                 }
+                sb.Append("UPDATE POSButtons SET IsActive=0 WHERE Id <= " + maxBefore +
+                    (keep.Count > 0 ? " AND Id NOT IN(" + string.Join(",", keep) + ")" : "") + ";");
                 sb.Append("COMMIT;");
                 // The trailing SELECT gives ExecuteScalar a non-null result only when the whole
                 // batch ran.
