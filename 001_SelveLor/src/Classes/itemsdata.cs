@@ -157,8 +157,8 @@ namespace SelveLor.Classes
         }
         
         /// <summary>
-        /// A blank itemid drops the item filter and matches the attribute on any item. LIMIT 1
-        /// still caps the result at one entry, despite the list return type.
+        /// A blank itemid drops the item filter and matches the attribute on any item. Every
+        /// matching entry is returned.
         /// </summary>
         public static List<ItemsData> retreiveItemsData(string Id, string itemid = "")
         {
@@ -171,7 +171,7 @@ namespace SelveLor.Classes
                 MySQLClass.cmd1.CommandText =
                     "SELECT * FROM itemsdata WHERE id = @Id " +
                     (!string.IsNullOrEmpty(itemid) ? " AND theItemId = @itemid " : "")
-                    + " LIMIT 1;";
+                    + ";";
                 MySQLClass.cmd1.Parameters.Clear();
                 MySQLClass.cmd1.Parameters.AddWithValue("@Id", Id);
                 MySQLClass.cmd1.Parameters.AddWithValue("@itemid", itemid);
