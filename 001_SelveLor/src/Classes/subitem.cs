@@ -203,9 +203,9 @@ namespace SelveLor.Classes
             cmd1 = cmd1 == default ? MySQLClass.cmd1 : cmd1;
 
             SubItem subitem = null;
-            // Matches on substring and returns the first row that contains the text, so a short
-            // barcode can hit another item's longer barcode.
-            cmd1.CommandText = "SELECT * FROM SubItem WHERE Barcode like CONCAT('%', @Barcode, '%');";
+            // Matches on substring; a row whose barcode equals the text exactly is returned
+            // before any row that only contains it.
+            cmd1.CommandText = "SELECT * FROM SubItem WHERE Barcode like CONCAT('%', @Barcode, '%') ORDER BY Barcode = @Barcode DESC;";
             cmd1.Parameters.Clear();
             cmd1.Parameters.AddWithValue("@Barcode", Barcode);
             MySqlDataReader reader = cmd1.ExecuteReader();
@@ -413,16 +413,16 @@ namespace SelveLor.Classes
             // or parent id plus ChRange zeros plus one when the parent has no children. MySQL
             // compares the VARCHAR ids as numbers here only because of the arithmetic.
             MySQLClass.cmd1.CommandText =
-                   "SELECT 1 + IFNULL( MAX( id ) ,  "
-                       + "CONCAT(@parentID,(SELECT Repeat('0',ChRange) FROM subitem WHERE id = @parentID LIMIT 1)) ) "
+                   "SELECT CAST( 1 + CAST( IFNULL( MAX( id ) ,  "
+                       + "CONCAT(@parentID,(SELECT Repeat('0',ChRange) FROM subitem WHERE id = @parentID LIMIT 1)) ) AS DECIMAL(30,0) ) AS CHAR ) "
                        + "FROM subitem WHERE Parentid =  @parentID LIMIT 1;";
             MySQLClass.cmd1.Parameters.Clear();
             MySQLClass.cmd1.Parameters.AddWithValue("@parentID", parentID);
             
             var next = Convert.ToString(MySQLClass.cmd1.ExecuteScalar());
-            // This assumes nextIdStr is at least as long as next. If the first step failed and
-            // nextIdStr is still empty, Substring throws.
-            nextIdStr = prefStr.Substring(0, nextIdStr.Length - next.Length) + next;
+            // next is zero-padded to the width of nextIdStr; if next is already as long or longer,
+            // it is used as is.
+            nextIdStr = next.PadLeft(nextIdStr.Length, '0');
             return nextIdStr;
         }
     }
