@@ -54,7 +54,7 @@ namespace SelveLor.Home
                     return;
                 }
                 IntializeProgressBar("جار استيراد ملف اكسل ...");
-                var accId = (range.Cells[2, 1] as Range).Value2.ToString();
+                var accId = Convert.ToString((object)(range.Cells[2, 1] as Range).Value2);
                 SelveLor.Classes.Accounts acc = new Classes.Accounts();
                 acc.retreiveAccount(accId, "", null);
                 if (string.IsNullOrWhiteSpace(acc.AccountString))
@@ -79,7 +79,7 @@ namespace SelveLor.Home
                 accId = "";
                 // The second account, in column 2, goes through the same existence and type checks
                 // as the first.
-                accId = (range.Cells[2, 2] as Range).Value2.ToString();
+                accId = Convert.ToString((object)(range.Cells[2, 2] as Range).Value2);
                 Classes.Accounts acc2 = new Classes.Accounts();
                 acc2.retreiveAccount(accId, "", null);
                 if (string.IsNullOrWhiteSpace(acc2.AccountString))
@@ -99,7 +99,7 @@ namespace SelveLor.Home
                     }
 
                 }
-                var projectId = (range.Cells[2, 3] as Range).Value2.ToString();
+                var projectId = Convert.ToString((object)(range.Cells[2, 3] as Range).Value2);
               
                 Projects proj = new Projects();
                 proj.retreiveProjectByNameOrId(projectId);
@@ -111,7 +111,7 @@ namespace SelveLor.Home
                     return;
                 }
 
-                var store = (range.Cells[2, 4] as Range).Value2.ToString();
+                var store = Convert.ToString((object)(range.Cells[2, 4] as Range).Value2);
                 Stores stor = new Stores();
                 stor.retreiveStore1(store);
                 // A StoreId of 0 means no store matched the cell.
@@ -198,7 +198,7 @@ namespace SelveLor.Home
                         if ((range.Cells[x, 1] as Range).Value2 != null && (range.Cells[x, 2] as Range).Value2 != null)
                         {
                             dynamic nmbVar2 = null;
-                            if ((range.Cells[x, 3] as Range).Value2 == null) nmbVar2 = 0;
+                            if ((range.Cells[x, 3] as Range).Value2 == null) nmbVar2 = 0.0;
                             // The "#" row is the only place the invoice header fields and total
                             // are set. If a sheet has no "#" row, totValue stays 0 and the save
                             // below is skipped.
@@ -219,7 +219,7 @@ namespace SelveLor.Home
                             var TheItem = Classes.Items.retreiveItem(ItemBarcode, MySQLClass.cmd1);
                             if (string.IsNullOrWhiteSpace(TheItem.ItemId))
                             {
-                                ControlsStyle.StatusBarStyle(PP, "الصنف ( " + ItemBarcode + " ) غير موجود", true, 20, 850, 60, 488, 2000);
+                                EndProgressDialog(false, "تمت العملية بنجاح", "الصنف ( " + ItemBarcode + " ) غير موجود");
                                 // validItem set to true means a row was rejected. The loop stops
                                 // and nothing is saved.
                                 validItem = true;
@@ -248,7 +248,7 @@ namespace SelveLor.Home
                                 EndProgressDialog(false, "تمت العملية بنجاح", "تأكد من الكمية للصنف ( " + ItemBarcode + " ) سطر " + x.ToString());
                                 break;
                             }
-                            nmbVar2 = (range.Cells[x, 3] as Range).Value2;
+                            if ((range.Cells[x, 3] as Range).Value2 != null) nmbVar2 = (range.Cells[x, 3] as Range).Value2;
 
                             if (!nmbVar2.GetType().ToString().Contains("Double"))
                             {
