@@ -411,6 +411,7 @@ namespace SelveLor.Home
                             }
                             else
                             {
+                                currentCurrency = new Currency();
                                 currentCurrency.retreiveCurrency(long.Parse(UserParameter.CurrentUser.DefCurrency));
                                 item.Value.CurrId = (int)currentCurrency.CurrId;
                                 item.Value.CurrVal = currObj.CurrVal;
@@ -430,9 +431,9 @@ namespace SelveLor.Home
 
                         moneyDetObj.MoneyNeg = 0;
                         // CheckCurrDictionary[currentCurrency] needs the very instance used as the
-                        // key. The fallback branch builds a new Currency, so the indexer would
-                        // throw there.
-                        moneyDetObj.MoneyPos = CheckCurrDictionary[currentCurrency];
+                        // key. The fallback branch builds a new Currency, so the total is then
+                        // summed from this voucher's cheques.
+                        moneyDetObj.MoneyPos = CheckCurrDictionary.ContainsKey(currentCurrency) ? CheckCurrDictionary[currentCurrency] : item.Value.CheckDetailList.Sum(c => c.CheckValue);
                         moneyDetObj.Checks = 1;
                         moneyDetObj.MoneyDetString = MoneyDetailString.شيكات_تم_استيرادها.ToString();
                         moneyDetObj.MoneyDetType = MoneyDetailType.Checks.ToString();
