@@ -94,7 +94,7 @@ namespace SelveLor.Home
 
                 // Row 2 must hold a parent id. It is checked up front so an unknown or non-main
                 // first parent is reported even if no rows get imported.
-                AccDirectAccId = (m_objRange.Cells[2, xDirectId] as Excel.Range).Value2.ToString();
+                AccDirectAccId = Convert.ToString((object)(m_objRange.Cells[2, xDirectId] as Excel.Range).Value2);
                 Classes.Accounts newAcc = new Classes.Accounts();
                 newAcc.retreiveAccount(AccDirectAccId, "", null);
                 xAccId = newAcc.AccountId;
@@ -608,9 +608,10 @@ namespace SelveLor.Home
                     if (process != null && !process.HasExited) process.Kill();                     /* Killing it if its not exited */
 
 
-                    // Success depends only on isFaild. An exception that did not set it still
-                    // reports the success text here after the earlier failure dialog.
-                    EndProgressDialog(!isFaild, "تم إستيراد الحسابات بنجاح", "قم بفحص ملف الأخطاء على سطح المكتب");
+                    // Success depends only on isFaild. After an exception the catch above has
+                    // already closed the progress window with the error, which stays shown.
+                    if (PrgDialog != null)
+                        EndProgressDialog(!isFaild, "تم إستيراد الحسابات بنجاح", "قم بفحص ملف الأخطاء على سطح المكتب");
 
                     process = null;
                 }
