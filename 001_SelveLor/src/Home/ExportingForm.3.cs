@@ -61,9 +61,18 @@ namespace SelveLor.Home
         private void button3_Click(object sender, EventArgs e)
         {
             string[] SQ = null;
+            string[] files;
+            using (OpenFileDialog ofd = new OpenFileDialog { InitialDirectory = "D://", Filter = "*.txt|*.txt", Multiselect = true })
+            {
+                if (ofd.ShowDialog() != DialogResult.OK)
+                {
+                    return;
+                }
+                files = ofd.FileNames;
+            }
             try
             {
-                foreach (string FILENAME in Directory.EnumerateFiles("D://", "*.txt"))
+                foreach (string FILENAME in files)
                 {
                     SQ = File.ReadAllLines(FILENAME);
                     foreach (string v in SQ)
