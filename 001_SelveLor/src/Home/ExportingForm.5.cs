@@ -52,12 +52,16 @@ namespace SelveLor.Home
                 if (ofd.ShowDialog() != DialogResult.OK) return;
 
                 Excel.Application xlApp = null;
+                var excelBefore = System.Diagnostics.Process.GetProcessesByName("EXCEL").Select(p => p.Id).ToList();
+                int xlPid = -1;
                 Excel.Workbook xlWorkbook = null;
                 Excel.Worksheet xlSheet;
                 Excel.Range xlWs;
                 try
                 {
                     xlApp = new Excel.Application();
+                    var xlNew = System.Diagnostics.Process.GetProcessesByName("EXCEL").FirstOrDefault(p => !excelBefore.Contains(p.Id));
+                    if (xlNew != null) xlPid = xlNew.Id;
                     xlWorkbook = xlApp.Workbooks.Open(ofd.FileName);
                     xlSheet = xlWorkbook.Worksheets[1];
                     xlWs = xlSheet.UsedRange;
@@ -206,7 +210,7 @@ namespace SelveLor.Home
                 }
                 catch (Exception EX)
                 {
-
+                    EndProgressDialog(false, "تمت العملية بنجاح", "تأكد من البيانات في الملف" + Environment.NewLine + EX.Message);
                 }
                 finally
                 {
@@ -221,9 +225,8 @@ namespace SelveLor.Home
 
                     //kill excel process
                     var process = System.Diagnostics.Process.GetProcessesByName("EXCEL");
-                    // Only the most recently started EXCEL process is killed, on the assumption
-                    // that it is the one this method opened.
-                    System.Diagnostics.Process result1 = process.OrderByDescending(p => p.StartTime).FirstOrDefault();
+                    // Only the EXCEL process that appeared when this method started Excel is killed.
+                    System.Diagnostics.Process result1 = process.FirstOrDefault(p => p.Id == xlPid);
                     if (result1 != null && !result1.HasExited)
                         result1.Kill();
                 }
