@@ -163,7 +163,7 @@ namespace SelveLor.Home
                             }
 
                             var lastColor = (xlRange.Cells[rowNumber, 4] as Microsoft.Office.Interop.Excel.Range)
-                                .Value2; // d اللون
+                                .Value2 ?? ""; // d اللون
                             var colorId = 0;
                             // The colour list is read once before the loop, and each new colour is
                             // added to it after insert, so a repeated new colour in later rows
