@@ -322,6 +322,10 @@ namespace SelveLor.Home
                         }
                         catch (Exception Exc)
                         {
+                            if (Exc.GetType() != typeof(ArgumentException))
+                                EndProgressDialog(false,
+                                                 "تمت العملية بنجاح",
+                                                 "خطا سطر " + index + " : " + Exc.Message);
                             // Any failure on a row removes the items, prices and serials already
                             // inserted by this import, then stops. Invoice lines and serials are
                             // still only in memory here, so dropping the lists is enough for them.
@@ -336,9 +340,15 @@ namespace SelveLor.Home
                         }
                     }
                     // With no marker row in the sheet, no invoice is booked. The items and prices
-                    // inserted above are kept.
+                    // inserted above are removed.
                     if (_VendorId.Trim().Length == 0)
                     {
+                        foreach (string itemId in ItemIdList)
+                        {
+                            MySQLClass.cmd1.CommandText = "Delete From items where itemid = '" + itemId + "' ;";
+                            MySQLClass.cmd1.CommandText += "Delete From itemsprices where itemid = '" + itemId + "' ;";
+                            MySQLClass.cmd1.ExecuteNonQuery();
+                        }
                         EndProgressDialog(false,
                                                  "تمت العملية بنجاح",
                                                  "لا يوجد حساب للفاتورة");
