@@ -220,7 +220,7 @@ namespace SelveLor.Home
                                 }
                                 else if (fn.StartsWith("RenameFile"))
                                 {
-                                    fn = fn.Split(new char[] { ':' })[1];
+                                    fn = fn.Split(new char[] { ':' }, 2)[1];
                                     String[] dr = fn.Split('|');
                                     if (dr[0].StartsWith("Dir"))
                                     {
@@ -253,7 +253,7 @@ namespace SelveLor.Home
                                 }
                                 else if (fn.StartsWith("DeleteFiles:"))
                                 {
-                                    fn = fn.Split(new char[] { ':' })[1];
+                                    fn = fn.Split(new char[] { ':' }, 2)[1];
                                     String dir = fn.Substring(0, fn.LastIndexOf('\\'));
                                     String nn = fn.Substring(dir.Length + 1);
                                     String[] fil = System.IO.Directory.GetFiles(dir, nn + "_*.png");
@@ -264,7 +264,7 @@ namespace SelveLor.Home
                                 }
                                 else if (fn.StartsWith("DeleteItemImage:"))
                                 {
-                                    fn = fn.Split(new char[] { ':' })[1];
+                                    fn = fn.Split(new char[] { ':' }, 2)[1];
                                     for (int i = 0; i < 4; ++i)
                                     {
                                         String te = fn + String.Format("_{0}.png", i);
@@ -277,7 +277,7 @@ namespace SelveLor.Home
                                 else if (fn.StartsWith("DeleteSpecFiles:"))
                                 {
                                     int skip = int.Parse(fn.Split(new char[] { ':' })[1]);
-                                    fn = fn.Split(new char[] { ':' })[2];
+                                    fn = fn.Split(new char[] { ':' }, 3)[2];
                                     String dir = fn.Substring(0, fn.LastIndexOf('/'));
                                     String nn = fn.Substring(dir.Length + 1);
                                     String[] fil = System.IO.Directory.GetFiles(dir, nn + "_*.png");
@@ -290,6 +290,8 @@ namespace SelveLor.Home
                                 }
                                 else if (fn.StartsWith("UserFiles"))
                                 {
+                                    if (!IsUnderDir(fn, "UserFiles"))
+                                        throw new UnauthorizedAccessException();
                                     try
                                     {
                                         String pp = Directory.GetParent(fn).FullName;
@@ -319,12 +321,12 @@ namespace SelveLor.Home
                                         byte[] buffer = new byte[1024];
                                         int len;
                                         String sr = "";
+                                        MemoryStream received = new MemoryStream();
                                         while ((len = ns.Read(buffer, 0, buffer.Length)) != 0)
                                         {
-                                            char[] chars = new char[len / sizeof(char)];
-                                            System.Buffer.BlockCopy(buffer, 0, chars, 0, len);
-                                            sr += new string(chars);
+                                            received.Write(buffer, 0, len);
                                         }
+                                        sr = Encoding.Unicode.GetString(received.ToArray());
                                         Printer printer = new Printer();
                                         LocalReport printProcess = new LocalReport();
                                         printProcess.ReportEmbeddedResource = "SelveLor.Reports.TouchWOrderReport2.rdlc";
@@ -365,6 +367,8 @@ namespace SelveLor.Home
                                 }
                                 else
                                 {
+                                    if (!IsUnderDir("D:\\Attachments\\" + fn, "D:\\Attachments"))
+                                        throw new UnauthorizedAccessException();
                                     using (Stream destination = new FileStream("D:\\Attachments\\" + fn, FileMode.Create, FileAccess.ReadWrite))
                                     {
                                         byte[] buffer = new byte[1024];
@@ -395,6 +399,13 @@ namespace SelveLor.Home
   
         public static String bufferString = ""; 
         public static bool UPLOADSERVER = true;
+
+        private static bool IsUnderDir(String path, String root)
+        {
+            String full = Path.GetFullPath(path);
+            String baseDir = Path.GetFullPath(root).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
+            return full.StartsWith(baseDir, StringComparison.OrdinalIgnoreCase);
+        }
 
         public HomeForm()
         {
