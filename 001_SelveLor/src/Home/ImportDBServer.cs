@@ -96,7 +96,7 @@ namespace SelveLor.Home
                         foreach (Ionic.Zip.ZipEntry esp in zip2)
                         {
                             i1++;
-                            progressBar1.Value = ((int)((i1 * 100.0) / zip2.Count));
+                            progressBar1.Invoke((MethodInvoker)(() => progressBar1.Value = ((int)((i1 * 100.0) / zip2.Count))));
                             esp.Extract(ChildDirectory, Ionic.Zip.ExtractExistingFileAction.OverwriteSilently);
 
                             System.Diagnostics.Process proc = new System.Diagnostics.Process();
@@ -122,12 +122,13 @@ namespace SelveLor.Home
                         }
                     }
                 }
-                progressBar1.Value = 100;
+                progressBar1.Invoke((MethodInvoker)(() => progressBar1.Value = 100));
                 System.IO.Directory.Delete(ParentDirectory, true);
             }
             catch (Exception trt)
             {
                 MessageBox.Show(trt.ToString());
+                e.Cancel = true;
                 return;
             }
             finally
@@ -149,6 +150,7 @@ namespace SelveLor.Home
 
         void FinishedRestoration(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
         {
+            if (e.Cancelled || e.Error != null) return;
             if (Style.ScreenMessages.GetPanel("إنتهت الإستعادة", "شكراً للإنتظار", false, false))
             {
                 this.Hide();
