@@ -68,19 +68,15 @@ namespace SelveLor.Home
         void backgroundWorker1_DoWork(object sender, DoWorkEventArgs e)
         {
 
-            btn_ImportData.Focus();
+            DateTime[] dates = (DateTime[])e.Argument;
 
-            progressBar1.Maximum = 100;
-            progressBar1.Step = 1;
-            progressBar1.Value = 0;
-
-            string d1 = txt_Date1.Value.ToString(GlobalVars.DateOnlyFormat);
-            string d2 = txt_Date2.Value.ToString(GlobalVars.DateOnlyFormat);
+            string d1 = dates[0].ToString(GlobalVars.DateOnlyFormat);
+            string d2 = dates[1].ToString(GlobalVars.DateOnlyFormat);
 
             // If the dates are entered in reverse, they are swapped so the request always sends
             // the earlier date as date1. Only the formatted strings are swapped; the pickers keep
             // their values.
-            if (txt_Date2.Value < txt_Date1.Value) { string g = d2; d2 = d1; d1 = g; }
+            if (dates[1] < dates[0]) { string g = d2; d2 = d1; d1 = g; }
 
             string result = Functions.SendAndReceiveGET(SystemOptions.GetVal("Orders-Link-Server") + "/itqan.php?date1=" + d1 + "&date2=" + d2 + "&fbclid=IwAR0xppxmuoMLJpxfIkExAGVciIZhHSeIFCSc8q1Nb6T4pDhymTd8GHHKmbY");
 
@@ -111,7 +107,7 @@ namespace SelveLor.Home
 
                     // Each non-blank line is split on "//" and is read as date, account, item,
                     // quantity, price, then order number. A line with fewer than six fields makes
-                    // lt[5] throw, and the empty catch then ends the whole import with no message.
+                    // lt[5] throw, and the whole import then ends with an error message.
                     if (string.IsNullOrWhiteSpace(lt[0])) continue;
 
                     // Lines that share an order number are grouped into one Orders object. Each
@@ -177,13 +173,10 @@ namespace SelveLor.Home
                     ScreenMessages.GetPanel("", "تم الاستيراد", true, false, true);
 
             }
-            catch (Exception)
-            {
-            }
             finally
             {
                 // The connection is closed on every path, including the early return and any
-                // caught exception.
+                // exception.
                 if (myConn_Save != null)
                     myConn_Save.Close();
             }
@@ -232,8 +225,15 @@ namespace SelveLor.Home
 
         private void btn_ImportData_Click(object sender, EventArgs e)
         {
+            if (backgroundWorker1.IsBusy) return;
             label1.Text = "";
-            backgroundWorker1.RunWorkerAsync();
+            btn_ImportData.Focus();
+
+            progressBar1.Maximum = 100;
+            progressBar1.Step = 1;
+            progressBar1.Value = 0;
+
+            backgroundWorker1.RunWorkerAsync(new DateTime[] { txt_Date1.Value, txt_Date2.Value });
         }
         private void backgroundWorker_ProgressChanged(object sender, ProgressChangedEventArgs e)
         {
@@ -241,6 +241,8 @@ namespace SelveLor.Home
         }
         private void backgroundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            if (e.Error != null)
+                ScreenMessages.GetPanel("", e.Error.Message, true, false, true);
         }
 
         protected override void Dispose(bool disposing)
