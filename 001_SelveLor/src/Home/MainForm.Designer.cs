@@ -15,8 +15,8 @@ namespace SelveLor.Home {
 
                 try {
                     if (Welcome.StartForm.UseNewStyle) {
-                        if (Welcome.StartForm.myHome.home?.MultiUsersANDV != null)
-                            Welcome.StartForm.myHome.home?.MultiUsersANDV.Close();
+                        if (Welcome.StartForm.myHomeNew.home?.MultiUsersANDV != null)
+                            Welcome.StartForm.myHomeNew.home?.MultiUsersANDV.Close();
                     } else {
                         if (Welcome.StartForm.myHome.home?.MultiUsersANDV != null)
                             Welcome.StartForm.myHome.home?.MultiUsersANDV.Close();
