@@ -148,8 +148,8 @@ namespace SelveLor.Home
             // size; later resizes keep these margins fixed.
             diffwidth = this.Width - tabControl1.Width;
             diffheight = this.Height - tabControl1.Height;
-            // Turning off the cross-thread check lets the System.Timers handlers, which run on
-            // pool threads, touch controls without invoking.
+            // Turning off the cross-thread check lets System.Timers handlers that run on pool
+            // threads touch controls without invoking.
             CheckForIllegalCrossThreadCalls = false;
             Welcome.StartForm.myHome = this;
             EnableExportShortCut = Classes.Styling.ISFormInUserStyle("ClientImport", 1)
@@ -182,6 +182,8 @@ namespace SelveLor.Home
                 screenCapture.WindowState = FormWindowState.Maximized;
                 // The first image is shown at once instead of after the first 5-second interval.
                 ScreenShot_Elapsed(null, null);
+                // Slideshow ticks run on the capture window's UI thread, which owns the picture box.
+                ScreenShot.SynchronizingObject = screenCapture;
                 ScreenShot.Elapsed += ScreenShot_Elapsed;
                 ScreenShot.Interval = 5000;
                 ScreenShot.Start();
