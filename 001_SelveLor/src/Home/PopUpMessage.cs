@@ -104,8 +104,8 @@ namespace SelveLor.Home
 				}
 				else
 				{
-					this.btn_Cancel_Click(null, null);
 					MessageBox.Show("لا يوجد بروفايل للاستيراد");
+					this.btn_Cancel_Click(null, null);
 				}
 			}
 			base.Icon = StartForm.myHome.Icon;
@@ -135,11 +135,14 @@ namespace SelveLor.Home
 			base.BackColor = Color.Lime;
 			base.TransparencyKey = Color.Lime;
 			this.PP.Location = new Point(0, 295);
-			this.up = true;
-			this.timer = new System.Timers.Timer(5.0);
-			this.timer.Enabled = true;
-			this.timer.Elapsed += new System.Timers.ElapsedEventHandler(this.timer1_Tick);
-			this.timer.Start();
+			if (this.up)
+			{
+				this.timer = new System.Timers.Timer(5.0);
+				this.timer.SynchronizingObject = this;
+				this.timer.Enabled = true;
+				this.timer.Elapsed += new System.Timers.ElapsedEventHandler(this.timer1_Tick);
+				this.timer.Start();
+			}
 			if (IsIconic(base.Handle))
 			{
 				ShowWindowAsync(base.Handle, SW_RESTORE);
@@ -149,6 +152,10 @@ namespace SelveLor.Home
 
 		private void timer1_Tick(object sender, EventArgs e)
 		{
+			if (sender != this.timer)
+			{
+				return;
+			}
 			if (this.up)
 			{
 				this.PP.Location = new Point(0, this.PP.Location.Y - 5);
@@ -173,7 +180,12 @@ namespace SelveLor.Home
 			base.DialogResult = DialogResult.Cancel;
 			SelveLor.Classes.Database.GlobalVars.Message = "N";
 			this.up = false;
+			if (this.timer != null)
+			{
+				this.timer.Dispose();
+			}
 			this.timer = new System.Timers.Timer(5.0);
+			this.timer.SynchronizingObject = this;
 			this.timer.Enabled = true;
 			this.timer.Elapsed += new System.Timers.ElapsedEventHandler(this.timer1_Tick);
 			this.timer.Start();
@@ -191,7 +203,12 @@ namespace SelveLor.Home
 			base.DialogResult = DialogResult.OK;
 			SelveLor.Classes.Database.GlobalVars.Message = "Y" + text;
 			this.up = false;
+			if (this.timer != null)
+			{
+				this.timer.Dispose();
+			}
 			this.timer = new System.Timers.Timer(5.0);
+			this.timer.SynchronizingObject = this;
 			this.timer.Enabled = true;
 			this.timer.Elapsed += new System.Timers.ElapsedEventHandler(this.timer1_Tick);
 			this.timer.Start();
@@ -202,7 +219,12 @@ namespace SelveLor.Home
 			base.DialogResult = DialogResult.Cancel;
 			SelveLor.Classes.Database.GlobalVars.Message = "N";
 			this.up = false;
+			if (this.timer != null)
+			{
+				this.timer.Dispose();
+			}
 			this.timer = new System.Timers.Timer(5.0);
+			this.timer.SynchronizingObject = this;
 			this.timer.Enabled = true;
 			this.timer.Elapsed += new System.Timers.ElapsedEventHandler(this.timer1_Tick);
 			this.timer.Start();
