@@ -86,7 +86,7 @@ namespace SelveLor.Home
             listView1.BackColor = Style.ControlsStyle.getColor(0, 15);
             tbSearch.Font = Style.ControlsStyle.coconFont[5];
 
-            // Group names "1"–"5" are parsed as lbSearchWhere indices when "More..." is clicked,
+            // Group names "1"–"3" are parsed as lbSearchWhere indices when "More..." is clicked (cars use index 4),
             // so the names must stay in step with the order of the scope list.
             listView1.Groups.AddRange(new[] { g5, g1, g2, g3, g4 });
             listView1.TileSize = new Size(listView1.Width - 17, 35);
@@ -139,6 +139,7 @@ namespace SelveLor.Home
         {
 
             listView1.Items.Clear();
+            currSelected = 0;
             // While start is 0 (the panel has just been asked to slide in), a two-character text
             // made of one repeated character is cut back to that single character, with the caret
             // after it. Example: "mm" becomes "m".
@@ -511,11 +512,11 @@ namespace SelveLor.Home
             }
             if (listView1.SelectedItems.Count == 0) return;
             // The "More..." rows from every group end up here. The group's Name is parsed as the
-            // lbSearchWhere index, and changing that index reruns the search for that single
-            // section.
+            // lbSearchWhere index, except for cars, which map to index 4, and changing that index
+            // reruns the search for that single section.
             if (listView1.SelectedItems[0].Tag is string && listView1.SelectedItems[0].Tag.ToString() == "MoreItem")
             {
-                lbSearchWhere.SelectedIndex = int.Parse(listView1.SelectedItems[0].Group.Name);
+                lbSearchWhere.SelectedIndex = listView1.SelectedItems[0].Group == g5 ? 4 : int.Parse(listView1.SelectedItems[0].Group.Name);
                 tbSearch.Focus();
                 return;
             }
