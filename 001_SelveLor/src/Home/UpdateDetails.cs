@@ -135,7 +135,13 @@ namespace SelveLor.Home
                 catch
                 {
                 }
+                evn.Result = new string[] { res, SQLVersion };
+            };
+            bgWorkerCheckUpdate.RunWorkerCompleted += (snd, evn) =>
+            {
                 try{
+                string res = ((string[])evn.Result)[0];
+                string SQLVersion = ((string[])evn.Result)[1];
                 if (int.Parse(res) > int.Parse(SQLVersion))
                 {
                     L_Status.Text = "يوجد تحديث . اضغط لتثبيته";
