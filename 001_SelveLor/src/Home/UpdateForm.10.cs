@@ -32,12 +32,11 @@ namespace SelveLor.Home
                     Welcome.StartForm.myHome.TabMethod("first", "Login", Global.Functions.getLangStr("LogIn", "تحذير"));
                 }
             }
-            catch
+            catch (Exception ex)
             {
-                // The version is stored even when the update throws, so after the restart the same
-                // update step is not offered again for this version.
-                if (!SystemOptions.StoreOneOption("SQL-Version", Version.ToString(), null))
-                    MessageBox.Show("SQL-Version Not Stored Change It Manualy to " + Version.ToString());
+                // The version is not stored when the update throws, so after the restart the same
+                // update step is offered again for this version.
+                MessageBox.Show(ex.Message);
                 // Set before the restart so closing the current forms is not held up by the usual
                 // close handling.
                 Globals.GlobalVars.ForceClose = true;
