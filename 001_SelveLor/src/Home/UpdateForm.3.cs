@@ -39,19 +39,19 @@ namespace SelveLor.Home
                 Classes.Database.MySQLClass.cmd1.ExecuteNonQuery();
                 Classes.Database.MySQLClass.cmd1.CommandText = "Replace into systemoptions values(0019, '', 'Attendance-FileFormat');";
                 Classes.Database.MySQLClass.cmd1.ExecuteNonQuery();
-
-                // SQL-Version is written last, after the schema changes, so the restarted
-                // application sees this step as done. If an ExecuteNonQuery outside a try throws,
-                // the version is not written and the form does not restart.
-                Classes.Database.SystemOptions.StoreOneOption("SQL-Version", "1019", null);
-
-                // ForceClose is set before Restart so it is already true while this instance shuts
-                // down.
-                Welcome.Globals.GlobalVars.ForceClose = true;
-                // Application.Restart ends this instance and starts a new one, so nothing placed
-                // after this line runs usefully.
-                Application.Restart();
             }
+
+            // SQL-Version is written last, after the schema changes, so the restarted
+            // application sees this step as done. If an ExecuteNonQuery outside a try throws,
+            // the version is not written and the form does not restart.
+            Classes.Database.SystemOptions.StoreOneOption("SQL-Version", "1019", null);
+
+            // ForceClose is set before Restart so it is already true while this instance shuts
+            // down.
+            Welcome.Globals.GlobalVars.ForceClose = true;
+            // Application.Restart ends this instance and starts a new one, so nothing placed
+            // after this line runs usefully.
+            Application.Restart();
         }
         void B1020_Click(object sender, EventArgs e)
         {
@@ -233,15 +233,19 @@ namespace SelveLor.Home
             {
                 // Leaving out isCash in the UPDATE below would leave rows already in the table
                 // with NULL, because the new column has no default.
-                Classes.Database.MySQLClass.cmd1.CommandText = "ALTER TABLE accounttypes ADD isCash VARCHAR(1) AFTER isEmp;";
-                Classes.Database.MySQLClass.cmd1.ExecuteNonQuery();
+                try
+                {
+                    Classes.Database.MySQLClass.cmd1.CommandText = "ALTER TABLE accounttypes ADD isCash VARCHAR(1) AFTER isEmp;";
+                    Classes.Database.MySQLClass.cmd1.ExecuteNonQuery();
+                }
+                catch { }
 
                 Classes.Database.MySQLClass.cmd1.CommandText = "UPDATE accounttypes SET isCash = 'N';";
                 Classes.Database.MySQLClass.cmd1.ExecuteNonQuery();
 
                 // This step records the version and restarts inside the try. A failing ALTER, such
-                // as one on a rerun where isCash already exists, leaves SQL-Version at the
-                // previous step and the form stays open.
+                // as one on a rerun where isCash already exists, is ignored and the step still
+                // completes.
                 Classes.Database.SystemOptions.StoreOneOption("SQL-Version", "1025", null);
 
                 Welcome.Globals.GlobalVars.ForceClose = true;
