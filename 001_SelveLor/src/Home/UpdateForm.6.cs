@@ -358,12 +358,12 @@ WHERE m.moneytype = 'CarLesson' AND d.detid = 8 AND d.moneydettype = 'Car2';";
                     MD1.MoneyNeg = All[i + 2].MoneyNeg;
                     // This finds the third space in the first row's text and keeps everything from
                     // that space on. For "a b c d e" it keeps " d e", which is appended to the
-                    // fixed prefix. If the text has fewer than three spaces, IndexOf returns -1
-                    // and the cut starts at an earlier point.
+                    // fixed prefix. If the text has fewer than three spaces, IndexOf can return -1;
+                    // the cut then starts at an earlier point, or nothing is appended.
                     int pos = All[i].MoneyDetString.IndexOf(' ');
                     pos = All[i].MoneyDetString.IndexOf(' ', pos + 1);
                     int pos2 = All[i].MoneyDetString.IndexOf(' ', pos + 1);
-                    MD0.MoneyDetString = "عمولة مدرب (امتحان)" + All[i].MoneyDetString.Substring(pos2);
+                    MD0.MoneyDetString = "عمولة مدرب (امتحان)" + (pos2 < 0 ? "" : All[i].MoneyDetString.Substring(pos2));
                     MD1.MoneyDetString = All[i + 1].MoneyDetString;
                     MDetList.Add(MD0);
                     MDetList.Add(MD1);
