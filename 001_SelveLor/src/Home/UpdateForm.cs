@@ -432,7 +432,7 @@ namespace SelveLor.Home
                 MySQLClass.cmd1.ExecuteNonQuery();
             }
             catch { }
-            SystemOptions.StoreOneOption("0", "1001", null);
+            SystemOptions.StoreOneOption("SQL-Version", "1001", null);
         }
 
         private void B1002_Click(object sender, EventArgs e)
@@ -480,7 +480,7 @@ namespace SelveLor.Home
                 MySQLClass.cmd1.ExecuteNonQuery();
             }
             catch { }
-            SystemOptions.StoreOneOption("2", "1002", null);
+            SystemOptions.StoreOneOption("SQL-Version", "1002", null);
             GlobalVars.ForceClose = true;
             // Application.Restart shuts the application down and starts a new instance, so the new
             // schema and stored version are read at startup.
