@@ -156,7 +156,7 @@ namespace SelveLor.HrAttendance.Helper
 
                             //فحص رمضان
                             if (HrAttSystemList.ContainsKey(E.AttendanceID) && HrAttSystemList[E.AttendanceID].isRamadanActive == 'Y')
-                                if (TransDate.Date > HrAttSystemList[E.AttendanceID].StartDateRam.Date && TransDate.Date < HrAttSystemList[E.AttendanceID].EndDateRam.Date)
+                                if (TransDate.Date >= HrAttSystemList[E.AttendanceID].StartDateRam.Date && TransDate.Date <= HrAttSystemList[E.AttendanceID].EndDateRam.Date)
                                 {
                                     Starthour = HrAttSystemList[E.AttendanceID].StartHourRam;
                                     shifttime = HrAttSystemList[E.AttendanceID].RamShiftMinutes;
