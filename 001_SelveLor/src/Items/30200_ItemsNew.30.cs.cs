@@ -162,6 +162,8 @@ namespace SelveLor.Items
                     string[] st = Classes.Database.SystemOptions.GetVal("Order-Shoes-Stages").Split(Welcome.Globals.GlobalVars.SEP);
                     for (int i = 0; i < st.Length; i++)
                     {
+                        if (st[i].Length == 0)
+                            continue;
                         ItemsShoesStages i2 = new ItemsShoesStages();
                         i2.StageName = st[i].Split(',')[0];
                         i2.Cost = double.Parse(st[i].Split(',')[1]);
@@ -301,6 +303,11 @@ namespace SelveLor.Items
                     ShoesMap ? btn_MapShoes : null, btn_Back);
 
             label18.Text = Functions.getLangStr("Unit");
+            if (cmb_unit.DataSource == null)
+            {
+                cmb_unit.Items.Clear();
+                cmb_unit.DataSource = ItemUnit.AllItemUnit().ToArray();
+            }
 
             // The barcode button caption depends on whether the type is shoe-based or marked as
             // colored.
