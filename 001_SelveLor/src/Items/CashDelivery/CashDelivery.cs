@@ -152,6 +152,7 @@ namespace SelveLor.Items.CashDelivery
             dgv.Columns[1].Visible = false;
         }
         private long idcash=0;
+        private Classes.CashDelivery cashhead;
         /// <summary>
         /// Loads one stored set into the edit panels. The first list entry is the header, meaning
         /// the cash-account row. Its values fill the top fields and its ID is kept in idcash, and
@@ -209,6 +210,7 @@ namespace SelveLor.Items.CashDelivery
                     if (lstcash.Count > 0)
                     {
                         idcash = lstcash[0].ID;
+                        cashhead = lstcash[0];
                         lstcash.RemoveAt(0);
                     }
                     VScroll.Clear();
@@ -346,12 +348,12 @@ namespace SelveLor.Items.CashDelivery
                         cash.userid = long.Parse(lbl_UserEditId.Text);
                         lstcash.Add(cash);
                     }
-                    if (lstcash.Count > 1)
+                    if (lstcash.Count > 1 || idcash != 0)
                     {
                         lstcash[0].ID = idcash;
-                        // The header takes the printdate of the first item so the set stays
-                        // together under one timestamp.
-                        lstcash[0].printdate = lstcash[1].printdate;
+                        // The header takes the printdate of the first item, or keeps its own
+                        // when there is none, so the set stays together under one timestamp.
+                        lstcash[0].printdate = lstcash.Count > 1 ? lstcash[1].printdate : cashhead.printdate;
                         if (lstcash[0].ID == 0)
                             lstcash[0].insert();
                         else
@@ -381,7 +383,11 @@ namespace SelveLor.Items.CashDelivery
                     ControlsStyle.StatusBarStyle(PP, "تم الحفظ بنجاح",
                         false, 20, 850, 60, 488, 2000);
                 }
-                catch { }
+                catch (Exception ex)
+                {
+                    ControlsStyle.StatusBarStyle(PP, ex.Message,
+                        true, 20, 850, 60, 488, 2000);
+                }
                 finally { }
             }
         }
