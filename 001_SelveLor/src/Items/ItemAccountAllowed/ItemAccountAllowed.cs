@@ -174,6 +174,11 @@ namespace SelveLor.Items.ItemAccountAllowed
                 txt_ItemString_al.Focus();
                 ControlsStyle.StatusBarStyle(PP, "أدخل اسم الصنف", true, 20, 850, 60, 488);
             }
+            else if (string.IsNullOrWhiteSpace(lbl_ItemId_bl.Text))
+            {
+                txt_ItemString_bl.Focus();
+                ControlsStyle.StatusBarStyle(PP, "أدخل البروفيل", true, 20, 850, 60, 488);
+            }
             else
                     try
                     {
@@ -200,8 +205,9 @@ namespace SelveLor.Items.ItemAccountAllowed
                     ControlsStyle.StatusBarStyle(PP, "تم الحفظ بنجاح", false, 20, 850, 60, 488);
 
                     }
-                    catch
+                    catch (Exception ex)
                     {
+                        ControlsStyle.StatusBarStyle(PP, ex.Message, true, 20, 850, 60, 488);
                     }
                     finally
                     {
@@ -263,14 +269,15 @@ namespace SelveLor.Items.ItemAccountAllowed
         }
 
         /// <summary>
-        /// Once a profile is chosen, focus moves to the first account row. The catch covers the
-        /// case where no row exists.
+        /// Once a profile is chosen, its accounts are loaded and focus moves to the first account
+        /// row. The catch covers the case where no row exists.
         /// </summary>
         private void lbl_ItemId_bl_TextChanged(object sender, EventArgs e)
         {
             if (!string.IsNullOrWhiteSpace(lbl_ItemId_bl.Text))
                 try
                 {
+                    FillData(lbl_ItemId_bl.Text);
                     ((QCControl)VScroll.MyControl[0]).SetFocus();
                 }
                 catch
