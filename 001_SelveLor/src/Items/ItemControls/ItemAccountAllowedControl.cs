@@ -62,10 +62,11 @@ namespace SelveLor.Items.ItemControls
         {
             itemaccount.ItemAccountId = lbl_AccId.Text;
             itemaccount.ItemNote = txt_note.Text;
-            if (string.IsNullOrWhiteSpace(txt_price.Text))
+            double price;
+            if (string.IsNullOrWhiteSpace(txt_price.Text) || !double.TryParse(txt_price.Text, out price))
                 itemaccount.ItemPrice = 0;
             else
-                itemaccount.ItemPrice = Convert.ToDouble(txt_price.Text);
+                itemaccount.ItemPrice = price;
             ChangeCursorType();
             return itemaccount;
         }
