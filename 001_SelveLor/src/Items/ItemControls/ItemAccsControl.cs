@@ -44,8 +44,9 @@ namespace SelveLor.Items.ItemControls
             // changes too.
             itemaccount.ItemAccountId = lbl_AccId.Text;
             itemaccount.ItemNote = txt_note.Text;
-            // A blank price is saved as 0; any other text goes through double.Parse.
-            if (string.IsNullOrWhiteSpace(txt_price.Text)) itemaccount.ItemPrice = 0; else itemaccount.ItemPrice = double.Parse(txt_price.Text);
+            // A blank or non-numeric price is saved as 0; any other text goes through double.TryParse.
+            double parsedPrice;
+            if (string.IsNullOrWhiteSpace(txt_price.Text)) itemaccount.ItemPrice = 0; else itemaccount.ItemPrice = double.TryParse(txt_price.Text, out parsedPrice) ? parsedPrice : 0;
             this.ChangeCursorType();
             return itemaccount;
         }
