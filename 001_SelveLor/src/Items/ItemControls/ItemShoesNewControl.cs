@@ -51,8 +51,9 @@ namespace SelveLor.Items.ItemControls
                         // This is -1 when nothing is selected.
                         itemshoes.Color = cmb_Shoes_Color.SelectedIndex;
                         // A blank size leaves the previous Size in place rather than resetting it.
-                        if (!string.IsNullOrWhiteSpace(txt_Size.Text))
-                                itemshoes.Size = int.Parse(txt_Size.Text);
+                        int size;
+                        if (!string.IsNullOrWhiteSpace(txt_Size.Text) && int.TryParse(txt_Size.Text, out size))
+                                itemshoes.Size = size;
                         ChangeCursorType();
                         return itemshoes;
                 }
