@@ -496,9 +496,10 @@ namespace SelveLor.Items
                         }
                         // Barcode controls in PBarCodes come in pairs, barcode at c-1 and quantity
                         // at c, so c steps by 2 while j walks the split barcodes from index 1,
-                        // because index 0 already went into txt_BarcodeStr above.
+                        // because index 0 already went into txt_BarcodeStr above; the walk stops at
+                        // the panel's last pair.
                         int c = 1, j = 1;
-                        for (; j < parts.Count; j++, c += 2)
+                        for (; j < parts.Count && c < PBarCodes.Controls.Count; j++, c += 2)
                         {
                             // The pair that holds tbQuantity belongs to the main barcode, so it is
                             // skipped here and its quantity was filled from the first part of
@@ -514,6 +515,8 @@ namespace SelveLor.Items
                                 else
                                     PBarCodes.Controls[c].Text = "1";
                             }
+                            else
+                                j--;
                         }
 
                     }
@@ -795,7 +798,7 @@ namespace SelveLor.Items
                 {
                     for (int i = 0; i < cmb_ItemType.Items.Count; i++)
                     {
-                        if (cmb_ItemType.Items[i].ToString() == GlobalVars.newItemType)
+                        if (typesIds[i] == GlobalVars.newItemType)
                         {
                             cmb_ItemType.SelectedIndex = i;
                             break;
