@@ -109,14 +109,13 @@ namespace SelveLor.Itqan2024.Controls
                 // |Quantity| minus |Col2|.
                 itemControl.txt_Quantity.Text = (Math.Abs(itemControl.OrderDet.Quantity) - Math.Abs(itemControl.OrderDet.Col2)).ToString();
                 // to calculate cost of gift
-                double price = (itemControl.OrderDet.Price * Math.Abs(itemControl.OrderDet.Quantity)) / (Math.Abs(itemControl.OrderDet.Quantity)- itemControl.OrderDet.Col2);
+                double price = (itemControl.OrderDet.Price * Math.Abs(itemControl.OrderDet.Quantity)) / (Math.Abs(itemControl.OrderDet.Quantity)- Math.Abs(itemControl.OrderDet.Col2));
                 if (double.IsNaN(price) || price == double.PositiveInfinity)
                 {
                     price = 0;
                 }
-                // This divides by CurrVal with no guard against 0. The price was already divided
-                // by the rate earlier in LoadOrderData, so this divides by the rate a second time.
-                itemControl.txt_PriceVal.Text = (price / itemControl.form.Crr.CurrVal).ToString();
+                // The price was already divided by the rate earlier in LoadOrderData.
+                itemControl.txt_PriceVal.Text = price.ToString();
 
             }
             else
@@ -236,7 +235,7 @@ namespace SelveLor.Itqan2024.Controls
                         {
                             itemControl.txt_Quantity.Text = "1";
                             if (Sizes.Length == 1)
-                                itemControl.txt_Size.Text = itemControl.item.prop1;
+                                itemControl.txt_Size.Text = Sizes[0];
                         }
                     }
                     catch { }
@@ -247,7 +246,7 @@ namespace SelveLor.Itqan2024.Controls
                 // Color stores the shoe type before SEP. A type that matches no combo item leaves
                 // no selection, and the final line then falls back to Walnut.
                 itemControl.cmb_ShoesType.SelectedItem = itemControl.OrderDet.Color.Split(GlobalVars.SEP)[0];
-                if (itemControl.cmb_ShoesType.SelectedItem.ToString() == Functions.getLangStr("ShoesSet"))
+                if (itemControl.cmb_ShoesType.SelectedItem?.ToString() == Functions.getLangStr("ShoesSet"))
                 {
                     itemControl.txt_Size.Text = itemControl.OrderDet.tQnts;
                     itemControl.txt_Size.Tag = itemControl.OrderDet.tSize;
