@@ -146,7 +146,8 @@ namespace SelveLor.Itqan2024.Controls.SubItemAlmFolder
                     itemControl.SubItemAlmVScroller.Clear();
                     itemControl.form.P_SubItemsAll_Alm.Visible = false;
                     itemControl.form.P_SubItemsAll_Alm.Tag = null;
-                    itemControl.itemControlViewAlm.Dispose();
+                    if (itemControl.itemControlViewAlm != null)
+                        itemControl.itemControlViewAlm.Dispose();
                     itemControl.itemControlViewAlm = null;
                 }
                 if (withdata)
