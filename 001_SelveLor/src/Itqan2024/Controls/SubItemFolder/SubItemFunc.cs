@@ -90,9 +90,9 @@ namespace SelveLor.Itqan2024.Controls.SubItemFolder
                     itemControl.SubItemVScroller.Clear();
                     itemControl.form.P_SubItemsAll.Visible = false;
                     itemControl.form.P_SubItemsAll.Tag = null;
-                    // Done only when a scroller exists; if the header copy is already null this
-                    // throws and the catch ends the method early.
-                    itemControl.itemControlViewSubItem.Dispose();
+                    // Done only when a scroller exists; a header copy that is already null is
+                    // skipped.
+                    itemControl.itemControlViewSubItem?.Dispose();
                     itemControl.itemControlViewSubItem = null;
                 }
                 if (withdata)
