@@ -32,9 +32,9 @@ namespace SelveLor.Itqan2024.Helper24.Helpers
                     {
                         // Invoices keep their vouchers in the base tables, and orders keep them in
                         // the tables ending in 24.
-                        string TblMoney = form.formType == Global24.FormType.Invoice ? "money" : "money24";
-                        string TblMoneyDet = form.formType == Global24.FormType.Invoice ? "moneydet" : "moneydet24";
-                        string TblChecks = form.formType == Global24.FormType.Invoice ? "checksdet" : "checksdet24";
+                        string TblMoney = cost24.FormType == Global24.FormType.Invoice ? "money" : "money24";
+                        string TblMoneyDet = cost24.FormType == Global24.FormType.Invoice ? "moneydet" : "moneydet24";
+                        string TblChecks = cost24.FormType == Global24.FormType.Invoice ? "checksdet" : "checksdet24";
                         cost24.money.PermenantDeleteMoney(TblMoney, TblMoneyDet, TblChecks, form.DB24.cmd24);
                         cost24.money.MoneyId = 0;
                     }
@@ -42,7 +42,7 @@ namespace SelveLor.Itqan2024.Helper24.Helpers
             }
             catch
             {
-
+                throw;
             }
             LogStage(form, "End ", "GetListCost24");
             return listcost;
