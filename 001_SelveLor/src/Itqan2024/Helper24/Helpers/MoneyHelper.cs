@@ -202,9 +202,9 @@ namespace SelveLor.Itqan2024.Helper24.Helpers
             else
             {
                 moneydet1.theAccountId = form.lbl_RSellAccId.Text;
-                // When open, this overwrites the discount and tax adjustment from line 163 with
-                // the plain total.
-                moneydet1.MoneyPos = moneydet2.MoneyNeg;
+                // When open, this resets the goods line to the plain total plus the discount and
+                // tax adjustment.
+                moneydet1.MoneyPos = moneydet2.MoneyNeg + Math.Round(form.discountValue - form.taxValue, 2, MidpointRounding.AwayFromZero) * form.Crr.CurrVal;
             }
 
             money.MoneyDetailList.Add(moneydet1);
@@ -298,6 +298,7 @@ namespace SelveLor.Itqan2024.Helper24.Helpers
             }
             // Return-buy posts no cost lines, and the account switches on the closed state alone.
             moneydet2.MoneyNeg = moneydet1.MoneyPos;
+            moneydet2.MoneyNeg += Math.Round(form.discountValue - form.taxValue, 2, MidpointRounding.AwayFromZero) * form.Crr.CurrVal;
             moneydet2.MoneyDetType = "2";
             money.MoneyDetailList.Add(moneydet2);
 
