@@ -116,13 +116,13 @@ namespace SelveLor.Itqan2024.Helper24.Helpers
                                 String itemparent = SelveLor.Classes.Items.retreiveItemParent(itemid, scroller.form.DB24.cmd24);
                                 filter = offer.Find(it => it.ItemId == itemparent && it.Quantity >= qnt);
                             }
-                            if (filter != null)
+                            if (filter != null && filter == filterrecord)
                             {
                                 invoiceCost += price;
                                 // The key joins the offer item, the line item, the quantity and,
-                                // when nonzero, the unit. A line that matches more than one offer
-                                // record gets several keys. An identical key throws on Add.
-                                cost.Add(filterrecord.ItemId + itemid + "|" + qnt.ToString() + (SelectedUnit.Id != 0 ? "|" + SelectedUnit.Id.ToString() : ""), price);
+                                // when nonzero, the unit. A line gets one key, for the offer
+                                // record it matches. An identical key throws on Add.
+                                cost.Add(filterrecord.ItemId + "|" + itemid + "|" + qnt.ToString() + (SelectedUnit.Id != 0 ? "|" + SelectedUnit.Id.ToString() : ""), price);
                             }
                         }
                     }
@@ -152,7 +152,7 @@ namespace SelveLor.Itqan2024.Helper24.Helpers
                             // the offer price, divided by the quantity. With prices 30 and 10,
                             // offer price 20 and quantity 2, the first line gets 30/40*20/2 =
                             // 7.5000. A quantity of 0 divides by zero.
-                            record[scroller.MyControl[0].txt_PriceVal.Name] = ((cost[filter.ItemId + itemid + "|" + myqnt.ToString() + (SelectedUnit.Id != 0 ? "|" + SelectedUnit.Id.ToString() : "")] / invoiceCost) * filter.Price / myqnt).ToString("0.0000");
+                            record[scroller.MyControl[0].txt_PriceVal.Name] = ((cost[filter.ItemId + "|" + itemid + "|" + myqnt.ToString() + (SelectedUnit.Id != 0 ? "|" + SelectedUnit.Id.ToString() : "")] / invoiceCost) * filter.Price / myqnt).ToString("0.0000");
                             record["Offer"] = true;
                             // The line total is rounded to 1 decimal, not 2.
                             record[scroller.MyControl[0].txt_TotPrice.Name] = Math.Round(double.Parse(record[scroller.MyControl[0].txt_Quantity.Name].ToString()) * double.Parse(record[scroller.MyControl[0].txt_PriceVal.Name].ToString()), 1);
