@@ -113,8 +113,8 @@ namespace SelveLor.Itqan2024.Helper24.Helpers
                         return;
 
                     // Incoming stock: when an edit lowers a quantity, the drop must not exceed
-                    // what has already been used. For example, old 10, new 4 and used 5 gives a
-                    // drop of 6, which is more than 5, so it is an error.
+                    // what is left of that date unused. For example, old 10, new 4 and 5 left gives
+                    // a drop of 6, which is more than 5, so it is an error.
                     var oldDates = form.oldInvoice.InvoiceDetailList.Where(h => StaticVars.ItemIdType[h.theItemId].IDate == SelveLor.Global.Enums.IDate.Date)
                     .GroupBy(s => new
                     {
@@ -140,7 +140,7 @@ namespace SelveLor.Itqan2024.Helper24.Helpers
                     }
                 }
             }
-            catch { }
+            catch { form.isError = true; }
             StaticVars.LogStage(form, "End ", "CheckSerialQuantityDate");
         }
 
