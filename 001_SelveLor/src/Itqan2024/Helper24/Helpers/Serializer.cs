@@ -30,7 +30,15 @@ namespace SelveLor.Itqan2024.Helper24.Helpers
             dialogSaveInvoice.Filter = "Invoice or Order (*.*Invoice*,*.*Order*) | *.Invoice;*.Order";
             if (dialogSaveInvoice.ShowDialog() == DialogResult.OK)
             {
-                await Serialize(listNew, dialogSaveInvoice.FileName);
+                try
+                {
+                    await Serialize(listNew, dialogSaveInvoice.FileName);
+                }
+                catch (Exception ex)
+                {
+                    Global24.Messages.Show(form, ex.Message);
+                    return;
+                }
                 Global24.Messages.Show(form, "تم تصدير الفاتورة بنجاح");
             }
         }
@@ -137,6 +145,7 @@ namespace SelveLor.Itqan2024.Helper24.Helpers
             }
             catch
             {
+                throw;
             }
         }
 
