@@ -313,7 +313,7 @@ namespace SelveLor.Itqan2024.Helper24.Helpers
                     {
                         foreach (var det in form.invoice.InvoiceDetailList)
                             if (!string.IsNullOrWhiteSpace(det.InvCost) && det.InvCost != "0")
-                                det.Price = double.Parse(det.InvCost) * fraction;
+                                det.Price += (double.Parse(det.InvCost) * fraction) - double.Parse(det.InvCost);
                             else
                             {
                                 det.Price *= fraction;
