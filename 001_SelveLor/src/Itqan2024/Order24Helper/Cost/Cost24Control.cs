@@ -52,7 +52,8 @@ namespace SelveLor.Itqan2024.Helper24.Cost
             new A_Searcher(PP, P2, txt_CurrStr, txt_CurrVal,
                 lbl_CurrId, txt_CurrVal, "CurrVal", 4, 4);
             #endregion
-            cmb.SelectedIndex = 0;
+            if (cost24 == null)
+                cmb.SelectedIndex = 0;
         }
         void LoadCost24()
         {
