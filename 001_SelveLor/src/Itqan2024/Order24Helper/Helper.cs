@@ -27,10 +27,9 @@ namespace SelveLor.Itqan2024.Order24Helper
             var isconvert = ScreenMessages.GetPanelWithNull("تأكيد !", "تحويل الطلبية لفاتورة؟", true, true, true);
             // A null answer, as when the panel is dismissed, counts as no.
             if (!(isconvert ?? false)) return;
-            // The order is deleted with the invoiced status before the form is switched, so the
-            // same data is then saved as a new invoice.
-            form.order.delete("تمت الفوترة", true);
-            await OrderStatusHelper.LogStatus(form);
+            // The same data is saved as a new invoice. The order is deleted with the invoiced
+            // status only after that save succeeds.
+            var order = form.order;
             // Switching to Invoice/Add must come before the title, header and tax reload, because
             // those steps read the new form type.
             StyleAndDefault.SetFormType(form, FormType.Invoice, form.opType, ProcessType.Add, false);
@@ -45,6 +44,8 @@ namespace SelveLor.Itqan2024.Order24Helper
                 Messages.Show(form, "أعد المحاولة", true, true);
                 return;
             }
+            order.delete("تمت الفوترة", true);
+            await OrderStatusHelper.LogStatus(form);
         }
         public static async Task ReturnfromArchiveOrder(Orders24 form)
         {
