@@ -69,6 +69,7 @@ namespace SelveLor.Itqan2024.Helper24.Helpers
             }
             catch
             {
+                throw;
             }
             StaticVars.LogStage(form, "End ", "GetListCost24");
             return listcost;
@@ -274,7 +275,7 @@ namespace SelveLor.Itqan2024.Helper24.Helpers
         }
         private static string QueryCostLast(string itemid, double Cost, string round)
         {
-            return "update items set itemcost = '" + Cost.ToString(round) + "'  where itemid = '" + global::MySql.Data.MySqlClient.MySqlHelper.EscapeString(itemid ?? "") + "' ;";
+            return "update items set itemcost = '" + Cost.ToString(round, System.Globalization.CultureInfo.InvariantCulture) + "'  where itemid = '" + global::MySql.Data.MySqlClient.MySqlHelper.EscapeString(itemid ?? "") + "' ;";
         }
     }
 }
