@@ -108,6 +108,9 @@ namespace SelveLor.Itqan2024.Order24Helper.Helpers
             if (form.cmb_Status.Enabled == false)
                 return;
 
+            if (form.cmb_Status.SelectedValue == null)
+                return;
+
             if (StaticVars.lastcmb_status == null)
             {
                 if (form.order != null)
