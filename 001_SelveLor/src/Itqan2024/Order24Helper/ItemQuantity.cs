@@ -46,7 +46,8 @@ namespace SelveLor.Itqan2024.Helper24
                     using (var response = request.GetResponse())
                     using (var stream = response.GetResponseStream())
                     {
-                        Pic_img.Image = System.Drawing.Image.FromStream(stream);
+                        using (var img = System.Drawing.Image.FromStream(stream))
+                            Pic_img.Image = new System.Drawing.Bitmap(img);
                         Pic_img.Cursor = Cursors.Hand;
                     }
                 }
