@@ -173,14 +173,19 @@ namespace SelveLor.Itqan2024.Helper24
             var tax = (Taxes)form.cmb_TaxType.SelectedValue;
             form.invoice.TaxId = tax != null && tax.TaxId > 0 ? tax.TaxId : 0;
             var disc = (Discounts)form.cmb_DiscType.SelectedValue;
-            // With no discount chosen, the previous DiscountId and DiscountValue stay on the
-            // invoice.
+            // With no discount chosen, the DiscountId and DiscountValue of the invoice are
+            // cleared.
             if (disc != null && disc.DiscountId > 0)
             {
                 form.invoice.DiscountId = disc.DiscountId > 0 ? disc.DiscountId : 0;
                 form.invoice.DiscountValue = form.txt_DiscValue.Text;
             }
-            form.invoice.theProjectId = int.Parse(form.lbl_Project.Text);
+            else
+            {
+                form.invoice.DiscountId = 0;
+                form.invoice.DiscountValue = "0";
+            }
+            form.invoice.theProjectId = string.IsNullOrWhiteSpace(form.lbl_Project.Text) ? 0 : int.Parse(form.lbl_Project.Text);
 
             // The detail list is rebuilt from the grid on every save, so removed rows do not
             // survive an edit.
