@@ -164,14 +164,13 @@ namespace SelveLor.Itqan2024 {
         /// <summary>
         /// Returns false when another operation is running, in display mode, for archived orders,
         /// when pre-save checks fail, or on any exception. The finally block always restarts
-        /// auto-save and clears OperationRunning, even after an early return.
+        /// auto-save and clears OperationRunning, even after an early return past the busy check.
         /// </summary>
         public async Task<bool> PerformSave() {
+            // The busy check comes before OperationRunning is set, so a second save started
+            // during an await is refused.
+            if ((OperationRunning) || GlobalStatic.Vars.DisplayApp) return false;
             try {
-                // The busy check comes before OperationRunning is set, so a second save started
-                // during an await is refused.
-                if ((OperationRunning) || GlobalStatic.Vars.DisplayApp) return false;
-
                 isError = false;
                 OperationRunning = true;
                 if (formType == Global24.FormType.ArchiveOrder) {
@@ -254,8 +253,8 @@ namespace SelveLor.Itqan2024 {
                 StaticVars.LogStage(this, "End ", "btn_Save_Click");
                 StaticVars.LogStage(this, "*****************", "**************************************");
                 isWarning = false;
-                // Returns true even when Saved is false on the invoice path.
-                return true;
+                // Returns whether the invoice or order save succeeded.
+                return Saved;
             } catch {
             } finally {
                 await Serializer.AutoSaveRunning(this);
