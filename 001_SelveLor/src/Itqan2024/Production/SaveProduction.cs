@@ -161,9 +161,8 @@ namespace SelveLor.Itqan2024.Production
             // copy of the stored invoice.
             if (startProduction.production24.InvoiceSell1 == null || startProduction.production24.InvoiceSell1.InvoiceId == 0) invoice = Invoices.invoiceFromOrder(startProduction.production24.Order2);
             else invoice = Functions.CopyObject(startProduction.production24.InvoiceSell1);
-            // Reads InvoiceSell1 even when the branch above found it null, so InvoiceSell1 must be
-            // non-null here.
-            invoice.InvoiceId = startProduction.production24.InvoiceSell1.InvoiceId;
+            // Takes the stored invoice id, or 0 when no consumption invoice has been stored yet.
+            invoice.InvoiceId = startProduction.production24.InvoiceSell1 == null ? 0 : startProduction.production24.InvoiceSell1.InvoiceId;
             invoice.invoiceType = "Sell";
             // The added seconds order the stage invoices: consumption +1, finished goods +2, final
             // sale +3.
@@ -176,7 +175,7 @@ namespace SelveLor.Itqan2024.Production
                 it.Price = Math.Round(it.Price, 4);
                 //سالب لتنقيذله في حسابات الجرد
                 it.Quantity = -Math.Abs(it.Quantity);
-                it.theInvoiceId = startProduction.production24.InvoiceSell1.InvoiceId;
+                it.theInvoiceId = invoice.InvoiceId;
                 it.idetProfList.ForEach(prof => prof.Quantity = -Math.Abs(prof.Quantity));
             });
             invoice.totValue = invoice.InvoiceDetailList.Sum(it => it.Price * Math.Abs(it.Quantity));
