@@ -65,7 +65,8 @@ namespace SelveLor.Itqan2024.Production.Stage2
         {
             // A right-click on a gathering item offers to replace the linked left rows with the
             // gathering formula's components.
-            if (e.Button == MouseButtons.Right && StaticVars.ItemIdType[lbl_ItemId.Text].SubItem ==
+            if (e.Button == MouseButtons.Right && StaticVars.ItemIdType.ContainsKey(lbl_ItemId.Text) &&
+                StaticVars.ItemIdType[lbl_ItemId.Text].SubItem ==
                 Enums.SubItem.Gathering)
             {
                 var state = BeautifulDialog.Show("رسالة", "نسخ الأصناف من معادلة التجميعي", DialogType.Warning);
