@@ -20,6 +20,7 @@ namespace SelveLor.Itqan2024.Production.Stage3
         public TextBox txt_Cost;
         public Label lbl_Number;
         private bool loaded = false;
+        private bool showsPos = false;
         /// <summary>
         /// One decimal by default. Only a Decimal-Places value above 1 lengthens it, e.g. 3 gives
         /// "0.000". A value of 0 or 1 keeps "0.0".
@@ -75,7 +76,8 @@ namespace SelveLor.Itqan2024.Production.Stage3
                     txt_AccountString.Enabled = true;
                 }
                 // A positive MoneyPos is shown. Otherwise MoneyNeg is shown.
-                if (mdet.MoneyPos > 0)
+                showsPos = mdet.MoneyPos > 0;
+                if (showsPos)
                     txt_Cost.Text = mdet.MoneyPos.ToString(DecimalPlaces);
                 else
                     txt_Cost.Text = mdet.MoneyNeg.ToString(DecimalPlaces);
@@ -85,11 +87,14 @@ namespace SelveLor.Itqan2024.Production.Stage3
 
         public Classes.MoneyDet GetMoneyDet()
         {
-            // The amount always goes into MoneyNeg. MoneyPos is left as it was.
+            // The amount goes back to the side that was shown on load: MoneyPos if it was positive, else MoneyNeg.
             mdet.theAccountId = lbl_AccId.Text;
             // The leading "0" lets an empty box read as 0, and "12.5" becomes "012.5". Text that
             // is not a number throws.
-            mdet.MoneyNeg = double.Parse("0"+txt_Cost.Text);
+            if (showsPos)
+                mdet.MoneyPos = double.Parse("0"+txt_Cost.Text);
+            else
+                mdet.MoneyNeg = double.Parse("0"+txt_Cost.Text);
             mdet.MoneyDetString = txt_Note.Text;
 
             return mdet;
