@@ -121,7 +121,7 @@ namespace SelveLor.Itqan2024.Production
                 await startProduction.SaveLeftSubItemProd(int.Parse(LNumber.Text));
                 startProduction.form.isWarning = true;
             }
-            catch { }
+            catch (Exception ex) { MessageBox.Show(ex.Message); }
             UpdateViewTotalWeight();
         }
         /// <summary>
