@@ -55,7 +55,7 @@ namespace SelveLor.Itqan2024.Scroller
                             BeautifulDialog.ShowError("خطأ", "لا يوجد كميات كافية");
                             return false;
                         }
-                        if (serial.Quantity > Math.Abs(oserial.Quantity))
+                        if (Math.Abs(oserial.Quantity) > Math.Abs(serial.Quantity))
                         {
                             BeautifulDialog.ShowError("خطأ", "الكمية المطلوبة أكبر من الموجودة");
                             return false;
