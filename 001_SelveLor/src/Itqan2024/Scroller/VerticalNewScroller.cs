@@ -332,7 +332,7 @@ namespace SelveLor.Itqan2024.Scroller
             for (int z = NumofP2Records; z < OrginalOrders.OrderDetailList.Count; z++)
             {
                 OrdersDet odet = OrginalOrders.OrderDetailList[z];
-                ItemControl onecontrol = new SelveLor.Itqan2024.Controls.ItemControl(0, form, odet, true);
+                ItemControl onecontrol = new SelveLor.Itqan2024.Controls.ItemControl(0, form, odet, true, subItemGathering: DicodetSubItem.ContainsKey((int)odet.Col4) ? DicodetSubItem[(int)odet.Col4] : null);
                 listCtrls.Add(DataItemControl.GetControlsData(onecontrol, true));
             }
         }
@@ -601,9 +601,9 @@ namespace SelveLor.Itqan2024.Scroller
                 
                 string keyItemId = MyControl[0].lbl_ItemId.Name;
                 string KeyQuantity = MyControl[0].txt_Quantity.Name;
-                // With ItemIdx -1 a new line is appended, but dic still points to the first entry.
-                // The serial list is then read from that entry and written back to it.
-                Dictionary<string, object> dic = (ItemIdx != -1) ? listCtrls[ItemIdx] : listCtrls[0];
+                // With ItemIdx -1 a new line is appended, and dic is a separate blank entry with
+                // empty serial lists.
+                Dictionary<string, object> dic = (ItemIdx != -1) ? listCtrls[ItemIdx] : new Dictionary<string, object> { { "Serials", null }, { "OSerials", null } };
 
                 // A line counts as new when it is appended or when the chosen entry is blank.
                 // Otherwise the quantity and serials are added to the existing line.
@@ -786,6 +786,7 @@ namespace SelveLor.Itqan2024.Scroller
                                 }
                                 OItemSerials.Remove(oserial);
                             }
+                            oserial = OrderItemSerial.GetAvailableQuantityFromSerial(itemid, Serial, form.opType, Color, form.order.OrderId.ToString(), form.DB24.cmd24);
                             oserial.Quantity = 1;
                             if (form.opType == OpType.Sell)
                                 oserial.Quantity = -Math.Abs(oserial.Quantity);
@@ -1000,7 +1001,7 @@ namespace SelveLor.Itqan2024.Scroller
                 }
                 // A copied line with serials would repeat them, so the quantity and serial lists
                 // are cleared on the copy.
-                if (Global24.StaticVars.ItemIdType[itemControl.lbl_ItemId.Text].Serial != Serial.No)
+                if (Global24.StaticVars.ItemIdType[fromDic[itemControl.lbl_ItemId.Name].ToString()].Serial != Serial.No)
                 {
                     fromDic[itemControl.txt_Quantity.Name] = "";
                     fromDic[itemControl.txt_Serial.Name] = "";
@@ -1152,9 +1153,10 @@ namespace SelveLor.Itqan2024.Scroller
 
         internal async Task<bool> ClearControl(int mIdx)
         {
-            // mIdx is treated as a line index. In page mode, a line that is already visible gives
-            // -1 and nothing is cleared.
-            int ActIdx = ReCalcItemIdx(mIdx);
+            // mIdx is treated as a line index. The view moves to the line if needed and that line
+            // is cleared.
+            ReCalcItemIdx(mIdx);
+            int ActIdx = mIdx;
             if (ActIdx < 0)
                 return false;
             ItemControl onecontrol = new ItemControl(mIdx, form, new OrdersDet());
