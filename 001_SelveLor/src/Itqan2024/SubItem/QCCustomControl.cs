@@ -47,9 +47,10 @@ namespace SelveLor.Itqan2024.SubItem
                 if (Uri.TryCreate("http://" + Classes.Database.GlobalVars.filesHost + ":" + SelveLor.Global.Vars.HTTPPORT + "/Profil" + SelveLor.Global.Vars.DirPrefix + "/" + subItemCustom.theId + ".png", UriKind.Absolute, out Uri u))
                 {
                     System.Net.WebRequest request = System.Net.WebRequest.Create(u);
-                    using (System.Net.WebResponse response = request.GetResponse())
+                    using (System.Net.WebResponse response = await request.GetResponseAsync())
                     using (Stream stream = response.GetResponseStream())
-                        Pic_img.Image = Image.FromStream(stream);
+                    using (Image img = Image.FromStream(stream))
+                        Pic_img.Image = new Bitmap(img);
                 }
             }
             catch (Exception) { }
