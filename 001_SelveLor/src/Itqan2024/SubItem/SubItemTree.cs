@@ -246,7 +246,11 @@ namespace SelveLor.Itqan2024.SubItem
                     ControlsStyle.StatusBarStyle(PP, "تم الحفظ بنجاح", false, P_Tree.Left,
                                      P_Tree.Width, 60, btn_Back.Top, 2000);
                 }
-                catch { }
+                catch (Exception ex)
+                {
+                    ControlsStyle.StatusBarStyle(PP, ex.Message, true, P_Tree.Left,
+                                     P_Tree.Width, 60, btn_Back.Top, 2000);
+                }
             }
         }
         #endregion
@@ -508,8 +512,8 @@ namespace SelveLor.Itqan2024.SubItem
             }
             Classes.SubItem itp = (Classes.SubItem)selectedNode.Parent.Tag;
             lbl_ParentId.Text = itp.Id.ToString();
-            // Throws KeyNotFoundException when the group has no word in the current language.
-            txt_ItemString.Text = DicWords[it.Id];
+            // Left empty when the group has no word in the current language.
+            txt_ItemString.Text = DicWords.ContainsKey(it.Id) ? DicWords[it.Id] : "";
             lbl_ItemId.Text = it.Id.ToString();
             P_Tree.Visible = false;
             btn_Save.Visible = true;
