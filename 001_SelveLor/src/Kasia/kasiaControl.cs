@@ -115,13 +115,16 @@ namespace SelveLor.Kasia
             {
                 if (kasia.delete())
                 {
-                    // txt_CurrRead is not cleared here, so the reading stays on screen after a
+                    // All boxes are cleared, and the difference and total reset to zero, after a
                     // delete.
                     lbl_ResId.Text = "0";
                     lbl_Id.Text = "0";
                     txt_ResString.Text = "";
                     txt_PrevRead.Text = "";
+                    txt_CurrRead.Text = "";
                     txt_Price.Text = "";
+                    txt_Different.Text = "0.000";
+                    txt_Total.Text = "0.000";
                     ChangeCursorType();
                 }
             }
