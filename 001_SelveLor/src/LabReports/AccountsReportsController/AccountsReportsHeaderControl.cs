@@ -203,9 +203,9 @@ namespace SelveLor.LabReports.AccountsReportsController
                     txt_Age.Text = val + "";
                 cmb_Gender.SelectedItem = Functions.GetVal("accountgender", "accounttitles", "accounttitleid", Functions.GetVal("accounttitle", "Accounts", "accountid", lbl_accid.Text));
                 Accid = lbl_accid.Text;
-                // The blank gender item is the first entry in cmb_Gender; selecting it means the
-                // account has no gender, so a warning panel is shown.
-                if(cmb_Gender.SelectedItem.ToString()==" ")
+                // The blank gender item is the first entry in cmb_Gender; selecting it, or no match,
+                // means the account has no gender, so a warning panel is shown.
+                if(cmb_Gender.SelectedItem == null || cmb_Gender.SelectedItem.ToString()==" ")
                     ScreenMessages.GetPanel("تحذير","الجنس للحساب غير معرّف", true, false, true, "موافق", "إلغاء", false, null, null, null, 6, 7, 396, false, false, null);
             }
         }
