@@ -298,7 +298,7 @@ namespace SelveLor.LabReports
             string value = SystemOptions.GetVal("SMS-Login");
             SMSStrs = value.Split(GlobalVars.SEP);
 
-            if (SMSStrs.Length < 2)
+            if (SMSStrs.Length < 3)
             {
                 ControlsStyle.StatusBarStyle(PP, "تأكد من إعدادات الإرسال");
                 return;
@@ -353,8 +353,14 @@ namespace SelveLor.LabReports
             {
                 request.BeginGetResponse(new AsyncCallback((iar) =>
                 {
-                    var response = (HttpWebResponse)((HttpWebRequest)iar.AsyncState).EndGetResponse(iar);
-                    responseAction(response);
+                    try
+                    {
+                        var response = (HttpWebResponse)((HttpWebRequest)iar.AsyncState).EndGetResponse(iar);
+                        responseAction(response);
+                    }
+                    catch
+                    {
+                    }
                 }), request);
             };
             wrapperAction.BeginInvoke(new AsyncCallback((iar) =>
