@@ -78,9 +78,9 @@ namespace SelveLor.Money
             Classes.Accounts DefaultMoneyBox = new Classes.Accounts(Users.retriveDefMoneyBox(this.lbl_UserId.Text));
 
             var current_Money = SelveLor.Classes.MoneyDet.getPosAndNegMoney(DefaultMoneyBox.AccountId, FromDate, ToDate);
-            // Math.Abs drops the sign of the box balance, so it always renders with "+" and always
-            // adds to Total. Example: in 100, out 250 gives 150, not -150.
-            double sum1 = Math.Abs(double.Parse(current_Money[0]) - double.Parse(current_Money[1]));
+            // The box balance keeps its sign, so a net payout renders with "-" and reduces
+            // Total. Example: in 100, out 250 gives -150.
+            double sum1 = double.Parse(current_Money[0]) - double.Parse(current_Money[1]);
             dt.Rows.Add(DefaultMoneyBox.AccountString, TotalFormat(sum1, "0.0"));
 
             Total += sum1;
@@ -94,8 +94,8 @@ namespace SelveLor.Money
 
             for (int i = 0; i < newDT.Rows.Count; i++)
             {
-                // Total mixes the box balance with each summary row's raw signed amount, so the
-                // grand total and the individual row signs are not on the same basis.
+                // Total adds the signed box balance to each summary row's raw signed amount, so the
+                // grand total and the individual row signs are on the same basis.
                 Total += double.Parse(newDT.Rows[i][1].ToString());
 
                 // Known type codes get their display label; any other code is shown as it stands
