@@ -554,9 +554,9 @@ namespace SelveLor.Money
                     }
                     catch (System.Exception ex)
                     {
-                        // Only the inner exception's message is shown, so an exception with no
-                        // inner exception would throw again here.
-                        MessageBox.Show(ex.InnerException.Message);
+                        // The inner exception's message is shown when there is one, and the
+                        // exception's own message otherwise.
+                        MessageBox.Show((ex.InnerException ?? ex).Message);
                     }
                 }
                 else if (Type.Equals(_Type1))
@@ -981,7 +981,7 @@ namespace SelveLor.Money
                 }
                 catch (System.Exception ex)
                 {
-                    MessageBox.Show("Error :" + ex.InnerException.ToString());
+                    MessageBox.Show("Error :" + (ex.InnerException ?? ex).ToString());
                     return;
                 }
             }
