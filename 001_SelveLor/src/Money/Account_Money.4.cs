@@ -211,11 +211,13 @@ namespace SelveLor.Money
 
             paramarr.Add(new ReportParameter("D_AccountTitle", ((string.IsNullOrWhiteSpace(g2.AccountTitleString)) ? Functions.getLangStr("AccountName", langid) + " " : g2.AccountTitleString) + " : "));
 
-            // Opening balance is computed up to DateF and the closing balance up to DateT; only
-            // the closing value falls back to "0" when empty, so an empty opening value makes
-            // double.Parse below throw.
+            // Opening balance is computed up to DateF and the closing balance up to DateT; both
+            // values fall back to "0" when empty.
             var prev = Classes.Money.PrevMoney(lbl_AccountId.Text, "", DateF, "", true, false, true);
             var after = Classes.Money.PrevMoney(lbl_AccountId.Text, "", "", DateT, true, false, true);
+
+            if (string.IsNullOrWhiteSpace(prev))
+                prev = "0";
 
             if (string.IsNullOrWhiteSpace(after))
                 after = "0";
@@ -275,13 +277,13 @@ namespace SelveLor.Money
             string from = txt_DateFrom.Value.Date.ToString(Welcome.Globals.GlobalVars.DateOnlyFormat);
             string to = txt_DateTo.Value.Date.ToString(Welcome.Globals.GlobalVars.DateOnlyFormat);
 
-            // Swap happens after snapping, so the swapped strings are still month boundaries, but
-            // the pickers themselves keep the reversed order.
+            // A reversed range rebuilds the strings from the opposite pickers so they still cover
+            // whole months, but the pickers themselves keep the reversed order.
             if (txt_DateFrom.Value.Date > txt_DateTo.Value.Date) // من اكبر من الى
             {
-                string s = from;
-                from = to;
-                to = s;
+                from = new DateTime(txt_DateTo.Value.Year, txt_DateTo.Value.Month, 1).ToString(Welcome.Globals.GlobalVars.DateOnlyFormat);
+                to = new DateTime(txt_DateFrom.Value.Year, txt_DateFrom.Value.Month,
+                    DateTime.DaysInMonth(txt_DateFrom.Value.Year, txt_DateFrom.Value.Month)).ToString(Welcome.Globals.GlobalVars.DateOnlyFormat);
             }
 
             #region تهيئة التقرير
