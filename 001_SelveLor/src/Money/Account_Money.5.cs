@@ -666,6 +666,8 @@ namespace SelveLor.Money
                     DateD2.Value = DateTime.Now.AddMonths(4);
                     txt_TotalIn.Enabled = false;
                     label5.Text = "الحساب الرئيسي";
+                    label5.Visible = txt_TotalIn.Visible = lbl_AccIn.Visible = true;
+                    txt_Percentage.Visible = label7.Visible = false;
 
                     label8.Visible = false;
                     txt_TotalOut.Visible = false;
