@@ -39,7 +39,7 @@ namespace SelveLor.Money
                 {
                 Welcome.Globals.GlobalVars.SEP
                 });
-                if (array.Length < 2)
+                if (array.Length < 3)
                 {
                     SMSTimer.Enabled = false;
                     ControlsStyle.StatusBarStyle(PP, "تأكد من إعدادات الإرسال", negative: true, 20, 850, 60, 488, 2000);
@@ -73,8 +73,14 @@ namespace SelveLor.Money
             {
                 request.BeginGetResponse(delegate (IAsyncResult iar)
                 {
-                    HttpWebResponse obj = (HttpWebResponse)((HttpWebRequest)iar.AsyncState).EndGetResponse(iar);
-                    responseAction(obj);
+                    try
+                    {
+                        HttpWebResponse obj = (HttpWebResponse)((HttpWebRequest)iar.AsyncState).EndGetResponse(iar);
+                        responseAction(obj);
+                    }
+                    catch (Exception)
+                    {
+                    }
                 }, request);
             };
             wrapperAction.BeginInvoke(delegate (IAsyncResult iar)
@@ -376,7 +382,7 @@ namespace SelveLor.Money
             array = new Classes.Money().RetreivePrevOrNxtSumInOut(Account, to, "Nxt", Curr.CurrVal.ToString(), Curr.CurrId.ToString(), prjid, "", JustForThisCurr, null);
             NextSumIn = array[0];
             NextSumOut = array[1];
-            if (SelectedIndex == 0 || SelectedIndex == 2 || SelectedIndex == 3 || SelectedIndex == 4 || SelectedIndex == 5 || SelectedIndex == 6 || SelectedIndex == 8 || SelectedIndex == 9 || (cmb_Type.SelectedItem.ToString() == Functions.getLangStr("OverallDate", langid) && cmb_Type.SelectedItem.ToString() == Functions.getLangStr("OverallQ", langid)))
+            if (SelectedIndex == 0 || SelectedIndex == 2 || SelectedIndex == 3 || SelectedIndex == 4 || SelectedIndex == 5 || SelectedIndex == 6 || SelectedIndex == 8 || SelectedIndex == 9 || (cmb_Type.SelectedItem.ToString() == Functions.getLangStr("OverallDate", langid) || cmb_Type.SelectedItem.ToString() == Functions.getLangStr("OverallQ", langid)))
             {
                 SumIn += NextSumIn;
                 SumOut += NextSumOut;
