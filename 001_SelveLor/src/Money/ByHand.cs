@@ -299,6 +299,7 @@ namespace SelveLor.Money
         private MoneyDet getDet(int j)
         {
             MoneyDet det = new MoneyDet();
+            double v;
             for (int i = 0; i < P2.Controls[j].Controls.Count; i++)
             {
                 switch (P2.Controls[j].Controls[i].Name)
@@ -310,10 +311,10 @@ namespace SelveLor.Money
                         det.theAccountId = d;
                         break;
                     case "M_IN":
-                        det.MoneyPos = Convert.ToDouble(P2.Controls[j].Controls[i].Text.Trim());
+                        det.MoneyPos = double.TryParse(P2.Controls[j].Controls[i].Text.Trim(), out v) ? v : 0;
                         break;
                     case "M_OUT":
-                        det.MoneyNeg = Convert.ToDouble(P2.Controls[j].Controls[i].Text.Trim());
+                        det.MoneyNeg = double.TryParse(P2.Controls[j].Controls[i].Text.Trim(), out v) ? v : 0;
                         break;
                     case "M_STR":
                         det.MoneyDetString = P2.Controls[j].Controls[i].Text.Trim();
@@ -431,8 +432,9 @@ namespace SelveLor.Money
                 {
                     if (!SelveLor.Welcome.Globals.EffectsClass.getControlByName(P2.Controls[i], "LBID").Text.Equals(""))
                     {
-                        IN += double.Parse(SelveLor.Welcome.Globals.EffectsClass.getControlByName(P2.Controls[i], "M_IN").Text);
-                        OUT += double.Parse(SelveLor.Welcome.Globals.EffectsClass.getControlByName(P2.Controls[i], "M_OUT").Text);
+                        double v;
+                        IN += double.TryParse(SelveLor.Welcome.Globals.EffectsClass.getControlByName(P2.Controls[i], "M_IN").Text, out v) ? v : 0;
+                        OUT += double.TryParse(SelveLor.Welcome.Globals.EffectsClass.getControlByName(P2.Controls[i], "M_OUT").Text, out v) ? v : 0;
                     }
                 }
             TotalIn.Text = IN.ToString("0.0");
