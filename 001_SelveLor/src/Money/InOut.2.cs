@@ -198,7 +198,7 @@ namespace SelveLor.Money
                         }
                     }
 
-                    if (thisCheckDetail.ValidateCheckData(out ValidateMessage))
+                    if (!Validate || thisCheckDetail.ValidateCheckData(out ValidateMessage))
                     {
                         Classes.Check aCheck = thisCheckDetail.GetCheckData();
                         aCheck.CheckValue = aCheck.CheckValue * money.CurrVal;
