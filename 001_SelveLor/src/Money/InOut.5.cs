@@ -52,14 +52,15 @@ namespace SelveLor.Money
                 }
             }
             // Under the "F1" privilege the user must confirm that the voucher cannot be edited
-            // after saving. Setting ReSaveMoney here is what makes the check above reject later
-            // edits.
+            // after saving. Setting ReSaveMoney once the voucher is saved is what makes the check
+            // above reject later edits.
+            bool reSaveConfirmed = false;
             if (SelveLor.Welcome.Globals.GlobalVars.PrivilegesTable["Money-Re-Save"].ToString().Equals("F1"))
             {
                 if (!ScreenMessages.GetPanel("تأكيد الحفظ", "لا يمكن التعديل بعد الحفظ، استمرار؟"))
                     return;
                 else
-                    ReSaveMoney = true;
+                    reSaveConfirmed = true;
             }
 
             string s;
@@ -432,6 +433,8 @@ namespace SelveLor.Money
                         }
                         break;
                 }
+                if (reSaveConfirmed)
+                    ReSaveMoney = true;
                 // Images are uploaded and returned checks handled after both add and edit.
                 imageController.putImagesOnServer(money, "InOut");
                 checksreturned(true);
