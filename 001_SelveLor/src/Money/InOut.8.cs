@@ -165,7 +165,11 @@ namespace SelveLor.Money
                 {
                     money.CheckDetailList.Clear();
                     FillChecksDetailData(false);
+                    var oldControls = new Control[P2.Controls.Count];
+                    P2.Controls.CopyTo(oldControls, 0);
                     P2.Controls.Clear();
+                    foreach (var oldControl in oldControls)
+                        if (oldControl is CheckDetail) oldControl.Dispose();
 
                     foreach (var item in money.CheckDetailList)
                     {
