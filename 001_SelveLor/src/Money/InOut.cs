@@ -638,9 +638,9 @@ namespace SelveLor.Money
                 ControlsStyle.DgvFormatStyle(dgv_AvailableCheck, "InOut");
 				dgv_AvailableCheck.Columns["تاريخ الاستحقاق"].Visible = true;
             }
-            catch
+            catch (Exception ex)
             {
-
+                MessageBox.Show(ex.Message);
             }
         }
 
