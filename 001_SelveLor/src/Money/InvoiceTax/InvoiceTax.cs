@@ -182,6 +182,7 @@ namespace SelveLor.Money.InvoiceTax
 
         private void btn_Save_Click(object sender, EventArgs e)
         {
+            bool saved = false;
             try
             {
                 if (ErrorParser())
@@ -245,6 +246,7 @@ namespace SelveLor.Money.InvoiceTax
                         money.PermenantDeleteMoney("money", "moneydet", "checksdet");
                         money.MoneyId = 0;
                     }
+                    saved = true;
                     return;
                 }
 
@@ -351,14 +353,19 @@ namespace SelveLor.Money.InvoiceTax
                     money.Insert(null, "money", "moneydet");
                 else
                     money.Update(null, "money", "moneydet");
+                saved = true;
             }
-            catch { }
+            catch (Exception ex)
+            {
+                ScreenMessages.GetPanel("خطأ", ex.Message, true, false, true);
+            }
             finally
             {
                 // Once a record is saved as counted, the status combo is disabled, so it cannot be
                 // switched back from this screen.
                 cmb_Status.Enabled = cmb_Status.SelectedIndex == 0;
-                ControlsStyle.StatusBarStyle(PP, "تم الحفظ بنجاح", false, 20, 850, 60, 488, 2000);
+                if (saved)
+                    ControlsStyle.StatusBarStyle(PP, "تم الحفظ بنجاح", false, 20, 850, 60, 488, 2000);
             }
         }
 
