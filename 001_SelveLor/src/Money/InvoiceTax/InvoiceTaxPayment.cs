@@ -126,11 +126,12 @@ namespace SelveLor.Money.InvoiceTax
                 txt_AccStr.Focus();
                 txt_AccStr.SelectAll();
             }
-            catch { }
-            finally
+            catch (Exception ex)
             {
-                StatusBarStyle(PP, $"تم الحفظ بنجاح", false);
+                StatusBarStyle(PP, ex.Message);
+                return;
             }
+            StatusBarStyle(PP, $"تم الحفظ بنجاح", false);
         }
 
         /// <summary>
