@@ -274,7 +274,7 @@ namespace SelveLor.Money.MByHand
             if (m.Msg == 0x20a)
             {
                 // WM_MOUSEWHEEL, find the control at screen position m.LParam
-                Point pos = new Point(m.LParam.ToInt32() & 0xffff, m.LParam.ToInt32() >> 16);
+                Point pos = new Point(unchecked((short)(m.LParam.ToInt64() & 0xffff)), unchecked((short)((m.LParam.ToInt64() >> 16) & 0xffff)));
                 IntPtr hWnd = WindowFromPoint(pos);
                 // Forwarding happens only when the window under the cursor is a different window
                 // that belongs to this process's WinForms controls. Otherwise the message goes on
@@ -528,7 +528,11 @@ namespace SelveLor.Money.MByHand
                 for (int I = 0; I < listMCT.Count; I++)
                 {
                     ByHandControl ctrl = (ByHandControl)vscroll.MyControl[I];
-                    ctrl.loadNewMoneyDet(listMCT[I]);
+                    MoneyDet shownDet = new MoneyDet();
+                    shownDet.clone(listMCT[I]);
+                    shownDet.MoneyPos = shownDet.MoneyPos / money.CurrVal;
+                    shownDet.MoneyNeg = shownDet.MoneyNeg / money.CurrVal;
+                    ctrl.loadNewMoneyDet(shownDet);
                 }
                 // The tag is reset so that a later SAVECLK click does not repeat the pending
                 // action.
@@ -758,7 +762,10 @@ namespace SelveLor.Money.MByHand
 
                 }
             }
-            catch { }
+            catch (Exception ex)
+            {
+                ControlsStyle.StatusBarStyle(PP, ex.Message, true, P1.Left, P1.Width, 60, btn_Save.Top, 2000, false, null, true);
+            }
             finally
             {
                 err = false;
