@@ -378,12 +378,17 @@ namespace SelveLor.Money.MFile
                         List<string> list = MFileNote[j].NoteF5.Split(',').ToList();
                         foreach (string item in list)
                         {
-                            TimeSpan.TryParse(item.Split('-')[1], out tim2);
+                            string[] parts = item.Split('-');
+                            if (parts.Length < 2)
+                                continue;
+                            TimeSpan.TryParse(parts[1], out tim2);
                             // The tile index is the minutes from startTime to the slot start,
                             // divided by the slot length. For example, with start 08:00 and a
                             // 30-minute slot, "09:30-09:00" gives 60 / 30 = 2, the third tile.
                             // This relies on P1.Controls being in the same order as listFTime.
                             int ss = (int)((tim2.Subtract(start1)).TotalMinutes / diffbetw);
+                            if (ss < 0 || ss >= P1.Controls.Count)
+                                continue;
                             if (P1.Controls[ss].BackColor == Color.Green)
                                 txt_ReserveType.Text = "";
                             // Any tile taken by another note turns red. If the user had just
@@ -397,10 +402,15 @@ namespace SelveLor.Money.MFile
                         List<string> list = MFileNote[j].NoteF5.Split(',').ToList();
                         foreach (string item in list)
                         {
-                            TimeSpan.TryParse(item.Split('-')[1], out tim2);
+                            string[] parts = item.Split('-');
+                            if (parts.Length < 2)
+                                continue;
+                            TimeSpan.TryParse(parts[1], out tim2);
                             // In hourly mode the index is counted in 60-minute steps instead of
                             // diffbetw.
                             int ss = (int)((tim2.Subtract(start1)).TotalMinutes / 60);
+                            if (ss < 0 || ss >= P1.Controls.Count)
+                                continue;
                             if (P1.Controls[ss].BackColor == Color.Green)
                                 txt_ReserveType.Text = "";
                             P1.Controls[ss].BackColor = Color.Red;
