@@ -53,11 +53,12 @@ namespace SelveLor.Money.MFile
             // once and not once per control change.
             Search();
             firstTime = false;
-            // The timer is a local that is never stopped or disposed. It keeps ticking Search for
-            // as long as the form lives, including while the edit panel is open.
+            // The timer ticks Search while the screen's panel lives, including while the edit panel
+            // is open; it is stopped and disposed with the panel when its tab closes.
             System.Windows.Forms.Timer t = new System.Windows.Forms.Timer();
             t.Interval = 5000;
             t.Tick += new EventHandler(TimerTick);
+            PP.Disposed += (s, a) => { t.Stop(); t.Dispose(); };
             t.Start();
         }
         private void TimerTick(object sender, EventArgs e)
