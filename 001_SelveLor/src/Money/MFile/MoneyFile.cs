@@ -359,11 +359,12 @@ namespace SelveLor.Money.MFile
                 moneyFile.retreiveMoneyFile(moneyFileId);
                 moneyFile.retreiveMoneyData(moneyFileId);
 
-                // Any stored type other than FileIn or FileOut maps to _FilesOnly here.
+                // Any stored type other than FileIn, FileOut or FilesNote maps to _FilesOnly here.
                 // setFormType has already run with the constructor's MFileType, so the panels
                 // shown follow that argument.
                 if (moneyFile.MFileType.Equals(Enums.MoneyType.FileIn.ToString())) this.MFileType = _FileIn;
                 else if (moneyFile.MFileType.Equals(Enums.MoneyType.FileOut.ToString())) this.MFileType = _FileOut;
+                else if (moneyFile.MFileType.Equals(Enums.MoneyType.FilesNote.ToString())) this.MFileType = _FilesNote;
                 else this.MFileType = _FilesOnly;
 
                 // NoteID is a SEP-separated list of "moneyId,noteId" pairs. A malformed pair, or a
@@ -689,7 +690,7 @@ namespace SelveLor.Money.MFile
                     last_visible = i;
             // A full page of 7 is moved only when at least 7 controls follow the last visible one
             // and the scroll did not come from the wheel.
-            if (((P2.Controls.Count - last_visible) >= 7) && !scroll)
+            if (((P2.Controls.Count - last_visible) >= 8) && !scroll)
                 Scroll_D_loop7(last_visible);
             else
             { 
@@ -924,9 +925,13 @@ namespace SelveLor.Money.MFile
                     }
                 }
             }
-            // Returns only after the whole loop ran. New payments added to moneyFile.MoneyList
-            // before the failing row stay in the list.
-            if (error) return;
+            // On error, new payments added to moneyFile.MoneyList before the failing row are
+            // taken out of the list again.
+            if (error)
+            {
+                moneyFile.MoneyList.RemoveAll(it => it.MoneyId == 0);
+                return;
+            }
 
             if (!string.IsNullOrWhiteSpace(dumps)) dumps = dumps.Substring(0, dumps.Length - 1);
 
@@ -1110,7 +1115,7 @@ namespace SelveLor.Money.MFile
 
         /// <summary>
         /// Fetches images 0 to ImagesCount-1 by their fixed URL pattern. A failed download adds no
-        /// item but still tries to set that index's Tag.
+        /// item and sets no Tag.
         /// </summary>
         private void getImagesFromServer()
         {
@@ -1127,11 +1132,11 @@ namespace SelveLor.Money.MFile
                             Image x = Image.FromStream(stream);
                             listView1.LargeImageList.Images.Add((uriResult).ToString(), x);
                             listView1.Items.Add("", (uriResult).ToString());
+                            listView1.Items[listView1.Items.Count - 1].Tag = ("http://" + SelveLor.Classes.Database.GlobalVars.filesHost + ":" + HTTP_PORT + "/MoneyFile/" + moneyFile.MoneyFileId.ToString() + "_" + i.ToString() + ".png");
                         }
                     }
                     catch (Exception) { }
                 }
-                listView1.Items[i].Tag = ("http://" + SelveLor.Classes.Database.GlobalVars.filesHost + ":" + HTTP_PORT + "/MoneyFile/" + moneyFile.MoneyFileId.ToString() + "_" + i.ToString() + ".png");
             }
         }
 
