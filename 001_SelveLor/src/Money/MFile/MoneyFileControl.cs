@@ -663,9 +663,8 @@ namespace SelveLor.Money.MFile
                         listnotes.Add(n);
                 }
             }
-            // The dialog runs on its own thread, so this call returns at once.
-            Thread th = new Thread(() => new AddNewNote(note, lbl_AddNote, listnotes).ShowDialog());
-            th.Start();
+            // The dialog is modal on the UI thread, so this call returns when it closes.
+            new AddNewNote(note, lbl_AddNote, listnotes).ShowDialog();
 
         }
 
