@@ -185,18 +185,21 @@ namespace SelveLor.Money.MLessons
 
             string uri = Classes.Database.SystemOptions.GetVal("SMS-Server").TrimEnd('/') + "/api.php?u=" + Uri.EscapeDataString(SchData[0]) + "&p=" + Uri.EscapeDataString(SchData[1]) + "&n=" + Uri.EscapeDataString(stuTel) + "&m=" + Uri.EscapeDataString(sms) + "&s=" + Uri.EscapeDataString(SchData[2]);
             System.Net.HttpWebRequest webR = (System.Net.HttpWebRequest)System.Net.WebRequest.Create(uri);
-            System.Net.HttpWebResponse webResponse = (System.Net.HttpWebResponse)webR.GetResponse();
+            string respone;
+            using (System.Net.HttpWebResponse webResponse = (System.Net.HttpWebResponse)webR.GetResponse())
+            {
 
-            // And of course, we launch the Web request
-            // Let's receive a response from the requested page
+                // And of course, we launch the Web request
+                // Let's receive a response from the requested page
 
-            // let's extract our useful data, but as the result is
-            // a stream, we'll use a StreamReader to read it.
-            // To do so, we'll call GetResponseStream: it will
-            // create a Stream object that we'll feed to the StreamReader.
+                // let's extract our useful data, but as the result is
+                // a stream, we'll use a StreamReader to read it.
+                // To do so, we'll call GetResponseStream: it will
+                // create a Stream object that we'll feed to the StreamReader.
 
-            StreamReader responsedata = new StreamReader(webResponse.GetResponseStream());
-            string respone = responsedata.ReadToEnd();
+                using (StreamReader responsedata = new StreamReader(webResponse.GetResponseStream()))
+                    respone = responsedata.ReadToEnd();
+            }
             if (!respone.ToLower().Trim().Equals("done"))
             {
                 SelveLor.Style.ControlsStyle.StatusBarStyle(PP, respone, true);
@@ -214,6 +217,11 @@ namespace SelveLor.Money.MLessons
             {
                 lesson.delete();
                 lesson.Id = 0;
+                formType = _Add;
+                lbl_StuId.Text = "";
+                lbl_TesterId.Text = "";
+                lbl_TrainerId.Text = "";
+                lbl_CarResId.Text = "";
                 txt_CarName.Text = "";
                 txt_TrainerName.Text = "";
                 txt_TesterStr.Text = "";
