@@ -63,8 +63,14 @@ namespace SelveLor.Money.MLessons {
                 return;
             }
 
+            double mark;
+            if (!double.TryParse("0" + txt_Mark.Text, out mark)) {
+                ControlsStyle.StatusBarStyle(PP, "أدخل العلامة بشكل صحيح");
+                return;
+            }
+
             lesson.StudentId = lbl_StuId.Text;
-            lesson.Mark = double.Parse("0" + txt_Mark.Text);
+            lesson.Mark = mark;
             lesson.LDate = txt_Date.Value;
             lesson.Result = cmb_Result.SelectedItem.ToString();
 
