@@ -323,6 +323,7 @@ public class MaintenanceAllCar : Form
         lbl_PrjId.TabIndex = 24;
         lbl_PrjId.Text = "0";
         lbl_PrjId.Visible = false;
+        lbl_PrjId.TextChanged += new EventHandler(lbl_ItemId_TextChanged);
         lbl_ItemId.Location = new Point(339, 34);
         lbl_ItemId.Name = "lbl_ItemId";
         lbl_ItemId.Size = new Size(81, 20);
