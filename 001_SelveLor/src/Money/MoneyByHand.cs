@@ -50,6 +50,7 @@ namespace SelveLor.Money
         private TextBox TotalIn;
         public MoneyByHand()
         {
+            InitializeComponent();
         }
         protected override void Dispose(bool disposing)
         {
