@@ -153,7 +153,8 @@ namespace SelveLor.Money {
                         det.theAccountId = AccountId;
                         break;
                     case "MM":
-                        det.MoneyPos = Convert.ToDouble(P1.Controls[j].Controls[i].Text.Trim());
+                        double rowValue;
+                        if (double.TryParse(P1.Controls[j].Controls[i].Text.Trim(), out rowValue)) det.MoneyPos = rowValue;
                         break;
                 }
             }
@@ -170,7 +171,8 @@ namespace SelveLor.Money {
             for (int i = 0; i < P1.Controls[j].Controls.Count; i++) {
                 switch (P1.Controls[j].Controls[i].Name) {
                     case "MM":
-                        det.MoneyPos = Convert.ToDouble(P1.Controls[j].Controls[i].Text.Trim());
+                        double rowValue;
+                        if (double.TryParse(P1.Controls[j].Controls[i].Text.Trim(), out rowValue)) det.MoneyPos = rowValue;
                         break;
                 }
             }
@@ -355,10 +357,11 @@ namespace SelveLor.Money {
             double Total = 0;
             for (int i = 0; i < P1.Controls.Count; i++) {
                 if (P1.Controls[i].GetType().ToString().EndsWith("GroupBox")) {
-                    // Only rows with an account count toward the total, and double.Parse throws on
-                    // a non-numeric amount. For example, 12.5 and 3 give "15.5".
+                    // Only rows with an account count toward the total, and a non-numeric amount
+                    // counts as nothing. For example, 12.5 and 3 give "15.5".
                     if (!EffectsClass.getControlByName(P1.Controls[i], "LBID").Text.Equals("")) {
-                        Total += double.Parse(EffectsClass.getControlByName(P1.Controls[i], "MM").Text);
+                        double rowValue;
+                        if (double.TryParse(EffectsClass.getControlByName(P1.Controls[i], "MM").Text, out rowValue)) Total += rowValue;
                     }
                 }
             }
