@@ -62,15 +62,15 @@ namespace SelveLor.Notes
             // The working hours bound both pickers. Assigning MinDate or MaxDate clamps a Value
             // lying outside them.
             ControlsStyle.DateTimePicker_LangProblem(DateText, "StartTime");
-            TimeStart.Value = DateTime.Parse("08:00:00");
-            TimeEnd.Value   = DateTime.Parse("08:10:00");
+            if (!isUpdate) TimeStart.Value = DateTime.Parse("08:00:00");
+            if (!isUpdate) TimeEnd.Value   = DateTime.Parse("08:10:00");
 
-            // The format string uses "MM", which is the month, not the minutes. The parsed bound
-            // therefore carries the month number in its minute place.
-            TimeStart.MinDate = DateTime.Parse(GlobalVars.workStartTime.ToString("HH:MM:ss"));
-            TimeStart.MaxDate = DateTime.Parse(GlobalVars.workEndTime.ToString("HH:MM:ss"));
-            TimeEnd.MinDate = DateTime.Parse(GlobalVars.workStartTime.ToString("HH:MM:ss"));
-            TimeEnd.MaxDate = DateTime.Parse(GlobalVars.workEndTime.ToString("HH:MM:ss"));
+            // The format string uses "HH:mm:ss", so each parsed bound keeps the hour and minutes
+            // of the working time on today's date.
+            TimeStart.MinDate = DateTime.Parse(GlobalVars.workStartTime.ToString("HH:mm:ss"));
+            TimeStart.MaxDate = DateTime.Parse(GlobalVars.workEndTime.ToString("HH:mm:ss"));
+            TimeEnd.MinDate = DateTime.Parse(GlobalVars.workStartTime.ToString("HH:mm:ss"));
+            TimeEnd.MaxDate = DateTime.Parse(GlobalVars.workEndTime.ToString("HH:mm:ss"));
 
         }
 
@@ -337,16 +337,16 @@ namespace SelveLor.Notes
 
                 DateText.Value = time.NoteDate1;
                 // The seconds are kept and any sub-second part is dropped.
-                TimeStart.Value = new DateTime(time.NoteDate2.Year,
-                time.NoteDate2.Month,
-                time.NoteDate2.Day,
+                TimeStart.Value = new DateTime(TimeStart.MinDate.Year,
+                TimeStart.MinDate.Month,
+                TimeStart.MinDate.Day,
                 time.NoteDate2.Hour,
                 time.NoteDate2.Minute,
                 time.NoteDate2.Second
                 );
-                TimeEnd.Value = new DateTime(time.NoteDate3.Year,
-                    time.NoteDate3.Month,
-                    time.NoteDate3.Day,
+                TimeEnd.Value = new DateTime(TimeEnd.MinDate.Year,
+                    TimeEnd.MinDate.Month,
+                    TimeEnd.MinDate.Day,
                     time.NoteDate3.Hour,
                     time.NoteDate3.Minute,
                     time.NoteDate3.Second
@@ -400,16 +400,16 @@ namespace SelveLor.Notes
             UserId.Text = time.NoteUsers.ToString();
 
             DateText.Value = time.NoteDate1;
-            TimeStart.Value = new DateTime(time.NoteDate2.Year,
-            time.NoteDate2.Month,
-            time.NoteDate2.Day,
+            TimeStart.Value = new DateTime(DateTime.Today.Year,
+            DateTime.Today.Month,
+            DateTime.Today.Day,
             time.NoteDate2.Hour,
             time.NoteDate2.Minute,
             time.NoteDate2.Second
             );
-            TimeEnd.Value = new DateTime(time.NoteDate3.Year,
-                time.NoteDate3.Month,
-                time.NoteDate3.Day,
+            TimeEnd.Value = new DateTime(DateTime.Today.Year,
+                DateTime.Today.Month,
+                DateTime.Today.Day,
                 time.NoteDate3.Hour,
                 time.NoteDate3.Minute,
                 time.NoteDate3.Second
@@ -792,6 +792,7 @@ namespace SelveLor.Notes
             else
             {
                 if (!validateTime(TimeStart.Value, TimeEnd.Value)) { return; }
+                dataGridView_conflicts.DataSource = time.GetConflictedTimes(DateText.Value, TimeStart.Value, TimeEnd.Value, RoomId.Text.Trim() != "" ? RoomId.Text : "-1", AccountId.Text.Trim() != "" ? AccountId.Text : "-1");
                 int st1, end1;
                 st1 = TimeStart.Value.Hour * 60 + TimeStart.Value.Minute;
                 end1 = TimeEnd.Value.Hour * 60 + TimeEnd.Value.Minute;
