@@ -575,10 +575,11 @@ namespace SelveLor.Notes.Appointments
                     DateTime conflictedEndTime = GetDateTimeFromString(conflictTimes.Rows[row][5].ToString());
 
 
-                    // A slot counts as clashing only when its own start or end falls inside a
-                    // booking. A slot that completely covers a shorter booking is not caught by
-                    // this test.
-                    if (IsDateBetweenTimesPeriod(conflictedStartTime, conflictedEndTime, actualStartDate) || IsDateBetweenTimesPeriod(conflictedStartTime, conflictedEndTime, actualEndDate))
+                    // A slot counts as clashing when its own start or end falls inside a
+                    // booking, or when a booking's end falls inside the slot, which catches a
+                    // slot that completely covers a shorter booking.
+                    if (IsDateBetweenTimesPeriod(conflictedStartTime, conflictedEndTime, actualStartDate) || IsDateBetweenTimesPeriod(conflictedStartTime, conflictedEndTime, actualEndDate)
+                        || IsDateBetweenTimesPeriod(actualStartDate, actualEndDate, conflictedEndTime))
                         return true;
                 }
             }
