@@ -542,7 +542,12 @@ namespace SelveLor.Notes
 					{
 						using (Stream stream = webResponse.GetResponseStream())
 						{
-							image = Image.FromStream(stream);
+							// The image keeps reading from its stream for its lifetime, so it is
+							// given its own copy that stays open.
+							MemoryStream memoryStream = new MemoryStream();
+							stream.CopyTo(memoryStream);
+							memoryStream.Position = 0;
+							image = Image.FromStream(memoryStream);
 							// With returnImage the image is only returned and SuitPic1 is left
 							// untouched; otherwise it is also shown there.
 							if (returnImage)
@@ -569,6 +574,7 @@ namespace SelveLor.Notes
 				returnDate.Value = returnDate.Value.AddDays(1.0);
 			}
 			suID_TextChanged(null, null);
+			secondSu_TextChanged(null, null);
 		}
 
 		private void phoneNO0_Enter(object sender, EventArgs e)
@@ -648,6 +654,7 @@ namespace SelveLor.Notes
 					returnDate.Value = weddingDate.Value;
 				}
 				suID_TextChanged(null, null);
+				secondSu_TextChanged(null, null);
 			}
 		}
 
