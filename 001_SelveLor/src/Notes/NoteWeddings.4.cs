@@ -58,11 +58,15 @@ namespace SelveLor.Notes
                 System.Net.WebRequest request = System.Net.WebRequest.Create(strURL);
                 System.Net.WebResponse response = request.GetResponse();
                 System.IO.StreamReader reader = new System.IO.StreamReader(response.GetResponseStream());
+                reader.Dispose();
+                response.Dispose();
 
                 string strURLD = "http://sms-gateway.example/apps/sms/checkingapi.php?nums=972" + PhoneD + "&username=" + UserName + "&msg=" + SystemOptions.GetVal("TouchScreen-SMSMessage").Replace("**", Environment.NewLine) + "&sender=" + Sender + "&password=" + PassWord;
                 System.Net.WebRequest requestD = System.Net.WebRequest.Create(strURLD);
                 System.Net.WebResponse responseD = requestD.GetResponse();
                 System.IO.StreamReader readerD = new System.IO.StreamReader(responseD.GetResponseStream());
+                readerD.Dispose();
+                responseD.Dispose();
                 ControlsStyle.StatusBarStyle(PP, "تم الإرسال", false, Pup.Left, Pup.Width, btn_Save.Height, btn_Save.Top, 2000, false);
             }
             catch
@@ -313,7 +317,8 @@ namespace SelveLor.Notes
                             using (var response = request.GetResponse())
                             using (var stream = response.GetResponseStream())
                             {
-                                images.Add(Image.FromStream(stream));
+                                using (var src = Image.FromStream(stream))
+                                    images.Add(new Bitmap(src));
                             }
                         }
                         catch (Exception)
@@ -567,6 +572,8 @@ namespace SelveLor.Notes
                         return;
                     }
                 }
+                else
+                    return;
                 DataTable table = (DataTable)this.dgv.DataSource;
                 table.Rows.Add("0", (table.Rows.Count == 0 ? todayDate.Value : Mdate.Value).ToString("yyyy-MM-dd hh:mm tt"), txt_Dof3a.Text, "");
                 txt_Dof3a.Text = "";
