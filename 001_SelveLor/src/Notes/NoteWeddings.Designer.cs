@@ -90,7 +90,7 @@ namespace SelveLor.Notes
 
             if (FK_note != null)
             {
-                string s00 = note.NoteDate3.ToString(SelveLor.Welcome.Globals.GlobalVars.DateOnlyFormat);
+                string s00 = FK_note.NoteDate3.ToString(SelveLor.Welcome.Globals.GlobalVars.DateOnlyFormat);
                 if (s2 != s00) s2 += ("," + s00);
             }
 
@@ -350,7 +350,7 @@ namespace SelveLor.Notes
 
             if (FK_note != null)
             {
-                string s00 = note.NoteDate3.ToString(SelveLor.Welcome.Globals.GlobalVars.DateOnlyFormat);
+                string s00 = FK_note.NoteDate3.ToString(SelveLor.Welcome.Globals.GlobalVars.DateOnlyFormat);
                 if (s2 != s00) s2 += ("," + s00);
             }
 
@@ -359,7 +359,7 @@ namespace SelveLor.Notes
             paramtr.Add(new Microsoft.Reporting.WinForms.ReportParameter("D14", s2));
             paramtr.Add(new Microsoft.Reporting.WinForms.ReportParameter("D15", (double.Parse(("0" + price.Text)) + (FK_note != null ? double.Parse("0" + FK_note.NoteF4) : 0)).ToString()));
             paramtr.Add(new Microsoft.Reporting.WinForms.ReportParameter("D16", (double.Parse(left.Text) + left2).ToString()));
-            paramtr.Add(new Microsoft.Reporting.WinForms.ReportParameter("D17", (double.Parse(("0" + firstPay.Text)) + left2).ToString()));
+            paramtr.Add(new Microsoft.Reporting.WinForms.ReportParameter("D17", (double.Parse(("0" + firstPay.Text)) + plus).ToString()));
             paramtr.Add(new Microsoft.Reporting.WinForms.ReportParameter("D18", (double.Parse(left.Text) + left2).ToString()));
             paramtr.Add(new Microsoft.Reporting.WinForms.ReportParameter("D19", txt_note1.Text.Split('\n')[0] + (FK_note != null ? "," + FK_note.NoteBody.Split(SelveLor.Welcome.Globals.GlobalVars.SEP)[0].Split('\n')[0] : "")));
             paramtr.Add(new Microsoft.Reporting.WinForms.ReportParameter("D20", (txt_note1.Text.Contains('\n') ? txt_note1.Text.Split('\n')[1] : "")));
@@ -458,7 +458,7 @@ namespace SelveLor.Notes
 
             if (FK_note != null)
             {
-                string s00 = note.NoteDate3.ToString(SelveLor.Welcome.Globals.GlobalVars.DateOnlyFormat);
+                string s00 = FK_note.NoteDate3.ToString(SelveLor.Welcome.Globals.GlobalVars.DateOnlyFormat);
                 if (s2 != s00) s2 += ("," + s00);
             }
 
