@@ -131,7 +131,7 @@ namespace SelveLor.Orders
                                 }
                             Classes.Resources VecFrom = null;
                             Classes.Resources VecTo = null;
-                            if (listRes != null)
+                            if (listres != null)
                             {
                                 VecFrom = listres.FirstOrDefault(it => it.ResourceId == int.Parse(SalehId));
                                 VecTo = listres.FirstOrDefault(it => it.ResourceId == int.Parse(NewS.Tag.ToString().Split('\n')[0].Trim()));
