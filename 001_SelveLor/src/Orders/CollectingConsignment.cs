@@ -102,14 +102,14 @@ namespace SelveLor.Orders
             {
                 // The source invoice date is kept in Col5 so each line still shows which delivery
                 // it came from once merged.
-                liInvBuyZ[i].InvoiceDetailList.ForEach(it => it.Col5 = liInvBuyZ[i].InvoiceDate.ToString(DateOnlyFormat));
-                // Every line on every fetched invoice gets the entered price, including lines for
-                // other items that stay behind.
-                liInvBuyZ[i].InvoiceDetailList.ForEach(it => it.Price = PVal);
+                liInvBuyZ[i].InvoiceDetailList.ForEach(it => { if (it.theItemId == ItemId) it.Col5 = liInvBuyZ[i].InvoiceDate.ToString(DateOnlyFormat); });
+                // Only the lines of the selected item get the entered price; lines for other
+                // items stay as they are.
+                liInvBuyZ[i].InvoiceDetailList.ForEach(it => { if (it.theItemId == ItemId) it.Price = PVal; });
                 LInvBuy.InvoiceDetailList.AddRange(liInvBuyZ[i].InvoiceDetailList.FindAll(it => it.theItemId == ItemId));
-                // This clears all lines, not only the moved ones, so the update below saves each
-                // source invoice with no detail lines.
-                liInvBuyZ[i].InvoiceDetailList.Clear();
+                // Only the moved lines are removed, so the update below keeps the lines of other
+                // items on each source invoice.
+                liInvBuyZ[i].InvoiceDetailList.RemoveAll(it => it.theItemId == ItemId);
             }
 
 
