@@ -420,7 +420,7 @@ namespace SelveLor.Orders
                                 // total is adjusted first.
                                 if (SS.Price < 0)
                                 {
-                                    iiM.totValue -= SS.Price * SS.Quantity;
+                                    iiM.totValue -= Math.Abs(SS.Price * SS.Quantity);
                                     SS.Price = 0;
                                 }
                             }
