@@ -507,7 +507,9 @@ namespace SelveLor.Orders
             // s and j are captured but not used further in this method.
             int j = T1.SelectionStart;
 
-            Ttot.Text = (double.Parse(T1.Text) * double.Parse(T2.Text) * double.Parse(T3.Text)).ToString();
+            if (!double.TryParse(T1.Text, out var q) || !double.TryParse(T2.Text, out var p) || !double.TryParse(T3.Text, out var w))
+                return;
+            Ttot.Text = (q * p * w).ToString();
 
             double grandtot = 0;
             // Every change in a row recomputes the grand total across all sibling rows and writes
