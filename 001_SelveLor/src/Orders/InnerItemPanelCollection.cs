@@ -62,9 +62,8 @@ namespace SelveLor.Orders
 
         public void fillData(ItemsGathering gth, bool stop, double currval)
         {
-            // While filling, shouldret follows the caller's stop flag. On exit it is set to the
-            // inverse of stop, so a row filled with stop = false is left suppressing its own
-            // events afterwards.
+            // While filling, shouldret follows the caller's stop flag. On exit it is cleared, so
+            // the row's own events run again afterwards.
             shouldret = stop;
             this.gth.RefItemId = gth.RefItemId;
             this.gth.theItemId = gth.theItemId;
@@ -86,7 +85,7 @@ namespace SelveLor.Orders
             // With cal false, Ttot keeps the value set above, and the bill total T3 is summed
             // again over all sibling rows.
             calculate(false);
-            shouldret = !stop;
+            shouldret = false;
         }
 
         public void fillData(ItemsGathering gth, double currval)
