@@ -175,9 +175,9 @@ namespace SelveLor.Orders
             foreach (Control c in Controls) { 
                 if (c is InnerItemPanel)
                 {
-                    // Only itemString is compared here, not barcodes, so a barcode-only match from
-                    // find does not get focus.
-                    if ((c as InnerItemPanel).itemString.Trim() == itemString)
+                    // The item string and the barcode parts are compared here, as in find, so a
+                    // barcode-only match from find gets focus too.
+                    if ((c as InnerItemPanel).itemString.Trim() == itemString || (c as InnerItemPanel).lblBarCode.Text.Trim().Split(GlobalVars.SEP).Contains(itemString))
                     {
                         if (searched.Contains(c))
                             continue;
@@ -206,8 +206,9 @@ namespace SelveLor.Orders
                     if (c is InnerItemPanel && c.Visible)
                         up = false;
                 }
-                // This keeps scrolling until pp shows; it does not end if the scroll never makes
-                // pp visible.
+                // This keeps scrolling until pp shows; while this panel or an ancestor is hidden
+                // pp cannot show, so nothing is scrolled.
+                if (!Visible) return;
                 while (!pp.Visible)
                 {
                     if (up)
