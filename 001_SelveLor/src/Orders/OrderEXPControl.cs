@@ -46,7 +46,7 @@ namespace SelveLor.Orders
             moneyDet.theAccountId = lbl_accid.Text;
             moneyDet.MoneyDetString = txt_NoteStr.Text;
             if (txt_NegVal.Text.Trim().Equals("")) moneyDet.MoneyNeg = 0;
-            else moneyDet.MoneyNeg = double.Parse(txt_NegVal.Text);
+            else { double.TryParse(txt_NegVal.Text, out double neg); moneyDet.MoneyNeg = neg; }
             // A rate that fails to parse becomes 0, so both amounts returned are then 0.
             double.TryParse(txt_CurrVal.Text, out double Crr);
             // Converts back to the base currency: 100.00 entered at rate 1.5 returns 150.
