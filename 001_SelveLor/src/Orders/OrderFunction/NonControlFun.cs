@@ -45,10 +45,10 @@ namespace SelveLor.Orders.OrderFunction
                             for (int i = 0; i < lst.Count; i++)
                                 lst[i] = "";
                             // Asks the user for one value per column listed for this status. The
-                            // answers come back as one comma-separated string, which is paired
+                            // answers come back as one string joined by SEP, which is paired
                             // with the column names by position.
-                            string[] txt = ListTextBoxes.Show(lst, cl);
-                            lst = txt[0].Split(',').ToList();
+                            string[] txt = ListTextBoxes.Show(lst, cl, "", true, false, Welcome.Globals.GlobalVars.SEP.ToString());
+                            lst = txt[0].Split(Welcome.Globals.GlobalVars.SEP).ToList();
                             for (int i = 0; i < lst.Count; i++)
                             {
                                 log.mydata += cl[i] + ": " + lst[i] + Environment.NewLine;
