@@ -143,7 +143,7 @@ namespace SelveLor.Orders.OrderFunction
                         dt.Rows[i]["السعر"].ToString() != dt.Rows[j]["السعر"].ToString() ||
                          dt.Rows[i]["orderid"].ToString() != dt.Rows[j]["orderid"].ToString())
                         break;
-                    string _colorname = dt.Rows[j]["اللون"].ToString();
+                    string _colorname = dt.Rows[j]["اللون"].ToString().Trim();
                     int colorindex = _colors.IndexOf(_colorname);
                     // The colour cells start at the same index as the "اللون" column in dt. The
                     // seven fields added above must therefore match dt's column order before that
