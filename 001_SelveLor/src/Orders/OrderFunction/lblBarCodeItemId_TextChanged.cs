@@ -109,8 +109,11 @@ namespace SelveLor.Orders.OrderFunction
                         "pricelistid = '" + priceList + "' AND itemid = '" + MySqlHelper.EscapeString(itemId) + "' "), out resultPrice);
                     // The quantity added is the total divided by the price list's sell price, so a
                     // weighed scan adds a fraction of a unit rather than 1; a missing or zero
-                    // price makes this division produce infinity or NaN.
-                    count += total / resultPrice;
+                    // price adds 1 as an ordinary scan does.
+                    if (resultPrice != 0)
+                        count += total / resultPrice;
+                    else
+                        count += 1;
                 }
                 else
                 {
@@ -227,8 +230,9 @@ namespace SelveLor.Orders.OrderFunction
                     double.TryParse(quantityStr, out total);
 
                     // For a weighed barcode the starting quantity is the encoded total divided by
-                    // the price, written with three decimals; a zero price gives infinity.
-                    theUnit = (total / retreivedPrice).ToString("0.000");
+                    // the price, written with three decimals; a zero price keeps the quantity at 1.
+                    if (retreivedPrice != 0)
+                        theUnit = (total / retreivedPrice).ToString("0.000");
                 }
                 // The column order is item text, barcode, unit, quantity, price, price again and
                 // item id; the other code reads quantity at index 3, price at index 4 and id at
@@ -286,7 +290,7 @@ namespace SelveLor.Orders.OrderFunction
                 && (form.comboBox1.SelectedIndex == (int)billFormat.صرف_قطاعي_جملة || form.comboBox1.SelectedIndex == 4))
             {
                 // update the exist item
-                int Defprc = int.Parse(Functions.GetVal("DefPrc", "Accounts", "AccountId", form.lbl_AccountId.Text));
+                int.TryParse(Functions.GetVal("DefPrc", "Accounts", "AccountId", form.lbl_AccountId.Text), out int Defprc);
                 var priceList = form.lbl_AccountId.Text != "" && Defprc != 0 ? Defprc : form.defaultPriceList;
 
                 foreach (var item in form.PAll.Controls)
@@ -477,55 +481,6 @@ namespace SelveLor.Orders.OrderFunction
                         && SerialTextBox != null && SerialTextBox.Text.Equals(size) && (weight == 0 && unitTextBox.Text.Trim() != "" || weight == double.Parse(unitTextBox.Text)))))
                     {
 
-                        #region SuitableUnits
-                        if (!string.IsNullOrWhiteSpace(form.itembarcode))
-                        {
-                            var itotb = p.Controls["T2"];
-                            // A serial already listed in T2 only shows a status message and adds
-                            // no quantity.
-                            if (itotb.Text.ToLower().Split(new string[] { Environment.NewLine },
-                                StringSplitOptions.None).Contains(form.itembarcode.ToLower()))
-                            {
-                                ControlsStyle.StatusBarStyle(form.PP, "تم إضافة السيريال",
-                                    true);
-                                if (form.BarCode_AutoSave)
-                                    UsedFunction.ExportInvoice(form, ref form.newName, ref form.LoadFromFile, true, false);
-                                return;
-                            }
-                            if (form.comboBox1.SelectedIndex != (int)billFormat.كمية_وارد)
-                            {
-                                form.VisiblePserail1(p, (TextBox)itotb);
-
-                                bool found = false;
-                                foreach (CheckBox item in form.P_SerialNew_Inner.Controls)
-                                {
-                                    if (item.Text.ToLower().Equals(form.itembarcode.ToLower()))
-                                    {
-                                        found = true;
-                                        if (!item.Checked)
-                                        {
-                                            item.Checked = true;
-                                            break;
-                                        }
-
-
-                                    }
-                                }
-
-                                if (!found)
-                                {
-                                    // A serial with no stock entry is still listed, but its
-                                    // quantity is taken back further down.
-                                    islostCounted = true;
-                                    ControlsStyle.StatusBarStyle(form.PP, "لا يوجد كميات من هذا السيريال", true);
-                                }
-                            }
-
-                            var cc = p.Controls["T2"];
-                            cc.Text = cc.Text + form.itembarcode + Environment.NewLine;
-                            form.itembarcode = "";
-                        }
-                        #endregion
                         if (form.EnableItemUnitEquivalent)
                         {
                             try
@@ -646,12 +601,6 @@ namespace SelveLor.Orders.OrderFunction
                             }
                         }
 
-                        double count = double.Parse(itemTextBox.Text) + itemCost;
-
-                        // An unknown serial leaves the quantity as it was.
-                        if (islostCounted)
-                            count -= itemCost;
-
                         if (form.GoldSys && !string.IsNullOrWhiteSpace(form.ShoesBarcode) && form.ShoesBarcode.Length == 9)
                         {
                             // For gold the 9-character barcode gives the weight from character 4
@@ -672,14 +621,72 @@ namespace SelveLor.Orders.OrderFunction
                         catch
                         {
                         }
+                        // Panels that already have offer prices are not increased; the scan goes
+                        // on to another panel before a serial is recorded on this one.
+                        if (((ig == null || !form.EnableGathering) && (itqu == null || !form.ItemUnitEquivalent3rod) || form.ArodMoreThanOne)
+                            && p.Controls["L3"].Tag != null && p.Controls["L3"].Tag.ToString() == "Arod")
+                        {
+                            continue;
+                        }
+
+                        #region SuitableUnits
+                        if (!string.IsNullOrWhiteSpace(form.itembarcode))
+                        {
+                            var itotb = p.Controls["T2"];
+                            // A serial already listed in T2 only shows a status message and adds
+                            // no quantity.
+                            if (itotb.Text.ToLower().Split(new string[] { Environment.NewLine },
+                                StringSplitOptions.None).Contains(form.itembarcode.ToLower()))
+                            {
+                                ControlsStyle.StatusBarStyle(form.PP, "تم إضافة السيريال",
+                                    true);
+                                if (form.BarCode_AutoSave)
+                                    UsedFunction.ExportInvoice(form, ref form.newName, ref form.LoadFromFile, true, false);
+                                return;
+                            }
+                            if (form.comboBox1.SelectedIndex != (int)billFormat.كمية_وارد)
+                            {
+                                form.VisiblePserail1(p, (TextBox)itotb);
+
+                                bool found = false;
+                                foreach (CheckBox item in form.P_SerialNew_Inner.Controls)
+                                {
+                                    if (item.Text.ToLower().Equals(form.itembarcode.ToLower()))
+                                    {
+                                        found = true;
+                                        if (!item.Checked)
+                                        {
+                                            item.Checked = true;
+                                            break;
+                                        }
+
+
+                                    }
+                                }
+
+                                if (!found)
+                                {
+                                    // A serial with no stock entry is still listed, but its
+                                    // quantity is taken back further down.
+                                    islostCounted = true;
+                                    ControlsStyle.StatusBarStyle(form.PP, "لا يوجد كميات من هذا السيريال", true);
+                                }
+                            }
+
+                            var cc = p.Controls["T2"];
+                            cc.Text = cc.Text + form.itembarcode + Environment.NewLine;
+                            form.itembarcode = "";
+                        }
+                        #endregion
+
+                        double count = double.Parse(itemTextBox.Text) + itemCost;
+
+                        // An unknown serial leaves the quantity as it was.
+                        if (islostCounted)
+                            count -= itemCost;
+
                         if ((ig == null || !form.EnableGathering) && (itqu == null || !form.ItemUnitEquivalent3rod) || form.ArodMoreThanOne)
                         {
-                            // Panels that already have offer prices are not increased; the scan
-                            // goes on to another panel.
-                            if (p.Controls["L3"].Tag != null && p.Controls["L3"].Tag.ToString() == "Arod")
-                            {
-                                continue;
-                            }
                             // Store-area items add to T22 instead of the quantity.
                             if (item2.ItemType == "a_storeArea")
                                 form.getField(p, "T22").Text = (double.Parse(form.getField(p, "T22").Text) + itemCost).ToString();
@@ -773,7 +780,7 @@ namespace SelveLor.Orders.OrderFunction
                     {
                     }
                 }
-                else if (isShoes)
+                if (isShoes)
                 {
                     var serail = EmptyPanel.Controls["T2"];
                     var color1 = (ComboBox)EmptyPanel.Controls["cmb_Shoes_Color"];
@@ -1110,7 +1117,7 @@ namespace SelveLor.Orders.OrderFunction
                                 {
                                     double count = double.Parse(row.Cells[5].Value.ToString());
                                     counter += count;
-                                    DicOf.Add(x.ItemId + id + "|" + qnt.ToString(), count);
+                                    DicOf.Add(x.ItemId + id + "|" + qnt.ToString() + "|" + row.Index.ToString(), count);
                                 }
                             }
                         }
@@ -1171,7 +1178,7 @@ namespace SelveLor.Orders.OrderFunction
                                     // matched lines' value, then divided by quantity; for example
                                     // lines worth 60 and 40 under an offer of 80 get 48 and 32 in
                                     // total.
-                                    row.Cells[4].Value = (DicOf[x.ItemId + id + "|" + qnt.ToString()] / counter * x.Price / qnt).ToString("0.0000");
+                                    row.Cells[4].Value = (DicOf[x.ItemId + id + "|" + qnt.ToString() + "|" + row.Index.ToString()] / counter * x.Price / qnt).ToString("0.0000");
                                     row.Cells[4].Tag = "Arod";
                                 }
                             }
