@@ -185,9 +185,10 @@ namespace SelveLor.Orders
 
         private void dgv_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
-            // Takes the first column of the row that owns the first selected cell as the order id
-            // for the edit tab. This also runs for a header double-click.
-            GlobalVars.idParameter = dgv.SelectedCells[0].OwningRow.Cells[0].Value.ToString();
+            // Takes the first column of the double-clicked row as the order id for the edit tab.
+            // A header double-click does nothing.
+            if (e.RowIndex < 0) return;
+            GlobalVars.idParameter = dgv.Rows[e.RowIndex].Cells[0].Value.ToString();
 
             StartForm.myHome.TabMethod("new", "OrdersEdit", Global.Functions.getLangStr("OrderEdit", ""));
         }
