@@ -45,16 +45,16 @@ namespace SelveLor.Orders
             string date1Str = date1.Value.Date.ToString(GlobalVars.DateOnlyFormat) + " 00:00:00";
             string date2Str = date2.Value.Date.ToString(GlobalVars.DateOnlyFormat) + " 23:59:59";
 
-            // When the pickers are reversed, the two strings are swapped whole, so the start keeps
-            // " 00:00:00" and the end keeps " 23:59:59". For example, 2024-05-10 to 2024-05-01
+            // When the pickers are reversed, the two dates are swapped and the strings rebuilt, so the
+            // start keeps " 00:00:00" and the end keeps " 23:59:59". For example, 2024-05-10 to 2024-05-01
             // becomes 2024-05-01 00:00:00 to 2024-05-10 23:59:59. firstMonth follows the earlier
             // date.
             if (date1.Value.Date > date2.Value.Date)
             {
                 firstMonth = date2.Value.Date.Month;
-                var tempDate = date1Str;
-                date1Str = date2Str;
-                date2Str = tempDate;
+                var tempDate = date1.Value.Date;
+                date1Str = date2.Value.Date.ToString(GlobalVars.DateOnlyFormat) + " 00:00:00";
+                date2Str = tempDate.ToString(GlobalVars.DateOnlyFormat) + " 23:59:59";
             }
             // Every layout binds its dataset to string columns C1..Cn. Columns are matched by
             // name, so later branches append C10 and up rather than renaming.
@@ -669,7 +669,7 @@ namespace SelveLor.Orders
                     parameters.Add(new ReportParameter("D_InvoiceName", string.IsNullOrWhiteSpace(lbl_AccId.Text) ? cmb_ShowType.SelectedItem.ToString() : txt_AccStr.Text));
                     parameters.Add(new ReportParameter("InvoiceStartDate", date1Str == "" ? " - " : date1Str));
                     parameters.Add(new ReportParameter("InvoiceEndDate", date2Str == "" ? " - " : date2Str));
-                    var var = ReportVariables.GetReportVar(Report_InvoiceAll.LocalReport.ReportEmbeddedResource.Split('.')[2]);
+                    var var = ReportVariables.GetReportVar(Report_InvoiceAll.LocalReport.ReportEmbeddedResource != null ? Report_InvoiceAll.LocalReport.ReportEmbeddedResource.Split('.')[2] : Path.GetFileNameWithoutExtension(Report_InvoiceAll.LocalReport.ReportPath));
                     parameters.Add(new ReportParameter("P_Image1URL", "http://" + SelveLor.Classes.Database.GlobalVars.filesHost + ":" + Vars.HTTPPORT + "/" + var.Cover));
                     parameters.Add(new ReportParameter("P_Image2URL", "http://" + SelveLor.Classes.Database.GlobalVars.filesHost + ":" + Vars.HTTPPORT + "/" + var.Footer));
                 }
