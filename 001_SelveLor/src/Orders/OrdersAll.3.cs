@@ -78,10 +78,10 @@ namespace SelveLor.Orders
             if (e.Button == MouseButtons.Right)
             {
                 // The option is expected as "box1|box2", the form btn_OK_Click stores. Without a
-                // '|' the read of array[1] throws.
+                // '|' the second box is left empty.
                 string[] array = SelveLor.Classes.Database.SystemOptions.GetVal("Gaz-Inbox-Value").Split('|');
                 txt_Box1.Text = array[0];
-                txt_Box2.Text = array[1];
+                txt_Box2.Text = array.Length > 1 ? array[1] : "";
                 P_Gaz_Inbox.Visible = true;
                 ((Control)P_Gaz_Inbox).BringToFront();
                 return;
