@@ -120,8 +120,11 @@ namespace SelveLor.Orders
             GlobalVars.idParameter = SelveLor.Classes.Invoices.getnext(invoice.InvoiceId.ToString());
             if (!String.IsNullOrWhiteSpace(GlobalVars.idParameter))
             {
-                for (int i = 0; i < PAll.Controls.Count; i++)
-                    PAll.Controls[i].Dispose();
+                PP.Invoke((Action)(() =>
+                {
+                    for (int i = 0; i < PAll.Controls.Count; i++)
+                        PAll.Controls[i].Dispose();
+                }));
                 // Opening the next invoice tab touches the UI, so it is marshalled to the home
                 // form's thread.
                 StartForm.myHome.BeginInvoke((Action)(() =>
