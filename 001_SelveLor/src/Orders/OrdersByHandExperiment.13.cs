@@ -145,7 +145,7 @@ namespace SelveLor.Orders
 
                     string manualOrderString = "";
                     if (cmb_ManualId != null)
-                        manualOrderString = cmb_ManualId.SelectedItem.ToString();
+                        manualOrderString = cmb_ManualId.SelectedItem?.ToString() ?? "";
                     else
                         manualOrderString = txt_ManualId.Text.Trim();
 
@@ -162,7 +162,7 @@ namespace SelveLor.Orders
                     // On a right-click print the al_title parameter is filled only if some detail
                     // line has Col5 "**"; it shows the manual id and, on a second line, the first
                     // line's quantity in kilograms.
-                    if (RightClick && order.OrderDetailList.FirstOrDefault(it => it.Col5 == "**") != null)
+                    if (RightClick && order != null && order.OrderDetailList.FirstOrDefault(it => it.Col5 == "**") != null)
                     {
                         parameters.Add(new ReportParameter("al_title",
                                       order.ManualId + Environment.NewLine
@@ -334,7 +334,7 @@ namespace SelveLor.Orders
 
             string manualOrderString = "";
             if (cmb_ManualId != null)
-                manualOrderString = cmb_ManualId.SelectedItem.ToString();
+                manualOrderString = cmb_ManualId.SelectedItem?.ToString() ?? "";
             else
                 manualOrderString = txt_ManualId.Text.Trim();
 
