@@ -408,7 +408,7 @@ namespace SelveLor.Orders
                                 table.Rows.Add(itemName, Math.Abs(amount).ToString(decimalPlaces[0]), price.ToString(decimalPlaces[1]), (Math.Abs(amount) * price).ToString(decimalPlaces[2]));
                         }
                     }
-                    catch { }
+                    catch { throw; }
                     finally
                     {
                         if (dispose)
