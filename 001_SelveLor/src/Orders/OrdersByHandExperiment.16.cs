@@ -501,6 +501,10 @@ namespace SelveLor.Orders
                 if (j.InvoiceDetailList.Count == 0)
                 {
                     ControlsStyle.StatusBarStyle(PP, "الرجاء تحديد الأصناف للنسخ", true, 20, 850, 60, 488, 2000, false, null, true);
+                    if (doneOrder)
+                        order = null;
+                    check_errors = true;
+                    isInvoice = savedIsInvoice;
                     return;
                 }
             }
@@ -560,6 +564,10 @@ namespace SelveLor.Orders
                 if (j.InvoiceDetailList.Count == 0)
                 {
                     ControlsStyle.StatusBarStyle(PP, "الرجاء تحديد الأصناف للنسخ", true, 20, 850, 60, 488, 2000, false, null, true);
+                    if (doneOrder)
+                        order = null;
+                    check_errors = true;
+                    isInvoice = savedIsInvoice;
                     return;
                 }
             }
@@ -614,6 +622,10 @@ namespace SelveLor.Orders
                 if (j.InvoiceDetailList.Count == 0)
                 {
                     ControlsStyle.StatusBarStyle(PP, "الرجاء تحديد الأصناف للنسخ", true, 20, 850, 60, 488, 2000, false, null, true);
+                    if (doneOrder)
+                        order = null;
+                    check_errors = true;
+                    isInvoice = savedIsInvoice;
                     return;
                 }
             }
@@ -668,6 +680,10 @@ namespace SelveLor.Orders
                 if (j.InvoiceDetailList.Count == 0)
                 {
                     ControlsStyle.StatusBarStyle(PP, "الرجاء تحديد الأصناف للنسخ", true, 20, 850, 60, 488, 2000, false, null, true);
+                    if (doneOrder)
+                        order = null;
+                    check_errors = true;
+                    isInvoice = savedIsInvoice;
                     return;
                 }
             }
@@ -722,6 +738,10 @@ namespace SelveLor.Orders
                 if (j.InvoiceDetailList.Count == 0)
                 {
                     ControlsStyle.StatusBarStyle(PP, "الرجاء تحديد الأصناف للنسخ", true, 20, 850, 60, 488, 2000, false, null, true);
+                    if (doneOrder)
+                        order = null;
+                    check_errors = true;
+                    isInvoice = savedIsInvoice;
                     return;
                 }
             }
