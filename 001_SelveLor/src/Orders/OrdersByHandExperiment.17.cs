@@ -118,9 +118,8 @@ namespace SelveLor.Orders
                 PBuyinvoice.invoiceType = "Buy";
                 PBuyinvoice.InvoiceId = 0;                                         //later difference between invoice is that "newPSellinvoice" has InvoiceDetaillist filled in details
                 PBuyinvoice.ManualId = "***";
-                // Holds the total per colour, keyed by Col4, for pricing buy lines later. Add
-                // throws on a repeated key, so all lines of one Col4 must be consecutive in the
-                // detail list.
+                // Holds the total per colour, keyed by Col4, for pricing buy lines later. A
+                // repeated key adds its subtotal to the total already held for that Col4.
                 Dictionary<double, double> dic_Collor_Total = new Dictionary<double, double>();
                 for (int i = 0; i < PBuyinvoice.InvoiceDetailList.Count; i++)       //there are invoice details from order
                 {
@@ -202,18 +201,18 @@ namespace SelveLor.Orders
                         // the closing branch.
                         if (i == PBuyinvoice.InvoiceDetailList.Count - 1) //if last shade det: add it too dictionary collors.
                         {
-                            dic_Collor_Total.Add(prevCollor, subtotal); //add it to collor total
+                            AddColorTotal(dic_Collor_Total, prevCollor, subtotal); //add it to collor total
                         }
                     }
                     else //when shade is changed
                     {
                         // The previous run is closed under its own Col4, and a new subtotal starts
                         // from this line.
-                        dic_Collor_Total.Add(prevCollor, subtotal);   //insert total of previous collor shades     1-
+                        AddColorTotal(dic_Collor_Total, prevCollor, subtotal);   //insert total of previous collor shades     1-
                         subtotal = tot;          //reset subtotal to new collor value         2-
                         if (i == PBuyinvoice.InvoiceDetailList.Count - 1)    //if last shade det: add it too
                         {
-                            dic_Collor_Total.Add(ThisDet.Col4, subtotal); //add it to collor total    3-
+                            AddColorTotal(dic_Collor_Total, ThisDet.Col4, subtotal); //add it to collor total    3-
                         }
                     }
                     Shade_COl1 = ThisDet.tSize;
@@ -468,6 +467,13 @@ namespace SelveLor.Orders
                 newProduction.CostMoney = CostMoney;
                 newProduction.Insert();
             }
+        }
+
+        private static void AddColorTotal(Dictionary<double, double> dic, double key, double value)
+        {
+            double prev;
+            dic.TryGetValue(key, out prev);
+            dic[key] = prev + value;
         }
 
         public void txt_ShoesSize10_KeyDown(object sender, KeyEventArgs e)
