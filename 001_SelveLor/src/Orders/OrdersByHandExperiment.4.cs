@@ -218,8 +218,8 @@ namespace SelveLor.Orders
                 case "a_Shoes_C":
                     ComboBox cmb_Shoes_Color = (ComboBox)getField((Panel)PAll.Controls[itemsCount], "cmb_Shoes_Color");
                     TextBox TClr = (TextBox)getField((Panel)PAll.Controls[itemsCount], "TClr");
-                    // Col5 is called without a null check here, unlike the other shoe types below.
-                    ShoesOrderId = orderdet.Col5.ToString();
+                    // A null Col5 gives "0" here, as for the other shoe types below.
+                    ShoesOrderId = (orderdet.Col5 == null) ? "0" : orderdet.Col5.ToString();
 
                     if (UseClrSearcher)
                     {
@@ -291,8 +291,8 @@ namespace SelveLor.Orders
                     cmb_Shoes_Type.Tag = item.ItemType;
                     ShoesOrderId = (orderdet.Col5 == null) ? "0" : orderdet.Col5.ToString();
 
-                    // SelectedItem is null when the type did not match, and this line then throws.
-                    if (cmb_Shoes_Type.SelectedItem.Equals(Global.Functions.getLangStr("ShoesSet")))
+                    // SelectedItem is null when the type did not match, and the set branch is then skipped.
+                    if (cmb_Shoes_Type.SelectedItem != null && cmb_Shoes_Type.SelectedItem.Equals(Global.Functions.getLangStr("ShoesSet")))
                     {
                         if (item.ItemType.Equals("a_Shoes") || item.ItemType.Equals("a_Shoes_SC"))
                         {
@@ -344,7 +344,7 @@ namespace SelveLor.Orders
                     // The price is stored after the percentage discount, and this rebuilds the
                     // list price. For example, 90 at a 10% discount gives 90 / 0.9 = 100. A
                     // discount of 100% divides by zero and shows infinity.
-                    tempPrice = EnableItemUnitEquivalent ? double.Parse(t3.Text) : orderdet.Price;
+                    tempPrice = EnableItemUnitEquivalent ? double.Parse(t3.Text) : (Crr.CurrVal == 0 ? 0 : orderdet.Price / Crr.CurrVal);
                     t2.Text = orderdets[counter].Col1.ToString("0.0");
                     unitPrice = Math.Round(tempPrice, 2) / ((100 - orderdets[counter].Col1) / 100);
                     t3.Text = unitPrice.ToString("0.0");
@@ -355,7 +355,7 @@ namespace SelveLor.Orders
                     if (EnableItemUnitEquivalent)
                     {
                         tempQuantity = double.Parse(t1.Text);
-                        tempPrice = double.Parse(t3.Text);
+                        tempPrice = double.Parse(t3.Text) * Crr.CurrVal;
                     }
                     else
                     {
@@ -380,7 +380,7 @@ namespace SelveLor.Orders
                     if (EnableItemUnitEquivalent)
                     {
                         tempQuantity = double.Parse(t1.Text);
-                        tempPrice = double.Parse(t3.Text);
+                        tempPrice = double.Parse(t3.Text) * Crr.CurrVal;
                     }
                     else
                     {
@@ -400,7 +400,7 @@ namespace SelveLor.Orders
                     t3.Text = Crr.CurrVal == 0 ? "1" : (Math.Round(unitPrice / Crr.CurrVal, roundMode)).ToString();
                     break;
                 case "a_storeDiscountNumber":
-                    tempPrice = EnableItemUnitEquivalent ? double.Parse(t3.Text) : orderdet.Price;
+                    tempPrice = EnableItemUnitEquivalent ? double.Parse(t3.Text) * Crr.CurrVal : orderdet.Price;
                     t2.Text = orderdets[counter].Col1.ToString("0.0");
                     // The stored price has the fixed discount taken off. Adding Col1 back rebuilds
                     // the list price, which is then converted to the chosen currency.
@@ -512,7 +512,7 @@ namespace SelveLor.Orders
 
                         // For invoices, serials are read by invoice and detail id. DT1 receives
                         // the stored date, and DateTime.Now stays if nothing is returned.
-                        string serialStr1 = Classes.ItemSerial.GetItemserialAsListStringDate(invoice.InvoiceId, invoice.InvoiceDetailList[counter].DetId.ToString(), item.ItemId, ref DT1);
+                        string serialStr1 = invoice == null ? "" : Classes.ItemSerial.GetItemserialAsListStringDate(invoice.InvoiceId, invoice.InvoiceDetailList[counter].DetId.ToString(), item.ItemId, ref DT1);
 
                         if (!string.IsNullOrWhiteSpace(serialStr1))
                         {
@@ -725,7 +725,7 @@ namespace SelveLor.Orders
             if (item.ItemType.StartsWith("a_al"))
             {
                 counter++;
-                if (counter == orderdets.Count) return;
+                if (counter == orderdets.Count) { counter--; itemsCount++; return; }
                 orderdet = orderdets[counter];
                 item = listItems[counter];
                 int i = 4;
@@ -755,7 +755,7 @@ namespace SelveLor.Orders
             else if (itemsgathering.ContainsKey(item.ItemId))
             {
                 counter++;
-                if (counter == orderdets.Count) return;
+                if (counter == orderdets.Count) { counter--; itemsCount++; return; }
                 string type = item.ItemType;
                 orderdet = orderdets[counter];
                 item = listItems[counter];
