@@ -145,7 +145,7 @@ namespace SelveLor.Orders
                     order.outdateId = Convert.ToInt32(cmb_OutDateState.SelectedValue);
                 else
                     order.outdateId = 0;
-                if (cmb_ManualId != null)
+                if (cmb_ManualId != null && cmb_ManualId.SelectedItem != null)
                     order.ManualId = cmb_ManualId.SelectedItem.ToString();
                 else
                     order.ManualId = txt_ManualId.Text;
@@ -177,7 +177,10 @@ namespace SelveLor.Orders
                         {
                             var buyc = ((OrderControls.OrderBuyCostControl)masi).GetItemsBuyCost();
                             if (buyc.theItemId == "" || buyc.Cost == 0)
+                            {
+                                icost++;
                                 continue;
+                            }
                             ItemsBuyCost buycc = buyc;
                             // The allocation is converted by `CostCrr.CurrVal` before it is added
                             // to the total that is compared above.
@@ -268,7 +271,8 @@ namespace SelveLor.Orders
                     isgold = false;
                     detorder = new OrdersDet();
                     // Remembers the position this line will take in `orderdets`.
-                    pin.Controls["itemId"].Tag = orderdets.Count + 1;
+                    if (pin.Controls["itemId"] != null)
+                        pin.Controls["itemId"].Tag = orderdets.Count + 1;
 
                     if (lbl_StoreId.Text != "")
                         detorder.StoreId = Int32.Parse(lbl_StoreId.Text);
@@ -540,7 +544,7 @@ namespace SelveLor.Orders
                                 detorder.Col1 = double.Parse(t2);
                                 // Percentage discount on the entered price. For example, 200 with
                                 // 10 gives 180.
-                                double zxx = double.Parse(t3);
+                                double zxx = EnableItemUnitEquivalent ? detorder.Price : double.Parse(t3);
                                 zxx -= zxx * (detorder.Col1 / 100);
                                 detorder.Price = zxx;
                                 break;
@@ -1175,7 +1179,7 @@ namespace SelveLor.Orders
                                         if (od != null)
                                         {
                                             od.Price *= Crr.CurrVal;
-                                            item = Classes.Items.retreiveItem(od.theItemId, Classes.Database.MySQLClass.cmd1);
+                                            Classes.Items citem = Classes.Items.retreiveItem(od.theItemId, Classes.Database.MySQLClass.cmd1);
                                             od.StoreId = detorder.StoreId;
                                             od.Col5 = "*";
                                             if (comboBox1.SelectedIndex >= 1 && comboBox1.SelectedIndex != 4)
@@ -1184,7 +1188,7 @@ namespace SelveLor.Orders
                                                 // this store, leaving out this invoice. Under "F1"
                                                 // the line is only marked and warned about.
                                                 if (UserNegativeAmount != "T")
-                                                    if (od.Quantity > item.getItemCountWithout((invoice == null ? 0 : invoice.InvoiceId), detorder.StoreId))
+                                                    if (od.Quantity > citem.getItemCountWithout((invoice == null ? 0 : invoice.InvoiceId), detorder.StoreId))
                                                     {
                                                         cc.Controls["PP"].BackColor = Color.Red;
                                                         if (isInvoice)
@@ -1212,12 +1216,12 @@ namespace SelveLor.Orders
                                                 OrdersDet od = ((InnerItemPanel)con).getOrderDet();
                                                 if (od != null)
                                                 {
-                                                    item = Classes.Items.retreiveItem(od.theItemId, Classes.Database.MySQLClass.cmd1);
+                                                    Classes.Items citem = Classes.Items.retreiveItem(od.theItemId, Classes.Database.MySQLClass.cmd1);
                                                     od.StoreId = detorder.StoreId;
                                                     if (comboBox1.SelectedIndex >= 1 && comboBox1.SelectedIndex != 4)
                                                     {
                                                         if (UserNegativeAmount != "T")
-                                                            if ((!item.ItemType.Equals("a_storeNoteC1")) && od.Quantity > item.getItemCountWithout((invoice == null ? 0 : invoice.InvoiceId), detorder.StoreId))
+                                                            if ((!citem.ItemType.Equals("a_storeNoteC1")) && od.Quantity > citem.getItemCountWithout((invoice == null ? 0 : invoice.InvoiceId), detorder.StoreId))
                                                             {
                                                                 con.Controls["PP"].BackColor = Color.Red;
                                                                 if (isInvoice)
@@ -1302,7 +1306,7 @@ namespace SelveLor.Orders
                                             sellpricew *= theIie.Quantity;
                                         if (item.ItemType.Equals("a_storeDiscbonusPercentage") || item.ItemType.Equals("a_storeTaxbonusPercentage"))
                                             sellpricew = double.Parse(t3) * Crr.CurrVal;
-                                        if (sellpricew == 0)
+                                        if (sellpricew != 0)
                                         {
                                             pinp.SellPrice = sellpricew;
                                             if (priceList.PriceListType == '1')
@@ -1414,14 +1418,12 @@ namespace SelveLor.Orders
                                 }
                             }
                         }
-                    // Negative stock check, skipped when negative stock is allowed ("T"). `pin`
-                    // follows the panel index. Repeated shoe-set size lines share one panel, so it
-                    // goes back one step for them.
+                    // Negative stock check, skipped when negative stock is allowed ("T"). A line
+                    // that runs short marks the panel it was read from (PanelIndexOfDet).
                     if (UserNegativeAmount != "T")
                     {
                         double q = 0;
 
-                        int pin = -1;
                         for (int i = 0; i < orderdets.Count; i++)
                         {
                             try
@@ -1430,19 +1432,7 @@ namespace SelveLor.Orders
                                     continue;
                             }
                             catch { continue; }
-                            pin++;
                             string t = DicItems[orderdets[i].theItemId].ItemType;
-                            if (i != 0 && (t.ToLower().Equals("a_shoes") || t.ToLower().Equals("a_shoes_sc") || t.ToLower().Equals("a_shoes_s"))
-                                && (orderdets[i].Color.Split(GlobalVars.SEP).Count() > 1 && orderdets[i].Color.Split(GlobalVars.SEP)[0] == Functions.getLangStr("ShoesSet"))
-                                && orderdets[i].Price == orderdets[i - 1].Price
-                                && orderdets[i].Col1 == orderdets[i - 1].Col1
-                                && orderdets[i].Color == orderdets[i - 1].Color
-                                && orderdets[i].tSize == orderdets[i - 1].tSize
-                                && orderdets[i].tQnts == orderdets[i - 1].tQnts
-                                && orderdets[i].theItemId == orderdets[i - 1].theItemId)
-                            {
-                                pin--;
-                            }
                             double myquan = 0;
                             if (t.ToLower().StartsWith("a_shoes"))
                             {
@@ -1462,11 +1452,11 @@ namespace SelveLor.Orders
                                     // item and store. The total is compared, without its sign,
                                     // with stock that leaves out this invoice.
                                     if (t.ToLower().Equals("a_shoes") || t.ToLower().Equals("a_shoes_sc"))
-                                        q = (orderdets.FindAll(x => x.Size == orderdets[i].Size && x.Color != null && x.Color.Split(GlobalVars.SEP)[x.Color.Split(GlobalVars.SEP).Count() - 1] == joe)).Sum(x => x.Quantity);
+                                        q = (orderdets.FindAll(x => x.theItemId == orderdets[i].theItemId && x.Size == orderdets[i].Size && x.Color != null && x.Color.Split(GlobalVars.SEP)[x.Color.Split(GlobalVars.SEP).Count() - 1] == joe)).Sum(x => x.Quantity);
                                     else if (t.ToLower().Equals("a_shoes_s"))
-                                        q = (orderdets.FindAll(x => x.Color != null && !String.IsNullOrWhiteSpace(x.Color) && x.Color.Split(GlobalVars.SEP)[0] == orderdets[i].Color.Split(GlobalVars.SEP)[0])).Sum(x => x.Quantity);
+                                        q = (orderdets.FindAll(x => x.theItemId == orderdets[i].theItemId && x.Color != null && !String.IsNullOrWhiteSpace(x.Color) && x.Color.Split(GlobalVars.SEP)[0] == orderdets[i].Color.Split(GlobalVars.SEP)[0])).Sum(x => x.Quantity);
                                     else
-                                        q = (orderdets.FindAll(x => x.Color != null && ((from c in x.Color.Split(GlobalVars.SEP) where c == joe select c).Count() > 0))).Sum(x => x.Quantity);
+                                        q = (orderdets.FindAll(x => x.theItemId == orderdets[i].theItemId && x.Color != null && ((from c in x.Color.Split(GlobalVars.SEP) where c == joe select c).Count() > 0))).Sum(x => x.Quantity);
 
                                     if (t.ToLower().Equals("a_shoes") || t.ToLower().Equals("a_shoes_sc") || t.ToLower().Equals("a_shoes_s"))
                                     {
@@ -1485,7 +1475,7 @@ namespace SelveLor.Orders
                             orderdets[i].DumpColor = "";
                             if (!t.Equals("a_storeNoteC1") && comboBox1.SelectedIndex >= 1 && comboBox1.SelectedIndex != 4 && q > myquan)
                             {
-                                PAll.Controls[pin].BackColor = Color.Red;
+                                PAll.Controls[PanelIndexOfDet(i)].BackColor = Color.Red;
                                 orderdets[i].DumpColor = "Red";
                                 if (isInvoice)
                                 {
@@ -1512,7 +1502,7 @@ namespace SelveLor.Orders
                                     }
                                     if (invqty - q > qty)
                                     {
-                                        PAll.Controls[pin].BackColor = Color.Red;
+                                        PAll.Controls[PanelIndexOfDet(i)].BackColor = Color.Red;
                                         if (isInvoice)
                                         {
                                             ControlsStyle.StatusBarStyle(PP, "كمية صنف " + DicItems[orderdets[i].theItemId].ItemString + " تؤدي قيم سالبة", true);
@@ -1556,6 +1546,22 @@ namespace SelveLor.Orders
                 order.OrderDetailList = orderdets;
                 return fl;
             }
+        }
+
+        // Finds the panel whose item field tag holds the latest line position not after the
+        // given 0-based line index.
+        private int PanelIndexOfDet(int detIndex)
+        {
+            int found = 0, best = 0;
+            for (int j = 0; j < PAll.Controls.Count; j++)
+            {
+                if (PAll.Controls[j].Controls["itemId"]?.Tag is int tag && tag <= detIndex + 1 && tag >= best)
+                {
+                    best = tag;
+                    found = j;
+                }
+            }
+            return found;
         }
     }
 }
