@@ -39,7 +39,7 @@ namespace SelveLor.Orders
                 {
                     double pointss = double.Parse(str[1]);
 
-                    if (totalPointssub == 0)
+                    if (totalPointssub <= 0)
                     {
                         ControlsStyle.StatusBarStyle(PP, "أدخل عدد النقاط", true, 20, 850, 60, 488);
                         Ptxtbox.Focus();
