@@ -43,6 +43,8 @@ namespace SelveLor.Orders
                     }
                     if (string.IsNullOrWhiteSpace(detId))
                     {
+                        quantList.Add(0);
+                        quantList2.Add(0);
                         continue;
                     }
                     askedQuant = double.Parse("0" + ((Panel)c).Controls["T1"].Text);
@@ -110,13 +112,13 @@ namespace SelveLor.Orders
                     }
                     quantList.Add(sq);
                     quantList2.Add(usedC);
+                    R++;
                 }
                 else
                 {
                     quantList.Add(0);
                     quantList2.Add(0);
                 }
-                R++;
             }
 
             //---------------------------
@@ -184,7 +186,6 @@ namespace SelveLor.Orders
             }
             invoice.InvoiceDetailList.Clear();
             invoice.InvoiceNote = txt_Note.Text;
-            int listIndex = 0;
             for (int R1 = 0; R1 < PAll.Controls.Count; R1++)
             {
                 detId = "";
@@ -203,9 +204,9 @@ namespace SelveLor.Orders
 
                     s.DetId = 0;
                     s.Quantity = double.Parse("0" + ((Panel)c).Controls["T1"].Text);
-                    s.Used = quantList[listIndex++];
+                    s.Used = quantList[R1];
                     s.Col1 = double.Parse("0" + ((Panel)c).Controls["T21"].Text);
-                    s.Status = (s.Used == s.Quantity && (s.Col1 == 0 || (s.Col1 <= quantList2[listIndex - 1]))) ? "G" : "B";
+                    s.Status = (s.Used == s.Quantity && (s.Col1 == 0 || (s.Col1 <= quantList2[R1]))) ? "G" : "B";
 
                     s.Col2 = double.Parse("0" + ((Panel)c).Controls["T2"].Text);
                     s.Col3 = double.Parse("0" + ((Panel)c).Controls["T22"].Text);
