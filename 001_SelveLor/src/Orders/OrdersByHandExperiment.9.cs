@@ -397,6 +397,7 @@ namespace SelveLor.Orders
             {
                 Style.ControlsStyle.StatusBarStyle(PP, "لا يمكن حفظ الفاتورة، تأكد من عدم وجود قيمة سالبة في المدخلات");
                 SavedNoErr = false;
+                return;
             }
             // Orders always use store 1. Invoices take the store from lbl_StoreId and keep 0 if
             // that text does not parse.
@@ -1001,8 +1002,6 @@ namespace SelveLor.Orders
                             money.MoneyString = Global.Functions.getLangStr("Invoice") + " " + comboBox1.SelectedItem + " " + Global.Functions.getLangStr("Number") + " " + Classes.Money.getTypeCount(money.MoneyType, Classes.Database.MySQLClass.cmd1);
                             money.Insert(Classes.Database.MySQLClass.cmd1);
                         }
-                        else
-                            order = null;
                         imageController.putImagesOnServer(isInvoice, invoice, order);
                         orderId = invoice.InvoiceId;
 
@@ -1258,7 +1257,7 @@ namespace SelveLor.Orders
             if (gData && (sysval.StartsWith("Y") || (isbuy && sysval.ToLower().Contains("buy")) || (issell && sysval.ToLower().Contains("sell"))))
                 UpdateItemPrice();
 
-            if (Commission_Sys)
+            if (Commission_Sys && order != null)
             {
                 int iddx = 0;
                 // With the commission system, each row with an item type gets the DetId of the
