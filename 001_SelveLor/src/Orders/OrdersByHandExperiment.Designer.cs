@@ -327,7 +327,7 @@ namespace SelveLor.Orders
             order.OrderDate = this.txt_Date.Value;
             order.OrderNote = this.txt_Note.Text;
             order.GetDate = this.getDate.Value;
-            if (this.cmb_ManualId != null) order.ManualId = cmb_ManualId.SelectedItem.ToString(); else order.ManualId = txt_ManualId.Text;
+            if (this.cmb_ManualId != null && cmb_ManualId.SelectedItem != null) order.ManualId = cmb_ManualId.SelectedItem.ToString(); else order.ManualId = txt_ManualId.Text;
             order.ImagesCount = this.lvImages.Items.Count;
             NewItemsIds = "";
             foreach (DataGridViewRow row in this.dgv.Rows)
@@ -376,11 +376,11 @@ namespace SelveLor.Orders
                 var currentStoresQuantities = itemObj.getItemCountWithout(invoice == null ? 0 : invoice.InvoiceId);
                 if (comboBox1.SelectedIndex >= 1 && comboBox1.SelectedIndex != 4)
                     orderdet.Quantity *= -1;
-                if (isInvoice)
+                if (isInvoice && comboBox1.SelectedIndex == 0)
                 {
                     string s = "update items set itemcost = ROUND( ("
                          + currentStoresQuantities + "* ItemCost + "
-                         + Math.Abs(orderdet.Quantity) * p * Crr.CurrVal + ") / "
+                         + Math.Abs(orderdet.Quantity) * orderdet.Price * Crr.CurrVal + ") / "
                          + (currentStoresQuantities + Math.Abs(orderdet.Quantity)) + ","
                          + costNumDigits + ")" + Environment.NewLine + " where itemid = @itemId ;";
                     MySQLClass.cmd1.CommandText = s;
