@@ -87,6 +87,7 @@ namespace SelveLor.Orders
                                 if (orderlist.Count != 0) opentimer.Enabled = true;
                             }));
                         }
+                        else opentimer.Enabled = true;
                     };
                     opentimer.Start();
                 }
