@@ -437,6 +437,7 @@ namespace SelveLor.Orders
             // Category countdowns refresh once a second.
             cattimer.Elapsed += new System.Timers.ElapsedEventHandler(Cattimer_Elapsed);
             cattimer.Interval = 1000;
+            cattimer.SynchronizingObject = PP;
             cattimer.Start();
             cattimer.Enabled = true;
             PPWidth = PP.Width;
@@ -447,16 +448,17 @@ namespace SelveLor.Orders
         }
 
         /// <summary>
-        /// Runs on a thread-pool thread of System.Timers.Timer, not the UI thread. The timer is
-        /// disabled while a pass runs, so a slow pass never overlaps the next tick, and it is
-        /// re-enabled after the outer catch so any failure still leaves it running.
+        /// Runs on the UI thread through the timer's SynchronizingObject, PP, the panel the tab
+        /// shows (the form itself is never shown); until PP has a handle a pass does nothing. The
+        /// timer is disabled while a pass runs, so a slow pass never overlaps the next tick, and it
+        /// is re-enabled in the finally so any early return or failure still leaves it running.
         /// </summary>
         public void Cattimer_Elapsed(object sender, System.Timers.ElapsedEventArgs e)
         {
             try
             {
                 cattimer.Enabled = false;
-                if (PCats.Controls.Count == 0) return;
+                if (!PP.IsHandleCreated || PCats.Controls.Count == 0) return;
                 foreach (Control control in PCats.Controls)
                 {
                     if (control is Label)
@@ -516,7 +518,7 @@ namespace SelveLor.Orders
                     }
                 }
             } catch { }
-            cattimer.Enabled = true;
+            finally { cattimer.Enabled = true; }
         }
 
         /// <summary>
