@@ -202,8 +202,8 @@ namespace SelveLor.Orders
 
             // With OK just added, Count - 3 is the last option's button, or the title when there
             // are no options.
-            newSpecOkbtn.Location = PSpec.Controls[PSpec.Controls.Count - 3].Location;
-            newSpecOkbtn.Top += PSpec.Controls[PSpec.Controls.Count - 3].Height + 15;
+            newSpecOkbtn.Location = PSpec.Controls[Math.Max(0, PSpec.Controls.Count - 3)].Location;
+            newSpecOkbtn.Top += PSpec.Controls[Math.Max(0, PSpec.Controls.Count - 3)].Height + 15;
             newSpecOkbtn.Left = 30;
             newSpecOkbtn.ForeColor = Color.White;
             newSpecOkbtn.BackColor = Style.ControlsStyle.getColor(6, 0);
