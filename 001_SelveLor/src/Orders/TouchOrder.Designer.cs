@@ -130,7 +130,7 @@ namespace SelveLor.Orders
                     SaveLocalData(output, "" + theId);
                     return false;
                 }
-                Delivery_Link = Delivery_Link + "&fun=insert" + "&body=" + output;
+                Delivery_Link = Delivery_Link + "&fun=insert" + "&body=" + Uri.EscapeDataString(output);
                 try
                 {
                     HttpWebRequest request = (HttpWebRequest)WebRequest.Create(Delivery_Link);
@@ -197,7 +197,7 @@ namespace SelveLor.Orders
                 try
                 {
                     string output = File.ReadAllText(filePath);
-                    string link = Delivery_Link + "&fun=insert" + "&body=" + output;
+                    string link = Delivery_Link + "&fun=insert" + "&body=" + Uri.EscapeDataString(output);
                     result = Get(link);
                     if (result.Equals("INSERT-DONE"))
                     {
