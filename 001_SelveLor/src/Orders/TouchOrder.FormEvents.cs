@@ -115,7 +115,7 @@ namespace SelveLor.Orders
             // txt_AccString is disabled while its related fields are filled, so handlers that
             // check Enabled skip this programmatic update.
             txt_AccString.Enabled = false;
-            txt_NoteStr.Text = acc.AccountString;
+            txt_AccString.Text = acc.AccountString;
             lblAccId.Text = acc.AccountId;
             txt_AccString.Enabled = true;
 
