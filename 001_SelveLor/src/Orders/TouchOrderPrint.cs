@@ -149,7 +149,7 @@ namespace SelveLor.Orders
                         total += double.Parse(r.Cells[2].Value.ToString()) * double.Parse(r.Cells[3].Value.ToString());
                         data.Rows.Add(new object[] {
                             reportName != "" ? reportName : "x"+r.Cells[2].Value.ToString(),
-                            reportName + (langItems != null ? langItems[r.Cells[0].Value.ToString()].ToString() : r.Cells[1].Value.ToString()),
+                            reportName + (langItems != null && langItems[r.Cells[0].Value.ToString()] != null ? langItems[r.Cells[0].Value.ToString()].ToString() : r.Cells[1].Value.ToString()),
                             r.Cells[3].Value.ToString(),
                             r.Cells[6].Value.ToString()
                         });
@@ -489,7 +489,7 @@ namespace SelveLor.Orders
                         else if (form.DicInvoice[key].Contains(r.Cells[0].Value.ToString()))
                         {
                             total += double.Parse(r.Cells[2].Value.ToString()) * double.Parse(r.Cells[3].Value.ToString());
-                            data.Rows.Add(new object[] { reportName + (langItems != null ? langItems[r.Cells[0].Value.ToString()].ToString() : r.Cells[1].Value.ToString()), reportName != "" ? reportName : r.Cells[2].Value.ToString(), r.Cells[3].Value.ToString(), r.Cells[6].Value.ToString(), "Solid", "None" });
+                            data.Rows.Add(new object[] { reportName + (langItems != null && langItems[r.Cells[0].Value.ToString()] != null ? langItems[r.Cells[0].Value.ToString()].ToString() : r.Cells[1].Value.ToString()), reportName != "" ? reportName : r.Cells[2].Value.ToString(), r.Cells[3].Value.ToString(), r.Cells[6].Value.ToString(), "Solid", "None" });
                             if (r.Cells["ملاحظة"].Value.ToString() != "")
                                 data.Rows.Add(new object[] { r.Cells["ملاحظة"].Value.ToString(), "", "", "", "None", "None" });
 
