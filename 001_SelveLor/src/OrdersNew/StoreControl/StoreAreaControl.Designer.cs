@@ -155,8 +155,15 @@ namespace SelveLor.OrdersNew.StoreControl
         private void txt_Quantity_TextChanged(object sender, EventArgs e)
         {
             if (!Loaded) return;
-            txt_Size.Text = (double.Parse("0" + txt_Height.Text) * double.Parse("0" + txt_Width.Text)).ToString();
-            txt_TotPrice.Text = (double.Parse("0" + txt_Quantity.Text) * double.Parse("0" + txt_Size.Text) * double.Parse("0" + txt_PriceVal.Text)).ToString();
+            try
+            {
+                txt_Size.Text = (double.Parse("0" + txt_Height.Text) * double.Parse("0" + txt_Width.Text)).ToString();
+                txt_TotPrice.Text = (double.Parse("0" + txt_Quantity.Text) * double.Parse("0" + txt_Size.Text) * double.Parse("0" + txt_PriceVal.Text)).ToString();
+            }
+            catch (FormatException)
+            {
+                return;
+            }
         }
 
         public override string ToString()
