@@ -71,10 +71,10 @@ namespace SelveLor.OrdersNew.StoreControl
         }
         public InvoicesDet GetInvoiceDet()
         {
-            // These parse without the "0" prefix, so an empty height, width or count throws here.
-            InvoiceDet.Col1 = double.Parse(txt_Height.Text);
-            InvoiceDet.Col2 = double.Parse(txt_Width.Text);
-            InvoiceDet.Col3 = double.Parse(txt_Quantity.Text);
+            // The "0" prefix lets an empty height, width or count store as 0.
+            InvoiceDet.Col1 = double.Parse("0" + txt_Height.Text);
+            InvoiceDet.Col2 = double.Parse("0" + txt_Width.Text);
+            InvoiceDet.Col3 = double.Parse("0" + txt_Quantity.Text);
             // Stored quantity is the area times count, e.g. 2 × 1.5 × 3 = 9.
             InvoiceDet.Quantity = InvoiceDet.Col1 * InvoiceDet.Col2 * InvoiceDet.Col3;
             // A three-character note that contains "0.0" is stored as empty, e.g. "0.0" becomes
@@ -160,7 +160,13 @@ namespace SelveLor.OrdersNew.StoreControl
                 // Total is height × width × price × count, e.g. 2 × 1.5 × 10 × 3 = 90. Each field
                 // is prefixed with "0" so an empty box counts as zero ("" → "0" → 0, "2.5" →
                 // "02.5" → 2.5).
-                txt_TotPrice.Text = ((((double.Parse(("0" + txt_Height.Text))) * (double.Parse(("0" + txt_Width.Text)))) * (double.Parse(("0" + txt_PriceVal.Text)))) * (double.Parse("0" + txt_Quantity.Text))).ToString();
+                try
+                {
+                    txt_TotPrice.Text = ((((double.Parse(("0" + txt_Height.Text))) * (double.Parse(("0" + txt_Width.Text)))) * (double.Parse(("0" + txt_PriceVal.Text)))) * (double.Parse("0" + txt_Quantity.Text))).ToString();
+                }
+                catch (FormatException)
+                {
+                }
         
 
         }
