@@ -123,7 +123,10 @@ namespace SelveLor.OrdersNew.StoreControl
                 return;
             // Line total is quantity times price, with no tax. Prefixing "0" makes empty boxes
             // count as 0, e.g. 3 × 4.5 = 13.5.
-            txt_TotPrice.Text = (double.Parse("0" + txt_Quantity.Text) * double.Parse("0" + txt_PriceVal.Text)).ToString();
+            double q, p;
+            if (!double.TryParse("0" + txt_Quantity.Text, out q) || !double.TryParse("0" + txt_PriceVal.Text, out p))
+                return;
+            txt_TotPrice.Text = (q * p).ToString();
         }
         public override string ToString()
         {
