@@ -70,8 +70,8 @@ namespace SelveLor.OrdersNew.StoreControl
 
             double p = double.Parse(txt_PriceVal.Text);
             // The unit price is spread over paid plus bonus units. For example, quantity 10, bonus
-            // 2 and price 5 give a total of 51.000, so Price is 51/12 = 4.25. If quantity plus
-            // bonus is 0, Price becomes infinity or NaN instead of throwing.
+            // 2, price 5 and tax 2 give a total of 51.000, so Price is 51/12 = 4.25. If quantity
+            // plus bonus is 0, Price becomes infinity or NaN instead of throwing.
             p = (double.Parse(txt_TotPrice.Text) / InvoiceDet.Quantity);
 
             InvoiceDet.Price = p;
@@ -168,16 +168,22 @@ namespace SelveLor.OrdersNew.StoreControl
                 return;
 
             // The "0" prefix lets an empty box parse as 0, and ".5" parses as 0.5. A leading minus
-            // sign becomes "0-3", which throws.
-            double theVal = double.Parse("0" + this.txt_PriceVal.Text);
+            // sign becomes "0-3", which counts as 0.
+            double theVal = ParseOrZero("0" + this.txt_PriceVal.Text);
 
-            // The bonus is a percentage added to the price. For example, price 5 with bonus 2
-            // gives 5.1, and quantity 10 then gives a total of 51.000.
-            theVal += (theVal * (double.Parse("0" + this.txt_Bonus.Text) / 100.000));
+            // The tax is a percentage added to the price. For example, price 5 with tax 2 gives
+            // 5.1, and quantity 10 then gives a total of 51.000. Bonus units are not charged.
+            theVal += (theVal * (ParseOrZero("0" + this.txt_Tax.Text) / 100.000));
 
-            double TotPrice = double.Parse("0" + this.txt_Quantity.Text) * theVal;
+            double TotPrice = ParseOrZero("0" + this.txt_Quantity.Text) * theVal;
 
             this.txt_TotPrice.Text = TotPrice.ToString("0.000");
+        }
+
+        private static double ParseOrZero(string s)
+        {
+            double v;
+            return double.TryParse(s, out v) ? v : 0;
         }
 
         public override string ToString()
