@@ -165,13 +165,15 @@ namespace SelveLor.OrdersNew.StoreControl
         private void txt_Quantity_TextChanged(object sender, EventArgs e)
         {
             if(!Loaded)return;
-            if (txt_Length.Text != "" && txt_Width.Text != "" && txt_Height.Text != "")
-                txt_Vol.Text = (double.Parse(txt_Length.Text) * double.Parse(txt_Width.Text) * double.Parse(txt_Height.Text)).ToString();
+            double len, wid, hei, vol, price, count;
+            if (double.TryParse(txt_Length.Text, out len) && double.TryParse(txt_Width.Text, out wid) && double.TryParse(txt_Height.Text, out hei))
+            {
+                txt_Vol.Text = (len * wid * hei).ToString();
 
-            if (txt_Length.Text != "" && txt_Width.Text != "" && txt_Height.Text != "" && 
-                txt_PriceVal.Text != "" && txt_Quantity.Text != "")
-                txt_TotPrice.Text = (double.Parse(txt_Vol.Text) * double.Parse(txt_PriceVal.Text) * 
-                                                    double.Parse(txt_Quantity.Text)).ToString();
+                if (double.TryParse(txt_Vol.Text, out vol) && 
+                    double.TryParse(txt_PriceVal.Text, out price) && double.TryParse(txt_Quantity.Text, out count))
+                    txt_TotPrice.Text = (vol * price * count).ToString();
+            }
         }
 
         public override string ToString()
