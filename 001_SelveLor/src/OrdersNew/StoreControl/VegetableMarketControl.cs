@@ -154,28 +154,34 @@ namespace SelveLor.OrdersNew.StoreControl
         {
             // Shared TextChanged handler for quantity, price, weight, F and the municipal fields,
             // so any edit recomputes the total. It is skipped until the constructor finishes.
-            // double.Parse throws on empty or non-numeric text in any of these boxes.
+            // An empty or non-numeric box counts as zero.
             if (!Loaded) return;
-            double Price = double.Parse(txt_PriceVal.Text);
+            double Price = ParseOrZero(txt_PriceVal.Text);
             double total = 0;
             // A nonzero weight prices by weight, otherwise by quantity. The municipal percentage
             // applies to that base, and F is always charged per unit of quantity. Example:
             // quantity 10, weight 0, price 2, municipal 5, F 0.5 gives 20 + 1 + 5 = 26.
-            if (double.Parse(txt_Weight.Text) == 0)
+            if (ParseOrZero(txt_Weight.Text) == 0)
             {
-                total = double.Parse(txt_Quantity.Text) * Price;
+                total = ParseOrZero(txt_Quantity.Text) * Price;
                 txt_TotPrice.Text = (total + (
-                    double.Parse(txt_Baladiah.Text) * total / 100 
-                    + double.Parse(txt_Quantity.Text) * double.Parse(txt_F.Text))
+                    ParseOrZero(txt_Baladiah.Text) * total / 100 
+                    + ParseOrZero(txt_Quantity.Text) * ParseOrZero(txt_F.Text))
 
                     ).ToString();
             }
             else
             {
-                total = double.Parse(txt_Weight.Text) * Price;
-                txt_TotPrice.Text = (total + ( double.Parse(txt_Baladiah.Text) * total / 100
-                + double.Parse(txt_Quantity.Text) * double.Parse(txt_F.Text))).ToString();
+                total = ParseOrZero(txt_Weight.Text) * Price;
+                txt_TotPrice.Text = (total + ( ParseOrZero(txt_Baladiah.Text) * total / 100
+                + ParseOrZero(txt_Quantity.Text) * ParseOrZero(txt_F.Text))).ToString();
             }
+        }
+
+        private static double ParseOrZero(string s)
+        {
+            double v;
+            return double.TryParse(s, out v) ? v : 0;
         }
 
         public override string ToString()
