@@ -207,7 +207,11 @@ namespace SelveLor.Orders
                 return;
 
             if (cal)
-                Ttot.Text = (double.Parse(T1.Text) * double.Parse(T2.Text)).ToString();
+            {
+                if (!double.TryParse(T1.Text, out var q) || !double.TryParse(T2.Text, out var p))
+                    return;
+                Ttot.Text = (q * p).ToString();
+            }
             double sum = 0;
             Control ctrl = null;
             bool enabledWasFalse = false;
