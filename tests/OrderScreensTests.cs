@@ -157,6 +157,34 @@ namespace Enterprise.Tests
             Assert.Equal("2", Scalar("SELECT COUNT(*) FROM consignmentinvoice WHERE DATE(CDate) = '2012-04-05'"));
             AdminProgram.Home.TabClose(false);
         }
+        // Collecting a supplier's consignments: the pens of his two purchases of no value are gathered at 2 into a new
+        // purchase, and each purchase keeps its line of ink.
+        [Fact]
+        public void CollectedConsignmentsLeaveTheOtherItemsOnTheirPurchases()
+        {
+            string supplier = CoreDatabase.NewAccount("7", "مورد التجميع");
+            CoreDatabase.NewItem("col-pen", "قلم التجميع");
+            CoreDatabase.NewItem("col-ink", "حبر التجميع");
+            foreach (int day in new[] { 3, 4 })
+            {
+                var invoice = new Invoices { invoiceType = "Buy", theAccountId = supplier, InvoiceDate = new DateTime(2013, 5, day) };
+                invoice.InvoiceDetailList.Add(new InvoicesDet { theItemId = "col-pen", Quantity = 5, StoreId = 1 });
+                invoice.InvoiceDetailList.Add(new InvoicesDet { theItemId = "col-ink", Quantity = 1, StoreId = 1 });
+                Assert.True(invoice.insert());
+            }
+            Control screen = AdminProgram.Open("CollectingConsignment");
+            Find<DateTimePicker>(screen, "date1").Value = new DateTime(2013, 5, 1);
+            Find<DateTimePicker>(screen, "date2").Value = new DateTime(2013, 5, 31);
+            Pick(screen, "txt_AccStr", "lbl_AccId", supplier);
+            Pick(screen, "txt_ItemStr", "lbl_ItemId", "col-pen");
+            Find<TextBox>(screen, "txt_Price").Text = "2";
+            Screens.Answering(() => Screens.Click(Find<Control>(screen, "btn_Gathering")));
+            Assert.Equal("col-ink,col-ink", Scalar($"SELECT GROUP_CONCAT(d.theItemId) FROM invoicesdet AS d JOIN invoices AS i ON i.InvoiceId = d.theInvoiceId WHERE i.theAccountId = '{supplier}' AND i.totValue = 0"));
+            Assert.Equal("20|col-pen,col-pen", Scalar($"SELECT CONCAT(i.totValue, '|', GROUP_CONCAT(d.theItemId)) FROM invoicesdet AS d JOIN invoices AS i ON i.InvoiceId = d.theInvoiceId WHERE i.theAccountId = '{supplier}' AND i.totValue > 0 GROUP BY i.InvoiceId"));
+            AdminProgram.Pump(null, 300);
+            AdminProgram.Home.TabClose(false);
+            AdminProgram.Home.TabClose(false);
+        }
             // A sale order of the given items (a line of 1 at 1 each), saved through Classes.Orders.
         static long Order(string customer, params string[] items)
         {
