@@ -979,10 +979,10 @@ namespace Enterprise.Tests
             AdminProgram.Home.TabClose(false);
         }
         // The delivery link (option Delivery-Link, the stand-in): the copy that sends its orders (TouchScreen-Options "Y-4")
-        // saves a sale of two teas of a kitchen and a coffee, which goes to the link too; the copy that receives them ("Y-1"),
-        // a coffee of its own on the screen, polls twice: the order is saved once, a paid sale of its two lines whose voucher
-        // takes its 10 into the money box, its receipt printed with the order's 10 for payment and its lines sent to the
-        // kitchen (Printer2), and the screen's own coffee stays.
+        // saves a sale of two teas of a kitchen and a coffee, its note holding "&", which goes to the link too; the copy that
+        // receives them ("Y-1"), a coffee of its own on the screen, polls twice: the order is saved once with its note, a paid
+        // sale of its two lines whose voucher takes its 10 into the money box, its receipt printed with the order's 10 for
+        // payment and its lines sent to the kitchen (Printer2), and the screen's own coffee stays.
         [Fact]
         public void AnOrderSentThroughTheDeliveryLinkIsSavedAndPrintedByTheCopyThatReceivesIt()
         {
@@ -1007,6 +1007,7 @@ namespace Enterprise.Tests
                 {
                     SelveLor.Classes.Database.SystemOptions.StoreOneOption("Delivery-Link", "http://127.0.0.1:" + port + "/delivery.php?");
                     Control pp = Screen("Y-4", "tdl-tea", "tdl-tea", "tdl-coffee");
+                    Find<TextBox>(pp, "txt_NoteStr").Text = "بلا سكر & حليب";
                     Find<CheckBox>(pp, "checkBox1").Checked = false;
                     Screens.Click(Find<Control>(pp, "btnReport"));
                     AdminProgram.AnsweringOk(() => Screens.Click(Find<Control>(pp, "btnBack")));
@@ -1020,7 +1021,7 @@ namespace Enterprise.Tests
                     Assert.Equal("2", Scalar("SELECT COUNT(DISTINCT theInvoiceId) FROM invoicesdet WHERE theItemId = 'tdl-tea'"));
                     string invoice = Scalar("SELECT MAX(theInvoiceId) FROM invoicesdet WHERE theItemId = 'tdl-tea'");
                     Assert.Equal("tdl-coffee|-1.000000|4,tdl-tea|-2.000000|3", Scalar($"SELECT GROUP_CONCAT(CONCAT(theItemId, '|', Quantity, '|', Price) ORDER BY theItemId) FROM invoicesdet WHERE theInvoiceId = {invoice}"));
-                    Assert.Equal("10|Sell", Scalar($"SELECT CONCAT(totValue, '|', InvoiceType) FROM invoices WHERE InvoiceId = {invoice}"));
+                    Assert.Equal("10|Sell|بلا سكر & حليب", Scalar($"SELECT CONCAT(totValue, '|', InvoiceType, '|', InvoiceNote) FROM invoices WHERE InvoiceId = {invoice}"));
                     Assert.Equal("10", Scalar($"SELECT SUM(MoneyPos) FROM moneydet WHERE theInvoiceId = {invoice} AND MoneyDetType = 'dofaaBox'"));
                     Assert.Contains("total: 10.0||", System.Text.Encoding.UTF8.GetString(Find<Microsoft.Reporting.WinForms.ReportViewer>(pp, "reportViewer1").LocalReport.Render("PDF")));
                     Assert.True(AlveTroTests.Jobs("Printer2") > kitchen);
