@@ -612,7 +612,7 @@ namespace SelveLor.Classes
         public static string CountEndTime()
         {
             string result = "";
-            Classes.Database.MySQLClass.cmd1.CommandText = "SELECT COUNT(res.resourceid) FROM resources AS res WHERE TIMESTAMPDIFF(DAY,DATE(resourcef2),DATE(NOW())) > -10 OR TIMESTAMPDIFF(DAY,DATE(resourcef4),DATE(NOW())) > -10  OR ( (resourcef6 + resourcef7) <= resourcef5 ) AND isactive = 'Y' AND resourcetype = '" + Global.Enums.ResourcesType.Car.ToString() + "';";
+            Classes.Database.MySQLClass.cmd1.CommandText = "SELECT COUNT(res.resourceid) FROM resources AS res WHERE (TIMESTAMPDIFF(DAY,DATE(resourcef2),DATE(NOW())) > -10 OR TIMESTAMPDIFF(DAY,DATE(resourcef4),DATE(NOW())) > -10  OR ( (resourcef6 + resourcef7) <= resourcef5 )) AND isactive = 'Y' AND resourcetype = '" + Global.Enums.ResourcesType.Car.ToString() + "';";
 
             MySql.Data.MySqlClient.MySqlDataReader Reader = Classes.Database.MySQLClass.cmd1.ExecuteReader();
             if(Reader.Read())
@@ -1038,7 +1038,7 @@ namespace SelveLor.Classes
                 Reader = Classes.Database.MySQLClass.cmd1.ExecuteReader();
                 if (Reader.Read())
                 {
-                    retString = (Reader.GetValue<string>(0) == "" ? "" : Reader.GetValue<string>(0) + ",") + (Reader.GetValue<string>(1) == "" ? "" : Reader.GetValue<string>(1) + ",") + (Reader.GetValue<string>(2) == "" ? "" : Reader.GetValue<string>(2) + ",") + (Reader.GetValue<string>(3) == "" ? "" : Reader.GetValue<string>(3) + ",") + (Reader.GetValue<string>(4) == "" ? "" : Reader.GetValue<string>(4) + ",") + (Reader.GetValue<string>(5) == "" ? "" : Reader.GetValue<string>(5));
+                    retString = (Reader.GetValue<string>(0) == "" ? "" : Reader.GetValue<string>(0) + ",") + (Reader.GetValue<string>(1) == "" ? "" : Reader.GetValue<string>(1) + ",") + (Reader.GetValue<string>(2) == "" ? "" : Reader.GetValue<string>(2) + ",") + (Reader.GetValue<string>(3) == "" ? "" : Reader.GetValue<string>(3) + ",") + (Reader.GetValue<string>(4) == "" ? "" : Reader.GetValue<string>(4) + ",") + (Reader.GetValue<string>(5) == "" ? "" : Reader.GetValue<string>(5) + ",");
                     if (retString != "") 
                         retString = retString.Substring(0, retString.Length-1);
 
