@@ -603,7 +603,7 @@ namespace ClientHttpServer.Classes
         public static string CountEndTime()
         {
             string _return = "";
-            MySQLClass.cmd1.CommandText = @"SELECT COUNT(res.resourceid) FROM resources AS res WHERE TIMESTAMPDIFF(DAY,DATE(resourcef2),DATE(NOW())) > -10 OR TIMESTAMPDIFF(DAY,DATE(resourcef4),DATE(NOW())) > -10  OR ( (resourcef6 + resourcef7) <= resourcef5 ) AND isactive = 'Y' AND resourcetype = '" + ResourcesType.Car.ToString() + @"';";
+            MySQLClass.cmd1.CommandText = @"SELECT COUNT(res.resourceid) FROM resources AS res WHERE (TIMESTAMPDIFF(DAY,DATE(resourcef2),DATE(NOW())) > -10 OR TIMESTAMPDIFF(DAY,DATE(resourcef4),DATE(NOW())) > -10  OR ( (resourcef6 + resourcef7) <= resourcef5 )) AND isactive = 'Y' AND resourcetype = '" + ResourcesType.Car.ToString() + @"';";
             MySqlDataReader rdr = MySQLClass.cmd1.ExecuteReader();
             if (rdr.Read())
             {
