@@ -168,7 +168,7 @@ namespace SelveLor.Classes
             MySqlDataReader Reader = MySQLClass.cmd1.ExecuteReader();
             int x = 0;
 
-            if (all && Reader.HasRows)
+            if (all && Reader.Read())
             {
                 InvoiceClosed se = new InvoiceClosed();
                 se.Id = Reader.GetInt64(x++);
