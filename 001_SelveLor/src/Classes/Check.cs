@@ -1852,7 +1852,7 @@ namespace SelveLor.Classes
             cmd1.CommandText = @"SELECT IFNULL(SUM(IFNULL(chk.checkvalue,0)),0) 
  FROM checksdet AS chk
  WHERE chk.status = '" + CheckDetailStatus.Out.ToString() + @"'
- " + (moneyid != "0" ? " AND FORMAT(chk.moneyid /10,0,0) != '" + EscapeSql(moneyid) + "' " : "") + @"
+ " + (moneyid != "0" ? " AND TRUNCATE(chk.moneyid /10,0) != '" + EscapeSql(moneyid) + "' " : "") + @"
  AND MONTH(chk.checkdate) = MONTH(DATE('" + EscapeSql(date) + @"'))
  AND YEAR(chk.checkdate) = YEAR(DATE('" + EscapeSql(date) + @"')); ";
             MySqlDataReader dr = cmd1.ExecuteReader();
