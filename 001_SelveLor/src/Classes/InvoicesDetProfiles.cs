@@ -243,13 +243,12 @@ namespace SelveLor.Classes
         public static InvoicesDetProfiles FromProf(InvoicesDetProfiles oprof, bool CopyDet = false)
         {
             InvoicesDetProfiles op = new InvoicesDetProfiles();
-            // theInvoiceId is taken from the source row's Id, not from the source's theInvoiceId.
             if (CopyDet) op.Id = oprof.Id;
             op.SubItemId = oprof.SubItemId;
             op.Quantity = oprof.Quantity;
             op.Price = oprof.Price;
             op.Height = oprof.Height;
-            op.theInvoiceId = oprof.Id;
+            op.theInvoiceId = oprof.theInvoiceId;
             op.theItemId = oprof.theItemId;
             op.theDetId = oprof.theDetId;
             return op;

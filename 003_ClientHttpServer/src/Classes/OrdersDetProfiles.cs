@@ -303,7 +303,6 @@ namespace ClientHttpServer.Classes
         }
         /// <summary>
         /// Copies all fields. Id is kept only when CopyDet is true; otherwise it stays 0.
-        /// theOrderId is taken from the source Id, not from the source theOrderId.
         /// </summary>
         public static OrdersDetProfiles FromProf(OrdersDetProfiles oprof, bool CopyDet = false)
         {
@@ -313,7 +312,7 @@ namespace ClientHttpServer.Classes
             clsprof.Quantity = oprof.Quantity;
             clsprof.Price = oprof.Price;
             clsprof.Height = oprof.Height;
-            clsprof.theOrderId = oprof.Id;
+            clsprof.theOrderId = oprof.theOrderId;
             clsprof.theItemId = oprof.theItemId;
             clsprof.theDetId = oprof.theDetId;
             return clsprof;
