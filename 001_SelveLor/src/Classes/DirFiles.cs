@@ -339,7 +339,7 @@ namespace SelveLor.Classes
             // With no children, MAX is NULL and the fallback is the parent id followed by "00", so
             // 1 + that gives the first child id; for parent "12" that is "1200" + 1 = 1201. This
             // only runs when the gap scan above found no free number.
-            MySQLClass.cmd1.CommandText = "SELECT 1 + IFNULL( MAX( FileId ) ,  CONCAT(?parentID,(SELECT Repeat('0',2) FROM dirfiles WHERE FileId = ?parentID LIMIT 1)) ) FROM dirfiles WHERE FileParent =  ?parentID LIMIT 1;";
+            MySQLClass.cmd1.CommandText = "SELECT 1 + CAST(IFNULL( MAX( FileId ) ,  CONCAT(?parentID,(SELECT Repeat('0',2) FROM dirfiles WHERE FileId = ?parentID LIMIT 1)) ) AS UNSIGNED) FROM dirfiles WHERE FileParent =  ?parentID LIMIT 1;";
             MySQLClass.cmd1.Parameters.Clear();
             MySQLClass.cmd1.Parameters.Add(new MySqlParameter("?parentID", parentID));
             string ID = Convert.ToString(MySQLClass.cmd1.ExecuteScalar());
