@@ -644,6 +644,11 @@ namespace Enterprise.Tests
             Assert.Equal("1|2", Scalar($"SELECT GROUP_CONCAT(Accepted ORDER BY EmpID = '{ids[1]}' SEPARATOR '|') FROM vacationsdays WHERE EmpID IN ('{ids[0]}', '{ids[1]}')"));
             var balance = ((DataTable)Screens.Find<DataGridView>(board, "dgv_Balance").DataSource).Rows.Cast<DataRow>();
             Assert.Equal(new[] { "17|1|16", "17|0|17" }, ids.Select(id => balance.Single(r => r["الرقم"].ToString() == id)).Select(r => $"{r["مجموع الاجازات"]}|{r["اجازات المأخوذة"]}|{r["المتبقي"]}"));
+            // A newer row of the first employee's history gives his balance.
+            Assert.True(new SelveLor.Classes.EmployeesLog { EmpID = ids[0], EOpName = "0", EValue = 1000, VacNormal = 5 }.insert());
+            balance = ((DataTable)Screens.Find<DataGridView>(Screens.Open("VacationsDashBoard"), "dgv_Balance").DataSource).Rows.Cast<DataRow>();
+            DataRow first = balance.Single(r => r["الرقم"].ToString() == ids[0]);
+            Assert.Equal("19|1|18", $"{first["مجموع الاجازات"]}|{first["اجازات المأخوذة"]}|{first["المتبقي"]}");
         }
         // Two vacation systems are added from the card; two employees join the first, one is
         // taken out again.

@@ -121,6 +121,9 @@ namespace Enterprise.Tests
             Control list = Screens.Open("TransferItemsAll");
             Screens.Find<Label>(list, "lbl_StoreTo").Text = t.store.ToString();
             Assert.Equal(id.ToString(), Screens.Find<DataGridView>(list, "dgv").Rows.Cast<DataGridViewRow>().Single().Cells[0].Value.ToString());
+            // Both stores chosen: the transfer still shows.
+            Screens.Find<Label>(list, "lbl_StoreFrom").Text = "1";
+            Assert.Equal(id.ToString(), Screens.Find<DataGridView>(list, "dgv").Rows.Cast<DataGridViewRow>().Single().Cells[0].Value.ToString());
         }
 
         // A transfer needs two stores and what it moves in the first; one sent waits (no stock moves)
