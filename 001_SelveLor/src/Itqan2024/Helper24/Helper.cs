@@ -386,10 +386,10 @@ namespace SelveLor.Itqan2024.Helper24
             await TaxDiscClass.LoadTaxesAndDiscountsData(form);
             await Global24.LoadGetData.onlblStoreIdTextChanged(form);
 
-            await form.PerformSave();
+            bool saved = await form.PerformSave();
             // On a failed save, the order, the form type and the header are restored, and the
             // order is not deleted.
-            if (form.isError)
+            if (!saved || form.isError)
             {
                 form.order = SelveLor.Global.Functions.CopyObject(OrdertobeDeteted);
                 form.invoice = null;
