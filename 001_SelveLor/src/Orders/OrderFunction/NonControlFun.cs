@@ -159,7 +159,7 @@ namespace SelveLor.Orders.OrderFunction
         {
             double Totalcost = Classes.Items.getFIFOCost(itemid);
 
-            string sqlquery = "update items set itemcost = '" + Totalcost.ToString(round) + "'  where itemid = '" + MySqlHelper.EscapeString(itemid ?? "") + "' ;";
+            string sqlquery = "update items set itemcost = '" + Totalcost.ToString(round, System.Globalization.CultureInfo.InvariantCulture) + "'  where itemid = '" + MySqlHelper.EscapeString(itemid ?? "") + "' ;";
 
             return sqlquery;
 
