@@ -346,7 +346,7 @@ namespace SelveLor.Notes
                         using (var response = await request.GetResponseAsync())
                         using (var stream = response.GetResponseStream())
                         {
-                            Image img = Image.FromStream(stream);
+                            Image img = new Bitmap(Image.FromStream(stream));
                             this.listView1.LargeImageList.Images.Add(url.ToString(), img);
                             this.listView1.Items.Add("", url.ToString());
                         }

@@ -698,7 +698,7 @@ namespace SelveLor.Tables
                         using (WebResponse webResponse = webRequest.GetResponse())
                         using (Stream stream = webResponse.GetResponseStream())
                         {
-                            image = Image.FromStream(stream);
+                            image = new Bitmap(Image.FromStream(stream));
                         }
                     }
                     catch (Exception)

@@ -1072,7 +1072,7 @@ namespace SelveLor.Money.MFile
                             using (var response = request.GetResponse())
                             using (var stream = response.GetResponseStream())
                             {
-                                all.Add(Image.FromStream(stream));
+                                all.Add(new Bitmap(Image.FromStream(stream)));
                             }
                         }
                         catch (Exception) { }
@@ -1129,7 +1129,7 @@ namespace SelveLor.Money.MFile
                         using (var response = request.GetResponse())
                         using (var stream = response.GetResponseStream())
                         {
-                            Image x = Image.FromStream(stream);
+                            Image x = new Bitmap(Image.FromStream(stream));
                             listView1.LargeImageList.Images.Add((uriResult).ToString(), x);
                             listView1.Items.Add("", (uriResult).ToString());
                             listView1.Items[listView1.Items.Count - 1].Tag = ("http://" + SelveLor.Classes.Database.GlobalVars.filesHost + ":" + HTTP_PORT + "/MoneyFile/" + moneyFile.MoneyFileId.ToString() + "_" + i.ToString() + ".png");
