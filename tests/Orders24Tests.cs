@@ -215,6 +215,34 @@ namespace Enterprise.Tests
             Assert.Equal(0.0, Convert.ToDouble(Scalar($"SELECT SUM(MoneyPos - MoneyNeg) FROM moneydet WHERE theInvoiceId = {id}")), 2);
         }
 
+        // A return to the supplier with a discount, closed: the store account takes the total before the discount.
+        [Fact]
+        public void AClosedReturnBuyInvoiceWithADiscountHasABalancedVoucher()
+        {
+            string item = CoreDatabase.NewItem("107", "صنف مرتجع"), discountAccount = CoreDatabase.NewAccount("0", "خصم مشتريات");
+            Assert.True(new ItemUnitEquivalent { theItemId = item, ItemUnit = "حبة", Quantity = 1, Barcode = item }.insert());
+            Assert.True(new Discounts { DiscountString = "BuyDisc4", DiscountType = Discounts.Type.accDiscountsExclusive, DiscountValue = "4", BuyAccountId = discountAccount }.insert());
+            Orders24 form = null;
+            foreach (string name in new[] { "InvoicesBuy2024", "InvoicesBuyReturn2024" })
+            {
+                form = program.Open(name);
+                form.lbl_AccId.Text = program.Supplier;
+                Itqan2024Program.FillLine(form, 0, item, "4", "5");
+                if (name == "InvoicesBuyReturn2024") form.cmb_DiscType.SelectedIndex = form.cmb_DiscType.FindStringExact("BuyDisc4");
+                Screens.Click(form.btn_Save);
+                Itqan2024Program.Pump(() => form.ProcessType == SelveLor.Itqan2024.Global24.ProcessType.Edit);
+                Itqan2024Program.AnswerYes();
+                Screens.Click(form.btn_CLose);
+                Itqan2024Program.Pump(() => SelveLor.Itqan2024.Helper24.Helpers.InvoiceCloseFun.IsInvoiceClosed(form));
+                Assert.True(SelveLor.Itqan2024.Helper24.Helpers.InvoiceCloseFun.IsInvoiceClosed(form));
+            }
+            long id = form.invoice.InvoiceId;
+            Assert.Equal("Invoice_RB", Scalar($"SELECT MoneyType FROM money WHERE MoneyId IN (SELECT MoneyId FROM moneydet WHERE theInvoiceId = {id})"));
+            Assert.Equal(16.0, Convert.ToDouble(Scalar($"SELECT SUM(MoneyPos) FROM moneydet WHERE theInvoiceId = {id} AND theAccountId = '{program.Supplier}'")), 2);
+            Assert.Equal(4.0, Convert.ToDouble(Scalar($"SELECT SUM(MoneyPos) FROM moneydet WHERE theInvoiceId = {id} AND theAccountId = '{discountAccount}'")), 2);
+            Assert.Equal(0.0, Convert.ToDouble(Scalar($"SELECT SUM(MoneyPos - MoneyNeg) FROM moneydet WHERE theInvoiceId = {id}")), 2);
+        }
+
         // The barcode box (option Invoice-Barcode): a barcode typed and Enter, as a scanner gives it.
         static Orders24 Scanning(Itqan2024Program program, string name, params string[] barcodes)
         {
