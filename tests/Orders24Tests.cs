@@ -215,6 +215,33 @@ namespace Enterprise.Tests
             Assert.Equal(0.0, Convert.ToDouble(Scalar($"SELECT SUM(MoneyPos - MoneyNeg) FROM moneydet WHERE theInvoiceId = {id}")), 2);
         }
 
+        // A discount taken off a saved invoice ("لا يوجد") leaves the invoice without it.
+        [Fact]
+        public void ADiscountTakenOffASavedInvoiceIsGoneFromIt()
+        {
+            string discountAccount = CoreDatabase.NewAccount("0", "خصم ممنوح");
+            Assert.True(new Discounts { DiscountString = "Disc3", DiscountType = Discounts.Type.accDiscountsExclusive, DiscountValue = "3", SellAccountId = discountAccount }.insert());
+            Orders24 form = program.Open("InvoicesSell2024");
+            form.txt_AccountString.Text = "زبون";
+            form.lbl_AccId.Text = program.Customer;
+            Itqan2024Program.FillLine(form, 0, program.Item1, "2", "10");
+            form.cmb_DiscType.SelectedIndex = form.cmb_DiscType.FindStringExact("Disc3");
+            Itqan2024Program.Pump(() => form.txt_TAmount.Text == "17.00", 5);
+            Screens.Click(form.btn_Save);
+            Itqan2024Program.Pump(() => form.ProcessType == SelveLor.Itqan2024.Global24.ProcessType.Edit);
+            long id = form.invoice.InvoiceId;
+            Assert.NotEqual(0, Convert.ToInt32(Scalar($"SELECT DiscountId FROM invoices WHERE InvoiceId = {id}")));
+
+            form.cmb_DiscType.SelectedIndex = form.cmb_DiscType.FindStringExact("لا يوجد");
+            Itqan2024Program.Pump(() => form.txt_TAmount.Text == "20", 5);
+            Assert.Equal("20", form.txt_TAmount.Text);
+            form.isWarning = true;
+            Screens.Click(form.btn_Save);
+            Itqan2024Program.Pump(() => !form.isWarning);
+            Assert.Equal(0, Convert.ToInt32(Scalar($"SELECT DiscountId FROM invoices WHERE InvoiceId = {id}")));
+            Assert.Equal(20.0, Convert.ToDouble(Scalar($"SELECT SUM(MoneyPos) FROM moneydet WHERE theInvoiceId = {id} AND theAccountId = '{program.Customer}'")), 2);
+        }
+
         // A return to the supplier with a discount, closed: the store account takes the total before the discount.
         [Fact]
         public void AClosedReturnBuyInvoiceWithADiscountHasABalancedVoucher()
