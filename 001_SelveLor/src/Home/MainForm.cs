@@ -48,12 +48,11 @@ namespace SelveLor.Home
             if (m.Msg == 0x20a)
             {
                 // The low 16 bits of LParam hold the screen X and the high 16 bits hold Y; a
-                // packed value of 0x00C80064 gives X = 100, Y = 200. A negative Y on a second
-                // monitor above the first keeps its sign through the arithmetic shift, while X is
-                // masked to 0..65535.
+                // packed value of 0x00C80064 gives X = 100, Y = 200. Each is read as a signed
+                // 16-bit value, so a negative X or Y on a second monitor keeps its sign.
                 Point pos = new Point(
-                    m.LParam.ToInt32() & 0xffff,
-                    m.LParam.ToInt32() >> 16);
+                    unchecked((short)(m.LParam.ToInt64() & 0xffff)),
+                    unchecked((short)((m.LParam.ToInt64() >> 16) & 0xffff)));
                 IntPtr hWndHere = WindowFromPoint(pos);
                 // The message is forwarded only to a different window that belongs to this
                 // process's Windows Forms controls, so it is never sent back to the target it

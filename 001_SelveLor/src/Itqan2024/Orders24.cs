@@ -345,7 +345,7 @@ namespace SelveLor.Itqan2024 {
         public bool PreFilterMessage(ref Message m) {
             if (m.Msg == 0x20A) {
                 // WM_MOUSEWHEEL, find the control at screen position m.LParam
-                Point pos = new Point(m.LParam.ToInt32() & 0xffff, m.LParam.ToInt32() >> 16);
+                Point pos = new Point(unchecked((short)(m.LParam.ToInt64() & 0xffff)), unchecked((short)((m.LParam.ToInt64() >> 16) & 0xffff)));
                 IntPtr hWnd = WindowFromPoint(pos);
                 // Messages are forwarded only to a different window that belongs to a control in
                 // this process. A message already aimed at the window under the cursor is left

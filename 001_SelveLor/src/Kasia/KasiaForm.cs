@@ -155,7 +155,7 @@ namespace SelveLor.Kasia
             {
                 // LParam holds the screen cursor position, with x in the low 16 bits and y in the
                 // high 16 bits.
-                var pos = new Point(m.LParam.ToInt32() & 0xffff, m.LParam.ToInt32() >> 16);
+                var pos = new Point(unchecked((short)(m.LParam.ToInt64() & 0xffff)), unchecked((short)((m.LParam.ToInt64() >> 16) & 0xffff)));
                 var hWnd = WindowFromPoint(pos);
                 // The message is forwarded only to a different window that belongs to this
                 // process's WinForms controls; otherwise it goes on normally.

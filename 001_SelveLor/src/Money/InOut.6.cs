@@ -619,7 +619,7 @@ namespace SelveLor.Money
         {
             if (m.Msg == WM_MOUSEWHEEL)
             {
-                Point pos = new Point(m.LParam.ToInt32() & 0xffff, m.LParam.ToInt32() >> 16);
+                Point pos = new Point(unchecked((short)(m.LParam.ToInt64() & 0xffff)), unchecked((short)((m.LParam.ToInt64() >> 16) & 0xffff)));
                 IntPtr hwnd = WindowFromPoint(pos);
                 if (hwnd != IntPtr.Zero && hwnd != m.HWnd && Control.FromHandle(hwnd) != null)
                 {

@@ -318,7 +318,7 @@ namespace SelveLor.Tables
             {
                 // For WM_MOUSEWHEEL, LParam carries the screen X coordinate in the low 16 bits and
                 // Y in the high 16 bits.
-                Point cursorPos = new Point(m.LParam.ToInt32() & 0xffff, m.LParam.ToInt32() >> 16);
+                Point cursorPos = new Point(unchecked((short)(m.LParam.ToInt64() & 0xffff)), unchecked((short)((m.LParam.ToInt64() >> 16) & 0xffff)));
                 IntPtr hWndAtPt = IntPtr.Zero;
                 hWndAtPt = WindowFromPoint(cursorPos);
                 if (hWndAtPt != IntPtr.Zero && hWndAtPt != m.HWnd && System.Windows.Forms.Control.FromHandle(hWndAtPt) != null)

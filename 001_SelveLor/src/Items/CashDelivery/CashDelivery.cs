@@ -236,8 +236,8 @@ namespace SelveLor.Items.CashDelivery
             {
                 // For WM_MOUSEWHEEL, LParam holds screen coordinates: x in the low 16 bits and y
                 // in the high 16 bits.
-                Point pos = new Point(m.LParam.ToInt32() & 0xffff,
-                                      m.LParam.ToInt32() >> 16);
+                Point pos = new Point(unchecked((short)(m.LParam.ToInt64() & 0xffff)),
+                                      unchecked((short)((m.LParam.ToInt64() >> 16) & 0xffff)));
                 IntPtr hWnd = WindowFromPoint(pos);
                 // Returning true swallows the original message. This only happens when the target
                 // is a different window owned by this process, so a wheel message is never

@@ -148,7 +148,7 @@ namespace SelveLor.Items.ItemAccountAllowed
             if (m.Msg == 0x20a)
             {
                 // WM_MOUSEWHEEL, find the control at screen position m.LParam
-                Point pos = new Point(m.LParam.ToInt32() & 0xffff, m.LParam.ToInt32() >> 16);
+                Point pos = new Point(unchecked((short)(m.LParam.ToInt64() & 0xffff)), unchecked((short)((m.LParam.ToInt64() >> 16) & 0xffff)));
                 IntPtr hWnd = WindowFromPoint(pos);
                 // Skips the target when it is the original window, so the message is not sent back
                 // to itself, and when it is not a WinForms control.

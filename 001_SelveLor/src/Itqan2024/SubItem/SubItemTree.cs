@@ -166,7 +166,7 @@ namespace SelveLor.Itqan2024.SubItem
             if (m.Msg == 0x20a)
             {
                 // WM_MOUSEWHEEL, find the control at screen position m.LParam
-                Point pos = new Point(m.LParam.ToInt32() & 0xffff, m.LParam.ToInt32() >> 16);
+                Point pos = new Point(unchecked((short)(m.LParam.ToInt64() & 0xffff)), unchecked((short)((m.LParam.ToInt64() >> 16) & 0xffff)));
                 IntPtr hWnd = WindowFromPoint(pos);
                 // Forwards the wheel message only to another window that belongs to this process's
                 // WinForms controls. Returning true swallows the original message, so the control

@@ -765,7 +765,7 @@ namespace SelveLor.Money.MFile
             if (m.Msg == 0x20a)
             {
                 // WM_MOUSEWHEEL, find the control at screen position m.LParam
-                Point pos = new Point(m.LParam.ToInt32() & 0xffff, m.LParam.ToInt32() >> 16);
+                Point pos = new Point(unchecked((short)(m.LParam.ToInt64() & 0xffff)), unchecked((short)((m.LParam.ToInt64() >> 16) & 0xffff)));
                 IntPtr hWnd = WindowFromPoint(pos);
                 // Only forwards to a different window that belongs to this process's WinForms
                 // controls. This stops a window from resending a message to itself.
