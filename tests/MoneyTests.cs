@@ -394,6 +394,38 @@ namespace Enterprise.Tests
             Assert.Equal(100, Accounts.TotalMoney(expense));
         }
 
+        // A tax entry (F7) at a rate of 2: 110 including 10% tax is split into 100 and 10 on the lines, kept as 220, 200
+        // and 20; saved again it keeps those amounts.
+        [Fact]
+        public void TaxEntryInAnotherCurrencyKeepsItsAmountsWhenSavedAgain()
+        {
+            string expense = CoreDatabase.NewAccount("5", "مصروف قيد الضريبة"), supplier = CoreDatabase.NewAccount("7", "مورد قيد الضريبة"), taxAccount = CoreDatabase.NewAccount("2", "ضريبة قيد الضريبة");
+            Assert.True(new Taxes { TaxString = "ضريبة القيد", TaxType = Taxes.Type.accTaxesInclusive, TaxValue = "10%", AccountId = taxAccount }.insert());
+            Control entry = Screens.Open("MoneyByHandNew");
+            Screens.Find<TextBox>(entry, "txt_MoneyString").Text = "قيد ضريبة";
+            Screens.Find<TextBox>(entry, "txt_Curr2").Text = "2";
+            var rows = Screens.Find<Panel>(entry, "P3").Controls.OfType<SelveLor.Money.MByHand.ByHandControl>().ToList();
+            Screens.Find<Label>(rows[0], "lbl_AccountId").Text = expense;
+            Screens.Find<TextBox>(rows[0], "txt_Pos").Text = "110";
+            Screens.Find<Label>(rows[1], "lbl_AccountId").Text = supplier;
+            Screens.Find<TextBox>(rows[1], "txt_Neg").Text = "110";
+            Control taxSave = Screens.Find<Control>(entry, "SAVECLK");
+            taxSave.Tag = "TAX";
+            Screens.Answering(() => Screens.Click(taxSave), f =>
+            {
+                if (f.Controls.Find("lbl_Id", true).Length > 0)
+                    Screens.Find<Label>(f, "lbl_Id").Text = taxAccount;
+                else
+                    Screens.Click(f.Controls[0].Controls.OfType<Button>().Single(b => b.Text.Contains("ضريبة القيد")));
+            });
+            string Amounts() => Convert.ToString(TestDb.Scalar(MoneyDatabase.Name, "SELECT GROUP_CONCAT(ROUND(d.MoneyPos + d.MoneyNeg) ORDER BY d.DetId) FROM moneydet AS d " +
+                $"WHERE d.MoneyId = (SELECT MAX(MoneyId) FROM money WHERE MoneyType = 'ByHand' AND MoneyString = 'قيد ضريبة')"));
+            Assert.Equal("220,200,20", Amounts());
+
+            Screens.Click(Screens.Find<Control>(entry, "btn_Save"));
+            Assert.Equal("220,200,20", Amounts());
+        }
+
         // The wheel turned over a journal entry's lines and over a receipt's cheque rows (the screens' filters hand it to
         // the row under the mouse) moves them by a row.
         [Fact]
