@@ -705,6 +705,26 @@ namespace Enterprise.Tests
             Assert.Equal(new[] { "صندوق أمين|120", "مورد الصندوق|50" }, boxes.Rows.Cast<DataRow>().Select(r => $"{r["C2"]}|{r["C4"]}"));
         }
 
+        // The cashier's summary: his box took 100 and paid out 250 this month, so its line shows 150 paid out.
+        [Fact]
+        public void CashierSummaryShowsTheBoxPayingOutMoreThanItTook()
+        {
+            string customer = CoreDatabase.NewAccount("6", "زبون الملخص"), supplier = CoreDatabase.NewAccount("7", "مورد الملخص"), box = CoreDatabase.NewAccount("1", "صندوق الملخص");
+            Assert.True(new Users { UserString = "أمين الملخص", UserPassword = "", theCategoryId = 1, isActive = 'Y', DefMoneyBox = box }.insert());
+            int cashier = (int)Scalar("SELECT MAX(UserId) FROM users");
+            foreach (var (type, debit, credit, value) in new[] { ("MoneyIn", box, customer, 100.0), ("MoneyOut", supplier, box, 250.0) })
+            {
+                var money = new Money { MoneyType = type, MoneyString = type, MoneyUserId = cashier, MoneyDate = DateTime.Now };
+                money.MoneyDetailList.AddRange(new[] { CoreDatabase.Line(credit, 0, value), CoreDatabase.Line(debit, value, 0) });
+                Assert.True(money.Insert());
+            }
+            Control screen = Screens.Open("AccountMoneySummary");
+            Screens.Find<Label>(screen, "lbl_UserId").Text = cashier.ToString();
+            Screens.Click(Screens.Find<Control>(screen, "btn_Print"));
+            var lines = (DataTable)Screens.Find<Microsoft.Reporting.WinForms.ReportViewer>(screen, "report").LocalReport.DataSources.Single().Value;
+            Assert.Equal("صندوق الملخص|150.0  -", $"{lines.Rows[0]["C1"]}|{lines.Rows[0]["C2"]}");
+        }
+
         // An account's balance of 300 is transmitted to another account whole, then a credit
         // balance back; one account on both sides is refused.
         [Fact]
