@@ -131,8 +131,10 @@ namespace SelveLor.Money.MLessons {
             string url = Classes.Database.SystemOptions.GetVal("SMS-Server").TrimEnd('/') + "/api.php?u=" + Uri.EscapeDataString(lop[0]) + "&p=" + Uri.EscapeDataString(lop[1]) + "&n=" + Uri.EscapeDataString(Tele) + "&m=" + Uri.EscapeDataString(message) + "&s=" + Uri.EscapeDataString(senderName);
 
             System.Net.HttpWebRequest request = (System.Net.HttpWebRequest)System.Net.WebRequest.Create(url);
-            System.Net.HttpWebResponse response = (System.Net.HttpWebResponse)request.GetResponse();
-            string data = new System.IO.StreamReader(response.GetResponseStream()).ReadToEnd();
+            string data;
+            using (System.Net.HttpWebResponse response = (System.Net.HttpWebResponse)request.GetResponse())
+            using (System.IO.StreamReader reader = new System.IO.StreamReader(response.GetResponseStream()))
+                data = reader.ReadToEnd();
 
             if (data.ToLower().Trim() != "done") {
                 ControlsStyle.StatusBarStyle(PP, data);
