@@ -65,6 +65,49 @@ namespace Enterprise.Tests
             }
         }
 
+        // A save refused for a row with an amount and no statement, saved again once its statement
+        // is filled: each row's movement is saved once.
+        [Fact]
+        public void AFileSavedAfterARefusedSaveSavesEachRowOnce()
+        {
+            string customer = CoreDatabase.NewAccount("6", "زبون ملف الحفظ الثاني");
+            var screen = new SelveLor.Money.MFile.MoneyFile();
+            using (Form window = Screens.Show(screen.PP))
+            {
+                Screens.Find<Label>(screen.PP, "lbl_AccId").Text = customer;
+                Screens.Find<Label>(screen.PP, "lbl_AccMoneyId").Text = "1001";
+                Screens.Find<Label>(screen.PP, "lbl_MInAccId").Text = "1001";
+                var rows = Screens.Field<System.Collections.Generic.List<SelveLor.Money.MFile.MoneyFileControl>>(screen, "MoneyFileControl");
+                Screens.Find<TextBox>(rows[0], "txt_MoneyString").Text = "كشف أول";
+                Screens.Find<TextBox>(rows[0], "txt_NegVal").Text = "30";
+                Screens.Find<TextBox>(rows[1], "txt_NegVal").Text = "20";
+                Screens.Run(screen, "btn_Save_Click");
+                Screens.Find<TextBox>(rows[1], "txt_MoneyString").Text = "كشف ثان";
+                Screens.Run(screen, "btn_Save_Click");
+                Assert.Equal("كشف أول,كشف ثان", Convert.ToString(TestDb.Scalar(MoneyDatabase.Name,
+                    $"SELECT GROUP_CONCAT(m.MoneyString ORDER BY m.MoneyId) FROM moneyfile AS f JOIN money AS m ON m.FileId = f.MoneyFileId WHERE f.Acc1 = '{customer}'")));
+            }
+        }
+
+        // A notes-only file, opened again from its list and saved, stays a notes-only file.
+        [Fact]
+        public void ANotesFileSavedAgainStaysANotesFile()
+        {
+            string customer = CoreDatabase.NewAccount("6", "زبون ملف الملاحظات");
+            Control screen = Screens.Open("MoneyFileNote");
+            Screens.Find<Label>(screen, "lbl_AccId").Text = customer;
+            Screens.Find<Label>(screen, "lbl_AccMoneyId").Text = "1001";
+            Screens.Find<Label>(screen, "lbl_MInAccId").Text = "1001";
+            Screens.Find<TextBox>(screen, "txt_noteMF").Text = "يراجع بعد أسبوع";
+            Screens.Click(Screens.Find<Control>(screen, "btn_Save"));
+            string id = Convert.ToString(TestDb.Scalar(MoneyDatabase.Name, $"SELECT MoneyFileId FROM moneyfile WHERE Acc1 = '{customer}'"));
+
+            Control again = Screens.Open("MoneyFileNote" + id);
+            Screens.Find<TextBox>(again, "txt_noteMF").Text = "يراجع بعد شهر";
+            Screens.Click(Screens.Find<Control>(again, "btn_Save"));
+            Assert.Equal("FilesNote|يراجع بعد شهر", TestDb.Scalar(MoneyDatabase.Name, $"SELECT CONCAT(MFileType, '|', SUBSTRING_INDEX(ONote, '|', 1)) FROM moneyfile WHERE MoneyFileId = {id}"));
+        }
+
         // The list of the income files shows a saved file, opens it on a double click, and its
         // report of the day's movements holds the file's movement.
         [Fact]
