@@ -542,6 +542,23 @@ namespace Enterprise.Tests
             Assert.Equal(new[] { "ب طالب مدين|5" }, rows.Select(r => r["C1"] + "|" + r["C3"]));
         }
 
+        // A practical exam's record saved, deleted in its screen and entered again there is saved as
+        // a new record.
+        [Fact]
+        public void ALessonDeletedAndEnteredAgainIsSavedAnew()
+        {
+            string student = CoreDatabase.NewAccount("6", "طالب التست");
+            Control card = Screens.Open("MoneyLessonsNew");
+            Screens.Find<TextBox>(card, "txt_TesterStr").Text = "فاحص أول";
+            Screens.Find<Label>(card, "lbl_StuId").Text = student;
+            Screens.Click(Screens.Find<Control>(card, "btn_Save"));
+            Screens.Click(Screens.Find<Control>(card, "btn_Del"));
+            Screens.Find<TextBox>(card, "txt_TesterStr").Text = "فاحص ثان";
+            Screens.Find<Label>(card, "lbl_StuId").Text = student;
+            Screens.Click(Screens.Find<Control>(card, "btn_Save"));
+            Assert.Equal("فاحص ثان", Text($"SELECT GROUP_CONCAT(Tester) FROM lessons WHERE StudentId = '{student}'"));
+        }
+
         // A machine's maintenance is refused without its machine; saved, a worker's hours are
         // added to it (refused while they end before they start); the maintenances' list shows it
         // and opens it with its worker.
