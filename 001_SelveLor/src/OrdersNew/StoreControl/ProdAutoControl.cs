@@ -158,9 +158,9 @@ namespace SelveLor.OrdersNew.StoreControl
                 return;
             // Recomputes the total as quantity times price. The "0" prefix makes an empty box
             // parse as 0, so "" times "2.5" gives 0. Text that still cannot be parsed, such as
-            // "-3", which becomes "0-3", throws. Both the quantity box and the price box are wired
-            // to this handler.
-            txt_TotPrice.Text = (double.Parse("0" + txt_Quantity.Text) * double.Parse("0" + txt_PriceVal.Text)) + "";
+            // "-3", which becomes "0-3", leaves the total as it was. Both the quantity box and
+            // the price box are wired to this handler.
+            try { txt_TotPrice.Text = (double.Parse("0" + txt_Quantity.Text) * double.Parse("0" + txt_PriceVal.Text)) + ""; } catch (FormatException) { }
         }
 
         public override string ToString()

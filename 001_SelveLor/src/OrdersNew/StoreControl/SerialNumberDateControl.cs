@@ -150,10 +150,14 @@ namespace SelveLor.OrdersNew.StoreControl
         {
             if (!Loaded) return;
             
-            // The "0" prefix makes an empty box parse as 0. Non-numeric text throws. Example: "2"
-            // and "1.5" give 02 × 01.5 = 3, shown as "3.000".
-            double d = double.Parse("0" + txt_Quantity.Text) * double.Parse("0" + txt_PriceVal.Text);
-            txt_TotPrice.Text = d.ToString("0.000");
+            // The "0" prefix makes an empty box parse as 0. Non-numeric text leaves the total as it
+            // was. Example: "2" and "1.5" give 02 × 01.5 = 3, shown as "3.000".
+            try
+            {
+                double d = double.Parse("0" + txt_Quantity.Text) * double.Parse("0" + txt_PriceVal.Text);
+                txt_TotPrice.Text = d.ToString("0.000");
+            }
+            catch (FormatException) { }
         }
         /// <summary>
         /// The type key is also what the screen gets when it asks the row for its text.

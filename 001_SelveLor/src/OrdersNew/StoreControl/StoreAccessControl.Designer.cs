@@ -126,8 +126,12 @@ namespace SelveLor.OrdersNew.StoreControl
         private void txt_Quantity_TextChanged(object sender, EventArgs e)
         {
             if (!Loaded) return;
-            this.txt_TotPrice.Text = (double.Parse("0" + this.txt_Quantity.Text) *
-                double.Parse("0" + this.txt_PriceVal.Text)).ToString();
+            try
+            {
+                this.txt_TotPrice.Text = (double.Parse("0" + this.txt_Quantity.Text) *
+                    double.Parse("0" + this.txt_PriceVal.Text)).ToString();
+            }
+            catch (FormatException) { }
         }
 
         public override string ToString()

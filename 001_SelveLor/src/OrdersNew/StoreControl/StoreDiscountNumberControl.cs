@@ -151,12 +151,16 @@ namespace SelveLor.OrdersNew.StoreControl
             // During construction the boxes are still at their "0.0" defaults, so no total is
             // computed before Loaded.
             if (!Loaded) return;
-            double d1 = double.Parse("0" + txt_PriceVal.Text);
+            try
+            {
+                double d1 = double.Parse("0" + txt_PriceVal.Text);
 
-            d1 -= double.Parse("0" + txt_Disc.Text);
-            // Total is quantity times (price minus discount): 3 × (12 − 2) = 30.
-            double d = double.Parse("0" + txt_Quantity.Text) * d1;
-            txt_TotPrice.Text = d.ToString();
+                d1 -= double.Parse("0" + txt_Disc.Text);
+                // Total is quantity times (price minus discount): 3 × (12 − 2) = 30.
+                double d = double.Parse("0" + txt_Quantity.Text) * d1;
+                txt_TotPrice.Text = d.ToString();
+            }
+            catch (FormatException) { }
         }
 
         public override string ToString()

@@ -144,18 +144,22 @@ namespace SelveLor.OrdersNew.StoreControl
         private void txt_Quantity_TextChanged(object sender, EventArgs e)
         {
             if (!Loaded) return;
-            double d1 = double.Parse("0" + txt_PriceVal.Text);
+            try
+            {
+                double d1 = double.Parse("0" + txt_PriceVal.Text);
 
-            // Parsing both boxes each time means a change in price, percentage or quantity all
-            // lead to the same result.
-            d1 -= (d1 * (double.Parse("0" + txt_Disc.Text) / 100));
+                // Parsing both boxes each time means a change in price, percentage or quantity all
+                // lead to the same result.
+                d1 -= (d1 * (double.Parse("0" + txt_Disc.Text) / 100));
 
-            // Quantity 3 at 170 per unit gives 510.
-            d1 = double.Parse("0" + txt_Quantity.Text) * d1;
+                // Quantity 3 at 170 per unit gives 510.
+                d1 = double.Parse("0" + txt_Quantity.Text) * d1;
 
-            // Fixed three decimals keep the total text steady, so the invoice sees one change per
-            // edit.
-            txt_TotPrice.Text = d1.ToString("0.000");
+                // Fixed three decimals keep the total text steady, so the invoice sees one change per
+                // edit.
+                txt_TotPrice.Text = d1.ToString("0.000");
+            }
+            catch (FormatException) { }
         }
 
         public override string ToString()

@@ -165,9 +165,13 @@ namespace SelveLor.OrdersNew.StoreControl
             if (!Loaded) return;
             // Total is quantity times price, e.g. 3 × 2.5 gives "7.5"; the price box is wired to
             // this same handler.
-            txt_TotPrice.Text =
-                (double.Parse("0" + txt_Quantity.Text) * double.Parse("0" + txt_PriceVal.Text))
-                .ToString();
+            try
+            {
+                txt_TotPrice.Text =
+                    (double.Parse("0" + txt_Quantity.Text) * double.Parse("0" + txt_PriceVal.Text))
+                    .ToString();
+            }
+            catch (FormatException) { }
         }
 
         private void Img_Click(object sender, EventArgs e)

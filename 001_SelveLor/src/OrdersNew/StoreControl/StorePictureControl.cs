@@ -163,7 +163,7 @@ namespace SelveLor.OrdersNew.StoreControl
         {
             if (!Loaded) return;
             // Price and quantity share this handler. For example, 2 × 3.5 sets the total to "7".
-            txt_TotPrice.Text = (double.Parse("0" + txt_Quantity.Text) * double.Parse("0" + txt_PriceVal.Text)).ToString();
+            try { txt_TotPrice.Text = (double.Parse("0" + txt_Quantity.Text) * double.Parse("0" + txt_PriceVal.Text)).ToString(); } catch (FormatException) { }
         }
 
         private void Img_Click(object sender, EventArgs e)

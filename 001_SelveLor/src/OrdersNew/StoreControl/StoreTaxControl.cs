@@ -135,14 +135,18 @@ namespace SelveLor.OrdersNew.StoreControl
         {
             if (!Loaded)
                 return;
-            double t = 0;
-            // Prefixing "0" lets an empty box parse as 0. For example, "" becomes "0" and "5"
-            // becomes "05" = 5.
-            t = double.Parse("0" + txt_Quantity.Text) * double.Parse("0" + txt_PriceVal.Text);
-            // Tax is a percentage added on top. Quantity 2, price 10, tax 15 gives 20 + 0.15 * 20
-            // = 23.
-            t += (double.Parse("0" + txt_Tax.Text) / 100) * t;
-            txt_TotPrice.Text = t.ToString();
+            try
+            {
+                double t = 0;
+                // Prefixing "0" lets an empty box parse as 0. For example, "" becomes "0" and "5"
+                // becomes "05" = 5.
+                t = double.Parse("0" + txt_Quantity.Text) * double.Parse("0" + txt_PriceVal.Text);
+                // Tax is a percentage added on top. Quantity 2, price 10, tax 15 gives 20 + 0.15 * 20
+                // = 23.
+                t += (double.Parse("0" + txt_Tax.Text) / 100) * t;
+                txt_TotPrice.Text = t.ToString();
+            }
+            catch (FormatException) { }
         }
         public override string ToString()
         {

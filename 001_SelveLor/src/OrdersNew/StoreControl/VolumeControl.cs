@@ -129,14 +129,18 @@ namespace SelveLor.OrdersNew.StoreControl
         private void txt_Quantity_TextChanged(object sender, EventArgs e)
         {
             if (!Loaded) return;
-            // Volume is length times width times height, e.g. 2 x 3 x 0.5 gives 1.5; with a price
-            // of 10 the total is 15.
-            if (txt_Length.Text != "" && txt_Width.Text != "" && txt_Height.Text != "")
-                txt_Vol.Text = (double.Parse(txt_Length.Text) * double.Parse(txt_Width.Text) * double.Parse(txt_Height.Text)).ToString();
-            // The total reads the volume text written just above, so the volume step must stay
-            // first.
-            if (txt_Length.Text != "" && txt_Width.Text != "" && txt_Height.Text != "" && txt_PriceVal.Text != "")
-                txt_TotPrice.Text = (double.Parse(txt_Vol.Text) * double.Parse(txt_PriceVal.Text)).ToString();
+            try
+            {
+                // Volume is length times width times height, e.g. 2 x 3 x 0.5 gives 1.5; with a price
+                // of 10 the total is 15.
+                if (txt_Length.Text != "" && txt_Width.Text != "" && txt_Height.Text != "")
+                    txt_Vol.Text = (double.Parse(txt_Length.Text) * double.Parse(txt_Width.Text) * double.Parse(txt_Height.Text)).ToString();
+                // The total reads the volume text written just above, so the volume step must stay
+                // first.
+                if (txt_Length.Text != "" && txt_Width.Text != "" && txt_Height.Text != "" && txt_PriceVal.Text != "")
+                    txt_TotPrice.Text = (double.Parse(txt_Vol.Text) * double.Parse(txt_PriceVal.Text)).ToString();
+            }
+            catch (FormatException) { }
         }
         public override string ToString()
         {

@@ -182,12 +182,16 @@ namespace SelveLor.OrdersNew.StoreControl
         private void txt_Quantity_TextChanged(object sender, EventArgs e)
         {
             if (!Loaded) return;
-            // 1 yard is exactly 0.9144 m, so 10 yards gives 9.144 meters. The "0" prefix turns an
-            // empty box into "0", so clearing the field yields zero instead of throwing.
-            txt_QuantityMeter.Text = ((Convert.ToDouble("0" + txt_QuantityYard.Text)) * 0.9144).ToString();
-            // The total is meters times price, not yards times price: at a price of 5, 10 yards
-            // gives 9.144 × 5 = 45.72.
-            txt_TotPrice.Text = ((Convert.ToDouble("0" + txt_QuantityMeter.Text)) * (Convert.ToDouble("0" + txt_PriceVal.Text))).ToString();
+            try
+            {
+                // 1 yard is exactly 0.9144 m, so 10 yards gives 9.144 meters. The "0" prefix turns an
+                // empty box into "0", so clearing the field yields zero instead of throwing.
+                txt_QuantityMeter.Text = ((Convert.ToDouble("0" + txt_QuantityYard.Text)) * 0.9144).ToString();
+                // The total is meters times price, not yards times price: at a price of 5, 10 yards
+                // gives 9.144 × 5 = 45.72.
+                txt_TotPrice.Text = ((Convert.ToDouble("0" + txt_QuantityMeter.Text)) * (Convert.ToDouble("0" + txt_PriceVal.Text))).ToString();
+            }
+            catch (FormatException) { }
         }
 
         public override string ToString()

@@ -139,14 +139,18 @@ namespace SelveLor.OrdersNew.StoreControl
         private void txt_Quantity_TextChanged(object sender, EventArgs e)
         {
             if (!Loaded) return;
-            // The leading "0" lets an empty box parse as zero while typing; these handlers also
-            // run for price, bonus and discount changes.
-            double PriceVal = Double.Parse("0" + txt_PriceVal.Text);
-            PriceVal = PriceVal - (PriceVal * (Double.Parse("0" + txt_Disc.Text) / 100));
-            // Bonus units are left out of the total: only paid quantity is charged. Example:
-            // quantity 10, price 5, discount 10% gives 10 * 4.5 = 45.000.
-            double TotalPrice = Double.Parse("0" + txt_Quantity.Text) * PriceVal;
-            txt_TotPrice.Text = TotalPrice.ToString("0.000");
+            try
+            {
+                // The leading "0" lets an empty box parse as zero while typing; these handlers also
+                // run for price, bonus and discount changes.
+                double PriceVal = Double.Parse("0" + txt_PriceVal.Text);
+                PriceVal = PriceVal - (PriceVal * (Double.Parse("0" + txt_Disc.Text) / 100));
+                // Bonus units are left out of the total: only paid quantity is charged. Example:
+                // quantity 10, price 5, discount 10% gives 10 * 4.5 = 45.000.
+                double TotalPrice = Double.Parse("0" + txt_Quantity.Text) * PriceVal;
+                txt_TotPrice.Text = TotalPrice.ToString("0.000");
+            }
+            catch (FormatException) { }
 
         }
 
