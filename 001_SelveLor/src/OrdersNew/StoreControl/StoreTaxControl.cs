@@ -59,11 +59,10 @@ namespace SelveLor.OrdersNew.StoreControl
         }
         public Classes.InvoicesDet GetInvoiceDet()
         {
-            // double.Parse throws on blank or non-numeric text here, unlike the "0"-prefixed
-            // parsing used for the live total.
-            InvoiceDet.Col1 = double.Parse(txt_Tax.Text);
-            InvoiceDet.Quantity = double.Parse(txt_Quantity.Text);
-            InvoiceDet.Price = double.Parse(txt_PriceVal.Text);
+            // The "0" prefix lets a blank box store as 0, as in the live total.
+            InvoiceDet.Col1 = double.Parse("0" + txt_Tax.Text);
+            InvoiceDet.Quantity = double.Parse("0" + txt_Quantity.Text);
+            InvoiceDet.Price = double.Parse("0" + txt_PriceVal.Text);
             InvoiceDet.Status = "B";
             InvoiceDet.theItemId = this.lbl_ItemId.Text;
             return InvoiceDet;

@@ -61,14 +61,14 @@ namespace SelveLor.OrdersNew.StoreControl
 
         public InvoicesDet GetInvoiceDet()
         {
-            InvoiceDet.Col2 = double.Parse(txt_Bonus.Text);
+            InvoiceDet.Col2 = double.Parse("0" + txt_Bonus.Text);
             // The bonus is added to the quantity, so the saved quantity covers both paid and free
-            // units. Empty or non-numeric text here throws FormatException.
-            InvoiceDet.Quantity = double.Parse(txt_Quantity.Text) + InvoiceDet.Col2;
+            // units. An empty box counts as 0; non-numeric text here throws FormatException.
+            InvoiceDet.Quantity = double.Parse("0" + txt_Quantity.Text) + InvoiceDet.Col2;
 
-            InvoiceDet.Col1 = double.Parse(txt_Tax.Text);
+            InvoiceDet.Col1 = double.Parse("0" + txt_Tax.Text);
 
-            double p = double.Parse(txt_PriceVal.Text);
+            double p = double.Parse("0" + txt_PriceVal.Text);
             // The unit price is spread over paid plus bonus units. For example, quantity 10, bonus
             // 2, price 5 and tax 2 give a total of 51.000, so Price is 51/12 = 4.25. If quantity
             // plus bonus is 0, Price becomes infinity or NaN instead of throwing.

@@ -63,15 +63,15 @@ namespace SelveLor.OrdersNew.StoreControl
 
         public Classes.InvoicesDet GetInvoiceDet()
         {
-            InvoiceDet.Col1 = double.Parse(txt_Length.Text);
-            InvoiceDet.Col2 = double.Parse(txt_Width.Text);
-            InvoiceDet.Col3 = double.Parse(txt_Height.Text);
-            InvoiceDet.Col4 = double.Parse(txt_Quantity.Text);
+            InvoiceDet.Col1 = double.Parse("0" + txt_Length.Text);
+            InvoiceDet.Col2 = double.Parse("0" + txt_Width.Text);
+            InvoiceDet.Col3 = double.Parse("0" + txt_Height.Text);
+            InvoiceDet.Col4 = double.Parse("0" + txt_Quantity.Text);
 
             // Quantity stored is volume times count, e.g. 2*1*0.5 = 1.0 volume and count 3 gives
-            // 3.0. All these parses throw on empty or non-numeric text.
-            InvoiceDet.Quantity = double.Parse(txt_Vol.Text) * InvoiceDet.Col4;
-            InvoiceDet.Price = double.Parse(txt_PriceVal.Text);
+            // 3.0. An empty box counts as 0; these parses throw on non-numeric text.
+            InvoiceDet.Quantity = double.Parse("0" + txt_Vol.Text) * InvoiceDet.Col4;
+            InvoiceDet.Price = double.Parse("0" + txt_PriceVal.Text);
 
             InvoiceDet.Status = "B";
             InvoiceDet.theItemId = lbl_ItemId.Text;

@@ -59,13 +59,12 @@ namespace SelveLor.OrdersNew.StoreControl
 
         public InvoicesDet GetInvoiceDet()
         {
-            InvoiceDet.Col1 = double.Parse(txt_Weight.Text);
-            InvoiceDet.Col2 = double.Parse(txt_F.Text);
-            InvoiceDet.Col3 = double.Parse(txt_Baladiah.Text);
+            InvoiceDet.Col1 = double.Parse("0" + txt_Weight.Text);
+            InvoiceDet.Col2 = double.Parse("0" + txt_F.Text);
+            InvoiceDet.Col3 = double.Parse("0" + txt_Baladiah.Text);
             InvoiceDet.Col4 = double.Parse(txt_TotPrice.Text);
             
-            // The "0" prefix lets an empty box parse as zero. The Col fields above have no such
-            // guard.
+            // The "0" prefix lets an empty box parse as zero, as for the Col fields above.
             InvoiceDet.Quantity = double.Parse("0" + txt_Quantity.Text);
             InvoiceDet.Price = double.Parse("0" + txt_PriceVal.Text);
             InvoiceDet.Status = "B";

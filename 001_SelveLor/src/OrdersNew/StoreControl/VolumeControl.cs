@@ -43,11 +43,11 @@ namespace SelveLor.OrdersNew.StoreControl
         }
         public InvoicesDet GetInvoiceDet()
         {
-            InvoiceDet.Col1 = double.Parse(txt_Length.Text);
-            InvoiceDet.Col2 = double.Parse(txt_Width.Text);
-            InvoiceDet.Col3 = double.Parse(txt_Height.Text);
-            // The leading "0" lets an empty volume or price parse as zero, e.g. "" gives 0 and
-            // "12.5" gives "012.5", which is 12.5; the three sizes above get no such guard.
+            InvoiceDet.Col1 = double.Parse("0" + txt_Length.Text);
+            InvoiceDet.Col2 = double.Parse("0" + txt_Width.Text);
+            InvoiceDet.Col3 = double.Parse("0" + txt_Height.Text);
+            // The leading "0" lets an empty size, volume or price parse as zero, e.g. "" gives 0
+            // and "12.5" gives "012.5", which is 12.5.
             InvoiceDet.Quantity = double.Parse("0" + txt_Vol.Text);
             InvoiceDet.Price = double.Parse("0" + txt_PriceVal.Text);
             InvoiceDet.Status = "B";

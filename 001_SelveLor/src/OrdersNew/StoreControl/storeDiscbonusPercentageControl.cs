@@ -53,10 +53,10 @@ namespace SelveLor.OrdersNew.StoreControl
         /// </summary>
         public InvoicesDet GetInvoiceDet()
         {
-            InvoiceDet.Col2 = Double.Parse(txt_Bonus.Text);
-            InvoiceDet.Quantity = Double.Parse(txt_Quantity.Text) + InvoiceDet.Col2;
-            InvoiceDet.Col1 = Double.Parse(txt_Disc.Text);
-            double txtPriceVal = Double.Parse(txt_PriceVal.Text);
+            InvoiceDet.Col2 = Double.Parse("0" + txt_Bonus.Text);
+            InvoiceDet.Quantity = Double.Parse("0" + txt_Quantity.Text) + InvoiceDet.Col2;
+            InvoiceDet.Col1 = Double.Parse("0" + txt_Disc.Text);
+            double txtPriceVal = Double.Parse("0" + txt_PriceVal.Text);
             // The stored price is the line total spread over all units, bonus included, so it is
             // lower than the entered price whenever bonus is above zero. Example: quantity 10,
             // bonus 2, price 5, discount 10% gives total 45 and stored price 45 / 12 = 3.75.
