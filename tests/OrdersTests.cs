@@ -611,6 +611,25 @@ namespace Enterprise.Tests
             Assert.Equal("8|-2.000000|4", Scalar($"SELECT CONCAT(i.totValue, '|', d.Quantity, '|', d.Price) FROM invoices AS i JOIN invoicesdet AS d ON d.theInvoiceId = i.InvoiceId WHERE i.theAccountId = '{customer}' AND i.InvoiceType = 'Sell'"));
             Assert.Equal("8", Scalar($"SELECT SUM(d.MoneyPos) FROM moneydet AS d JOIN invoices AS i ON i.InvoiceId = d.theInvoiceId WHERE i.theAccountId = '{customer}' AND d.theAccountId = '{customer}'"));
         }
+        // The new invoice screen's line of bonus and tax, its item read by barcode: 10 at 5 with 10% tax and 2 free makes
+        // 55 (the tax, not the bonus, goes on the price); saved, the line holds the 12 units with their tax and bonus.
+        [Fact]
+        public void TheNewInvoiceScreensBonusAndTaxLineAddsTheTaxAndGivesTheBonusFree()
+        {
+            string customer = CoreDatabase.NewAccount("6", "زبون البونص والضريبة");
+            new ItemsTypes { ItemTypeId = "a_storeTaxbonusPercentage", ItemTypeString = "مخزني بونص / ضريبة نسبة" }.insert();
+            Assert.True(new Items { ItemId = "tb-pen", ItemString = "قلم البونص والضريبة", ItemType = "a_storeTaxbonusPercentage" }.insert());
+            Control pp = Open("OrdersNewBarcode");
+            Find<Label>(pp, "lbl_AccountId").Text = customer;
+            // The barcode box's searcher puts the item it finds in the box's hidden label, which has no name.
+            Find<Label>(pp, "lbl_AccountId").Parent.Controls.OfType<Label>().Single(l => l.Name == "" && l.Text == "").Text = "tb-pen";
+            Control line = Find<Panel>(pp, "P2").Controls.OfType<SelveLor.OrdersNew.StoreControl.StoreTaxbonusPercentageControl>().Single();
+            foreach (var (box, text) in new[] { ("txt_Quantity", "10"), ("txt_PriceVal", "5"), ("txt_Tax", "10"), ("txt_Bonus", "2") })
+                Find<TextBox>(line, box).Text = text;
+            Assert.Equal("55", Find<TextBox>(pp, "txt_Total").Text);
+            Screens.Click(Find<Control>(pp, "btn_Save"));
+            Assert.Equal("55|-12.000000|10|2", Scalar($"SELECT CONCAT(i.totValue, '|', d.Quantity, '|', d.Col1, '|', d.Col2) FROM invoices AS i JOIN invoicesdet AS d ON d.theInvoiceId = i.InvoiceId WHERE i.theAccountId = '{customer}'"));
+        }
         // The barcode screen: a barcode read into the barcode box (Return) puts its item on a
         // line with a quantity of 1; read again, the same line takes 2.
         [Fact]
