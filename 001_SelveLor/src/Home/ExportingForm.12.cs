@@ -49,7 +49,7 @@ namespace SelveLor.Home
                 this.IntializeProgressBar("جار استيراد ملف اكسل ...");
                 // Row 2 holds the header in columns A to F: two accounts, project, store, currency
                 // and rate. Item rows start at row 4.
-                string account_string = ((Excel.Range)(xlRange.Cells[2, 1])).Value2.ToString();
+                string account_string = Convert.ToString((object)((Excel.Range)(xlRange.Cells[2, 1])).Value2);
                 Classes.Accounts account = new Classes.Accounts();
                 account.retreiveAccount(account_string, "");
                 if (string.IsNullOrWhiteSpace(account.AccountString))
@@ -64,7 +64,7 @@ namespace SelveLor.Home
                     return;
                 }
                 account_string = "";
-                account_string = ((Excel.Range)(xlRange.Cells[2, 2])).Value2.ToString();
+                account_string = Convert.ToString((object)((Excel.Range)(xlRange.Cells[2, 2])).Value2);
                 Classes.Accounts account1 = new Classes.Accounts();
                 account1.retreiveAccount(account_string, "");
                 if (string.IsNullOrWhiteSpace(account1.AccountString))
@@ -77,7 +77,7 @@ namespace SelveLor.Home
                     this.EndProgressDialog(false, "تمت العملية بنجاح", "الحساب " + account_string + " يجب أن يكون فرعي");//هنا إظهار رسالة بأن الحساب يجب أن يكون فرعي
                     return;
                 }
-                string projectString = ((Excel.Range)(xlRange.Cells[2, 3])).Value2.ToString();
+                string projectString = Convert.ToString((object)((Excel.Range)(xlRange.Cells[2, 3])).Value2);
                 Projects project = new Projects();
                 project.retreiveProjectByNameOrId(projectString);
                 if (project.ProjectId == 0L)
@@ -85,7 +85,7 @@ namespace SelveLor.Home
                     this.EndProgressDialog(false, "تمت العملية بنجاح", "المشروع ( " + projectString + " ) غير موجود");
                     return;
                 }
-                string storeString = ((Excel.Range)(xlRange.Cells[2, 4])).Value2.ToString();
+                string storeString = Convert.ToString((object)((Excel.Range)(xlRange.Cells[2, 4])).Value2);
                 Stores store = new Stores();
                 store.retreiveStore1(storeString);
                 if (store.StoreId == 0L)
@@ -155,7 +155,7 @@ namespace SelveLor.Home
                         if (((Excel.Range)xlRange.Cells[i, 1]).Value2 == null || ((Excel.Range)xlRange.Cells[i, 2]).Value2 == null)
                             continue;
                         if (((Excel.Range)xlRange.Cells[i, 3]).Value2 == null)
-                            q = 0;
+                            q = 0.0;
                         // A "#" in column 1 ends the item rows. The invoice header is filled here
                         // from the accumulated total, and any rows after it are never read.
                         if (((Excel.Range)xlRange.Cells[i, 1]).Value2.ToString().Equals("#"))
@@ -254,9 +254,9 @@ namespace SelveLor.Home
                             return;
                         }
                         
-                        q = ((Excel.Range)xlRange.Cells[i, 3]).Value2;
-                        // Price must also be numeric. The q = 0 set for an empty price cell above
-                        // is replaced here by the cell's actual value.
+                        if (((Excel.Range)xlRange.Cells[i, 3]).Value2 != null)
+                            q = ((Excel.Range)xlRange.Cells[i, 3]).Value2;
+                        // Price must also be numeric. An empty price cell keeps the 0 set above.
                         if (!q.GetType().ToString().Contains("Double"))
                         {
                             errorFlag = true;
