@@ -40,7 +40,7 @@ namespace SelveLor.Home
                 Microsoft.Office.Interop.Excel.Range range = null;
                 try
                 {
-                    xlApp = new Microsoft.Office.Interop.Excel.Application();
+                    xlApp = NewExcel();
                     xlWorkbook = xlApp.Workbooks.Open(ofd.FileName);
                     xlWorkSheet = (Microsoft.Office.Interop.Excel.Worksheet)xlWorkbook.Worksheets[1];
                     range = xlWorkSheet.UsedRange;
@@ -828,9 +828,9 @@ namespace SelveLor.Home
 
 
 
-                        // The newest EXCEL process is assumed to be the one started here, and it
-                        // is killed to remove the instance that Quit may leave behind.
-                        var xlp = System.Diagnostics.Process.GetProcessesByName("EXCEL").OrderByDescending(p => p.StartTime).FirstOrDefault();
+                        // The EXCEL process started here is killed to remove the instance that Quit
+                        // may leave behind.
+                        var xlp = StartedExcel();
                         if (xlp != null && !xlp.HasExited)
                             xlp.Kill();
 

@@ -27,7 +27,7 @@ namespace SelveLor.Home
                 Microsoft.Office.Interop.Excel.Range range = null;
                 try
                 {
-                    excel = new Microsoft.Office.Interop.Excel.Application();
+                    excel = NewExcel();
                     workbook = excel.Workbooks.Open(openFileDialog.FileName ?? "", Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
                     worksheet = (Worksheet)workbook.Worksheets[1];
                     range = worksheet.UsedRange;
@@ -150,9 +150,9 @@ namespace SelveLor.Home
                         releaseObject(worksheet);
                         releaseObject(workbook);
                         releaseObject(excel);
-                        // Selects the EXCEL process with the latest start time and ends it if it
-                        // is still running after Quit.
-                        Process process = Process.GetProcessesByName("EXCEL").OrderByDescending((Process p) => p.StartTime).FirstOrDefault();
+                        // Selects the EXCEL process that NewExcel started and ends it if it is
+                        // still running after Quit.
+                        Process process = StartedExcel();
                         if (process != null && !process.HasExited)
                         {
                             process.Kill();

@@ -31,7 +31,7 @@ namespace SelveLor.Home
 
                 try
                 {
-                    xlApp = new Excel.Application();
+                    xlApp = NewExcel();
                     xlWorkBook = xlApp.Workbooks.Open(fileDialog.FileName);
 
                     // Only the first worksheet is read. Cells on UsedRange are relative to its
@@ -323,11 +323,9 @@ namespace SelveLor.Home
                     this.releaseObject(xlWorkSheet);
                     this.releaseObject(xlWorkBook);
                     this.releaseObject(xlApp);
-                    // After the COM objects are released, the most recently started EXCEL process
+                    // After the COM objects are released, the EXCEL process that NewExcel started
                     // is killed if it is still running.
-                    System.Diagnostics.Process[] process =
-                                        System.Diagnostics.Process.GetProcessesByName("EXCEL").OrderByDescending(p => p.StartTime).ToArray();
-                    var proc = process.FirstOrDefault();
+                    var proc = StartedExcel();
 
                     if (proc != null && !proc.HasExited)
                         proc.Kill();

@@ -40,7 +40,7 @@ namespace SelveLor.Home
 
                 try
                 {
-                    application = new Microsoft.Office.Interop.Excel.Application();
+                    application = NewExcel();
                     workBook = application.Workbooks.Open(theDialog.FileName);
                     workSheet = (Microsoft.Office.Interop.Excel.Worksheet)(workBook.Worksheets[1]);
 

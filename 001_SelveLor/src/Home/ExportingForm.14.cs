@@ -40,7 +40,7 @@ namespace SelveLor.Home
                 Excel.Range range = null;
                 try
                 {
-                    xlApp = new Excel.Application();
+                    xlApp = NewExcel();
                     // Only the file name is given; Type.Missing leaves every other Open option at
                     // Excel's default.
                     xlWorkbook = xlApp.Workbooks.Open(myDialog.FileName, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
@@ -489,9 +489,8 @@ namespace SelveLor.Home
                     releaseObject(xlWorkbook);
                     releaseObject(xlApp);
 
-                    // The most recently started EXCEL process is assumed to be the one opened here
-                    // and is killed. Any other Excel that the user started later would also match.
-                    var process = Process.GetProcessesByName("EXCEL").OrderByDescending(p => p.StartTime).FirstOrDefault();
+                    // The EXCEL process that NewExcel started here is killed.
+                    var process = StartedExcel();
                     if (process != null && !process.HasExited)
                         process.Kill();
                     process = null;

@@ -53,7 +53,7 @@ namespace SelveLor.Home
 
                 try
                 {
-                    m_objExcel = new Excel.Application();
+                    m_objExcel = NewExcel();
                     m_objBook = m_objExcel.Workbooks.Open(fileDialog.FileName);
                     m_objWorksheet = (Excel.Worksheet)m_objBook.Worksheets[1];
                     m_objRange = m_objWorksheet.UsedRange;
@@ -602,9 +602,9 @@ namespace SelveLor.Home
                     releaseObject(m_objExcel);
 
 
-                    // Takes the most recently started EXCEL process, assumed to be the one opened
-                    // above, and kills it if it is still running after Quit.
-                    Process process = System.Diagnostics.Process.GetProcessesByName("EXCEL").OrderByDescending(p => p.StartTime).FirstOrDefault();
+                    // Takes the EXCEL process that NewExcel started above and kills it if it is
+                    // still running after Quit.
+                    Process process = StartedExcel();
                     if (process != null && !process.HasExited) process.Kill();                     /* Killing it if its not exited */
 
 

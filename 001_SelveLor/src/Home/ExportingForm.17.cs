@@ -47,7 +47,7 @@ namespace SelveLor.Home
                 string cell1String;
                 try
                 {
-                    xlApp = new Excel.Application();
+                    xlApp = NewExcel();
                     xlWorkbook = xlApp.Workbooks.Open(openFileDialog.FileName);
                     xlWorksheet = xlWorkbook.Worksheets[1];
                     xlRange = xlWorksheet.UsedRange;
@@ -302,10 +302,9 @@ namespace SelveLor.Home
 
                     releaseObject(xlApp);
 
-                    // Kills the most recently started Excel process. This assumes it is the
-                    // instance opened above, so the Interop process does not stay alive after the
-                    // COM objects are released.
-                    var excelcurrent = Process.GetProcessesByName("EXCEL").OrderByDescending(p => p.StartTime).FirstOrDefault();
+                    // Kills the Excel process that NewExcel started above, so the Interop process
+                    // does not stay alive after the COM objects are released.
+                    var excelcurrent = StartedExcel();
                     if (excelcurrent != null && !excelcurrent.HasExited) excelcurrent.Kill();
                 }
 

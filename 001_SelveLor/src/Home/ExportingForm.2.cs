@@ -30,7 +30,7 @@ namespace SelveLor.Home
 
             try
             {
-                xlApp = new Microsoft.Office.Interop.Excel.Application();
+                xlApp = NewExcel();
                 xlWorkBook = xlApp.Workbooks.Open(OP.FileName, misValue, misValue, misValue, misValue, misValue, misValue, misValue, misValue, misValue, misValue, misValue, misValue, misValue, misValue);
                 xlWorkSheet = (Worksheet)xlWorkBook.Worksheets[1];
                 xlRange = xlWorkSheet.UsedRange;
@@ -164,10 +164,8 @@ namespace SelveLor.Home
                 releaseObject(xlWorkSheet);
                 releaseObject(xlWorkBook);
                 releaseObject(xlApp);
-                // Picks the Excel process with the latest start time and kills it if it is still
-                // running. This assumes that process is the one opened above, so it can end an
-                // Excel instance the user started later.
-                System.Diagnostics.Process ExcelProcess = System.Diagnostics.Process.GetProcessesByName("EXCEL").OrderByDescending(p => p.StartTime).FirstOrDefault(); ;
+                // Kills the Excel process that NewExcel started above if it is still running.
+                System.Diagnostics.Process ExcelProcess = StartedExcel();
                 if (ExcelProcess != null && !ExcelProcess.HasExited)
                     ExcelProcess.Kill(); ;
             }
@@ -189,7 +187,7 @@ namespace SelveLor.Home
 
             try
             {
-                xlApp = new Microsoft.Office.Interop.Excel.Application();
+                xlApp = NewExcel();
                 xlWorkBook = xlApp.Workbooks.Open(OP.FileName, misValue, misValue, misValue, misValue, misValue, misValue, misValue, misValue, misValue, misValue, misValue, misValue, misValue, misValue);
                 xlWorkSheet = (Worksheet)xlWorkBook.Worksheets[1];
                 xlRange = xlWorkSheet.UsedRange;
@@ -277,7 +275,7 @@ namespace SelveLor.Home
                 releaseObject(xlWorkSheet);
                 releaseObject(xlWorkBook);
                 releaseObject(xlApp);
-                System.Diagnostics.Process ExcelProcess = System.Diagnostics.Process.GetProcessesByName("EXCEL").OrderByDescending(p => p.StartTime).FirstOrDefault(); ;
+                System.Diagnostics.Process ExcelProcess = StartedExcel();
                 if (ExcelProcess != null && !ExcelProcess.HasExited)
                     ExcelProcess.Kill(); ;
             }

@@ -36,7 +36,7 @@ namespace SelveLor.Home
                 range = null;
                 try
                 {
-                    xlApp = new Microsoft.Office.Interop.Excel.Application();
+                    xlApp = NewExcel();
                     // The third argument opens the workbook read-only, so the sheet is never
                     // changed.
                     xlWorkBook = xlApp.Workbooks.Open(op.FileName, 0, true, 5, "", "", true, Microsoft.Office.Interop.Excel.XlPlatform.xlWindows, "", true, false, 0, true, false, false);
@@ -176,11 +176,9 @@ namespace SelveLor.Home
                     releaseObject(xlWorkSheet);
                     releaseObject(xlWorkBook);
                     releaseObject(xlApp);
-                    Process[] process1 = Process.GetProcessesByName("EXCEL");
-                    // Picks the most recently started EXCEL process, taken to be the one opened
-                    // here, and kills it if Quit left it running. Any Excel instance started later
-                    // by the user would be chosen instead.
-                    Process p1 = process1.OrderByDescending(proc => proc.StartTime).FirstOrDefault();
+                    // Picks the EXCEL process that NewExcel started here and kills it if Quit left
+                    // it running.
+                    Process p1 = StartedExcel();
                     if (p1 != null && !p1.HasExited)
                         p1.Kill();
                     p1 = null;

@@ -47,7 +47,7 @@ namespace SelveLor.Home
                 Microsoft.Office.Interop.Excel.Range xlRange = null;
                 try
                 {
-                    xlApp = new Microsoft.Office.Interop.Excel.Application();
+                    xlApp = NewExcel();
                     xlWorkBook = xlApp.Workbooks.Open(op.FileName);
                     xlWorkSheet = (Microsoft.Office.Interop.Excel.Worksheet)xlWorkBook.Worksheets[1];
                     xlRange = xlWorkSheet.UsedRange;
@@ -373,11 +373,8 @@ namespace SelveLor.Home
                     releaseObject(xlWorkBook);
                     releaseObject(xlApp);
 
-                    // Kills the newest EXCEL process if it is still running, assumed to be the one
-                    // started here.
-                    var proc = Process.GetProcessesByName("EXCEL")
-                        .OrderByDescending(p => p.StartTime)
-                        .FirstOrDefault();
+                    // Kills the EXCEL process started here if it is still running.
+                    var proc = StartedExcel();
                     if (proc != null && proc.HasExited == false) proc.Kill();
                     proc = null;
                 }

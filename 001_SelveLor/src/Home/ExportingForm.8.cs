@@ -32,7 +32,7 @@ namespace SelveLor.Home
 
                 try
                 {
-                    excelApp = new Microsoft.Office.Interop.Excel.Application();
+                    excelApp = NewExcel();
                     workbook = excelApp.Workbooks.Open(dlg1.FileName);
                     worksheet = (Microsoft.Office.Interop.Excel._Worksheet)workbook.Worksheets[1];
                     excelRange = worksheet.UsedRange;
@@ -181,10 +181,9 @@ namespace SelveLor.Home
                     releaseObject(excelApp);
 
 
-                    // Picks the most recently started EXCEL process and kills it if it is still
-                    // alive. This assumes the newest Excel is the one opened here, so an Excel the
-                    // user started later would be closed instead.
-                    Process oProc = Process.GetProcessesByName("EXCEL").OrderByDescending(p => p.StartTime).FirstOrDefault();
+                    // Picks the EXCEL process that NewExcel started here and kills it if it is still
+                    // alive.
+                    Process oProc = StartedExcel();
 
                     if (oProc != null && !oProc.HasExited)
                         oProc.Kill();

@@ -87,7 +87,7 @@ namespace SelveLor.Home
             try
             {
 
-                xlApp = new Microsoft.Office.Interop.Excel.Application();
+                xlApp = NewExcel();
                 xlWorkBook = xlApp.Workbooks.Open(OpenFileDialog1.FileName);
                 xlWorkSheet = (Microsoft.Office.Interop.Excel.Worksheet)xlWorkBook.Worksheets[1];
                 range = xlWorkSheet.UsedRange;
@@ -269,10 +269,9 @@ namespace SelveLor.Home
                 releaseObject(xlWorkBook);
                 releaseObject(xlApp);
 
-                // Ends the most recently started EXCEL process on the assumption that it is the
-                // one this form opened, because Quit and releasing the COM objects may leave it
-                // running.
-                var prc = System.Diagnostics.Process.GetProcessesByName("EXCEL").OrderByDescending(p => p.StartTime).FirstOrDefault();
+                // Ends the EXCEL process that NewExcel started, because Quit and releasing the COM
+                // objects may leave it running.
+                var prc = StartedExcel();
                 if (prc != null && !prc.HasExited) prc.Kill();
             }
         }
@@ -324,9 +323,31 @@ namespace SelveLor.Home
             releaseObject(xlWorkBook);
             releaseObject(xlApp);
 
-            // Like the import handlers, this kills the newest Excel process.
-            var prc = System.Diagnostics.Process.GetProcessesByName("EXCEL").OrderByDescending(p => p.StartTime).FirstOrDefault();
+            // Like the import handlers, this kills the Excel process that NewExcel started.
+            var prc = StartedExcel();
             if (prc != null && !prc.HasExited) prc.Kill();
+        }
+
+        /// <summary>The id of the EXCEL process that NewExcel saw start; -1 when none did.</summary>
+        int excelPid = -1;
+
+        /// <summary>
+        /// Starts Excel and keeps the id of the EXCEL process that appeared with it, so that only that
+        /// process is killed after the import, never an Excel that the user opened meanwhile.
+        /// </summary>
+        private Microsoft.Office.Interop.Excel.Application NewExcel()
+        {
+            var before = System.Diagnostics.Process.GetProcessesByName("EXCEL").Select(p => p.Id).ToList();
+            var app = new Microsoft.Office.Interop.Excel.Application();
+            var started = System.Diagnostics.Process.GetProcessesByName("EXCEL").FirstOrDefault(p => !before.Contains(p.Id));
+            excelPid = started == null ? -1 : started.Id;
+            return app;
+        }
+
+        /// <summary>The EXCEL process that NewExcel started, or null when it is gone.</summary>
+        private System.Diagnostics.Process StartedExcel()
+        {
+            return System.Diagnostics.Process.GetProcessesByName("EXCEL").FirstOrDefault(p => p.Id == excelPid);
         }
 
         private void btn_Back_Click(object sender, EventArgs e)

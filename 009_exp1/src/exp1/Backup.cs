@@ -379,7 +379,9 @@ namespace exp1
         }
         static void FillDataToExcel(string Directory, List<Tuple<string, string, string>> listtuple)
         {
+            var excelBefore = Process.GetProcessesByName("EXCEL").Select(p => p.Id).ToList();
             Microsoft.Office.Interop.Excel.Application excel = new Microsoft.Office.Interop.Excel.Application();
+            var excelStarted = Process.GetProcessesByName("EXCEL").FirstOrDefault(p => !excelBefore.Contains(p.Id));
             Workbook workbook = null;
 
             excel.Visible = false;
@@ -444,11 +446,9 @@ namespace exp1
                 releaseObject(worksheet);
                 releaseObject(workbook);
                 releaseObject(excel);
-                // Picks the most recently started EXCEL process and kills it if it is still
-                // running. This relies on that process being the instance created at the top of
-                // this method.
-                var proc = Process.GetProcessesByName("EXCEL").OrderByDescending(p => p.StartTime).First();
-                if (!proc.HasExited) proc.Kill();
+                // Kills the EXCEL process that appeared when Excel was created at the top of this
+                // method, if it is still running.
+                if (excelStarted != null && !excelStarted.HasExited) excelStarted.Kill();
             }
         }
         /// <summary>
