@@ -324,6 +324,64 @@ namespace Enterprise.Tests
             AdminProgram.Home.TabClose(false);
         }
 
+        // An .xlsx file of the rows (row 1 first, a null a blank cell) for the imports of HomeExporting.
+        static string Sheet(string name, object[][] rows)
+        {
+            string file = Path.Combine(Environment.CurrentDirectory, name);
+            var excel = new Microsoft.Office.Interop.Excel.Application();
+            var book = excel.Workbooks.Add();
+            var sheet = book.Worksheets[1];
+            for (int r = 0; r < rows.Length; r++)
+                for (int c = 0; c < rows[r].Length; c++)
+                    if (rows[r][c] != null) sheet.Cells[r + 1, c + 1] = rows[r][c];
+            book.SaveAs(file);
+            book.Close();
+            excel.Quit();
+            return file;
+        }
+
+        [Fact]
+        public void ASellInvoiceIsImportedFromAnExcelFileWithABlankPriceTakenAsZero()
+        {
+            Assert.True(new Items { ItemId = "9121", ItemString = "قلم مستورد", ItemType = "a_store" }.insert());
+            Assert.True(new Items { ItemId = "9122", ItemString = "هدية مستوردة", ItemType = "a_store" }.insert());
+            string file = Sheet("sell.xlsx", new[]
+            {
+                new object[] { "فاتورة بيع" },
+                new object[] { "1001", "4001", "1", "المخزن" },
+                new object[] { "الصنف", "الكمية", "السعر" },
+                new object[] { "9121", 2.0, 5.0 },
+                new object[] { "9122", 1.0, null },
+                new object[] { "#", "#" }
+            });
+            Control screen = AdminProgram.Open("HomeExporting");
+            AdminProgram.ChoosingFile(file, () => AdminProgram.Find<Button>(screen, "BTT9").PerformClick());
+
+            // The line with no price is sold at 0, beside the priced one.
+            Assert.Equal("9121:-2@5,9122:-1@0", TestDb.Scalar(Name, "SELECT GROUP_CONCAT(CONCAT(d.theItemId, ':', ROUND(d.Quantity), '@', d.Price) ORDER BY d.theItemId) " +
+                "FROM invoices AS i JOIN invoicesdet AS d ON d.theInvoiceId = i.InvoiceId WHERE i.theAccountId = '1001' AND i.InvoiceType = 'Sell'"));
+            AdminProgram.Home.TabClose(false);
+        }
+
+        [Fact]
+        public void SerialsImportedWithoutTheInvoicesAccountLeaveNoItemsBehind()
+        {
+            Assert.True(new Items { ItemId = "93", ItemString = "أجهزة مستوردة", ItemType = "c_cont", ChRange = 2 }.insert());
+            TestDb.Exec(Name, "INSERT IGNORE INTO pricelists (PriceListId, PriceListString, PriceListDesc, PriceListType, isActive) VALUES (1, 'عام', '', '0', 'Y');");
+            string file = Sheet("serials.xlsx", new[]
+            {
+                new object[] { "الفئة", "الباركود", "الاسم", "السيريال", "الكلفة", "السعر" },
+                new object[] { "أجهزة مستوردة", "880", "هاتف مستورد", "SN-1", 100.0, 150.0 }
+            });
+            Control screen = AdminProgram.Open("HomeExporting");
+            AdminProgram.ChoosingFile(file, () => AdminProgram.Find<Button>(screen, "BTT3_1").PerformClick());
+
+            // The sheet names no account, so no purchase invoice is made: the item and its price go too.
+            Assert.Equal("0/0", TestDb.Scalar(Name, "SELECT CONCAT((SELECT COUNT(*) FROM items WHERE ItemString = 'هاتف مستورد'), '/', " +
+                "(SELECT COUNT(*) FROM itemsprices WHERE ItemId LIKE '93%'))"));
+            AdminProgram.Home.TabClose(false);
+        }
+
         [Fact]
         public void AUserDefinedReportListsTheRowsThatPassItsFilters()
         {
