@@ -916,9 +916,8 @@ namespace SelveLor.Accounts
             {
                 string v = Classes.Database.SystemOptions.GetVal("SMS-Login");
                 string[] data = v.Split(SelveLor.Welcome.Globals.GlobalVars.SEP);
-                // The login option is split into user, password and sender. Only two parts are
-                // checked, but data[2] is also read, and the catch swallows any error.
-                if (data.Length < 2)
+                // The login option is split into user, password and sender; all three are needed.
+                if (data.Length < 3)
                 {
                     SMSTimer.Enabled = false;
                     return;
@@ -963,8 +962,14 @@ namespace SelveLor.Accounts
             {
                 request.BeginGetResponse(new AsyncCallback((iar) =>
                 {
-                    var response = (System.Net.HttpWebResponse)((System.Net.HttpWebRequest)iar.AsyncState).EndGetResponse(iar);
-                    responseAction(response);
+                    try
+                    {
+                        var response = (System.Net.HttpWebResponse)((System.Net.HttpWebRequest)iar.AsyncState).EndGetResponse(iar);
+                        responseAction(response);
+                    }
+                    catch
+                    {
+                    }
                 }), request);
 
             };
