@@ -45,6 +45,11 @@ namespace SelveLor.Notes
             {
                 String x = SystemOptions.GetVal("SMS-Login");
                 String[] y = x.Split(GlobalVars.SEP);
+                if (y.Length < 3)
+                {
+                    ControlsStyle.StatusBarStyle(PP, "تأكد من إعدادات الإرسال", true, Pup.Left, Pup.Width, btn_Save.Height, btn_Save.Top, 2000, false);
+                    return;
+                }
                 String UserName = y[0], PassWord = y[1], Sender = y[2];
                 String Phone0 = this.phoneNO1.Text.Trim();
                 if (Phone0.StartsWith("0"))
