@@ -445,6 +445,24 @@ namespace Enterprise.Tests
             Assert.Equal("7", Scalar($"SELECT itemprice FROM itemaccounts WHERE itemaccountid = '{other}' AND theItemId = '09150001'"));
         }
 
+        // The accounts allowed to an item's profile: a profile chosen on a new list shows its stored
+        // accounts, and saving the list keeps them.
+        [Fact]
+        public void AProfileChosenOnANewListKeepsItsAccounts()
+        {
+            string first = CoreDatabase.NewAccount("6", "حساب البروفيل 1"), second = CoreDatabase.NewAccount("6", "حساب البروفيل 2");
+            foreach (string account in new[] { first, second })
+                Assert.True(new ItemAccountsAllowed { theItemId = "09160001", theaccountid = account }.Replace());
+            Control screen = AdminProgram.Open("ItemAccountsAllowed");
+            Screens.Click(AdminProgram.Find<Control>(screen, "btn_New"));
+            AdminProgram.Find<TextBox>(screen, "txt_ItemString_al").Text = "صنف البروفيل";
+            AdminProgram.Find<Label>(screen, "lbl_ItemId_al").Text = "0916";
+            AdminProgram.Find<Label>(screen, "lbl_ItemId_bl").Text = "09160001";
+            Screens.Click(AdminProgram.Find<Control>(screen, "btn_Save"));
+            Assert.Equal(string.Join(",", new[] { first, second }.OrderBy(a => a)), Scalar("SELECT GROUP_CONCAT(theaccountid ORDER BY theaccountid) FROM itemaccountsallowed WHERE theItemId = '09160001'"));
+            AdminProgram.Home.TabClose(false);
+        }
+
         // The earnings of an item bought at 5 and sold twice at 9 (4 and 2): each sale with its cost and
         // profit, and the totals; the same report of a colour finds only the sale in that colour.
         [Fact]
