@@ -140,6 +140,29 @@ namespace Enterprise.Tests
             Assert.Contains("زبون الحجز", Screens.Find<DataGridView>(screen, "dataGridView_Times").Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells[0].Value)));
         }
 
+        // An appointment of another day, opened from the older screen's list (a double click), shows
+        // its times and is saved over itself with them.
+        [Fact]
+        public void AddAppointmentEditsAnAppointmentOfAnotherDay()
+        {
+            string account = CoreDatabase.NewAccount("6", "زبون التعديل");
+            string room = Room("غرفة التعديل");
+            using (var con = TestDb.Open(MoneyDatabase.Name))
+                TestDb.Exec(con, "INSERT INTO notes (NoteCategory, NoteF, NoteUsers, NoteAccountId, NoteRoomId, NoteDate1, NoteDate2, NoteDate3, NoteBody) " +
+                    $"VALUES ('A', 'Y', '1', '{account}', {room}, '2030-07-07', '2030-07-07 10:00', '2030-07-07 11:00', 'أول')");
+            string id = Convert.ToString(TestDb.Scalar(MoneyDatabase.Name, $"SELECT NoteId FROM notes WHERE NoteRoomId = {room}"));
+            Control screen = Screens.Open("AddAppointment");
+            var list = Screens.Find<DataGridView>(screen, "dataGridView_Times");
+            list.CurrentCell = list.Rows.Cast<DataGridViewRow>().Single(r => Convert.ToString(r.Cells[6].Value) == id).Cells[0];
+            typeof(Control).GetMethod("OnMouseDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(list, new object[] { new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0) });
+            Screens.Find<TextBox>(screen, "noteString").Text = "ثان";
+            string save = SelveLor.Global.Functions.getLangStr("Save");
+            Screens.Click(screen.Controls.OfType<PictureBox>().First(b => b.Controls[0].Text == save));
+            Assert.Equal("2030-07-07|10:00|11:00|ثان", TestDb.Scalar(MoneyDatabase.Name,
+                $"SELECT CONCAT(DATE_FORMAT(NoteDate1, '%Y-%m-%d'), '|', DATE_FORMAT(NoteDate2, '%H:%i'), '|', DATE_FORMAT(NoteDate3, '%H:%i'), '|', NoteBody) FROM notes WHERE NoteRoomId = {room}"));
+        }
+
         // The doctor's list of appointments (DRAppointmentAll) shows an afternoon appointment's hour as such, and the
         // type of the patient's latest file.
         [Fact]
