@@ -326,6 +326,23 @@ namespace Enterprise.Tests
             });
         }
 
+        // The face clock's punches on the first and the last day of the system's Ramadan take its
+        // Ramadan shift.
+        [Fact]
+        public void FaceClockPunchesOnRamadansFirstAndLastDayTakeItsShift()
+        {
+            string[] ids = EmployeesOfSystem("موظف رمضان 1", "موظف رمضان 2", "نظام رمضان", "isRamadanActive = 'Y', StartDateRam = '2023-03-23', EndDateRam = '2023-04-20', RamShiftMinutes = 30");
+            Clocks("127.0.0.1", () => Folder.Run(dir =>
+            {
+                System.IO.Directory.CreateDirectory("faceclock");
+                System.IO.File.WriteAllText("faceclock/127.0.0.1.json", $"[{{\"EmpId\":{ids[0]},\"TransDate\":\"2023-03-23 08:00:00\"}},{{\"EmpId\":{ids[1]},\"TransDate\":\"2023-04-20 08:00:00\"}}]");
+                Control face = Screens.Open("HrAttendanceNew");
+                Screens.Click(Screens.Find<CustomButton>(face, "btn_Read"));
+                for (int i = 0; i < 300 && !Screens.Find<CustomButton>(face, "btn_Read").Enable; i++) Screens.Pump();
+            }));
+            Assert.Equal(new[] { "30", "30" }, ids.Select(id => Scalar($"SELECT ShiftMinutes FROM hrattnotready WHERE EmpID = '{id}'").ToString()));
+        }
+
         // The punches imported from an Excel sheet (from row 4: the employee's number, the day in
         // column 5, the time in column 6) are moved back once by their four-hour shift, as a clock's.
         [Fact]
