@@ -113,12 +113,13 @@ namespace SelveLor.Items.ItemControls
           
             itemshoes.theItemId = lbl_ItemId.Text;
 
-            // A blank quantity counts as 0. Other text is parsed with the current culture and
-            // throws if it is not a number.
-            if (string.IsNullOrWhiteSpace(txt_quantity.Text))
+            // A blank or non-numeric quantity counts as 0. Other text is parsed with the current
+            // culture.
+            double quantity;
+            if (string.IsNullOrWhiteSpace(txt_quantity.Text) || !double.TryParse(this.txt_quantity.Text, out quantity))
                 itemshoes.Quantity = 0;
             else
-                itemshoes.Quantity = double.Parse(this.txt_quantity.Text);
+                itemshoes.Quantity = quantity;
 
             // When the colour box is hidden, SColor keeps whatever value the record already held.
             if (cmb_Shoes_Color.Visible)
