@@ -256,18 +256,24 @@ namespace Enterprise.Tests
                 form.lbl_AccId.Text = program.Supplier;
                 Itqan2024Program.FillLine(form, 0, item, "4", "5");
                 if (name == "InvoicesBuyReturn2024") form.cmb_DiscType.SelectedIndex = form.cmb_DiscType.FindStringExact("BuyDisc4");
-                Screens.Click(form.btn_Save);
-                Itqan2024Program.Pump(() => form.ProcessType == SelveLor.Itqan2024.Global24.ProcessType.Edit);
-                Itqan2024Program.AnswerYes();
-                Screens.Click(form.btn_CLose);
-                Itqan2024Program.Pump(() => SelveLor.Itqan2024.Helper24.Helpers.InvoiceCloseFun.IsInvoiceClosed(form));
-                Assert.True(SelveLor.Itqan2024.Helper24.Helpers.InvoiceCloseFun.IsInvoiceClosed(form));
+                SavedAndClosed(form);
             }
             long id = form.invoice.InvoiceId;
             Assert.Equal("Invoice_RB", Scalar($"SELECT MoneyType FROM money WHERE MoneyId IN (SELECT MoneyId FROM moneydet WHERE theInvoiceId = {id})"));
             Assert.Equal(16.0, Convert.ToDouble(Scalar($"SELECT SUM(MoneyPos) FROM moneydet WHERE theInvoiceId = {id} AND theAccountId = '{program.Supplier}'")), 2);
             Assert.Equal(4.0, Convert.ToDouble(Scalar($"SELECT SUM(MoneyPos) FROM moneydet WHERE theInvoiceId = {id} AND theAccountId = '{discountAccount}'")), 2);
             Assert.Equal(0.0, Convert.ToDouble(Scalar($"SELECT SUM(MoneyPos - MoneyNeg) FROM moneydet WHERE theInvoiceId = {id}")), 2);
+        }
+
+        // The invoice saved (its save question answered) and closed by its close button.
+        static void SavedAndClosed(Orders24 form)
+        {
+            Screens.Click(form.btn_Save);
+            Itqan2024Program.Pump(() => form.ProcessType == SelveLor.Itqan2024.Global24.ProcessType.Edit);
+            Itqan2024Program.AnswerYes();
+            Screens.Click(form.btn_CLose);
+            Itqan2024Program.Pump(() => SelveLor.Itqan2024.Helper24.Helpers.InvoiceCloseFun.IsInvoiceClosed(form));
+            Assert.True(SelveLor.Itqan2024.Helper24.Helpers.InvoiceCloseFun.IsInvoiceClosed(form));
         }
 
         // The barcode box (option Invoice-Barcode): a barcode typed and Enter, as a scanner gives it.
@@ -569,12 +575,7 @@ namespace Enterprise.Tests
                 Itqan2024Program.FillLine(form, 0, item, "4", price);
                 // The sale carries a tax, which its voucher keeps once closed.
                 if (price == "5") form.cmb_TaxType.SelectedIndex = form.cmb_TaxType.FindStringExact("VAT10C");
-                Screens.Click(form.btn_Save);
-                Itqan2024Program.Pump(() => form.ProcessType == SelveLor.Itqan2024.Global24.ProcessType.Edit);
-                Itqan2024Program.AnswerYes();
-                Screens.Click(form.btn_CLose);
-                Itqan2024Program.Pump(() => SelveLor.Itqan2024.Helper24.Helpers.InvoiceCloseFun.IsInvoiceClosed(form));
-                Assert.True(SelveLor.Itqan2024.Helper24.Helpers.InvoiceCloseFun.IsInvoiceClosed(form));
+                SavedAndClosed(form);
             }
             long id = form.invoice.InvoiceId;
             Assert.Equal(12.0, Convert.ToDouble(Scalar($"SELECT SUM(MoneyNeg) FROM moneydet WHERE theInvoiceId = {id} AND MoneyDetType = '2'")));
