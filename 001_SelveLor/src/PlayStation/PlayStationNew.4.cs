@@ -26,8 +26,11 @@ namespace SelveLor.PlayStation
             if (invoice == null) return;
             //Show Items
             dgv_Foods.Rows.Clear();
-            txt_Note.Text = invoice.InvoiceNote;
-            txt_Discount.Text = string.IsNullOrWhiteSpace(invoice.DiscountValue) ? "0.0" : invoice.DiscountValue;
+            if (dgv_Foods == this.dgv_Foods)
+            {
+                txt_Note.Text = invoice.InvoiceNote;
+                txt_Discount.Text = string.IsNullOrWhiteSpace(invoice.DiscountValue) ? "0.0" : invoice.DiscountValue;
+            }
             listCol5.Clear();
             string Psitemid = Classes.Database.SystemOptions.GetVal("Play-Station-Item-Id");
             for (int i = 0; i < invoice.InvoiceDetailList.Count; i++)
@@ -45,7 +48,7 @@ namespace SelveLor.PlayStation
                     if (!string.IsNullOrWhiteSpace(invoice.InvoiceDetailList[i].Col5)) Col5 = (int)Math.Max(double.Parse(invoice.InvoiceDetailList[i].Col5), Col5);
                     // A separator is added only when the order number differs from the last row's,
                     // which is also a separator after a previous group break.
-                    if (i > 0 && !dgv_Foods.Rows[dgv_Foods.Rows.Count - 1].Cells[4].Value.ToString().Equals(Col5.ToString()))
+                    if (i > 0 && dgv_Foods.Rows.Count > 0 && !dgv_Foods.Rows[dgv_Foods.Rows.Count - 1].Cells[4].Value.ToString().Equals(Col5.ToString()))
                     {
                         dgv_Foods.Rows.Add("", "", "", "", "", "", "", "");
                         dgv_Foods.Rows[dgv_Foods.Rows.Count - 1].Height = 7;
@@ -81,9 +84,11 @@ namespace SelveLor.PlayStation
             // The room caption is set only for the visible grid, which keeps the hidden scratch
             // grids used by TimerAll_Tick from changing the caption.
             if (dgv_Foods == this.dgv_Foods)
+            {
                 LTables.Text = Classes.Resources.retreiveResourceString(invoice.ResourceId.ToString());
-            txt_Note.Text = invoice.InvoiceNote;
-            txt_ScreenName.Text = Global.Functions.GetVal("ResourceF3", "resources", "ResourceId", invoice.ResourceId.ToString(), null);
+                txt_Note.Text = invoice.InvoiceNote;
+                txt_ScreenName.Text = Global.Functions.GetVal("ResourceF3", "resources", "ResourceId", invoice.ResourceId.ToString(), null);
+            }
             TotFoods(dgv_Foods);
             Col5++;
         }
@@ -121,6 +126,7 @@ namespace SelveLor.PlayStation
                 if (!minusitems1[0].Equals(""))
                 {
                     dgv_Money.Rows.Add("0.5", "0", minusitems1[1], minusitems1[0]);
+                    if (dgv_Money == this.dgv_Money)
                     for (int nn = 0; nn < dgv_Foods.Rows.Count; nn++)
                     {
                         if (dgv_Foods.Rows[nn].Cells["itemid"].Value.ToString() == minusitems1[0] &&
@@ -476,6 +482,11 @@ namespace SelveLor.PlayStation
         /// </summary>
         private void TimerAll_Tick(object sender, EventArgs e)
         {
+            var savedInvoice = invoice;
+            var savedRoomId = RoomId;
+            var savedRoomName = RoomName;
+            var savedCol5 = Col5;
+            var savedCol6 = Col6;
             try
             {
                 string minOfTime = "";
@@ -486,8 +497,8 @@ namespace SelveLor.PlayStation
                     if (P_Tables.Controls[index].BackColor == Style.ControlsStyle.getColor(0, 0)) continue;
                     dgv_Test_Time.Rows.Clear();
                     // fillFoodData and the other loaders read and overwrite the form-wide RoomId,
-                    // RoomName, invoice and Col6. After this loop those fields hold the last
-                    // station processed, not the one on screen.
+                    // RoomName, invoice and Col6. After this loop those fields are set back to
+                    // the on-screen station's values.
                     RoomId = int.Parse(P_Tables.Controls[index].Tag.ToString().Split('\n')[0].Trim());
                     RoomName = P_Tables.Controls[index].Text;
                     fillFoodData(dgv_Test_Food);
@@ -513,6 +524,11 @@ namespace SelveLor.PlayStation
                 }
             }
             catch { }
+            invoice = savedInvoice;
+            RoomId = savedRoomId;
+            RoomName = savedRoomName;
+            Col5 = savedCol5;
+            Col6 = savedCol6;
         }
       
         /// <summary>
