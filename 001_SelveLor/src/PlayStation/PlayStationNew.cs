@@ -411,11 +411,14 @@ namespace SelveLor.PlayStation
 						// Tiles are laid out right to left: column k sits k tile widths in from
 						// the right edge.
 						control.Location = new Point( this.P_Tables.Width - num5 - (control.Width + 5) - num,  num6);
-						num4++;
 						this.Repeater(control, 1000);
 					}
 					catch
 					{
+					}
+					finally
+					{
+						num4++;
 					}
 				}
 			}
