@@ -52,7 +52,7 @@ namespace ScannerCheque
                 this.form = form;
                 this.FillChequeReaderData = FillChequeReaderData;
 
-                // The folder is prepared before the driver starts, so a failure here is swallowed
+                // The folder is prepared before the driver starts, so a failure here is reported
                 // by the outer catch and the driver is never created.
                 MainPath = PrepareFolder();
 
@@ -87,12 +87,16 @@ namespace ScannerCheque
                 catch (Exception E)
                 {
                     // Exceptions from driver setup are shown to the user. Exceptions thrown before
-                    // this try block, for example by PrepareFolder, are swallowed silently.
+                    // this try block, for example by PrepareFolder, are shown by the outer catch.
                     ShowMessage(E.Message, "Fail to Load Module", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     Application.Exit(); return;
                 }
             }
-            catch { }
+            catch (Exception E)
+            {
+                MessageBox.Show(E.Message, "Fail to Create Folder", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                throw;
+            }
         }
 
         private void CallbackProcProcessError(ErrorCode errResult)
