@@ -371,7 +371,10 @@ namespace SelveLor.Tables
                         // New records are always saved as active.
                         rsc.isActive = 'Y';
                         if (!rsc.insert())
+                        {
+                            allok = false;
                             ControlsStyle.StatusBarStyle(PP, "غير قادر على إضافة البيانات الجديدة", true, P2.Left, P2.Width, btn_Back.Height, btn_Back.Top);
+                        }
                         else
                         {
                             // After a successful insert, the row shows the new id. Its next save
@@ -439,13 +442,16 @@ namespace SelveLor.Tables
                     }
 
                     if (!rsc.update())
+                    {
+                        allok = false;
                         ControlsStyle.StatusBarStyle(PP, "غير قادر على تعديل البيانات", true, P2.Left, P2.Width, btn_Back.Height, btn_Back.Top);
+                    }
                     else
                         resourceControl[x].ChangeCursorType();
                 }
             }
-            // A failed insert() or update() shows its own message but leaves allok true. The
-            // success message then overwrites it.
+            // A failed insert() or update() shows its own message and clears allok, so the
+            // success message does not overwrite it.
             if (allok)
                 ControlsStyle.StatusBarStyle(PP, "تم الحفظ بنجاح", false, P2.Left, P2.Width, btn_Back.Height, btn_Back.Top);
         }
@@ -464,7 +470,10 @@ namespace SelveLor.Tables
                     {
                         prj.isActive = 'Y';
                         if (!prj.insert())
+                        {
+                            allok = false;
                             ControlsStyle.StatusBarStyle(PP, "غير قادر على ادخال بيانات جديدة", true, P2.Left, P2.Width, btn_Back.Height, btn_Back.Top);
+                        }
                         else
                         {
                             projectControl[x].ChangeCursorType();
@@ -477,7 +486,10 @@ namespace SelveLor.Tables
                     if (prj.ProjectString.Trim().Length != 0)
                     {
                         if (!prj.update())
+                        {
+                            allok = false;
                             ControlsStyle.StatusBarStyle(PP, "غير قادر على ادخال بيانات جديدة", true, P2.Left, P2.Width, btn_Back.Height, btn_Back.Top);
+                        }
                         else
                         {
                             projectControl[x].ChangeCursorType();
@@ -563,7 +575,10 @@ namespace SelveLor.Tables
                     {
                         Cur.isActive = 'Y';
                         if (!Cur.insert())
+                        {
+                            allok = false;
                             ControlsStyle.StatusBarStyle(PP, "غير قادر على ادخال بيانات جديدة", true, P2.Left, P2.Width, btn_Back.Height, btn_Back.Top);
+                        }
                         else
                         {
                             //Add To Movement
@@ -610,7 +625,10 @@ namespace SelveLor.Tables
                         break;
                     }
                     if (!Cur.update())
+                    {
+                        allok = false;
                         ControlsStyle.StatusBarStyle(PP, "غير قادر على ادخال بيانات جديدة", true, P2.Left, P2.Width, btn_Back.Height, btn_Back.Top);
+                    }
                     else
                     {
                         //Add To Movement
