@@ -78,7 +78,10 @@ namespace SelveLor.Tables
                             // New users are always stored as active.
                             M.isActive = 'Y';
                             if (!M.insert())
+                            {
+                                Passed = false;
                                 ControlsStyle.StatusBarStyle(PP, "غير قادر على ادخال بيانات جديدة", true, P2.Left, P2.Width, btn_Back.Height, btn_Back.Top);
+                            }
                             else
                             {
                                 // Logs the source and target ids. This runs after insert, when
@@ -507,13 +510,15 @@ namespace SelveLor.Tables
                 if (!R.Update())
                 {
                     Passed = false;
+                    ControlsStyle.StatusBarStyle(PP, "غير قادر على ادخال بيانات جديدة", true, P2.Left, P2.Width, btn_Back.Height, btn_Back.Top);
                 }
             }
                 // With the notes panel visible only the summary result is saved. The detail rows
                 // are left untouched.
-                if (Passed&& Notes_Panel.Visible)
+                if (Notes_Panel.Visible)
             {
-                ControlsStyle.StatusBarStyle(PP, "تم الحفظ بنجاح", false, P2.Left, P2.Width, btn_Back.Height, btn_Back.Top);
+                if (Passed)
+                    ControlsStyle.StatusBarStyle(PP, "تم الحفظ بنجاح", false, P2.Left, P2.Width, btn_Back.Height, btn_Back.Top);
 
             }
             else
