@@ -155,7 +155,7 @@ namespace SelveLor.Tables
                     else
                     {
                         flag = false;
-                        ControlsStyle.StatusBarStyle(PP, "المنطقة ( " + Classes.Places.GetPlace(categAcc.Id.ToString()).AddressString + " ) له صلاحيات سابقة", true, P2.Left, P2.Width, btn_Back.Height, btn_Back.Top, 2000, false, new Color?(), true);
+                        ControlsStyle.StatusBarStyle(PP, "المنطقة ( " + Classes.Places.GetPlace(categAcc.PlaceId.ToString()).AddressString + " ) له صلاحيات سابقة", true, P2.Left, P2.Width, btn_Back.Height, btn_Back.Top, 2000, false, new Color?(), true);
                         break;
                     }
                 if (categAcc.Id == 0L)
@@ -685,7 +685,7 @@ namespace SelveLor.Tables
         private void putImagesOnServer(string link, string SID)
         {
             Image image = null;
-            if (link.StartsWith("http://"))
+            if (link.StartsWith("http://") || link.StartsWith("https://"))
             {
                 Uri uri;
                 if (Uri.TryCreate(link, UriKind.Absolute, out uri))
@@ -710,6 +710,8 @@ namespace SelveLor.Tables
             {
                 image = Image.FromFile(link);
             }
+            if (image == null)
+                return;
             FunctionsClass.SendFile__(FunctionsClass.imageToByteArray(image), "UserFiles/SuitPic/" + SID + ".png");
         }
 
