@@ -28,10 +28,20 @@ namespace SelveLor.Tables
                 Style.ControlsStyle.StatusBarStyle(PP, "غير متصل بالإنترنت", true, P2.Left, P2.Width, btn_Back.Height, btn_Back.Top, 2000);
                 return;
             }
-            // Any failure here or in deserializing leaves response null and throws out of the
-            // handler, since only the per-row update is wrapped in try.
-            var webResponse = Global.Functions.SendAndReceiveGET(@"https://api.currencyfreaks.com/latest?apikey=YOUR_API_KEY");
-            CurrList response = Newtonsoft.Json.JsonConvert.DeserializeObject<CurrList>(webResponse);
+            // Any failure here or in deserializing leaves response null, which is reported on the
+            // status bar before any update.
+            CurrList response = null;
+            try
+            {
+                var webResponse = Global.Functions.SendAndReceiveGET(@"https://api.currencyfreaks.com/latest?apikey=YOUR_API_KEY");
+                response = Newtonsoft.Json.JsonConvert.DeserializeObject<CurrList>(webResponse);
+            }
+            catch { }
+            if (response == null || response.rates == null)
+            {
+                Style.ControlsStyle.StatusBarStyle(PP, "غير متصل بالإنترنت", true, P2.Left, P2.Width, btn_Back.Height, btn_Back.Top, 2000);
+                return;
+            }
 
             // convert
             var c1 = 1.0;
