@@ -107,12 +107,13 @@ namespace CheckTemplate
             String[] data = lines[currpage - 1].Split('|');
 
             // Each field index i needs controls named chk{i}, txt_X{i} and txt_Y{i}. Those exist
-            // only for the field count of the first line, so a record may not have more fields
-            // than that.
+            // only for the field count of the first line, so fields beyond that count are
+            // skipped.
             for (int i = 0; i < data.Length; i++)
             {
-                //skipp this label if checkBox is unchecked
-                if (!((CheckBox)Controls.Find("chk" + i.ToString(), true)[0]).Checked)
+                //skipp this label if checkBox is missing or unchecked
+                Control[] chkFound = Controls.Find("chk" + i.ToString(), true);
+                if (chkFound.Length == 0 || !((CheckBox)chkFound[0]).Checked)
                     continue;
                 //get Values
                 int x, y;
