@@ -154,6 +154,7 @@ namespace ClientHttpServer.Classes
         /// </summary>
         public static List<AndroidSystemOptions> GetProfileSystemOptions(string profileID, string SearchStr = "")
         {
+            MySql.Data.MySqlClient.MySqlDataReader reader = null;
             try
             {
                 List<AndroidSystemOptions> SYSOpts = new List<AndroidSystemOptions>();
@@ -164,9 +165,9 @@ namespace ClientHttpServer.Classes
                 MySQLClass.cmd1.Parameters.Clear();
                 MySQLClass.cmd1.Parameters.AddWithValue("@profileID", profileID ?? "");
                 MySQLClass.cmd1.Parameters.AddWithValue("@SearchStr", "%" + SearchStr + "%");
-                // The reader is closed only on success; an exception while reading leaves it open
-                // on the shared command.
-                MySql.Data.MySqlClient.MySqlDataReader reader = MySQLClass.cmd1.ExecuteReader();
+                // The reader is closed on every path, so an exception while reading does not leave
+                // it open on the shared command.
+                reader = MySQLClass.cmd1.ExecuteReader();
 
 
                 while (reader.Read())
@@ -187,6 +188,11 @@ namespace ClientHttpServer.Classes
             catch (Exception)
             {
                 return null;
+            }
+            finally
+            {
+                if (reader != null)
+                    reader.Close();
             }
         }
 
