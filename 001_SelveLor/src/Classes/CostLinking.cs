@@ -334,8 +334,8 @@ namespace SelveLor.Classes
 
             DbDataReader Reader = null;
 
-            // Filters on SellInvId, which is not a column in the CREATE TABLE above.
-            cmd1.CommandText = "SELECT * FROM CostLinking WHERE SellInvId = @SellInvId LIMIT 1";
+            // Filters on the sale invoice id, stored in InvId for rows of type Sell.
+            cmd1.CommandText = "SELECT * FROM CostLinking WHERE InvId = @SellInvId AND InvType = 'Sell' LIMIT 1";
             cmd1.Parameters.Clear();
 
             cmd1.Parameters.AddWithValue("@SellInvId", SellInvId);
@@ -492,8 +492,8 @@ namespace SelveLor.Classes
                 Used = Reader.GetValue<double>(i++),
                 theItemId = Reader.GetString(i++),
                 SerialString = Reader.GetString(i++),
-                Color = Reader.GetString(i++),
                 Size = Reader.GetString(i++),
+                Color = Reader.GetString(i++),
                 LInvId = Reader.GetInt64(i++),
                 LDetId = Reader.GetInt32(i++),
                 RefId = Reader.GetInt64(i++)
