@@ -442,10 +442,8 @@ namespace ClientHttpServer.Classes
 				cmd1.Parameters.Add(new MySqlParameter("?relatedDetId", relatedDetId));
 				cmd1.Parameters.Add(new MySqlParameter("?relatedInvoiceId", relatedInvoiceId));
 
-				// DetId is overwritten with whatever LAST_INSERT_ID() returns. That value only
-				// reflects the table's auto-increment column, so it may differ from the DetId just
-				// inserted. If the insert throws, DetId keeps its old value.
-				DetId = Convert.ToInt32(cmd1.ExecuteScalar());
+				// DetId keeps the value assigned by the caller, which is the value just inserted.
+				cmd1.ExecuteScalar();
 				if (Vars.SaveQueries)
 				{
 					Functions.SaveLogQueries(cmd1.CommandText, cmd1.Parameters);
@@ -453,7 +451,7 @@ namespace ClientHttpServer.Classes
 			}
 			catch(Exception Ex)
 			{
-				
+				throw;
 			}
 		}
 
@@ -488,7 +486,7 @@ namespace ClientHttpServer.Classes
 			}
 			catch (MySqlException er)
 			{
-
+				throw;
 			}
 		}
 		
