@@ -329,6 +329,7 @@ namespace ClientHttpServer.Classes.Helper
 
 
             List<CostLinking> Costs = await CostLinking.BuyInvoiceClosedByItemId(det.theItemId, det.StoreId.ToString(), SerialString, cmd);
+            Costs = Costs.Select(c => BuyCostLinkList.FirstOrDefault(b => b.Id == c.Id) ?? c).ToList();
             // The detail's sign is ignored, so a negative quantity still draws its absolute
             // amount.
             double itemsLeft = String.IsNullOrWhiteSpace(SerialString) ? Math.Abs(det.Quantity) : 1;
@@ -466,6 +467,7 @@ namespace ClientHttpServer.Classes.Helper
             // Only sale records for the same account are considered, so stock sold to another
             // account cannot be returned here.
             List<CostLinking> Costs = await CostLinking.SellInvoiceClosedByItemIdSameAcc(det.theItemId, invoice.theAccountId, det.StoreId.ToString(), SerialString, cmd);
+            Costs = Costs.Select(c => SellCostLinkList.FirstOrDefault(s => s.Id == c.Id) ?? c).ToList();
             double itemsLeft = String.IsNullOrWhiteSpace(SerialString) ? Math.Abs(det.Quantity) : 1;
 
             if (itemsLeft > 0)
@@ -590,6 +592,7 @@ namespace ClientHttpServer.Classes.Helper
 
 
             List<CostLinking> Costs = await CostLinking.BuyInvoiceClosedByItemIdSameAcc(det.theItemId, invoice.theAccountId, det.StoreId.ToString(), SerialString, cmd);
+            Costs = Costs.Select(c => BuyCostLinkList.FirstOrDefault(b => b.Id == c.Id) ?? c).ToList();
             double itemsLeft = String.IsNullOrWhiteSpace(SerialString) ? Math.Abs(det.Quantity) : 1;
 
             if (itemsLeft > 0)
