@@ -12,8 +12,8 @@ namespace ClientHttpServer.Classes.Helper
     {
         public static void PutMoneyData(Money money, Invoices invoice, double totalCost = 0, double TaxVal = 0, double DiscVal = 0, string DisAcc = "", string TaxAcc = "", int userid = 0, MySqlCommand cmd1 = null)
         {
-            // Every exception is swallowed, so a failure leaves money partly filled and the caller
-            // gets no signal.
+            // Any exception is passed on to the caller, since a failure may leave money partly
+            // filled.
             try
             {
                 if (invoice is null)
@@ -72,7 +72,7 @@ namespace ClientHttpServer.Classes.Helper
                         break;
                     case "ReturnSell":
                         ReturnSell(money, invoice, moneydet1, moneydet2, moneydet3, moneydet4, dofaaAccDet, dofaaBoxDet, totalCost, TaxVal, DiscVal,
-                            sellBoxAcc, buyBoxAcc, store.FDefAccount, store.RSDefAccount, cmd1);
+                            store.FDefAccount, store.RSDefAccount, sellBoxAcc, buyBoxAcc, cmd1);
                         break;
                     case "Machine":
                     case "Sell":
@@ -81,13 +81,14 @@ namespace ClientHttpServer.Classes.Helper
                         break;
                     case "ReturnBuy":
                         ReturnBuy(money, invoice, moneydet1, moneydet2, dofaaAccDet, dofaaBoxDet, store.FDefAccount, store.RBDefAccount, cmd1);
+                        moneydet2.MoneyNeg += Math.Round(DiscVal - TaxVal, 2, MidpointRounding.AwayFromZero);
                         break;
                 }
 
             }
             catch (Exception _)
             {
-
+                throw;
             }
         }
 
@@ -212,9 +213,8 @@ namespace ClientHttpServer.Classes.Helper
             else
             {
                 moneydet1.theAccountId = RSellAccId;
-                // This also drops the adjustment: the line equals the customer amount as it
-                // stands.
-                moneydet1.MoneyPos = moneydet2.MoneyNeg;
+                // The line equals the customer amount plus the discount and tax adjustment.
+                moneydet1.MoneyPos = moneydet2.MoneyNeg + Math.Round(DiscVal - TaxVal, 2, MidpointRounding.AwayFromZero);
             }
             money.MoneyDetailList.Add(moneydet1);
 
@@ -294,8 +294,8 @@ namespace ClientHttpServer.Classes.Helper
         }
 
         /// <summary>
-        /// The return account, or the store account once closed, takes exactly the customer amount;
-        /// tax and discount are handled only in AddTaxAndDiscountDetails.
+        /// The return account, or the store account once closed, is set here to the customer amount;
+        /// the caller then adds the discount-minus-tax adjustment to it.
         /// </summary>
         private static void ReturnBuy(Money money, Invoices invoice, MoneyDet moneydet1, MoneyDet moneydet2, MoneyDet dofaaAccDet, MoneyDet dofaaBoxDet,
             string StoreAccId, string RBuyAccId, MySqlCommand cmd1)
