@@ -239,7 +239,7 @@ namespace ClientHttpServer.Classes
                 " FROM items AS it JOIN " + Environment.NewLine +
                 " ( " + Environment.NewLine +
                 " SELECT * FROM (" + Environment.NewLine +
-                " SELECT @row_num:= CASE WHEN @q_id = theitemid THEN @row_num +1 ELSE 1 END AS rn, RS1.* FROM ( " + Environment.NewLine +
+                " SELECT @row_num:= CASE WHEN @q_id = theitemid THEN @row_num +1 ELSE 1 END AS rn, @q_id := theitemid AS q_id, RS1.* FROM ( " + Environment.NewLine +
                 " SELECT DISTINCT theitemid, price, theinvoiceid " + Environment.NewLine +
                 " FROM invoicesdet WHERE quantity > 0 AND theitemid IN (" + itemids + ") " + Environment.NewLine +
                 " ORDER BY theitemid, price " + (string.Equals(OrderType?.Trim(), "DESC", StringComparison.OrdinalIgnoreCase) ? "DESC" : "ASC") + ") AS RS1 " + Environment.NewLine +
@@ -977,14 +977,15 @@ namespace ClientHttpServer.Classes
         {
             try
             {
-                cmd.CommandText = "UPDATE invoicesdet SET used = ?Used WHERE theItemId = ?theItemId AND theinvoiceid = ?theInvoiceId;";
+                cmd.CommandText = "UPDATE invoicesdet SET used = ?Used WHERE theItemId = ?theItemId AND theinvoiceid = ?theInvoiceId AND DetId = ?DetId;";
                 cmd.Parameters.Clear();
                 cmd.Parameters.AddWithValue("?Used", Used);
                 cmd.Parameters.AddWithValue("?theItemId", theItemId);
                 cmd.Parameters.AddWithValue("?theInvoiceId", theInvoiceId);
+                cmd.Parameters.AddWithValue("?DetId", DetId);
                 await cmd.ExecuteNonQueryAsync();
             }
-            catch { }
+            catch { throw; }
         }
 
         public static void UpdateItemId(string OldId, string NewId)
@@ -1416,7 +1417,7 @@ namespace ClientHttpServer.Classes
             MySql.Data.MySqlClient.MySqlDataReader Reader = cmd1.ExecuteReader();
             while (Reader.Read())
             {
-                res.Add(Reader.GetInt64(0), Reader.GetInt32(1));
+                res[Reader.GetInt64(0)] = Reader.GetInt32(1);
             }
             Reader.Close();
             return res;
