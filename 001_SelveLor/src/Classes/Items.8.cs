@@ -126,11 +126,10 @@ namespace SelveLor.Classes
                     // everything unchanged rather than touching every item.
                     if (String.IsNullOrWhiteSpace(itemids))
                         return;
-                    // The subquery must return a single row. An invoice holding the same item on
-                    // two lines makes it fail, and the empty catch below then swallows the error
-                    // so no cost changes.
+                    // Lines of the invoice holding the same item are combined into a
+                    // quantity-weighted average, or a plain average when their quantities sum to 0.
                     cmdtemp.CommandText = " UPDATE items AS i SET itemcost = ROUND ( (" + NewVal.ToString() + " *IFNULL((" +
-                        Environment.NewLine + " SELECT " + ValNoTax + " FROM invoicesdet as idet JOIN invoices AS inv ON inv.invoiceid = idet.theinvoiceid  LEFT JOIN discounts AS disc ON disc.discountid = inv.discountid " +
+                        Environment.NewLine + " SELECT IFNULL(SUM(IFNULL(idet.quantity,0) * " + ValNoTax + ")/NULLIF(SUM(IFNULL(idet.quantity,0)),0), AVG(" + ValNoTax + ")) FROM invoicesdet as idet JOIN invoices AS inv ON inv.invoiceid = idet.theinvoiceid  LEFT JOIN discounts AS disc ON disc.discountid = inv.discountid " +
                         Environment.NewLine + " LEFT JOIN taxes AS tx ON tx.taxid = inv.taxid " +
                         Environment.NewLine + " WHERE idet.theinvoiceid = ?invid and idet.theitemid = i.itemid AND inv.invoicetype IN ('Buy') AND inv.manualid != '***'  ),0)),2)" +
                         Environment.NewLine + (String.IsNullOrWhiteSpace(itemids) ? "" : " WHERE i.itemid IN (" + AddItemIdParameters(itemids, cmdtemp) + ") ");
