@@ -273,11 +273,13 @@ namespace SelveLor.Classes
             try
             {
                 MySQLClass.cmd1.CommandText =
-                 " DELETE FROM itemslastprices WHERE theItemId = ?ItemId AND theAccountId = ?AccountId ; ";
+                 " DELETE FROM itemslastprices WHERE theItemId = ?ItemId AND theAccountId = ?AccountId " +
+                 (string.IsNullOrWhiteSpace(itemunit) ? "" : " AND itemunit = ?itemunit ") + " ; ";
 
                 MySQLClass.cmd1.Parameters.Clear();
                 MySQLClass.cmd1.Parameters.Add(new MySqlParameter("?ItemId",theItemId));
                 MySQLClass.cmd1.Parameters.Add(new MySqlParameter("?AccountId",theAccountId));
+                MySQLClass.cmd1.Parameters.Add(new MySqlParameter("?itemunit", itemunit));
                 MySQLClass.cmd1.ExecuteNonQuery();
 
                 if (Vars.SaveQueries)
@@ -673,7 +675,7 @@ namespace SelveLor.Classes
             
             (!string.IsNullOrWhiteSpace(PrevAcc) ? " WHERE theAccountId NOT IN (" + PrevAcc + ") " : "") +
 
-            " GROUP BY theAccountId,theItemId;";
+            " GROUP BY theAccountId,theItemId,itemslastprices.itemunit;";
 
 
             
