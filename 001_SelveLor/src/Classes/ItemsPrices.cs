@@ -34,8 +34,7 @@ namespace SelveLor.Classes
         /// <param name="itemunit">Item unit</param>
         public static void UpdateItemPrice(bool IsBuy, string PriceVal, string ItemId, string itemunit = "")
         {
-            // Any failure, including a database error, is swallowed, so the caller cannot tell
-            // whether a row changed.
+            // Any failure, including a database error, is passed on to the caller.
             try
             {
                 // The column name is put into the SQL text, so it must only ever be one of these
@@ -53,7 +52,7 @@ namespace SelveLor.Classes
                 MySQLClass.cmd1.Parameters.AddWithValue("@itemunit", itemunit);
                 MySQLClass.cmd1.ExecuteNonQuery();
             }
-            catch { }
+            catch { throw; }
         }
         /// <summary>
         /// Change the Item Id of all its prices
@@ -73,7 +72,7 @@ namespace SelveLor.Classes
                 MySQLClass.cmd1.Parameters.AddWithValue("@OldId", OldId);
                 MySQLClass.cmd1.ExecuteNonQuery();
             }
-            catch { }
+            catch { throw; }
         }
         /// <summary>
         /// Delete all Items Prices
@@ -220,8 +219,7 @@ namespace SelveLor.Classes
         {
             if (cmd1 == null)
                 cmd1 = MySQLClass.cmd1;
-            // A MySqlException, such as a duplicate key, is swallowed, so the caller cannot tell
-            // whether the row was inserted.
+            // A MySqlException, such as a duplicate key, is passed on to the caller.
             try
             {
                 cmd1.CommandText = " INSERT INTO itemsprices("
@@ -239,7 +237,7 @@ namespace SelveLor.Classes
             }
             catch (MySqlException)
             {
-
+                throw;
             }
         }
         /// <summary>
