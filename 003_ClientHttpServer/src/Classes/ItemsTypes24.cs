@@ -208,7 +208,7 @@ namespace ClientHttpServer.Classes
             cmd1.CommandText = "SELECT * FROM ItemsTypes24 WHERE ItemTypeId = ?ItemTypeId LIMIT 1;";
             cmd1.Parameters.Clear();
             cmd1.Parameters.Add(new MySqlParameter("?ItemTypeId", ID));
-            var Reader = cmd1.ExecuteReader();
+            using var Reader = cmd1.ExecuteReader();
             ItemsTypes24 ItemsType = null;
             if (Reader.Read())
             {
@@ -281,7 +281,7 @@ namespace ClientHttpServer.Classes
             cmd1.CommandText = "SELECT * FROM ItemsTypes24 " +
                                (include_InActive ? "" : " WHERE isActive = 'Y'") +
                                "ORDER BY OrderNum;";
-            var Reader = await cmd1.ExecuteReaderAsync();
+            using var Reader = await cmd1.ExecuteReaderAsync();
             while (Reader.Read())
             {
                 var custom = GetDetails(Reader);
@@ -300,7 +300,7 @@ namespace ClientHttpServer.Classes
             cmd1.CommandText = "SELECT * FROM ItemsTypes24 " +
                                (include_InActive ? "" : " WHERE isActive = 'Y'") +
                                "ORDER BY OrderNum;";
-            var Reader = cmd1.ExecuteReader();
+            using var Reader = cmd1.ExecuteReader();
             while (Reader.Read())
             {
                 var custom = GetDetails(Reader);
