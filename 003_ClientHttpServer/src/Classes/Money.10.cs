@@ -178,13 +178,13 @@ namespace ClientHttpServer.Classes
         }
         #endregion
         /// <summary>
-        /// Loads every row of Table with no active filter, and fills in lines from Table1. Table
+        /// Loads the active rows of Table, and fills in lines from Table1. Table
         /// and Table1 are pasted into the SQL as they are.
         /// </summary>
         public static async Task< List<Money>> AllMoney(string Table = "money", string Table1 = "moneydet")
         {
             List<Money> res = new List<Money>();
-            MySQLClass.cmd1.CommandText = "SELECT * FROM "+Table+";";
+            MySQLClass.cmd1.CommandText = "SELECT * FROM "+Table+" WHERE isActive='Y';";
             var Reader = await MySQLClass.cmd1.ExecuteReaderAsync();
             while (await Reader.ReadAsync())
             {
