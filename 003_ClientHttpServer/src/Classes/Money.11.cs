@@ -246,13 +246,18 @@ namespace ClientHttpServer.Classes
                 for (int i = 0; reader.Read();)
                 {
                     // query1 also requires detid = '1', so it can return fewer accounts than x.
-                    // The skipped rows of x keep C3 empty. If a name is not found in x before i
-                    // runs past the end, the exception is swallowed. C3 then stays empty for the
-                    // rest of the rows.
-                    while ((string)x.Rows[i]["C1"] != reader.GetString(0))
+                    // The skipped rows of x keep C3 empty. If a name is not found in x, that
+                    // reader row is skipped and the next one searches from the same row of x.
+                    int j = i;
+                    while (j < x.Rows.Count && (string)x.Rows[j]["C1"] != reader.GetString(0))
                     {
-                        i++;
+                        j++;
                     }
+                    if (j >= x.Rows.Count)
+                    {
+                        continue;
+                    }
+                    i = j;
                     // i is advanced after writing, so the next reader row starts searching at the
                     // following row.
                     x.Rows[i++]["C3"] = reader.GetString(1);
