@@ -235,22 +235,24 @@ namespace ClientHttpServer.Classes
                 Dr = cmd.ExecuteReader();
                 while (Dr.Read())
                 {
+                    if (retList.ContainsKey(Dr.GetValue<string>(Dr.GetOrdinal("MoneyId"))))
+                        continue;
                     ids = ids + Dr.GetValue<string>(Dr.GetOrdinal("MoneyId")) + ",";
 
-                    // Values are joined into the JSON text without escaping, so a quote or
-                    // backslash in a note or string makes the object invalid.
+                    // The string and note values are escaped before they are joined into the
+                    // JSON text, so quotes, backslashes and newlines keep the object valid.
                     moneystr = "{" +
                                "\"MoneyId\":" + Dr.GetValue<string>(Dr.GetOrdinal("MoneyId")) + "," +
                                "\"MoneyType\":\"" + Dr.GetValue<string>(Dr.GetOrdinal("MoneyType")) + "\"," +
-                               "\"MoneyString\":\"" + Dr.GetValue<string>(Dr.GetOrdinal("MoneyString")) + "\"," +
+                               "\"MoneyString\":\"" + JsonEscape(Dr.GetValue<string>(Dr.GetOrdinal("MoneyString"))) + "\"," +
                                "\"MoneyDate\":\"" + Dr.GetDateTime(Dr.GetOrdinal("MoneyDate")).ToString("yyyy-MM-dd HH:mm:ss") + "\"," +
                                "\"MoneyInsertDate\":\"" + Dr.GetDateTime(Dr.GetOrdinal("MoneyInsertDate")).ToString("yyyy-MM-dd HH:mm:ss") + "\"," +
                                "\"CurrId\":" + Dr.GetValue<string>(Dr.GetOrdinal("CurrId")) + "," +
                                "\"CurrVal\":" + Dr.GetValue<string>(Dr.GetOrdinal("CurrVal")) + "," +
                                "\"MoneyUserId\":" + Dr.GetValue<string>(Dr.GetOrdinal("MoneyUserId")) + "," +
                                "\"TypeCNTR\":" + Dr.GetValue<string>(Dr.GetOrdinal("TypeCNTR")) + "," +
-                               "\"MoneyNotes1\":\"" + Dr.GetValue<string>(Dr.GetOrdinal("MoneyNotes1")) + "\"," +
-                               "\"MoneyNotes2\":\"" + Dr.GetValue<string>(Dr.GetOrdinal("MoneyNotes2")) + "\"," +
+                               "\"MoneyNotes1\":\"" + JsonEscape(Dr.GetValue<string>(Dr.GetOrdinal("MoneyNotes1"))) + "\"," +
+                               "\"MoneyNotes2\":\"" + JsonEscape(Dr.GetValue<string>(Dr.GetOrdinal("MoneyNotes2"))) + "\"," +
                                "\"MonayHand\":\"" + key + progid + key + "\"," +
                                "\"MoneyPrjId\":" + Dr.GetValue<string>(Dr.GetOrdinal("MoneyPrjId")) + "," +
                                "\"FileId\":" + Dr.GetValue<string>(Dr.GetOrdinal("FileId")) + "," +
@@ -258,9 +260,8 @@ namespace ClientHttpServer.Classes
                                "\"theAccountId\":\"" + Dr.GetValue<string>(Dr.GetOrdinal("theaccountid")) + "\"" +
                                "}";
 
-                    // Dictionary.Add throws on a duplicate MoneyId, and the catch below ends the
-                    // read quietly. The rows read so far are returned, and ids may already hold
-                    // the duplicate id.
+                    // A MoneyId already read is skipped at the top of the loop, so each voucher
+                    // is added once, with the first joined row.
                     retList.Add(Dr.GetValue<string>(Dr.GetOrdinal("MoneyId")), moneystr);
                 }
             }
@@ -277,6 +278,32 @@ namespace ClientHttpServer.Classes
             if (!string.IsNullOrWhiteSpace(ids)) ids = ids.Substring(0, ids.Length - 1);
 
             return retList;
+        }
+
+        private static string JsonEscape(string s)
+        {
+            if (string.IsNullOrEmpty(s))
+                return s ?? "";
+            var sb = new System.Text.StringBuilder(s.Length);
+            foreach (var c in s)
+            {
+                switch (c)
+                {
+                    case '"': sb.Append("\\\""); break;
+                    case '\\': sb.Append("\\\\"); break;
+                    case '\n': sb.Append("\\n"); break;
+                    case '\r': sb.Append("\\r"); break;
+                    case '\t': sb.Append("\\t"); break;
+                    default:
+                        if (c < ' ')
+                            sb.Append("\\u").Append(((int)c).ToString("x4"));
+                        else
+                            sb.Append(c);
+                        break;
+                }
+            }
+
+            return sb.ToString();
         }
 
         public static string GetMoney(DateTime LastDateSync, string progid, ref string ids)
