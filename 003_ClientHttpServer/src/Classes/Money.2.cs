@@ -273,7 +273,7 @@ namespace ClientHttpServer.Classes
                     "   GROUP BY theaccountid" + Environment.NewLine +
                     " ) AS AccMoney ON AccMoney.theaccountid = ac.accountid " + Environment.NewLine +
 
-                    " WHERE accountid LIKE CONCAT(@Accountid, '%') AND accountid != @Accountid AND ABS(AccMoney.d) > 1 " +
+                    " WHERE accountid LIKE CONCAT(@Accountid, '%') AND accountid != @Accountid " +
                     (ZeroAccMoney ? " " : " AND AccMoney.d != 0 ") +
                     " ORDER BY ac.accountstring;";
 
