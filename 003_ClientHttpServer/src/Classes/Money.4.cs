@@ -68,12 +68,12 @@ namespace ClientHttpServer.Classes
                (AccountID.Equals(Stores.StoresAccount(Global.UserParameter.CurrentUser.DefStore)) ? " AND if(IFNULL(moneydettype,'') = 'C' , d.moneypos = 0,true) " : " ") +
                " AND m.moneytype != 'Invoice_ST' " + Environment.NewLine +
                (String.IsNullOrWhiteSpace(PrjId) ? "" : " AND m.moneyprjid = @PrjId ") + Environment.NewLine +
-               (String.IsNullOrWhiteSpace(SrchStr) ? "" : " HAVING Rs1 LIKE CONCAT('%', @SrchStr, '%') ") + Environment.NewLine +
                " AND IF(moneydettype = 'dofaaAcc' AND NOT ISNULL(id.detid),id.detid =1,TRUE) " + Environment.NewLine +
                " AND IF(moneydettype = 'dofaaBox' AND NOT ISNULL(id.detid),id.detid =1,TRUE) " + Environment.NewLine +
                " AND IF(moneydettype = 'C' AND NOT ISNULL(id.detid),id.detid =1,TRUE)  " + (Vars.Invoice_Zero ? "" : " AND (d.moneydettype = 'dofaaAcc' OR IFNULL(i.totvalue,'-1') != 0) ") + Environment.NewLine +
                " AND IF(moneydettype LIKE '2%' AND NOT ISNULL(id.detid),IF(m.moneytype LIKE 'Invoice_B%' || m.moneytype LIKE 'Invoice_RS%',d.detid = 2,d.detid = 4),TRUE)  AND IF((m.moneytype = 'MoneyIn' OR m.moneytype = 'MoneyOut') AND d.theinvoiceid != 0,id.detid = 1,TRUE) " + Environment.NewLine +
                " GROUP BY m.moneyid,d.theaccountid,id.theitemid,id.detid,c.checkid,IF(m.moneytype = 'ByHand' OR m.moneytype LIKE 'Money%' OR d.moneydettype LIKE 'dofaa%',d.detid,TRUE) " + Environment.NewLine +
+               (String.IsNullOrWhiteSpace(SrchStr) ? "" : " HAVING Rs1 LIKE CONCAT('%', @SrchStr, '%') ") + Environment.NewLine +
                " ORDER BY " + (SpecOrderBy ? " m.moneytype ASC," : " ") + " CAST( m.MoneyDate AS DATETIME) ASC,m.MoneyId ASC,MoneyDetType ASC" + (have_shoes ? ",id.detid" : ",id.detid") + ";" + Environment.NewLine;
 
             // cmd1 is shared, so parameters left from earlier commands must be cleared before
@@ -272,8 +272,8 @@ namespace ClientHttpServer.Classes
                                                 dt.Rows[dt.Rows.Count - 1][2] = TotQt + Dr3;
 
                                                 double TotValIn = 0;
-                                                double.TryParse(dt.Rows[dt.Rows.Count - 1][5].ToString(), out TotValIn);
-                                                dt.Rows[dt.Rows.Count - 1][5] = (TDAX + TotValIn).ToString("0.00");
+                                                double.TryParse(dt.Rows[dt.Rows.Count - 1][4].ToString(), out TotValIn);
+                                                dt.Rows[dt.Rows.Count - 1][4] = (TDAX + TotValIn).ToString("0.00");
 
 
                                                 dt.Rows[dt.Rows.Count - 1][6] = TotalFormat((PrevArray[0] - PrevArray[1]), "0.0");
@@ -294,8 +294,8 @@ namespace ClientHttpServer.Classes
                                                 dt.Rows[dt.Rows.Count - 1][2] = TotQt + Dr3;
 
                                                 double TotValOut = 0;
-                                                double.TryParse(dt.Rows[dt.Rows.Count - 1][4].ToString(), out TotValOut);
-                                                dt.Rows[dt.Rows.Count - 1][4] = (TDAX + TotValOut).ToString("0.00");
+                                                double.TryParse(dt.Rows[dt.Rows.Count - 1][5].ToString(), out TotValOut);
+                                                dt.Rows[dt.Rows.Count - 1][5] = (TDAX + TotValOut).ToString("0.00");
 
                                                 dt.Rows[dt.Rows.Count - 1][6] = TotalFormat((PrevArray[0] - PrevArray[1]), "0.0");
                                             }
