@@ -78,9 +78,9 @@ namespace SelveLor.Classes
         /// </summary>
         static double GetValueLesson(string input)
         {
-            // The leading ".*" is greedy, so when several decimals appear the group takes the last
-            // one the pattern can fit.
-            Match firstMatch = Regex.Match(input, @"^.*([0-9]+\.[0-9]+).*$");
+            // The leading ".*?" is lazy, so when several decimals appear the group takes the first
+            // one, with all of its digits.
+            Match firstMatch = Regex.Match(input, @"^.*?([0-9]+\.[0-9]+).*$");
             if (firstMatch.Success)
             {
                 // Found match one - a floating point number in a string
@@ -269,7 +269,7 @@ namespace SelveLor.Classes
             // therefore treated as zero and dropped, unless gold mode keeps it through its own
             // quantity test.
             MySQLClass.cmd1.CommandText = MySQLClass.cmd1.CommandText + " GROUP BY " + (Egmaly1 ? " IF(acc.parentid >= 6,acc.parentid, acc.AccountID) " : " acc.AccountID ") + Environment.NewLine +
-                                " HAVING " + (GoldSys ? " (holla > 1 OR holla < -1) OR " : "") + " FORMAT((SUM(D.MoneyPos)-SUM(D.MoneyNeg)),1) != 0 " + Environment.NewLine;
+                                " HAVING (" + (GoldSys ? " (holla > 1 OR holla < -1) OR " : "") + " FORMAT((SUM(D.MoneyPos)-SUM(D.MoneyNeg)),1) != 0) " + Environment.NewLine;
 
             // PosOrNeg 1 keeps only debit balances and 2 keeps only credit balances. Any other
             // value keeps both.
@@ -345,14 +345,14 @@ namespace SelveLor.Classes
 
 
                 diff = in1 - out1;
+                mx = 0;
+                try
+                {
+                    mx = dr.GetDouble(8);
+                }
+                catch { }
                 if (diff != 0)
                 {
-                    mx = 0;
-                    try
-                    {
-                        mx = dr.GetDouble(8);
-                    }
-                    catch { }
                     if (diff > 0)
                     {
                         // Sums[0] collects positive balances and Sums[1] collects negative ones.
