@@ -614,7 +614,7 @@ namespace ClientHttpServer.Classes
                 addeedQueryForJoining +
                 " WHERE OrderDate BETWEEN '" + date1.ToString(HelperVars.DateTimeFormat) + "' AND '" + date2.ToString(HelperVars.DateTimeFormat) + "' " +
                  Environment.NewLine +
-                (storeid == "-1" ? "" : "AND odet.storeid = ?StoreId ") +
+                (storeid == "-1" || storeid == "" ? "" : "AND odet.storeid = ?StoreId ") +
                 Environment.NewLine +
                 (type == "" ? "" : "  AND ( OrderType= ?OrderType ) ") +
                 Environment.NewLine +
@@ -651,7 +651,7 @@ namespace ClientHttpServer.Classes
                 addeedQueryForJoining +
                 " WHERE 1=1 " +
                  Environment.NewLine +
-                (storeid == "-1" ? "" : "AND odet.storeid = ?StoreId ") +
+                (storeid == "-1" || storeid == "" ? "" : "AND odet.storeid = ?StoreId ") +
                 Environment.NewLine +
                 (type == "" ? "" : " AND (OrderType= ?OrderType )") +
                 Environment.NewLine +
@@ -702,9 +702,9 @@ namespace ClientHttpServer.Classes
             string namePre = isarchived ? "archivedorders" : "orders";
             string namePreDet = isarchived ? "archivedordersdet" : "ordersdet";
             double TotalOrders = 0;
-            MySQLClass.cmd1.CommandText = "SELECT I.orderId,I.ManualId AS 'رقم يدوي', (SELECT SUM(quantity*price) FROM ordersdet WHERE theorderid = i.orderid) AS 'قيمة الفاتورة',IF(I.orderType = 'Buy','شراء',IF(I.orderType = 'Sell','بيع',IF(I.orderType = 'Machine','ماكينة',''))) AS 'نوع الفاتورة',  ac.AccountString AS 'اسم الحساب', DATE_FORMAT(I.orderDate,'%Y-%m-%d') AS 'تاريخ الفاتورة',IT.ItemString,IDet.Price,ABS(IDet.Quantity),getdate,(SELECT MAX(detid) FROM ordersdet WHERE theorderid = i.orderid),(SELECT COUNT(detid) FROM ordersdet WHERE theorderid = orderid AND STATUS LIKE 'G%')  FROM " + namePre + " AS i JOIN accounts AS ac ON I.theAccountId=ac.AccountId  JOIN " + namePreDet + " AS IDet ON IDet.theorderId = I.orderId  JOIN items AS IT ON IDet.theItemId = IT.ItemId  WHERE Date(I.orderDate) >= Date(?DateFrom)  AND Date(I.orderDate) <= Date(?DateTo)  AND IFNULL(IT.ItemType,'') != 'b_al' " +
+            MySQLClass.cmd1.CommandText = "SELECT I.orderId,I.ManualId AS 'رقم يدوي', (SELECT SUM(quantity*price) FROM " + namePreDet + " WHERE theorderid = i.orderid) AS 'قيمة الفاتورة',IF(I.orderType = 'Buy','شراء',IF(I.orderType = 'Sell','بيع',IF(I.orderType = 'Machine','ماكينة',''))) AS 'نوع الفاتورة',  ac.AccountString AS 'اسم الحساب', DATE_FORMAT(I.orderDate,'%Y-%m-%d') AS 'تاريخ الفاتورة',IT.ItemString,IDet.Price,ABS(IDet.Quantity),getdate,(SELECT MAX(detid) FROM ordersdet WHERE theorderid = i.orderid),(SELECT COUNT(detid) FROM ordersdet WHERE theorderid = orderid AND STATUS LIKE 'G%')  FROM " + namePre + " AS i JOIN accounts AS ac ON I.theAccountId=ac.AccountId  JOIN " + namePreDet + " AS IDet ON IDet.theorderId = I.orderId  JOIN items AS IT ON IDet.theItemId = IT.ItemId  WHERE Date(I.orderDate) >= Date(?DateFrom)  AND Date(I.orderDate) <= Date(?DateTo)  AND IFNULL(IT.ItemType,'') != 'b_al' " +
                     (OrderType.Equals("") ? "" : " AND i.ordertype = ?OrderType ") +
-                    (AccId.Equals("") ? "" : " AND ac.AccountId = ?AccId") +
+                    (AccId.Equals("0") || AccId.Equals("") ? "" : " AND ac.AccountId = ?AccId") +
                     (ManualId.Equals("") ? "" : " AND I.ManualId like CONCAT('%', ?ManualId, '%') ") +
                     (HelperVars.PrivilegesTable["Orders-SeeBuy"].ToString() == "T" ? "" : " AND OrderType <> 'Buy' ") +
                     (HelperVars.PrivilegesTable["Orders-SeeSell"].ToString() == "T" ? "" : " AND OrderType <> 'Sell' ") +
@@ -725,6 +725,8 @@ namespace ClientHttpServer.Classes
             double Quantity;
             long orderId = 0;
             long preOrderId = 0;
+            try
+            {
             while (mySqlDataReader.Read())
             {
                 orderId = mySqlDataReader.GetInt64(0);
@@ -757,7 +759,8 @@ namespace ClientHttpServer.Classes
                     dt.Rows.Add(new object[] { detailString, Quantity, Price.ToString("0.000"), (Quantity * Price).ToString("0.000") + "   ", "", "1" });
                 }
             }
-            mySqlDataReader.Close();
+            }
+            finally { mySqlDataReader.Close(); }
             return TotalOrders;
         }
 
