@@ -379,13 +379,13 @@ namespace SelveLor.Classes
 
                 try
                 {
-                    // If reading the id fails, the error is swallowed and DetId keeps its previous
-                    // value, which the profiles below then use.
+                    // If the insert or reading the id fails, the error is passed on and no
+                    // profiles are written.
                     DetId = Convert.ToInt32(cmd1.ExecuteScalar());
                 }
                 catch (Exception ex)
                 {
-
+                    throw;
                 }
 
                 foreach (var orderdetprof in odetProfList)
