@@ -164,6 +164,8 @@ namespace SelveLor.Classes
             MySQLClass.cmd1.Parameters.Add(new MySqlParameter("?ID", ID));
 
             MySqlDataReader reader = MySQLClass.cmd1.ExecuteReader();
+            try
+            {
             if (reader.Read())
             {
                 PriceListId = ID;
@@ -172,7 +174,8 @@ namespace SelveLor.Classes
                 PriceListType = reader.GetChar(reader.GetOrdinal("PriceListType"));
                 isActive = reader.GetChar(reader.GetOrdinal("isActive"));
             }
-            reader.Close();
+            }
+            finally { reader.Close(); }
         }
 
         /// <summary>
@@ -266,6 +269,8 @@ namespace SelveLor.Classes
             cmd1.CommandText = @"SELECT * FROM  pricelists WHERE isActive = 'Y';";
 
             MySqlDataReader Reader = cmd1.ExecuteReader();
+            try
+            {
             while (Reader.Read())
             {
                 PriceLists Curr_PriceLists = new PriceLists
@@ -279,7 +284,8 @@ namespace SelveLor.Classes
                 };
                 PriceLists.Add(Curr_PriceLists);
             }
-            Reader.Close();
+            }
+            finally { Reader.Close(); }
             return PriceLists;
 
         }
