@@ -334,9 +334,9 @@ namespace ClientHttpServer.Classes
                                     " PrivilegeVal = 'X3', " +
                                     " PrivilegeDesc = X4; ";
 
-                // Every "2" in the source string becomes "1" before parsing, which affects ids and
-                // descriptions too; Distinct then drops entries made identical by this.
-                var privLocal = SystemOptions.GetPrivilegesStr().Replace("2", "1").Split(';').Distinct();
+                // The source string is split into entries as it stands; Distinct drops entries that
+                // are identical.
+                var privLocal = SystemOptions.GetPrivilegesStr().Split(';').Distinct();
                 string privPass = "";
                 foreach (var a in privLocal)
                 {
