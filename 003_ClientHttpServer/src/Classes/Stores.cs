@@ -367,7 +367,7 @@ namespace ClientHttpServer.Classes
             {
                 // The transaction text and the UPDATE are sent as one batch on the shared command.
                 // COMMIT follows as a separate call, so an exception between the two returns false
-                // and leaves the transaction open on that connection.
+                // after a ROLLBACK is sent on that connection.
                 MySQLClass.cmd1.CommandText = "START TRANSACTION;";
                 MySQLClass.cmd1.CommandText += "UPDATE stores SET " +
  " StoreString = @StoreString, " +
@@ -395,6 +395,7 @@ namespace ClientHttpServer.Classes
             }
             catch (MySqlException VxE)
             {
+                try { MySQLClass.cmd1.CommandText = "ROLLBACK;"; MySQLClass.cmd1.ExecuteNonQuery(); } catch { }
             }
             return false;
         }
@@ -434,6 +435,7 @@ namespace ClientHttpServer.Classes
             }
             catch (MySqlException VxE)
             {
+                try { MySQLClass.cmd1.CommandText = "ROLLBACK;"; MySQLClass.cmd1.ExecuteNonQuery(); } catch { }
             }
             return false;
         }
