@@ -101,6 +101,14 @@ namespace ClientHttpServer.Classes
             }
             catch (MySqlException myex)
             {
+                try
+                {
+                    MySQLClass.cmd1.CommandText = "ROLLBACK;";
+                    MySQLClass.cmd1.ExecuteNonQuery();
+                }
+                catch (MySqlException)
+                {
+                }
             }
             return false;
         }//end function Insert
@@ -131,6 +139,14 @@ namespace ClientHttpServer.Classes
             }
             catch (MySqlException myex)
             {
+                try
+                {
+                    MySQLClass.cmd1.CommandText = "ROLLBACK;";
+                    MySQLClass.cmd1.ExecuteNonQuery();
+                }
+                catch (MySqlException)
+                {
+                }
             }
             return false;
         }//end function InsertSTN
