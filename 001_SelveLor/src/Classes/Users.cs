@@ -829,7 +829,8 @@ namespace SelveLor.Classes
                 }
             }
             catch (MySqlException) { }
-            Reader.Close();
+            if (Reader != null)
+                Reader.Close();
             return false;
         }
 
@@ -855,7 +856,8 @@ namespace SelveLor.Classes
                 }
             }
             catch (MySqlException) { }
-            Reader.Close();
+            if (Reader != null)
+                Reader.Close();
             return false;
         }
 
@@ -1153,11 +1155,13 @@ namespace SelveLor.Classes
                 Reader = cmd.ExecuteReader();
                 while (Reader.Read())
                 {
+                    try
+                    {
                     jstr =
                      "{\"UserId\":" + Reader.GetValue<string>(0) + "," +
-                       "\"UserString\":\"" + Reader.GetValue<string>(1) + "\"," +
-                       "\"UserPassword\":\"" + Reader.GetValue<string>(2) + "\"," +
-                       "\"AUserPassword\":\"" + Reader.GetValue<string>(3) + "\"," +
+                       "\"UserString\":\"" + JsonEscape(Reader.GetValue<string>(1)) + "\"," +
+                       "\"UserPassword\":\"" + JsonEscape(Reader.GetValue<string>(2)) + "\"," +
+                       "\"AUserPassword\":\"" + JsonEscape(Reader.GetValue<string>(3)) + "\"," +
                        "\"LastDate\":\"" + Reader.GetDateTime(4).ToString("yyyy-MM-dd HH:mm:ss") + "\"," +
                        "\"LastPlace\":\"" + key + key + key + "\"," +
                        "\"UserPriv\":\"" + Reader.GetValue<string>(6) + "\"," +
@@ -1182,6 +1186,9 @@ namespace SelveLor.Classes
                         "\"isActive\":\"" + Reader.GetValue<string>(25) + "\"}";
 
                     dic.Add(Reader.GetValue<string>(0), jstr);
+                    }
+                    catch (Exception)
+                    { }
                 }
             }
             catch (Exception)
@@ -1192,6 +1199,13 @@ namespace SelveLor.Classes
                     Reader.Close();
             }
             return dic;
+        }
+
+        private static string JsonEscape(string s)
+        {
+            if (s == null)
+                return "";
+            return s.Replace("\\", "\\\\").Replace("\"", "\\\"").Replace("\n", "\\n").Replace("\r", "\\r").Replace("\t", "\\t");
         }
 
         public static void Repair()
