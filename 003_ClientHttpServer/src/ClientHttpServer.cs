@@ -205,7 +205,8 @@ namespace ClientHttpServer
             catch (Exception ex)
             {
                 Functions.AppendLog("RunService error: " + ex.Message);
-                _startupTimer.Enabled = true; // keep retrying on unexpected errors
+                try { _startupTimer.Enabled = true; } // keep retrying on unexpected errors
+                catch (ObjectDisposedException) { }
             }
         }
 
