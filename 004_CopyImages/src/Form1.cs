@@ -127,6 +127,8 @@ namespace CopyImages
             }
             catch (System.Exception)
             {
+                if (!this.allowshowdisplay || (args != null && args.Length > 10 && args[10] == "Auto"))
+                    Environment.Exit(1);
             }
         }
 
@@ -237,9 +239,9 @@ namespace CopyImages
                         try
                         {
                             con = GetTempConnection();
-                            // Without a connection the handler stops here. Images are not copied
-                            // and the process does not exit.
-                            if (con == null) return;
+                            // Without a connection the items are reported as not copied, and the
+                            // handler goes on to the images and exits.
+                            if (con == null) throw new InvalidOperationException();
                             MySqlCommand command = con.CreateCommand();
                             command.Parameters.AddWithValue("@from", from);
                             command.Parameters.AddWithValue("@to", to);
