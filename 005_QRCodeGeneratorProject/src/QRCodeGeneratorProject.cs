@@ -69,7 +69,7 @@ namespace QRCodeGeneratorProject
 
                 // Must match the save path in CreateQRCode, which writes relative to the working
                 // directory rather than the startup folder.
-                string QRPath = Application.StartupPath + "\\imgs\\" + QRImage + ".png";
+                string QRPath = Path.GetFullPath("imgs\\" + QRImage + ".png");
                 List<ReportParameter> parameters = new List<ReportParameter> {
                     new ReportParameter("image1", Properties.Settings.Default.ImageServer + mediaPath + ".png"),
                     new ReportParameter("image2", new Uri(QRPath).AbsoluteUri),
