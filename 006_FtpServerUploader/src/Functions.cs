@@ -116,7 +116,7 @@ namespace FtpServerUploader
             {
                 try
                 {
-                    return Directory.GetDirectories(path, searchPattern, searchOption).ToList();
+                    return Directory.GetDirectories(path, searchPattern, SearchOption.TopDirectoryOnly).ToList();
                 }
                 catch (UnauthorizedAccessException)
                 {
