@@ -31,8 +31,10 @@ class AppendMultiple
                 outputDocument.Save(args[args.Length - 1]);
             }
         }
-        catch
+        catch (System.Exception ex)
         {
+            System.Console.Error.WriteLine(ex.Message);
+            System.Environment.ExitCode = 1;
         }
     }
 
