@@ -826,7 +826,7 @@ namespace AlveTro
                     // 6.0. The trailing '*' is cut before '&' starts the next field.
                     itst += (Classes.Items.retreiveItem(I.theItemId).ItemString + "," + Math.Abs(I.Quantity) + "," + I.Price + "*");
                 }
-                if (!string.IsNullOrWhiteSpace(itst))
+                if (!PrintOnMain && !string.IsNullOrWhiteSpace(itst))
                 {
                     itst = itst.Substring(0, itst.Length - 1);
                     itst += "&";
