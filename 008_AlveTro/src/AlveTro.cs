@@ -232,7 +232,11 @@ namespace AlveTro
             DicInvoiceReturned.Clear();
             invoice = Classes.Invoices.retreiveInvoice();
             if (invoice == null || invoice.InvoiceDetailList.Count == 0)
+            {
+                // The invoice is found through an unprinted line, so no lines means that they could not be read.
+                invoice = null;
                 return;
+            }
             foreach (var item in invoice.InvoiceDetailList)
             {
                 if (item.Status.StartsWith("P")) continue;

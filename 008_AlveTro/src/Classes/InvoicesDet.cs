@@ -142,8 +142,8 @@ namespace AlveTro.Classes
             cmdtemp.Parameters.Add("?theInvoiceId", MySqlDbType.Int64).Value = InvoiceID;
             try
             {
-                // An error while reading ends the loop quietly, and the lines read so far are
-                // returned.
+                // An error while reading is passed on to the caller after the reader is
+                // closed.
                 DR = cmdtemp.ExecuteReader();
                 while (DR.Read())
                 {
@@ -182,6 +182,7 @@ namespace AlveTro.Classes
             }
             catch
             {
+                throw;
             }
             finally
             {
