@@ -39,10 +39,10 @@ namespace AlveTro.Classes
 
             try
             {
-                // The update runs first, so the select reads the value after the increment. For
-                // example, a stored value of 41 returns 42.
-                AlveTro.cmdtemp.CommandText = "Update systemoptions set OptionVal = OptionVal + 1 where optionDesc = @optiondesc;" +
-                "Select OptionVal from systemoptions where optionDesc = @optiondesc;";
+                // The update runs first and records the new value for this connection, so the select
+                // reads the value after this call's own increment. For example, a stored value of 41 returns 42.
+                AlveTro.cmdtemp.CommandText = "Update systemoptions set OptionVal = LAST_INSERT_ID(OptionVal + 1) where optionDesc = @optiondesc;" +
+                "Select CAST(IF(ROW_COUNT() > 0, LAST_INSERT_ID(), 0) AS SIGNED);";
                 AlveTro.cmdtemp.Parameters.Clear();
                 AlveTro.cmdtemp.Parameters.AddWithValue("@optiondesc", OpDesc);
 
