@@ -596,7 +596,7 @@ namespace AlveTro.Classes
             catch (MySqlException ex)
             {
             }
-            mySqlReaderTemp.Close();
+            if (mySqlReaderTemp != null) mySqlReaderTemp.Close();
             return false;
         }
         public static bool Validate1(string user, string psswd)
@@ -622,7 +622,7 @@ namespace AlveTro.Classes
             catch (MySqlException ex)
             {
             }
-            mySqlReaderTemp.Close();
+            if (mySqlReaderTemp != null) mySqlReaderTemp.Close();
             return false;
         }
         public static List<KeyValuePair<int, string>> GetUsersForLogin()
