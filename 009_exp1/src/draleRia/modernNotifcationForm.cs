@@ -23,6 +23,7 @@ namespace draleRia
         /// Static, so it is shared by every instance of this form.
         /// </summary>
         private static PrivateFontCollection myFonts = new PrivateFontCollection();
+        private static IntPtr fontMemory = IntPtr.Zero;
         private System.Windows.Forms.Timer slideIn = new System.Windows.Forms.Timer();
         private System.Windows.Forms.Timer slideDown = new System.Windows.Forms.Timer();
         private LabelTextBox myLabelTextBox = new LabelTextBox();
@@ -101,7 +102,8 @@ namespace draleRia
                 uint dummy1 = 0;
                 myFonts.AddMemoryFont(fontPtr1, Properties.Resources.m05.Length);
                 AddFontMemResourceEx(fontPtr1, (uint)Properties.Resources.m05.Length, IntPtr.Zero, ref dummy1);
-                System.Runtime.InteropServices.Marshal.FreeCoTaskMem(fontPtr1);
+                // The collection reads this memory for as long as it exists, so it is kept.
+                fontMemory = fontPtr1;
             } catch { }
             timeout.Interval = 3000;
             timeout.Elapsed += Timeout_Tick;
@@ -420,8 +422,10 @@ namespace draleRia
             btnFirst.Text = firstButtonText;
             btnSecond.Text = secondButtonText;
             btnFirst.Click -= BtnFirstAqcuiry_Click;
+            btnFirst.Click -= btnFirst_Click;
             btnFirst.Click += btnFirst_Click;
             btnSecond.Click -= BtnSecond_Click;
+            btnSecond.Click -= btnSecond_Click;
             btnSecond.Click += btnSecond_Click;
             int count = myLabelTextBox.Lines.Count();
             if (!(count > 3))
