@@ -236,6 +236,7 @@ namespace exp1
         }
         public static void BackUpFromServer(string ipaddress, string path)
         {
+            bool fetched = false;
             try
             {
                 using (ZipFile zip = new ZipFile())
@@ -256,7 +257,7 @@ namespace exp1
                                 {
                                     try
                                     {
-                                        Uri proxyURL = WebRequest.DefaultWebProxy.GetProxy(new Uri("http://" + ipaddress + ":8887/MYSQL/data/" + dirs[i] + "/" + tables[k] + filetypes[j]));
+                                        Uri proxyURL = new Uri("http://" + ipaddress + ":8887/MYSQL/data/" + dirs[i] + "/" + tables[k] + filetypes[j]);
                                         HttpWebRequest mywebRequest = (HttpWebRequest)WebRequest.Create(proxyURL);
                                         HttpWebResponse eventLog = (HttpWebResponse)mywebRequest.GetResponse();
                                         using (Stream fileStream = eventLog.GetResponseStream())
@@ -273,6 +274,7 @@ namespace exp1
                                             // time, but it keeps what was fetched so far if a
                                             // later download fails.
                                             zip.Save(path);
+                                            fetched = true;
 
                                         }
                                     }
@@ -291,9 +293,8 @@ namespace exp1
             catch (Exception ex)
             {
             }
-            // When no file was fetched at all, no archive was written, so the backup falls back to
-            // per-database dumps.
-            if (!System.IO.File.Exists(path))
+            // When no file was fetched at all, the backup falls back to per-database dumps.
+            if (!fetched)
             {
                 BackUpFromServerNew(ipaddress, path);
             }
