@@ -35,6 +35,8 @@ namespace exp1
 
                 Uri uri = new Uri(serverURL + "?data=" + postData);
 
+                try
+                {
                 string reply =  client.DownloadString(uri);
 
                 dynamic wholeData = JObject.Parse(reply);
@@ -78,6 +80,14 @@ namespace exp1
                             setToken("failure_updateJalmetro", adminID);
                     }
 
+                }
+                }
+                catch (Exception ex)
+                {
+                    Console.WriteLine(ex.Message);
+                }
+                finally
+                {
                     this.Invoke(new Action(() => activeUpdatingOperationFlag = false));
                 }
             });
