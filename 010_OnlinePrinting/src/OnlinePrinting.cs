@@ -307,7 +307,7 @@ namespace OnlinePrinting
                 string prname = kv.Key;
                 DataTable dt = kv.Value;
                 if (string.IsNullOrWhiteSpace(prname))
-                    return false;
+                    continue;
                 System.IO.File.AppendAllText(path + "OnlinePrinting.txt", "PrintKitchen " + prname + Environment.NewLine);
                 LocalReport report = new LocalReport();
 
