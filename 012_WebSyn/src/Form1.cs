@@ -223,7 +223,7 @@ namespace WebSyn
                 json = json.Replace("\n", "").Replace("\r", "");
 
                 // sending data
-                string result = SendAndReceivePOST("data=" + json, "entries.php");
+                string result = SendAndReceivePOST("data=" + WebUtility.UrlEncode(json), "entries.php");
 
                 // get result
                 if (result.Trim().ToLower() == "emptydone")
@@ -311,21 +311,21 @@ namespace WebSyn
 
                     json = json + "{" +
                     "\"MoneyId\":" + myReader1.GetString(myReader1.GetOrdinal("MoneyId")) + "," +
-                    "\"MoneyType\":\"" + myReader1.GetString(myReader1.GetOrdinal("MoneyType")) + "\"," +
-                    "\"MoneyString\":\"" + myReader1.GetString(myReader1.GetOrdinal("MoneyString")) + "\"," +
+                    "\"MoneyType\":\"" + JsonEsc(myReader1.GetString(myReader1.GetOrdinal("MoneyType"))) + "\"," +
+                    "\"MoneyString\":\"" + JsonEsc(myReader1.GetString(myReader1.GetOrdinal("MoneyString"))) + "\"," +
                     "\"MoneyDate\":\"" + myReader1.GetDateTime(myReader1.GetOrdinal("MoneyDate")).ToString("yyyy-MM-dd HH:mm:ss") + "\"," +
                     "\"MoneyInsertDate\":\"" + myReader1.GetDateTime(myReader1.GetOrdinal("MoneyInsertDate")).ToString("yyyy-MM-dd HH:mm:ss") + "\"," +
                     "\"CurrId\":" + myReader1.GetString(myReader1.GetOrdinal("CurrId")) + "," +
                     "\"CurrVal\":" + myReader1.GetString(myReader1.GetOrdinal("CurrVal")) + "," +
                     "\"MoneyUserId\":" + myReader1.GetString(myReader1.GetOrdinal("MoneyUserId")) + "," +
                     "\"TypeCNTR\":" + myReader1.GetString(myReader1.GetOrdinal("TypeCNTR")) + "," +
-                    "\"MoneyNotes1\":\"" + myReader1.GetString(myReader1.GetOrdinal("MoneyNotes1")) + "\"," +
-                    "\"MoneyNotes2\":\"" + myReader1.GetString(myReader1.GetOrdinal("MoneyNotes2")) + "\"," +
-                    "\"MonayHand\":\"" + myReader1.GetString(myReader1.GetOrdinal("MonayHand")) + "\"," +
+                    "\"MoneyNotes1\":\"" + JsonEsc(myReader1.GetString(myReader1.GetOrdinal("MoneyNotes1"))) + "\"," +
+                    "\"MoneyNotes2\":\"" + JsonEsc(myReader1.GetString(myReader1.GetOrdinal("MoneyNotes2"))) + "\"," +
+                    "\"MonayHand\":\"" + JsonEsc(myReader1.GetString(myReader1.GetOrdinal("MonayHand"))) + "\"," +
                     "\"MoneyPrjId\":" + myReader1.GetString(myReader1.GetOrdinal("MoneyPrjId")) + "," +
                     "\"FileId\":" + myReader1.GetString(myReader1.GetOrdinal("FileId")) + "," +
-                    "\"isActive\":\"" + myReader1.GetString(myReader1.GetOrdinal("isActive")) + "\"," +
-                    "\"theAccountId\":\"" + myReader1.GetString(myReader1.GetOrdinal("theaccountid")) + "\"" +
+                    "\"isActive\":\"" + JsonEsc(myReader1.GetString(myReader1.GetOrdinal("isActive"))) + "\"," +
+                    "\"theAccountId\":\"" + JsonEsc(myReader1.GetString(myReader1.GetOrdinal("theaccountid"))) + "\"" +
                     "},";
                 }
             }
@@ -347,6 +347,11 @@ namespace WebSyn
             json = @"{""Money"":[" + json + "]},";
 
             return json;
+        }
+
+        private static string JsonEsc(string s)
+        {
+            return s.Replace("\\", "\\\\").Replace("\"", "\\\"");
         }
 
         private string GetMoneyDet()
