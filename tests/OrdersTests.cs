@@ -279,6 +279,24 @@ namespace Enterprise.Tests
             long[] numbers = stations.Select(name => long.Parse(Scalar($"SELECT i.ManualId FROM invoices AS i JOIN resources AS r ON r.ResourceId = i.ResourceId WHERE r.ResourceString = '{name}'").Split('-').Last())).ToArray();
             Assert.Equal(numbers[0] + 1, numbers[1]);
         }
+
+        // A station's bill whose first line is its play time, then a tea: the station opens with the tea.
+        [Fact]
+        public void AStationWhoseBillStartsWithItsTimeOpens()
+        {
+            SelveLor.Classes.Database.SystemOptions.StoreOneOption("Play-Station-Item-Id", CoreDatabase.NewItem("ps-first", "وقت أولا"));
+            CoreDatabase.NewItem("ps-tea", "شاي الشاشة");
+            var room = new Resources { ResourceString = "شاشة ج", ResourceType = "Room", ResourceF1 = "60", ResourceF7 = "شاشات" };
+            Assert.True(room.insert());
+            var invoice = new Invoices { invoiceType = "Sell", theAccountId = "4001", ResourceId = room.ResourceId };
+            invoice.InvoiceDetailList.Add(new InvoicesDet { theItemId = "ps-first", Quantity = -1, Price = 60, StoreId = 1 });
+            invoice.InvoiceDetailList.Add(new InvoicesDet { theItemId = "ps-tea", Quantity = -2, Price = 3, StoreId = 1, Col5 = "1" });
+            Assert.True(invoice.insert());
+            Control pp = Open("PlayStationNew");
+            Control tile = Find<Panel>(pp, "P_Tables").Controls.Cast<Control>().Single(c => c.Tag.ToString().Split('\n')[0].Trim() == room.ResourceId.ToString());
+            typeof(Control).GetMethod("OnMouseClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tile, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0) });
+            Assert.Equal("ps-tea", Find<DataGridView>(pp, "dgv_Foods").Rows.Cast<DataGridViewRow>().Single().Cells[0].Value);
+        }
             // A sale typed by hand in the invoice screen: a customer, one line of 3 at 2.5; the
         // total follows the line, and the save stores the invoice and posts its voucher (the
         // customer owes the total, the sales account takes it).
