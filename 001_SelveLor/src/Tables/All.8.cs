@@ -202,7 +202,7 @@ namespace SelveLor.Tables
             // A button click (scroll false) moves a whole page at once when at least two full
             // pages of records sit above the window. Mouse-wheel scrolling and the two evaluation
             // screens always move one row.
-            if (((p1 - NumOfP2Controls) >= (2 * NumofP2Records - 1)) && !scroll && formType != _EvaluationPar && formType != _EvaluationDetails)
+            if (((p1 - NumOfP2Controls) >= (2 * NumofP2Records)) && !scroll && formType != _EvaluationPar && formType != _EvaluationDetails)
             {
                 Scroll_U_loop7(p1);
             }
@@ -808,10 +808,10 @@ namespace SelveLor.Tables
                 {
                     // The search controls are disabled while the report shows, so Records cannot
                     // change under it. customButton4_Click enables them again.
-                    btn_Search.Enable = false;
-                    ComboSearch.Enabled = false;
-                    txt_SearchString.Enabled = false;
-                    ProjectSearcher.Enabled = false;
+                    btn_Search.Enable = Records.Count == 0;
+                    ComboSearch.Enabled = Records.Count == 0;
+                    txt_SearchString.Enabled = Records.Count == 0;
+                    ProjectSearcher.Enabled = Records.Count == 0;
 
                     datab.Columns.Add("C5");
                     datab.Columns.Add("C6");
@@ -842,8 +842,8 @@ namespace SelveLor.Tables
                 }
                 else if (formType == _EvaluationDetails)
                 {
-                    ResultPanel.Visible = false;
-                    btn_Notes.Enable = false;
+                    ResultPanel.Visible = Records.Count == 0;
+                    btn_Notes.Enable = Records.Count == 0;
                     for (int i = 0; i < Records.Count; i++)
                     {
                         EmployeesEvaluationDetails ext = (EmployeesEvaluationDetails)Records[i];
