@@ -523,7 +523,10 @@ namespace SelveLor.Tables
                     {
                         pcl.isActive = 'Y';
                         if (!pcl.insert())
+                        {
+                            allok = false;
                             ControlsStyle.StatusBarStyle(PP, "غير قادر على ادخال بيانات جديدة", true, P2.Left, P2.Width, btn_Back.Height, btn_Back.Top);
+                        }
                         else
                         {
                             // These are fixed layout numbers for the row once it has been saved.
@@ -539,7 +542,10 @@ namespace SelveLor.Tables
                     if (pcl.PriceListString.Trim().Length != 0)
                     {
                         if (!pcl.update())
+                        {
+                            allok = false;
                             ControlsStyle.StatusBarStyle(PP, "غير قادر على ادخال بيانات جديدة", true, P2.Left, P2.Width, btn_Back.Height, btn_Back.Top);
+                        }
                         else
                         {
                             pclistControl[x].ChangeCursorType();
