@@ -122,7 +122,10 @@ namespace SelveLor.Tables
                         UserControl[i].SetFocusTo("PassStr");
                     }
                     else if (!M.update(null))
+                    {
+                        Passed = false;
                         ControlsStyle.StatusBarStyle(PP, "غير قادر على ادخال بيانات جديدة", true, P2.Left, P2.Width, btn_Back.Height, btn_Back.Top);
+                    }
                     else
                         UserControl[i].ChangeCursorType();
                 }
@@ -152,7 +155,10 @@ namespace SelveLor.Tables
                     {
                         s.isActive = 'Y';
                         if (!s.Insert())
+                        {
+                            Passed = false;
                             ControlsStyle.StatusBarStyle(PP, "غير قادر على ادخال بيانات جديدة", true, P2.Left, P2.Width, btn_Back.Height, btn_Back.Top);
+                        }
                         else
                         {
                             StoreControl[i].ChangeCursorType();
@@ -168,6 +174,7 @@ namespace SelveLor.Tables
                     {
                         if (!s.Update())
                         {
+                            Passed = false;
                             ControlsStyle.StatusBarStyle(PP, "غير قادر على ادخال بيانات جديدة", true, P2.Left, P2.Width, btn_Back.Height, btn_Back.Top);
                         }
                         else
@@ -213,7 +220,10 @@ namespace SelveLor.Tables
                         if (AccS.isEmp == "Y")
                             AccS.AccountActions = new string[] { "A", "!", "AM", "BHS" };
                         if (!AccS.insert())
+                        {
+                            Passed = false;
                             ControlsStyle.StatusBarStyle(PP, "غير قادر على ادخال بيانات جديدة", true, P2.Left, P2.Width, btn_Back.Height, btn_Back.Top);
+                        }
                         else
                         {
                             AccountTypeControl[i].ChangeCursorType();
@@ -227,6 +237,7 @@ namespace SelveLor.Tables
                     {
                         if (!AccS.update())
                         {
+                            Passed = false;
                             ControlsStyle.StatusBarStyle(PP, "غير قادر على ادخال بيانات جديدة", true, P2.Left, P2.Width, btn_Back.Height, btn_Back.Top);
                         }
                         else
@@ -263,7 +274,10 @@ namespace SelveLor.Tables
                     {
                         Acc.isActive = 'Y';
                         if (!Acc.insert())
+                        {
+                            Passed = false;
                             ControlsStyle.StatusBarStyle(PP, "غير قادر على ادخال بيانات جديدة", true, P2.Left, P2.Width, btn_Back.Height, btn_Back.Top);
+                        }
                         else
                         {
                             AccountTitleControl[i].ChangeCursorType();
@@ -277,6 +291,7 @@ namespace SelveLor.Tables
                     {
                         if (!Acc.update())
                         {
+                            Passed = false;
                             ControlsStyle.StatusBarStyle(PP, "غير قادر على ادخال بيانات جديدة", true, P2.Left, P2.Width, btn_Back.Height, btn_Back.Top);
                         }
                         else
@@ -317,7 +332,10 @@ namespace SelveLor.Tables
                     {
                         M.isActive = 'Y';
                         if (!M.insert())
+                        {
+                            Passed = false;
                             ControlsStyle.StatusBarStyle(PP, "غير قادر على ادخال بيانات جديدة", true, P2.Left, P2.Width, btn_Back.Height, btn_Back.Top);
+                        }
                         else
                         {
                             NotesTypesControl[i].ChangeCursorType();
@@ -331,6 +349,7 @@ namespace SelveLor.Tables
                     {
                         if (!M.update())
                         {
+                            Passed = false;
                             ControlsStyle.StatusBarStyle(PP, "غير قادر على ادخال بيانات جديدة", true, P2.Left, P2.Width, btn_Back.Height, btn_Back.Top);
                         }
                         else
@@ -389,7 +408,10 @@ namespace SelveLor.Tables
                         {
                             M.isActive = 'Y';
                             if (!M.insert())
+                            {
+                                Passed = false;
                                 ControlsStyle.StatusBarStyle(PP, "غير قادر على ادخال بيانات جديدة", true, P2.Left, P2.Width, btn_Back.Height, btn_Back.Top);
+                            }
                             else
                             {
                                 EvaluationParControl[i].ChangeCursorType();
@@ -412,6 +434,7 @@ namespace SelveLor.Tables
                         {
                             if (!M.Update())
                             {
+                                Passed = false;
                                 ControlsStyle.StatusBarStyle(PP, "غير قادر على ادخال بيانات جديدة", true, P2.Left, P2.Width, btn_Back.Height, btn_Back.Top);
                             }
                             else
@@ -448,7 +471,10 @@ namespace SelveLor.Tables
                     {
                         // Insert takes the bank object as an argument and is also called on it.
                         if (!B.Insert(B))
+                        {
+                            Passed = false;
                             ControlsStyle.StatusBarStyle(PP, "غير قادر على ادخال بيانات جديدة", true, P2.Left, P2.Width, btn_Back.Height, btn_Back.Top);
+                        }
                         else
                         {
 
@@ -470,6 +496,7 @@ namespace SelveLor.Tables
                     {
                         if (!B.Update())
                         {
+                            Passed = false;
                             // Update failures here show the edit-specific message rather than the
                             // insert message.
                             ControlsStyle.StatusBarStyle(PP, "غير قادر على تعديل البيانات", true, P2.Left, P2.Width, btn_Back.Height, btn_Back.Top);
@@ -533,7 +560,10 @@ namespace SelveLor.Tables
                     if (M.ParValue != 0 && M.ParString.Trim().Length > 0)
                     {
                         if (!M.insert())
+                        {
+                            Passed = false;
                             ControlsStyle.StatusBarStyle(PP, "غير قادر على ادخال بيانات جديدة", true, P2.Left, P2.Width, btn_Back.Height, btn_Back.Top);
+                        }
                         else
                         {
                             EvaluationDetailsControl[i].ChangeCursorType();
@@ -557,6 +587,7 @@ namespace SelveLor.Tables
                     {
                         if (!M.Update())
                         {
+                            Passed = false;
                             ControlsStyle.StatusBarStyle(PP, "غير قادر على ادخال بيانات جديدة", true, P2.Left, P2.Width, btn_Back.Height,btn_Back.Top);
                         }
                         else
@@ -595,7 +626,10 @@ namespace SelveLor.Tables
                     {
                         AccT.isActive = 'Y';
                         if (!AccT.insert())
+                        {
+                            Passed = false;
                             ControlsStyle.StatusBarStyle(PP, "غير قادر على إدخال بيانات جديدة", true, P2.Left, P2.Width, btn_Back.Height, btn_Back.Top);
+                        }
                         else
                         {
                             TaxControl[i].ChangeCursorType();
@@ -634,7 +668,10 @@ namespace SelveLor.Tables
                         break;
                     }
                     else if (!AccT.update())
+                    {
+                        Passed = false;
                         ControlsStyle.StatusBarStyle(PP, "غير قادر على إدخال بيانات جديدة", true, P2.Left, P2.Width, btn_Back.Height, btn_Back.Top);
+                    }
                     else
                         TaxControl[i].ChangeCursorType();
                 }
@@ -660,7 +697,10 @@ namespace SelveLor.Tables
                     {
                         AccT.isActive = 'Y';
                         if (!AccT.insert())
+                        {
+                            Passed = false;
                             ControlsStyle.StatusBarStyle(PP, "غير قادر على إدخال بيانات جديدة", true, P2.Left, P2.Width, btn_Back.Height, btn_Back.Top);
+                        }
                         else
                         {
                             DiscountControl[i].ChangeCursorType();
@@ -708,7 +748,10 @@ namespace SelveLor.Tables
                         break;
                     }
                     else if (!AccT.update())
+                    {
+                        Passed = false;
                         ControlsStyle.StatusBarStyle(PP, "غير قادر على إدخال بيانات جديدة", true, P2.Left, P2.Width, btn_Back.Height, btn_Back.Top);
+                    }
                     else
                         DiscountControl[i].ChangeCursorType();
                 }
@@ -735,7 +778,10 @@ namespace SelveLor.Tables
                     {
                         DB.isActive = 'Y';
                         if (!DB.insert())
+                        {
+                            Passed = false;
                             ControlsStyle.StatusBarStyle(PP, "غير قادر على إدخال بيانات جديدة", true, P2.Left, P2.Width, btn_Back.Height, btn_Back.Top);
+                        }
                         else
                         {
                             DefBoxControl[i].ChangeCursorType();
@@ -770,7 +816,10 @@ namespace SelveLor.Tables
                         break;
                     }
                     else if (!DB.update())
+                    {
+                        Passed = false;
                         ControlsStyle.StatusBarStyle(PP, "غير قادر على إدخال بيانات جديدة", true, P2.Left, P2.Width, btn_Back.Height, btn_Back.Top);
+                    }
                     else
                         DefBoxControl[i].ChangeCursorType();
                 }
