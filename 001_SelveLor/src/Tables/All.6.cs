@@ -50,7 +50,10 @@ namespace SelveLor.Tables
                             CheckOwnBControl[index].lbl_CheckOwnBID(checkOwnB.CheckOwnBID);
                         }
                         else
+                        {
+                            flag = false;
                             ControlsStyle.StatusBarStyle(PP, "غير قادر على إدخال بيانات جديدة", true, P2.Left, P2.Width, btn_Back.Height, btn_Back.Top, 2000, false, new Color?(), true);
+                        }
                     }
                 }
                 else if (checkOwnB.CheckOwnId == 0L || checkOwnB.BankID == 0)
@@ -73,11 +76,14 @@ namespace SelveLor.Tables
                     if (checkOwnB.update())
                         CheckOwnBControl[index].ChangeCursorType();
                     else
+                    {
+                        flag = false;
                         ControlsStyle.StatusBarStyle(PP, "غير قادر على إدخال بيانات جديدة", true, P2.Left, P2.Width, btn_Back.Height, btn_Back.Top, 2000, false, new Color?(), true);
+                    }
                 }
             }
-            // The success message appears only when no row stopped the loop. A failed insert or
-            // update shows its own message but does not clear the flag.
+            // The success message appears only when no row stopped the loop and no insert or
+            // update failed.
             if (flag)
                 ControlsStyle.StatusBarStyle(PP, "تم الحفظ بنجاح", false, P2.Left, P2.Width, btn_Back.Height, btn_Back.Top, 2000, false, new Color?(), true);
         }
@@ -115,7 +121,10 @@ namespace SelveLor.Tables
                             CategoryAccountControl[index].lbl_cat_acc_Id(categAcc.Category_AccountId);
                         }
                         else
+                        {
+                            flag = false;
                             ControlsStyle.StatusBarStyle(PP, "غير قادر على إدخال بيانات جديدة", true, P2.Left, P2.Width, btn_Back.Height, btn_Back.Top, 2000, false, new Color?(), true);
+                        }
                     }
                 }
                 else if (categAcc.AccountId.Equals(""))
@@ -130,7 +139,10 @@ namespace SelveLor.Tables
                     if (categAcc.update())
                         CategoryAccountControl[index].ChangeCursorType();
                     else
+                    {
+                        flag = false;
                         ControlsStyle.StatusBarStyle(PP, "غير قادر على إدخال بيانات جديدة", true, P2.Left, P2.Width, btn_Back.Height, btn_Back.Top, 2000, false, new Color?(), true);
+                    }
                 }
             }
             if (flag)
@@ -168,7 +180,10 @@ namespace SelveLor.Tables
                             CategoryPlaceControl[index].lbl_cat_acc_Id(categAcc.Id);
                         }
                         else
+                        {
+                            flag = false;
                             ControlsStyle.StatusBarStyle(PP, "غير قادر على إدخال بيانات جديدة", true, P2.Left, P2.Width, btn_Back.Height, btn_Back.Top, 2000, false, new Color?(), true);
+                        }
                     }
                 }
                 else if (categAcc.PlaceId.Equals(""))
@@ -183,7 +198,10 @@ namespace SelveLor.Tables
                     if (categAcc.update())
                         CategoryPlaceControl[index].ChangeCursorType();
                     else
+                    {
+                        flag = false;
                         ControlsStyle.StatusBarStyle(PP, "غير قادر على إدخال بيانات جديدة", true, P2.Left, P2.Width, btn_Back.Height, btn_Back.Top, 2000, false, new Color?(), true);
+                    }
                 }
             }
             if (flag)
@@ -218,7 +236,10 @@ namespace SelveLor.Tables
                             BanksAccountsControl[index].lbl_BanksAccounts_Id(banksAccounts.BanksAccountsId);
                         }
                         else
+                        {
+                            flag = false;
                             ControlsStyle.StatusBarStyle(PP, "غير قادر على إدخال بيانات جديدة", true, P2.Left, P2.Width, btn_Back.Height, btn_Back.Top, 2000, false, new Color?(), true);
+                        }
                     }
                 }
                 else
@@ -241,7 +262,10 @@ namespace SelveLor.Tables
                         if (banksAccounts.update())
                             BanksAccountsControl[index].ChangeCursorType();
                         else
+                        {
+                            flag = false;
                             ControlsStyle.StatusBarStyle(PP, "غير قادر على إدخال بيانات جديدة", true, P2.Left, P2.Width, btn_Back.Height, btn_Back.Top, 2000, false, new Color?(), true);
+                        }
                     }
                 }
             }
@@ -269,7 +293,10 @@ namespace SelveLor.Tables
                             PlacesControl[index].lbl_PlaceId(place.AddressId);
                         }
                         else
+                        {
+                            flag = false;
                             ControlsStyle.StatusBarStyle(PP, "غير قادر على إدخال بيانات جديدة", true, P2.Left, P2.Width, btn_Back.Height, btn_Back.Top, 2000, false, new Color?(), true);
+                        }
                     }
                 }
                 else if (place.AddressString.Trim().Equals(""))
@@ -284,7 +311,10 @@ namespace SelveLor.Tables
                     if (place.update())
                         PlacesControl[index].ChangeCursorType();
                     else
+                    {
+                        flag = false;
                         ControlsStyle.StatusBarStyle(PP, "غير قادر على إدخال بيانات جديدة", true, P2.Left, P2.Width, btn_Back.Height, btn_Back.Top, 2000, false, new Color?(), true);
+                    }
                 }
             }
             if (flag)
