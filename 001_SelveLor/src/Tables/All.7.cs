@@ -489,8 +489,8 @@ namespace SelveLor.Tables
         }
 
         /// <summary>
-        /// A failed insert or update shows an error but does not stop the loop or clear isFinished,
-        /// so the success message can replace it straight away.
+        /// A failed insert or update shows an error and clears isFinished but does not stop the
+        /// loop.
         /// </summary>
         private void ReportVariableUpdateOrInsert()
         {
@@ -506,7 +506,10 @@ namespace SelveLor.Tables
                     if (rv.ReportName.Trim().Length == 0) continue;
 
                     if (!rv.insert())
+                    {
+                        isFinished = false;
                         ControlsStyle.StatusBarStyle(PP, "غير قادر على ادخال بيانات جديدة", true, P2.Left, P2.Width, btn_Back.Height, btn_Back.Top, 2000);
+                    }
                     else
                     {
                         this.ReportVariablesControl[i].ChangeCursorType();
@@ -526,7 +529,10 @@ namespace SelveLor.Tables
                 }
 
                 if (!rv.update())
+                {
+                    isFinished = false;
                     ControlsStyle.StatusBarStyle(PP, "غير قادر على ادخال بيانات جديدة", true, P2.Left, P2.Width, btn_Back.Height, btn_Back.Top, 2000);
+                }
                 else
                     this.ReportVariablesControl[i].ChangeCursorType();
             }
