@@ -80,6 +80,25 @@ namespace Enterprise.Tests
                 }
             });
         }
+
+        [Fact]
+        public void CheckTemplate_PrintsAChequeWithMoreFieldsThanTheFirst()
+        {
+            Folder.Run(dir =>
+            {
+                File.WriteAllLines(Path.Combine(dir, "cdata.it"), new[] { "2024-01-05|Ahmad Ali", "2024-02-05|Sami|75.5" });
+                using (var form = new CheckTemplate.CheckPrinterForm())
+                {
+                    form.Show();
+                    Application.DoEvents();
+                    form.Controls.Find("txt_X1", true)[0].Text = "400";
+                    form.Controls.Find("txt_Y1", true)[0].Text = "100";
+                    form.GetType().GetField("currpage", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, 2);   // the second cheque, as "Next" picks it
+                    Assert.True(Inked(PrintPage(form), new Rectangle(300, 100, 100, 30)));   // the second cheque's name
+                    form.Close();
+                }
+            });
+        }
     }
 
     [Collection("HelperPrograms")]
