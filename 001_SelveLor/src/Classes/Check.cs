@@ -1311,8 +1311,7 @@ namespace SelveLor.Classes
         {
             try
             {
-                var check = GetCheckByCheckId(moneyID);
-                if (check != null)
+                foreach (var check in GetCheckByMoneyId(moneyID))
                 {
                     if (check.Status == CheckDetailStatus.Out.ToString())
                     {
