@@ -166,6 +166,8 @@ namespace SelveLor.Classes
             List<InvoiceClosed> ost = new List<InvoiceClosed>();
             MySQLClass.cmd1.CommandText = "SELECT * FROM InvoiceClosed ORDER BY DateOfClosed DESC;";
             MySqlDataReader Reader = MySQLClass.cmd1.ExecuteReader();
+            try
+            {
             int x = 0;
 
             if (all && Reader.Read())
@@ -189,7 +191,8 @@ namespace SelveLor.Classes
                 st.theInvoiceId = Reader.GetInt64(x++);
                 ost.Add(st);
             }
-            Reader.Close();
+            }
+            finally { Reader.Close(); }
             return ost;
         }
 
