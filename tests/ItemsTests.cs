@@ -598,6 +598,21 @@ namespace Enterprise.Tests
             Assert.Equal(new[] { "09220001|6" }, Rows(screen, "رقم الصنف", "التكلفة"));
         }
 
+        // Without the option "Y-", a last purchase holding the item on two lines (10 at 4, 30 at 8)
+        // gives it their weighted average.
+        [Fact]
+        public void CostRepairAveragesTheLinesOfTheLastPurchase()
+        {
+            Item("09220002", "صنف السطرين", "0");
+            CoreDatabase.Invoice("Buy", CoreDatabase.NewAccount("7", "مورد السطرين"), ("09220002", 10, 4), ("09220002", 30, 8));
+            Control screen = AdminProgram.Open("ItemsCostRepair");
+            AdminProgram.Find<Label>(screen, "lbl_Item").Text = "09220002";
+            SelveLor.Classes.Database.SystemOptions.StoreOneOption("Item-Costs-Added-Factor", "N-1");
+            try { Screens.Click(AdminProgram.Find<Control>(screen, "btn_Repair")); }
+            finally { SelveLor.Classes.Database.SystemOptions.StoreOneOption("Item-Costs-Added-Factor", "Y-1"); }
+            Assert.Equal("7", Scalar("SELECT ItemCost FROM items WHERE ItemId = '09220002'"));
+        }
+
         // A customer's price list: the items priced in the list that his account sells at (2), not
         // those of list 1.
         [Fact]
