@@ -174,7 +174,7 @@ namespace SelveLor.Classes
       cmd1.Parameters.Clear();
       cmd1.Parameters.Add(new MySqlParameter("?ItemTypeId", ID));
 
-      MySqlDataReader rdr_ = cmd1.ExecuteReader();
+      using MySqlDataReader rdr_ = cmd1.ExecuteReader();
       ItemsTypes24 res = null;
       if (rdr_.Read())
         res = GetDetails(rdr_);
@@ -245,7 +245,7 @@ namespace SelveLor.Classes
       // The WHERE part begins with a space and "ORDER BY" has none before it, so the spacing after
       // the table name or the WHERE clause is what keeps the SQL valid.
       cmd1.CommandText = "SELECT * FROM ItemsTypes24 " + ( include_InActive ? "" : " WHERE isActive = 'Y'" ) + "ORDER BY OrderNum;";
-      System.Data.Common.DbDataReader Reader = await cmd1.ExecuteReaderAsync();
+      using System.Data.Common.DbDataReader Reader = await cmd1.ExecuteReaderAsync();
       while (Reader.Read())
       {
         ItemsTypes24 res = GetDetails(Reader);
@@ -264,7 +264,7 @@ namespace SelveLor.Classes
       if (cmd1 == null) cmd1 = MySQLClass.cmd1;
       List<ItemsTypes24> itemsType = new List<ItemsTypes24>();
       cmd1.CommandText = "SELECT * FROM ItemsTypes24 " + (include_InActive ? "" : " WHERE isActive = 'Y'") + "ORDER BY OrderNum;";
-      MySqlDataReader Reader = cmd1.ExecuteReader();
+      using MySqlDataReader Reader = cmd1.ExecuteReader();
       while (Reader.Read())
       {
         ItemsTypes24 res = GetDetails(Reader);
