@@ -161,11 +161,13 @@ namespace SelveLor.Classes
                 while (MysqlRes.Read())
                 {
                     // Both queries are ordered by AccountString, so this walks forward to the row
-                    // with the same name. If a name is missing from FillIn, the index runs past
-                    // the end and the exception is swallowed below, leaving the later C3 cells at
-                    // their empty value.
-                    while (((string)FillIn.Rows[i]["C1"]) != MysqlRes.GetString(0))
-                        i++;                    
+                    // with the same name. A name missing from FillIn is skipped, and the next one
+                    // is looked for from the same row.
+                    int j = i;
+                    while (j < FillIn.Rows.Count && ((string)FillIn.Rows[j]["C1"]) != MysqlRes.GetString(0))
+                        j++;
+                    if (j == FillIn.Rows.Count) continue;
+                    i = j;
                     FillIn.Rows[i++]["C3"] = MysqlRes.GetString(1);
                 }
             }
