@@ -256,7 +256,7 @@ namespace ClientHttpServer.Classes
                                 showdetails = addThingsToNote(langid, itemdesc, Ops, reader.GetValue<string>(40));
                                 if (itemdesc.StartsWith("a_VegetableMarket"))
                                 {
-                                    double.Parse(reader.GetValue<string>(18));
+                                    SumInOut12 = double.Parse(reader.GetValue<string>(18));
                                 }
                                 else if (itemdesc.StartsWith("a_SerialNumber"))
                                 {
