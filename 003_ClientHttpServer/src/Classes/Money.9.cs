@@ -158,7 +158,7 @@ namespace ClientHttpServer.Classes
             ((HelperVars.PrivilegesTable["Invoices-SeeReturnBuy"].ToString() == "T" ? "" :
             " AND IFNULL(ii.InvoiceType,'') <> 'ReturnBuy' ")) + Environment.NewLine +
             ((HelperVars.PrivilegesTable["Invoices-SeeSell"].ToString() == "T" ? "" :
-            " AND IFNULL(ii.InvoiceType,'Sell') <> '' ")) + Environment.NewLine +
+            " AND IFNULL(ii.InvoiceType,'') <> 'Sell' ")) + Environment.NewLine +
             ((HelperVars.PrivilegesTable["Invoices-SeeReturnSell"].ToString() == "T" ? "" :
             " AND IFNULL(ii.InvoiceType,'') <> 'ReturnSell' ")) + Environment.NewLine +
             ((HelperVars.PrivilegesTable["Invoices-SeeMachine"].ToString() == "T" ? "" :
