@@ -418,7 +418,7 @@ namespace SelveLor.Classes
             //not allow see buy, return buy, sell, return sell, machines
             MySQLClass.cmd1.CommandText += (Welcome.Globals.GlobalVars.PrivilegesTable["Invoices-SeeBuy"].ToString() == "T" ? "" : " AND IFNULL(ii.InvoiceType,'') <> 'Buy' ") + Environment.NewLine +
                                            (Welcome.Globals.GlobalVars.PrivilegesTable["Invoices-SeeReturnBuy"].ToString() == "T" ? "" : " AND IFNULL(ii.InvoiceType,'') <> 'ReturnBuy' ") + Environment.NewLine +
-                                           (Welcome.Globals.GlobalVars.PrivilegesTable["Invoices-SeeSell"].ToString() == "T" ? "" : " AND IFNULL(ii.InvoiceType,'Sell') <> '' ") + Environment.NewLine +
+                                           (Welcome.Globals.GlobalVars.PrivilegesTable["Invoices-SeeSell"].ToString() == "T" ? "" : " AND IFNULL(ii.InvoiceType,'') <> 'Sell' ") + Environment.NewLine +
                                            (Welcome.Globals.GlobalVars.PrivilegesTable["Invoices-SeeReturnSell"].ToString() == "T" ? "" : " AND IFNULL(ii.InvoiceType,'') <> 'ReturnSell' ") + Environment.NewLine +
                                            (Welcome.Globals.GlobalVars.PrivilegesTable["Invoices-SeeMachine"].ToString() == "T" ? "" : " AND IFNULL(ii.InvoiceType,'') <> 'Machine' ") + Environment.NewLine;
             // The result is grouped by voucher because the detail and account joins produce
