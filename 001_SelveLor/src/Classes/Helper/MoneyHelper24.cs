@@ -97,7 +97,7 @@ namespace SelveLor.Classes.Helper
                     case "ReturnSell":
                         ReturnSell(money, invoice, detailPositive, detailNegative,
                                  detailCost, detailCosted, detailTaxAndDiscount, detailTaxAndDiscountBox,
-                                 totalCost, TaxVal, DiscVal, defSellBox, defBuyBox, store.FDefAccount, store.RSDefAccount, cmd1);
+                                 totalCost, TaxVal, DiscVal, store.FDefAccount, store.RSDefAccount, defSellBox, defBuyBox, cmd1);
                         break;
 
                     case "Machine":
@@ -112,6 +112,7 @@ namespace SelveLor.Classes.Helper
                         ReturnBuy(money, invoice, detailPositive, detailNegative,
                                  detailTaxAndDiscount, detailTaxAndDiscountBox,
                                  store.FDefAccount, store.RBDefAccount,cmd1);
+                        detailNegative.MoneyNeg += System.Math.Round(DiscVal - TaxVal, 2, System.MidpointRounding.AwayFromZero);
                         break;
                 }
             }
@@ -268,9 +269,8 @@ namespace SelveLor.Classes.Helper
             else
             {
                 moneydet1.theAccountId = RSellAccId;
-                // This copies the customer line's negative amount, which is the invoice total, so
-                // any discount or tax adjustment is lost on an open invoice.
-                moneydet1.MoneyPos = moneydet2.MoneyNeg;
+                // The customer line's amount, the invoice total, plus discount minus tax.
+                moneydet1.MoneyPos = moneydet2.MoneyNeg + System.Math.Round(DiscVal - TaxVal, 2, System.MidpointRounding.AwayFromZero);
             }
             money.MoneyDetailList.Add(moneydet1);
 
@@ -366,7 +366,8 @@ namespace SelveLor.Classes.Helper
         }
 
         /// <summary>
-        /// Posts a purchase return. The counter line mirrors the supplier's positive total.
+        /// Posts a purchase return. The counter line mirrors the supplier's positive total; the
+        /// caller then adds discount minus tax to it.
         /// </summary>
         private static void ReturnBuy(Money money, Invoices invoice, MoneyDet moneydet1, MoneyDet moneydet2,
                                     MoneyDet dofaaAccDet, MoneyDet dofaaBoxDet, string StoreAccId,
