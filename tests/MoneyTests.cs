@@ -514,6 +514,22 @@ namespace Enterprise.Tests
             finally { SelveLor.Classes.Database.SystemOptions.StoreOneOption("Dress-Account-Searcher", "N"); }
         }
 
+        // A return of 100 with a discount of 5 and a tax of 15, posted by the 2024 system (not closed): its return line
+        // goes to the store's return account and the voucher balances.
+        [Theory]
+        [InlineData("ReturnSell")]
+        [InlineData("ReturnBuy")]
+        public void A2024ReturnVoucherWithDiscountAndTaxBalancesOnTheStoresReturnAccount(string type)
+        {
+            var invoice = new Invoices { invoiceType = type, theAccountId = "1", totValue = 100 };
+            invoice.InvoiceDetailList.Add(new InvoicesDet { theItemId = "x", Quantity = 1, Price = 100, StoreId = 1 });
+            var money = new Money();
+            SelveLor.Classes.Helper.MoneyHelper24.PutMoneyData(money, invoice, 0, 15, 5, "", "5");
+            Stores store = Stores.retreiveStore(1);
+            Assert.Equal(type == "ReturnSell" ? store.RSDefAccount : store.RBDefAccount, money.MoneyDetailList.Single(d => d.MoneyDetType == "2").theAccountId);
+            Assert.Equal(money.MoneyDetailList.Sum(d => d.MoneyPos), money.MoneyDetailList.Sum(d => d.MoneyNeg), 2);
+        }
+
         // Two readings of one resource for one project on one day make one line of the resources'
         // report, with their consumption and cost added up.
         [Fact]
