@@ -2288,9 +2288,8 @@ namespace SelveLor.Classes
 
             while (reader.Read())
             {
-                // Add throws if one invoice has lines in two stores, because the distinct rows
-                // then repeat the invoice id.
-                listinvstore.Add(reader.GetInt64(0), reader.GetInt32(1));
+                // An invoice with lines in two stores repeats its id; the last store read is kept.
+                listinvstore[reader.GetInt64(0)] = reader.GetInt32(1);
             }
             reader.Close();
             return listinvstore;
