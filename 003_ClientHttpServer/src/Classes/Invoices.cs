@@ -138,7 +138,8 @@ namespace ClientHttpServer.Classes
         /// <summary>
         /// Saves a new invoice or edits an existing one, then creates or updates its money entry. A
         /// null cmd1 falls back to the shared MySQLClass command and userid 0 becomes 1. Returns
-        /// false when an edited invoice is closed or cost linking fails. For ProcessType values
+        /// false when an edited invoice is closed, the invoice rows cannot be written, or cost
+        /// linking fails. For ProcessType values
         /// other than New and Edit, nothing is written and true is returned.
         /// </summary>
         public async Task<bool> InsertInvoiceAsync(ProcessType mode,
@@ -163,7 +164,8 @@ namespace ClientHttpServer.Classes
                 // always write a money entry; every other type is handled in the else branch.
                 if (invoiceType == "Sell" || invoiceType == "Machine" || invoiceType == "returnBuy")
                 {
-                    insert(cmd1);
+                    if (!insert(cmd1))
+                        return false;
 
                     // Handle cost if needed
                     CostLinkingHelper.WorkResult res = null;
@@ -208,7 +210,8 @@ namespace ClientHttpServer.Classes
                 }
                 else
                 {
-                    insert(cmd1);
+                    if (!insert(cmd1))
+                        return false;
 
                     // Handle cost if needed
                     CostLinkingHelper.WorkResult res = null;
@@ -272,7 +275,8 @@ namespace ClientHttpServer.Classes
                     // unconsumed; cost linking, when CloseInvoice is set, runs after this.
                     InvoiceDetailList.ForEach(it => it.Used = 0);
 
-                    update(cmd1);
+                    if (!update(cmd1))
+                        return false;
 
                      // Handle cost if needed
                     CostLinkingHelper.WorkResult res = null;
@@ -323,7 +327,8 @@ namespace ClientHttpServer.Classes
                 {
                     InvoiceDetailList.ForEach(it => it.Used = 0);
 
-                    update(cmd1);
+                    if (!update(cmd1))
+                        return false;
 
                     // Handle cost if needed
                     CostLinkingHelper.WorkResult res = null;
@@ -360,6 +365,7 @@ namespace ClientHttpServer.Classes
 
                         // Handle data
                         MoneyHelper24.PutMoneyData(moneyobj, this, 0, tax, disc, disid, taxid, 0, cmd1);
+                        Money.putCostDetsData(moneyobj, this, listCostmdets, CostsAccid);
                         moneyobj.MoneyUserId = userid;
                         moneyobj.Update(cmd1);
                     }
