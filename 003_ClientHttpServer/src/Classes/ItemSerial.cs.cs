@@ -770,7 +770,7 @@ namespace ClientHttpServer.Classes
             MySqlDataReader Reader = null;
             cmd.CommandText = "SELECT EXISTS (SELECT 1 FROM itemserials AS its "
                     + "WHERE its.itemid = '" + SqlEscape(ItemId) + "' AND its.serialstring = '" + SqlEscape(SerialString.Trim()) + "' AND its.status = '" + SqlEscape(status) + "'"
-                    + " AND its.invoiceid != '" + SqlEscape(OrderId) + "' AND its.invoicedetid != '" + SqlEscape(OrderdetId) + "'"
+                    + " AND NOT (its.invoiceid = '" + SqlEscape(OrderId) + "'" + (OrderdetId == "" ? "" : " AND its.invoicedetid = '" + SqlEscape(OrderdetId) + "'") + ")"
                     + " AND usedinvoice = '0' AND usedinvoicedetid = '0') AS res";
 
             bool result = false;
