@@ -2,6 +2,7 @@ using ClientHttpServer.Classes.Database;
 using MySql.Data.MySqlClient;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace ClientHttpServer.Classes
 {
@@ -82,9 +83,9 @@ namespace ClientHttpServer.Classes
                 cmd1.Parameters.Add(new MySqlParameter("?theItemId", theItemId ?? ""));
                 cmd1.CommandText = " UPDATE " + TableName + " SET " +
                                     " SubItemId = ?SubItemId, "
-                                   + " Quantity = '" + Quantity + "', "
-                                   + " Price = '" + Price + "', "
-                                   + " Height = '" + Height + "', "
+                                   + " Quantity = '" + Quantity.ToString(CultureInfo.InvariantCulture) + "', "
+                                   + " Price = '" + Price.ToString(CultureInfo.InvariantCulture) + "', "
+                                   + " Height = '" + Height.ToString(CultureInfo.InvariantCulture) + "', "
                                    + " theItemId = ?theItemId "
 
                                    + " WHERE Id = '" + Id + "' AND theDetId = '" + theDetId + "' AND theOrderId = '" + theOrderId + "';";
@@ -177,9 +178,9 @@ namespace ClientHttpServer.Classes
             if (cmd1 is null) cmd1 = MySQLClass.cmd1;
             MySqlDataReader reader = null;
 
-             // This join can match several ordersdet rows for one order. Each match repeats the
-             // profile row inside the sum.
-             string Color_Qry = string.IsNullOrWhiteSpace(ColorStr) ? "" : " JOIN ordersdet AS odet ON o.orderid = odet.theorderid\r\n" +
+             // Only the profile's own order line is joined, so each profile row is counted once
+             // inside the sum.
+             string Color_Qry = string.IsNullOrWhiteSpace(ColorStr) ? "" : " JOIN ordersdet AS odet ON o.orderid = odet.theorderid AND odet.detid = prof.thedetid\r\n" +
                               "AND TRIM(SUBSTR(odet.Color, LOCATE('█', odet.Color) +1)) = ?ColorStr ";
 
             cmd1.Parameters.Clear();
@@ -318,7 +319,8 @@ namespace ClientHttpServer.Classes
             return clsprof;
         }
         /// <summary>
-        /// Same field mapping as FromProf, taking an invoice line as the source.
+        /// Same field mapping as FromProf, except theOrderId comes from the source Id, taking an
+        /// invoice line as the source.
         /// </summary>
         public static OrdersDetProfiles FromProfInvoice(InvoicesDetProfiles oprof, bool CopyDet = false)
         {
