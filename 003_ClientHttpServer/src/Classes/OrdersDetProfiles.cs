@@ -42,14 +42,13 @@ namespace ClientHttpServer.Classes
                 cmd1.Parameters.Add(new MySqlParameter("?theItemId", theItemId ?? ""));
                 cmd1.CommandText = "INSERT INTO " + TableName + " (Id,SubItemId,Quantity,Price,Height,theOrderId,theItemId,theDetId) VALUES ";
 
-                // Numeric fields are written through double and long ToString, so their text
-                // follows the current culture's number format. Only SubItemId and theItemId go in
-                // as parameters.
+                // Numeric fields are written as text in the invariant culture. Only SubItemId and
+                // theItemId go in as parameters.
                 cmd1.CommandText += "('" + Id + "',"
                             + "?SubItemId,"
-                            + "'" + Quantity + "',"
-                            + "'" + Price + "',"
-                            + "'" + Height + "',"
+                            + "'" + Quantity.ToString(CultureInfo.InvariantCulture) + "',"
+                            + "'" + Price.ToString(CultureInfo.InvariantCulture) + "',"
+                            + "'" + Height.ToString(CultureInfo.InvariantCulture) + "',"
                             + "'" + theOrderId + "',"
                             + "?theItemId,"
                             + "'" + theDetId + "');";
