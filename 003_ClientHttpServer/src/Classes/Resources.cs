@@ -140,6 +140,7 @@ namespace ClientHttpServer.Classes
                 MySQLClass.cmd1.Parameters.Add("?ResourceType", MySqlDbType.VarChar).Value = this.ResourceType;
                 MySQLClass.cmd1.Parameters.Add("?ResourceItem", MySqlDbType.VarChar).Value = this.ResourceItem;
                 MySQLClass.cmd1.Parameters.Add("?ResourceProject", MySqlDbType.Int32).Value = this.ResourceProject;
+                MySQLClass.cmd1.ExecuteNonQuery();
                 return true;
             }
             catch (MySqlException ex)
@@ -891,7 +892,7 @@ namespace ClientHttpServer.Classes
         public static List<Resources> AllOpenedRooms()
         {
             List<Resources> _return = new List<Resources>();
-            MySQLClass.cmd1.CommandText = @" SELECT res.ResourceId,res.ResourceString  FROM resources AS res  WHERE isActive = 'Y' AND res.ResourceId = 0 AND ResourceType = '" + ResourcesType.Room.ToString() + @"'  ORDER BY res.ResourceId;";
+            MySQLClass.cmd1.CommandText = @" SELECT res.ResourceId,res.ResourceString  FROM resources AS res LEFT JOIN invoices AS i ON res.ResourceId = i.ResourceId  WHERE isActive = 'Y' AND IFNULL(i.ResourceId,0) = '0' AND ResourceType = '" + ResourcesType.Room.ToString() + @"'  ORDER BY res.ResourceId;";
             MySqlDataReader rdr = MySQLClass.cmd1.ExecuteReader();
             while (rdr.Read())
             {
