@@ -134,6 +134,7 @@ namespace SelveLor.Classes
                 Classes.Database.MySQLClass.cmd1.Parameters.Add("?ResourceType", MySql.Data.MySqlClient.MySqlDbType.VarChar).Value = ResourceType;
                 Classes.Database.MySQLClass.cmd1.Parameters.Add("?ResourceItem", MySql.Data.MySqlClient.MySqlDbType.VarChar).Value = ResourceItem;
                 Classes.Database.MySQLClass.cmd1.Parameters.Add("?ResourceProject", MySql.Data.MySqlClient.MySqlDbType.Int32).Value = ResourceProject;
+                Classes.Database.MySQLClass.cmd1.ExecuteNonQuery();
                 result = true;
             }
             catch (MySql.Data.MySqlClient.MySqlException)
@@ -890,12 +891,12 @@ namespace SelveLor.Classes
             return list;
         }
          /// <summary>
-         /// Returns only active rooms whose ResourceId is 0.
+         /// Returns only active rooms that no invoice holds.
          /// </summary>
          public static System.Collections.Generic.List<Resources> AllOpenedRooms()
         {
             System.Collections.Generic.List<Resources> list = new System.Collections.Generic.List<Resources>();
-            Classes.Database.MySQLClass.cmd1.CommandText = " SELECT res.ResourceId,res.ResourceString  FROM resources AS res  WHERE isActive = 'Y' AND res.ResourceId = 0 AND ResourceType = '" + Global.Enums.ResourcesType.Room.ToString() + "'  ORDER BY res.ResourceId;";
+            Classes.Database.MySQLClass.cmd1.CommandText = " SELECT res.ResourceId,res.ResourceString  FROM resources AS res LEFT JOIN invoices AS i ON res.ResourceId = i.ResourceId  WHERE isActive = 'Y' AND IFNULL(i.ResourceId,0) = '0' AND ResourceType = '" + Global.Enums.ResourcesType.Room.ToString() + "'  ORDER BY res.ResourceId;";
             MySql.Data.MySqlClient.MySqlDataReader Reader = Classes.Database.MySQLClass.cmd1.ExecuteReader();
              while (Reader.Read())
             {
