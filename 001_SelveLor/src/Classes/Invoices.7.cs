@@ -477,8 +477,8 @@ namespace SelveLor.Classes
 
         /// <summary>
         /// Saves the invoice in add or edit mode and writes its money voucher. Returns false when
-        /// the invoice is closed or when cost linking fails; by then an added invoice is already
-        /// inserted.
+        /// the invoice is closed, when its rows cannot be written, or when cost linking fails; by
+        /// then an added invoice is already inserted.
         /// </summary>
         public async Task<bool> InsertInvoiceAsync(FormType mode, string theID = "", MySql.Data.MySqlClient.MySqlCommand cmd1 = null, double disc = 0, double tax = 0, string disid = "0", string taxid = "0", int currid = 1, double currval = 1, int userid = 0, int storeId = 1, InvoicesData invmoney = null, bool Paid = false, string ConnItemId = "", double dofaa = 0, List<MoneyDet> listCostmdets = null, string CostsAccid = "", bool CloseInvoice = false, bool IsProd = false)
         {
@@ -494,7 +494,7 @@ namespace SelveLor.Classes
 
                     // The invoice and its lines are inserted before cost linking so the linking
                     // can find them by id.
-                    insert(cmd1, "invoices", "invoicesdet");
+                    if (!insert(cmd1, "invoices", "invoicesdet")) return false;
 
                     CostLinkingHelper.WorkResult costLinkResult = null;
                     if (CloseInvoice)
@@ -531,7 +531,7 @@ namespace SelveLor.Classes
                 }
                 else
                 {
-                    insert(cmd1, "invoices", "invoicesdet");
+                    if (!insert(cmd1, "invoices", "invoicesdet")) return false;
 
                     CostLinkingHelper.WorkResult costLinkResult = null;
                     if (CloseInvoice)
@@ -584,7 +584,7 @@ namespace SelveLor.Classes
                     // Used is cleared on every line before saving, so cost linking starts from
                     // zero instead of adding on top of earlier links.
                     InvoiceDetailList.ForEach(it => it.Used = 0);
-                    update(cmd1, "invoices", "invoicesdet");
+                    if (!update(cmd1, "invoices", "invoicesdet")) return false;
 
                     CostLinkingHelper.WorkResult costLinkResult = null;
                     if (CloseInvoice)
@@ -627,7 +627,7 @@ namespace SelveLor.Classes
                 else
                 {
                     InvoiceDetailList.ForEach(it => it.Used = 0);
-                    update(cmd1, "invoices", "invoicesdet");
+                    if (!update(cmd1, "invoices", "invoicesdet")) return false;
 
                     CostLinkingHelper.WorkResult costLinkResult = null;
                     if (CloseInvoice)
