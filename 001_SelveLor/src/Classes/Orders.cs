@@ -653,7 +653,7 @@ namespace SelveLor.Classes
             string OrdersDetTable = isarchived ? "archivedordersdet" : "ordersdet";
             double dtotal = 0;
 
-            MySQLClass.cmd1.CommandText = "SELECT I.orderId,I.ManualId AS 'رقم يدوي', (SELECT SUM(quantity*price) FROM ordersdet WHERE theorderid = i.orderid) AS 'قيمة الفاتورة',IF(I.orderType = 'Buy','شراء',IF(I.orderType = 'Sell','بيع',IF(I.orderType = 'Machine','ماكينة',''))) AS 'نوع الفاتورة',  " + Environment.NewLine +
+            MySQLClass.cmd1.CommandText = "SELECT I.orderId,I.ManualId AS 'رقم يدوي', (SELECT SUM(quantity*price) FROM " + OrdersDetTable + " WHERE theorderid = i.orderid) AS 'قيمة الفاتورة',IF(I.orderType = 'Buy','شراء',IF(I.orderType = 'Sell','بيع',IF(I.orderType = 'Machine','ماكينة',''))) AS 'نوع الفاتورة',  " + Environment.NewLine +
                                           " ac.AccountString AS 'اسم الحساب', DATE_FORMAT(I.orderDate,'%Y-%m-%d') AS 'تاريخ الفاتورة',IT.ItemString,IDet.Price,ABS(IDet.Quantity),getdate,(SELECT MAX(detid) FROM ordersdet WHERE theorderid = i.orderid),(SELECT COUNT(detid) FROM ordersdet WHERE theorderid = orderid AND STATUS LIKE 'G%') " + Environment.NewLine +
                                           " FROM " + OrdersTable + " AS i JOIN accounts AS ac ON I.theAccountId=ac.AccountId " + Environment.NewLine +
                                           " JOIN " + OrdersDetTable + " AS IDet ON IDet.theorderId = I.orderId " + Environment.NewLine +
@@ -683,6 +683,8 @@ namespace SelveLor.Classes
             double DRes = 0, DPrice = 0;
             Int64 lastid = 0, curid = 0;
 
+            try
+            {
             while (reader.Read())
             {
                 curid = reader.GetInt64(0);
@@ -713,7 +715,8 @@ namespace SelveLor.Classes
                     dt.Rows.Add(LastLang, DPrice, DRes.ToString("0.000"), (DPrice * DRes).ToString("0.000") + "   ", "", "1");
                 }
             }
-            reader.Close();
+            }
+            finally { reader.Close(); }
             return dtotal;
         }
         static public double AddOrdersDetails1ToReport(string DateFrom, string DateTo, DataTable dt, string AccId = "0", string ManualId = "", string ProjectId = "0", string ItemName = "", string OrderType = "")
