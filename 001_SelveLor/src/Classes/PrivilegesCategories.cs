@@ -349,9 +349,6 @@ namespace SelveLor.Classes
                                     "  PrivilegeVal = 'X3', " +
                                     "  PrivilegeDesc = X4; ";
                    string allPrivileges = SystemOptions.GetPrivilegesStr();
-                // Every '2' character in the string is turned into '1', including any inside ids
-                // or descriptions, not only flag values.
-                allPrivileges = allPrivileges.Replace("2", "1");
 
 
 
