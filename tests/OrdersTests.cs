@@ -498,6 +498,19 @@ namespace Enterprise.Tests
             Assert.DoesNotContain(home.tabControl1.TabPages.Cast<TabPage>(), t => t.Controls.Contains(pp));
         }
 
+        // The orders' details report of the archive (OrdersAll) totals an archived order from its archived lines.
+        [Fact]
+        public void TheArchivesOrdersDetailsReportTotalsAnArchivedOrder()
+        {
+            string customer = CoreDatabase.NewAccount("6", "زبون تقرير الأرشيف");
+            CoreDatabase.NewItem("arch-pen", "قلم تقرير الأرشيف");
+            TestDb.Exec(StartedProgram.Name, $"INSERT INTO archivedorders (OrderId, theAccountId, OrderDate, GetDate, OrderType) VALUES (990001, '{customer}', '2001-02-03', '2001-02-03', 'Sell');" +
+                "INSERT INTO archivedordersdet (theOrderId, DetId, Quantity, Price, theItemId) VALUES (990001, 1, 2, 3, 'arch-pen');");
+            var report = new System.Data.DataTable();
+            for (int i = 0; i < 8; i++) report.Columns.Add();
+            Assert.Equal(6, SelveLor.Classes.Orders.AddOrdersDetailsToReport("2001-02-03", "2001-02-03", report, "", "", "", true));
+        }
+
         // With option Invoice-Allow-InOut a sale shows its receipt among its tabs; a cheque typed in the receipt's cheques
         // tab is saved with the invoice, in a receipt tied to it, and held in the cheques' box.
         [Fact]
