@@ -622,11 +622,12 @@ namespace SelveLor.Classes.Database
             {
                 if (cmd1 == null) cmd1 = MySQLClass.cmd1;
 
-                // The UPDATE and the SELECT run as one command with the same parameter. Adding 1
-                // makes MySQL convert the stored text to a number, and a non-numeric text counts
-                // as 0.
-                cmd1.CommandText = "Update systemoptions set OptionVal = OptionVal + 1 where optionDesc = ?OptDesc;" +
-                                   "Select OptionVal from systemoptions where optionDesc = ?OptDesc;";
+                // The UPDATE records its new value for this connection, so the SELECT reads this
+                // call's own increment even when another station increments at the same time.
+                // Adding 1 makes MySQL convert the stored text to a number, and a non-numeric text
+                // counts as 0.
+                cmd1.CommandText = "Update systemoptions set OptionVal = LAST_INSERT_ID(OptionVal + 1) where optionDesc = ?OptDesc;" +
+                                   "Select CAST(IF(ROW_COUNT() > 0, LAST_INSERT_ID(), 0) AS SIGNED);";
                 cmd1.Parameters.Clear();
                 cmd1.Parameters.Add(new MySqlParameter("?OptDesc", OpDesc ?? ""));
 
