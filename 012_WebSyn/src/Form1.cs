@@ -370,9 +370,9 @@ namespace WebSyn
                 {
                     json = json + "{" +
                     "\"MoneyId\":" + myReader1.GetString(myReader1.GetOrdinal("MoneyId")) + "," +
-                    "\"theAccountId\":\"" + myReader1.GetString(myReader1.GetOrdinal("theAccountId")) + "\"," +
-                    "\"MoneyDetString\":\"" + myReader1.GetString(myReader1.GetOrdinal("MoneyDetString")) + "\"," +
-                    "\"MoneyDetType\":\"" + myReader1.GetString(myReader1.GetOrdinal("MoneyDetType")) + "\"," +
+                    "\"theAccountId\":\"" + JsonEsc(myReader1.GetString(myReader1.GetOrdinal("theAccountId"))) + "\"," +
+                    "\"MoneyDetString\":\"" + JsonEsc(myReader1.GetString(myReader1.GetOrdinal("MoneyDetString"))) + "\"," +
+                    "\"MoneyDetType\":\"" + JsonEsc(myReader1.GetString(myReader1.GetOrdinal("MoneyDetType"))) + "\"," +
                     "\"MoneyPos\":" + myReader1.GetString(myReader1.GetOrdinal("MoneyPos")) + "," +
                     "\"MoneyNeg\":" + myReader1.GetString(myReader1.GetOrdinal("MoneyNeg")) + "," +
                     "\"Checks\":" + myReader1.GetString(myReader1.GetOrdinal("Checks")) + "," +
@@ -424,16 +424,16 @@ namespace WebSyn
                 {
                     json = json + "{" +
                     "\"MoneyId\":" + myReader1.GetString(0) + "," +
-                    "\"theItemId\":\"" + myReader1.GetString(1) + "\"," +
+                    "\"theItemId\":\"" + JsonEsc(myReader1.GetString(1)) + "\"," +
                     "\"quantity\":\"" + myReader1.GetString(2) + "\"," +
                     "\"price\":\"" + myReader1.GetString(3) + "\"," +
                     "\"storeid\":" + myReader1.GetString(4) + "," +
                     "\"Eqv\":\"" + myReader1.GetString(5) + "\"," +
-                    "\"unit\":\"" + myReader1.GetString(6) + "\"," +
+                    "\"unit\":\"" + JsonEsc(myReader1.GetString(6)) + "\"," +
                     "\"unitquantity\":\"" + myReader1.GetString(7) + "\"," +
                     "\"unitprice\":" + myReader1.GetString(8) + "," +
                     "\"itemcost\":" + myReader1.GetString(9) + "," +
-                    "\"itemnote\":\"" + myReader1.GetString(10) + "\"" +
+                    "\"itemnote\":\"" + JsonEsc(myReader1.GetString(10)) + "\"" +
                     "},";
                 }
             }
