@@ -159,7 +159,7 @@ namespace CopyImages
                 try
                 {
                     con = GetTempConnection();
-                    if (con == null) return;
+                    if (con == null) throw new InvalidOperationException();
                     MySqlCommand command = con.CreateCommand();
                     // If the source item has no row, the subquery yields NULL and no items match.
                     command.CommandText = "Select itemid from items where itemid != @from and barcode = (Select barcode from items where itemid = @from);";
