@@ -261,6 +261,20 @@ namespace Enterprise.Tests
             Assert.True(AlveTroTests.Jobs("Printer1") > receipts);
             Assert.True(AlveTroTests.Jobs("Printer2") > tickets);
         }
+
+        [Fact]
+        public void OnlinePrinting_TellsTheServiceAKitchenOrderIsPrintedWhenOneItemHasNoPrinter()
+        {
+            string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "online" + Guid.NewGuid().ToString("N"))).FullName;
+            string orders = Directory.CreateDirectory(Path.Combine(dir, "server", "orders")).FullName, run = Directory.CreateDirectory(Path.Combine(dir, "run")).FullName;
+            File.WriteAllText(Path.Combine(orders, "1.json"), ("{'order_id':'43','order_form':'Kitchen','order_date':'2024-06-01 19:30','location_name':'Table 3','order_items':[" +
+                "{'item_name':'Pizza','item_quantity':'1','item_total':'12','printer_name':'Printer2','item_details':[]},{'item_name':'Water','item_quantity':'1','item_total':'1','printer_name':'','item_details':[]}]}").Replace('\'', '"'));
+            int port = Folder.FreePort();
+            File.WriteAllText(Path.Combine(run, "ConfigFiles.txt"), "{\"ReqTime\":\"1s\",\"ShowEXE\":false,\"URL\":\"http://127.0.0.1:" + port + "/orders/?\"}");
+
+            using (new HelperServers.Server(port, Path.Combine(dir, "server")))
+                Assert.True(Folder.RunProgramUntil("OnlinePrinting.exe", run, () => File.Exists(Path.Combine(orders, "printed", "1.json"))));
+        }
     }
 
     [Collection("HelperPrograms")]
