@@ -233,6 +233,26 @@ namespace Enterprise.Tests
             Assert.True(Jobs("Printer1") > receipts);
             Assert.True(Jobs("Printer2") > tickets);
         }
+
+        [Fact]
+        public void AlveTro_LosesNoLineOfAnOrderWhoseLinesCannotAllBeRead()
+        {
+            string db = TestDb.Own("helpers_alvetro_null_test");
+            TestDb.Create(db, "CREATE TABLE users (UserId int, UserString varchar(50))", "CREATE TABLE accounts (AccountId varchar(20), AccountString varchar(100))",
+                "CREATE TABLE items (ItemId varchar(20), ItemString varchar(100), Barcode varchar(50), ItemType varchar(10), ItemUnit varchar(20), ItemCost double, ItemParent varchar(20), ItemDefStore int, ItemMax int, ItemMin1 int, ItemMin2 int, ExpDays int, ItemNote varchar(200), ChRange int, prop1 varchar(100), prop2 varchar(50), prop3 varchar(50), prop4 varchar(50), prop5 varchar(50), prop6 varchar(50), isActive char(1))",
+                "CREATE TABLE invoices2 (InvoiceId bigint primary key, InvoiceDate datetime, InvoiceNote text, invoiceType text, theAccountId varchar(20), GetDate datetime, ManualId text, MaintenanceId int, ResourceId int, totValue double, TaxId int, DiscountValue varchar(20), DiscountId int, theProjectId bigint, ImagesCount int)",
+                "CREATE TABLE invoicesdet2 (theInvoiceId bigint, DetId int, Quantity double, Status varchar(5), Col1 double, Col2 double, Col3 double, Col4 double, Col5 varchar(50), Col6 varchar(50), SPCol7 varchar(50), SPCol8 varchar(50), SPCol9 varchar(50), Size varchar(20), Color varchar(20), tSize varchar(20), tQnts varchar(20), InvCost varchar(20), Price double, StoreId int, theItemId varchar(20), Used int)",
+                "INSERT INTO items VALUES ('11','Shawarma','111','1','',2,'0',1,0,0,0,0,'',0,'Printer2','','','','','','Y')",
+                "INSERT INTO invoices2 VALUES (8,'2024-05-01 12:00:00','','1','500','2024-05-01 12:00:00','',0,0,5,0,'0',0,0,0)",
+                // The second line has no price.
+                "INSERT INTO invoicesdet2 VALUES (8,1,1,'B',0,0,0,0,'','','','','','','','','','0',3,1,'11',0),(8,2,1,'B',0,0,0,0,'','','','','','','','','','0',NULL,1,'11',0)");
+            string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "alvetro" + Guid.NewGuid().ToString("N"))).FullName, log = Path.Combine(dir, "ConfigFiles", "AlveTroErr.txt");
+            File.WriteAllLines(Path.Combine(Directory.CreateDirectory(Path.Combine(dir, "ConfigFiles")).FullName, "AlveTro.txt"), new[] { "1", TestDb.Host, db, TestDb.User, TestDb.Password });
+
+            Assert.True(Folder.RunProgramUntil("AlveTro.exe", Directory.CreateDirectory(Path.Combine(dir, "SystemFiles", "AlveTro")).FullName,
+                () => File.Exists(log) && File.ReadAllText(log).Contains("Data is : No Data")));
+            Assert.Equal(2L, TestDb.Scalar(db, "SELECT COUNT(*) FROM invoicesdet2"));
+        }
     }
 
     [Collection("HelperPrograms")]
