@@ -59,5 +59,21 @@ namespace Enterprise.Tests
             Assert.True(File.Exists(Path.Combine(images, "200_0.png")));
             Assert.Equal("b", File.ReadAllText(Path.Combine(images, "200001_0.png")));
         }
+
+        [Fact]
+        public void CopyImages_AutoStillCopiesTheImagesAndEndsWhenTheDatabaseCannotBeOpened()
+        {
+            string above = Directory.GetParent(Directory.GetParent(AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/')).FullName).FullName;
+            string images = Directory.CreateDirectory(Path.Combine(above, "copyimages_img")).FullName;
+            File.WriteAllText(Path.Combine(images, "300_0.png"), "c");
+            File.Delete(Path.Combine(images, "400_0.png"));
+            File.Copy("/usr/share/fonts/truetype/dejavu/DejaVuSans.ttf", Path.Combine(above, "copyimages_font.ttf"), true);
+
+            // The database named does not exist.
+            TestDb.RunProgram("CopyImages.exe", AppDomain.CurrentDomain.BaseDirectory, "/copyimages_img/", "300", "400", "Cat", "Cat2", "/copyimages_font.ttf",
+                TestDb.Host, TestDb.Own("copyimages_none"), TestDb.User, TestDb.Password, "Auto", "true", "true", "false", "false");
+
+            Assert.Equal("c", File.ReadAllText(Path.Combine(images, "400_0.png")));
+        }
     }
 }
