@@ -406,7 +406,7 @@ namespace Enterprise.Tests
             string tools = Directory.CreateDirectory(Path.Combine(dir, "program", "SystemFiles", "C-Progs")).FullName;
             System.Diagnostics.Process.Start("ln", "-s /usr/bin/mysqldump " + Path.Combine(tools, "mysqldump.exe")).WaitForExit();
             Directory.CreateDirectory(Path.Combine(dir, "program", "Resources"));
-            int port = Folder.FreePort(), ftpPort = Folder.FreePort();
+            int ftpPort = Folder.FreePort();
             var ftp = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("/usr/bin/python3",
                 $"-m pyftpdlib -i 127.0.0.1 -p {ftpPort} -w -d {Directory.CreateDirectory(Path.Combine(dir, "ftp")).FullName} -u support -P support")
                 { UseShellExecute = false, RedirectStandardError = true });
@@ -414,9 +414,11 @@ namespace Enterprise.Tests
             Assert.True(Until(() => { try { new System.Net.Sockets.TcpClient("127.0.0.1", ftpPort).Close(); return true; } catch { return false; } }));
             exp1.Support.db_name = TestDb.Own("helpers_support_test");
             exp1.Support.myDirectory = Path.Combine(dir, "program");
-            typeof(exp1.Support).GetField("serverURL", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, $"http://127.0.0.1:{port}/updated/fun.php");
             typeof(exp1.Support).GetField("ftpServerURL", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, $"ftp://127.0.0.1:{ftpPort}/");
             var support = new exp1.Support();
+            // Taken last: the connections made before it take their ports from the same range.
+            int port = Folder.FreePort();
+            typeof(exp1.Support).GetField("serverURL", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, $"http://127.0.0.1:{port}/updated/fun.php");
             try
             {
                 using (new HelperServers.Server(port, Path.Combine(dir, "server")))
