@@ -18,7 +18,7 @@ namespace SelveLor.Orders
     /// The list of invoices (isInvoice), orders or consignments: filtered by dates, kind, store,
     /// account, project, item, user and words, with its totals, its reports and a double click
     /// that opens the document. This piece holds its state, its constructor and the handlers
-    /// that its layout names and that existed nowhere.
+    /// that its layout names.
     /// </summary>
     public partial class OrdersAll
     {

@@ -8,7 +8,7 @@ namespace SelveLor.Orders
         public Panel PItemsTab;
 
         /// <summary>
-        /// Creates the screen's controls in the plainest working layout: the title (LLL), the
+        /// Creates the screen's controls: the title (LLL), the
         /// header (PUp: kind, date, store, project, currency, barcode, account, laid out by
         /// ArrangeHeader), the tabs (PTab: the item lines, the other fields, costs,
         /// attachments...), the bottom (PDown: tax and discount, the totals in PInfo) and the

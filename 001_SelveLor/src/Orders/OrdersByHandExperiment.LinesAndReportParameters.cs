@@ -17,8 +17,8 @@ using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
 namespace SelveLor.Orders
 {
     /// <summary>
-    /// The members of the invoice/order screen that its pieces call and that existed nowhere,
-    /// written from their callers: the item lines' scrolling and focus, the floating panels, the
+    /// The members of the invoice/order screen that its pieces call: the item lines' scrolling
+    /// and focus, the floating panels, the
     /// account, store and item reactions, the payment panel, the reports' parameters and tables,
     /// and the smaller actions (open new, convert an order, update prices...).
     /// </summary>

@@ -3,7 +3,7 @@ namespace SelveLor.Orders
     public partial class TouchOrder
     {
         /// <summary>
-        /// Creates the touch screen's controls in the plainest working layout: the top bar (back,
+        /// Creates the touch screen's controls: the top bar (back,
         /// customer, the note and account, save and send), the kinds of order above the order's
         /// list (safari, delivery, delivery 2, tables), the list with its discount and total, and
         /// on the right the item search, the categories and the items (the tables' panel takes

@@ -13,8 +13,8 @@ using GlobalVars = SelveLor.Welcome.Globals.GlobalVars;
 namespace SelveLor.Orders
 {
     /// <summary>
-    /// The members of the touch screen that its pieces call and that existed nowhere, written
-    /// from their callers: the order's lines (addToDGV) and total (updateTot), the tables
+    /// The members of the touch screen that its pieces call: the order's lines (addToDGV) and
+    /// total (updateTot), the tables
     /// (LoadSalat), saving and paying (btnReport_Click), emptying (btnDelete_Click), and the
     /// orders that come from the delivery link (SaveInvoice_Remote, Print_Remote).
     /// </summary>
