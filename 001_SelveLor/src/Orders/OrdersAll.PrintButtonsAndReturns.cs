@@ -24,7 +24,7 @@ namespace SelveLor.Orders
             Panel_Print.Visible = false;
             if (rowCount == 0)
             {
-                ControlsStyle.StatusBarStyle(PP, Functions.getLangStr("NoResults", ""), negative: true, ((Control)PInfo).Left, ((Control)PMid).Width, ((Control)PInfo).Height, ((Control)PInfo).Top, 2000, holdOn: false, null, left: true);
+                ControlsStyle.StatusBarStyle(PP, Functions.getLangStr("NoResults", ""), negative: true, PInfo.Left, PMid.Width, PInfo.Height, PInfo.Top, 2000, holdOn: false, null, left: true);
                 return;
             }
             DataTable dataTable = new DataTable();
@@ -38,26 +38,26 @@ namespace SelveLor.Orders
             {
                 // Rows whose amount cell starts with "*" are left out of the total but still
                 // printed on the slip.
-                if (!((DataGridViewRow)dgv.Rows[i]).Cells[3].Value.ToString().StartsWith("*"))
+                if (!dgv.Rows[i].Cells[3].Value.ToString().StartsWith("*"))
                 {
                     // Rows whose type cell equals the sale label add to the total and every other
                     // type subtracts. double.Parse throws if an amount cell is not numeric.
-                    if (((DataGridViewRow)dgv.Rows[i]).Cells[4].Value.ToString().Equals("بيع"))
+                    if (dgv.Rows[i].Cells[4].Value.ToString().Equals("بيع"))
                     {
-                        num += double.Parse(((DataGridViewRow)dgv.Rows[i]).Cells[3].Value.ToString());
+                        num += double.Parse(dgv.Rows[i].Cells[3].Value.ToString());
                     }
                     else
                     {
-                        num -= double.Parse(((DataGridViewRow)dgv.Rows[i]).Cells[3].Value.ToString());
+                        num -= double.Parse(dgv.Rows[i].Cells[3].Value.ToString());
                     }
                 }
-                dataTable.Rows.Add(((DataGridViewRow)dgv.Rows[i]).Cells[1].Value.ToString(), ((DataGridViewRow)dgv.Rows[i]).Cells[3].Value.ToString(), ((DataGridViewRow)dgv.Rows[i]).Cells[4].Value.ToString(), ((DataGridViewRow)dgv.Rows[i]).Cells[5].Value.ToString(), ((DataGridViewRow)dgv.Rows[i]).Cells[6].Value.ToString());
+                dataTable.Rows.Add(dgv.Rows[i].Cells[1].Value.ToString(), dgv.Rows[i].Cells[3].Value.ToString(), dgv.Rows[i].Cells[4].Value.ToString(), dgv.Rows[i].Cells[5].Value.ToString(), dgv.Rows[i].Cells[6].Value.ToString());
             }
             LocalReport reportObj = new LocalReport();
             reportObj.ReportEmbeddedResource = "SelveLor.Reports.Small_PrintInvoiceAll.rdlc";
             ReportDataSource ourDataSet = new ReportDataSource("DS", dataTable);
-            ((Collection<ReportDataSource>)reportObj.DataSources).Clear();
-            ((Collection<ReportDataSource>)reportObj.DataSources).Add(ourDataSet);
+            reportObj.DataSources.Clear();
+            reportObj.DataSources.Add(ourDataSet);
             List<ReportParameter> reportParameters = new List<ReportParameter>();
             reportParameters.Add(new ReportParameter("P_Image1URL", "http://" + SelveLor.Classes.Database.GlobalVars.filesHost + ":" + Vars.HTTPPORT + "/black.png"));
             reportParameters.Add(new ReportParameter("W_ReportTitle", "إجمالي"));
@@ -83,7 +83,7 @@ namespace SelveLor.Orders
                 txt_Box1.Text = array[0];
                 txt_Box2.Text = array.Length > 1 ? array[1] : "";
                 P_Gaz_Inbox.Visible = true;
-                ((Control)P_Gaz_Inbox).BringToFront();
+                P_Gaz_Inbox.BringToFront();
                 return;
             }
             // Show types 7 and 8 recalculate the selected invoices, and 9 resets them as returned.
@@ -98,17 +98,17 @@ namespace SelveLor.Orders
                 InvoicesReturn();
                 return;
             }
-            ((Control)P1).Location = new Point(((Control)btn_Print).Left - ((Control)P1).Width / 2 + ((Control)btn_Print).Width / 2, ((Control)btn_Print).Top - ((Control)P1).Height - 10);
+            P1.Location = new Point(btn_Print.Left - P1.Width / 2 + btn_Print.Width / 2, btn_Print.Top - P1.Height - 10);
             if (searcher == null)
             {
                 // The searcher is created on first use and then reused.
                 searcher = new A_Searcher(P1, PP, txt_ItemStringSearch, lbl_ItemStringId, lbl_ItemStringId, txt_ItemStringSearch, "ItemParent2", 4, 4, 0, false, false, true);
             }
             Panel_Print.Visible = false;
-            ((Control)P1).Visible = true;
-            ((ListControl)cmb_sort).SelectedIndex = 0;
+            P1.Visible = true;
+            cmb_sort.SelectedIndex = 0;
             cmb_sorttype.SelectedIndex = 0;
-            ((Control)P1).BringToFront();
+            P1.BringToFront();
         }
 
         private void btn_OK_Click(object sender, EventArgs e)
@@ -119,14 +119,14 @@ namespace SelveLor.Orders
                 // two parts.
                 if (string.IsNullOrWhiteSpace(txt_Box1.Text) || string.IsNullOrWhiteSpace(txt_Box2.Text))
                 {
-                    ControlsStyle.StatusBarStyle(PP, "أدخل جميع الحقول", negative: true, ((Control)PInfo).Left, ((Control)PMid).Width, ((Control)PInfo).Height, ((Control)PInfo).Top, 2000, holdOn: false, null, left: true);
+                    ControlsStyle.StatusBarStyle(PP, "أدخل جميع الحقول", negative: true, PInfo.Left, PMid.Width, PInfo.Height, PInfo.Top, 2000, holdOn: false, null, left: true);
                     return;
                 }
                 SelveLor.Classes.Database.SystemOptions.StoreOneOption("Gaz-Inbox-Value", txt_Box1.Text + "|" + txt_Box2.Text, null);
                 Panel_Print.Visible = true;
                 Panel_Search.Visible = false;
                 P_Gaz_Inbox.Visible = false;
-                ((Control)Panel_Print).BringToFront();
+                Panel_Print.BringToFront();
             }
             catch
             {
@@ -142,11 +142,11 @@ namespace SelveLor.Orders
         {
             if (dgv.SelectedRows.Count == 0)
             {
-                ControlsStyle.StatusBarStyle(PP, Functions.getLangStr("PleaseSelectItemFirst", ""), negative: true, ((Control)PInfo).Left, ((Control)PMid).Width, ((Control)PInfo).Height, ((Control)PInfo).Top, 2000, holdOn: false, null, left: true);
+                ControlsStyle.StatusBarStyle(PP, Functions.getLangStr("PleaseSelectItemFirst", ""), negative: true, PInfo.Left, PMid.Width, PInfo.Height, PInfo.Top, 2000, holdOn: false, null, left: true);
                 return;
             }
             StringBuilder txt = new StringBuilder();
-            foreach (DataGridViewRow item in (IEnumerable)dgv.SelectedRows)
+            foreach (DataGridViewRow item in dgv.SelectedRows)
             {
                 if (txt.Length > 0)
                 {
@@ -154,7 +154,7 @@ namespace SelveLor.Orders
                 }
                 // Ids are escaped and quoted because they are placed straight into an IN (...)
                 // list.
-                txt.Append("'" + MySqlHelper.EscapeString(((DataGridViewRow)item).Cells[0].Value.ToString()) + "'");
+                txt.Append("'" + MySqlHelper.EscapeString(item.Cells[0].Value.ToString()) + "'");
             }
             // A returned invoice has its line prices, total and discount zeroed, and its manualid
             // set to '$_$'.
@@ -163,7 +163,7 @@ namespace SelveLor.Orders
             // Money rows of type 'C' keep their amounts. All other money rows of these invoices
             // are zeroed.
             Functions.setvalmultiple(Classes.Database.MySQLClass.cmd1, " moneypos =0,moneyneg = 0 ", "moneydet", "theinvoiceid in  (" + txt + ")  and moneydettype != 'C' ");
-            ControlsStyle.StatusBarStyle(PP, "تم ارجاع الفواتير", negative: false, ((Control)PInfo).Left, ((Control)PMid).Width, ((Control)PInfo).Height, ((Control)PInfo).Top, 2000, holdOn: false, null, left: true);
+            ControlsStyle.StatusBarStyle(PP, "تم ارجاع الفواتير", negative: false, PInfo.Left, PMid.Width, PInfo.Height, PInfo.Top, 2000, holdOn: false, null, left: true);
             // Reloads the grid so the changed values are shown.
             showType_SelectedIndexChanged(cmb_ShowType, null);
         }
@@ -173,17 +173,17 @@ namespace SelveLor.Orders
             Dictionary<string, KeyValuePair<double, double>> dictionary = new Dictionary<string, KeyValuePair<double, double>>();
             if (dgv.SelectedRows.Count == 0)
             {
-                ControlsStyle.StatusBarStyle(PP, Functions.getLangStr("PleaseSelectItemFirst", ""), negative: true, ((Control)PInfo).Left, ((Control)PMid).Width, ((Control)PInfo).Height, ((Control)PInfo).Top, 2000, holdOn: false, null, left: true);
+                ControlsStyle.StatusBarStyle(PP, Functions.getLangStr("PleaseSelectItemFirst", ""), negative: true, PInfo.Left, PMid.Width, PInfo.Height, PInfo.Top, 2000, holdOn: false, null, left: true);
                 return;
             }
             StringBuilder sb = new StringBuilder();
-            foreach (DataGridViewRow item in (IEnumerable)dgv.SelectedRows)
+            foreach (DataGridViewRow item in dgv.SelectedRows)
             {
                 if (sb.Length > 0)
                 {
                     sb.Append(",");
                 }
-                sb.Append(((DataGridViewRow)item).Cells[0].Value.ToString());
+                sb.Append(item.Cells[0].Value.ToString());
             }
             DataTable invRelayData = Classes.Invoices.GetInvRelayData(sb.ToString());
             double num = 0.0;
@@ -197,13 +197,13 @@ namespace SelveLor.Orders
             {
                 // Each row starts from zero, so a missing or unparsable value counts as zero.
                 num = (num2 = (num3 = (num4 = (num5 = (num6 = (num7 = 0.0))))));
-                double.TryParse(((DataRow)row)[2].ToString(), out num3);
-                double.TryParse(((DataRow)row)[3].ToString(), out num2);
-                double.TryParse(((DataRow)row)[4].ToString(), out num);
-                double.TryParse(((DataRow)row)[5].ToString(), out num4);
-                double.TryParse(((DataRow)row)[6].ToString(), out num5);
-                double.TryParse(((DataRow)row)[7].ToString(), out num6);
-                double.TryParse(((DataRow)row)[8].ToString(), out num7);
+                double.TryParse(row[2].ToString(), out num3);
+                double.TryParse(row[3].ToString(), out num2);
+                double.TryParse(row[4].ToString(), out num);
+                double.TryParse(row[5].ToString(), out num4);
+                double.TryParse(row[6].ToString(), out num5);
+                double.TryParse(row[7].ToString(), out num6);
+                double.TryParse(row[8].ToString(), out num7);
                 // Line value is quantity times the price in column 3, or the price in column 2
                 // when column 3 is zero. For example quantity 2, column 3 at 0 and column 2 at 5
                 // gives 10.
@@ -211,18 +211,18 @@ namespace SelveLor.Orders
                 // Column 7 is a percentage of the line value. For example 10 percent of 10 gives
                 // 1.
                 double num10 = num6 / 100.0 * num9;
-                if (!dictionary.ContainsKey(((DataRow)row)[0].ToString()))
+                if (!dictionary.ContainsKey(row[0].ToString()))
                 {
-                    dictionary.Add(((DataRow)row)[0].ToString(), new KeyValuePair<double, double>(0.0, 0.0));
+                    dictionary.Add(row[0].ToString(), new KeyValuePair<double, double>(0.0, 0.0));
                 }
                 // Key is the invoice's running total of line values. Value is its running
                 // discount. The column 8 amount is added only while the running discount is still
                 // zero, so once an invoice has any discount it is not added again.
-                dictionary[((DataRow)row)[0].ToString()] = new KeyValuePair<double, double>(dictionary[((DataRow)row)[0].ToString()].Key + num9, ((dictionary[((DataRow)row)[0].ToString()].Value == 0.0) ? num7 : 0.0) + dictionary[((DataRow)row)[0].ToString()].Value + num10);
+                dictionary[row[0].ToString()] = new KeyValuePair<double, double>(dictionary[row[0].ToString()].Key + num9, ((dictionary[row[0].ToString()].Value == 0.0) ? num7 : 0.0) + dictionary[row[0].ToString()].Value + num10);
                 // col4 is p*q + p*c5 + p*q*c6/100, using column 2 as p, column 4 as q, column 5 as
                 // c5 and column 6 as c6. For example p=5, q=2, c5=1, c6=10 gives 10 + 5 + 1 =
                 // 16.000. SPCOL9 = '1' marks the line as recalculated.
-                Functions.setvalmultiple(Classes.Database.MySQLClass.cmd1, "col1 = '" + num2 + "' ,col2='" + num4.ToString("0.000") + "',col3='" + num5.ToString("0.000") + "',col4 ='" + (num3 * num + num3 * num4 + num3 * num * (num5 / 100.0)).ToString("0.000") + "',price='" + num.ToString("0.00000") + "' , SPCOL9 = '1' ", "invoicesdet", "theinvoiceid = '" + MySqlHelper.EscapeString(((DataRow)row)[0].ToString()) + "' and detid ='" + MySqlHelper.EscapeString(((DataRow)row)[1].ToString()) + "'");
+                Functions.setvalmultiple(Classes.Database.MySQLClass.cmd1, "col1 = '" + num2 + "' ,col2='" + num4.ToString("0.000") + "',col3='" + num5.ToString("0.000") + "',col4 ='" + (num3 * num + num3 * num4 + num3 * num * (num5 / 100.0)).ToString("0.000") + "',price='" + num.ToString("0.00000") + "' , SPCOL9 = '1' ", "invoicesdet", "theinvoiceid = '" + MySqlHelper.EscapeString(row[0].ToString()) + "' and detid ='" + MySqlHelper.EscapeString(row[1].ToString()) + "'");
             }
             foreach (KeyValuePair<string, KeyValuePair<double, double>> item in dictionary)
             {
@@ -237,7 +237,7 @@ namespace SelveLor.Orders
                 // other type gets zero on both sides. Rows of type 'C' are left untouched.
                 Functions.setvalmultiple(Classes.Database.MySQLClass.cmd1, " moneyneg = IF(moneydettype=1," + (item.Value.Key - item.Value.Value).ToString("0.000") + ",0),moneypos = IF(moneydettype = 2," + (item.Value.Key - item.Value.Value).ToString("0.000") + ",0) ", "moneydet", "moneyid = '" + MySqlHelper.EscapeString(val ?? "") + "' and moneydettype != 'C' ");
             }
-            ControlsStyle.StatusBarStyle(PP, "تم احتساب الفواتير", negative: false, ((Control)PInfo).Left, ((Control)PMid).Width, ((Control)PInfo).Height, ((Control)PInfo).Top, 2000, holdOn: false, null, left: true);
+            ControlsStyle.StatusBarStyle(PP, "تم احتساب الفواتير", negative: false, PInfo.Left, PMid.Width, PInfo.Height, PInfo.Top, 2000, holdOn: false, null, left: true);
             // Reloads the grid so the recalculated totals are shown.
             showType_SelectedIndexChanged(cmb_ShowType, null);
         }
@@ -281,7 +281,7 @@ namespace SelveLor.Orders
             for (int i = 0; i < dgv.ColumnCount; i++)
             {
                 list.Add(dgv.Columns[i].FillWeight);
-                num += (double)dgv.Columns[i].FillWeight;
+                num += dgv.Columns[i].FillWeight;
                 if (dgv.Columns[i].Visible)
                 {
                     // Display indexes are stored 1-based so the sign can mark hidden columns. For
@@ -323,9 +323,9 @@ namespace SelveLor.Orders
             {
                 if (dgv.SelectedRows.Count == 0)
                 {
-                    ((Control)Title).Visible = true;
+                    Title.Visible = true;
                     ((Control)Report_InvoiceAll).Visible = false;
-                    ControlsStyle.StatusBarStyle(PP, Functions.getLangStr("PleaseSelectItemFirst", ""), negative: true, ((Control)PInfo).Left, ((Control)PMid).Width, ((Control)PInfo).Height, ((Control)PInfo).Top, 2000, holdOn: false, null, left: true);
+                    ControlsStyle.StatusBarStyle(PP, Functions.getLangStr("PleaseSelectItemFirst", ""), negative: true, PInfo.Left, PMid.Width, PInfo.Height, PInfo.Top, 2000, holdOn: false, null, left: true);
                     return;
                 }
                 string text = "";
@@ -339,9 +339,9 @@ namespace SelveLor.Orders
                 // Still empty when the selected rows give only blank numbers.
                 if (string.IsNullOrWhiteSpace(text))
                 {
-                    ((Control)Title).Visible = true;
+                    Title.Visible = true;
                     ((Control)Report_InvoiceAll).Visible = false;
-                    ControlsStyle.StatusBarStyle(PP, Functions.getLangStr("PleaseSelectItemFirst", ""), negative: true, ((Control)PInfo).Left, ((Control)PMid).Width, ((Control)PInfo).Height, ((Control)PInfo).Top, 2000, holdOn: false, null, left: true);
+                    ControlsStyle.StatusBarStyle(PP, Functions.getLangStr("PleaseSelectItemFirst", ""), negative: true, PInfo.Left, PMid.Width, PInfo.Height, PInfo.Top, 2000, holdOn: false, null, left: true);
                     return;
                 }
                 text = text.Substring(0, text.Length - 1);
