@@ -318,7 +318,7 @@ namespace SelveLor.PlayStation
             {
                 if (item is Label || item is PLSControl)
                 {
-                    res = listRes.FirstOrDefault(it => it.ResourceId.ToString().Equals(((Control)item).Tag.ToString().Split('\n')[0].Trim()));
+                    res = listRes.FirstOrDefault(it => it.ResourceId.ToString().Equals(item.Tag.ToString().Split('\n')[0].Trim()));
                     if (res != null)
                     {
                         double time = 0;

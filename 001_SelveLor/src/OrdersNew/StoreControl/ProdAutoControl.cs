@@ -40,12 +40,12 @@ namespace SelveLor.OrdersNew.StoreControl
             lbl_Number.Text = (lbl+1) + "";
             if (lbl % 2 != 0)
             {
-                ControlsStyle.PanelBackground((Control)panel1, 9, 4);
+                ControlsStyle.PanelBackground(panel1, 9, 4);
                 lbl_Number.BackColor = ControlsStyle.getColor(0, 0);
             }
             else
             {
-                ControlsStyle.PanelBackground((Control)panel1, 0, 4);
+                ControlsStyle.PanelBackground(panel1, 0, 4);
                 lbl_Number.BackColor = ControlsStyle.getColor(9, 0);
             }
             // The searcher is created before Loaded is set, so id changes made during setup are
