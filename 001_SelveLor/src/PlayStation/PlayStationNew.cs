@@ -248,11 +248,11 @@ namespace SelveLor.PlayStation
 					}
 					else
 					{
-						int num = 0;
-						while (num < GlobalVars.cats.Count)
+						int catIndex = 0;
+						while (catIndex < GlobalVars.cats.Count)
 						{
-							GlobalVars.DicItems.Add(GlobalVars.cats[num].ItemId, SelveLor.Classes.Items.allItemsCat(GlobalVars.cats[num].ItemId, "", 'Y', text));
-							num++;
+							GlobalVars.DicItems.Add(GlobalVars.cats[catIndex].ItemId, SelveLor.Classes.Items.allItemsCat(GlobalVars.cats[catIndex].ItemId, "", 'Y', text));
+							catIndex++;
 						}
 					}
 				}
@@ -382,35 +382,35 @@ namespace SelveLor.PlayStation
 				{
 				}
 			}
-			int num = 0;
+			int scrollBarGap = 0;
 			// This computes how many rows and columns of tiles fit. For example, with a panel 800
 			// wide and tiles 150 wide, (800 - 5) / 155 gives 5 columns.
-			int num2 = this.P_Tables.Height / (this.lblScreen.Height + 5);
-			int num3 = (this.P_Tables.Width - 5) / (this.lblScreen.Width + 5);
-			int num4 = 0;
-			if (num2 * num3 < this.listRes.Count)
+			int rowCount = this.P_Tables.Height / (this.lblScreen.Height + 5);
+			int columnCount = (this.P_Tables.Width - 5) / (this.lblScreen.Width + 5);
+			int tileIndex = 0;
+			if (rowCount * columnCount < this.listRes.Count)
 			{
 				// When the tiles can't all fit, every tile moves 40 pixels left to leave room for
 				// the panel's scroll bar.
-				num = 40;
+				scrollBarGap = 40;
 			}
 			// At least one column is forced, so a panel narrower than one tile still places tiles.
-			if (num3 < 1)
+			if (columnCount < 1)
 			{
-				num3 = 1;
+				columnCount = 1;
 			}
-			for (int j = 0; num4 < this.listRes.Count; j++)
+			for (int j = 0; tileIndex < this.listRes.Count; j++)
 			{
-				for (int k = 0; k < num3 && num4 < this.listRes.Count; k++)
+				for (int k = 0; k < columnCount && tileIndex < this.listRes.Count; k++)
 				{
 					try
 					{
-						Control control = this.GETLABEL(Convert.ToString(this.listRes[num4].ResourceId), this.listRes[num4].ResourceString, this.listRes[num4].ResourceF1, this.listRes[num4].ResourceF7, this.listRes[num4].ResourceItem, this.listRes[num4].ResourceF4);
-						int num5 = k * (control.Width + 5) + 5;
-						int num6 = j * (control.Height + 5) + 6;
+						Control control = this.GETLABEL(Convert.ToString(this.listRes[tileIndex].ResourceId), this.listRes[tileIndex].ResourceString, this.listRes[tileIndex].ResourceF1, this.listRes[tileIndex].ResourceF7, this.listRes[tileIndex].ResourceItem, this.listRes[tileIndex].ResourceF4);
+						int offsetFromRight = k * (control.Width + 5) + 5;
+						int top = j * (control.Height + 5) + 6;
 						// Tiles are laid out right to left: column k sits k tile widths in from
 						// the right edge.
-						control.Location = new Point( this.P_Tables.Width - num5 - (control.Width + 5) - num,  num6);
+						control.Location = new Point( this.P_Tables.Width - offsetFromRight - (control.Width + 5) - scrollBarGap,  top);
 						this.Repeater(control, 1000);
 					}
 					catch
@@ -418,7 +418,7 @@ namespace SelveLor.PlayStation
 					}
 					finally
 					{
-						num4++;
+						tileIndex++;
 					}
 				}
 			}
@@ -428,35 +428,35 @@ namespace SelveLor.PlayStation
 		{
 			this.PCats.Controls.Clear();
 			List<SelveLor.Classes.Items> cats = GlobalVars.cats;
-			int num = this.PItems.Width / (this.lblCat.Width + 5);
+			int columnCount = this.PItems.Width / (this.lblCat.Width + 5);
 			// The category strip is tall enough for all categories, plus a 9-pixel margin. For
 			// example, 7 categories, 3 per row and height 40 give 3 * 45 + 9 = 144.
-			this.PCats.Height = (int)Math.Ceiling((double)cats.Count / (double)num) * (this.lblCat.Height + 5) + 12 - 3;
+			this.PCats.Height = (int)Math.Ceiling((double)cats.Count / (double)columnCount) * (this.lblCat.Height + 5) + 12 - 3;
 			// The item panel starts just below the category strip and takes the rest of
 			// PItemsAll's height.
 			this.PItems.Top = this.PCats.Top + this.PCats.Height + 1;
 			this.PItems.Height = this.PItemsAll.Height - this.PItems.Top;
-			int num2 = this.PCats.Height / (this.lblCat.Height + 5);
-			int num3 = 0;
-			for (int i = 0; i < num2; i++)
+			int rowCount = this.PCats.Height / (this.lblCat.Height + 5);
+			int catIndex = 0;
+			for (int i = 0; i < rowCount; i++)
 			{
-				for (int j = 0; j < num; j++)
+				for (int j = 0; j < columnCount; j++)
 				{
-					if (num3 >= cats.Count)
+					if (catIndex >= cats.Count)
 					{
 						break;
 					}
-					Label label = this.getLbl(cats[num3++]);
+					Label label = this.getLbl(cats[catIndex++]);
 					// The first category is highlighted because its items are the ones loaded
 					// below.
-					if (num3 == 1)
+					if (catIndex == 1)
 					{
 						label.BackColor = ControlsStyle.getColor(0, 15);
 					}
 					this.PCats.Controls.Add(label);
-					int num4 = j * (this.lblCat.Width + 5) + 2;
-					int num5 = i * (this.lblCat.Height + 5) + 8;
-					label.Location = new Point( this.PCats.Width - num4 - (this.lblCat.Width + 5), num5);
+					int offsetFromRight = j * (this.lblCat.Width + 5) + 2;
+					int top = i * (this.lblCat.Height + 5) + 8;
+					label.Location = new Point( this.PCats.Width - offsetFromRight - (this.lblCat.Width + 5), top);
 				}
 			}
 			if (GlobalVars.DicItems == null)
@@ -477,22 +477,22 @@ namespace SelveLor.PlayStation
 			this.PItems.Controls.Clear();
 			// catId must be a key of GlobalVars.DicItems; an unknown key throws here.
 			List<SelveLor.Classes.Items> list = GlobalVars.DicItems[catId];
-			int num = this.PItems.Height / (this.lblItem.Height + 5);
-			int num2 = this.PItems.Width / (this.lblItem.Width + 5);
-			int num3 = 0;
-			for (int i = 0; i < num; i++)
+			int rowCount = this.PItems.Height / (this.lblItem.Height + 5);
+			int columnCount = this.PItems.Width / (this.lblItem.Width + 5);
+			int itemIndex = 0;
+			for (int i = 0; i < rowCount; i++)
 			{
-				for (int j = 0; j < num2; j++)
+				for (int j = 0; j < columnCount; j++)
 				{
-					if (num3 >= list.Count)
+					if (itemIndex >= list.Count)
 					{
 						break;
 					}
-					Label label = this.getLbl(list[num3++]);
+					Label label = this.getLbl(list[itemIndex++]);
 					this.PItems.Controls.Add(label);
-					int num4 = j * (this.lblItem.Width + 5) + 2;
-					int num5 = i * (this.lblItem.Height + 5) + 6;
-					label.Location = new Point( this.PItems.Width - num4 - (this.lblItem.Width + 5),  num5);
+					int offsetFromRight = j * (this.lblItem.Width + 5) + 2;
+					int top = i * (this.lblItem.Height + 5) + 6;
+					label.Location = new Point( this.PItems.Width - offsetFromRight - (this.lblItem.Width + 5),  top);
 				}
 			}
 		}
@@ -596,12 +596,12 @@ namespace SelveLor.PlayStation
 		{
 			Control control = (Control)sender;
 			PLSControl pLSControl = null;
-			bool flag = false;
+			bool onStationControl = false;
 			if (control.Parent is PLSControl)
 			{
 				control = control.Parent;
 				pLSControl = (PLSControl)control;
-				flag = true;
+				onStationControl = true;
 			}
 			// A right click runs DoProgress on the tile and does not open the station.
 			if (e.Button == System.Windows.Forms.MouseButtons.Right)
@@ -620,7 +620,7 @@ namespace SelveLor.PlayStation
 			// refilled. Loading is cleared at the end of this handler.
 			this.TimerAll.Enabled = false;
 			this.Loading = true;
-			this.LTables.Text = (flag ? pLSControl.L_Name : control.Text.Split(new char[]
+			this.LTables.Text = (onStationControl ? pLSControl.L_Name : control.Text.Split(new char[]
 			{
 				'\n'
 			})[0]).Trim();
@@ -632,7 +632,7 @@ namespace SelveLor.PlayStation
 			{
 				'\n'
 			})[0].Trim());
-			this.RoomName = (flag ? pLSControl.L_Name : control.Text);
+			this.RoomName = (onStationControl ? pLSControl.L_Name : control.Text);
 			this.fillFoodData(this.dgv_Foods, null);
 			this.fillMoneyData(this.dgv_Money);
 			this.fillTimeData(this.dgv_Time);
