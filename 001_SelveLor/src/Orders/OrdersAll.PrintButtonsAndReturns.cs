@@ -33,7 +33,7 @@ namespace SelveLor.Orders
             dataTable.Columns.Add("C3");
             dataTable.Columns.Add("C4");
             dataTable.Columns.Add("C5");
-            double num = 0.0;
+            double sum = 0.0;
             for (int i = 0; i < rowCount; i++)
             {
                 // Rows whose amount cell starts with "*" are left out of the total but still
@@ -44,11 +44,11 @@ namespace SelveLor.Orders
                     // type subtracts. double.Parse throws if an amount cell is not numeric.
                     if (dgv.Rows[i].Cells[4].Value.ToString().Equals("بيع"))
                     {
-                        num += double.Parse(dgv.Rows[i].Cells[3].Value.ToString());
+                        sum += double.Parse(dgv.Rows[i].Cells[3].Value.ToString());
                     }
                     else
                     {
-                        num -= double.Parse(dgv.Rows[i].Cells[3].Value.ToString());
+                        sum -= double.Parse(dgv.Rows[i].Cells[3].Value.ToString());
                     }
                 }
                 dataTable.Rows.Add(dgv.Rows[i].Cells[1].Value.ToString(), dgv.Rows[i].Cells[3].Value.ToString(), dgv.Rows[i].Cells[4].Value.ToString(), dgv.Rows[i].Cells[5].Value.ToString(), dgv.Rows[i].Cells[6].Value.ToString());
@@ -62,7 +62,7 @@ namespace SelveLor.Orders
             reportParameters.Add(new ReportParameter("P_Image1URL", "http://" + SelveLor.Classes.Database.GlobalVars.filesHost + ":" + Vars.HTTPPORT + "/black.png"));
             reportParameters.Add(new ReportParameter("W_ReportTitle", "إجمالي"));
             // The total is shown with one decimal place.
-            reportParameters.Add(new ReportParameter("D_SumAll", num.ToString("0.0")));
+            reportParameters.Add(new ReportParameter("D_SumAll", sum.ToString("0.0")));
             reportParameters.Add(new ReportParameter("P_FontName", ControlsStyle.coconFont[0].FontFamily.Name.ToString()));
             reportParameters.Add(new ReportParameter("CashPhoneNumber", SelveLor.Classes.Database.SystemOptions.GetVal("CashPhoneNumber")));
             reportObj.EnableExternalImages = true;
@@ -186,31 +186,31 @@ namespace SelveLor.Orders
                 sb.Append(item.Cells[0].Value.ToString());
             }
             DataTable invRelayData = Classes.Invoices.GetInvRelayData(sb.ToString());
-            double num = 0.0;
-            double num2 = 0.0;
-            double num3 = 0.0;
-            double num4 = 0.0;
-            double num5 = 0.0;
-            double num6 = 0.0;
-            double num7 = 0.0;
+            double quantity = 0.0;
+            double col1 = 0.0;
+            double price = 0.0;
+            double col2 = 0.0;
+            double col3 = 0.0;
+            double discountPercent = 0.0;
+            double discountAmount = 0.0;
             foreach (DataRow row in invRelayData.Rows)
             {
                 // Each row starts from zero, so a missing or unparsable value counts as zero.
-                num = (num2 = (num3 = (num4 = (num5 = (num6 = (num7 = 0.0))))));
-                double.TryParse(row[2].ToString(), out num3);
-                double.TryParse(row[3].ToString(), out num2);
-                double.TryParse(row[4].ToString(), out num);
-                double.TryParse(row[5].ToString(), out num4);
-                double.TryParse(row[6].ToString(), out num5);
-                double.TryParse(row[7].ToString(), out num6);
-                double.TryParse(row[8].ToString(), out num7);
+                quantity = (col1 = (price = (col2 = (col3 = (discountPercent = (discountAmount = 0.0))))));
+                double.TryParse(row[2].ToString(), out price);
+                double.TryParse(row[3].ToString(), out col1);
+                double.TryParse(row[4].ToString(), out quantity);
+                double.TryParse(row[5].ToString(), out col2);
+                double.TryParse(row[6].ToString(), out col3);
+                double.TryParse(row[7].ToString(), out discountPercent);
+                double.TryParse(row[8].ToString(), out discountAmount);
                 // Line value is quantity times the price in column 3, or the price in column 2
                 // when column 3 is zero. For example quantity 2, column 3 at 0 and column 2 at 5
                 // gives 10.
-                double num9 = num * ((num2 != 0.0) ? num2 : num3);
+                double lineValue = quantity * ((col1 != 0.0) ? col1 : price);
                 // Column 7 is a percentage of the line value. For example 10 percent of 10 gives
                 // 1.
-                double num10 = num6 / 100.0 * num9;
+                double lineDiscount = discountPercent / 100.0 * lineValue;
                 if (!dictionary.ContainsKey(row[0].ToString()))
                 {
                     dictionary.Add(row[0].ToString(), new KeyValuePair<double, double>(0.0, 0.0));
@@ -218,11 +218,11 @@ namespace SelveLor.Orders
                 // Key is the invoice's running total of line values. Value is its running
                 // discount. The column 8 amount is added only while the running discount is still
                 // zero, so once an invoice has any discount it is not added again.
-                dictionary[row[0].ToString()] = new KeyValuePair<double, double>(dictionary[row[0].ToString()].Key + num9, ((dictionary[row[0].ToString()].Value == 0.0) ? num7 : 0.0) + dictionary[row[0].ToString()].Value + num10);
+                dictionary[row[0].ToString()] = new KeyValuePair<double, double>(dictionary[row[0].ToString()].Key + lineValue, ((dictionary[row[0].ToString()].Value == 0.0) ? discountAmount : 0.0) + dictionary[row[0].ToString()].Value + lineDiscount);
                 // col4 is p*q + p*c5 + p*q*c6/100, using column 2 as p, column 4 as q, column 5 as
                 // c5 and column 6 as c6. For example p=5, q=2, c5=1, c6=10 gives 10 + 5 + 1 =
                 // 16.000. SPCOL9 = '1' marks the line as recalculated.
-                Functions.setvalmultiple(Classes.Database.MySQLClass.cmd1, "col1 = '" + num2 + "' ,col2='" + num4.ToString("0.000") + "',col3='" + num5.ToString("0.000") + "',col4 ='" + (num3 * num + num3 * num4 + num3 * num * (num5 / 100.0)).ToString("0.000") + "',price='" + num.ToString("0.00000") + "' , SPCOL9 = '1' ", "invoicesdet", "theinvoiceid = '" + MySqlHelper.EscapeString(row[0].ToString()) + "' and detid ='" + MySqlHelper.EscapeString(row[1].ToString()) + "'");
+                Functions.setvalmultiple(Classes.Database.MySQLClass.cmd1, "col1 = '" + col1 + "' ,col2='" + col2.ToString("0.000") + "',col3='" + col3.ToString("0.000") + "',col4 ='" + (price * quantity + price * col2 + price * quantity * (col3 / 100.0)).ToString("0.000") + "',price='" + quantity.ToString("0.00000") + "' , SPCOL9 = '1' ", "invoicesdet", "theinvoiceid = '" + MySqlHelper.EscapeString(row[0].ToString()) + "' and detid ='" + MySqlHelper.EscapeString(row[1].ToString()) + "'");
             }
             foreach (KeyValuePair<string, KeyValuePair<double, double>> item in dictionary)
             {
@@ -273,46 +273,46 @@ namespace SelveLor.Orders
 
         private void updateDGVFormat()
         {
-            string text = "";
-            string text2 = "";
-            List<double> list = new List<double>();
-            List<int> list2 = new List<int>();
-            double num = 0.0;
+            string widths = "";
+            string columnsOrder = "";
+            List<double> fillWeights = new List<double>();
+            List<int> displayIndexes = new List<int>();
+            double totalFillWeight = 0.0;
             for (int i = 0; i < dgv.ColumnCount; i++)
             {
-                list.Add(dgv.Columns[i].FillWeight);
-                num += dgv.Columns[i].FillWeight;
+                fillWeights.Add(dgv.Columns[i].FillWeight);
+                totalFillWeight += dgv.Columns[i].FillWeight;
                 if (dgv.Columns[i].Visible)
                 {
                     // Display indexes are stored 1-based so the sign can mark hidden columns. For
                     // example index 0 is stored as 1 when visible and -1 when hidden.
-                    list2.Add(dgv.Columns[i].DisplayIndex + 1);
+                    displayIndexes.Add(dgv.Columns[i].DisplayIndex + 1);
                 }
                 else
                 {
-                    list2.Add(-(dgv.Columns[i].DisplayIndex + 1));
+                    displayIndexes.Add(-(dgv.Columns[i].DisplayIndex + 1));
                 }
             }
-            for (int j = 0; j < list2.Count; j++)
+            for (int j = 0; j < displayIndexes.Count; j++)
             {
                 if (j != 0)
                 {
-                    text2 += ",";
+                    columnsOrder += ",";
                 }
-                text2 += list2[j];
+                columnsOrder += displayIndexes[j];
             }
-            for (int k = 0; k < list.Count; k++)
+            for (int k = 0; k < fillWeights.Count; k++)
             {
                 if (k != 0)
                 {
-                    text += ",";
+                    widths += ",";
                 }
                 // Each width is saved as a percentage of the total fill weight. For example
                 // weights 100 and 300 are saved as 25 and 75.
-                text += Math.Round(list[k] / num * 100.0, 2);
+                widths += Math.Round(fillWeights[k] / totalFillWeight * 100.0, 2);
             }
-            dgvFormat.DgvSize = text;
-            dgvFormat.colsOrder = text2;
+            dgvFormat.DgvSize = widths;
+            dgvFormat.colsOrder = columnsOrder;
         }
 
         private void btn_PrintDet4_MouseDown(object sender, MouseEventArgs e)
