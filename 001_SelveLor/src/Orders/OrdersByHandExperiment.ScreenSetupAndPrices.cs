@@ -404,21 +404,21 @@ namespace SelveLor.Orders
 		{
 			if (newPanel == null)
 			{
-				int num = 0;
+				int rowIndex = 0;
 				while (true)
 				{
-					if (num < PAll.Controls.Count)
+					if (rowIndex < PAll.Controls.Count)
 					{
-						if (string.IsNullOrWhiteSpace(PAll.Controls[num].Controls["itemType"].Text.Trim()))
+						if (string.IsNullOrWhiteSpace(PAll.Controls[rowIndex].Controls["itemType"].Text.Trim()))
 						{
 							break;
 						}
-						num++;
+						rowIndex++;
 						continue;
 					}
 					return false;
 				}
-				newPanel = PAll.Controls[num];
+				newPanel = PAll.Controls[rowIndex];
 			}
 			// itemType is disabled while its text and itemId are set, then enabled again.
 			newPanel.Controls["itemType"].Enabled = false;
@@ -466,59 +466,59 @@ namespace SelveLor.Orders
 		/// </summary>
 		public void DisplayMultiPrice()
 		{
-			List<PriceLists> list = PriceLists.AllPriceLists(false, null);
-			List<string> list2 = new List<string>();
-			List<string> list3 = new List<string>();
-			List<string> list4 = new List<string>();
-			bool flag = true;
-			foreach (PriceLists item in list)
+			List<PriceLists> priceLists = PriceLists.AllPriceLists(false, null);
+			List<string> originalPrices = new List<string>();
+			List<string> buttonLabels = new List<string>();
+			List<string> priceListIds = new List<string>();
+			bool firstPriceList = true;
+			foreach (PriceLists item in priceLists)
 			{
 				foreach (Control control in PAll.Controls)
 				{
 					try
 					{
-						string text = control.Controls["itemId"].Text.Trim();
-						if (control.Controls["itemType"].Text.Equals("") || text == "")
+						string itemId = control.Controls["itemId"].Text.Trim();
+						if (control.Controls["itemType"].Text.Equals("") || itemId == "")
 						{
 							continue;
 						}
 						// Saves each row's original price once, during the first price list,
 						// before the loop below overwrites it.
-						if (flag)
+						if (firstPriceList)
 						{
-							list2.Add(control.Controls["T3"].Text);
+							originalPrices.Add(control.Controls["T3"].Text);
 						}
 						// The null-conditional means a row with no unit passes a null unit to the
 						// price lookup, not an exception.
 						string itemUnit = GetUnitEquivalent((Panel)control)?.ItemUnit;
-						ItemsPrices itemsPrices = ItemsPrices.retreiveItemsPrice(item.PriceListId, text, itemUnit, null);
-						string text2 = "";
-						text2 = ((!isbuy) ? itemsPrices.SellPrice.ToString() : itemsPrices.BuyPrice.ToString());
-						control.Controls["T3"].Text = text2;
+						ItemsPrices itemsPrices = ItemsPrices.retreiveItemsPrice(item.PriceListId, itemId, itemUnit, null);
+						string price = "";
+						price = ((!isbuy) ? itemsPrices.SellPrice.ToString() : itemsPrices.BuyPrice.ToString());
+						control.Controls["T3"].Text = price;
 					}
 					catch
 					{
 					}
 				}
-				flag = false;
-				list4.Add(item.PriceListId.ToString());
+				firstPriceList = false;
+				priceListIds.Add(item.PriceListId.ToString());
 				// The total is read after every row has been repriced with this list, so each
 				// button label carries that list's total.
-				list3.Add(item.PriceListId + "  " + item.PriceListString + "   " + txt_totalAmount.Text);
+				buttonLabels.Add(item.PriceListId + "  " + item.PriceListString + "   " + txt_totalAmount.Text);
 			}
 			foreach (Control control2 in PAll.Controls)
 			{
 				try
 				{
-					string text3 = control2.Controls["itemId"].Text.Trim();
-					if (control2.Controls["itemType"].Text.Equals("") || text3 == "")
+					string itemId = control2.Controls["itemId"].Text.Trim();
+					if (control2.Controls["itemType"].Text.Equals("") || itemId == "")
 					{
 						continue;
 					}
 					// Puts back the original prices in row order. This lines up only because the
 					// first pass, and this one, skip the same empty rows in the same order.
-					control2.Controls["T3"].Text = list2[0];
-					list2.Remove(list2[0]);
+					control2.Controls["T3"].Text = originalPrices[0];
+					originalPrices.Remove(originalPrices[0]);
 				}
 				catch
 				{
@@ -526,26 +526,26 @@ namespace SelveLor.Orders
 			}
 			// An empty or whitespace choice means nothing was picked, and the original prices put
 			// back above stay.
-			string text4 = ListButtons.Show(list3, list4, (IWin32Window)null, false);
-			if (string.IsNullOrWhiteSpace(text4))
+			string chosenPriceListId = ListButtons.Show(buttonLabels, priceListIds, (IWin32Window)null, false);
+			if (string.IsNullOrWhiteSpace(chosenPriceListId))
 			{
 				return;
 			}
-			long priceListId = long.Parse(text4);
+			long priceListId = long.Parse(chosenPriceListId);
 			foreach (Control control3 in PAll.Controls)
 			{
 				try
 				{
-					string text5 = control3.Controls["itemId"].Text.Trim();
-					if (!control3.Controls["itemType"].Text.Equals("") && !(text5 == ""))
+					string itemId = control3.Controls["itemId"].Text.Trim();
+					if (!control3.Controls["itemType"].Text.Equals("") && !(itemId == ""))
 					{
 						// Unlike the first pass there is no null-conditional here, but the catch
 						// below skips any row that fails.
 						string itemUnit2 = GetUnitEquivalent((Panel)control3).ItemUnit;
-						ItemsPrices itemsPrices2 = ItemsPrices.retreiveItemsPrice(priceListId, text5, itemUnit2, null);
-						string text6 = "";
-						text6 = ((!isbuy) ? itemsPrices2.SellPrice.ToString() : itemsPrices2.BuyPrice.ToString());
-						control3.Controls["T3"].Text = text6;
+						ItemsPrices itemsPrices2 = ItemsPrices.retreiveItemsPrice(priceListId, itemId, itemUnit2, null);
+						string newPrice = "";
+						newPrice = ((!isbuy) ? itemsPrices2.SellPrice.ToString() : itemsPrices2.BuyPrice.ToString());
+						control3.Controls["T3"].Text = newPrice;
 					}
 				}
 				catch
@@ -586,16 +586,16 @@ namespace SelveLor.Orders
 			label_P_ItemsStores.Text = headertext[0];
 			// Starts at 1 for the main grid and counts each extra grid that has rows; the height
 			// split below divides by this count.
-			int num = 1;
+			int shownGrids = 1;
 			if (dgv_Stores1.RowCount > 0)
 			{
 				dgv_Stores1.Visible = true;
-				num++;
+				shownGrids++;
 			}
 			if (dgv_Stores2.RowCount > 0)
 			{
 				dgv_Stores2.Visible = true;
-				num++;
+				shownGrids++;
 			}
 			if (headertext.Length > 1 && dgv_Stores1.Visible)
 			{
@@ -607,30 +607,30 @@ namespace SelveLor.Orders
 			ControlsStyle.FormatDgv(dgv_Stores2, false, false, false, false, 1, false, RightToLeft.Yes);
 			// Each grid's natural height is its header height, when shown, plus the heights of its
 			// visible rows only; hidden rows add nothing.
-			int num2 = (dgv_Stores.ColumnHeadersVisible ? dgv_Stores.ColumnHeadersHeight : 0) + dgv_Stores.Rows.OfType<DataGridViewRow>().Where((DataGridViewRow r) => r.Visible).Sum((DataGridViewRow r) => r.Height);
-			int num3 = (dgv_Stores1.Visible ? ((dgv_Stores1.ColumnHeadersVisible ? dgv_Stores1.ColumnHeadersHeight : 0) + dgv_Stores1.Rows.OfType<DataGridViewRow>().Where((DataGridViewRow r) => r.Visible).Sum((DataGridViewRow r) => r.Height)) : 0);
-			int num4 = (dgv_Stores2.Visible ? ((dgv_Stores2.ColumnHeadersVisible ? dgv_Stores2.ColumnHeadersHeight : 0) + dgv_Stores2.Rows.OfType<DataGridViewRow>().Where((DataGridViewRow r) => r.Visible).Sum((DataGridViewRow r) => r.Height)) : 0);
+			int storesHeight = (dgv_Stores.ColumnHeadersVisible ? dgv_Stores.ColumnHeadersHeight : 0) + dgv_Stores.Rows.OfType<DataGridViewRow>().Where((DataGridViewRow r) => r.Visible).Sum((DataGridViewRow r) => r.Height);
+			int stores1Height = (dgv_Stores1.Visible ? ((dgv_Stores1.ColumnHeadersVisible ? dgv_Stores1.ColumnHeadersHeight : 0) + dgv_Stores1.Rows.OfType<DataGridViewRow>().Where((DataGridViewRow r) => r.Visible).Sum((DataGridViewRow r) => r.Height)) : 0);
+			int stores2Height = (dgv_Stores2.Visible ? ((dgv_Stores2.ColumnHeadersVisible ? dgv_Stores2.ColumnHeadersHeight : 0) + dgv_Stores2.Rows.OfType<DataGridViewRow>().Where((DataGridViewRow r) => r.Visible).Sum((DataGridViewRow r) => r.Height)) : 0);
 			// The natural panel height is the header label, the second label when visible, 25 of
 			// padding, and the three grid heights.
-			int num5 = label_P_ItemsStores.Height + (label_P_ItemsStores1.Visible ? label_P_ItemsStores1.Height : 0) + 25 + num2 + num3 + num4;
-			if (num5 > maxheight)
+			int panelHeight = label_P_ItemsStores.Height + (label_P_ItemsStores1.Visible ? label_P_ItemsStores1.Height : 0) + 25 + storesHeight + stores1Height + stores2Height;
+			if (panelHeight > maxheight)
 			{
-				num5 = maxheight;
+				panelHeight = maxheight;
 				// When over the cap, the capped height is split evenly among the shown grids.
 				// Example: maxheight 500 with three grids gives 166 each, minus the header labels
 				// and 20. With only the main grid shown it keeps the whole 500 less the labels and
 				// 20.
-				num2 = ((num > 1) ? (num5 / num) : num5) - label_P_ItemsStores.Height - (label_P_ItemsStores1.Visible ? label_P_ItemsStores1.Height : 0) - 20;
+				storesHeight = ((shownGrids > 1) ? (panelHeight / shownGrids) : panelHeight) - label_P_ItemsStores.Height - (label_P_ItemsStores1.Visible ? label_P_ItemsStores1.Height : 0) - 20;
 				// With only one grid counted, the second and third grids get zero less the label
 				// heights and 20, which is a negative number.
-				num3 = ((num > 1) ? (num5 / num) : 0) - label_P_ItemsStores.Height - (label_P_ItemsStores1.Visible ? label_P_ItemsStores1.Height : 0) - 20;
-				num4 = ((num > 1) ? (num5 / num) : 0) - label_P_ItemsStores.Height - (label_P_ItemsStores1.Visible ? label_P_ItemsStores1.Height : 0) - 20;
+				stores1Height = ((shownGrids > 1) ? (panelHeight / shownGrids) : 0) - label_P_ItemsStores.Height - (label_P_ItemsStores1.Visible ? label_P_ItemsStores1.Height : 0) - 20;
+				stores2Height = ((shownGrids > 1) ? (panelHeight / shownGrids) : 0) - label_P_ItemsStores.Height - (label_P_ItemsStores1.Visible ? label_P_ItemsStores1.Height : 0) - 20;
 			}
-			P_ItemsStores.Height = num5;
+			P_ItemsStores.Height = panelHeight;
 			label_P_ItemsStores1.Width = (label_P_ItemsStores.Width = (P_ItemsStores.Width = width));
-			dgv_Stores2.Height = num4;
-			dgv_Stores1.Height = num3;
-			dgv_Stores.Height = num2;
+			dgv_Stores2.Height = stores2Height;
+			dgv_Stores1.Height = stores1Height;
+			dgv_Stores.Height = storesHeight;
 			dgv_Stores1.Width = (dgv_Stores2.Width = (dgv_Stores.Width = P_ItemsStores.Width - 40));
 			P_ItemsStores.Left = (PP.Width - P_ItemsStores.Width) / 2;
 			P_ItemsStores.Top = (PP.Height - P_ItemsStores.Height) / 2;
