@@ -336,14 +336,14 @@ namespace SelveLor.Orders
             // the parent, less 4; each row is 29 pixels high and 87 pixels of the container are
             // reserved.
             int pNum = int.Parse(Parent.Controls[0].Text) - 4;
-            int num = int.Parse(LNumber.Text.Split('.')[1]);
+            int lineNumber = int.Parse(LNumber.Text.Split('.')[1]);
             int lastNInPage = (Parent.Parent.Parent.Height - Parent.Parent.Top - 87) / 29;
             if (e.KeyCode == Keys.Return)
             {
                 e.Handled = e.SuppressKeyPress = true;
                 // Pressing Enter in the quantity box of the last visible row scrolls the list down
                 // before the focus moves to the next field.
-                if (T1.Focused && num - pNum - lastNInPage == 0)
+                if (T1.Focused && lineNumber - pNum - lastNInPage == 0)
                     form.innerScrollDown(this, null);
                 SendKeys.Send("{TAB}");
             }

@@ -113,16 +113,16 @@ namespace SelveLor.Orders
                         if (dt == null) dt = new InvoicesData();
                         dt.theInvoiceId = order.OrderId.ToString();
                         dt.IType = "OrderReport";
-                        long num = 0;
+                        long printCount = 0;
                         // Arabic prints count in data1 and other languages in data2. The image
                         // report uses data3. The counter is raised before printing, so the first
                         // print shows 1. A missing or non-numeric value parses as 0 and the count
                         // restarts at 1.
-                        if (Lang == "ar") { long.TryParse(dt.data1, out num); dt.data1 = (++num).ToString(); }
-                        else { long.TryParse(dt.data2, out num); dt.data2 = (++num).ToString(); }
+                        if (Lang == "ar") { long.TryParse(dt.data1, out printCount); dt.data1 = (++printCount).ToString(); }
+                        else { long.TryParse(dt.data2, out printCount); dt.data2 = (++printCount).ToString(); }
                         // The incremented count is saved even if the report later fails to render.
                         dt.replace();
-                        param.Add(new ReportParameter("PrinterUserId", Global.Functions.getLangStr("UserName", Lang) + ": " + Global.UserParameter.CurrentUser.UserId.ToString() + " ط#" + num.ToString()));
+                        param.Add(new ReportParameter("PrinterUserId", Global.Functions.getLangStr("UserName", Lang) + ": " + Global.UserParameter.CurrentUser.UserId.ToString() + " ط#" + printCount.ToString()));
                     }
                 }
 
@@ -346,10 +346,10 @@ namespace SelveLor.Orders
                     if (dt == null) dt = new InvoicesData();
                     dt.theInvoiceId = order.OrderId.ToString();
                     dt.IType = "OrderReport";
-                    long num = 0;
+                    long printCount = 0;
                     // Image-report prints are counted separately in data3, with the same
                     // reset-to-1 rule on a bad value.
-                    long.TryParse(dt.data3, out num); dt.data3 = (++num).ToString();
+                    long.TryParse(dt.data3, out printCount); dt.data3 = (++printCount).ToString();
                     dt.replace();
                 }
             }

@@ -104,9 +104,9 @@ namespace SelveLor.Orders
             if (line != null) line.Cells[2].Value = double.Parse(Cell(line, 2)) + 1;
             else
             {
-                long list;
-                if (!long.TryParse(UserParameter.CurrentUser.MinPriceList, out list)) list = 1;
-                ItemsPrices price = ItemsPrices.retreiveItemsPrice(list, itemId);
+                long priceListId;
+                if (!long.TryParse(UserParameter.CurrentUser.MinPriceList, out priceListId)) priceListId = 1;
+                ItemsPrices price = ItemsPrices.retreiveItemsPrice(priceListId, itemId);
                 line = dgv.Rows[dgv.Rows.Add(itemId, Classes.Items.retreiveItemString(itemId), 1.0, price == null ? 0 : price.SellPrice)];
             }
             dgv.CurrentCell = line.Cells[1];

@@ -27,7 +27,7 @@ namespace SelveLor.Orders
             // When the flag file exists, only the first key's ticket is built, and it lists every
             // ordered row regardless of which section the row belongs to.
             bool sep = File.Exists("ConfigFiles/dontsepprinter1.txt");
-            bool flag = true;
+            bool firstTicket = true;
             int i = 0;
             double total = 0;
             // A point account with no section keys gets one empty key so the loop below still runs
@@ -312,9 +312,9 @@ namespace SelveLor.Orders
                         MessageBox.Show(ex1.Message);
                     }
                 }
-                if (flag)
+                if (firstTicket)
                 {
-                    flag = false;
+                    firstTicket = false;
                 }
 
                 global::SelveLor.Global.Functions.SmallReport(form.reportViewer1, localReport, rs1, p);
@@ -396,7 +396,7 @@ namespace SelveLor.Orders
             else
             {
                 bool sep = File.Exists("ConfigFiles/dontsepprinter1.txt");
-                bool flag = true;
+                bool firstTicket = true;
                 string value = form.txt_DiscountAmount.Text;
                 int i = 0;
                 double PPoints = 0;
@@ -681,9 +681,9 @@ namespace SelveLor.Orders
                             MessageBox.Show(ex1.Message);
                         }
                     }
-                    if (flag)
+                    if (firstTicket)
                     {
-                        flag = false;
+                        firstTicket = false;
                         value = "0.0";
                     }
                     // The viewer gets the original full data source even after sticker printing
