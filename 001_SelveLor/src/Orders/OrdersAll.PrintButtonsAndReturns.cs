@@ -79,9 +79,9 @@ namespace SelveLor.Orders
             {
                 // The option is expected as "box1|box2", the form btn_OK_Click stores. Without a
                 // '|' the second box is left empty.
-                string[] array = SelveLor.Classes.Database.SystemOptions.GetVal("Gaz-Inbox-Value").Split('|');
-                txt_Box1.Text = array[0];
-                txt_Box2.Text = array.Length > 1 ? array[1] : "";
+                string[] boxValues = SelveLor.Classes.Database.SystemOptions.GetVal("Gaz-Inbox-Value").Split('|');
+                txt_Box1.Text = boxValues[0];
+                txt_Box2.Text = boxValues.Length > 1 ? boxValues[1] : "";
                 P_Gaz_Inbox.Visible = true;
                 P_Gaz_Inbox.BringToFront();
                 return;
@@ -328,28 +328,28 @@ namespace SelveLor.Orders
                     ControlsStyle.StatusBarStyle(PP, Functions.getLangStr("PleaseSelectItemFirst", ""), negative: true, PInfo.Left, PMid.Width, PInfo.Height, PInfo.Top, 2000, holdOn: false, null, left: true);
                     return;
                 }
-                string text = "";
+                string invoiceNumbers = "";
                 foreach (DataGridViewRow row in dgv.SelectedRows)
                 {
                     // The invoice number is read through the column whose header is the translated
                     // "Number". Each value gets a trailing comma, and the last one is trimmed
                     // below.
-                    text = text + row.Cells[getLangStr("Number", "")].Value.ToString() + ",";
+                    invoiceNumbers = invoiceNumbers + row.Cells[getLangStr("Number", "")].Value.ToString() + ",";
                 }
                 // Still empty when the selected rows give only blank numbers.
-                if (string.IsNullOrWhiteSpace(text))
+                if (string.IsNullOrWhiteSpace(invoiceNumbers))
                 {
                     Title.Visible = true;
                     ((Control)Report_InvoiceAll).Visible = false;
                     ControlsStyle.StatusBarStyle(PP, Functions.getLangStr("PleaseSelectItemFirst", ""), negative: true, PInfo.Left, PMid.Width, PInfo.Height, PInfo.Top, 2000, holdOn: false, null, left: true);
                     return;
                 }
-                text = text.Substring(0, text.Length - 1);
+                invoiceNumbers = invoiceNumbers.Substring(0, invoiceNumbers.Length - 1);
                 Panel_Search.Visible = false;
                 Panel_Print.Visible = false;
                 Report_InvoiceAll.Reset();
                 ((Control)Report_InvoiceAll).BringToFront();
-                OrderPrint.PrintOrder(null, Report_InvoiceAll, text, isInvoice);
+                OrderPrint.PrintOrder(null, Report_InvoiceAll, invoiceNumbers, isInvoice);
             }
             else
             {

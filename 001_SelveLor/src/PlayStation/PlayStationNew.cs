@@ -234,8 +234,8 @@ namespace SelveLor.PlayStation
 				// process and later forms reuse it.
 				if (GlobalVars.DicItems == null)
 				{
-					string text = " AND IFNULL(BARCODE,'') != '***' ";
-					GlobalVars.cats = SelveLor.Classes.Items.allCats(text);
+					string barcodeCondition = " AND IFNULL(BARCODE,'') != '***' ";
+					GlobalVars.cats = SelveLor.Classes.Items.allCats(barcodeCondition);
 					GlobalVars.DicItems = new Dictionary<string, List<SelveLor.Classes.Items>>();
 					// Categories are sorted by Barcode, so cats[0] is the one whose items
 					// putItemsAll shows first.
@@ -244,14 +244,14 @@ namespace SelveLor.PlayStation
 					{
 						// With no categories, every item sits under the key "", which putItemsAll
 						// then passes to putItemsCat.
-						GlobalVars.DicItems.Add("", SelveLor.Classes.Items.allItemsList("<>", false, 'Y', text));
+						GlobalVars.DicItems.Add("", SelveLor.Classes.Items.allItemsList("<>", false, 'Y', barcodeCondition));
 					}
 					else
 					{
 						int catIndex = 0;
 						while (catIndex < GlobalVars.cats.Count)
 						{
-							GlobalVars.DicItems.Add(GlobalVars.cats[catIndex].ItemId, SelveLor.Classes.Items.allItemsCat(GlobalVars.cats[catIndex].ItemId, "", 'Y', text));
+							GlobalVars.DicItems.Add(GlobalVars.cats[catIndex].ItemId, SelveLor.Classes.Items.allItemsCat(GlobalVars.cats[catIndex].ItemId, "", 'Y', barcodeCondition));
 							catIndex++;
 						}
 					}
@@ -287,17 +287,17 @@ namespace SelveLor.PlayStation
 				this.dgv_Time.Columns["date"].ReadOnly = false;
 				this.dgv_Time.Columns["cost"].ReadOnly = false;
 			}
-			string[] array = SelveLor.Classes.Database.SystemOptions.GetVal("TouchScreen-ButtonSize").Split(new char[]
+			string[] buttonSizes = SelveLor.Classes.Database.SystemOptions.GetVal("TouchScreen-ButtonSize").Split(new char[]
 			{
 				'|'
 			});
 			// TouchScreen-ButtonSize is split on '|'. Slots 0 and 1 hold the item button size, 2
 			// and 3 the category button, and 8 and 9 the station tile. Missing slots fall back to
 			// the item size, but slots 0 and 1 have no fallback.
-			this.lblItem.Size = new Size(int.Parse(array[0]), int.Parse(array[1]));
+			this.lblItem.Size = new Size(int.Parse(buttonSizes[0]), int.Parse(buttonSizes[1]));
 			try
 			{
-				this.lblCat.Size = new Size(int.Parse(array[2]), int.Parse(array[3]));
+				this.lblCat.Size = new Size(int.Parse(buttonSizes[2]), int.Parse(buttonSizes[3]));
 			}
 			catch
 			{
@@ -305,7 +305,7 @@ namespace SelveLor.PlayStation
 			}
 			try
 			{
-				this.lblScreen.Size = new Size(int.Parse(array[8]), int.Parse(array[9]));
+				this.lblScreen.Size = new Size(int.Parse(buttonSizes[8]), int.Parse(buttonSizes[9]));
 			}
 			catch
 			{
@@ -337,8 +337,8 @@ namespace SelveLor.PlayStation
 			{
 				try
 				{
-					string text = Functions.SendAndReceivePOST("", this.link, "x-www-form-urlencoded");
-					JArray jarray = (JArray)JsonConvert.DeserializeObject(text);
+					string response = Functions.SendAndReceivePOST("", this.link, "x-www-form-urlencoded");
+					JArray jarray = (JArray)JsonConvert.DeserializeObject(response);
 					try
 					{
 						int i = 0;

@@ -158,10 +158,10 @@ namespace SelveLor.Orders.OrderFunction
         {
             // Auto-save files are named "name-pageIndex-userId.inv" under UserFiles\Inv_AutoSave
             // of the working directory.
-            string text = Environment.CurrentDirectory + "/UserFiles/Inv_AutoSave/" + newName + "-" + form.comboBox1.SelectedIndex.ToString() + "-" + UserParameter.CurrentUser.UserId.ToString() + ".inv";
-            if (File.Exists(text))
+            string autoSavePath = Environment.CurrentDirectory + "/UserFiles/Inv_AutoSave/" + newName + "-" + form.comboBox1.SelectedIndex.ToString() + "-" + UserParameter.CurrentUser.UserId.ToString() + ".inv";
+            if (File.Exists(autoSavePath))
             {
-                File.Delete(text);
+                File.Delete(autoSavePath);
             }
         }
         public static void ExportInvoice(OrdersByHandExperiment form, ref string newName, ref bool LoadFromFile, bool silent = false, bool YMFolder = false)
@@ -171,14 +171,14 @@ namespace SelveLor.Orders.OrderFunction
             if (LoadFromFile)
                 return;
 
-            string text = "";
+            string exportText = "";
 
 
-            text += "PUp\n";
-            ExportPanelInfo(form.PUp, ref text);
+            exportText += "PUp\n";
+            ExportPanelInfo(form.PUp, ref exportText);
 
-            text += "PInformation\n";
-            ExportPanelInfo(form.PInformation, ref text);
+            exportText += "PInformation\n";
+            ExportPanelInfo(form.PInformation, ref exportText);
 
             // Only rows with an item id are written, each under an "Items" header, with their
             // inner detail panels under "al_detial" headers.
@@ -186,9 +186,9 @@ namespace SelveLor.Orders.OrderFunction
             {
                 if (pitem.Controls["itemId"].Text != "")
                 {
-                    text += "Items\n";
-                    ExportPanelInfo(pitem, ref text);
-                    text += "\n";
+                    exportText += "Items\n";
+                    ExportPanelInfo(pitem, ref exportText);
+                    exportText += "\n";
 
                     Panel al_detial = (Panel)form.getField(pitem, "innerPanelAll");
                     if (al_detial != null)
@@ -197,9 +197,9 @@ namespace SelveLor.Orders.OrderFunction
                             if (c is InnerItemPanel)
                                 if (c.Controls["PP"].Controls["LItemId"].Text != "")
                                 {
-                                    text += "al_detial\n";
-                                    ExportPanelInfo((Panel)c.Controls["PP"], ref text);
-                                    text += "\n";
+                                    exportText += "al_detial\n";
+                                    ExportPanelInfo((Panel)c.Controls["PP"], ref exportText);
+                                    exportText += "\n";
                                 }
                     }
                 }
@@ -214,8 +214,8 @@ namespace SelveLor.Orders.OrderFunction
                     // skips rows with an empty cell 0.
                     if (row.Cells[6].Value != null)
                     {
-                        ExportDgvInfo(row, ref text);
-                        text += "\n";
+                        ExportDgvInfo(row, ref exportText);
+                        exportText += "\n";
                     }
                 }
             }
@@ -298,12 +298,12 @@ namespace SelveLor.Orders.OrderFunction
                             if (oldfile == "")
                             {
                                 newPath = Path.Combine(newPath, newfile);
-                                File.WriteAllText(newPath, text);
+                                File.WriteAllText(newPath, exportText);
                             }
                             else
                             {
                                 File.Move(Path.Combine(newPath, oldfile), Path.Combine(newPath, newfile));
-                                File.WriteAllText(Path.Combine(newPath, newfile), text);
+                                File.WriteAllText(Path.Combine(newPath, newfile), exportText);
                             }
                         }
                         catch { }
@@ -330,7 +330,7 @@ namespace SelveLor.Orders.OrderFunction
                             else
                                 newName = 1.ToString().Trim();
                         }
-                        File.WriteAllText(path + newName + "-" + form.comboBox1.SelectedIndex.ToString() + "-" + UserParameter.CurrentUser.UserId.ToString() + ".inv", text);
+                        File.WriteAllText(path + newName + "-" + form.comboBox1.SelectedIndex.ToString() + "-" + UserParameter.CurrentUser.UserId.ToString() + ".inv", exportText);
                     }
                 }
                 else
@@ -342,7 +342,7 @@ namespace SelveLor.Orders.OrderFunction
 
                     if (saveFileDialog.ShowDialog() == DialogResult.OK)
                     {
-                        System.IO.File.WriteAllText(saveFileDialog.FileName, text);
+                        System.IO.File.WriteAllText(saveFileDialog.FileName, exportText);
 
                         ControlsStyle.StatusBarStyle(form.PP, "تم تصدير الفاتورة بنجاح", false, 20, 850, 60, 488, 2000, false, null, true);
                     }
@@ -359,13 +359,13 @@ namespace SelveLor.Orders.OrderFunction
             if (LoadFromFile)
                 return;
 
-            string text = "";
+            string exportText = "";
 
-            text += "P1\n";
-            ExportPanelInfo(form.P1, ref text);
+            exportText += "P1\n";
+            ExportPanelInfo(form.P1, ref exportText);
 
-            text += "P6\n";
-            ExportPanelInfo(form.P6, ref text);
+            exportText += "P6\n";
+            ExportPanelInfo(form.P6, ref exportText);
 
             double Money = 0;
             // Only cheque lines whose amount parses as a non-zero number are exported.
@@ -375,9 +375,9 @@ namespace SelveLor.Orders.OrderFunction
                 if (double.TryParse(p1.Controls["txt_CheckMoney"].Text, out Money))
                     if (Money != 0)
                     {
-                        text += "Items\n";
-                        ExportPanelInfo(p1, ref text);
-                        text += "\n";
+                        exportText += "Items\n";
+                        ExportPanelInfo(p1, ref exportText);
+                        exportText += "\n";
                     }
             }
 
@@ -444,12 +444,12 @@ namespace SelveLor.Orders.OrderFunction
                             if (oldfile == "")
                             {
                                 newPath = Path.Combine(newPath, newfile);
-                                File.WriteAllText(newPath, text);
+                                File.WriteAllText(newPath, exportText);
                             }
                             else
                             {
                                 File.Move(Path.Combine(newPath, oldfile), Path.Combine(newPath, newfile));
-                                File.WriteAllText(Path.Combine(newPath, newfile), text);
+                                File.WriteAllText(Path.Combine(newPath, newfile), exportText);
                             }
                         }
                         catch { }
@@ -487,7 +487,7 @@ namespace SelveLor.Orders.OrderFunction
 
                     if (saveFileDialog.ShowDialog() == DialogResult.OK)
                     {
-                        File.WriteAllText(saveFileDialog.FileName, text);
+                        File.WriteAllText(saveFileDialog.FileName, exportText);
 
                         ControlsStyle.StatusBarStyle(form.PP, "تم التصدير بنجاح", false, 20, 850, 60, 488, 2000, false, null, true);
                     }
@@ -569,26 +569,26 @@ namespace SelveLor.Orders.OrderFunction
         /// </summary>
         private static string GetInvoiceName(int idex)
         {
-            string text = "";
+            string invoiceName = "";
             switch (idex)
             {
                 case 0:
-                    text = Functions.getLangStr("Buy", "");
+                    invoiceName = Functions.getLangStr("Buy", "");
                     break;
                 case 1:
-                    text = Functions.getLangStr("Sell", "");
+                    invoiceName = Functions.getLangStr("Sell", "");
                     break;
                 case 2:
-                    text = Functions.getLangStr("Machine", "");
+                    invoiceName = Functions.getLangStr("Machine", "");
                     break;
                 case 3:
-                    text = Functions.getLangStr("ReturnBuy", "");
+                    invoiceName = Functions.getLangStr("ReturnBuy", "");
                     break;
                 case 4:
-                    text = Functions.getLangStr("ReturnSell", "");
+                    invoiceName = Functions.getLangStr("ReturnSell", "");
                     break;
             }
-            return text;
+            return invoiceName;
         }
 
         public static bool ImportInvoice(OrdersByHandExperiment form, string fname = "")
