@@ -470,8 +470,7 @@ namespace SelveLor.Orders
             bool doneOrder = false;
             // isInvoice is cleared while the order is read and restored at the end, so getData
             // reads the screen as an order.
-            bool savedIsInvoice = false;
-            savedIsInvoice = isInvoice;
+            bool savedIsInvoice = isInvoice;
             isInvoice = false;
             Classes.Orders orderBkup = order;
             // With no loaded order, a temporary one is built from the screen with error checks
@@ -541,8 +540,7 @@ namespace SelveLor.Orders
         public void btn_CloneSell_Click(object sender, EventArgs e)
         {
             bool doneOrder = false;
-            bool savedIsInvoice = false;
-            savedIsInvoice = isInvoice;
+            bool savedIsInvoice = isInvoice;
             isInvoice = false;
             if (order == null)
             {
@@ -596,8 +594,7 @@ namespace SelveLor.Orders
         public void btn_CloneMachine_Click(object sender, EventArgs e)
         {
             bool doneOrder = false;
-            bool savedIsInvoice = false;
-            savedIsInvoice = isInvoice;
+            bool savedIsInvoice = isInvoice;
             isInvoice = false;
             if (order == null)
             {
@@ -654,8 +651,7 @@ namespace SelveLor.Orders
         public void btn_CloneReturnBuy_Click(object sender, EventArgs e)
         {
             bool doneOrder = false;
-            bool savedIsInvoice = false;
-            savedIsInvoice = isInvoice;
+            bool savedIsInvoice = isInvoice;
             isInvoice = false;
             if (order == null)
             {
@@ -713,8 +709,7 @@ namespace SelveLor.Orders
         public void btn_CloneReturnSell_Click(object sender, EventArgs e)
         {
             bool doneOrder = false;
-            bool savedIsInvoice = false;
-            savedIsInvoice = isInvoice;
+            bool savedIsInvoice = isInvoice;
             isInvoice = false;
             if (order == null)
             {

@@ -533,8 +533,7 @@ namespace SelveLor.Orders
                             case "a_storeNoteC1":
                             case "a_storeNotePicture":
                                 detorder.Col5 = t2;
-                                bool i1 = SystemOptions.GetVal("a_store_SecondNote2") == "Y";
-                                if (i1)
+                                if (SystemOptions.GetVal("a_store_SecondNote2") == "Y")
                                     detorder.Col6 = t22;
                                 break;
                             case "a_storeTax":

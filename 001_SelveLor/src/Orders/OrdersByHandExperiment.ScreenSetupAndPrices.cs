@@ -492,8 +492,7 @@ namespace SelveLor.Orders
 						// price lookup, not an exception.
 						string itemUnit = GetUnitEquivalent((Panel)control)?.ItemUnit;
 						ItemsPrices itemsPrices = ItemsPrices.retreiveItemsPrice(item.PriceListId, itemId, itemUnit, null);
-						string price = "";
-						price = ((!isbuy) ? itemsPrices.SellPrice.ToString() : itemsPrices.BuyPrice.ToString());
+						string price = ((!isbuy) ? itemsPrices.SellPrice.ToString() : itemsPrices.BuyPrice.ToString());
 						control.Controls["T3"].Text = price;
 					}
 					catch
@@ -543,8 +542,7 @@ namespace SelveLor.Orders
 						// below skips any row that fails.
 						string itemUnit2 = GetUnitEquivalent((Panel)control3).ItemUnit;
 						ItemsPrices itemsPrices2 = ItemsPrices.retreiveItemsPrice(priceListId, itemId, itemUnit2, null);
-						string newPrice = "";
-						newPrice = ((!isbuy) ? itemsPrices2.SellPrice.ToString() : itemsPrices2.BuyPrice.ToString());
+						string newPrice = ((!isbuy) ? itemsPrices2.SellPrice.ToString() : itemsPrices2.BuyPrice.ToString());
 						control3.Controls["T3"].Text = newPrice;
 					}
 				}

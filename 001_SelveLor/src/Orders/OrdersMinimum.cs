@@ -212,8 +212,7 @@ namespace SelveLor.Orders
             if (acc != null)
                 AccId1 = acc.AccountId;
 
-            long strId2 = 0;
-            strId2 = long.Parse(lbl_StoreId2.Text);
+            long strId2 = long.Parse(lbl_StoreId2.Text);
             string AccId2 = "";
             acc = GetAccountFromStore(lbl_StoreId2.Text);
             if (acc != null)
@@ -245,8 +244,7 @@ namespace SelveLor.Orders
                         if (QTRemind1 > 0)
                         {
                             Classes.InvoicesDet invoicesDet = new Classes.InvoicesDet();
-                            double quant = 0;
-                            quant = IsMinimum1 ? item.ItemMin1 - free : item.ItemMin2 - free;
+                            double quant = IsMinimum1 ? item.ItemMin1 - free : item.ItemMin2 - free;
                             double quanToExceute = 0;
                             if (free1 > quant)
                             {
@@ -278,8 +276,7 @@ namespace SelveLor.Orders
                     else if (free1 > item.ItemMin2)
                     {
                         Classes.InvoicesDet invoicesDet = new Classes.InvoicesDet();
-                        double quant = 0;
-                        quant = IsMinimum1 ? item.ItemMin1 - free : item.ItemMin2 - free;
+                        double quant = IsMinimum1 ? item.ItemMin1 - free : item.ItemMin2 - free;
                         totalCostIn += quant;
                         invoicesDet.Quantity = quant;
                         invoicesDet.Status = "B";
@@ -349,7 +346,6 @@ namespace SelveLor.Orders
             {
                 Classes.InvoicesDet invoicesDet = new Classes.InvoicesDet();
                 double quant = 0;
-                quant = 0;
                 totalCostIn += quant;
                 invoicesDet.Quantity = quant;
                 invoicesDet.Status = "B";

@@ -524,8 +524,7 @@ namespace SelveLor.PlayStation
 
 
             string Dof3at2 = "";
-            double dof3atAcc = 0;
-            dof3atAcc = double.Parse(txt_TotMoney.Text);
+            double dof3atAcc = double.Parse(txt_TotMoney.Text);
             for (int i = 0; i < dgv_Money.Rows.Count; i++)
             {
                 // Col6 on every detail line lists the payments as "itemId,amount" joined by "|".
