@@ -66,7 +66,7 @@ namespace SelveLor.Orders
             reportParameters.Add(new ReportParameter("P_FontName", ControlsStyle.coconFont[0].FontFamily.Name.ToString()));
             reportParameters.Add(new ReportParameter("CashPhoneNumber", SelveLor.Classes.Database.SystemOptions.GetVal("CashPhoneNumber")));
             reportObj.EnableExternalImages = true;
-            ((Microsoft.Reporting.WinForms.Report)reportObj).SetParameters((IEnumerable<ReportParameter>)reportParameters);
+            reportObj.SetParameters(reportParameters);
             Printer printer = new Printer();
             // The printer name comes from the config file when it exists, otherwise "Printer1".
             printer.Print(reportObj, (File.Exists("ConfigFiles/PrinterName1.txt") ? File.ReadAllText("ConfigFiles/PrinterName1.txt") : "Printer1"), "");

@@ -342,7 +342,7 @@ namespace SelveLor.PlayStation
 					try
 					{
 						int i = 0;
-						while (i < ((JContainer)jarray).Count)
+						while (i < jarray.Count)
 						{
 							SelveLor.Classes.Resources resources = new SelveLor.Classes.Resources();
 							// Each remote entry is an array: index 1 is the name, index 2 is a
