@@ -324,7 +324,7 @@ namespace SelveLor.Orders
                 if (dgv.SelectedRows.Count == 0)
                 {
                     Title.Visible = true;
-                    ((Control)Report_InvoiceAll).Visible = false;
+                    Report_InvoiceAll.Visible = false;
                     ControlsStyle.StatusBarStyle(PP, Functions.getLangStr("PleaseSelectItemFirst", ""), negative: true, PInfo.Left, PMid.Width, PInfo.Height, PInfo.Top, 2000, holdOn: false, null, left: true);
                     return;
                 }
@@ -340,7 +340,7 @@ namespace SelveLor.Orders
                 if (string.IsNullOrWhiteSpace(invoiceNumbers))
                 {
                     Title.Visible = true;
-                    ((Control)Report_InvoiceAll).Visible = false;
+                    Report_InvoiceAll.Visible = false;
                     ControlsStyle.StatusBarStyle(PP, Functions.getLangStr("PleaseSelectItemFirst", ""), negative: true, PInfo.Left, PMid.Width, PInfo.Height, PInfo.Top, 2000, holdOn: false, null, left: true);
                     return;
                 }
@@ -348,7 +348,7 @@ namespace SelveLor.Orders
                 Panel_Search.Visible = false;
                 Panel_Print.Visible = false;
                 Report_InvoiceAll.Reset();
-                ((Control)Report_InvoiceAll).BringToFront();
+                Report_InvoiceAll.BringToFront();
                 OrderPrint.PrintOrder(null, Report_InvoiceAll, invoiceNumbers, isInvoice);
             }
             else
