@@ -170,7 +170,7 @@ namespace SelveLor.Orders
 
         private void InvoicesRelay()
         {
-            Dictionary<string, KeyValuePair<double, double>> dictionary = new Dictionary<string, KeyValuePair<double, double>>();
+            Dictionary<string, KeyValuePair<double, double>> invoiceTotals = new Dictionary<string, KeyValuePair<double, double>>();
             if (dgv.SelectedRows.Count == 0)
             {
                 ControlsStyle.StatusBarStyle(PP, Functions.getLangStr("PleaseSelectItemFirst", ""), negative: true, PInfo.Left, PMid.Width, PInfo.Height, PInfo.Top, 2000, holdOn: false, null, left: true);
@@ -211,20 +211,20 @@ namespace SelveLor.Orders
                 // Column 7 is a percentage of the line value. For example 10 percent of 10 gives
                 // 1.
                 double lineDiscount = discountPercent / 100.0 * lineValue;
-                if (!dictionary.ContainsKey(row[0].ToString()))
+                if (!invoiceTotals.ContainsKey(row[0].ToString()))
                 {
-                    dictionary.Add(row[0].ToString(), new KeyValuePair<double, double>(0.0, 0.0));
+                    invoiceTotals.Add(row[0].ToString(), new KeyValuePair<double, double>(0.0, 0.0));
                 }
                 // Key is the invoice's running total of line values. Value is its running
                 // discount. The column 8 amount is added only while the running discount is still
                 // zero, so once an invoice has any discount it is not added again.
-                dictionary[row[0].ToString()] = new KeyValuePair<double, double>(dictionary[row[0].ToString()].Key + lineValue, ((dictionary[row[0].ToString()].Value == 0.0) ? discountAmount : 0.0) + dictionary[row[0].ToString()].Value + lineDiscount);
+                invoiceTotals[row[0].ToString()] = new KeyValuePair<double, double>(invoiceTotals[row[0].ToString()].Key + lineValue, ((invoiceTotals[row[0].ToString()].Value == 0.0) ? discountAmount : 0.0) + invoiceTotals[row[0].ToString()].Value + lineDiscount);
                 // col4 is p*q + p*c5 + p*q*c6/100, using column 2 as p, column 4 as q, column 5 as
                 // c5 and column 6 as c6. For example p=5, q=2, c5=1, c6=10 gives 10 + 5 + 1 =
                 // 16.000. SPCOL9 = '1' marks the line as recalculated.
                 Functions.setvalmultiple(Classes.Database.MySQLClass.cmd1, "col1 = '" + col1 + "' ,col2='" + col2.ToString("0.000") + "',col3='" + col3.ToString("0.000") + "',col4 ='" + (price * quantity + price * col2 + price * quantity * (col3 / 100.0)).ToString("0.000") + "',price='" + quantity.ToString("0.00000") + "' , SPCOL9 = '1' ", "invoicesdet", "theinvoiceid = '" + MySqlHelper.EscapeString(row[0].ToString()) + "' and detid ='" + MySqlHelper.EscapeString(row[1].ToString()) + "'");
             }
-            foreach (KeyValuePair<string, KeyValuePair<double, double>> item in dictionary)
+            foreach (KeyValuePair<string, KeyValuePair<double, double>> item in invoiceTotals)
             {
                 // The invoice total is the line sum minus the discount. The discount fields are
                 // written only when the discount is positive. manualid '$$$' marks an invoice as

@@ -473,12 +473,12 @@ namespace SelveLor.Orders
 			bool firstPriceList = true;
 			foreach (PriceLists item in priceLists)
 			{
-				foreach (Control control in PAll.Controls)
+				foreach (Control line in PAll.Controls)
 				{
 					try
 					{
-						string itemId = control.Controls["itemId"].Text.Trim();
-						if (control.Controls["itemType"].Text.Equals("") || itemId == "")
+						string itemId = line.Controls["itemId"].Text.Trim();
+						if (line.Controls["itemType"].Text.Equals("") || itemId == "")
 						{
 							continue;
 						}
@@ -486,14 +486,14 @@ namespace SelveLor.Orders
 						// before the loop below overwrites it.
 						if (firstPriceList)
 						{
-							originalPrices.Add(control.Controls["T3"].Text);
+							originalPrices.Add(line.Controls["T3"].Text);
 						}
 						// The null-conditional means a row with no unit passes a null unit to the
 						// price lookup, not an exception.
-						string itemUnit = GetUnitEquivalent((Panel)control)?.ItemUnit;
+						string itemUnit = GetUnitEquivalent((Panel)line)?.ItemUnit;
 						ItemsPrices itemsPrices = ItemsPrices.retreiveItemsPrice(item.PriceListId, itemId, itemUnit, null);
 						string price = ((!isbuy) ? itemsPrices.SellPrice.ToString() : itemsPrices.BuyPrice.ToString());
-						control.Controls["T3"].Text = price;
+						line.Controls["T3"].Text = price;
 					}
 					catch
 					{
@@ -505,18 +505,18 @@ namespace SelveLor.Orders
 				// button label carries that list's total.
 				buttonLabels.Add(item.PriceListId + "  " + item.PriceListString + "   " + txt_totalAmount.Text);
 			}
-			foreach (Control control2 in PAll.Controls)
+			foreach (Control line in PAll.Controls)
 			{
 				try
 				{
-					string itemId = control2.Controls["itemId"].Text.Trim();
-					if (control2.Controls["itemType"].Text.Equals("") || itemId == "")
+					string itemId = line.Controls["itemId"].Text.Trim();
+					if (line.Controls["itemType"].Text.Equals("") || itemId == "")
 					{
 						continue;
 					}
 					// Puts back the original prices in row order. This lines up only because the
 					// first pass, and this one, skip the same empty rows in the same order.
-					control2.Controls["T3"].Text = originalPrices[0];
+					line.Controls["T3"].Text = originalPrices[0];
 					originalPrices.Remove(originalPrices[0]);
 				}
 				catch
@@ -531,19 +531,19 @@ namespace SelveLor.Orders
 				return;
 			}
 			long priceListId = long.Parse(chosenPriceListId);
-			foreach (Control control3 in PAll.Controls)
+			foreach (Control line in PAll.Controls)
 			{
 				try
 				{
-					string itemId = control3.Controls["itemId"].Text.Trim();
-					if (!control3.Controls["itemType"].Text.Equals("") && !(itemId == ""))
+					string itemId = line.Controls["itemId"].Text.Trim();
+					if (!line.Controls["itemType"].Text.Equals("") && !(itemId == ""))
 					{
 						// Unlike the first pass there is no null-conditional here, but the catch
 						// below skips any row that fails.
-						string itemUnit2 = GetUnitEquivalent((Panel)control3).ItemUnit;
+						string itemUnit2 = GetUnitEquivalent((Panel)line).ItemUnit;
 						ItemsPrices itemsPrices2 = ItemsPrices.retreiveItemsPrice(priceListId, itemId, itemUnit2, null);
 						string newPrice = ((!isbuy) ? itemsPrices2.SellPrice.ToString() : itemsPrices2.BuyPrice.ToString());
-						control3.Controls["T3"].Text = newPrice;
+						line.Controls["T3"].Text = newPrice;
 					}
 				}
 				catch

@@ -155,9 +155,9 @@ namespace SelveLor.PlayStation
             try
             {
 
-                var list1 = Classes.InvoicesData.retreive(invoice.InvoiceId + "", "PlayStation", "");
-                if (list1.Count > 0)
-                    inData = list1[0];
+                var savedData = Classes.InvoicesData.retreive(invoice.InvoiceId + "", "PlayStation", "");
+                if (savedData.Count > 0)
+                    inData = savedData[0];
                 else
                     inData = null;
             }

@@ -133,10 +133,10 @@ namespace SelveLor.Orders.OrderFunction
                         control.Text = Val.ToString();
                     else
                     {
-                        Control control2 = pnl.Controls["LNumber"];
+                        Control numberLabel = pnl.Controls["LNumber"];
                         // The number label gets one of two colours by odd or even row number,
                         // matching the alternating row style.
-                        control2.BackColor = (int.Parse(control2.Text) % 2 == 1) ? control2.BackColor = Color.FromArgb(52, 152, 219) : control2.BackColor = Color.FromArgb(0, 119, 142);
+                        numberLabel.BackColor = (int.Parse(numberLabel.Text) % 2 == 1) ? numberLabel.BackColor = Color.FromArgb(52, 152, 219) : numberLabel.BackColor = Color.FromArgb(0, 119, 142);
 
                         if (isBig.Text == "1")
                         {
