@@ -32,7 +32,7 @@ namespace SelveLor.Orders
         public void clearInnerPanel(Action<int> arrangeOutterPanel)
         {
             if (this == null || !Visible) return;
-            Parent.Height = 58;
+            Parent.Height = OrdersByHandExperiment.LineHeight;
             clearInnerPanelFields();
             Parent.Controls["isBigLabel"].Text = "0";
             bool Below = false;

@@ -260,13 +260,13 @@ namespace SelveLor.Orders
             bigOnes--;
             if (totVisable == numOfItems - 2)
             {
-                currPos = numOfItems * 58 - 290;
+                currPos = numOfItems * LineHeight - 290;
                 PAll.Controls.Add(OrderFunction.CreateMainItem.CreateMainItemNew(this));
                 PAll.Controls.Add(OrderFunction.CreateMainItem.CreateMainItemNew(this));
             }
             else if (totVisable == numOfItems - 1)
             {
-                currPos = (numOfItems * 58) - 232;
+                currPos = (numOfItems * LineHeight) - 232;
                 PAll.Controls.Add(OrderFunction.CreateMainItem.CreateMainItemNew(this));
             }
             showItems();
@@ -299,12 +299,12 @@ namespace SelveLor.Orders
         public void shiftUp()
         {
             foreach (Control c in PAll.Controls)
-                c.Top = c.Top - 58;
+                c.Top = c.Top - LineHeight;
         }
         public void shiftDown()
         {
             foreach (Control c in PAll.Controls)
-                c.Top = c.Top + 58;
+                c.Top = c.Top + LineHeight;
         }
         /// <summary>
         /// The inner panel shows a window of 7 sub-rows, from innerIndexToShowLabel to that index +
