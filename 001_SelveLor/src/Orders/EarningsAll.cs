@@ -119,11 +119,11 @@ namespace SelveLor.Orders
             if (LoadData) return;
             // An empty project id label means no project filter and is passed as 0; any other text
             // must parse as a long or this throws.
-            long v10 = lbl_ProjectId.Text == "" ? 0 : long.Parse(lbl_ProjectId.Text);
+            long projectId = lbl_ProjectId.Text == "" ? 0 : long.Parse(lbl_ProjectId.Text);
             DataTable dt = Invoices.allSellInvoicesBetween(startDate.Value,
                                                  endDate.Value,
                                                  cbox_AccountType.SelectedValue.ToString(),
-                                                 lbl_AccountId.Text, v10, txt_Manual.Text,cmb_price.SelectedIndex);
+                                                 lbl_AccountId.Text, projectId, txt_Manual.Text,cmb_price.SelectedIndex);
             double total = 0;
             foreach (DataRow row in dt.Rows)
             {

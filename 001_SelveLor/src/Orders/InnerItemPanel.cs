@@ -556,10 +556,10 @@ namespace SelveLor.Orders
                         }
                         else if (Not == false)
                         {
-                            double o40;
-                            double.TryParse(Classes.Orders.OrderQuantity(IC.ItemId, 2, ordobj == null ? 0 : ordobj.OrderId), out o40);
-                            o40 = Math.Abs(o40);
-                            if (od.Quantity <= amoCurr && od.Quantity > amoCurr - o40)
+                            double orderedQuantity;
+                            double.TryParse(Classes.Orders.OrderQuantity(IC.ItemId, 2, ordobj == null ? 0 : ordobj.OrderId), out orderedQuantity);
+                            orderedQuantity = Math.Abs(orderedQuantity);
+                            if (od.Quantity <= amoCurr && od.Quantity > amoCurr - orderedQuantity)
                             {
                                 T1.BackColor = Color.WhiteSmoke;
                                 this.Controls["PP"].BackColor = Color.Orange;

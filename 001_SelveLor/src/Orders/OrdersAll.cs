@@ -360,17 +360,17 @@ Show Type:
                                 break;
                             }
 
-                            int temp;
-                            int.TryParse(dt.Rows[i][8].ToString(), out temp);
-                            int temp2;
-                            int.TryParse(dt.Rows[i][9].ToString(), out temp2);
+                            int count;
+                            int.TryParse(dt.Rows[i][8].ToString(), out count);
+                            int readyCount;
+                            int.TryParse(dt.Rows[i][9].ToString(), out readyCount);
 
-                            dt.Rows[i][8] = temp.ToString();
-                            dt.Rows[i][9] = temp2.ToString();
-                            double tempD = 0;
-                            double.TryParse(dt.Rows[i][7].ToString(), out tempD);
-                            total += tempD;
-                            ready += temp2;
+                            dt.Rows[i][8] = count.ToString();
+                            dt.Rows[i][9] = readyCount.ToString();
+                            double amount = 0;
+                            double.TryParse(dt.Rows[i][7].ToString(), out amount);
+                            total += amount;
+                            ready += readyCount;
                             List<string> users = new List<string>();
                             // Column 6 holds comma-separated user ids. Tokens that are not
                             // integers are dropped, and the cell is rebuilt as names joined by ",
@@ -520,12 +520,12 @@ Show Type:
                 {
                     if(!string.IsNullOrWhiteSpace(SearchStr))
                     {
-                        string temp = GetPanelEditText(SelveLor.Global.Functions.getLangStr("searchWords"), true,
+                        string searchText = GetPanelEditText(SelveLor.Global.Functions.getLangStr("searchWords"), true,
                             true, SelveLor.Global.Functions.getLangStr("Search"), SelveLor.Global.Functions.getLangStr("Cancel"), "", "", null, null, true,
                             true, SearchStr, false);
-                        if (temp == SearchStr)
+                        if (searchText == SearchStr)
                             return;
-                        SearchStr = temp;
+                        SearchStr = searchText;
                     }
                     showType_SelectedIndexChanged(null, null);
                 }

@@ -595,7 +595,7 @@ namespace SelveLor.Orders
                         if (Show_User_Num)
                             dataaa = InvoicesData.retreiveInvoicesData(order.OrderId.ToString(), "OrderReport", "");
 
-                        int aaa = 0;
+                        int buttonIndex = 0;
                         long cer = 0;
                         // The first button shows the count from data2 and the second the count
                         // from data1. Any earlier "(n)" suffix is cut before the new one is added.
@@ -605,14 +605,14 @@ namespace SelveLor.Orders
                         {
                             if (dataaa!=null)
                             {
-                                if (aaa == 1)
+                                if (buttonIndex == 1)
                                     long.TryParse(dataaa.data1, out cer);
-                                else if (aaa == 0)
+                                else if (buttonIndex == 0)
                                     long.TryParse(dataaa.data2, out cer);
                                 if(cer!=0)
                                     C.Text = C.Text.Split('(')[0].Trim() + " ("+ cer+ ")";
                             }
-                            aaa++;
+                            buttonIndex++;
                             C.MouseDown += new MouseEventHandler(OrderPrint_Click);
                         }
                     }

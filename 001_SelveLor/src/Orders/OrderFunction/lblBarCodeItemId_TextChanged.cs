@@ -1064,19 +1064,19 @@ namespace SelveLor.Orders.OrderFunction
                 List<string> offerString = new List<string>();
                 for (int i = 0; i < symbol.Count; i++)
                 {
-                    string test = "(itemid = '" + MySqlHelper.EscapeString(symbol[i].Item1) + "' AND Quantity = '" + symbol[i].Item2.ToString() + "' AND UnitId = '" + symbol[i].Item3.ToString() + "')";
-                    offerString.Add(test);
-                    test = "";
+                    string condition = "(itemid = '" + MySqlHelper.EscapeString(symbol[i].Item1) + "' AND Quantity = '" + symbol[i].Item2.ToString() + "' AND UnitId = '" + symbol[i].Item3.ToString() + "')";
+                    offerString.Add(condition);
+                    condition = "";
                     for (int j = i + 1; j < symbol.Count; j++)
                     {
-                        test = test + "(itemid = '" + MySqlHelper.EscapeString(symbol[i].Item1) + "' AND Quantity = '" + symbol[i].Item2.ToString() + "'  AND UnitId = '" + symbol[i].Item3.ToString() + "') OR (itemid = '" + MySqlHelper.EscapeString(symbol[j].Item1) + "' AND Quantity = '" + symbol[j].Item2.ToString() + "'  AND UnitId = '" + symbol[j].Item3.ToString() + "') OR";
+                        condition = condition + "(itemid = '" + MySqlHelper.EscapeString(symbol[i].Item1) + "' AND Quantity = '" + symbol[i].Item2.ToString() + "'  AND UnitId = '" + symbol[i].Item3.ToString() + "') OR (itemid = '" + MySqlHelper.EscapeString(symbol[j].Item1) + "' AND Quantity = '" + symbol[j].Item2.ToString() + "'  AND UnitId = '" + symbol[j].Item3.ToString() + "') OR";
                     }
 
-                    if (!string.IsNullOrWhiteSpace(test))
+                    if (!string.IsNullOrWhiteSpace(condition))
                     {
                         // Removes the trailing "OR".
-                        test = test.Substring(0, test.Length - 2);
-                        offerString.Add(test);
+                        condition = condition.Substring(0, condition.Length - 2);
+                        offerString.Add(condition);
                     }
                 }
                 int IsOffer = 0;
