@@ -111,19 +111,19 @@ namespace SelveLor.Classes
 
         /// <summary>
         /// Returns the remaining quantity of one item on a date, or 0 when no row matches: SUM then
-        /// yields NULL, GetDouble throws, and the catch leaves num at 0.
+        /// yields NULL, GetDouble throws, and the catch leaves remaining at 0.
         /// </summary>
         public static double getInvItemDetUsed(string ItemId, string idate, MySql.Data.MySqlClient.MySqlCommand cmd = null)
         {
             if (cmd == null) cmd = MySQLClass.cmd1;
             cmd.CommandText = "SELECT Sum(inum - usedinum) FROM itemdate WHERE itemid = '" + Esc(ItemId) + "' AND DATE(idate) = DATE('" + Esc(idate) + "');";
             MySql.Data.MySqlClient.MySqlDataReader Rdr = cmd.ExecuteReader();
-            double num = 0;
+            double remaining = 0;
             try
             {
                 if (Rdr.Read())
                 {
-                    num = Rdr.GetDouble(0);
+                    remaining = Rdr.GetDouble(0);
                 }
             }
             catch (Exception) { }
@@ -131,7 +131,7 @@ namespace SelveLor.Classes
             {
                 if (Rdr != null) Rdr.Close();
             }
-            return num;
+            return remaining;
         }
 
 
