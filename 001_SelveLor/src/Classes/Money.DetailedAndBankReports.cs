@@ -76,7 +76,7 @@ namespace SelveLor.Classes
             // Parameters are cleared right after execution because cmd1 is shared, and the open
             // reader no longer needs them.
             MySQLClass.cmd1.Parameters.Clear();
-            string str1, str4, str3;
+            string description, moneyNotes2, dateStr;
             string sell = "", proid = "", lastProid = "";
             string FoundItem = "", FoundUnit = "";
             double FoundPrice = 0, FoundAmount = 0;
@@ -90,9 +90,9 @@ namespace SelveLor.Classes
             {
             while (msqldr.Read())
             {
-                str1 = "";
-                str4 = "";
-                str3 = msqldr.GetDateTime(2).ToString(GlobalVars.DateOnlyFormat);
+                description = "";
+                moneyNotes2 = "";
+                dateStr = msqldr.GetDateTime(2).ToString(GlobalVars.DateOnlyFormat);
                 // Column 21 is the account id. A change in it closes the previous account and
                 // opens the next one.
                 if (!lastacid.Equals(msqldr.GetValue<string>(21)))
@@ -172,19 +172,19 @@ namespace SelveLor.Classes
                             {
                                 lastProid = proid;
                                 retVals[0] += dPos; retVals[1] += dNeg;
-                                str1 = msqldr.GetValue<string>(0);
-                                str4 = msqldr.GetValue<string>(1);
+                                description = msqldr.GetValue<string>(0);
+                                moneyNotes2 = msqldr.GetValue<string>(1);
 
-                                if (!str4.Trim().Equals(""))
-                                    str1 = str1 + " - " + str4;
+                                if (!moneyNotes2.Trim().Equals(""))
+                                    description = description + " - " + moneyNotes2;
                                 if (!msqldr.GetValue<string>(15).Equals(""))
-                                    str1 = str1 + " - " + msqldr.GetValue<string>(15);
+                                    description = description + " - " + msqldr.GetValue<string>(15);
                                 // A non-numeric column-14 value is labelled with the "Dof3a" text.
                                 if (!int.TryParse(proid, out var proidInt))
                                 {
-                                    str1 = str1 + " - (" + Functions.getLangStr("Dof3a", "") + ")";
+                                    description = description + " - (" + Functions.getLangStr("Dof3a", "") + ")";
                                 }
-                                dt.Rows.Add(str1, str3, dPos.ToString("0.0"), dNeg.ToString("0.0"), // subtrate returned inv
+                                dt.Rows.Add(description, dateStr, dPos.ToString("0.0"), dNeg.ToString("0.0"), // subtrate returned inv
                                 TotalFormat(retVals[0] - retVals[1], "0.0"), "2", msqldr.GetValue<string>(20), msqldr.GetValue<string>(19), retVals[0].ToString("0.0"), retVals[1].ToString("0.0"),
                                 TotalFormat(retVals[0] - retVals[1], "0.0"));
                             }
@@ -196,15 +196,15 @@ namespace SelveLor.Classes
                                 {
                                     lastProid = proid;
                                     retVals[0] += dPos; retVals[1] += dNeg;
-                                    str1 = msqldr.GetValue<string>(0);
-                                    str4 = msqldr.GetValue<string>(1);
+                                    description = msqldr.GetValue<string>(0);
+                                    moneyNotes2 = msqldr.GetValue<string>(1);
 
-                                    if (!str4.Trim().Equals(""))
-                                        str1 = str1 + " - " + str4;
+                                    if (!moneyNotes2.Trim().Equals(""))
+                                        description = description + " - " + moneyNotes2;
                                     if (!msqldr.GetValue<string>(15).Equals(""))
-                                        str1 = str1 + " - " + msqldr.GetValue<string>(15);
-                                    dt.Rows.Add(str1 + " -  - (" + Functions.getLangStr("Dof3a", "") + ")",
-                                    str3, dPos.ToString("0.0"), dNeg.ToString("0.0"), // subtrate returned inv
+                                        description = description + " - " + msqldr.GetValue<string>(15);
+                                    dt.Rows.Add(description + " -  - (" + Functions.getLangStr("Dof3a", "") + ")",
+                                    dateStr, dPos.ToString("0.0"), dNeg.ToString("0.0"), // subtrate returned inv
                                     TotalFormat(retVals[0] - retVals[1], "0.0"), "2", msqldr.GetValue<string>(20), msqldr.GetValue<string>(19), retVals[0].ToString("0.0"), retVals[1].ToString("0.0"),
                                     TotalFormat(retVals[0] - retVals[1], "0.0"));
                                 }
@@ -264,38 +264,38 @@ namespace SelveLor.Classes
                 {
                     // check and cash
                     double dcheckvalue = msqldr.GetDouble(6);
-                    str1 = msqldr.GetValue<string>(5);
+                    description = msqldr.GetValue<string>(5);
                     // Direction comes from the detail line: a positive side adds the cheque value
                     // to debit, otherwise it goes to credit.
                     if (dPos != 0)
                     {
                         retVals[0] += dcheckvalue;
-                        dt.Rows.Add(str1, str3, dcheckvalue.ToString("0.0"), "0.0",
+                        dt.Rows.Add(description, dateStr, dcheckvalue.ToString("0.0"), "0.0",
                             TotalFormat(retVals[0] - retVals[1], "0.0"), "2", msqldr.GetValue<string>(20), msqldr.GetValue<string>(19), retVals[0].ToString("0.0"), retVals[1].ToString("0.0"),
                             TotalFormat(retVals[0] - retVals[1], "0.0"));
                     }
                     else
                     {
                         retVals[1] += dcheckvalue;
-                        dt.Rows.Add(str1, str3, "0.0", dcheckvalue.ToString("0.0"),
+                        dt.Rows.Add(description, dateStr, "0.0", dcheckvalue.ToString("0.0"),
                             TotalFormat(retVals[0] - retVals[1], "0.0"), "2", msqldr.GetValue<string>(20), msqldr.GetValue<string>(19), retVals[0].ToString("0.0"), retVals[1].ToString("0.0"),
                             TotalFormat(retVals[0] - retVals[1], "0.0"));
                     }
                 }
                 else if (!hasInvoiceProduct)
                 {
-                    str1 = msqldr.GetValue<string>(0);
-                    str4 = msqldr.GetValue<string>(1);
+                    description = msqldr.GetValue<string>(0);
+                    moneyNotes2 = msqldr.GetValue<string>(1);
 
-                    if (!str4.Trim().Equals(""))
-                        str1 = str1 + " - " + str4;
+                    if (!moneyNotes2.Trim().Equals(""))
+                        description = description + " - " + moneyNotes2;
                     // Column 11 is the invoice id. Zero means a plain money line, booked directly
                     // in the else branch below.
                     lInvoiceId = msqldr.GetInt64(11);
                     if (lInvoiceId != 0)
                     {
                         if (!msqldr.GetValue<string>(15).Equals(""))
-                            str1 = str1 + " - " + msqldr.GetValue<string>(15);
+                            description = description + " - " + msqldr.GetValue<string>(15);
                         // A blank type "2" row separates each invoice from the previous line.
                         dt.Rows.Add("", "", "", "", "", "2", msqldr.GetValue<string>(20), msqldr.GetValue<string>(19), retVals[0].ToString("0.0"), retVals[1].ToString("0.0"),
                         TotalFormat(retVals[0] - retVals[1], "0.0"));
@@ -315,7 +315,7 @@ namespace SelveLor.Classes
                         {
                             if (!int.TryParse(proid, out var proidInt))
                             {
-                                dt.Rows.Add(str1 + " - (" + Functions.getLangStr("Dof3a", "") + ")", str3, dPos.ToString("0.0"), dNeg.ToString("0.0"),
+                                dt.Rows.Add(description + " - (" + Functions.getLangStr("Dof3a", "") + ")", dateStr, dPos.ToString("0.0"), dNeg.ToString("0.0"),
                                 TotalFormat(retVals[0] - retVals[1], "0.0"), "2", msqldr.GetValue<string>(20), msqldr.GetValue<string>(19), retVals[0].ToString("0.0"), retVals[1].ToString("0.0"),
                                     TotalFormat(retVals[0] - retVals[1], "0.0"));
                             }
@@ -323,7 +323,7 @@ namespace SelveLor.Classes
                             {
                                 // some lines have no products ( sold by lum or weght) , keep listing next line, and display then column 2
                                 anyLine = true;
-                                dt.Rows.Add(str1, str3, dPos.ToString("0.0"), dNeg.ToString("0.0"), // subtrate returned inv
+                                dt.Rows.Add(description, dateStr, dPos.ToString("0.0"), dNeg.ToString("0.0"), // subtrate returned inv
                                 TotalFormat(retVals[0] - retVals[1], "0.0"), "3", msqldr.GetValue<string>(20), msqldr.GetValue<string>(19), retVals[0].ToString("0.0"), retVals[1].ToString("0.0"),
                                 TotalFormat(retVals[0] - retVals[1], "0.0"));
 
@@ -346,7 +346,7 @@ namespace SelveLor.Classes
                         {
                             if (!int.TryParse(proid, out var proidInt))
                             {
-                                dt.Rows.Add(str1 + " - (" + Functions.getLangStr("Dof3a", "") + ")", str3, dPos.ToString("0.0"), dNeg.ToString("0.0"), // subtrate returned inv
+                                dt.Rows.Add(description + " - (" + Functions.getLangStr("Dof3a", "") + ")", dateStr, dPos.ToString("0.0"), dNeg.ToString("0.0"), // subtrate returned inv
                                 TotalFormat(retVals[0] - retVals[1], "0.0"), "2", msqldr.GetValue<string>(20), msqldr.GetValue<string>(19), retVals[0].ToString("0.0"), retVals[1].ToString("0.0"),
                                     TotalFormat(retVals[0] - retVals[1], "0.0"));
                             }
@@ -356,7 +356,7 @@ namespace SelveLor.Classes
                                 // written again for this invoice. nextLineFound enables the
                                 // trailing separator when the invoice ends.
                                 anyLine = false;
-                                dt.Rows.Add(str1, str3, dPos.ToString("0.0"), dNeg.ToString("0.0"), // subtrate returned inv
+                                dt.Rows.Add(description, dateStr, dPos.ToString("0.0"), dNeg.ToString("0.0"), // subtrate returned inv
                                 TotalFormat(retVals[0] - retVals[1], "0.0"), "2", msqldr.GetValue<string>(20), msqldr.GetValue<string>(19), retVals[0].ToString("0.0"), retVals[1].ToString("0.0"),
                                     TotalFormat(retVals[0] - retVals[1], "0.0"));
                                 hasInvoiceProduct = true;
@@ -368,7 +368,7 @@ namespace SelveLor.Classes
                     {
                         retVals[0] += dPos;
                         retVals[1] += dNeg;
-                        dt.Rows.Add(str1, str3, dPos.ToString("0.0"), dNeg.ToString("0.0"), // subtrate returned inv
+                        dt.Rows.Add(description, dateStr, dPos.ToString("0.0"), dNeg.ToString("0.0"), // subtrate returned inv
                         TotalFormat(retVals[0] - retVals[1], "0.0"), "2", msqldr.GetValue<string>(20), msqldr.GetValue<string>(19), retVals[0].ToString("0.0"), retVals[1].ToString("0.0"),
                             TotalFormat(retVals[0] - retVals[1], "0.0"));
                     }
