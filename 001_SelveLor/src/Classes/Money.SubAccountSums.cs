@@ -82,9 +82,9 @@ namespace SelveLor.Classes
                 if (haveNum)
                     s += $"{i3++}# ";
                 s += dr.GetValue<string>(0);
-                var s1 = dr.GetValue<string>(1);
-                var d1 = dr.GetDouble(3);
-                var d2 = dr.GetDouble(4);
+                var tel = dr.GetValue<string>(1);
+                var sumPos = dr.GetDouble(3);
+                var sumNeg = dr.GetDouble(4);
                 var date1 = "";
                 try
                 {
@@ -111,7 +111,7 @@ namespace SelveLor.Classes
                     dt.Rows.Add(dr.GetValue<string>(6), "", "", "");
                 }
 
-                var df = d1 - d2;
+                var df = sumPos - sumNeg;
                 // Only non-zero balances are listed here. The other two methods add a row with
                 // empty amount cells for zero.
                 if (df != 0)
@@ -121,14 +121,14 @@ namespace SelveLor.Classes
                         total[0] += df;
                         // Column order is name, phone, days, debit, credit, account id. Column 5
                         // is read back as the account id when the check totals are filled.
-                        dt.Rows.Add(s, s1, date1, string.Format("{0:n" + decplaces + "}", d1 - d2), "", dr.GetValue<string>(7));
+                        dt.Rows.Add(s, tel, date1, string.Format("{0:n" + decplaces + "}", sumPos - sumNeg), "", dr.GetValue<string>(7));
                     }
                     else
                     {
                         // Credits accumulate as negative values and are flipped to positive before
                         // returning.
                         total[1] += df;
-                        dt.Rows.Add(s, s1, date1, "", string.Format("{0:n" + decplaces + "}", d2 - d1), dr.GetValue<string>(7));
+                        dt.Rows.Add(s, tel, date1, "", string.Format("{0:n" + decplaces + "}", sumNeg - sumPos), dr.GetValue<string>(7));
                     }
                 }
 
@@ -204,9 +204,9 @@ namespace SelveLor.Classes
                     s += $"{i3++}# ";
 
                 s += dr.GetValue<string>(0);
-                var s1 = dr.GetValue<string>(1);
-                var d1 = dr.GetDouble(3);
-                var d2 = dr.GetDouble(4);
+                var tel = dr.GetValue<string>(1);
+                var sumPos = dr.GetDouble(3);
+                var sumNeg = dr.GetDouble(4);
                 var date1 = "";
 
                 try
@@ -226,20 +226,20 @@ namespace SelveLor.Classes
                     dt.Rows.Add(dr.GetValue<string>(6), "", "", "");
                 }
 
-                var df = d1 - d2;
+                var df = sumPos - sumNeg;
                 // Zero balances are still listed, with both amount cells empty, and are not added
                 // to either total.
                 if (df == 0)
-                    dt.Rows.Add(s, s1, date1, "", "", dr.GetValue<string>(7));
+                    dt.Rows.Add(s, tel, date1, "", "", dr.GetValue<string>(7));
                 else if (df > 0)
                 {
                     total[0] += df;
-                    dt.Rows.Add(s, s1, date1, string.Format("{0:n" + decplaces + "}", d1 - d2), "", dr.GetValue<string>(7));
+                    dt.Rows.Add(s, tel, date1, string.Format("{0:n" + decplaces + "}", sumPos - sumNeg), "", dr.GetValue<string>(7));
                 }
                 else
                 {
                     total[1] += df;
-                    dt.Rows.Add(s, s1, date1, "", string.Format("{0:n" + decplaces + "}", d2 - d1), dr.GetValue<string>(7));
+                    dt.Rows.Add(s, tel, date1, "", string.Format("{0:n" + decplaces + "}", sumNeg - sumPos), dr.GetValue<string>(7));
                 }
 
                 lastAddrs = dr.GetValue<string>(5);
@@ -341,9 +341,9 @@ namespace SelveLor.Classes
                     s += $"{i3++}# ";
 
                 s += dr.GetValue<string>(0);
-                var s1 = dr.GetValue<string>(1);
-                var d1 = dr.GetDouble(3);
-                var d2 = dr.GetDouble(4);
+                var tel = dr.GetValue<string>(1);
+                var sumPos = dr.GetDouble(3);
+                var sumNeg = dr.GetDouble(4);
                 var date1 = "";
 
                 try
@@ -363,18 +363,18 @@ namespace SelveLor.Classes
                     dt.Rows.Add(dr.GetValue<string>(6), "", "", "");
                 }
 
-                var df = d1 - d2;
+                var df = sumPos - sumNeg;
                 if (df == 0)
-                    dt.Rows.Add(s, s1, date1, "", "", dr.GetValue<string>(7));
+                    dt.Rows.Add(s, tel, date1, "", "", dr.GetValue<string>(7));
                 else if (df > 0)
                 {
                     total[0] += df;
-                    dt.Rows.Add(s, s1, date1, string.Format("{0:n" + decplaces + "}", d1 - d2), "", dr.GetValue<string>(7));
+                    dt.Rows.Add(s, tel, date1, string.Format("{0:n" + decplaces + "}", sumPos - sumNeg), "", dr.GetValue<string>(7));
                 }
                 else
                 {
                     total[1] += df;
-                    dt.Rows.Add(s, s1, date1, "", string.Format("{0:n" + decplaces + "}", d2 - d1), dr.GetValue<string>(7));
+                    dt.Rows.Add(s, tel, date1, "", string.Format("{0:n" + decplaces + "}", sumNeg - sumPos), dr.GetValue<string>(7));
                 }
 
                 lastAddrs = dr.GetValue<string>(5);
