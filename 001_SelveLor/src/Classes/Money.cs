@@ -280,7 +280,7 @@ namespace SelveLor.Classes
                     }
                     if (dr != null) dr.Close();
                     dr = null;
-                    double d1, d2;
+                    double negativeBalance, positiveBalance;
 
                     //تربط مع جدول الأصناف الرئيسي
                     if (!string.IsNullOrWhiteSpace(ItemsIds))
@@ -300,10 +300,10 @@ namespace SelveLor.Classes
                     }
 
                     //احسب مجموع الذمم المدينة والذمم الدائنة
-                    double.TryParse(row[13].ToString(), out d1);
-                    double.TryParse(row[14].ToString(), out d2);
-                    ret[0] += d1;
-                    ret[1] += d2;
+                    double.TryParse(row[13].ToString(), out negativeBalance);
+                    double.TryParse(row[14].ToString(), out positiveBalance);
+                    ret[0] += negativeBalance;
+                    ret[1] += positiveBalance;
 
                     // When any step in this row throws, the row is skipped silently, and it is
                     // neither added to dt nor counted in the totals.
