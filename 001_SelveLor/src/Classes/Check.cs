@@ -634,21 +634,21 @@ namespace SelveLor.Classes
             cmd1.CommandText = "select sum(moneypos),sum(moneyneg),(sum(moneypos) - sum(moneyneg)) as total from moneydet where theaccountid like '" +
             EscapeSql(accountStr) + "%' ";
             MySqlDataReader Reader = cmd1.ExecuteReader();
-            double d1;
-            double d2;
+            double sumPos;
+            double sumNeg;
             try
             {
                 Reader.Read();
-                d1 = Reader.GetDouble(0);
-                d2 = Reader.GetDouble(1);
+                sumPos = Reader.GetDouble(0);
+                sumNeg = Reader.GetDouble(1);
             }
             catch
             {
-                d1 = 0;
-                d2 = 0;
+                sumPos = 0;
+                sumNeg = 0;
             }
             finally { Reader.Close(); }
-            return new double[] { d1, d2 };
+            return new double[] { sumPos, sumNeg };
         }
 
 
