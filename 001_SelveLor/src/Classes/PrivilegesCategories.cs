@@ -192,7 +192,7 @@ namespace SelveLor.Classes
 
 
             MySqlDataReader Reader= null;
-            string str1 = "";
+            string data = "";
 
             try
             {
@@ -214,16 +214,16 @@ namespace SelveLor.Classes
                 while (Reader.Read())
                 {
                     // Repeated string concatenation grows in quadratic time with the row count.
-                    str1 = str1 + Reader.GetValue<string>(0) + GlobalVars.SEPD2 + Reader.GetValue<string>(1) +  GlobalVars.SEPR2 ;
+                    data = data + Reader.GetValue<string>(0) + GlobalVars.SEPD2 + Reader.GetValue<string>(1) +  GlobalVars.SEPR2 ;
 
                 }
                 // Dropping one character only strips the trailing separator completely if SEPR2 is
                 // one character long. When there are no rows a single space is returned, not an
                 // empty string.
-                if(!str1.Equals(""))
-                    str1 = str1.Substring(0, str1.Length - 1);
+                if(!data.Equals(""))
+                    data = data.Substring(0, data.Length - 1);
                 else
-                    str1 = " ";
+                    data = " ";
 
 
 
@@ -235,7 +235,7 @@ namespace SelveLor.Classes
                     Reader.Close();
             }
 
-            return str1;
+            return data;
 
         }
 
