@@ -95,7 +95,7 @@ namespace SelveLor.Classes
         /// </summary>
         public bool update()
         {
-            bool flag;
+            bool success;
             try
             {
                 MySQLClass.cmd1.CommandText = "UPDATE workschedule SET " +
@@ -106,18 +106,18 @@ namespace SelveLor.Classes
                              "activityDate = '" + activityDate.ToString(GlobalVars.DateTimeFormat) + "' " +
                          " WHERE WorkScheduleID = " + WorkScheduleID.ToString() + ";";
                 MySQLClass.cmd1.ExecuteNonQuery();
-                flag = true;
+                success = true;
             }
             catch (MySqlException)
             {
-                flag = false;
+                success = false;
             }
-            return flag;
+            return success;
         }
 
         public bool insert()
         {
-            bool flag;
+            bool success;
             try
             {
                 // The null id lets the table assign its own id.
@@ -132,13 +132,13 @@ namespace SelveLor.Classes
                 // id of the row inserted just above.
                 MySQLClass.cmd1.CommandText += "SELECT LAST_INSERT_ID();";
                 WorkScheduleID = Convert.ToInt64(MySQLClass.cmd1.ExecuteScalar());
-                flag = true;
+                success = true;
             }
             catch (MySqlException)
             {
-                flag = false;
+                success = false;
             }
-            return flag;
+            return success;
         }
 
         /// <summary>
