@@ -162,15 +162,15 @@ namespace SelveLor.Classes
                 if (byinv != Reader.GetInt64(14) && !Reader.GetValue<string>(11).StartsWith("0"))
                 {
                     byinv = Reader.GetInt64(14);
-                    var tmp1 = Reader.GetValue<string>(12).Split('|');
+                    var crr1 = Reader.GetValue<string>(12).Split('|');
                     // The shekel amount tied to the invoice (crr1) is taken out of the shekel
                     // column, and the foreign amount in crr2 is added to its own column. With
                     // currid 3 (dollar), 13 + 3 - 1 = 15 in the row and 11 + 3 - 1 = 13 in sums.
-                    dt.Rows[cust - 1][13] = double.Parse(dt.Rows[cust - 1][13].ToString()) - double.Parse(tmp1[1]);
-                    sums[11] -= double.Parse(tmp1[1]);
-                    var tmp2 = Reader.GetValue<string>(11).Split('|');
-                    sums[11 + int.Parse(tmp2[0]) - 1] += double.Parse(tmp2[1]);
-                    dt.Rows[cust - 1][13 + int.Parse(tmp2[0]) - 1] = double.Parse(dt.Rows[cust - 1][13 + int.Parse(tmp2[0]) - 1].ToString()) + double.Parse(tmp2[1]);
+                    dt.Rows[cust - 1][13] = double.Parse(dt.Rows[cust - 1][13].ToString()) - double.Parse(crr1[1]);
+                    sums[11] -= double.Parse(crr1[1]);
+                    var crr2 = Reader.GetValue<string>(11).Split('|');
+                    sums[11 + int.Parse(crr2[0]) - 1] += double.Parse(crr2[1]);
+                    dt.Rows[cust - 1][13 + int.Parse(crr2[0]) - 1] = double.Parse(dt.Rows[cust - 1][13 + int.Parse(crr2[0]) - 1].ToString()) + double.Parse(crr2[1]);
                 }
                 // Items not in ItemIds, or past the ninth, still feed the per-account columns and
                 // the "other" value, but they get no quantity column.
