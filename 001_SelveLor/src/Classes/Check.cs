@@ -1619,7 +1619,7 @@ namespace SelveLor.Classes
         }
         public static double SumReturnChecks(string AccId)
         {
-            var sumret = (double)0.0;
+            var sumret = 0.0;
             MySqlDataReader Reader = null;
             try
             {
