@@ -342,8 +342,7 @@ namespace SelveLor.Classes
             MySQLClass.cmd1.CommandText = "SELECT 1 + CAST(IFNULL( MAX( FileId ) ,  CONCAT(?parentID,(SELECT Repeat('0',2) FROM dirfiles WHERE FileId = ?parentID LIMIT 1)) ) AS UNSIGNED) FROM dirfiles WHERE FileParent =  ?parentID LIMIT 1;";
             MySQLClass.cmd1.Parameters.Clear();
             MySQLClass.cmd1.Parameters.Add(new MySqlParameter("?parentID", parentID));
-            string ID = Convert.ToString(MySQLClass.cmd1.ExecuteScalar());
-            return ID;
+            return Convert.ToString(MySQLClass.cmd1.ExecuteScalar());
         }
 
         public static string getNextInt()

@@ -608,8 +608,7 @@ namespace SelveLor.Classes
                 MySQLClass.cmd1.CommandText = String.Format("SELECT sysid from hrattsystems where sysstring = '{0}' and isactive = 'Y'", EscapeSql(sysname));
                 // With no match, ExecuteScalar returns null, and the cast throws, so this returns
                 // -1. If several active systems share a name, the first row is returned.
-                var iid = (int)MySQLClass.cmd1.ExecuteScalar();
-                return iid;
+                return (int)MySQLClass.cmd1.ExecuteScalar();
             }
             catch (Exception ex)
             {
