@@ -300,8 +300,7 @@ namespace SelveLor.Admin
         private void ConnectToDBs(Button btn)
         {
             // No switching happens while a backup is running.
-            bool backupcheck = Functions.BackUpCheckWorking();
-            if (backupcheck)
+            if (Functions.BackUpCheckWorking())
             {
                 ScreenMessages.GetPanel("انتظر قليلاً من فضلك", "البرنامج يقوم حاليا بعمل نسخة احتياطية للبيانات");
                 return;

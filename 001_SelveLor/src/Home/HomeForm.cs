@@ -67,8 +67,7 @@ namespace SelveLor.Home
                     Process p = new Process();
                     p.StartInfo.FileName = "UserFiles/nginx-1.7.7/nginxStarter.exe";
                     p.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
-                    bool exists = Encryptor.isFileExist() || File.Exists("ConfigFiles//DontClose.txt");
-                    if (exists)
+                    if (Encryptor.isFileExist() || File.Exists("ConfigFiles//DontClose.txt"))
                     {
                         Process[] processes = Process.GetProcessesByName("nginx");
                         if (processes.Length == 0)
@@ -107,8 +106,7 @@ namespace SelveLor.Home
                         Process p1 = new Process();
                         p1.StartInfo.FileName = file2;
                         p1.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
-                        bool exists = Encryptor.isFileExist() || File.Exists("ConfigFiles//DontClose.txt");
-                        if (exists)
+                        if (Encryptor.isFileExist() || File.Exists("ConfigFiles//DontClose.txt"))
                         {
                             Process[] processes = Process.GetProcessesByName("nginxStarter");
                             if (processes.Length == 0)

@@ -466,8 +466,7 @@ namespace SelveLor.Home
                             // 'C' in ManualId instead of deleting it.
                             if (!Tospeech.Equals("N"))
                             {
-                                bool n = Style.ScreenMessages.GetPanel("تأكيد !", "حذف الطلب ؟", true, true);
-                                if (n)
+                                if (Style.ScreenMessages.GetPanel("تأكيد !", "حذف الطلب ؟", true, true))
                                 {
                                     Functions.setval("ManualId", "'C'", "invoices", string.Format("invoiceid = '{0}'", invoice.InvoiceId));
                                     SMSPanel.Controls.Remove(LL);
@@ -477,8 +476,7 @@ namespace SelveLor.Home
 
                             if (File.Exists("ConfigFiles/InvSMS.txt"))
                             {
-                                bool ww = Style.ScreenMessages.GetPanel("تأكيد !", "حذف الطلب ؟", true, true);
-                                if (ww)
+                                if (Style.ScreenMessages.GetPanel("تأكيد !", "حذف الطلب ؟", true, true))
                                 {
                                     // In print mode, a confirmed right click deletes the invoice
                                     // for good from the invoices2 tables.
