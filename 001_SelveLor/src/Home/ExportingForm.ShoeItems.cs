@@ -77,7 +77,7 @@ namespace SelveLor.Home
 					{
                         InvoicesDet idet = new InvoicesDet();
                         idet.Col1 = 1.0;
-                        idet.Col4 = (double)idx;
+                        idet.Col4 = idx;
                         idet.Size = y.Key.ToString();
                         idet.Col6 = "";
                         idet.Color = Global.Functions.getLangStr("ShoesSet", "") + GlobalVars.SEP.ToString() + x.Key.Split(new char[]
