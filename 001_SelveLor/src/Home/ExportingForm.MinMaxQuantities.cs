@@ -38,8 +38,8 @@ namespace SelveLor.Home
                     return;
                 }
                 IntializeProgressBar("جار استيراد ملف اكسل ...");
-                bool flag = false;
-                string text = "";
+                bool rowRejected = false;
+                string itemName = "";
                 int rowno = 2;
                 try
                 {
@@ -52,17 +52,17 @@ namespace SelveLor.Home
                         {
                             continue;
                         }
-                        text = (range.Cells[rowno, 1] as Microsoft.Office.Interop.Excel.Range).Value2.ToString();
+                        itemName = (range.Cells[rowno, 1] as Microsoft.Office.Interop.Excel.Range).Value2.ToString();
                         // A "#" in column A ends the import. Rows after it are never read.
                         if ((range.Cells[rowno, 1] as Microsoft.Office.Interop.Excel.Range).Value2.ToString().Equals("#"))
                         {
                             break;
                         }
-                        Classes.Items items = Classes.Items.retreiveItem(text, Classes.Database.MySQLClass.cmd1);
+                        Classes.Items items = Classes.Items.retreiveItem(itemName, Classes.Database.MySQLClass.cmd1);
                         if (items == null || string.IsNullOrWhiteSpace(items.ItemId))
                         {
-                            EndProgressDialog(fail: false, "تمت العملية بنجاح", "الفئة أو الصنف ( " + text + " ) غير موجود سطر " + rowno);
-                            flag = true;
+                            EndProgressDialog(fail: false, "تمت العملية بنجاح", "الفئة أو الصنف ( " + itemName + " ) غير موجود سطر " + rowno);
+                            rowRejected = true;
                             break;
                         }
                         SetProgressValue(rowno, range.Rows.Count, "جار الاستيراد - ");
@@ -73,39 +73,39 @@ namespace SelveLor.Home
                         // stops the import at this row.
                         if (!v.GetType().ToString().Contains("Double"))
                         {
-                            EndProgressDialog(fail: false, "تمت العملية بنجاح", "تأكد من الحد الأدنى 1 للصنف ( " + text + " ) سطر " + rowno);
-                            flag = true;
+                            EndProgressDialog(fail: false, "تمت العملية بنجاح", "تأكد من الحد الأدنى 1 للصنف ( " + itemName + " ) سطر " + rowno);
+                            rowRejected = true;
                             break;
                         }
                         if (!v2.GetType().ToString().Contains("Double"))
                         {
-                            flag = true;
-                            EndProgressDialog(fail: false, "تمت العملية بنجاح", "تأكد من الحد الأدنى 2 للصنف ( " + text + " ) سطر " + rowno);
+                            rowRejected = true;
+                            EndProgressDialog(fail: false, "تمت العملية بنجاح", "تأكد من الحد الأدنى 2 للصنف ( " + itemName + " ) سطر " + rowno);
                             break;
                         }
                         if (!v3.GetType().ToString().Contains("Double"))
                         {
-                            flag = true;
-                            EndProgressDialog(fail: false, "تمت العملية بنجاح", "تأكد من الحد الأعلى للصنف ( " + text + " ) سطر " + rowno);
+                            rowRejected = true;
+                            EndProgressDialog(fail: false, "تمت العملية بنجاح", "تأكد من الحد الأعلى للصنف ( " + itemName + " ) سطر " + rowno);
                             break;
                         }
-                        double num = (double)v;
-                        double num2 = (double)v2;
-                        double num3 = (double)v3;
-                        // Swap so num holds the larger of the two minimums. For example, B=3 and
-                        // C=5 give num=5 and num2=3, so the maximum is checked against 5.
-                        if (num < num2)
+                        double min1 = (double)v;
+                        double min2 = (double)v2;
+                        double max = (double)v3;
+                        // Swap so min1 holds the larger of the two minimums. For example, B=3 and
+                        // C=5 give min1=5 and min2=3, so the maximum is checked against 5.
+                        if (min1 < min2)
                         {
-                            double num4 = num;
-                            num = num2;
-                            num2 = num4;
+                            double swap = min1;
+                            min1 = min2;
+                            min2 = swap;
                         }
                         // The maximum must be at least as large as both minimums. A maximum equal
                         // to the larger minimum is accepted.
-                        if (num3 < num)
+                        if (max < min1)
                         {
-                            flag = true;
-                            EndProgressDialog(fail: false, "تمت العملية بنجاح", "الحد الأعلى للفئة أو للصنف ( " + text + " ) يجب أن يكون أكبر من الحد الأدنى 1 / 2 سطر " + rowno);
+                            rowRejected = true;
+                            EndProgressDialog(fail: false, "تمت العملية بنجاح", "الحد الأعلى للفئة أو للصنف ( " + itemName + " ) يجب أن يكون أكبر من الحد الأدنى 1 / 2 سطر " + rowno);
                             break;
                         }
                         // Items with a null type or one of these two types are saved through
@@ -113,20 +113,20 @@ namespace SelveLor.Home
                         // other items are rounded to integers below.
                         if (items.ItemType == null || items.ItemType.Equals("c_cont") || items.ItemType.Equals("a_al"))
                         {
-                            items.updateitemMinMax(num3.ToString(), num.ToString(), num2.ToString());
+                            items.updateitemMinMax(max.ToString(), min1.ToString(), min2.ToString());
                             continue;
                         }
                         // Convert.ToInt32 rounds halves to the nearest even number, so 2.5 becomes
                         // 2 and 3.5 becomes 4.
-                        items.ItemMin1 = Convert.ToInt32(num);
-                        items.ItemMin2 = Convert.ToInt32(num2);
-                        items.ItemMax = Convert.ToInt32(num3);
+                        items.ItemMin1 = Convert.ToInt32(min1);
+                        items.ItemMin2 = Convert.ToInt32(min2);
+                        items.ItemMax = Convert.ToInt32(max);
                         items.update();
                     }
                     // Each earlier row was already saved as the loop reached it, so stopping on a
                     // bad row keeps those updates. The progress dialog was already closed with the
                     // row's message, so the final success message is skipped.
-                    if (flag)
+                    if (rowRejected)
                     {
                         return;
                     }
