@@ -160,8 +160,8 @@ namespace SelveLor.Home
 			// ones are added.
 			MySQLClass.cmd1.Parameters.Clear();
 			string query = "";
-			string min = "";
-			bool flag = false;
+			string previousRefId = "";
+			bool groupHeadReopened = false;
 			// Rows are walked from last to first. A row is compared with the previous one walked
 			// by refid, so the first one seen in each refid group is set from InClosed to In, and
 			// later rows in the same group are set to InClosed only when that first row was
@@ -169,24 +169,24 @@ namespace SelveLor.Home
 			for (int i = table.Rows.Count - 1; i >= 0; i--)
 			{
 				string checkParam = "@checkid" + i.ToString();
-				if (min != table.Rows[i][3].ToString())
+				if (previousRefId != table.Rows[i][3].ToString())
 				{
-					flag = false;
+					groupHeadReopened = false;
 					if (table.Rows[i][2].ToString() == "InClosed")
 					{
 						query = query + "UPDATE checksdet SET STATUS = 'In' WHERE checkid = " + checkParam + ";";
 						// Each check id is bound as its own parameter, named by row index, so all
 						// updates run as one batch command.
 						MySQLClass.cmd1.Parameters.AddWithValue(checkParam, table.Rows[i][0].ToString());
-						flag = true;
+						groupHeadReopened = true;
 					}
 				}
-				else if (flag && min == table.Rows[i][3].ToString())
+				else if (groupHeadReopened && previousRefId == table.Rows[i][3].ToString())
 				{
 					query = query + "UPDATE checksdet SET STATUS = 'InClosed' WHERE checkid = " + checkParam + ";";
 					MySQLClass.cmd1.Parameters.AddWithValue(checkParam, table.Rows[i][0].ToString());
 				}
-				min = table.Rows[i][3].ToString();
+				previousRefId = table.Rows[i][3].ToString();
 			}
 			MySQLClass.cmd1.CommandText = query;
 			// The status updates run before the delete, because the select depends on rows with
