@@ -99,9 +99,9 @@ namespace SelveLor.Home
 
             }
 
-            // flag marks a validation failure. It stops the insert loop even when the row loop
+            // validationFailed marks a validation failure. It stops the insert loop even when the row loop
             // ends with break rather than return.
-            bool flag = false;
+            bool validationFailed = false;
             string name = "";
             string Acc = "";
             string barcode = "";
@@ -123,7 +123,7 @@ namespace SelveLor.Home
 
                     if ((range.Cells[i, 1] as Microsoft.Office.Interop.Excel.Range).Value2 == null)
                     {
-                        flag = true;
+                        validationFailed = true;
                         ControlsStyle.StatusBarStyle(PP, "يرجى إدخال الاسم", true, 20, 850, 60, 488, 2000, false, null, true);
                         return;
                     }
@@ -145,7 +145,7 @@ namespace SelveLor.Home
 
                     if ((range.Cells[i, 3] as Microsoft.Office.Interop.Excel.Range).Value2 == null)
                     {
-                        flag = true;
+                        validationFailed = true;
                         ControlsStyle.StatusBarStyle(PP, "لا يمكن أن يكون قيمة القيد فارغة", true, 20, 850, 60, 488, 2000, false, null, true);
                         break;
                     }
@@ -156,7 +156,7 @@ namespace SelveLor.Home
                     // value column is rejected here.
                     if (!val.GetType().ToString().Contains("Double"))
                     {
-                        flag = true;
+                        validationFailed = true;
                         ControlsStyle.StatusBarStyle(PP, "تأكد من خانة القيمة", true, 20, 850, 60, 488, 2000, false, null, true);
                         break;
                     }
@@ -171,7 +171,7 @@ namespace SelveLor.Home
 
                     if ((range.Cells[i, 4] as Microsoft.Office.Interop.Excel.Range).Value2 == null)
                     {
-                        flag = true;
+                        validationFailed = true;
                         ControlsStyle.StatusBarStyle(PP, "أدخل اسم الحساب", true, 20, 850, 60, 488, 2000, false, null, true);
                         break;
                     }
@@ -187,7 +187,7 @@ namespace SelveLor.Home
 
                     if (string.IsNullOrWhiteSpace(account.AccountString))
                     {
-                        flag = true;
+                        validationFailed = true;
                         ControlsStyle.StatusBarStyle(PP, $"الحساب {Acc} غير موجود", true, 20, 850, 60, 488, 2000, false, null, true);
                         break;
                     }
@@ -197,7 +197,7 @@ namespace SelveLor.Home
                     // finally block still closes Excel.
                     if (account.AccountType == (int)Global.Enums.AccountType.FormFather)
                     {
-                        flag = true;
+                        validationFailed = true;
                         ControlsStyle.StatusBarStyle(PP, $"حساب {Acc} يجب أن يكون فرعي", true, 20, 850, 60, 488, 2000, false, null, true);
                         return;
                     }
@@ -208,7 +208,7 @@ namespace SelveLor.Home
                     // set cannot import.
                     if (UserParameter.CurrentUser.DefCapitalAcc.Equals("0"))
                     {
-                        flag = true;
+                        validationFailed = true;
                         ControlsStyle.StatusBarStyle(PP, "أدخل حساب رأس المال في الخيارات", true, 20, 850, 60, 488, 2000, false, null, true);
                         return;
                     }
@@ -237,7 +237,7 @@ namespace SelveLor.Home
 
                 }
 
-                if (flag)
+                if (validationFailed)
                     return;
 
                 // Money and Resources were added to their lists in the same iteration, so m[j] and
