@@ -139,7 +139,7 @@ namespace SelveLor.Home
 
                 bool errorFlag = false;
                 string ItemString = "";
-                object q = null;
+                object price = null;
                 double total = 0;
                 
                 // i is declared outside the try so the catch can report the failing row.
@@ -155,7 +155,7 @@ namespace SelveLor.Home
                         if (((Excel.Range)xlRange.Cells[i, 1]).Value2 == null || ((Excel.Range)xlRange.Cells[i, 2]).Value2 == null)
                             continue;
                         if (((Excel.Range)xlRange.Cells[i, 3]).Value2 == null)
-                            q = 0.0;
+                            price = 0.0;
                         // A "#" in column 1 ends the item rows. The invoice header is filled here
                         // from the accumulated total, and any rows after it are never read.
                         if (((Excel.Range)xlRange.Cells[i, 1]).Value2.ToString().Equals("#"))
@@ -244,10 +244,10 @@ namespace SelveLor.Home
 
                         }
 
-                        object obj3 = ((Excel.Range)xlRange.Cells[i, 2]).Value2;
+                        object quantity = ((Excel.Range)xlRange.Cells[i, 2]).Value2;
                         // Quantity must be a numeric cell. Text such as "5" typed as a string
                         // fails here.
-                        if (!obj3.GetType().ToString().Contains("Double"))
+                        if (!quantity.GetType().ToString().Contains("Double"))
                         {
                             errorFlag = true;
                             this.EndProgressDialog(false, "تمت العملية بنجاح", "تأكد من الكمية للصنف ( "+ItemString+" ) سطر "+i);
@@ -255,9 +255,9 @@ namespace SelveLor.Home
                         }
                         
                         if (((Excel.Range)xlRange.Cells[i, 3]).Value2 != null)
-                            q = ((Excel.Range)xlRange.Cells[i, 3]).Value2;
+                            price = ((Excel.Range)xlRange.Cells[i, 3]).Value2;
                         // Price must also be numeric. An empty price cell keeps the 0 set above.
-                        if (!q.GetType().ToString().Contains("Double"))
+                        if (!price.GetType().ToString().Contains("Double"))
                         {
                             errorFlag = true;
                             this.EndProgressDialog(false, "تمت العملية بنجاح", "تأكد من السعر للصنف ( " + ItemString + " ) سطر " + i);
@@ -266,11 +266,11 @@ namespace SelveLor.Home
                         }
                         // The line total is price times quantity, so 3 units at 2.5 add 7.5.
                         // Zero-quantity rows add nothing and are not added as detail lines.
-                        total += (double)q * (double)obj3;
+                        total += (double)price * (double)quantity;
                         invDet = new InvoicesDet();
-                        invDet.Quantity =   (double)obj3;
+                        invDet.Quantity =   (double)quantity;
                         invDet.Status = "B";
-                        invDet.Price = (double)q;
+                        invDet.Price = (double)price;
                         // Every line uses the single store from the header.
                         invDet.StoreId = Convert.ToInt32(store.StoreId);
                         invDet.Used = 0;
