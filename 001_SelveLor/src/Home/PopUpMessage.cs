@@ -79,13 +79,13 @@ namespace SelveLor.Home
 				this.comboBox1.Visible = true;
 				this.txt_UserString.Visible = false;
 				int currentUserId = SelveLor.Global.UserParameter.CurrentUser.UserId;
-				string text = null;
-				foreach (string text2 in AndroidProfiles.GetAndroidProfile(currentUserId, false))
+				string defaultProfileName = null;
+				foreach (string profile in AndroidProfiles.GetAndroidProfile(currentUserId, false))
 				{
-					this.comboBox1.Items.Add(text2.Split(new char[] { '-' })[1]);
-					this.profIds.Add(text2.Split(new char[] { '-' })[0]);
+					this.comboBox1.Items.Add(profile.Split(new char[] { '-' })[1]);
+					this.profIds.Add(profile.Split(new char[] { '-' })[0]);
 				}
-				text = AndroidProfiles.GetProfileString(DefProfile);
+				defaultProfileName = AndroidProfiles.GetProfileString(DefProfile);
 				if (this.comboBox1.Items.Count > 0)
 				{
 					this.comboBox1.SelectedIndex = 0;
@@ -95,7 +95,7 @@ namespace SelveLor.Home
 					}
 					try
 					{
-						this.comboBox1.SelectedItem = text;
+						this.comboBox1.SelectedItem = defaultProfileName;
 					}
 					catch
 					{
