@@ -399,7 +399,7 @@ namespace SelveLor.Home
                 //Update / Add Words
                 string[] WordsId = new string[] { "NickName", "AccountType", "AccountId", "RelatedtoAccount", "Tel2", "HomeTel", "WorkTel", "OtherContact", "Email", "Address", "GmailIdentity", "Place", "DateOfBirth", "IdentityId", "PassportNum", "NameInOtherLang", "NameInSecondLang", "FirstDate", "SecondDate", "Currency", "TaxType", "MaxCeiling", "RepaymentPeriod", "CompanyId", "DiscountType", "BandAccData", "PosMoney", "NegMoney", "FNoteMoney", "NoReminders", "NoAppointment", "FileTitle", "DateofCreateFile", "SecondAccountNum", "SecondAccountName", "Reation", "GrupName", "GrupDescription", "JON", "CotactData", "PesonalData", "FiancialData", "Reinders", "Apointments", "JonedAccount", "Grups", "ChinRange" };
                 string[] WordsValues = new string[] { "اللقب", "نوع الحساب", "رقم الحساب", "مرتبط بحساب", "رقم الهاتف الثاني", "رقم هاتف المنزل", "رقم هاتف العمل", "وسائل اتصال أخرى", "البريد الإلكتروني", "العنوان", "معرف الـGmail", "المنطقة", "تاريخ الميلاد", "رقم الهوية", "رقم جواز السفر", "الإسم بلغة أخرى", "الإسم بلغة ثانية", "التاريخ الأول", "التاريخ الثاني", "العملة", "نوع الضريبة", "السقف الأعلى", "فترة السداد بالأيام", "رقم المشتغل المرخص", "نوع الخصم", "بيانات الحساب البنكي", "رصيد افتتاحي (+)", "رصيد افتتاحي (-)", "ملاحظة الرصيد الإفتتاحي", "لا يوجد تذكيرات", "لا يوجد مواعيد", "عنوان الملف", "تاريخ إنشاء الملف", "رقم حساب تابع", "اسم حساب التابع", "العلاقة", "اسم المجموعة", "وصف المجموعة", "إنضمام", "بيانات الإتصال", "بيانات شخصية", "بيانات مالية", "تذكيرات", "المواعيد", "الحسابات المرتبطة", "مجموعات", "مدى التسلسل" };
-                string text = "\n";
+                string langFileText = "\n";
                 // One Words object is reused. Only WordId and WordString change on each pass, and
                 // LangId stays "ar".
                 Words W = new Words();
@@ -411,11 +411,11 @@ namespace SelveLor.Home
                     W.insert(true);
                     // Each word adds two lines to the file text. For "NickName" the text grows by
                     // "NickName\nاللقب\n".
-                    text = text + W.WordId + "\n" + W.WordString + "\n";
+                    langFileText = langFileText + W.WordId + "\n" + W.WordString + "\n";
                 }
                 // The relative path resolves against the current working directory. Writing the
                 // file comes before the money UPDATE, so a file error skips that UPDATE.
-                File.AppendAllText("SystemFiles/C-Files/ar.lang", text);
+                File.AppendAllText("SystemFiles/C-Files/ar.lang", langFileText);
 
                 // Conversion rows take their own moneyid as fileid. Running this again gives the
                 // same result.
