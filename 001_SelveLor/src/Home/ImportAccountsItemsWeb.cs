@@ -86,8 +86,8 @@ namespace SelveLor.Home
                 return;
             }
 
-            var tmp1 = data.Split(GlobalVars.SEPRAMBR);
-            var ItemLines = tmp1[0].Split(GlobalVars.SEPT1);
+            var sections = data.Split(GlobalVars.SEPRAMBR);
+            var ItemLines = sections[0].Split(GlobalVars.SEPT1);
 
             List<Classes.Items> li = new List<Classes.Items>();
             for (int i = 0; i < ItemLines.Length; i++)
@@ -129,7 +129,7 @@ namespace SelveLor.Home
                 {
                 }
 
-            var Itemsunits = tmp1[1].Split(GlobalVars.SEPT1);
+            var Itemsunits = sections[1].Split(GlobalVars.SEPT1);
             List<Classes.ItemsPrices> LIPR = new List<ItemsPrices>();
             Dictionary<string, Classes.ItemUnitEquivalent> LIPR1 = new Dictionary<string, ItemUnitEquivalent>();
             for (int i = 0; i < Itemsunits.Length; i++)
@@ -166,7 +166,7 @@ namespace SelveLor.Home
                 {
                 }
 
-            var barcodes = tmp1[2].Split(GlobalVars.SEPT1);
+            var barcodes = sections[2].Split(GlobalVars.SEPT1);
             for (int i = 0; i < barcodes.Length; i++)
                 try
                 {
