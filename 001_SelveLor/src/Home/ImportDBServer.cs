@@ -81,7 +81,7 @@ namespace SelveLor.Home
         {
             try
             {
-                int i1 = 0;
+                int extracted = 0;
                 using (Ionic.Zip.ZipFile zip = Ionic.Zip.ZipFile.Read(PATH))
                 {
                     zip.ParallelDeflateThreshold = -1;
@@ -95,8 +95,8 @@ namespace SelveLor.Home
                         System.IO.Directory.CreateDirectory(ChildDirectory);
                         foreach (Ionic.Zip.ZipEntry esp in zip2)
                         {
-                            i1++;
-                            progressBar1.Invoke((MethodInvoker)(() => progressBar1.Value = ((int)((i1 * 100.0) / zip2.Count))));
+                            extracted++;
+                            progressBar1.Invoke((MethodInvoker)(() => progressBar1.Value = ((int)((extracted * 100.0) / zip2.Count))));
                             esp.Extract(ChildDirectory, Ionic.Zip.ExtractExistingFileAction.OverwriteSilently);
 
                             System.Diagnostics.Process proc = new System.Diagnostics.Process();
