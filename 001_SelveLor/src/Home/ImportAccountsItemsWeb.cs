@@ -274,13 +274,13 @@ namespace SelveLor.Home
             d += "{\"Prefix\":\"" + File.ReadAllText("ConfigFiles/prefix.txt").Trim() + "\"}";
             d = d.Replace("\n", "").Replace("\r", "");
             d = "[" + d + "]";
-            string aa = Functions.SendAndReceivePOST(d, URL + "InsertAccounts.php", "json");
-            if (aa.Trim().ToLower() == "emptydone")
+            string reply = Functions.SendAndReceivePOST(d, URL + "InsertAccounts.php", "json");
+            if (reply.Trim().ToLower() == "emptydone")
             {
                 return;
             }
             else
-               if (aa.Trim().ToLower() == "done")
+               if (reply.Trim().ToLower() == "done")
             {
                 ScreenMessages.GetPanel("", "تم التصدير بنجاح", true, false);
             }
@@ -309,12 +309,12 @@ namespace SelveLor.Home
             d += "{\"Prefix\":\"" + File.ReadAllText("ConfigFiles/prefix.txt").Trim() + "\"}";
             d = d.Replace("\n", "").Replace("\r", "");
             d = "[" + d + "]";
-            string aa = Functions.SendAndReceivePOST(d, URL + "InsertItems.php", "json");
-            if (aa.Trim().ToLower() == "emptydone")
+            string reply = Functions.SendAndReceivePOST(d, URL + "InsertItems.php", "json");
+            if (reply.Trim().ToLower() == "emptydone")
             {
             }
             else
-               if (aa.Trim().ToLower() == "done")
+               if (reply.Trim().ToLower() == "done")
             {
             }
             #endregion
@@ -324,12 +324,12 @@ namespace SelveLor.Home
             d += "{\"Prefix\":\"" + File.ReadAllText("ConfigFiles/prefix.txt").Trim() + "\"}";
             d = d.Replace("\n", "").Replace("\r", "");
             d = "[" + d + "]";
-            aa = Functions.SendAndReceivePOST(d, URL + "InsertItems.php", "json");
-            if (aa.Trim().ToLower() == "emptydone")
+            reply = Functions.SendAndReceivePOST(d, URL + "InsertItems.php", "json");
+            if (reply.Trim().ToLower() == "emptydone")
             {
             }
             else
-               if (aa.Trim().ToLower() == "done")
+               if (reply.Trim().ToLower() == "done")
             {
             }
             #endregion
@@ -339,12 +339,12 @@ namespace SelveLor.Home
             d += "{\"Prefix\":\"" + File.ReadAllText("ConfigFiles/prefix.txt").Trim() + "\"}";
             d = d.Replace("\n", "").Replace("\r", "");
             d = "[" + d + "]";
-            aa = Functions.SendAndReceivePOST(d, URL + "InsertItems.php", "json");
-            if (aa.Trim().ToLower() == "emptydone")
+            reply = Functions.SendAndReceivePOST(d, URL + "InsertItems.php", "json");
+            if (reply.Trim().ToLower() == "emptydone")
             {
             }
             else
-               if (aa.Trim().ToLower() == "done")
+               if (reply.Trim().ToLower() == "done")
             {
             }
             #endregion
@@ -426,19 +426,19 @@ namespace SelveLor.Home
             StartForm.myHome.DateTimeTimer.Enabled = false;
             try
             {
-                var dd = Users.GetUsers("$");
+                var users = Users.GetUsers("$");
                 string dataofitem = "";
                 string jsonTableData;
 
-                foreach (var item in dd)
+                foreach (var item in users)
                 {
                     dataofitem = "";
                     dataofitem += "\"User\":" + item.Value.Trim().Replace("\n", "").Replace("\r", "");
                     jsonTableData = @"{""Prefix"":""" + PrefixName + "\"," + dataofitem + @"}";
                     while (true)
                     {
-                        string a00 = Functions.SendAndReceivePOST("data=" + jsonTableData, URL + "SaveOneEntryNew.php", "x-www-form-urlencoded");
-                        if (a00.Trim().ToLower() == "done")
+                        string reply = Functions.SendAndReceivePOST("data=" + jsonTableData, URL + "SaveOneEntryNew.php", "x-www-form-urlencoded");
+                        if (reply.Trim().ToLower() == "done")
                         {
                             counter = 0;
                             MySQLClass.cmd1.CommandText = "update Users set lastplace = '$$$' WHERE UserId = @UserId;";
