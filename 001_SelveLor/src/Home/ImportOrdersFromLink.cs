@@ -96,13 +96,13 @@ namespace SelveLor.Home
                 MySql.Data.MySqlClient.MySqlCommand MyCommand2 = myConn_Save.CreateCommand();
 
 
-                var aa = DataStr.Split(new string[] { "<br>" }, StringSplitOptions.None);
+                var orderLines = DataStr.Split(new string[] { "<br>" }, StringSplitOptions.None);
 
                 Dictionary<string, Classes.Orders> myOrders = new Dictionary<string, Classes.Orders>();   
-                for (int I = 0; I < aa.Length; I++)
+                for (int I = 0; I < orderLines.Length; I++)
                 {
-                    if (string.IsNullOrWhiteSpace(aa[I].Trim())) continue;
-                    var lt = aa[I].Trim().Split(new string[] { "//" }, StringSplitOptions.None);
+                    if (string.IsNullOrWhiteSpace(orderLines[I].Trim())) continue;
+                    var lt = orderLines[I].Trim().Split(new string[] { "//" }, StringSplitOptions.None);
 
 
                     // Each non-blank line is split on "//" and is read as date, account, item,
