@@ -62,13 +62,13 @@ namespace SelveLor.Home
             // S, M and L keep the designer width. A number sets a custom width and resizes the
             // list and textbox to fit it, 20 px narrower. Any other value keeps the designer width
             // without resizing.
-            string ss = SystemOptions.GetVal("Main-Screen-Searcher-Size");
-            if (ss.StartsWith("S") || ss.StartsWith("M") || ss.StartsWith("L"))
+            string searcherSize = SystemOptions.GetVal("Main-Screen-Searcher-Size");
+            if (searcherSize.StartsWith("S") || searcherSize.StartsWith("M") || searcherSize.StartsWith("L"))
                 width = PP.Width;
             else
             {
                 int w = 0;
-                if (int.TryParse(ss, out w))
+                if (int.TryParse(searcherSize, out w))
                     width = w;
                 else
                     width = PP.Width;
