@@ -57,7 +57,7 @@ namespace SelveLor.Home
             // The page is disposed on a separate thread that only posts the work back through
             // BeginInvoke, so the removal runs after the current UI message, once the selection
             // above has moved away from the closing tab.
-            System.Threading.Thread ifsalema = new System.Threading.Thread(new System.Threading.ThreadStart(delegate
+            System.Threading.Thread disposeThread = new System.Threading.Thread(new System.Threading.ThreadStart(delegate
             {
                 try
                     {
@@ -81,8 +81,8 @@ namespace SelveLor.Home
                     Console.WriteLine(e1.ToString());
                     }
             }));
-            ifsalema.Priority = System.Threading.ThreadPriority.Highest;
-            ifsalema.Start();
+            disposeThread.Priority = System.Threading.ThreadPriority.Highest;
+            disposeThread.Start();
             }
 
         public void ChangeCurrTabName(string dumName)
