@@ -85,9 +85,9 @@ namespace SelveLor.Home
             disposeThread.Start();
             }
 
-        public void ChangeCurrTabName(string dumName)
+        public void ChangeCurrTabName(string title)
             {
-            tabControl1.Controls[tabControl1.SelectedIndex].Text = dumName;
+            tabControl1.Controls[tabControl1.SelectedIndex].Text = title;
             }
 
         /// <summary>
