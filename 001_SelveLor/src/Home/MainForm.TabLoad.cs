@@ -338,26 +338,26 @@ namespace SelveLor.Home
             else if (name.StartsWith("ExportSMS") || name.StartsWith("DisplayDataIn")
                 )
             {
-                // xx starts as the length of the matched prefix (13 or 9). The one or two
+                // dataStart starts as the length of the matched prefix (13 or 9). The one or two
                 // characters after it may be the markers '$' (right-to-left check) and '@'
                 // (Excel), in either order.
-                int xx = (name.StartsWith("DisplayDataIn") ? "DisplayDataIn" : "ExportSMS").Length;
-                // name[xx + 1] is read only when name[xx] is not '$'. The name must therefore
+                int dataStart = (name.StartsWith("DisplayDataIn") ? "DisplayDataIn" : "ExportSMS").Length;
+                // name[dataStart + 1] is read only when name[dataStart] is not '$'. The name must therefore
                 // reach that index, or an IndexOutOfRangeException is thrown.
-                bool blnCheckRtl = name[xx] == '$' || name[xx + 1] == '$';
-                bool blnExcel = name[xx] == '@' || name[xx + 1] == '@';
+                bool blnCheckRtl = name[dataStart] == '$' || name[dataStart + 1] == '$';
+                bool blnExcel = name[dataStart] == '@' || name[dataStart + 1] == '@';
                 // Each marker that is present moves the data start one place further. For example,
-                // "ExportSMS$@Items" gives xx = 9 + 1 + 1 = 11 and data "Items".
-                xx = xx + (blnCheckRtl ? 1 : 0) + (blnExcel ? 1 : 0);
+                // "ExportSMS$@Items" gives dataStart = 9 + 1 + 1 = 11 and data "Items".
+                dataStart = dataStart + (blnCheckRtl ? 1 : 0) + (blnExcel ? 1 : 0);
                 // The same offset is applied to userlog.OPName, so OPName must hold this same
                 // command string. The log entry's data is set before OPName is overwritten,
                 // because the overwrite would lose the original text.
-                Globals.GlobalVars.userlog.LData = Globals.GlobalVars.userlog.OPName.Substring(xx);
+                Globals.GlobalVars.userlog.LData = Globals.GlobalVars.userlog.OPName.Substring(dataStart);
                 Globals.GlobalVars.userlog.OPName = "DisplayDataIn";
                 // The log record is saved under the fixed name "DisplayDataIn" whichever prefix
                 // was used.
                 Globals.GlobalVars.userlog.update();
-                tabControl1.SelectedTab.Controls.Add(new Android.DisplayDataIn(name.Substring(xx), blnCheckRtl, blnExcel).PP);
+                tabControl1.SelectedTab.Controls.Add(new Android.DisplayDataIn(name.Substring(dataStart), blnCheckRtl, blnExcel).PP);
             }
 
             else if (name.StartsWith("DisplayCommingData")
