@@ -366,8 +366,7 @@ namespace SelveLor.Home
                 //DisplayCommingData|Orders|Order|Name|Data|Caption|bold|italic|underline|strikeout|align|colWidth|cont1-colName|cont1-colorName|cont1-align|cont1-image|cont1-fontSize|cont1-Radio|cont2-colName|cont2-align|cont2-image|cont2-fontSize|cont2-Radio|color|pBI|pBF|pBC1|pBC2|wF|wC|hF|hC|
                 string[] parts = name.Split('|');
                 // The stored data starts right after the prefix, so it keeps the leading "|".
-                int xx = "DisplayCommingData".Length;
-                int datapos = xx;
+                int datapos = "DisplayCommingData".Length;
                 // As above, OPName must still hold the full command when this runs, because it is
                 // overwritten on the next line.
                 Globals.GlobalVars.userlog.LData = Globals.GlobalVars.userlog.OPName.Substring(datapos);
