@@ -18,7 +18,7 @@ namespace SelveLor.Global
 {
     /// <summary>
     /// Shared helpers of the whole program. Other folders add the members that only they call in
-    /// their own pieces (Functions.2.cs, ...).
+    /// their own pieces (Functions.Startup.cs, Functions.OrderScreens.cs, ...).
     /// </summary>
     public static partial class Functions
     {
