@@ -232,7 +232,7 @@ namespace SelveLor.Notes
         {
             InitializeComponent();
             islog = logid > 0;
-            // A language key with no word shows as the key itself (the layout of NoteWeddings.5.cs
+            // A language key with no word shows as the key itself (the layout of NoteWeddings.Designer.cs
             // gives the labels no text).
             try
             {
