@@ -27,18 +27,18 @@ namespace SelveLor.Money
             idx = 0;
             if (P2.Controls.Count == 0)
                 return;
-            bool flag = false;
+            bool rowFocused = false;
             for (; idx < P2.Controls.Count; idx++)
             {
                 chkdet = (CheckDetail)P2.Controls[idx];
                 if (chkdet.GetFocusedControl())
                 {
-                    flag = true;
+                    rowFocused = true;
                     break;
                 }
             }
 
-            if (!flag)
+            if (!rowFocused)
             {
                 idx = 0;
                 chkdet = (CheckDetail)P2.Controls[idx];

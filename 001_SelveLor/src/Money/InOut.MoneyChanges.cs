@@ -463,17 +463,17 @@ namespace SelveLor.Money
 
         private double totCost()
         {
-            double num = 0.0;
-            double num2 = 0.0;
-            double num3 = 0.0;
-            double num4 = 0.0;
-            double.TryParse(this.txt_CashValue.Text, out num);
-            double.TryParse(this.txt_Totalcheck.Text, out num2);
-            double.TryParse(this.txt_DiscountValue.Text, out num3);
-            double.TryParse(this.txt_PersonalAccount.Text, out num4);
+            double cash = 0.0;
+            double cheques = 0.0;
+            double discount = 0.0;
+            double personalAccount = 0.0;
+            double.TryParse(this.txt_CashValue.Text, out cash);
+            double.TryParse(this.txt_Totalcheck.Text, out cheques);
+            double.TryParse(this.txt_DiscountValue.Text, out discount);
+            double.TryParse(this.txt_PersonalAccount.Text, out personalAccount);
             // Any of the four amounts that does not parse counts as 0. For example, cash "100"
             // plus cheques "abc" plus discount "5" gives 105.
-            return ((num + num2) + num3) + num4;
+            return ((cash + cheques) + discount) + personalAccount;
         }
 
         private void UpdateMoneyChange(bool FLAG = false)
@@ -482,16 +482,16 @@ namespace SelveLor.Money
             long accountid = 0L;
             long.TryParse(this.lbl_AccountID.Text, out accountid);
             this.Tot = this.totCost();
-            double num3 = 1.0;
+            double rate = 1.0;
             // If the rate text does not parse, TryParse sets the rate to 0, not to the initial
             // value 1.
-            double.TryParse(this.txt_Curr2.Text, out num3);
+            double.TryParse(this.txt_Curr2.Text, out rate);
             if (accountid != 0L)
             {
                 // PrevMoney is the account balance in the chosen currency and rate, leaving out
                 // what MoneyByInOut excludes. A negative balance is shown as credit and a positive
                 // one as debit, always as an absolute value.
-                this.PrevMoney = Classes.Accounts.TotalMoneyByCurrExcept(accountid.ToString(), this.lbl_Curr1.Text, num3.ToString(), this.MoneyByInOut);
+                this.PrevMoney = Classes.Accounts.TotalMoneyByCurrExcept(accountid.ToString(), this.lbl_Curr1.Text, rate.ToString(), this.MoneyByInOut);
                 // When FLAG is set and isNotFirstTime is false, mm takes the balance early. Every
                 // path with an account later sets mm to PrevMoney anyway.
                 if (FLAG && (this.isNotFirstTime == false))
@@ -516,16 +516,16 @@ namespace SelveLor.Money
                         this.TotalIn.Text = this.Tot.ToString(this.DecimalPlaces);
                         // Money in lowers the balance. For example, a previous debit of 500 with
                         // 700 received gives -200, which is shown as a new credit of 200.
-                        double num4 = this.PrevMoney - this.Tot;
-                        if (num4 < 0.0)
+                        double newBalance = this.PrevMoney - this.Tot;
+                        if (newBalance < 0.0)
                         {
                             this.label4.Text = SelveLor.Global.Functions.getLangStr("NewCred", "");
-                            this.TotalOut.Text = (num4 * -1.0).ToString(this.DecimalPlaces);
+                            this.TotalOut.Text = (newBalance * -1.0).ToString(this.DecimalPlaces);
                         }
                         else
                         {
                             this.label4.Text = SelveLor.Global.Functions.getLangStr("NewDeb", "");
-                            this.TotalOut.Text = num4.ToString(this.DecimalPlaces);
+                            this.TotalOut.Text = newBalance.ToString(this.DecimalPlaces);
                         }
                     }
                     else
@@ -533,16 +533,16 @@ namespace SelveLor.Money
                         this.TotalIn.Text = this.Tot.ToString(this.DecimalPlaces);
                         // Money out raises the balance. For example, a previous credit of 300
                         // (-300) with 100 paid gives -200, which is shown as a new credit of 200.
-                        double num6 = this.PrevMoney + this.Tot;
-                        if (num6 < 0.0)
+                        double newBalance = this.PrevMoney + this.Tot;
+                        if (newBalance < 0.0)
                         {
                             this.label4.Text = SelveLor.Global.Functions.getLangStr("NewCred", "");
-                            this.TotalOut.Text = (num6 * -1.0).ToString(this.DecimalPlaces);
+                            this.TotalOut.Text = (newBalance * -1.0).ToString(this.DecimalPlaces);
                         }
                         else
                         {
                             this.label4.Text = SelveLor.Global.Functions.getLangStr("NewDeb", "");
-                            this.TotalOut.Text = num6.ToString(this.DecimalPlaces);
+                            this.TotalOut.Text = newBalance.ToString(this.DecimalPlaces);
                         }
                     }
                     this.mm = this.PrevMoney;
@@ -563,16 +563,16 @@ namespace SelveLor.Money
                             this.label1.Text = SelveLor.Global.Functions.getLangStr("PrevDeb", "");
                             this.txt_TotalPrevious.Text = this.mm.ToString(this.DecimalPlaces);
                         }
-                        double num8 = this.PrevMoney - this.Tot;
-                        if (num8 < 0.0)
+                        double newBalance = this.PrevMoney - this.Tot;
+                        if (newBalance < 0.0)
                         {
                             this.label4.Text = SelveLor.Global.Functions.getLangStr("NewCred", "");
-                            this.TotalOut.Text = (num8 * -1.0).ToString(this.DecimalPlaces);
+                            this.TotalOut.Text = (newBalance * -1.0).ToString(this.DecimalPlaces);
                         }
                         else
                         {
                             this.label4.Text = SelveLor.Global.Functions.getLangStr("NewDeb", "");
-                            this.TotalOut.Text = num8.ToString(this.DecimalPlaces);
+                            this.TotalOut.Text = newBalance.ToString(this.DecimalPlaces);
                         }
                     }
                     else
@@ -588,16 +588,16 @@ namespace SelveLor.Money
                             this.label1.Text = SelveLor.Global.Functions.getLangStr("PrevDeb", "");
                             this.txt_TotalPrevious.Text = this.PrevMoney.ToString(this.DecimalPlaces);
                         }
-                        double num10 = this.PrevMoney + this.Tot;
-                        if (num10 < 0.0)
+                        double newBalance = this.PrevMoney + this.Tot;
+                        if (newBalance < 0.0)
                         {
                             this.label4.Text = SelveLor.Global.Functions.getLangStr("NewCred", "");
-                            this.TotalOut.Text = (num10 * -1.0).ToString(this.DecimalPlaces);
+                            this.TotalOut.Text = (newBalance * -1.0).ToString(this.DecimalPlaces);
                         }
                         else
                         {
                             this.label4.Text = SelveLor.Global.Functions.getLangStr("NewDeb", "");
-                            this.TotalOut.Text = num10.ToString(this.DecimalPlaces);
+                            this.TotalOut.Text = newBalance.ToString(this.DecimalPlaces);
                         }
                     }
                 }
@@ -609,35 +609,35 @@ namespace SelveLor.Money
         }
         private bool ValidateMoneyHeader(out string errorMassage)
         {
-            bool flag1 = true;
+            bool isValid = true;
             // Each missing field appends its name to the message. The result is false if any
             // single field is missing.
             errorMassage = "يرجى تعبئة الحقول التالية : ";
             // An account counts only when both its display name and its id are filled in.
             if (string.IsNullOrWhiteSpace(this.txt_AccountString.Text) || string.IsNullOrWhiteSpace(this.lbl_AccountID.Text))
             {
-                flag1 = false;
+                isValid = false;
                 errorMassage = errorMassage + "اسم الحساب  ،، ";
             }
 
             if (string.IsNullOrWhiteSpace(this.lbl_Curr1.Text))
             {
-                flag1 = false;
+                isValid = false;
                 errorMassage = $"{errorMassage} عملة القيد ،، ";
             }
 
             if (string.IsNullOrWhiteSpace(this.txt_Curr2.Text))
             {
-                flag1 = false;
+                isValid = false;
                 errorMassage = $"{errorMassage}قيمة العملة ،، ";
             }
 
             if (string.IsNullOrWhiteSpace(this.lbl_Project.Text))
             {
-                flag1 = false;
+                isValid = false;
                 errorMassage = $"{errorMassage}اسم المشروع ،، ";
             }
-            return flag1;
+            return isValid;
         }
 
         private void VisibleOutMoneyControl(bool visible)
