@@ -577,7 +577,7 @@ namespace SelveLor.Money.MFile
                 // Cancel keeps the viewer from trying to load a drill-through report. ReportPath
                 // is expected as "id*type", and a path without '*' lands in the catch.
                 e.Cancel = true;
-                string path = (string)e.ReportPath;
+                string path = e.ReportPath;
                 string[] fpath = path.Split('*');
                 if (fpath[1].Equals(Enums.MoneyType.FileIn.ToString()))
                     StartForm.myHome.TabMethod("new", "MoneyFileIn" + fpath[0], "ملف مالي - إيراد");
