@@ -257,9 +257,9 @@ namespace SelveLor.Items
                 return;
             // The confirmation prompt only appears when the twin-item option is "Y". Declining
             // saves the prices for this item alone.
-            bool flag = SystemOptions.GetVal("Update-Item-Pairs") == "Y" && ScreenMessages.GetPanel("", "تغيير الأسعار لأصناف التوأمة؟", true, true, true, "موافق", "إلغاء", false, null, null, null, 6, 7, 396, false, false, null);
+            bool updatePairs = SystemOptions.GetVal("Update-Item-Pairs") == "Y" && ScreenMessages.GetPanel("", "تغيير الأسعار لأصناف التوأمة؟", true, true, true, "موافق", "إلغاء", false, null, null, null, 6, 7, 396, false, false, null);
             List<ItemsPairs> list = null;
-            if (flag)
+            if (updatePairs)
                 list = ItemsPairs.AllItemsPairs(item.ItemId);
             foreach (Control control in PPrices.Controls)
             {
@@ -272,7 +272,7 @@ namespace SelveLor.Items
                     itemsPrices.insert();
                 else
                     itemsPrices.update();
-                if (flag)
+                if (updatePairs)
                 {
                     // The same price object is re-pointed at each twin and updated, never
                     // inserted. A twin with no row for this price list gets nothing. ItemId stays
