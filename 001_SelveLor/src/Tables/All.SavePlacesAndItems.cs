@@ -34,7 +34,7 @@ namespace SelveLor.Tables
         /// </summary>
         private void CheckOwnBUpdateOrInsert()
         {
-            bool flag = true;
+            bool isFinished = true;
             for (int index = 0; index < rscindex; ++index)
             {
                 Classes.CheckOwnB checkOwnB = CheckOwnBControl[index].getCheckOwnB();
@@ -51,14 +51,14 @@ namespace SelveLor.Tables
                         }
                         else
                         {
-                            flag = false;
+                            isFinished = false;
                             ControlsStyle.StatusBarStyle(PP, "غير قادر على إدخال بيانات جديدة", true, P2.Left, P2.Width, btn_Back.Height, btn_Back.Top, 2000, false, new Color?(), true);
                         }
                     }
                 }
                 else if (checkOwnB.CheckOwnId == 0L || checkOwnB.BankID == 0)
                 {
-                    flag = false;
+                    isFinished = false;
                     if (checkOwnB.CheckOwnId == 0L)
                     {
                         ControlsStyle.StatusBarStyle(PP, "أدخل رقم الشيك", true, P2.Left, P2.Width, btn_Back.Height, btn_Back.Top, 2000, false, new Color?(), true);
@@ -77,14 +77,14 @@ namespace SelveLor.Tables
                         CheckOwnBControl[index].ChangeCursorType();
                     else
                     {
-                        flag = false;
+                        isFinished = false;
                         ControlsStyle.StatusBarStyle(PP, "غير قادر على إدخال بيانات جديدة", true, P2.Left, P2.Width, btn_Back.Height, btn_Back.Top, 2000, false, new Color?(), true);
                     }
                 }
             }
             // The success message appears only when no row stopped the loop and no insert or
             // update failed.
-            if (flag)
+            if (isFinished)
                 ControlsStyle.StatusBarStyle(PP, "تم الحفظ بنجاح", false, P2.Left, P2.Width, btn_Back.Height, btn_Back.Top, 2000, false, new Color?(), true);
         }
         /// <summary>
@@ -94,7 +94,7 @@ namespace SelveLor.Tables
         /// </summary>
         private bool CategoryAccountUpdateOrInsert()
         {
-            bool flag = true;
+            bool isFinished = true;
             keyval = new Dictionary<string, string>();
             for (int index = 0; index < rscindex; ++index)
             {
@@ -107,7 +107,7 @@ namespace SelveLor.Tables
                         keyval.Add("*" + categAcc.AccountId + "*", "");
                     else
                     {
-                        flag = false;
+                        isFinished = false;
                         ControlsStyle.StatusBarStyle(PP, "الحساب ( " + Classes.Accounts.RetreiveAccountString(categAcc.AccountId, null) + " ) له صلاحيات سابقة", true, P2.Left, P2.Width, btn_Back.Height, btn_Back.Top, 2000, false, new Color?(), true);
                         break;
                     }
@@ -122,14 +122,14 @@ namespace SelveLor.Tables
                         }
                         else
                         {
-                            flag = false;
+                            isFinished = false;
                             ControlsStyle.StatusBarStyle(PP, "غير قادر على إدخال بيانات جديدة", true, P2.Left, P2.Width, btn_Back.Height, btn_Back.Top, 2000, false, new Color?(), true);
                         }
                     }
                 }
                 else if (categAcc.AccountId.Equals(""))
                 {
-                    flag = false;
+                    isFinished = false;
                     ControlsStyle.StatusBarStyle(PP, "أدخل اسم الحساب", true, P2.Left, P2.Width, btn_Back.Height, btn_Back.Top, 2000, false, new Color?(), true);
                     CategoryAccountControl[index].SetFocusTo();
                     break;
@@ -140,14 +140,14 @@ namespace SelveLor.Tables
                         CategoryAccountControl[index].ChangeCursorType();
                     else
                     {
-                        flag = false;
+                        isFinished = false;
                         ControlsStyle.StatusBarStyle(PP, "غير قادر على إدخال بيانات جديدة", true, P2.Left, P2.Width, btn_Back.Height, btn_Back.Top, 2000, false, new Color?(), true);
                     }
                 }
             }
-            if (flag)
+            if (isFinished)
                 ControlsStyle.StatusBarStyle(PP, "تم الحفظ بنجاح", false, P2.Left, P2.Width, btn_Back.Height, btn_Back.Top, 2000, false, new Color?(), true);
-            return flag;
+            return isFinished;
         }
 
         /// <summary>
@@ -156,7 +156,7 @@ namespace SelveLor.Tables
         /// </summary>
         private bool CategoryPlaceUpdateOrInsert()
         {
-            bool flag = true;
+            bool isFinished = true;
             keyval = new Dictionary<string, string>();
             for (int index = 0; index < rscindex; ++index)
             {
@@ -166,7 +166,7 @@ namespace SelveLor.Tables
                         keyval.Add("*" + categAcc.PlaceId + "*", "");
                     else
                     {
-                        flag = false;
+                        isFinished = false;
                         ControlsStyle.StatusBarStyle(PP, "المنطقة ( " + Classes.Places.GetPlace(categAcc.PlaceId.ToString()).AddressString + " ) له صلاحيات سابقة", true, P2.Left, P2.Width, btn_Back.Height, btn_Back.Top, 2000, false, new Color?(), true);
                         break;
                     }
@@ -181,14 +181,14 @@ namespace SelveLor.Tables
                         }
                         else
                         {
-                            flag = false;
+                            isFinished = false;
                             ControlsStyle.StatusBarStyle(PP, "غير قادر على إدخال بيانات جديدة", true, P2.Left, P2.Width, btn_Back.Height, btn_Back.Top, 2000, false, new Color?(), true);
                         }
                     }
                 }
                 else if (categAcc.PlaceId.Equals(""))
                 {
-                    flag = false;
+                    isFinished = false;
                     ControlsStyle.StatusBarStyle(PP, "أدخل اسم المنطقة", true, P2.Left, P2.Width, btn_Back.Height, btn_Back.Top, 2000, false, new Color?(), true);
                     CategoryPlaceControl[index].SetFocusTo();
                     break;
@@ -199,14 +199,14 @@ namespace SelveLor.Tables
                         CategoryPlaceControl[index].ChangeCursorType();
                     else
                     {
-                        flag = false;
+                        isFinished = false;
                         ControlsStyle.StatusBarStyle(PP, "غير قادر على إدخال بيانات جديدة", true, P2.Left, P2.Width, btn_Back.Height, btn_Back.Top, 2000, false, new Color?(), true);
                     }
                 }
             }
-            if (flag)
+            if (isFinished)
                 ControlsStyle.StatusBarStyle(PP, "تم الحفظ بنجاح", false, P2.Left, P2.Width, btn_Back.Height, btn_Back.Top, 2000, false, new Color?(), true);
-            return flag;
+            return isFinished;
         }
         /// <summary>
         /// Bank account rows need a code and at least one of account, owner number, ch id or bank.
@@ -214,7 +214,7 @@ namespace SelveLor.Tables
         /// </summary>
         private void BanksAccountsUpdateOrInsert()
         {
-            bool flag = true;
+            bool isFinished = true;
             for (int index = 0; index < rscindex; ++index)
             {
                 Classes.BanksAccounts banksAccounts = BanksAccountsControl[index].getBanksAccounts();
@@ -225,7 +225,7 @@ namespace SelveLor.Tables
                         // A code alone is not enough: at least one other field must be filled.
                         if (banksAccounts.AccountId.Trim().Equals("") && banksAccounts.AccountOwnerNo.Trim().Equals("") && (banksAccounts.ChId.Trim().Equals("") && banksAccounts.BankId == 0))
                         {
-                            flag = false;
+                            isFinished = false;
                             ControlsStyle.StatusBarStyle(PP, "أدخل حقل أخر على الأقل", true, P2.Left, P2.Width, btn_Back.Height, btn_Back.Top, 2000, false, new Color?(), true);
                             BanksAccountsControl[index].SetFocusTo();
                             break;
@@ -237,7 +237,7 @@ namespace SelveLor.Tables
                         }
                         else
                         {
-                            flag = false;
+                            isFinished = false;
                             ControlsStyle.StatusBarStyle(PP, "غير قادر على إدخال بيانات جديدة", true, P2.Left, P2.Width, btn_Back.Height, btn_Back.Top, 2000, false, new Color?(), true);
                         }
                     }
@@ -246,14 +246,14 @@ namespace SelveLor.Tables
                 {
                     if (banksAccounts.BankCode.Trim().Equals(""))
                     {
-                        flag = false;
+                        isFinished = false;
                         ControlsStyle.StatusBarStyle(PP, "أدخل الرمز", true, P2.Left, P2.Width, btn_Back.Height, btn_Back.Top, 2000, false, new Color?(), true);
                         BanksAccountsControl[index].SetFocusTo();
                         break;
                     }
                     else if (banksAccounts.AccountId.Trim().Equals("") && banksAccounts.AccountOwnerNo.Trim().Equals("") && (banksAccounts.ChId.Trim().Equals("") && banksAccounts.BankId == 0))
                     {
-                        flag = false;
+                        isFinished = false;
                         ControlsStyle.StatusBarStyle(PP, "أدخل حقل أخر على الأقل", true, P2.Left, P2.Width, btn_Back.Height, btn_Back.Top, 2000, false, new Color?(), true);
                         break;
                     }
@@ -263,13 +263,13 @@ namespace SelveLor.Tables
                             BanksAccountsControl[index].ChangeCursorType();
                         else
                         {
-                            flag = false;
+                            isFinished = false;
                             ControlsStyle.StatusBarStyle(PP, "غير قادر على إدخال بيانات جديدة", true, P2.Left, P2.Width, btn_Back.Height, btn_Back.Top, 2000, false, new Color?(), true);
                         }
                     }
                 }
             }
-            if (flag)
+            if (isFinished)
                 ControlsStyle.StatusBarStyle(PP, "تم الحفظ بنجاح", false, P2.Left, P2.Width, btn_Back.Height, btn_Back.Top, 2000, false, new Color?(), true);
         }
         /// <summary>
@@ -278,7 +278,7 @@ namespace SelveLor.Tables
         /// </summary>
         private void PlacesUpdateOrInsert()
         {
-            bool flag = true;
+            bool isFinished = true;
             for (int index = 0; index < rscindex; ++index)
             {
                 Classes.Places place = PlacesControl[index].getPlace();
@@ -294,14 +294,14 @@ namespace SelveLor.Tables
                         }
                         else
                         {
-                            flag = false;
+                            isFinished = false;
                             ControlsStyle.StatusBarStyle(PP, "غير قادر على إدخال بيانات جديدة", true, P2.Left, P2.Width, btn_Back.Height, btn_Back.Top, 2000, false, new Color?(), true);
                         }
                     }
                 }
                 else if (place.AddressString.Trim().Equals(""))
                 {
-                    flag = false;
+                    isFinished = false;
                     ControlsStyle.StatusBarStyle(PP, "أدخل اسم المنطقة", true, P2.Left, P2.Width, btn_Back.Height, btn_Back.Top, 2000, false, new Color?(), true);
                     PlacesControl[index].SetFocusTo();
                     break;
@@ -312,12 +312,12 @@ namespace SelveLor.Tables
                         PlacesControl[index].ChangeCursorType();
                     else
                     {
-                        flag = false;
+                        isFinished = false;
                         ControlsStyle.StatusBarStyle(PP, "غير قادر على إدخال بيانات جديدة", true, P2.Left, P2.Width, btn_Back.Height, btn_Back.Top, 2000, false, new Color?(), true);
                     }
                 }
             }
-            if (flag)
+            if (isFinished)
                 ControlsStyle.StatusBarStyle(PP, "تم الحفظ بنجاح", false, P2.Left, P2.Width, btn_Back.Height, btn_Back.Top, 2000, false, new Color?(), true);
         }
         /// <summary>
@@ -325,7 +325,7 @@ namespace SelveLor.Tables
         /// </summary>
         private void SalatUpdateOrInsert(string Type = "الطاولة")
         {
-            bool flag = true;
+            bool isFinished = true;
             for (int index = 0; index < rscindex; ++index)
             {
                 Classes.Resources resource = RoomControl[index].getResource();
@@ -344,7 +344,7 @@ namespace SelveLor.Tables
                 }
                 else if (resource.ResourceString.Trim().Length == 0)
                 {
-                    flag = false;
+                    isFinished = false;
                     RoomControl[index].SetFocusTo();
                     ControlsStyle.StatusBarStyle(PP, "أدخل اسم " + Type, true, P2.Left, P2.Width, btn_Back.Height, btn_Back.Top, 2000, false, new Color?(), true);
                     break;
@@ -355,7 +355,7 @@ namespace SelveLor.Tables
                         RoomControl[index].ChangeCursorType();
                 }
             }
-            if (flag)
+            if (isFinished)
                 ControlsStyle.StatusBarStyle(PP, "تم الحفظ بنجاح", false, P2.Left, P2.Width, btn_Back.Height, btn_Back.Top, 2000, false, new Color?(), true);
         }
 
