@@ -84,16 +84,16 @@ namespace SelveLor.Notes
 			// not allowed. The second suit is checked only when one is entered.
 			if (ItemSearcher && !NegQuantity)
 			{
-				double num = InvoicesDet.FreeQuantityItem(SuitCode.Text, 0L, "", "", "", "");
-				if (num <= 0.0)
+				double freeQuantity = InvoicesDet.FreeQuantityItem(SuitCode.Text, 0L, "", "", "", "");
+				if (freeQuantity <= 0.0)
 				{
 					ControlsStyle.StatusBarStyle(PP, "لا يوجد كمية كافية من الصنف " + txt_suID.Text, true, Pup.Left, Pup.Width, btn_Save.Height, btn_Save.Top, 2000, false);
 					return;
 				}
 				if (!string.IsNullOrWhiteSpace(SuitCode1.Text))
 				{
-					num = InvoicesDet.FreeQuantityItem(SuitCode1.Text, 0L, "", "", "", "");
-					if (num <= 0.0)
+					freeQuantity = InvoicesDet.FreeQuantityItem(SuitCode1.Text, 0L, "", "", "", "");
+					if (freeQuantity <= 0.0)
 					{
 						ControlsStyle.StatusBarStyle(PP, "لا يوجد كمية كافية من الصنف " + txt_secondSu.Text, true, Pup.Left, Pup.Width, btn_Save.Height, btn_Save.Top, 2000, false);
 						return;
@@ -182,14 +182,14 @@ namespace SelveLor.Notes
 				dgv.Columns["detid"].FillWeight = 0.5f;
 				dgv.Columns["التاريخ"].FillWeight = 2f;
 				dgv.Columns["الدفعة"].FillWeight = 1f;
-				double num = 0.0;
+				double totalPaid = 0.0;
 				for (int i = 0; i < dataTable.Rows.Count; i++)
 				{
-					num += double.Parse(dataTable.Rows[i]["الدفعة"].ToString());
+					totalPaid += double.Parse(dataTable.Rows[i]["الدفعة"].ToString());
 				}
 				FillPaymentOld();
-				txt_Total.Text = num.ToString("0.0");
-				txt_Remain.Text = (double.Parse(price.Text) - num).ToString("0.0");
+				txt_Total.Text = totalPaid.ToString("0.0");
+				txt_Remain.Text = (double.Parse(price.Text) - totalPaid).ToString("0.0");
 				left.Text = txt_Remain.Text;
 			}
 			catch
@@ -203,10 +203,10 @@ namespace SelveLor.Notes
 				{
 					long moneyid = long.Parse(dgv.Rows[0].Cells["moneyid"].Value.ToString());
 					Classes.Money money = Classes.Money.retreiveMoney(moneyid, null, "money", "moneydet", 0L);
-					string text = Classes.Accounts.RetreiveAccountString(money.MoneyDetailList[1].theAccountId, null);
+					string boxName = Classes.Accounts.RetreiveAccountString(money.MoneyDetailList[1].theAccountId, null);
 					// The box is disabled while its text is replaced.
 					txt_DefMoneyStr.Enabled = false;
-					txt_DefMoneyStr.Text = text;
+					txt_DefMoneyStr.Text = boxName;
 					lbl_DefMoneyBox.Text = money.MoneyDetailList[1].theAccountId;
 					txt_DefMoneyStr.Enabled = true;
 				}
@@ -456,25 +456,25 @@ namespace SelveLor.Notes
 			errorProvider1.BlinkRate = 500;
 			errorProvider1.BlinkStyle = ErrorBlinkStyle.AlwaysBlink;
 			errorProvider1.RightToLeft = true;
-			string text = txt_suID.Text;
+			string suitCode = txt_suID.Text;
 			if (ItemSearcher)
-				text = SuitCode.Text;
+				suitCode = SuitCode.Text;
 			// The restricted-period check and the wedding clash check apply only to types 0 and 2;
 			// the engagement check applies only to type 1. Passing -1 when there is no note yet
 			// means no existing booking is excluded from the clash search.
-			if (text != "0" && !string.IsNullOrWhiteSpace(text) && (cmb_NoteType.SelectedIndex == 0 || cmb_NoteType.SelectedIndex == 2) && isRestricted(text))
+			if (suitCode != "0" && !string.IsNullOrWhiteSpace(suitCode) && (cmb_NoteType.SelectedIndex == 0 || cmb_NoteType.SelectedIndex == 2) && isRestricted(suitCode))
 			{
 				WeddingErrorString = "لا يمكن الحجز ضمن هذه الفترة";
 			}
-			else if (text != "0" && !string.IsNullOrWhiteSpace(text) && SelveLor.Classes.Notes.thereBeforeFirst(text, returnDate.Value, (note == null) ? (-1) : note.NoteId))
+			else if (suitCode != "0" && !string.IsNullOrWhiteSpace(suitCode) && SelveLor.Classes.Notes.thereBeforeFirst(suitCode, returnDate.Value, (note == null) ? (-1) : note.NoteId))
 			{
 				WeddingErrorString = "لا يمكن حجز هذه البدلة في هذا الموعد, لانها محجوزة كلبسة اولى في تاريخ بعده";
 			}
-			else if (text != "0" && !string.IsNullOrWhiteSpace(text) && ((cmb_NoteType.SelectedIndex == 0 || cmb_NoteType.SelectedIndex == 2) ? SelveLor.Classes.Notes.Before1After2(text, returnDate.Value, weddingDate.Value, (note == null) ? (-1) : note.NoteId) : false))
+			else if (suitCode != "0" && !string.IsNullOrWhiteSpace(suitCode) && ((cmb_NoteType.SelectedIndex == 0 || cmb_NoteType.SelectedIndex == 2) ? SelveLor.Classes.Notes.Before1After2(suitCode, returnDate.Value, weddingDate.Value, (note == null) ? (-1) : note.NoteId) : false))
 			{
 				WeddingErrorString = "بدلة العرس محجوزة في هذا الموعد";
 			}
-			else if (text != "0" && !string.IsNullOrWhiteSpace(text) && cmb_NoteType.SelectedIndex == 1 && SelveLor.Classes.Notes.Before1After1(text, returnDate.Value, (note == null) ? (-1) : note.NoteId, 1))
+			else if (suitCode != "0" && !string.IsNullOrWhiteSpace(suitCode) && cmb_NoteType.SelectedIndex == 1 && SelveLor.Classes.Notes.Before1After1(suitCode, returnDate.Value, (note == null) ? (-1) : note.NoteId, 1))
 			{
 				WeddingErrorString = "بدلة الخطبة محجوزة في هذا الموعد";
 			}
@@ -486,7 +486,7 @@ namespace SelveLor.Notes
 			{
 				errorProvider1.SetError(weddingDate, WeddingErrorString);
 			}
-			if (!string.IsNullOrWhiteSpace(text))
+			if (!string.IsNullOrWhiteSpace(suitCode))
 			{
 				SuitPic1.Image = getImagesFromServer("noImage.png", returnImage: true);
 				idxs[0] = 0;
@@ -494,21 +494,21 @@ namespace SelveLor.Notes
 			}
 			txt_Desc.Visible = false;
 			label4.Cursor = Cursors.Default;
-			if (!string.IsNullOrWhiteSpace(text))
+			if (!string.IsNullOrWhiteSpace(suitCode))
 			{
 				// The displayed code is "Z0" followed by the count for type "3"; the second suit
 				// uses "9".
-				string t = "Z0" + SelveLor.Classes.Notes.getCounts(text, "3");
+				string t = "Z0" + SelveLor.Classes.Notes.getCounts(suitCode, "3");
 				if (ItemSearcher == false)
 				{
 					SuitCode.Text = t;
-					txt_Desc.Text = SelveLor.Classes.Suit.GetDescription(text);
+					txt_Desc.Text = SelveLor.Classes.Suit.GetDescription(suitCode);
 				}
 				else
 				{
 					label4.Text = SelveLor.Global.Functions.getLangStr("FirstSuit") + " [" + t + "]";
 					label4.Cursor = Cursors.Hand;
-					txt_Desc.Text = SelveLor.Classes.Items.retreiveItemNote(text);
+					txt_Desc.Text = SelveLor.Classes.Items.retreiveItemNote(suitCode);
 				}
 			}
 			else
@@ -661,22 +661,22 @@ namespace SelveLor.Notes
 		private void LoadImage(int suitIDX)
 		{
 			PictureBox pictureBox = ((suitIDX == 0) ? SuitPic1 : SuitPic2);
-			bool? flag = true;
-			string text = "";
-			text = (ItemSearcher ? ((suitIDX == 0) ? SuitCode.Text : SuitCode1.Text) : ((suitIDX == 0) ? txt_suID.Text : txt_secondSu.Text));
+			bool? forward = true;
+			string suitCode = "";
+			suitCode = (ItemSearcher ? ((suitIDX == 0) ? SuitCode.Text : SuitCode1.Text) : ((suitIDX == 0) ? txt_suID.Text : txt_secondSu.Text));
 			if (ItemSearcher)
 			{
 				Pic = new string[4]
 				{
-				text + "_0.png",
-				text + "_1.png",
-				text + "_2.png",
-				text + "_3.png"
+				suitCode + "_0.png",
+				suitCode + "_1.png",
+				suitCode + "_2.png",
+				suitCode + "_3.png"
 				};
 			}
 			else
 			{
-				Pic = SelveLor.Classes.Suit.getPic(text);
+				Pic = SelveLor.Classes.Suit.getPic(suitCode);
 			}
 			List<string> list = new List<string>();
 			list.AddRange(Pic);
@@ -686,13 +686,13 @@ namespace SelveLor.Notes
 			for (int i = 0; i < list.Count; i++)
 			{
 				Image image = getImagesFromServer(list[idxs[suitIDX]], returnImage: true);
-				if (flag.HasValue && flag.GetValueOrDefault())
+				if (forward.HasValue && forward.GetValueOrDefault())
 				{
 					idxs[suitIDX]++;
 				}
 				else
 				{
-					if (flag.HasValue && !flag.GetValueOrDefault())
+					if (forward.HasValue && !forward.GetValueOrDefault())
 					{
 						idxs[suitIDX]--;
 					}
@@ -715,19 +715,19 @@ namespace SelveLor.Notes
 
 		private void secondSu_TextChanged(object sender, EventArgs e)
 		{
-			string text = txt_secondSu.Text;
+			string suitCode = txt_secondSu.Text;
 			if (ItemSearcher)
-				text = SuitCode1.Text;
+				suitCode = SuitCode1.Text;
 			Wedding1ErrorString = "";
-			if (text != "0" && !string.IsNullOrWhiteSpace(text) && (cmb_NoteType.SelectedIndex == 0 || cmb_NoteType.SelectedIndex == 2) && isRestricted(text))
+			if (suitCode != "0" && !string.IsNullOrWhiteSpace(suitCode) && (cmb_NoteType.SelectedIndex == 0 || cmb_NoteType.SelectedIndex == 2) && isRestricted(suitCode))
 			{
 				Wedding1ErrorString = "لا يمكن الحجز ضمن هذه الفترة";
 			}
-			else if (text != "0" && !string.IsNullOrWhiteSpace(text) && ((cmb_NoteType.SelectedIndex == 0 || cmb_NoteType.SelectedIndex == 2) ? SelveLor.Classes.Notes.Before1After2(text, returnDate.Value, weddingDate.Value, (note == null) ? (-1) : note.NoteId) : false))
+			else if (suitCode != "0" && !string.IsNullOrWhiteSpace(suitCode) && ((cmb_NoteType.SelectedIndex == 0 || cmb_NoteType.SelectedIndex == 2) ? SelveLor.Classes.Notes.Before1After2(suitCode, returnDate.Value, weddingDate.Value, (note == null) ? (-1) : note.NoteId) : false))
 			{
 				Wedding1ErrorString = "بدلة العرس محجوزة في هذا الموعد";
 			}
-			else if (text != "0" && !string.IsNullOrWhiteSpace(text) && cmb_NoteType.SelectedIndex == 1 && SelveLor.Classes.Notes.Before1After1(text, returnDate.Value, (note == null) ? (-1) : note.NoteId, 1))
+			else if (suitCode != "0" && !string.IsNullOrWhiteSpace(suitCode) && cmb_NoteType.SelectedIndex == 1 && SelveLor.Classes.Notes.Before1After1(suitCode, returnDate.Value, (note == null) ? (-1) : note.NoteId, 1))
 			{
 				Wedding1ErrorString = "بدلة الخطبة محجوزة في هذا الموعد";
 			}
@@ -739,16 +739,16 @@ namespace SelveLor.Notes
 			{
 				errorProvider1.SetError(weddingDate, Wedding1ErrorString);
 			}
-			if (!string.IsNullOrWhiteSpace(text))
+			if (!string.IsNullOrWhiteSpace(suitCode))
 			{
 				SuitPic2.Image = getImagesFromServer("noImage.png", returnImage: true);
 				idxs[1] = 0;
 				LoadImage(1);
 			}
 			label13.Cursor = Cursors.Default;
-			if (!string.IsNullOrWhiteSpace(text))
+			if (!string.IsNullOrWhiteSpace(suitCode))
 			{
-				string t = "Z0" + SelveLor.Classes.Notes.getCounts(text, "9");
+				string t = "Z0" + SelveLor.Classes.Notes.getCounts(suitCode, "9");
 				if (ItemSearcher == false)
 				{
 					SuitCode1.Text = t;
@@ -770,9 +770,9 @@ namespace SelveLor.Notes
 			// This repeats the SuitCode1 assignment made above for the same condition.
 			if (ItemSearcher == false)
 			{
-				if (!string.IsNullOrWhiteSpace(text))
+				if (!string.IsNullOrWhiteSpace(suitCode))
 				{
-					SuitCode1.Text = "Z0" + SelveLor.Classes.Notes.getCounts(text, "9");
+					SuitCode1.Text = "Z0" + SelveLor.Classes.Notes.getCounts(suitCode, "9");
 				}
 				else
 				{
