@@ -96,15 +96,15 @@ namespace SelveLor.Money
 
         public void HidRepMenuClick(object sender, EventArgs e)
         {
-            string text = Welcome.Globals.FunctionsClass.User_Privilage("0");
-            if (text.Equals("4") || text.Equals("3") || text.Equals("2") || text.Equals("1") || text.Equals("0"))
+            string privilege = Welcome.Globals.FunctionsClass.User_Privilage("0");
+            if (privilege.Equals("4") || privilege.Equals("3") || privilege.Equals("2") || privilege.Equals("1") || privilege.Equals("0"))
             {
                 ControlsStyle.StatusBarStyle(PP, "ليس لديك صلاحيات لعمل التقرير", negative: true, 20, 850, 60, 488, 2000);
                 this.report.Visible = false;
                 P2.Visible = true;
                 return;
             }
-            if (text.Equals("") && Category_Account.Count_Cat_User_Acc_Privilege(UserParameter.CurrentUser.UserId.ToString()) > 0)
+            if (privilege.Equals("") && Category_Account.Count_Cat_User_Acc_Privilege(UserParameter.CurrentUser.UserId.ToString()) > 0)
             {
                 ControlsStyle.StatusBarStyle(PP, "ليس لديك صلاحيات لعمل كشف حساب", negative: true, 20, 850, 60, 488, 2000);
                 this.report.Visible = false;
@@ -158,12 +158,12 @@ namespace SelveLor.Money
                 DateD1.Value = new DateTime(DateTime.Now.Year, 1, 1);
                 DateD2.Value = new DateTime(DateTime.Now.Year, 12, 31);
             }
-            string text2 = Words.retreiveWord(lbl_AccountId.Text, langid, "Acc") ?.WordString;
-            if (string.IsNullOrWhiteSpace(text2))
+            string accountWord = Words.retreiveWord(lbl_AccountId.Text, langid, "Acc") ?.WordString;
+            if (string.IsNullOrWhiteSpace(accountWord))
             {
-                text2 = txt_AccountStr.Text;
+                accountWord = txt_AccountStr.Text;
             }
-            Welcome.StartForm.myHome.TabMethod("change", "AccountMoney", text2);
+            Welcome.StartForm.myHome.TabMethod("change", "AccountMoney", accountWord);
             if (cmb_Type.SelectedItem == null)
             {
                 lbl_AccountId_TextChanged(sender, e);
@@ -190,45 +190,45 @@ namespace SelveLor.Money
             }
             if (SAVECLK.Tag.ToString() == "F11")
             {
-                List<string> list = new List<string>
+                List<string> languageNames = new List<string>
                 {
                     "العربية",
                     "English",
                     "עִברִית"
                 };
-                List<string> list2 = new List<string>
+                List<string> languageIds = new List<string>
                 {
                     "ar",
                     "en",
                     "he"
                 };
-                string text = ListButtons.Show(list, list2, null);
-                if (string.IsNullOrWhiteSpace(text))
+                string chosenLanguage = ListButtons.Show(languageNames, languageIds, null);
+                if (string.IsNullOrWhiteSpace(chosenLanguage))
                 {
                     return;
                 }
-                langid = text;
-                if (text == list2[0] && Welcome.Globals.GlobalVars.langTableAr.Count == 0)
+                langid = chosenLanguage;
+                if (chosenLanguage == languageIds[0] && Welcome.Globals.GlobalVars.langTableAr.Count == 0)
                 {
-                    Welcome.Globals.GlobalVars.langTableAr = Words.getLangWordsDic(text);
+                    Welcome.Globals.GlobalVars.langTableAr = Words.getLangWordsDic(chosenLanguage);
                 }
-                else if (text == list2[1] && Welcome.Globals.GlobalVars.langTableEng.Count == 0)
+                else if (chosenLanguage == languageIds[1] && Welcome.Globals.GlobalVars.langTableEng.Count == 0)
                 {
-                    Welcome.Globals.GlobalVars.langTableEng = Words.getLangWordsDic(text);
+                    Welcome.Globals.GlobalVars.langTableEng = Words.getLangWordsDic(chosenLanguage);
                 }
-                else if (text == list2[2] && Welcome.Globals.GlobalVars.langTableHe.Count == 0)
+                else if (chosenLanguage == languageIds[2] && Welcome.Globals.GlobalVars.langTableHe.Count == 0)
                 {
-                    Welcome.Globals.GlobalVars.langTableHe = Words.getLangWordsDic(text);
+                    Welcome.Globals.GlobalVars.langTableHe = Words.getLangWordsDic(chosenLanguage);
                 }
                 Type = _Type0;
                 accountId = lbl_AccountId.Text;
                 accountName = txt_AccountStr.Text;
-                string text2 = Words.retreiveWord(lbl_AccountId.Text, langid, "Acc") ?.WordString;
-                if (string.IsNullOrWhiteSpace(text2))
+                string accountWord = Words.retreiveWord(lbl_AccountId.Text, langid, "Acc") ?.WordString;
+                if (string.IsNullOrWhiteSpace(accountWord))
                 {
-                    text2 = accountName;
+                    accountWord = accountName;
                 }
-                Welcome.StartForm.myHome.TabMethod("new", "AccountMoney|" + langid, $"{Functions.getLangStr("AccountMoney", langid)} {text2}");
+                Welcome.StartForm.myHome.TabMethod("new", "AccountMoney|" + langid, $"{Functions.getLangStr("AccountMoney", langid)} {accountWord}");
             }
             else if (SAVECLK.Tag.ToString().Equals("OpenNewP"))
             {
@@ -424,8 +424,8 @@ namespace SelveLor.Money
 
         private void LoadWords(List<ReportParameter> listparameter)
         {
-            string text = cmb_Type.SelectedItem.ToString();
-            if (!F5Click && !CommissionAccReport && !SelveLor.Classes.Database.SystemOptions.GetVal("LandScape-AccountMoney").Equals("Y") && (text.Equals(Functions.getLangStr("Overall", langid)) || text.Equals(Functions.getLangStr("OverallQ", langid)) || text.Equals(Functions.getLangStr("Clip", langid)) || text.Equals(Functions.getLangStr("Detailed1", langid))))
+            string reportType = cmb_Type.SelectedItem.ToString();
+            if (!F5Click && !CommissionAccReport && !SelveLor.Classes.Database.SystemOptions.GetVal("LandScape-AccountMoney").Equals("Y") && (reportType.Equals(Functions.getLangStr("Overall", langid)) || reportType.Equals(Functions.getLangStr("OverallQ", langid)) || reportType.Equals(Functions.getLangStr("Clip", langid)) || reportType.Equals(Functions.getLangStr("Detailed1", langid))))
             {
                 listparameter.Add(new ReportParameter("langFromDate", Functions.getLangStr("FromDate", langid)));
                 listparameter.Add(new ReportParameter("langToDate", Functions.getLangStr("ToDate", langid)));
@@ -486,15 +486,15 @@ namespace SelveLor.Money
                 ControlsStyle.StatusBarStyle(PP, Functions.getLangStr("enterAccName", langid), negative: true, 20, 850, 60, 488, 2000);
                 return;
             }
-            string text = Classes.Accounts.RetreiveNXTPRVAccountId(Forward, lbl_AccountId.Text);
-            if (text.Trim() == "")
+            string nextAccountId = Classes.Accounts.RetreiveNXTPRVAccountId(Forward, lbl_AccountId.Text);
+            if (nextAccountId.Trim() == "")
             {
                 ControlsStyle.StatusBarStyle(PP, "لا يوجد حساب تالي", negative: true, 20, 850, 60, 488, 2000);
                 return;
             }
             Type = _Type0;
-            accountId = text;
-            accountName = Classes.Accounts.RetreiveAccountString(text);
+            accountId = nextAccountId;
+            accountName = Classes.Accounts.RetreiveAccountString(nextAccountId);
             Welcome.StartForm.myHome.TabMethod("new", "AccountMoney", Functions.getLangStr("AccountMoney", langid) + " " + accountName);
         }
 
