@@ -316,7 +316,7 @@ namespace SelveLor.Money
         {
             // Cheque printing needs a saved voucher; formType 0 is the new-voucher state set by
             // SetFormType(0).
-            if (formType == 0 || notsaved)
+            if (formType == (int)Enums.FormType.New || notsaved)
             {
                 ControlsStyle.StatusBarStyle(PP, Functions.getLangStr("PleaseConfirmSaving"), true, panel2.Left, panel2.Width, 60, btn_Back.Top);
 
@@ -430,7 +430,7 @@ namespace SelveLor.Money
             Microsoft.Reporting.WinForms.LocalReport local_report;
 
 
-            if (formType == 0 || notsaved)
+            if (formType == (int)Enums.FormType.New || notsaved)
             {
                 ControlsStyle.StatusBarStyle(PP, Functions.getLangStr("PleaseConfirmSaving"), true, panel2.Left, panel2.Width, 60, btn_Back.Top);
 

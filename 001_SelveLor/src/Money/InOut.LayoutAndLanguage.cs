@@ -161,7 +161,7 @@ namespace SelveLor.Money
 
                 // After the first load, a resize on form type 0 rebuilds the cheque rows at the
                 // new P2 width from freshly read data.
-                if (formType == 0 && isNotFirstTime)
+                if (formType == (int)Enums.FormType.New && isNotFirstTime)
                 {
                     money.CheckDetailList.Clear();
                     FillChecksDetailData(false);
@@ -201,7 +201,7 @@ namespace SelveLor.Money
             {
                 // A new or unsaved voucher is not printed, because the printer would read rows
                 // that are not yet saved.
-                if (formType == 0 || notsaved)
+                if (formType == (int)Enums.FormType.New || notsaved)
                 {
                     ControlsStyle.StatusBarStyle(PP, Functions.getLangStr("PleaseConfirmSaving", ""), true, panel2.Left, panel2.Width, 60, btn_Back.Top, 2000);
                     return;

@@ -27,7 +27,7 @@ namespace SelveLor.Money
                 // one is created.
                 if (money == null)
                     money = new Classes.Money();
-                SetFormType(0);
+                SetFormType((int)FormType.New);
                 if (Type == MoneyType.MoneyIn.ToString())
                     LLL.Text = Functions.getLangStr("MoneyIn", "") + " " + Functions.getLangStr("New", "");
                 else if (Type == MoneyType.MoneyOut.ToString())
@@ -93,7 +93,7 @@ namespace SelveLor.Money
                         tbManualNumber.Text = money.MoneyHand;
                 }
 
-                SetFormType(1);
+                SetFormType((int)FormType.Edit);
                 if (Type == MoneyType.MoneyIn.ToString())
                     LLL.Text = Functions.getLangStr("Edit", "") + " " + Functions.getLangStr("MoneyIn", "") + " " + Functions.getLangStr("Number", "") + " : " + (money != null ? money.TypeCNTR : -1);
                 else if (Type == MoneyType.MoneyOut.ToString())

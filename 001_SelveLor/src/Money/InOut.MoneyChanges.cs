@@ -19,7 +19,7 @@ namespace SelveLor.Money
         {
             // This only runs when formType is 1. Any exception ends the pass silently, so cheques
             // after the failing one keep their old status and value.
-            if (this.formType == 1)
+            if (this.formType == (int)Enums.FormType.Edit)
             {
                 try
                 {
@@ -262,7 +262,7 @@ namespace SelveLor.Money
                     this.txt_Project.Enabled = true;
                 }
             }
-            if (this.formType == 0)
+            if (this.formType == (int)Enums.FormType.New)
             {
                 if (string.IsNullOrWhiteSpace(this.lbl_AccountID.Text))
                 {
@@ -336,7 +336,7 @@ namespace SelveLor.Money
                     // A non-numeric box id throws here. Available cheques are loaded only for
                     // formType 0.
                     long acconid = long.Parse(this.lblBox4.Text);
-                    if (this.formType == 0)
+                    if (this.formType == (int)Enums.FormType.New)
                     {
                         int currId = 0;
                         int.TryParse(this.lbl_Curr1.Text, out currId);
@@ -499,7 +499,7 @@ namespace SelveLor.Money
                     this.mm = this.PrevMoney;
                 }
                 this.VisiblePanelTotal(true);
-                if (this.formType == 0)
+                if (this.formType == (int)Enums.FormType.New)
                 {
                     if (this.PrevMoney < 0.0)
                     {

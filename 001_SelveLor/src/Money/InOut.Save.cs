@@ -41,7 +41,7 @@ namespace SelveLor.Money
                 ControlsStyle.StatusBarStyle(PP, Global.Functions.getLangStr("AccSuspended", ""), true, panel2.Left, panel2.Width, 60, btn_Back.Top, 2000, false);
                 return;
             }
-            if (formType == 1)
+            if (formType == (int)Enums.FormType.Edit)
             {
                 // ReSaveMoney is set once a voucher has been confirmed under the save-once rule
                 // below. After that, edit mode refuses any further save.
@@ -74,7 +74,7 @@ namespace SelveLor.Money
                 ControlsStyle.StatusBarStyle(PP, s, true, panel2.Left, panel2.Width, 60, btn_Back.Top, 2000, false);
                 return;
             }
-            if (formType == 1)
+            if (formType == (int)Enums.FormType.Edit)
             {
                 // Editing also requires level 3, on top of the levels needed for adding.
                 s = Global.Functions.UserPrivilege(lbl_AccountID.Text, ",0,1,2,3,", "");
@@ -239,7 +239,7 @@ namespace SelveLor.Money
             // first detail line, or 0 when there are no lines, and writes it back onto every line
             // before the update.
             if (NotAndroid)
-                if (formType == 0)
+                if (formType == (int)Enums.FormType.New)
                     money = new Classes.Money();
                 else
                     invoiceId = money.MoneyDetailList.Count == 0 ? 0 : money.MoneyDetailList[0].invoiceId;

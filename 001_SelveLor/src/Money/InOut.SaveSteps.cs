@@ -368,7 +368,7 @@ namespace SelveLor.Money
                     ((CheckDetail)P2.Controls[int.Parse(ds[2]) - 1]).ShowImgLabel2(false);
                     string a1 = "";
                     string a2 = "";
-                    if (formType == 0)
+                    if (formType == (int)FormType.New)
                     {
                         string[] files = Directory.GetFiles("UserFiles/Checks" + Vars.DirPrefix, "1AndroidImg*");
                         if (files.Length >= int.Parse(ds[2]))
@@ -383,7 +383,7 @@ namespace SelveLor.Money
                             ((CheckDetail)P2.Controls[int.Parse(ds[2]) - 1]).ShowImgLabel1(true);
                         }
                     }
-                    else if (formType == 1)
+                    else if (formType == (int)FormType.Edit)
                     {
                         a2 = "UserFiles/Checks" + Vars.DirPrefix + "/" + ds[1] + "_1.png";
                         if (!File.Exists(a2))

@@ -277,7 +277,7 @@ namespace SelveLor.Money
                 // For an existing payment being added that already holds received checks (status
                 // starting with "In"), the currency and txtBox4 are locked so the check values
                 // keep their currency. Any failure falls back to enabled.
-                if ((Type == Enums.MoneyType.MoneyOut.ToString()) && (formType == 1) && money != null && money.MoneyId != 0
+                if ((Type == Enums.MoneyType.MoneyOut.ToString()) && (formType == (int)Enums.FormType.Edit) && money != null && money.MoneyId != 0
                     && money.CheckDetailList.Count(it => it.Status.StartsWith("In")) > 0)
                     EnableCurr = false;
                 else
