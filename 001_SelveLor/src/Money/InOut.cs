@@ -411,10 +411,10 @@ namespace SelveLor.Money
             formType = type;
             switch (formType)
             {
-                case 0: //Edit                  
+                case 0: //New                   
                     break;
 
-                case 1: //Add                    
+                case 1: //Edit                   
                     break;
             }
         }
