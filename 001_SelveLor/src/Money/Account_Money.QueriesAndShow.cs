@@ -27,27 +27,23 @@ namespace SelveLor.Money
         double[] MainMoktata3WithoutZeros(string AccountID, string DFrom, string DTo, DataTable dt, int PosOrNeg,
             string PlaceId,string LateAcc, string PrjId)
         {
-            double[] dob = new Classes.Money().RetreiveSumHasChilds2(AccountID, DFrom, DTo, dt, PosOrNeg, PlaceId, PrjId, LateAcc,
+            return new Classes.Money().RetreiveSumHasChilds2(AccountID, DFrom, DTo, dt, PosOrNeg, PlaceId, PrjId, LateAcc,
                 cmb_Sort.SelectedIndex, lbl_groupid.Text);
-            return dob;
         }
         double[] MainEgmalyWithZeros(string AccountID, DataTable dt, int PosOrNeg, string PlaceId, string LateAcc, string PrjId)
         {
-            double[] dob = new Classes.Money().RetreiveSumHasChilds3(AccountID, dt, PosOrNeg, PlaceId, PrjId, LateAcc,
+            return new Classes.Money().RetreiveSumHasChilds3(AccountID, dt, PosOrNeg, PlaceId, PrjId, LateAcc,
                 cmb_Sort.SelectedIndex, lbl_groupid.Text);
-            return dob;
         }
         double[] MainMoktata3WithZeros(string AccountID, string DFrom, string DTo, DataTable dt, int PosOrNeg,
             string PlaceId, string LateAcc, string PrjId)
         {
-            double[] dob = new Classes.Money().RetreiveSumHasChilds4(AccountID, DFrom, DTo, dt, PosOrNeg, PlaceId, PrjId, LateAcc,
+            return new Classes.Money().RetreiveSumHasChilds4(AccountID, DFrom, DTo, dt, PosOrNeg, PlaceId, PrjId, LateAcc,
                 cmb_Sort.SelectedIndex, lbl_groupid.Text);
-            return dob;
         }
         double[] Bank_Report(string AccountID, DataTable dt, string from, string to)
         {
-            double[] dob = new Classes.Money().BankReport(AccountID, dt, from, to); 
-            return dob;
+            return new Classes.Money().BankReport(AccountID, dt, from, to);
         }
         void MainMofassalWithoutZeros(string AccountID, string DFrom, string DTo, DataTable dt, int PosOrNeg,
             string PlaceId, string LateAcc, string PrjId)
@@ -57,8 +53,7 @@ namespace SelveLor.Money
         }
         double[] MainTameerZemam(string AccountID, DataTable dt)
         {
-            double[] dob = new Classes.Money().GetSumLast4Month(AccountID, dt);
-            return dob;
+            return new Classes.Money().GetSumLast4Month(AccountID, dt);
         }
         #endregion
 
