@@ -451,8 +451,7 @@ namespace SelveLor.Money
         /// </summary>
         private double[] MainEgmalyWithoutZeros(string AccountID, System.Data.DataTable dt, int PosOrNeg, string PlaceId, string LateAcc, string PrjId, bool hideTel = false, bool HideMovement = false, string fromTo = "", bool Egmaly1 = false)
         {
-            double[] Sum = new Classes.Money().RetreiveSumHasChilds1(AccountID, dt, PosOrNeg, PlaceId, PrjId, LateAcc, cmb_Sort.SelectedIndex, hideTel, HideMovement, fromTo, GoldSys, Egmaly1, lbl_groupid.Text);
-            return Sum;
+            return new Classes.Money().RetreiveSumHasChilds1(AccountID, dt, PosOrNeg, PlaceId, PrjId, LateAcc, cmb_Sort.SelectedIndex, hideTel, HideMovement, fromTo, GoldSys, Egmaly1, lbl_groupid.Text);
         }
 
     }
