@@ -270,8 +270,7 @@ namespace SelveLor.Itqan2024.Global
             // chosen; otherwise null means "no unit".
             if (itemControl.item != null && itemControl.cmb_Unit.SelectedItem != null && StaticVars.EnableItemUnitEquivalent)
             {
-                ItemUnitEquivalent itemequiv = (ItemUnitEquivalent)itemControl.cmb_Unit.SelectedItem;
-                return itemequiv;
+                return (ItemUnitEquivalent)itemControl.cmb_Unit.SelectedItem;
             }
             return null;
         }

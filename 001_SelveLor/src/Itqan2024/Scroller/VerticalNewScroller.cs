@@ -91,8 +91,7 @@ namespace SelveLor.Itqan2024.Scroller
             // The 20 pixels are kept free for margins. For example, a height of 368 gives 348 / 58
             // = 6 rows of ItemHeight.
             int tot = form.P_ItemAll.Height - 20;
-            int NumofP2Records = tot / ItemHeight;
-            return NumofP2Records;
+            return tot / ItemHeight;
         }
         private void CalNumOfRecord()
         {
