@@ -751,8 +751,7 @@ namespace SelveLor.Money
                 {
                     datepickerVisiblity(false);
                     Summations = MainEgmalyWithZeros(accId, type1, type, sIds, lateIds, proId);
-                    bool val = SystemOptions.GetVal("Last-Dof3a-Account-Money").Equals("Y");
-                    if (val) parameters.Add(new ReportParameter("LastDailyDof3a", "آخر دفعة\n(بالأيام)"));
+                    if (SystemOptions.GetVal("Last-Dof3a-Account-Money").Equals("Y")) parameters.Add(new ReportParameter("LastDailyDof3a", "آخر دفعة\n(بالأيام)"));
                     parameters.Add(new ReportParameter("langAccountName", Functions.getLangStr("AccountName", langid)));
                     parameters.Add(new ReportParameter("langFromDate", Functions.getLangStr("FromDate", langid)));
                     parameters.Add(new ReportParameter("langToDate", Functions.getLangStr("ToDate", langid)));
@@ -795,8 +794,7 @@ namespace SelveLor.Money
                 {
                     datepickerVisiblity(true);
                     Summations = MainMoktata3WithZeros(accId, startDate, endDate, type1, type, sIds, lateIds, proId);
-                    bool val = SystemOptions.GetVal("Last-Dof3a-Account-Money").Equals("Y");
-                    if (val) parameters.Add(new ReportParameter("LastDailyDof3a", "آخر دفعة\n(بالأيام)"));
+                    if (SystemOptions.GetVal("Last-Dof3a-Account-Money").Equals("Y")) parameters.Add(new ReportParameter("LastDailyDof3a", "آخر دفعة\n(بالأيام)"));
                     parameters.Add(new ReportParameter("langAccountName", Functions.getLangStr("AccountName", langid)));
                     parameters.Add(new ReportParameter("langFromDate", Functions.getLangStr("FromDate", langid)));
                     parameters.Add(new ReportParameter("langToDate", Functions.getLangStr("ToDate", langid)));
@@ -818,8 +816,7 @@ namespace SelveLor.Money
                     // is non-zero.
                     if (Summations.Length > 2)
                         if (Summations[2] != 0) parameters.Add(new ReportParameter("D_Sum_Gold", Summations[2].ToString("0.000")));
-                    bool val = SystemOptions.GetVal("Last-Dof3a-Account-Money").Equals("Y");
-                    if (val) parameters.Add(new ReportParameter("LastDailyDof3a", Functions.getLangStr("LastDailyDof3a", langid)));
+                    if (SystemOptions.GetVal("Last-Dof3a-Account-Money").Equals("Y")) parameters.Add(new ReportParameter("LastDailyDof3a", Functions.getLangStr("LastDailyDof3a", langid)));
                     parameters.Add(new ReportParameter("langAccountName", Functions.getLangStr("AccountName", langid)));
                     parameters.Add(new ReportParameter("langFromDate", Functions.getLangStr("FromDate", langid)));
                     parameters.Add(new ReportParameter("langToDate", Functions.getLangStr("ToDate", langid)));
@@ -833,8 +830,7 @@ namespace SelveLor.Money
                 {
                     datepickerVisiblity(true);
                     Summations = MainMoktata3WithoutZeros(accId, startDate, endDate, type1, type, sIds, lateIds, proId);
-                    bool val = SystemOptions.GetVal("Last-Dof3a-Account-Money").Equals("Y");
-                    if (val) parameters.Add(new ReportParameter("LastDailyDof3a", "آخر دفعة\n(بالأيام)"));
+                    if (SystemOptions.GetVal("Last-Dof3a-Account-Money").Equals("Y")) parameters.Add(new ReportParameter("LastDailyDof3a", "آخر دفعة\n(بالأيام)"));
                     parameters.Add(new ReportParameter("langAccountName", Functions.getLangStr("AccountName", langid)));
                     parameters.Add(new ReportParameter("langFromDate", Functions.getLangStr("FromDate", langid)));
                     parameters.Add(new ReportParameter("langToDate", Functions.getLangStr("ToDate", langid)));
