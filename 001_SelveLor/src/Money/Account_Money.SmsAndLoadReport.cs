@@ -35,28 +35,28 @@ namespace SelveLor.Money
             try
             {
                 string val = Classes.Database.SystemOptions.GetVal("SMS-Login");
-                string[] array = val.Split(new char[1]
+                string[] smsLogin = val.Split(new char[1]
                 {
                 Welcome.Globals.GlobalVars.SEP
                 });
-                if (array.Length < 3)
+                if (smsLogin.Length < 3)
                 {
                     SMSTimer.Enabled = false;
                     ControlsStyle.StatusBarStyle(PP, "تأكد من إعدادات الإرسال", negative: true, 20, 850, 60, 488, 2000);
                     return;
                 }
-                List<string> list = MoneyDet.ListOfAccTot(lbl_AccountId.Text);
-                string empty = string.Empty;
-                string[] array2 = null;
-                for (int i = 0; i < list.Count; i++)
+                List<string> accountTotals = MoneyDet.ListOfAccTot(lbl_AccountId.Text);
+                string url = string.Empty;
+                string[] accountTotal = null;
+                for (int i = 0; i < accountTotals.Count; i++)
                 {
-                    array2 = list[i].Split('|');
-                    empty = Classes.Database.SystemOptions.GetVal("SMS-Server").TrimEnd('/') + "/api.php?u=" + Uri.EscapeDataString(array[0]) + "&p=" + Uri.EscapeDataString(array[1]) + "&n=" + Uri.EscapeDataString(array2[2]) + "&m=" + Uri.EscapeDataString(SMSText.Replace("Val", array2[1]).Replace("\\n", "\n")) + "&s=" + Uri.EscapeDataString(array[2]);
-                    HttpWebRequest request = (HttpWebRequest)WebRequest.Create(empty);
+                    accountTotal = accountTotals[i].Split('|');
+                    url = Classes.Database.SystemOptions.GetVal("SMS-Server").TrimEnd('/') + "/api.php?u=" + Uri.EscapeDataString(smsLogin[0]) + "&p=" + Uri.EscapeDataString(smsLogin[1]) + "&n=" + Uri.EscapeDataString(accountTotal[2]) + "&m=" + Uri.EscapeDataString(SMSText.Replace("Val", accountTotal[1]).Replace("\\n", "\n")) + "&s=" + Uri.EscapeDataString(smsLogin[2]);
+                    HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
                     DoWithResponse(request, delegate (HttpWebResponse response)
                     {
                         StreamReader streamReader = new StreamReader(response.GetResponseStream());
-                        string text = streamReader.ReadToEnd();
+                        string answer = streamReader.ReadToEnd();
                     });
                 }
                 ControlsStyle.StatusBarStyle(PP, "تم الإرسال", negative: false, 20, 850, 60, 488, 2000);
