@@ -387,7 +387,7 @@ namespace SelveLor.Tables
                 ScrollClickReturn = true;
                 try
                 {
-                    string num = Records.Count.ToString();
+                    string recordCountText = Records.Count.ToString();
                     int c = 0;
                     foreach (Control item in P2.Controls)
                     {
@@ -401,12 +401,12 @@ namespace SelveLor.Tables
                         c++;
                     }
 
-                    if (!string.IsNullOrWhiteSpace(num))
+                    if (!string.IsNullOrWhiteSpace(recordCountText))
                     {
-                        int n = int.Parse(num);
+                        int recordCount = int.Parse(recordCountText);
                         // c counts hidden rows above the first visible one; clicking down the rest
                         // of the count reaches the end of the list.
-                        for (int i = c; i <= n - 1; i += 1)
+                        for (int i = c; i <= recordCount - 1; i += 1)
                         {
                             Scroll_D_Click(null, null);
                         }
