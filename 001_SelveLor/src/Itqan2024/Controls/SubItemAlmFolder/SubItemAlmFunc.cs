@@ -351,20 +351,20 @@ namespace SelveLor.Itqan2024.Controls.SubItemAlmFolder
         /// </summary>
         public static async Task<bool> ColorSubItem(SubItemAlmControl subItemControl)
         {
-            bool flag = true;
+            bool normalColor = true;
 
             try
             {
-                // Early returns with flag already set to true
+                // Early returns with normalColor already set to true
                 if (StaticVars.UserNegativeAmount == "T" || string.IsNullOrWhiteSpace(subItemControl.lbl_SubItemId.Text))
-                    return flag;
+                    return normalColor;
 
                 // The sign of the entered quantity is ignored, so -5 and 5 are checked the same
                 // way. Text that is not a number throws, and the row falls back to the normal
                 // colour.
                 double requiredQnt = Math.Abs(double.Parse(subItemControl.txt_Quantity.Text));
                 if (requiredQnt == 0)
-                    return flag;
+                    return normalColor;
                 string ColorString = "";
                 if (ItemIdType[subItemControl.ParentItemId].Color == Enums.Color.Color)
                     ColorString = subItemControl.itemControl.cmb_Color.SelectedValue == null ? "" : subItemControl.itemControl.cmb_Color.SelectedValue.ToString();
@@ -391,15 +391,15 @@ namespace SelveLor.Itqan2024.Controls.SubItemAlmFolder
                     if (result.Item2 == Color.Red)
                     {
                         await ColorRedControl(subItemControl, ColorString);
-                        flag = false;
+                        normalColor = false;
                     }
                     else if (result.Item2.HasValue)
                     {
                         subItemControl.PP.BackColor = result.Item2.Value;
-                        flag = false;
+                        normalColor = false;
                     }
                 }
-                // When the lookup failed (false, null), flag stays true, so the row is painted
+                // When the lookup failed (false, null), normalColor stays true, so the row is painted
                 // normally even though false is returned.
                 return result.Item1;
             }
@@ -408,15 +408,15 @@ namespace SelveLor.Itqan2024.Controls.SubItemAlmFolder
             }
             finally
             {
-                // flag is true unless a shortage colour was applied, so this repaint never
+                // normalColor is true unless a shortage colour was applied, so this repaint never
                 // overwrites a warning colour.
-                if (flag)
+                if (normalColor)
                 {
                     ControlsStyle.PanelBackground(subItemControl.PP, int.Parse(subItemControl.LNumber.Text) % 2 != 0 ? (int)ControlsStyle.BackColorType.Pink : (int)ControlsStyle.BackColorType.Transparent, (int)ControlsStyle.ControlType.Panel);
                 }
-                CheckParentSubItem(flag, subItemControl.itemControl);
+                CheckParentSubItem(normalColor, subItemControl.itemControl);
             }
-            return flag;
+            return normalColor;
         }
 
         /// <summary>
@@ -509,22 +509,22 @@ namespace SelveLor.Itqan2024.Controls.SubItemAlmFolder
         /// painted Red, Orange or DarkSalmon marks the whole line red with status "R"; otherwise
         /// the status is "B".
         /// </summary>
-        private static void CheckParentSubItem(bool flag, ItemControl itemcontrol)
+        private static void CheckParentSubItem(bool rowPassed, ItemControl itemcontrol)
         {
             try
             {
                 if (!string.IsNullOrWhiteSpace(itemcontrol.lbl_ItemId.Text) && ItemIdType[itemcontrol.lbl_ItemId.Text].SubItem == Enums.SubItem.Aluminium)
                 {
-                    bool b = true;
-                    // A failing row (flag false) already decides the result, so the other rows are
+                    bool otherRowsPass = true;
+                    // A failing row (rowPassed false) already decides the result, so the other rows are
                     // only scanned when this row passed.
-                    if (flag)
+                    if (rowPassed)
                     {
                         foreach (SubItemAlmControl subitem in itemcontrol.SubItemAlmVScroller.MyControl)
                         {
                             if (subitem.PP.BackColor == Color.Red || subitem.PP.BackColor == Color.Orange || subitem.PP.BackColor == Color.DarkSalmon)
                             {
-                                b = false;
+                                otherRowsPass = false;
                                 break;
                             }
                         }
@@ -533,18 +533,18 @@ namespace SelveLor.Itqan2024.Controls.SubItemAlmFolder
                     // The number shown on the line is used as the key into the scroller's stored
                     // row state, so the colour survives when rows are scrolled and rebuilt.
                     var j = int.Parse(itemcontrol.L_Number.Text);
-                    if (!flag || !b)
+                    if (!rowPassed || !otherRowsPass)
                         itemcontrol.form.ItemVScroll.listCtrls[j]["Status"] = "R";
                     else
                         itemcontrol.form.ItemVScroll.listCtrls[j]["Status"] = "B";
-                    if (!flag || !b)
+                    if (!rowPassed || !otherRowsPass)
                         itemcontrol.form.ItemVScroll.listCtrls[j]["PPBackClr"] = Color.Red;
                     else if (j % 2 == 0)
                         itemcontrol.form.ItemVScroll.listCtrls[j]["PPBackClr"] = ControlsStyle.getColor((int)ControlsStyle.BackColorType.Pink, (int)ControlsStyle.ControlType.Control);
                     else
                         itemcontrol.form.ItemVScroll.listCtrls[j]["PPBackClr"] = ControlsStyle.getColor((int)ControlsStyle.BackColorType.Transparent, (int)ControlsStyle.ControlType.Control);
 
-                    if (!flag || !b)
+                    if (!rowPassed || !otherRowsPass)
                         itemcontrol.PP.BackColor = Color.Red;
                     else if (int.Parse(itemcontrol.L_Number.Text) % 2 != 0)
                         ControlsStyle.PanelBackground(itemcontrol.PP, (int)ControlsStyle.BackColorType.Pink, (int)ControlsStyle.ControlType.Panel);
