@@ -463,7 +463,7 @@ namespace SelveLor.Itqan2024.Helper24
             }
             else
             {
-                int num = 0;
+                int checkedCount = 0;
                 for (int i = 0; i < dgv.RowCount; i++)
                 {
                     // Convert.ToBoolean accepts both the bool values added by code and the
@@ -472,9 +472,9 @@ namespace SelveLor.Itqan2024.Helper24
                     {
                         continue;
                     }
-                    num++;
+                    checkedCount++;
                 }
-                L_Counter.Text = num.ToString();
+                L_Counter.Text = checkedCount.ToString();
             }
             L_Counter.Visible = L_Counter.Text != "0";
         }
@@ -487,22 +487,22 @@ namespace SelveLor.Itqan2024.Helper24
                 // list opens, and btn_Save_Click checks the pasted text against it. Other modes
                 // keep whatever the text box already held.
                 DontRemoveSerialBuy.Clear();
-                string str = "";
-                string str1 = "";
+                string serialLines = "";
+                string rowSerials = "";
                 foreach (DataGridViewRow row in dgv.Rows)
                 {
-                    str1 = row.Cells["السيريالات"].Value.ToString();
-                    if (string.IsNullOrWhiteSpace(str1))
+                    rowSerials = row.Cells["السيريالات"].Value.ToString();
+                    if (string.IsNullOrWhiteSpace(rowSerials))
                     {
                         continue;
                     }
-                    str = str + str1 + Environment.NewLine;
+                    serialLines = serialLines + rowSerials + Environment.NewLine;
                     if (row.DefaultCellStyle.BackColor == System.Drawing.Color.Red)
                     {
-                        DontRemoveSerialBuy.Add(str1);
+                        DontRemoveSerialBuy.Add(rowSerials);
                     }
                 }
-                txt_SerialsLines.Text = str.Trim();
+                txt_SerialsLines.Text = serialLines.Trim();
             }
             P_ListSerial.Visible = true;
             P1.Visible = false;
