@@ -70,29 +70,29 @@ namespace SelveLor.Money.MFile
             else
                 ControlsStyle.PanelBackground(panel1, 0, 4);
             //الربط مع حركة الصندوق
-            string[] v = moneyinid.Split(SelveLor.Welcome.Globals.GlobalVars.SEPD2);
-            string[] b;
-            var flag = false;
-            for (int i = 0; i < v.Length; i++)
+            string[] linkedEntries = moneyinid.Split(SelveLor.Welcome.Globals.GlobalVars.SEPD2);
+            string[] linkedEntry;
+            var linked = false;
+            for (int i = 0; i < linkedEntries.Length; i++)
             {
 
-                b = v[i].Split(',');
-                if (b[0].Equals(lbl_Number.Text))
+                linkedEntry = linkedEntries[i].Split(',');
+                if (linkedEntry[0].Equals(lbl_Number.Text))
                 {
                     try
                     {
                         txt_NegVal.Text = Functions.GetVal1(MySQLClass.cmd1, "SUM(moneyneg)", "moneydet",
-                            "theaccountid = '" + MySqlHelper.EscapeString(SelveLor.Welcome.Globals.GlobalVars.MoneyFileStr ?? "") + "' and moneyid = '" + MySqlHelper.EscapeString(b[1]) + "' ");
+                            "theaccountid = '" + MySqlHelper.EscapeString(SelveLor.Welcome.Globals.GlobalVars.MoneyFileStr ?? "") + "' and moneyid = '" + MySqlHelper.EscapeString(linkedEntry[1]) + "' ");
                         // An empty sum means the linked entry has no debit lines. The box then
                         // stays editable at 0.0, and the row is not marked as linked.
                         if (txt_NegVal.Text.Equals(""))
                             txt_NegVal.Text = "0.0";
                         else
                         {
-                            Label_In.Tag = b[1];
+                            Label_In.Tag = linkedEntry[1];
                             txt_NegVal.Enabled = false;
                             Label_In.BackColor = ControlsStyle.getColor(1);
-                            flag = true;
+                            linked = true;
                         }
                     }
                     catch { }
@@ -104,7 +104,7 @@ namespace SelveLor.Money.MFile
 
             // Fallback for saved rows with no entry in moneyinid: look for a MoneyIn entry whose
             // fileid points at this row's money.
-            if (!flag && money != null)
+            if (!linked && money != null)
             {
                 string s = Functions.GetVal2("moneyid", "money", "fileid = '" + money.MoneyId + "' AND moneytype ='MoneyIn'");
                 if (!string.IsNullOrWhiteSpace(s))
@@ -298,7 +298,7 @@ namespace SelveLor.Money.MFile
             money.MoneyDetailList[2].MoneyDetType = userid;
             money.MoneyDetailList[3].MoneyDetType = userid;
 
-            var flag = false;
+            var hasInvoice = false;
             // When an invoice is linked, the shown debit is refreshed from the invoice. All four
             // detail amounts are written as 0, so the invoice's own lines carry the value.
             if (money.MoneyHand.StartsWith("$$$"))//if true then he has invoice
@@ -306,7 +306,7 @@ namespace SelveLor.Money.MFile
                 string invid = money.MoneyHand.Split('|')[1];
                 string f = Functions.GetVal2("ROUND(SUM(moneyneg),1)", "moneydet", "theinvoiceid= '" + MySqlHelper.EscapeString(invid) + "'");
                 txt_PosVal.Text = f;
-                flag = true;
+                hasInvoice = true;
             }
 
             // Each amount is posted as a balanced pair and the opposite side is zeroed. For
@@ -314,11 +314,11 @@ namespace SelveLor.Money.MFile
             // [3].Neg=20. Text that is not a number throws here.
             if (MFileType == _FileIn)
             {
-                money.MoneyDetailList[0].MoneyNeg = flag ? 0 : double.Parse(txt_PosVal.Text);
-                money.MoneyDetailList[1].MoneyPos = flag ? 0 : double.Parse(txt_PosVal.Text);
+                money.MoneyDetailList[0].MoneyNeg = hasInvoice ? 0 : double.Parse(txt_PosVal.Text);
+                money.MoneyDetailList[1].MoneyPos = hasInvoice ? 0 : double.Parse(txt_PosVal.Text);
 
-                money.MoneyDetailList[2].MoneyPos = flag ? 0 : double.Parse(txt_NegVal.Text);
-                money.MoneyDetailList[3].MoneyNeg = flag ? 0 : double.Parse(txt_NegVal.Text);
+                money.MoneyDetailList[2].MoneyPos = hasInvoice ? 0 : double.Parse(txt_NegVal.Text);
+                money.MoneyDetailList[3].MoneyNeg = hasInvoice ? 0 : double.Parse(txt_NegVal.Text);
 
                 money.MoneyDetailList[2].MoneyNeg = 0;
                 money.MoneyDetailList[3].MoneyPos = 0;
@@ -327,11 +327,11 @@ namespace SelveLor.Money.MFile
             }
             else
             {
-                money.MoneyDetailList[0].MoneyPos = flag ? 0 : double.Parse(txt_PosVal.Text);
-                money.MoneyDetailList[1].MoneyNeg = flag ? 0 : double.Parse(txt_PosVal.Text);
+                money.MoneyDetailList[0].MoneyPos = hasInvoice ? 0 : double.Parse(txt_PosVal.Text);
+                money.MoneyDetailList[1].MoneyNeg = hasInvoice ? 0 : double.Parse(txt_PosVal.Text);
 
-                money.MoneyDetailList[2].MoneyNeg = flag ? 0 : double.Parse(txt_NegVal.Text);
-                money.MoneyDetailList[3].MoneyPos = flag ? 0 : double.Parse(txt_NegVal.Text);
+                money.MoneyDetailList[2].MoneyNeg = hasInvoice ? 0 : double.Parse(txt_NegVal.Text);
+                money.MoneyDetailList[3].MoneyPos = hasInvoice ? 0 : double.Parse(txt_NegVal.Text);
 
                 money.MoneyDetailList[2].MoneyPos = 0;
                 money.MoneyDetailList[3].MoneyNeg = 0;
