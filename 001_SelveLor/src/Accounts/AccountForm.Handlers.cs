@@ -88,23 +88,23 @@ namespace SelveLor.Accounts
             try
             {
                 SelveLor.Classes.HrAttSystem hrAtt_sys = (SelveLor.Classes.HrAttSystem)cmb_attendanceSystem.SelectedItem;
-                string s = "";
+                string salaryCaption = "";
                 if (hrAtt_sys.SysType == 1)
                 {
                     if (hrAtt_sys.costbymonth)
-                        s = Global.Functions.getLangStr("MonthSalary", "");
+                        salaryCaption = Global.Functions.getLangStr("MonthSalary", "");
                     else
-                        s = Global.Functions.getLangStr("CostHour", "");
+                        salaryCaption = Global.Functions.getLangStr("CostHour", "");
                 }
                 else if (hrAtt_sys.SysType == 2)
                 {
-                    s = Global.Functions.getLangStr("MonthSalary", "");
+                    salaryCaption = Global.Functions.getLangStr("MonthSalary", "");
                 }
                 else if (hrAtt_sys.SysType == 3)
                 {
-                    s = Global.Functions.getLangStr("StaticSalary", "");
+                    salaryCaption = Global.Functions.getLangStr("StaticSalary", "");
                 }
-                L_Salary.Text = s;
+                L_Salary.Text = salaryCaption;
             }
             catch (Exception) { }
         }
