@@ -517,13 +517,11 @@ namespace SelveLor.Items
             PPrices.Controls.Clear();
             var arr = PriceLists.AllPriceLists();
             var y = 0;
-            bool b = true;
             foreach (var pl in arr)
             {
                 // Row numbers are 1-based and assume each row is 35 high. That holds only while
                 // PriceListInfo rows are 35 pixels tall.
                 PriceListInfo pli = new PriceListInfo(this, pl, txt_ItemId.Text, y / 35 + 1, "", 0, item == null ? typesIds[cmb_ItemType.SelectedIndex] : item.ItemType, add);
-                b = !b;
                 pli.Top = y;
                 y += pli.Height;
                 pli.Width = PPrices.Width;
