@@ -23,19 +23,19 @@ namespace SelveLor.Money
             {
                 try
                 {
-                    string str = "In";
+                    string direction = "In";
                     if (this.Type == Enums.MoneyType.MoneyOut.ToString())
                     {
-                        str = "Out";
+                        direction = "Out";
                     }
                     foreach (CheckDetail CheckDet in this.P2.Controls)
                     {
                         // A cheque is re-marked only if it is not already closed and its stored
                         // status differs from this voucher's direction. That way a cheque already
                         // closed for "In" or "Out" is not converted and reloaded twice.
-                        if ((!CheckDet.Check.Status.Contains("Closed")) && (SelveLor.Global.Functions.GetVal("status", "checksdet", "checkid", CheckDet.Check.CheckId.ToString(), null) != str))
+                        if ((!CheckDet.Check.Status.Contains("Closed")) && (SelveLor.Global.Functions.GetVal("status", "checksdet", "checkid", CheckDet.Check.CheckId.ToString(), null) != direction))
                         {
-                            CheckDet.Check.Status = str + "Closed";
+                            CheckDet.Check.Status = direction + "Closed";
                             // The cheque value is divided by the voucher's currency rate, falling
                             // back to 1 when there is no voucher or the rate is zero. For example,
                             // 300 at a rate of 1.5 becomes 200, and a zero rate leaves the value
@@ -153,10 +153,10 @@ namespace SelveLor.Money
                 catch
                 {
                 }
-                string str = SelveLor.Global.Functions.UserPrivilege(this.lbl_AccountID.Text, ",0,1,2,3,4,", "");
+                string privilege = SelveLor.Global.Functions.UserPrivilege(this.lbl_AccountID.Text, ",0,1,2,3,4,", "");
                 // Any non-empty privilege result hides the totals panel. PrivVisible stops
                 // VisiblePanelTotal from showing it again later.
-                if (!str.Equals(""))
+                if (!privilege.Equals(""))
                 {
                     this.PTotal.Visible = false;
                     this.PrivVisible = false;

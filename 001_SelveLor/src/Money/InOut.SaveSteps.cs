@@ -705,17 +705,17 @@ namespace SelveLor.Money
                     e.Handled = true;
                     e.SuppressKeyPress = true;
                     dgv_AvailableCheck.CurrentCell = null;
-                    string s = txt_SearchChk.Text;
-                    string escaped = s.Replace("'", "''");
-                    string f = "";
+                    string searchText = txt_SearchChk.Text;
+                    string escaped = searchText.Replace("'", "''");
+                    string rowFilter = "";
                     for (int cell = 2; cell < dgv_AvailableCheck.ColumnCount; cell++)
                     {
-                        f += String.Format("[" + dgv_AvailableCheck.Columns[cell].Name + "] like '%{0}%'", escaped) + " OR ";
+                        rowFilter += String.Format("[" + dgv_AvailableCheck.Columns[cell].Name + "] like '%{0}%'", escaped) + " OR ";
                     }
-                    if (f != "") f = f.Substring(0, f.Length - 3).Trim();
-                    if (double.TryParse(s, out double valSearch))
-                        f = String.Format("CONVERT([المبلغ], System.Double) = {0} OR ", valSearch) + f;
-                    (dgv_AvailableCheck.DataSource as DataTable).DefaultView.RowFilter = f;
+                    if (rowFilter != "") rowFilter = rowFilter.Substring(0, rowFilter.Length - 3).Trim();
+                    if (double.TryParse(searchText, out double valSearch))
+                        rowFilter = String.Format("CONVERT([المبلغ], System.Double) = {0} OR ", valSearch) + rowFilter;
+                    (dgv_AvailableCheck.DataSource as DataTable).DefaultView.RowFilter = rowFilter;
 
                 }
             }
