@@ -1,4 +1,4 @@
-// The start of the Support helper and the members that its other pieces (Support.cs .. Support.4.cs, Backup.cs,
+// The start of the Support helper and the members that its other pieces (Support.cs, Support.UploadQueue.cs, Support.Feedback.cs, Support.UpdateDownload.cs, Backup.cs,
 // modernNotifcationForm.cs) call and that no file held, written from their callers: its settings, timers, the server
 // backup, the FTP uploads, the backup-service check and the update install.
 using System;
