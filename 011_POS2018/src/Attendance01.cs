@@ -72,7 +72,7 @@ namespace POS2018
             // Defaults to the whole previous month: on the 15th, AddDays(-14) gives the 1st of
             // this month, AddMonths(-1) the 1st of last month, and the line below the last day of
             // last month.
-            this.FROMdate.Value = DateTime.Now.AddDays((double)(-(double)(DateTime.Now.Day - 1))).AddMonths(-1);
+            this.FROMdate.Value = DateTime.Now.AddDays(-(DateTime.Now.Day - 1)).AddMonths(-1);
             this.Todate.Value = this.FROMdate.Value.AddMonths(1).AddDays(-1.0);
             this.dataGridView1.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
             this.dataGridView2.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
@@ -349,7 +349,7 @@ namespace POS2018
                     double totalDays = (Convert.ToDateTime(this.dataGridView1.Rows[i].Cells["DATE1"].Value) - Convert.ToDateTime(this.dataGridView1.Rows[i - 1].Cells["DATE1"].Value)).TotalDays;
                     for (int j = 1; j < totalDays; j++)
                     {
-                        DateTime time3 = Convert.ToDateTime(this.dataGridView1.Rows[i - 1].Cells["DATE1"].Value).AddDays((double)j);
+                        DateTime time3 = Convert.ToDateTime(this.dataGridView1.Rows[i - 1].Cells["DATE1"].Value).AddDays(j);
                         this.dataGridView2.Rows.Add(new object[]{ this.dataGridView1.Rows[i - 1].Cells[0].Value, time3.ToString("yyyy-MM-dd"), this.DayToArabic(time3.DayOfWeek), "", "", "", "", "" }
 );
                     }

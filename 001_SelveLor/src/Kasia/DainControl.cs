@@ -57,7 +57,7 @@ namespace SelveLor.Kasia
                 // The unit price is worked back from the notes. Example: a total of 30 and a
                 // quantity of 20 give 1.500. A quantity of 0 gives a price of 0.000.
                 double qty = double.Parse(aRGS[2]);
-                txt_Price.Text = qty != 0 ? ((double)(double.Parse(aRGS[1]) / qty)).ToString("0.000") : "0.000";
+                txt_Price.Text = qty != 0 ? (double.Parse(aRGS[1]) / qty).ToString("0.000") : "0.000";
             }
             ChangeCursorType();
         }

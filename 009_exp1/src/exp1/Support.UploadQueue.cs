@@ -104,7 +104,7 @@ namespace exp1
 
                         obj.deviceid = ID;
 
-                        string data = (string)(JsonConvert.SerializeObject(obj));
+                        string data = JsonConvert.SerializeObject(obj);
 
                         Uri uri = new Uri(serverURL + "?data=" + data);
 
@@ -149,7 +149,7 @@ namespace exp1
 
                     obj.filesize = filesize;
 
-                    string data = (string)(JsonConvert.SerializeObject(obj));
+                    string data = JsonConvert.SerializeObject(obj);
 
                     Uri uri = new Uri(serverURL + "?data=" + data);
 
@@ -217,7 +217,7 @@ namespace exp1
 
                     obj.deviceid = ID;
 
-                    string data = (string)(JsonConvert.SerializeObject(obj));
+                    string data = JsonConvert.SerializeObject(obj);
 
                     Uri uri = new Uri(serverURL + "?data=" + data);
 
