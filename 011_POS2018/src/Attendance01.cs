@@ -179,13 +179,13 @@ namespace POS2018
             // The id comes from comboBox2 at the index chosen in comboBox1.
             this.cmd.Parameters.AddWithValue("@empid", this.comboBox2.Items[this.comboBox1.SelectedIndex].ToString());
             MySqlDataReader reader = this.cmd.ExecuteReader();
-            // right and str2 hold the previous punch's id and type; starting with "O" makes a
+            // previousId and previousInOut hold the previous punch's id and type; starting with "O" makes a
             // leading out punch open its own row.
-            string right = "0";
-            string str2 = "O";
+            string previousId = "0";
+            string previousInOut = "O";
             // Previous punch time; the start value never shares a date with a real punch, so the
             // first "A" always opens a row.
-            DateTime MinValue = new DateTime(1990, 1, 1);
+            DateTime previousTime = new DateTime(1990, 1, 1);
             while (reader.Read())
             {
                 string id = reader.GetString(0);
@@ -199,7 +199,7 @@ namespace POS2018
                 {
                     // Date2/Date1 are added with that casing but looked up as DATE2/DATE1;
                     // DataGridView column lookup by name ignores case.
-                    if (this.dataGridView1.Rows.Count == 0 || !this.dataGridView1.Rows[this.dataGridView1.Rows.Count - 1].Cells["END"].Value.ToString().Equals("") || (MinValue.Date != transinfo.Date))
+                    if (this.dataGridView1.Rows.Count == 0 || !this.dataGridView1.Rows[this.dataGridView1.Rows.Count - 1].Cells["END"].Value.ToString().Equals("") || (previousTime.Date != transinfo.Date))
                     {
                         this.dataGridView1.Rows.Add(new object[]{ id, day, transinfo.ToString("yyyy-MM-dd"), transinfo.ToString("HH:mm:ss"), "", "", "" });
                     }
@@ -214,7 +214,7 @@ namespace POS2018
                     // An "I" punch always opens a new row, even if the last row still has no end.
                     this.dataGridView1.Rows.Add(new object[]{ id, day, transinfo.ToString("yyyy-MM-dd"), transinfo.ToString("HH:mm:ss"), "", "", "" });
                 }
-                else if (!id.Equals(right) || str2.Equals("O"))
+                else if (!id.Equals(previousId) || previousInOut.Equals("O"))
                 {
                     // Reached for "O" and for any other type, including the empty type stored for
                     // unknown clock codes. The date is not compared, so an in on one day and an
@@ -227,9 +227,9 @@ namespace POS2018
                     this.dataGridView1.Rows[this.dataGridView1.Rows.Count - 1].Cells["DATE2"].Value = transinfo.ToString("yyyy-MM-dd");
                     this.dataGridView1.Rows[this.dataGridView1.Rows.Count - 1].Cells["END"].Value = transinfo.ToString("HH:mm:ss");
                 }
-                str2 = inout;
-                right = id;
-                MinValue = transinfo;
+                previousInOut = inout;
+                previousId = id;
+                previousTime = transinfo;
             }
             reader.Close();
             this.cmd.Parameters.Clear();
@@ -283,25 +283,25 @@ namespace POS2018
             }
             // Second pass colours every empty START/END pink, including rows that were never
             // split.
-            bool flag = false;
-            DataGridViewCellStyle style4 = new DataGridViewCellStyle();
+            bool hasMissingPunch = false;
+            DataGridViewCellStyle cellStyle = new DataGridViewCellStyle();
             for (int j = 0; j < this.dataGridView1.Rows.Count; j++)
             {
                 if (this.dataGridView1.Rows[j].Cells["START"].Value.ToString().Equals(""))
                 {
-                    flag = true;
-                    style4 = this.dataGridView1.Rows[j].Cells["START"].Style;
-                    this.dataGridView1.Rows[j].Cells["DATE1"].Style.BackColor = style4.BackColor = Color.LightPink;
+                    hasMissingPunch = true;
+                    cellStyle = this.dataGridView1.Rows[j].Cells["START"].Style;
+                    this.dataGridView1.Rows[j].Cells["DATE1"].Style.BackColor = cellStyle.BackColor = Color.LightPink;
                 }
                 if (this.dataGridView1.Rows[j].Cells["END"].Value.ToString().Equals(""))
                 {
-                    flag = true;
-                    style4 = this.dataGridView1.Rows[j].Cells["END"].Style;
-                    this.dataGridView1.Rows[j].Cells["DATE2"].Style.BackColor = style4.BackColor = Color.LightPink;
+                    hasMissingPunch = true;
+                    cellStyle = this.dataGridView1.Rows[j].Cells["END"].Style;
+                    this.dataGridView1.Rows[j].Cells["DATE2"].Style.BackColor = cellStyle.BackColor = Color.LightPink;
                 }
             }
             // The daily view is only built when every row has both a start and an end.
-            if (!flag && (this.dataGridView1.Rows.Count > 0))
+            if (!hasMissingPunch && (this.dataGridView1.Rows.Count > 0))
             {
                 this.moveToDataGrid2();
             }

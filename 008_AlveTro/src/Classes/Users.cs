@@ -686,15 +686,15 @@ namespace AlveTro.Classes
             try
             {
                 MySqlDataReader reader;
-                string str = "";
+                string repairStatements = "";
                 cmd.CommandText = " SELECT CONCAT('REPAIR TABLE ', table_name, ';') " +
                     " FROM INFORMATION_SCHEMA.TABLES WHERE table_schema = ?LogStr;";
                 cmd.Parameters.Clear();
                 cmd.Parameters.Add("?LogStr", MySqlDbType.VarChar).Value = LogStr;
                 reader = cmd.ExecuteReader();
-                while (reader.Read()) { str += reader.GetString(0); }
+                while (reader.Read()) { repairStatements += reader.GetString(0); }
                 reader.Close();
-                cmd.CommandText = str;
+                cmd.CommandText = repairStatements;
                 cmd.ExecuteNonQuery();
             }
             catch { }

@@ -52,7 +52,7 @@ namespace exp1
                     Thread x = new Thread(() =>
                     {
                         string type = "custom";
-                        bool flag = false;
+                        bool sent = false;
                         string msg = data.Split('*')[1];
                         string path = data.Split('*')[2];
                         string fd = msg + "*" + path;
@@ -116,7 +116,7 @@ namespace exp1
                                     File.WriteAllText(myDirectory + @"/Resources/" + @"/feedback.txt", fd, Encoding.UTF8);
                                 }
                                 else
-                                    flag = true;
+                                    sent = true;
                             }
                             catch (Exception)
                             {
