@@ -85,8 +85,7 @@ namespace CheckTemplate
             double val;
             // Unparsable text yields 0, which converts to 0.
             double.TryParse(c.Text, out val);
-            double convertedVal = convertToUnit(val);
-            return convertedVal;
+            return convertToUnit(val);
         }
         #region Generate Page
         private void printDocument1_PrintPage(object sender, PrintPageEventArgs e)

@@ -321,8 +321,7 @@ namespace CopyImages
             // If Find is absent, IndexOf returns -1 and Remove throws. If Find is empty, Replace
             // is put in front of Source.
             int Place = Source.IndexOf(Find);
-            string result = Source.Remove(Place, Find.Length).Insert(Place, Replace);
-            return result;
+            return Source.Remove(Place, Find.Length).Insert(Place, Replace);
         }
 
         private void Form1_FormClosed(object sender, FormClosedEventArgs e)

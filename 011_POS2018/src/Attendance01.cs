@@ -465,8 +465,7 @@ namespace POS2018
                 }
                 int port = 4370;
 
-                bool BR = axCZKEM1.Connect_Net(myip, port);
-                if (BR)
+                if (axCZKEM1.Connect_Net(myip, port))
                 {
                     // Passed as the first argument to both log calls.
                     int idwErrorCode = 1;
@@ -488,8 +487,7 @@ namespace POS2018
                         int idwYear = 0, idwMonth = 0, idwDay = 0, idwHour = 0, idwMinute = 0, idwSecond = 0;
                         int idwWorkcode = 0;
                         // Records are read one at a time until the call returns false.
-                        bool re = axCZKEM1.SSR_GetGeneralLogData(idwErrorCode, out sdwEnrollNumber, out idwVerifyMode, out inout, out idwYear, out idwMonth, out idwDay, out idwHour, out idwMinute, out idwSecond, ref idwWorkcode);
-                        if (!(re))
+                        if (!axCZKEM1.SSR_GetGeneralLogData(idwErrorCode, out sdwEnrollNumber, out idwVerifyMode, out inout, out idwYear, out idwMonth, out idwDay, out idwHour, out idwMinute, out idwSecond, ref idwWorkcode))
                         {
                             // Stop at the end of readings
                             break;

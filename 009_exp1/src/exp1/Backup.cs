@@ -45,8 +45,7 @@ namespace exp1
                 {
                     // A null result means no mysqld process is running, so the bundled starter is
                     // launched.
-                    bool mysqlProcess = Support.getProcess("mysqld") == null;
-                    if (mysqlProcess)
+                    if (Support.getProcess("mysqld") == null)
                         Process.Start(Support.getDirectory() + "/UserFiles/MYSQL/start.exe");
                     // The five-second wait runs even when the server was already up. It gives a
                     // freshly started server time to accept connections before the repair and dump
