@@ -751,9 +751,9 @@ namespace AlveTro
                         {
                             for (int j = 0; j < dt.Rows.Count; j++)
                             {
-                                DataTable dt1 = dt.Clone();
-                                dt1.Rows.Clear();
-                                dt1.Rows.Add(dt.Rows[j].ItemArray);
+                                DataTable labelRows = dt.Clone();
+                                labelRows.Rows.Clear();
+                                labelRows.Rows.Add(dt.Rows[j].ItemArray);
                                 try
                                 {
                                     // In this table the item name is in the second column, so
@@ -761,14 +761,14 @@ namespace AlveTro
                                     // sticker loops.
                                     while (dt.Rows[j + 1][1].ToString().Contains("X"))
                                     {
-                                        dt1.Rows.Add(dt.Rows[j + 1].ItemArray);
+                                        labelRows.Rows.Add(dt.Rows[j + 1].ItemArray);
                                         j++;
                                     }
                                 }
                                 catch { }
 
                                 report.DataSources.Clear();
-                                report.DataSources.Add(new ReportDataSource("DS", dt1));
+                                report.DataSources.Add(new ReportDataSource("DS", labelRows));
                                 File.AppendAllText(path + "ConfigFiles/AlveTroErr.txt", string.Format("Step {0} ", mainCounter++) + Environment.NewLine);
                                 rt |= ps.Print(report, PrinterName);
                             }
@@ -859,17 +859,17 @@ namespace AlveTro
                     {
                         // BlockCopy copies the raw UTF-16 chars, two bytes each, so the receiver
                         // has to decode UTF-16 rather than UTF-8.
-                        byte[] c1 = new byte[itst.Length * sizeof(char)];
-                        System.Buffer.BlockCopy(itst.ToCharArray(), 0, c1, 0, c1.Length);
+                        byte[] bytes = new byte[itst.Length * sizeof(char)];
+                        System.Buffer.BlockCopy(itst.ToCharArray(), 0, bytes, 0, bytes.Length);
                         // A non-numeric Http-Port makes int.Parse throw. The tick logs it and the
                         // lines stay unmarked.
-                        Functions.SendFile__(c1, "PrintOnServer", theDBHost, int.Parse(SystemOptions.getsystemoption("Http-Port")));
+                        Functions.SendFile__(bytes, "PrintOnServer", theDBHost, int.Parse(SystemOptions.getsystemoption("Http-Port")));
                     }
                     if (printOnServer2)
                     {
-                        byte[] c1 = new byte[itst.Length * sizeof(char)];
-                        System.Buffer.BlockCopy(itst.ToCharArray(), 0, c1, 0, c1.Length);
-                        Functions.SendFile__(c1, "PrintOnServer2", theDBHost, int.Parse(SystemOptions.getsystemoption("Http-Port")));
+                        byte[] bytes = new byte[itst.Length * sizeof(char)];
+                        System.Buffer.BlockCopy(itst.ToCharArray(), 0, bytes, 0, bytes.Length);
+                        Functions.SendFile__(bytes, "PrintOnServer2", theDBHost, int.Parse(SystemOptions.getsystemoption("Http-Port")));
                     }
                 }
                 // True is returned whenever either server flag file exists, even when no unprinted
@@ -1094,21 +1094,21 @@ namespace AlveTro
                         {
                             for (int j = 0; j < dt.Rows.Count; j++)
                             {
-                                DataTable dt1 = dt.Clone();
-                                dt1.Rows.Clear();
-                                dt1.Rows.Add(dt.Rows[j].ItemArray);
+                                DataTable labelRows = dt.Clone();
+                                labelRows.Rows.Clear();
+                                labelRows.Rows.Add(dt.Rows[j].ItemArray);
                                 try
                                 {
                                     while (dt.Rows[j + 1][0].ToString().Contains("X"))
                                     {
-                                        dt1.Rows.Add(dt.Rows[j + 1].ItemArray);
+                                        labelRows.Rows.Add(dt.Rows[j + 1].ItemArray);
                                         j++;
                                     }
                                 }
                                 catch { }
 
                                 report.DataSources.Clear();
-                                report.DataSources.Add(new ReportDataSource("DS", dt1));
+                                report.DataSources.Add(new ReportDataSource("DS", labelRows));
                                 File.AppendAllText(path + "ConfigFiles/AlveTroErr.txt", string.Format("Step {0} ", mainCounter++) + Environment.NewLine);
                                 rt |= ps.Print(report, PrinterName);
                             }
