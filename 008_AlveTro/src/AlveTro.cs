@@ -551,12 +551,12 @@ namespace AlveTro
             if (!PointAccount.Equals("N") && DicInvoice.Keys.Count == 0)
                 DicInvoice.Add("", new List<string>() { "" });
             Hashtable langItems = null;
-            Hashtable langTable2 = langTable;
+            Hashtable labelWords = langTable;
             // When he.txt exists, labels and item names come from the "he" tables. langItems must
             // then hold an entry for every printed item id, or the ToString call throws.
             if (File.Exists(path + "ConfigFiles/he.txt"))
             {
-                langTable2 = Words.getLangWords(cmdtemp, "he");
+                labelWords = Words.getLangWords(cmdtemp, "he");
                 langItems = Words.getLangWords(cmdtemp, "he", "Item");
             }
             File.AppendAllText(path + "ConfigFiles/AlveTroErr.txt", "Printing InvoiceId : " + invoice.InvoiceId + Environment.NewLine);
@@ -603,16 +603,16 @@ namespace AlveTro
                             foreach (string note in notes)
                             {
                                 if (string.IsNullOrWhiteSpace(note)) continue;
-                                string j1 = note;
-                                string j2 = "";
+                                string noteLeft = note;
+                                string noteRight = "";
                                 if (note.Contains("|"))
                                 {
-                                    j1 = note.Split('|')[0].Trim();
-                                    j2 = note.Split('|')[1].Trim();
+                                    noteLeft = note.Split('|')[0].Trim();
+                                    noteRight = note.Split('|')[1].Trim();
                                 }
 
                                 if (note != "")
-                                    dt.Rows.Add("", j1, j2, "");
+                                    dt.Rows.Add("", noteLeft, noteRight, "");
                             }
                         }
                         if (hasDetailsForNote)
@@ -621,16 +621,16 @@ namespace AlveTro
                             foreach (string note in notes)
                             {
                                 if (string.IsNullOrWhiteSpace(note)) continue;
-                                string j1 = note;
-                                string j2 = "";
+                                string noteLeft = note;
+                                string noteRight = "";
                                 if (note.Contains("|"))
                                 {
-                                    j1 = note.Split('|')[0].Trim();
-                                    j2 = note.Split('|')[1].Trim();
+                                    noteLeft = note.Split('|')[0].Trim();
+                                    noteRight = note.Split('|')[1].Trim();
                                 }
 
                                 if (note != "")
-                                    dt.Rows.Add("", j1, j2, "");
+                                    dt.Rows.Add("", noteLeft, noteRight, "");
                             }
                         }
                     }
@@ -646,16 +646,16 @@ namespace AlveTro
                             {
                                 if (string.IsNullOrWhiteSpace(note)) continue;
 
-                                string j1 = note;
-                                string j2 = "";
+                                string noteLeft = note;
+                                string noteRight = "";
                                 if (note.Contains("|"))
                                 {
-                                    j1 = note.Split('|')[0].Trim();
-                                    j2 = note.Split('|')[1].Trim();
+                                    noteLeft = note.Split('|')[0].Trim();
+                                    noteRight = note.Split('|')[1].Trim();
                                 }
 
                                 if (note != "")
-                                    dt.Rows.Add("", j1, j2, "");
+                                    dt.Rows.Add("", noteLeft, noteRight, "");
                             }
                         }
                         if (hasDetailsForNote)
@@ -664,16 +664,16 @@ namespace AlveTro
                             foreach (string note in notes)
                             {
                                 if (string.IsNullOrWhiteSpace(note)) continue;
-                                string j1 = note;
-                                string j2 = "";
+                                string noteLeft = note;
+                                string noteRight = "";
                                 if (note.Contains("|"))
                                 {
-                                    j1 = note.Split('|')[0].Trim();
-                                    j2 = note.Split('|')[1].Trim();
+                                    noteLeft = note.Split('|')[0].Trim();
+                                    noteRight = note.Split('|')[1].Trim();
                                 }
 
                                 if (note != "")
-                                    dt.Rows.Add("", j1, j2, "");
+                                    dt.Rows.Add("", noteLeft, noteRight, "");
                             }
                         }
                     }
@@ -819,7 +819,7 @@ namespace AlveTro
             bool rt = false;
             if (printOnServer || printOnServer2)
             {
-                string itst = "";
+                string printText = "";
                 double total = 0;
                 foreach (Classes.InvoicesDet I in invoice.InvoiceDetailList)
                 {
@@ -828,13 +828,13 @@ namespace AlveTro
                     // Unprinted lines are joined as "name,qty,price" entries separated by '*'. For
                     // example, Tea 2 × 1.5 and Cake 1 × 3 give "Tea,2,1.5*Cake,1,3" and a total of
                     // 6.0. The trailing '*' is cut before '&' starts the next field.
-                    itst += (Classes.Items.retreiveItem(I.theItemId).ItemString + "," + Math.Abs(I.Quantity) + "," + I.Price + "*");
+                    printText += (Classes.Items.retreiveItem(I.theItemId).ItemString + "," + Math.Abs(I.Quantity) + "," + I.Price + "*");
                 }
-                if (!PrintOnMain && !string.IsNullOrWhiteSpace(itst))
+                if (!PrintOnMain && !string.IsNullOrWhiteSpace(printText))
                 {
-                    itst = itst.Substring(0, itst.Length - 1);
-                    itst += "&";
-                    string safari2 = "";
+                    printText = printText.Substring(0, printText.Length - 1);
+                    printText += "&";
+                    string optionTypeLine = "";
                     if (paperType != 1)
                         if (!OptionType.Equals(""))
                         {
@@ -843,32 +843,32 @@ namespace AlveTro
                                 OptionType = langTable["Safari"]?.ToString() ?? "سفري";
                             }
                             if (!string.IsNullOrWhiteSpace(OptionType))
-                                safari2 = "(" + OptionType + ")\n";
+                                optionTypeLine = "(" + OptionType + ")\n";
                         }
                     string NoteOut = "";
                     if (!invoice.InvoiceNote.Trim().Equals(""))
                         NoteOut = "ملاحظة : " + invoice.InvoiceNote.Trim();
                     // The fields after the items are separated by '&': the image URL, then
                     // title|note, then the total, then the font name.
-                    itst += ("http://" + theDBHost + ":" + SystemOptions.getsystemoption("Http-Port") + "/black.png" + "&");
-                    itst += (safari2 + "فاتورة رقم " + (invoiceNumberZero ? 0 : theId).ToString() + "|" + NoteOut + "&");
-                    itst += (total.ToString("0.0") + "&");
-                    itst += ("SelveLor");
+                    printText += ("http://" + theDBHost + ":" + SystemOptions.getsystemoption("Http-Port") + "/black.png" + "&");
+                    printText += (optionTypeLine + "فاتورة رقم " + (invoiceNumberZero ? 0 : theId).ToString() + "|" + NoteOut + "&");
+                    printText += (total.ToString("0.0") + "&");
+                    printText += ("SelveLor");
 
                     if (printOnServer)
                     {
                         // BlockCopy copies the raw UTF-16 chars, two bytes each, so the receiver
                         // has to decode UTF-16 rather than UTF-8.
-                        byte[] bytes = new byte[itst.Length * sizeof(char)];
-                        System.Buffer.BlockCopy(itst.ToCharArray(), 0, bytes, 0, bytes.Length);
+                        byte[] bytes = new byte[printText.Length * sizeof(char)];
+                        System.Buffer.BlockCopy(printText.ToCharArray(), 0, bytes, 0, bytes.Length);
                         // A non-numeric Http-Port makes int.Parse throw. The tick logs it and the
                         // lines stay unmarked.
                         Functions.SendFile__(bytes, "PrintOnServer", theDBHost, int.Parse(SystemOptions.getsystemoption("Http-Port")));
                     }
                     if (printOnServer2)
                     {
-                        byte[] bytes = new byte[itst.Length * sizeof(char)];
-                        System.Buffer.BlockCopy(itst.ToCharArray(), 0, bytes, 0, bytes.Length);
+                        byte[] bytes = new byte[printText.Length * sizeof(char)];
+                        System.Buffer.BlockCopy(printText.ToCharArray(), 0, bytes, 0, bytes.Length);
                         Functions.SendFile__(bytes, "PrintOnServer2", theDBHost, int.Parse(SystemOptions.getsystemoption("Http-Port")));
                     }
                 }
@@ -884,14 +884,14 @@ namespace AlveTro
             if (!PointAccount.Equals("N") && DicInvoice.Keys.Count == 0)
                 DicInvoice.Add("", new List<string>() { "" });
             Hashtable langItems = null;
-            Hashtable langTable2 = langTable;
+            Hashtable labelWords = langTable;
             if (File.Exists(path + "ConfigFiles/he.txt"))
             {
-                langTable2 = Words.getLangWords(cmdtemp, "he");
+                labelWords = Words.getLangWords(cmdtemp, "he");
                 langItems = Words.getLangWords(cmdtemp, "he", "Item");
             }
             // A word missing from the words table shows as its key.
-            string Word(string key) => langTable2[key] as string ?? key;
+            string Word(string key) => labelWords[key] as string ?? key;
             bool hasDetailsForNote = SystemOptions.getsystemoption("TouchOrder-Print-Details") == "Y";
             File.AppendAllText(path + "ConfigFiles/AlveTroErr.txt", "Printing InvoiceId : " + invoice.InvoiceId + Environment.NewLine);
             int mainCounter = 1;
@@ -978,7 +978,7 @@ namespace AlveTro
                     {
                         if (OptionType.Contains("سفري"))
                         {
-                            OptionType = langTable2["Safari"]?.ToString() ?? "سفري";
+                            OptionType = labelWords["Safari"]?.ToString() ?? "سفري";
                         }
                         if (!string.IsNullOrWhiteSpace(OptionType))
                             title = "(" + OptionType + ")\n";
