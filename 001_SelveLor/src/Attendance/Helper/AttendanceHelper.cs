@@ -160,8 +160,8 @@ namespace SelveLor.Attendance.Helper
 
                         else if (att.StartBreak.TimeOfDay < sys.StartBreak)
                         {
-                            TimeSpan ff1 = sys.StartBreak.Subtract(att.StartBreak.TimeOfDay);
-                            double min = ff1.TotalMinutes;
+                            TimeSpan difference = sys.StartBreak.Subtract(att.StartBreak.TimeOfDay);
+                            double min = difference.TotalMinutes;
                             AllowedPenaltyeExceptBreakMin += min;
 
                         }
@@ -170,8 +170,8 @@ namespace SelveLor.Attendance.Helper
                         //*********وقت النهاية فقط
                         else if (att.EndBreak.TimeOfDay > sys.EndBreak)
                         {
-                            TimeSpan ff1 = att.EndBreak.TimeOfDay.Subtract(sys.EndBreak);
-                            double min = ff1.TotalMinutes;
+                            TimeSpan difference = att.EndBreak.TimeOfDay.Subtract(sys.EndBreak);
+                            double min = difference.TotalMinutes;
                             AllowedPenaltyeExceptBreakMin += min;
 
                         }
@@ -258,12 +258,12 @@ namespace SelveLor.Attendance.Helper
                     {
 
                         totalTime = ConvertMinitesToString(reuiredMinPerDay);
-                        string mm1 = ((int)(workingMin - reuiredMinPerDay) / 60).ToString("00");
+                        string extraHoursPart = ((int)(workingMin - reuiredMinPerDay) / 60).ToString("00");
 
-                        string mm2 = ((int)(workingMin - reuiredMinPerDay) % 60).ToString("00");
+                        string extraMinutesPart = ((int)(workingMin - reuiredMinPerDay) % 60).ToString("00");
 
 
-                        extraHours = mm1 + ":" + mm2;
+                        extraHours = extraHoursPart + ":" + extraMinutesPart;
 
 
 
@@ -366,11 +366,11 @@ namespace SelveLor.Attendance.Helper
                     {
 
                         totalTime = ConvertMinitesToString(reuiredMinPerDay);
-                        string mm1 = ((int)(workingMin - reuiredMinPerDay) / 60).ToString("00");
+                        string extraHoursPart = ((int)(workingMin - reuiredMinPerDay) / 60).ToString("00");
 
-                        string mm2 = ((int)(workingMin - reuiredMinPerDay) % 60).ToString("00");
+                        string extraMinutesPart = ((int)(workingMin - reuiredMinPerDay) % 60).ToString("00");
 
-                        extraHours = mm1 + ":" + mm2;
+                        extraHours = extraHoursPart + ":" + extraMinutesPart;
 
 
 
