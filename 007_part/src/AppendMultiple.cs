@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using PdfSharp.Pdf;
 using PdfSharp.Pdf.IO;
 
@@ -19,7 +18,6 @@ class AppendMultiple
             }
             using (PdfDocument outputDocument = new PdfDocument())
             {
-                List<PdfDocument> documents = new List<PdfDocument>();
                 // The last argument is the output path, so it is excluded from the inputs.
                 for (int i = 0; i < (args.Length - 1); i++)
                 {
