@@ -1,7 +1,7 @@
 // Placeholders for the classes that code in the build calls before their own folder is joined
 // (or that exist nowhere yet): each is a plain panel that says the screen is not joined, with the
-// constructors and members that the callers use and nothing else. The issue that joins a class
-// deletes its entry here.
+// constructors and members that the callers use and nothing else. A class's entry goes once the
+// class is joined.
 using System.Drawing;
 using System.Windows.Forms;
 
