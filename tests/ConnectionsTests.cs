@@ -466,7 +466,7 @@ namespace Enterprise.Tests
                 {
                     // An item's picture, sent as its card sends it, is shown by the full search with pictures.
                     picture.SetPixel(1, 1, System.Drawing.Color.Red);
-                    Assert.True(SelveLor.Welcome.Globals.FunctionsClass.SendFile__(SelveLor.Welcome.Globals.FunctionsClass.imageToByteArray(picture), "UserFiles/Items/9911_0.png"));
+                    Assert.True(SelveLor.Welcome.Globals.FunctionsClass.SendFile(SelveLor.Welcome.Globals.FunctionsClass.imageToByteArray(picture), "UserFiles/Items/9911_0.png"));
                     Control screen = AdminProgram.Open("FullSearchImage");
                     Find<TextBox>(screen, "txt_Search").Text = "مصباح";
                     System.Drawing.Bitmap Shown()

@@ -863,13 +863,13 @@ namespace AlveTro
                         System.Buffer.BlockCopy(printText.ToCharArray(), 0, bytes, 0, bytes.Length);
                         // A non-numeric Http-Port makes int.Parse throw. The tick logs it and the
                         // lines stay unmarked.
-                        Functions.SendFile__(bytes, "PrintOnServer", theDBHost, int.Parse(SystemOptions.getsystemoption("Http-Port")));
+                        Functions.SendFile(bytes, "PrintOnServer", theDBHost, int.Parse(SystemOptions.getsystemoption("Http-Port")));
                     }
                     if (printOnServer2)
                     {
                         byte[] bytes = new byte[printText.Length * sizeof(char)];
                         System.Buffer.BlockCopy(printText.ToCharArray(), 0, bytes, 0, bytes.Length);
-                        Functions.SendFile__(bytes, "PrintOnServer2", theDBHost, int.Parse(SystemOptions.getsystemoption("Http-Port")));
+                        Functions.SendFile(bytes, "PrintOnServer2", theDBHost, int.Parse(SystemOptions.getsystemoption("Http-Port")));
                     }
                 }
                 // True is returned whenever either server flag file exists, even when no unprinted

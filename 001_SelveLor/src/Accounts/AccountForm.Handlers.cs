@@ -573,7 +573,7 @@ Classes.DBClass.ListTableNameList("'AccountId','theAccountId','accid','DefParent
             catch (Exception) { }
             if (!System.IO.Directory.Exists(dir)) System.IO.Directory.CreateDirectory(dir);
             if (IMG.Tag == null || (IMG.Tag.ToString() != "noImage" && IMG.Tag.ToString() != "$"))
-                Welcome.Globals.FunctionsClass.SendFile__(Welcome.Globals.FunctionsClass.imageToByteArray(Global.Functions.ResizeImage(IMG.Image, ImageDim[0], ImageDim[1])), dir + account.AccountId + ".png");
+                Welcome.Globals.FunctionsClass.SendFile(Welcome.Globals.FunctionsClass.imageToByteArray(Global.Functions.ResizeImage(IMG.Image, ImageDim[0], ImageDim[1])), dir + account.AccountId + ".png");
         }
 
 

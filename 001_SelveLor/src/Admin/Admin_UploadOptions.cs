@@ -8,7 +8,7 @@ namespace SelveLor.Admin
 {
     /// <summary>
     /// The file server's settings (side button P04): the port that files are uploaded to (Upload-Port,
-    /// FunctionsClass.SendFile__), the port they are read from over HTTP (Http-Port) and the prefix of the
+    /// FunctionsClass.SendFile), the port they are read from over HTTP (Http-Port) and the prefix of the
     /// folders of items', accounts' and invoices' files (Directory-Files-Prefix); saved as options and taken at
     /// once. The ports are whole numbers (0: no file server).
     /// </summary>

@@ -90,7 +90,7 @@ namespace SelveLor.Attachments
             file.FileNote = txt_Note.Text;
             if (chosen != "") file.FileExt = Path.GetExtension(chosen).TrimStart('.').ToLower();
             if (file.FileId == 0) file.insert(); else file.update();
-            if (chosen != "" && !Welcome.Globals.FunctionsClass.SendFile__(File.ReadAllBytes(chosen), "UserFiles/" + ServerName))
+            if (chosen != "" && !Welcome.Globals.FunctionsClass.SendFile(File.ReadAllBytes(chosen), "UserFiles/" + ServerName))
             {
                 ScreenMessages.GetPanel("إضافة ملف", "حفظ الملف ولم يتم رفعه إلى خادم الملفات", true, false, false);
                 return;

@@ -87,7 +87,7 @@ namespace SelveLor.Files
             if (openFile.ShowDialog() != DialogResult.OK) return;
             DirFiles file = new DirFiles { FileId = DirFiles.getNextIdOf(Dir.Name), FileString = Path.GetFileName(openFile.FileName), FileParent = Dir.Name,
                 FileType = Path.GetExtension(openFile.FileName).TrimStart('.').ToLower() };
-            if (!Welcome.Globals.FunctionsClass.SendFile__(File.ReadAllBytes(openFile.FileName), "UserFiles/" + ServerName(file)))
+            if (!Welcome.Globals.FunctionsClass.SendFile(File.ReadAllBytes(openFile.FileName), "UserFiles/" + ServerName(file)))
             {
                 ScreenMessages.GetPanel("إضافة ملف", "لم يتم رفع الملف إلى خادم الملفات", true, false, false);
                 return;

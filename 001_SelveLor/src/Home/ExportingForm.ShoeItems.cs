@@ -259,7 +259,7 @@ namespace SelveLor.Home
 							Image img = Image.FromFile(item);
 							// The picture is saved under the item id with suffix "_0.png", resized
 							// to the configured width and height.
-							FunctionsClass.SendFile__(FunctionsClass.imageToByteArray(Functions.ResizeImage(img, int.Parse(ImageDim[0]), int.Parse(ImageDim[1]))), dir + name + "_0.png");
+							FunctionsClass.SendFile(FunctionsClass.imageToByteArray(Functions.ResizeImage(img, int.Parse(ImageDim[0]), int.Parse(ImageDim[1]))), dir + name + "_0.png");
 						}
 						catch
 						{

@@ -378,7 +378,7 @@ namespace SelveLor.Items
                     Image img = box.Image;
                     if (ImageDim.Length == 2 && int.TryParse(ImageDim[0], out int w) && int.TryParse(ImageDim[1], out int h))
                         img = Functions.ResizeImage(img, w, h);
-                    FunctionsClass.SendFile__(FunctionsClass.imageToByteArray(img), dir + item.ItemId + color + "_" + n++ + ".png");
+                    FunctionsClass.SendFile(FunctionsClass.imageToByteArray(img), dir + item.ItemId + color + "_" + n++ + ".png");
                 }
                 for (; n < boxes.Length; n++)
                     FunctionsClass.DeleteFilesOrDir("File|" + dir + item.ItemId + color + "_" + n + ".png");

@@ -286,10 +286,10 @@ namespace SelveLor.Money
                             continue;
                         bitmap2 = MBitmap[money.CheckDetailList[i].DefCheckId][0];
                         if (bitmap2 != null)
-                            FunctionsClass.SendFile__(FunctionsClass.imageToByteArray(bitmap2), @"UserFiles/Checks" + Vars.DirPrefix + "/" + money.CheckDetailList[i].CheckId.ToString() + "_0.png");
+                            FunctionsClass.SendFile(FunctionsClass.imageToByteArray(bitmap2), @"UserFiles/Checks" + Vars.DirPrefix + "/" + money.CheckDetailList[i].CheckId.ToString() + "_0.png");
                         bitmap2 = MBitmap[money.CheckDetailList[i].DefCheckId][1];
                         if (bitmap2 != null)
-                            FunctionsClass.SendFile__(FunctionsClass.imageToByteArray(bitmap2), @"UserFiles/Checks" + Vars.DirPrefix + "/" + money.CheckDetailList[i].CheckId.ToString() + "_1.png");
+                            FunctionsClass.SendFile(FunctionsClass.imageToByteArray(bitmap2), @"UserFiles/Checks" + Vars.DirPrefix + "/" + money.CheckDetailList[i].CheckId.ToString() + "_1.png");
                     }
                     MBitmap = null;
                 }

@@ -336,7 +336,7 @@ namespace SelveLor.Notes
             if (!Directory.Exists("UserFiles/SuitPic"))
                 Directory.CreateDirectory("UserFiles/SuitPic");
             for (int i = 0; i < images.Count; i++)
-                FunctionsClass.SendFile__(FunctionsClass.imageToByteArray(images[i]), "UserFiles/SuitPic/m" + note.NoteId.ToString() + "_" + i.ToString() + ".png");
+                FunctionsClass.SendFile(FunctionsClass.imageToByteArray(images[i]), "UserFiles/SuitPic/m" + note.NoteId.ToString() + "_" + i.ToString() + ".png");
         }
         private async Task getImagesFromServer()
         {

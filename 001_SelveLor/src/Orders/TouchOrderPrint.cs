@@ -383,13 +383,13 @@ namespace SelveLor.Orders
                         // decode little-endian UTF-16.
                         byte[] buffer = new byte[products.Length * 2];
                         Buffer.BlockCopy(products.ToCharArray(), 0, buffer, 0, buffer.Length);
-                        FunctionsClass.SendFile__(buffer, "PrintOnServer");
+                        FunctionsClass.SendFile(buffer, "PrintOnServer");
                     }
                     if (printOnServer2)
                     {
                         byte[] buffer = new byte[products.Length * 2];
                         Buffer.BlockCopy(products.ToCharArray(), 0, buffer, 0, buffer.Length);
-                        FunctionsClass.SendFile__(buffer, "PrintOnServer2");
+                        FunctionsClass.SendFile(buffer, "PrintOnServer2");
                     }
                 }
             }

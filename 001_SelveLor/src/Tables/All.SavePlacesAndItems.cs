@@ -742,7 +742,7 @@ namespace SelveLor.Tables
             }
             if (image == null)
                 return;
-            FunctionsClass.SendFile__(FunctionsClass.imageToByteArray(image), "UserFiles/SuitPic/" + SID + ".png");
+            FunctionsClass.SendFile(FunctionsClass.imageToByteArray(image), "UserFiles/SuitPic/" + SID + ".png");
         }
 
         /// <summary>

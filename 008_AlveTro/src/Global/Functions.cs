@@ -9,7 +9,7 @@ namespace AlveTro.Global
         /// Sends one frame to the file server at host:port, as the main program's uploads do: 4 bytes holding the
         /// id's UTF-8 byte count as ASCII digits, the id, then the data. False when it cannot be sent.
         /// </summary>
-        public static bool SendFile__(byte[] dataToSend, string fileIdName, string host, int port)
+        public static bool SendFile(byte[] dataToSend, string fileIdName, string host, int port)
         {
             try
             {

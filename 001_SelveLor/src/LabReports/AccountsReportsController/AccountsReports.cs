@@ -290,7 +290,7 @@ namespace SelveLor.LabReports.AccountsReportsController
             byte[] pdf = Print(true);
             if (pdf == null)
                 return;
-            bool sent = FunctionsClass.SendFile__(pdf, "UserFiles/LabReports" + Vars.DirPrefix + "/" + GID + ".pdf");
+            bool sent = FunctionsClass.SendFile(pdf, "UserFiles/LabReports" + Vars.DirPrefix + "/" + GID + ".pdf");
             ControlsStyle.StatusBarStyle(form.PP, sent ? "تم الرفع" : "لم ينجح الرفع", !sent, 20, 850, 60, 488, 2000);
         }
     }

@@ -1085,7 +1085,7 @@ namespace SelveLor.Money.MFile
             // succeed. A failure just leaves that file out of FilesNames.
             if (!Directory.Exists("UserFiles/MoneyFile" + Global.Vars.DirPrefix)) Directory.CreateDirectory("UserFiles/MoneyFile" + Global.Vars.DirPrefix);
             for (int i = 0; i < all.Count; i++)
-                FunctionsClass.SendFile__(FunctionsClass.imageToByteArray(all[i]), "UserFiles/MoneyFile" + Global.Vars.DirPrefix + "/" + moneyFile.MoneyFileId.ToString() + "_" + i.ToString() + ".png");
+                FunctionsClass.SendFile(FunctionsClass.imageToByteArray(all[i]), "UserFiles/MoneyFile" + Global.Vars.DirPrefix + "/" + moneyFile.MoneyFileId.ToString() + "_" + i.ToString() + ".png");
         }
 
         /// <summary>
@@ -1103,7 +1103,7 @@ namespace SelveLor.Money.MFile
                 try
                 {
                     string name = moneyFile.MoneyFileId.ToString() + "-" + i.ToString() + System.IO.Path.GetExtension(listView2.LargeImageList.Images.Keys[i].ToString());
-                    FunctionsClass.SendFile__(System.IO.File.ReadAllBytes(listView2.LargeImageList.Images.Keys[i]), "UserFiles/MoneyFile" + Global.Vars.DirPrefix + "/" + name);
+                    FunctionsClass.SendFile(System.IO.File.ReadAllBytes(listView2.LargeImageList.Images.Keys[i]), "UserFiles/MoneyFile" + Global.Vars.DirPrefix + "/" + name);
                     FilesName += name + GlobalVars.SEP.ToString();
 
                 }

@@ -70,7 +70,7 @@ namespace SelveLor.Orders.OrderFunction
             int n = 0;
             FunctionsClass.DeleteSpecFiles("UserFiles/" + folder + Vars.DirPrefix + "/" + money.MoneyId, 0);
             foreach (ListViewItem item in lvImages.Items)
-                FunctionsClass.SendFile__(FunctionsClass.imageToByteArray((Image)item.Tag), "UserFiles/" + ServerName(money, folder, n++));
+                FunctionsClass.SendFile(FunctionsClass.imageToByteArray((Image)item.Tag), "UserFiles/" + ServerName(money, folder, n++));
         }
 
         /// <summary>
@@ -84,7 +84,7 @@ namespace SelveLor.Orders.OrderFunction
             int n = 0;
             string folder = isInvoice ? "Invoices" : "Orders";
             foreach (ListViewItem item in lvImages.Items)
-                FunctionsClass.SendFile__(FunctionsClass.imageToByteArray((Image)item.Tag), "UserFiles/" + folder + Vars.DirPrefix + "/" + id + "_" + n++ + ".png");
+                FunctionsClass.SendFile(FunctionsClass.imageToByteArray((Image)item.Tag), "UserFiles/" + folder + Vars.DirPrefix + "/" + id + "_" + n++ + ".png");
         }
 
         /// <summary>Shows the pictures kept on the file server for the invoice (isInvoice) or the order of that id.</summary>

@@ -78,7 +78,7 @@ namespace SelveLor.Welcome.Globals
         /// Sends one upload frame: a header of up to 4 bytes holding the id's UTF-8 byte count as
         /// ASCII digits, then the id bytes, then the file bytes.
         /// </summary>
-        public static void SendFile__(string fileAbsPath, string fileIdName)
+        public static void SendFile(string fileAbsPath, string fileIdName)
         {
             var fileIdNameServer = fileIdName;
             TcpClient client = new TcpClient();
@@ -107,7 +107,7 @@ namespace SelveLor.Welcome.Globals
         /// Same frame as the path overload, but returns false when the stream cannot be used or
         /// written, including after a failed connect.
         /// </summary>
-        public static bool SendFile__(byte[] dataToSend, string fileIdName)
+        public static bool SendFile(byte[] dataToSend, string fileIdName)
         {
             var fileIdNameServer = fileIdName;
             TcpClient client = new TcpClient();
@@ -395,7 +395,7 @@ namespace SelveLor.Welcome.Globals
         }
 
         /// <summary>
-        /// The image as PNG bytes, as SendFile__ uploads it.
+        /// The image as PNG bytes, as SendFile uploads it.
         /// </summary>
         public static byte[] imageToByteArray(Image image)
         {
