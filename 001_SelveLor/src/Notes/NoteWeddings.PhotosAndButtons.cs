@@ -59,14 +59,14 @@ namespace SelveLor.Notes
                 if (PhoneD.StartsWith("0"))
                     PhoneD = PhoneD.Substring(1);
 
-                string strURL = "http://sms-gateway.example/apps/sms/checkingapi.php?nums=972" + Phone0 + "&username=" + UserName + "&msg=" + SystemOptions.GetVal("TouchScreen-SMSMessage").Replace("**", Environment.NewLine) + "&sender=" + Sender + "&password=" + PassWord;
+                string strURL = "https://sms-gateway.example/apps/sms/checkingapi.php?nums=972" + Phone0 + "&username=" + UserName + "&msg=" + SystemOptions.GetVal("TouchScreen-SMSMessage").Replace("**", Environment.NewLine) + "&sender=" + Sender + "&password=" + PassWord;
                 System.Net.WebRequest request = System.Net.WebRequest.Create(strURL);
                 System.Net.WebResponse response = request.GetResponse();
                 System.IO.StreamReader reader = new System.IO.StreamReader(response.GetResponseStream());
                 reader.Dispose();
                 response.Dispose();
 
-                string strURLD = "http://sms-gateway.example/apps/sms/checkingapi.php?nums=972" + PhoneD + "&username=" + UserName + "&msg=" + SystemOptions.GetVal("TouchScreen-SMSMessage").Replace("**", Environment.NewLine) + "&sender=" + Sender + "&password=" + PassWord;
+                string strURLD = "https://sms-gateway.example/apps/sms/checkingapi.php?nums=972" + PhoneD + "&username=" + UserName + "&msg=" + SystemOptions.GetVal("TouchScreen-SMSMessage").Replace("**", Environment.NewLine) + "&sender=" + Sender + "&password=" + PassWord;
                 System.Net.WebRequest requestD = System.Net.WebRequest.Create(strURLD);
                 System.Net.WebResponse responseD = requestD.GetResponse();
                 System.IO.StreamReader readerD = new System.IO.StreamReader(responseD.GetResponseStream());

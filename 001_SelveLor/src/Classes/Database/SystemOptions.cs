@@ -434,7 +434,7 @@ namespace SelveLor.Classes.Database
             Q = Q + "REPLACE INTO systemoptions(optionid,optionval,optiondesc,hints) VALUES(0367,'1',                        'Touch-Orders-Price-List',          'Touch Order Price List Id');";
             Q = Q + "REPLACE INTO systemoptions(optionid,optionval,optiondesc,hints) VALUES(0368,'https://orders.example',   'Orders-Link-Server',               'Server Of Import Orders From Link');";
             Q = Q + "REPLACE INTO systemoptions(optionid,optionval,optiondesc,hints) VALUES(0369,'http://updates.example',   'Update-Server',                    'Server Of Update Details');";
-            Q = Q + "REPLACE INTO systemoptions(optionid,optionval,optiondesc,hints) VALUES(0390,'http://sms-gateway.example','SMS-Server',                       'SMS Gateway Server');";
+            Q = Q + "REPLACE INTO systemoptions(optionid,optionval,optiondesc,hints) VALUES(0390,'https://sms-gateway.example','SMS-Server',                       'SMS Gateway Server');";
             Q = Q + "REPLACE INTO systemoptions(optionid,optionval,optiondesc,hints) VALUES(0391,'ftp://files.example/','FTP-Server',                       'FTP Server Of Files Download');";
             // The privileges statements are appended so that options and privileges go to the
             // server as one command.
