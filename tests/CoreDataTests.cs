@@ -226,5 +226,18 @@ namespace Enterprise.Tests
             Assert.Equal(6, Invoices.putConnectionOnTest(stores, costs, returned, 1, MySQLClass.cmd1));
             Assert.Equal(own.InvoiceId, costs.Single().relatedInvoiceId);
         }
+
+        // Banks imported from a file of three lines a bank (name, English name, code) are each
+        // saved with their own three lines.
+        [Fact]
+        public void BanksAreImportedFromAFileOfThreeLinesEach()
+        {
+            string file = System.IO.Path.GetTempFileName();
+            System.IO.File.WriteAllLines(file, new[] { "بنك أول", "First Bank", "IMP1", "بنك ثان", "Second Bank", "IMP2", "بنك ثالث", "Third Bank", "IMP3" });
+            Bank.importBanksFromFile(file);
+            System.IO.File.Delete(file);
+            Assert.Equal("بنك أول|First Bank|IMP1,بنك ثان|Second Bank|IMP2,بنك ثالث|Third Bank|IMP3", TestDb.Scalar(CoreDatabase.Name,
+                "SELECT GROUP_CONCAT(CONCAT_WS('|', BankString, BankNameEN, Code) ORDER BY BankId) FROM banks WHERE Code LIKE 'IMP_'"));
+        }
     }
 }

@@ -34,14 +34,14 @@ namespace SelveLor.Classes
                 {
                     Bank bankInstance = new Bank();
                     // Each record spans three consecutive lines (bank string, English name, code),
-                    // and i is advanced inside the body as well as by the loop, so lines 0,1,2
-                    // form the first bank and lines 4,5,6 the second, with every fourth line
-                    // skipped. A trailing partial record throws IndexOutOfRangeException, which
+                    // and i is advanced past the first two inside the body and past the third by
+                    // the loop, so lines 0,1,2 form the first bank and lines 3,4,5 the second.
+                    // A trailing partial record throws IndexOutOfRangeException, which
                     // the empty catch swallows.
                     bankInstance.BankString = lines[i++];
                     bankInstance.BankNameEN = lines[i++];
                     bankInstance.Location = "";
-                    bankInstance.Code = lines[i++];
+                    bankInstance.Code = lines[i];
                     // Insert ignores its argument and writes this instance's fields; passing the
                     // same object keeps both readings in step.
                     bankInstance.Insert(bankInstance);
