@@ -316,7 +316,7 @@ namespace Enterprise.Tests
         // An account is added from the tree (Add, then the button of its type, customer, whose
         // parent is the customers) with its phones, address and money data in one save, shows in the
         // tree, and is moved to the suppliers: it takes the next number there. A phone longer than its column (Tel2, 15)
-        // is cut to it by the server that .ci/setup.sh sets up (a strict sql_mode refuses it and the save retries for ever).
+        // is cut to it by the server that .ci/setup.sh sets up (a strict sql_mode refuses it and nothing is saved).
         [Fact]
         public void AccountIsCreatedInTheTreeAndMoved()
         {
@@ -348,6 +348,38 @@ namespace Enterprise.Tests
                 string moved = Accounts.RetreiveAccountID("زبون الشجرة");
                 Assert.StartsWith("7", moved);
                 Assert.Equal("7", new Accounts(moved).ParentId);
+            }
+        }
+
+        // An account that the server refuses (a phone longer than its column under a strict sql_mode) is not
+        // saved, and its save ends at once instead of trying the next ids for ever: should it not end, the
+        // program's connection is killed after 30 seconds and the test fails.
+        [Fact]
+        public void AccountRefusedByTheServerIsNotSavedAndItsSaveEnds()
+        {
+            var cmd = SelveLor.Classes.Database.MySQLClass.cmd1;
+            cmd.Parameters.Clear();
+            cmd.CommandText = "SET SESSION sql_mode = 'STRICT_ALL_TABLES';";
+            cmd.ExecuteNonQuery();
+            int thread = SelveLor.Classes.Database.MySQLClass.con1.ServerThread;
+            try
+            {
+                Control card = Screens.Open("Account_0_6");
+                Screens.Find<TextBox>(card, "textName").Text = "زبون الهاتف الطويل";
+                Screens.Find<TextBox>(card, "txt_tel2").Text = "+970 599 333 444";
+                using (new System.Threading.Timer(_ => TestDb.Exec(MoneyDatabase.Name, $"KILL {thread}"), null, 30000, Timeout.Infinite))
+                    Screens.Click(Screens.Find<Control>(card, "btn_Save"));
+                Assert.Equal(0L, Convert.ToInt64(TestDb.Scalar(MoneyDatabase.Name, "SELECT COUNT(*) FROM accounts WHERE AccountString = 'زبون الهاتف الطويل'")));
+            }
+            finally
+            {
+                if (SelveLor.Classes.Database.MySQLClass.con1.State != System.Data.ConnectionState.Open)
+                    SelveLor.Classes.Database.MySQLClass.openConnection();
+                else
+                {
+                    cmd.CommandText = "SET SESSION sql_mode = @@GLOBAL.sql_mode;";
+                    cmd.ExecuteNonQuery();
+                }
             }
         }
 

@@ -297,9 +297,9 @@ namespace SelveLor.Accounts
                         ComboRange.Enabled = SystemOptions.GetVal("Enable-Chrange") == "Y";
                         if (formType.Equals((int)Enums.FormType.New))
                         {
-                            // When an insert fails, the id is replaced with the next free id under
-                            // the parent and the insert is tried again. The loop exits only after
-                            // a successful insert, so an insert that always fails never ends.
+                            // When an insert fails because its id is taken, the id is replaced with
+                            // the next free id under the parent and the insert is tried again. Any
+                            // other failure ends the save with nothing saved.
                             while (true)
                             {
 
@@ -364,6 +364,11 @@ namespace SelveLor.Accounts
                                         Welcome.StartForm.myHome.TabMethod("new", "MoneyFileInAcc" + lbl_AccountId.Text, "ملف مالي - إيراد");
                                     }
                                     break;
+                                }
+                                else if (Classes.Accounts.RetreiveAccountType(account.AccountId) == "")
+                                {
+                                    ControlsStyle.StatusBarStyle(PP, "لم يتم الحفظ", true, PP2.Left, PP2.Width, 60, btn_Save.Top, 2000);
+                                    return;
                                 }
                                 else
                                 {
