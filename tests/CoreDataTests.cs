@@ -239,5 +239,22 @@ namespace Enterprise.Tests
             Assert.Equal("بنك أول|First Bank|IMP1,بنك ثان|Second Bank|IMP2,بنك ثالث|Third Bank|IMP3", TestDb.Scalar(CoreDatabase.Name,
                 "SELECT GROUP_CONCAT(CONCAT_WS('|', BankString, BankNameEN, Code) ORDER BY BankId) FROM banks WHERE Code LIKE 'IMP_'"));
         }
+
+        // A return that takes its cost from both lines of its purchase updates the two lines one after the other:
+        // each line of the purchase keeps its profile.
+        [Fact]
+        public void CostLinkingUpdatesOfAPurchasesLinesKeepEachLinesProfiles()
+        {
+            string supplier = CoreDatabase.NewAccount("7", "مورد المقاطع");
+            string item = CoreDatabase.NewItem("prof-1", "صنف المقاطع");
+            Invoices bought = CoreDatabase.Invoice("Buy", supplier, (item, 5, 2), (item, 5, 2));
+            foreach (int det in new[] { 1, 2 })
+                TestDb.Exec(CoreDatabase.Name, $"INSERT INTO invoicesdetprofiles (SubItemId, Quantity, Price, Height, theInvoiceId, theItemId, theDetId) VALUES ('p{det}', 1, 0, 0, {bought.InvoiceId}, '{item}', {det})");
+            Invoices returned = CoreDatabase.Invoice("ReturnBuy", supplier, (item, -8, 2));
+            var costs = CostsDet.costsdetsFromInvoice(returned, MySQLClass.cmd1);
+            var stores = new System.Collections.Generic.Dictionary<int, Tuple<double, double>> { { 1, Tuple.Create(0.0, 0.0) } };
+            Assert.Equal(16, Invoices.putConnectionOnTest(stores, costs, returned, 1, MySQLClass.cmd1));
+            Assert.Equal("1:p1,2:p2", TestDb.Scalar(CoreDatabase.Name, $"SELECT GROUP_CONCAT(theDetId, ':', SubItemId ORDER BY theDetId) FROM invoicesdetprofiles WHERE theInvoiceId = {bought.InvoiceId}"));
+        }
     }
 }

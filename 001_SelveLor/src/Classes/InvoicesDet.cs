@@ -411,6 +411,8 @@ namespace SelveLor.Classes
 
             }
             reader.Close();
+            if (ret != null)
+                ret.idetProfList = InvoicesDetProfiles.AllInvoicesDetProfiles(ret.theInvoiceId.ToString(), ret.theItemId, ret.DetId.ToString());
 
             return ret;
         }
@@ -694,6 +696,7 @@ namespace SelveLor.Classes
                 }
 
                 reader.Close();
+                res.ForEach(it => it.idetProfList = InvoicesDetProfiles.AllInvoicesDetProfiles(it.theInvoiceId.ToString(), it.theItemId, it.DetId.ToString()));
 
             }
             catch { }
@@ -1216,7 +1219,8 @@ namespace SelveLor.Classes
                 cmd1.ExecuteNonQuery();
 
                 /// DELETE PROFILE
-                InvoicesDetProfiles.DeleteByInvoiceId(theInvoiceId.ToString(), cmd1);
+                cmd1.CommandText = "DELETE FROM InvoicesDetProfiles WHERE theInvoiceId = ?theInvoiceId AND theDetId = ?DetId;";
+                cmd1.ExecuteNonQuery();
 
                 /// INSERT PROFILE
                 foreach (InvoicesDetProfiles prof in idetProfList)
