@@ -363,6 +363,26 @@ namespace Enterprise.Tests
             AdminProgram.Home.TabClose(false);
         }
 
+        // A row whose minimum 1 (B) is below its minimum 2 (C): each is saved as the file gives it, for an item of whole
+        // quantities and for a category alike.
+        [Fact]
+        public void MinimumsImportedFromAnExcelFileKeepTheirColumns()
+        {
+            Assert.True(new Items { ItemId = "9131", ItemString = "صنف الحدود", ItemType = "a_store" }.insert());
+            Assert.True(new Items { ItemId = "94", ItemString = "فئة الحدود", ItemType = "c_cont", ChRange = 2 }.insert());
+            string file = Sheet("minmax.xlsx", new[]
+            {
+                new object[] { "الصنف", "الحد الأدنى 1", "الحد الأدنى 2", "الحد الأعلى" },
+                new object[] { "9131", 3.0, 5.0, 10.0 },
+                new object[] { "94", 2.0, 4.0, 8.0 }
+            });
+            Control screen = AdminProgram.Open("HomeExporting");
+            AdminProgram.ChoosingFile(file, () => AdminProgram.Find<Button>(screen, "BTT5").PerformClick());
+
+            Assert.Equal("3/5/10,2/4/8", TestDb.Scalar(Name, "SELECT GROUP_CONCAT(CONCAT(ItemMin1, '/', ItemMin2, '/', ItemMax) ORDER BY ItemId) FROM items WHERE ItemId IN ('9131', '94')"));
+            AdminProgram.Home.TabClose(false);
+        }
+
         [Fact]
         public void SerialsImportedWithoutTheInvoicesAccountLeaveNoItemsBehind()
         {

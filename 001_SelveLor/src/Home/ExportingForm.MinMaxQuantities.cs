@@ -93,7 +93,8 @@ namespace SelveLor.Home
                         double min2 = (double)v2;
                         double max = (double)v3;
                         // Swap so min1 holds the larger of the two minimums. For example, B=3 and
-                        // C=5 give min1=5 and min2=3, so the maximum is checked against 5.
+                        // C=5 give min1=5 and min2=3, so the maximum is checked against 5. The swap
+                        // is for this check only: B and C (v and v2) are saved as minimum 1 and 2.
                         if (min1 < min2)
                         {
                             double swap = min1;
@@ -113,13 +114,13 @@ namespace SelveLor.Home
                         // other items are rounded to integers below.
                         if (items.ItemType == null || items.ItemType.Equals("c_cont") || items.ItemType.Equals("a_al"))
                         {
-                            items.updateitemMinMax(max.ToString(), min1.ToString(), min2.ToString());
+                            items.updateitemMinMax(max.ToString(), v.ToString(), v2.ToString());
                             continue;
                         }
                         // Convert.ToInt32 rounds halves to the nearest even number, so 2.5 becomes
                         // 2 and 3.5 becomes 4.
-                        items.ItemMin1 = Convert.ToInt32(min1);
-                        items.ItemMin2 = Convert.ToInt32(min2);
+                        items.ItemMin1 = Convert.ToInt32(v);
+                        items.ItemMin2 = Convert.ToInt32(v2);
                         items.ItemMax = Convert.ToInt32(max);
                         items.update();
                     }
