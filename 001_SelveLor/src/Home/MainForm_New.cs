@@ -304,7 +304,7 @@ namespace SelveLor.Home
 
         private void MainForm_New_Resize(object sender, EventArgs e)
         {
-            TabControl.OnResize();
+            TabControl?.OnResize();
         }
 
         protected override void Dispose(bool disposing)
