@@ -186,6 +186,28 @@ namespace Enterprise.Tests
             Assert.Equal(1, home.tabControl1.TabCount);
         }
 
+        // The new style's main window: "first" while another tab is selected goes back to the first tab and titles it,
+        // leaving the selected tab's title as it was.
+        [Fact]
+        public void TheNewStyleWindowsFirstTitlesTheFirstTab()
+        {
+            MainForm_New saved = StartForm.myHomeNew;
+            var home = new MainForm_New();
+            try
+            {
+                home.TabMethod("first", "", "Home");
+                home.TabMethod("new", "", "Accounts");
+                home.TabMethod("first", "", "Main page");
+                Control[] titles = home.Controls.Find("Tab_Panel", true).Single().Controls.Cast<Control>().ToArray();
+                Assert.Equal(new[] { "Main page", "Accounts" }, titles.Select(t => t.Text));
+            }
+            finally
+            {
+                home.Dispose();
+                StartForm.myHomeNew = saved;
+            }
+        }
+
         [Fact]
         public void AGatedLicenceStatusSendsEveryScreenToTheLicenceScreen()
         {

@@ -232,8 +232,8 @@ namespace SelveLor.Home
                 else
                 {
                     TabControl.ClearTabControl(0);
-                    TabControl.SetCurrentTitle(title);
                     TabControl.SelectTab(0);
+                    TabControl.SetCurrentTitle(title);
                 }
                 GlobalVars.userlog.insert();
             }
