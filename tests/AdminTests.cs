@@ -162,6 +162,26 @@ namespace Enterprise.Tests
             AdminProgram.LogIn();
         }
 
+        // Step 1017 on a database whose option NegativeAmount holds a value stores its version, so the update goes on
+        // to 1018. The step ends by restarting the program, which a second domain of it refuses: it runs there.
+        [Fact]
+        public void UpdateStep1017StoresItsVersionWhenNegativeAmountHoldsAValue()
+        {
+            TestDb.Exec(Name, "UPDATE systemoptions SET OptionVal = '1016' WHERE OptionDesc = 'SQL-Version'; REPLACE INTO systemoptions (OptionId, OptionVal, OptionDesc) VALUES (9, 'Y', 'NegativeAmount');");
+            var other = AppDomain.CreateDomain("UpdateStep", null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                var step = (UpdateStep)other.CreateInstanceAndUnwrap(typeof(UpdateStep).Assembly.FullName, typeof(UpdateStep).FullName);
+                step.Click(GlobalVars.theDBHost, Name, GlobalVars.theDBUser, GlobalVars.theDBPassword, "B1017");
+                Assert.Equal("1017", TestDb.Scalar(Name, "SELECT OptionVal FROM systemoptions WHERE OptionDesc = 'SQL-Version'"));
+            }
+            finally
+            {
+                AppDomain.Unload(other);
+                TestDb.Exec(Name, $"UPDATE systemoptions SET OptionVal = '{MySQLClass.DB_Version}' WHERE OptionDesc = 'SQL-Version'; DELETE FROM systemoptions WHERE OptionId = 9;");
+            }
+        }
+
         [Fact]
         public void MyDBsAddsADatabaseAndConnectsToIt()
         {
@@ -477,6 +497,21 @@ namespace Enterprise.Tests
             var found = AdminProgram.Find<ListView>(home, "listView1").Items.Cast<ListViewItem>().ToList();
             Assert.Contains(found, i => i.Text == "الصندوق" && i.Tag.ToString().StartsWith("1001"));
             search.Text = "";
+        }
+    }
+
+    // The update screen in a second domain of the program, connected to a database: a step's button clicked. Its
+    // closing restart is refused there (the domain has no entry program).
+    public class UpdateStep : MarshalByRefObject
+    {
+        public void Click(string host, string name, string user, string password, string button)
+        {
+            GlobalVars.theDBHost = host; GlobalVars.theDBName = name; GlobalVars.theDBUser = user; GlobalVars.theDBPassword = password;
+            MySQLClass.openConnection();
+            var form = new UpdateForm();
+            try { typeof(UpdateForm).GetMethod(button + "_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty }); }
+            catch (TargetInvocationException e) when (e.InnerException is NotSupportedException) { }
+            finally { form.Dispose(); MySQLClass.CloseDB(); }
         }
     }
 }

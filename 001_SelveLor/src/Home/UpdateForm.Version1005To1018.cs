@@ -468,8 +468,6 @@ namespace SelveLor.Home
             // "9999" is the only value that triggers seeding.
             if (Port.Equals("9999"))
             {
-                // Everything through the restart sits inside this branch, so when NegativeAmount
-                // already holds a real value no version is stored and no restart happens.
                 MySQLClass.cmd1.CommandText = "Replace into systemoptions values(0009, 'Y', 'NegativeAmount');";
                 MySQLClass.cmd1.ExecuteNonQuery();
                 
@@ -497,17 +495,15 @@ namespace SelveLor.Home
 
                 MySQLClass.cmd1.CommandText = "Replace into systemoptions values(0017, 'Ar', 'DateTime-Lang');";
                 MySQLClass.cmd1.ExecuteNonQuery();
-            
+            }
             
                     SystemOptions.StoreOneOption("SQL-Version", "1017", null);
             GlobalVars.ForceClose = true;
             System.Windows.Forms.Application.Restart();
         }
-        }
 
         /// <summary>
-        /// Runs even when the B1017 handler is left as written, because B1017 stores its version
-        /// and restarts only inside the "9999" branch.
+        /// Runs once B1017 has stored version 1017, whether or not it seeded its options.
         /// </summary>
         private void B1018_Click(object sender, EventArgs e)
         {
