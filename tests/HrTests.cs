@@ -302,6 +302,33 @@ namespace Enterprise.Tests
                 Assert.Equal(1L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM hrattnotready WHERE EmpID = '88991'")));
             });
         }
+        // Without Auto-Employee a clock's number of no employee is not taken: the clock is then not
+        // emptied though its clearing is asked, and keeps that punch for a read once he is defined.
+        [Fact]
+        public void AFaceClockWithAPunchNotTakenIsNotEmptied()
+        {
+            string[] ids = EmployeesOfSystem("موظف المسح 1", "موظف المسح 2", "نظام المسح");
+            string punches = $"[{{\"EmpId\":{ids[0]},\"TransDate\":\"2023-07-08 08:05:00\"}},{{\"EmpId\":88992,\"TransDate\":\"2023-07-08 08:10:00\"}}]";
+            string auto = SelveLor.Classes.Database.SystemOptions.GetVal("Auto-Employee");
+            SelveLor.Classes.Database.SystemOptions.StoreOneOption("Auto-Employee", "N");
+            try
+            {
+                Clocks("127.0.0.1", () => Folder.Run(dir =>
+                {
+                    System.IO.Directory.CreateDirectory("faceclock");
+                    System.IO.File.WriteAllText("faceclock/127.0.0.1.json", punches);
+                    Control screen = Screens.Open("HrAttendanceNew");
+                    Screens.Find<CheckBox>(screen, "chk_Delete").Checked = true;
+                    Screens.Click(Screens.Find<CustomButton>(screen, "btn_Read"));
+                    for (int i = 0; i < 300 && !Screens.Find<CustomButton>(screen, "btn_Read").Enable; i++) Screens.Pump();
+                    Assert.Contains("88992", Screens.Find<TextBox>(screen, "txt_Messages").Text);
+                    Assert.Equal(punches, System.IO.File.ReadAllText("faceclock/127.0.0.1.json"));
+                }));
+            }
+            finally { SelveLor.Classes.Database.SystemOptions.StoreOneOption("Auto-Employee", auto); }
+            Assert.Equal(1L, Convert.ToInt64(Scalar($"SELECT COUNT(*) FROM hrattnotready WHERE EmpID = '{ids[0]}'")));
+            Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM employees WHERE EmployeeId = '88992'")));
+        }
         // Under a system whose shift moves the day by 60 minutes, the same punches give the same
         // day from the fingerprint clock and from the face clock: each punch moved back once.
         [Fact]

@@ -64,9 +64,8 @@ namespace SelveLor.HrAttendance.Helper
                                 return;
                             }
                             
-                            // The device log is cleared only when at least one punch was read and
-                            // the caller asked for deletion; a partial insert still counts as
-                            // inserted, so unmatched punches are lost from the clock.
+                            // The device log is cleared only when every punch read was taken and
+                            // the caller asked for deletion; a punch left out stays on the clock.
                             if (isInserted && form.flagDelete == true)
                             {
                                 DevCtrlAPI.D_ClearRecords(h);
@@ -104,7 +103,7 @@ namespace SelveLor.HrAttendance.Helper
         }   //End of ReadClock
 
         /// <summary>
-        /// Returns true only when records were processed without an outer exception; the GUI is
+        /// Returns true only when every record was taken without an exception; the GUI is
         /// refreshed on every path.
         /// </summary>
         private static async Task<bool> InsertData(HRAttendanceNew form, List<LogTime> listtime)
@@ -125,6 +124,7 @@ namespace SelveLor.HrAttendance.Helper
                 bool AutoEmployee = Classes.Database.SystemOptions.GetVal("Auto-Employee") == "Y";
 
                 int theCNTR = 0;
+                bool allTaken = true;
                 foreach (LogTime record in listtime)
                 {
                     try
@@ -180,6 +180,7 @@ namespace SelveLor.HrAttendance.Helper
                         }
                         else
                         {
+                            allTaken = false;
                             if (!form.mssgerrors.Contains("تأكد من تعريف موظف #" + record.EmpId.ToString()))
                                 form.mssgerrors.Add("تأكد من تعريف موظف #" + record.EmpId.ToString());
                         }
@@ -187,6 +188,7 @@ namespace SelveLor.HrAttendance.Helper
                     }
                     catch (Exception ex)
                     {
+                        allTaken = false;
                         if (!form.mssgerrors.Contains("#" + ex.Message + "-" + record.EmpId.ToString())) form.mssgerrors.Add("#" + ex.Message + "-" + record.EmpId.ToString());
                     }
                 }
@@ -206,7 +208,7 @@ namespace SelveLor.HrAttendance.Helper
                 if (theCNTR > 0)
                 {
                     ControlsStyle.StatusBarStyle(form.PP, "تمت قراءة (" + theCNTR.ToString() + ") سجلات بنجاح", false, 20, 850, 60, 488, 2000, false, null, true);
-                    return true;
+                    return allTaken;
                 }
                 else
                 {
