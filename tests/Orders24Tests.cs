@@ -620,6 +620,33 @@ namespace Enterprise.Tests
             Assert.Contains(form.PP.Controls.OfType<Label>(), l => l.Text == "خلل بالوحدات المكافئة");
         }
 
+        // An invoice exported to a file (Serializer.ExportAsk) is read back by the import, while a file that holds
+        // another type than those the export writes (here a line holding a FileInfo) is refused: the import gives null.
+        [Fact]
+        public void AnExportedInvoiceIsImportedAndAFileOfAnotherTypeIsNot()
+        {
+            Orders24 form = program.Open("InvoicesSell2024");
+            form.txt_AccountString.Text = "زبون";
+            form.lbl_AccId.Text = program.Customer;
+            Itqan2024Program.FillLine(form, 0, program.Item1, "2", "5");
+            Screens.Click(form.btn_Save);
+            Itqan2024Program.Pump(() => form.ProcessType == SelveLor.Itqan2024.Global24.ProcessType.Edit);
+            string file = Path.Combine(Environment.CurrentDirectory, "Sell.Invoice");
+            AdminProgram.ChoosingFile(file, () => SelveLor.Itqan2024.Helper24.Helpers.Serializer.ExportAsk(form).Wait());
+            System.Collections.Generic.List<System.Collections.Generic.Dictionary<string, object>> lines = null;
+            AdminProgram.ChoosingFile(file, () => lines = SelveLor.Itqan2024.Helper24.Helpers.Serializer.ImportAsk().Result);
+            Assert.NotNull(lines);
+            Assert.Equal(program.Item1, lines[0][form.ItemVScroll.MyControl[0].lbl_ItemId.Name]);
+            Assert.Equal(program.Item1, ((SelveLor.Classes.Orders)lines[0]["order"]).OrderDetailList[0].theItemId);
+
+            string other = Path.Combine(Environment.CurrentDirectory, "Other.Invoice");
+            using (var stream = File.Create(other))
+                new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Serialize(stream, new System.Collections.Generic.List<System.Collections.Generic.Dictionary<string, object>>
+                    { new System.Collections.Generic.Dictionary<string, object> { { "lbl_ItemId", new FileInfo(file) } } });
+            AdminProgram.ChoosingFile(other, () => lines = SelveLor.Itqan2024.Helper24.Helpers.Serializer.ImportAsk().Result);
+            Assert.Null(lines);
+        }
+
         static T Find<T>(Control parent) where T : Control
         {
             foreach (Control child in parent.Controls)

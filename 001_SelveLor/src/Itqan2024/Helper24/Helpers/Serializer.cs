@@ -7,6 +7,7 @@ using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.IO;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Threading.Tasks;
 using System.Timers;
@@ -56,7 +57,7 @@ namespace SelveLor.Itqan2024.Helper24.Helpers
                 {
                     using (var f_fileStream = File.OpenRead(openFileDialog1.FileName))
                     {
-                        BinaryFormatter f_binaryFormatter = new();
+                        BinaryFormatter f_binaryFormatter = new() { Binder = new InvoiceBinder() };
                         myDictionary = (List<Dictionary<string, object>>?)f_binaryFormatter.Deserialize(f_fileStream);
                         f_fileStream!.Close();
                     }
@@ -67,6 +68,27 @@ namespace SelveLor.Itqan2024.Helper24.Helpers
                 return myDictionary;
             }
             return null;
+        }
+
+        // The file may come from anyone: only the types that an export writes are read (the lines'
+        // values of DataItemControl.GetControlsData and the order of CopyDictionaryList); any other
+        // type in it throws, and the import gives null.
+        class InvoiceBinder : SerializationBinder
+        {
+            static readonly Type[] Allowed = { typeof(List<>), typeof(Dictionary<,>), typeof(KeyValuePair<,>), EqualityComparer<string>.Default.GetType(),
+                typeof(string), typeof(object), typeof(System.Drawing.Color), typeof(System.Data.DataTable), typeof(Version),
+                typeof(Classes.Orders), typeof(OrdersDet), typeof(OrdersDetProfiles), typeof(ItemSerialNew), typeof(OrderItemSerial), typeof(ItemUnitEquivalent), typeof(NotesTypes) };
+
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                Type type = Type.GetType(typeName + ", " + assemblyName);
+                if (type == null || !Admits(type))
+                    throw new SerializationException(typeName);
+                return type;
+            }
+
+            static bool Admits(Type type) => Array.IndexOf(Allowed, type) >= 0
+                || type.IsGenericType && Array.IndexOf(Allowed, type.GetGenericTypeDefinition()) >= 0 && Array.TrueForAll(type.GetGenericArguments(), Admits);
         }
 
         public static async Task SerializeData(Orders24 form,bool FromStart = true,bool ASKWhere = false)
