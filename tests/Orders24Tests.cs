@@ -657,5 +657,31 @@ namespace Enterprise.Tests
             }
             return null;
         }
+
+        // A shoe sold as a set (its item's sizes 40 and 41 with 2 and 1 pairs, "2,1"): 3 sets at 5 a pair are 9 pairs,
+        // 45, on the line and in the total, as the saved lines hold them (6 and 3 pairs).
+        [Fact]
+        public void ASetOfSizesIsTotalledByItsPairs()
+        {
+            Assert.True(new ItemsTypes24 { ItemTypeId = "s_shoes", ItemTypeString = "أحذية", Size = Enums.Size.Size }.insert());
+            Assert.True(new Items { ItemId = "108", ItemString = "حذاء", ItemType = "s_shoes", prop1 = "40,41|2,1" }.insert());
+            Assert.True(new ItemUnitEquivalent { theItemId = "108", ItemUnit = "حبة", Quantity = 1, Barcode = "108" }.insert());
+            Orders24 form = program.Open("InvoicesSell2024");
+            form.txt_AccountString.Text = "زبون";
+            form.lbl_AccId.Text = program.Customer;
+            Itqan2024Program.FillLine(form, 0, "108", "3", "5");
+            ItemControl row = form.ItemVScroll.MyControl[0];
+            Assert.Equal(Functions.getLangStr("ShoesSet"), row.cmb_ShoesType.Text);
+            Assert.Equal("2,1", row.txt_Size.Text);
+            Itqan2024Program.Pump(() => form.txt_TAmount.Text == "45", 5);
+            Assert.Equal("45", row.txt_TotPrice.Text);
+            Assert.Equal("45", form.txt_TAmount.Text);
+
+            Screens.Click(form.btn_Save);
+            Itqan2024Program.Pump(() => form.ProcessType == SelveLor.Itqan2024.Global24.ProcessType.Edit);
+            long id = form.invoice.InvoiceId;
+            Assert.Equal("40|-6.000000,41|-3.000000", Scalar($"SELECT GROUP_CONCAT(CONCAT(Size, '|', Quantity) ORDER BY Size) FROM invoicesdet WHERE theInvoiceId = {id}"));
+            Assert.Equal(45.0, Convert.ToDouble(Scalar($"SELECT SUM(MoneyPos) FROM moneydet WHERE theInvoiceId = {id} AND theAccountId = '{program.Customer}'")));
+        }
     }
 }

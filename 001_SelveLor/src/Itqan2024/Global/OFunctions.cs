@@ -333,13 +333,15 @@ namespace SelveLor.Itqan2024.Global
                     {
                         DataTable dt = new DataTable();
 
-                        // Sizes typed as "38,39,40" become "38+39+40" and evaluate to 117.
+                        // The pairs per size typed as "2,3,1" become "2+3+1" and evaluate to 6.
                         // DataTable.Compute gives an int for whole sums and a decimal otherwise,
                         // which is why both casts are needed.
                         var v = dt.Compute(textSizes.Trim().Replace(",", "+"), "");
                         if (v is int) Quantities = (int)v; else Quantities = (double)((double)(decimal)v);
                     }
                     catch { Quantities = 1; }
+                    // A set's price is that of its pairs: "2,1" at 5 is 15 a set.
+                    Price *= Quantities;
                 }
 
                 // Items with no quantity digits are priced as one unit whatever quantity was
