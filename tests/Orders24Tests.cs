@@ -683,5 +683,37 @@ namespace Enterprise.Tests
             Assert.Equal("40|-6.000000,41|-3.000000", Scalar($"SELECT GROUP_CONCAT(CONCAT(Size, '|', Quantity) ORDER BY Size) FROM invoicesdet WHERE theInvoiceId = {id}"));
             Assert.Equal(45.0, Convert.ToDouble(Scalar($"SELECT SUM(MoneyPos) FROM moneydet WHERE theInvoiceId = {id} AND theAccountId = '{program.Customer}'")));
         }
+
+        // The serials typed on an order's line of a dated serial item, as the order's lines give them
+        // (GetItemControl.getOrdersDets with the order's serial lists), carry the line's date as their end date.
+        [Fact]
+        public void TheSerialsOfADatedItemOnAnOrderCarryItsDate()
+        {
+            Assert.True(new ItemsTypes24 { ItemTypeId = "s_serialdate", ItemTypeString = "سيريال بتاريخ", Serial = Enums.Serial.Serial, IDate = Enums.IDate.Date }.insert());
+            Assert.True(new Items { ItemId = "112", ItemString = "جهاز بتاريخ", ItemType = "s_serialdate" }.insert());
+            Assert.True(new ItemUnitEquivalent { theItemId = "112", ItemUnit = "حبة", Quantity = 1, Barcode = "112" }.insert());
+            Orders24 form = program.Open("OrdersBuy2024");
+            form.txt_AccountString.Text = "مورد";
+            form.lbl_AccId.Text = program.Supplier;
+            Itqan2024Program.FillLine(form, 0, "112", "1", "100");
+            ItemControl row = form.ItemVScroll.MyControl[0];
+            row.txt_Date.Value = new DateTime(2031, 5, 6);
+            var panel = new SerialPanel(row);
+            panel.Show();
+            Screens.Click(panel.btn_txtStr);
+            panel.txt_SerialsLines.Text = "SD1";
+            Screens.Click(panel.btn_Save);
+            DataGridView rows = Serials(panel);
+            Itqan2024Program.Pump(() => rows.Rows.Count == 1);
+            Screens.Click(panel.btn_Save);
+            Assert.Equal("SD1", row.txt_Serial.Text);
+
+            var serials = new System.Collections.Generic.Dictionary<int, System.Collections.Generic.List<OrderItemSerial>>();
+            var lines = SelveLor.Itqan2024.Scroller.GetItemControl.getOrdersDets(form.ItemVScroll, null, null, null, serials,
+                new System.Collections.Generic.Dictionary<int, System.Collections.Generic.List<OrderItemSerial>>());
+            Itqan2024Program.Pump(() => lines.IsCompleted);
+            Assert.Equal("SD1", serials[1].Single().SerialString);
+            Assert.Equal(new DateTime(2031, 5, 6), serials[1].Single().EndDate.Date);
+        }
     }
 }

@@ -313,7 +313,7 @@ namespace SelveLor.Itqan2024.Scroller
                         if (!ODicInvSerial.ContainsKey(listorder.Count + 1))
                             ODicInvSerial.Add(listorder.Count + 1, new List<OrderItemSerial>());
 
-                        ODicInvSerial[listorder.Count + 1].Add(itemSerNew);
+                        ODicInvSerial[listorder.Count + 1].Add(serialNew);
                     }
                 }
             }
