@@ -716,5 +716,37 @@ namespace Enterprise.Tests
             var movement = Find<DataGridView>(Open("ItemsSerialMovementsn-phone*SN-A"), "dgv").Rows.Cast<DataGridViewRow>().Select(r => r.Cells["invoiceid"].Value.ToString());
             Assert.Equal(new[] { buy, sell }, movement.OrderBy(long.Parse));
         }
+
+        // In the commission system a saved sale of market produce, opened to edit, is cleared (UsedFunction.ClearInvoiceOrder,
+        // the sale's kind chosen) with the quantity of its line, 2.5 kg: once agreed the sale is gone and the 2.5 are given
+        // back to the bought line it was taken from.
+        [Fact]
+        public void ACommissionSaleOfAFractionalQuantityIsCleared()
+        {
+            string old = SelveLor.Classes.Database.SystemOptions.GetVal("Commission-Sys");
+            SelveLor.Classes.Database.SystemOptions.StoreOneOption("Commission-Sys", "Y");
+            try
+            {
+                string supplier = CoreDatabase.NewAccount("7", "مزارع الحسبة"), customer = CoreDatabase.NewAccount("6", "زبون الحسبة");
+                Assert.True(new Items { ItemId = "veg-tomato", ItemString = "بندورة الحسبة", ItemType = "a_VegetableMarket" }.insert());
+                Invoices bought = CoreDatabase.Invoice("Buy", supplier, ("veg-tomato", 10, 1));
+                Invoices sold = CoreDatabase.Invoice("Sell", customer, ("veg-tomato", -2.5, 2));
+                TestDb.Exec(StartedProgram.Name, $"UPDATE invoicesdet SET Used = 2.5 WHERE theInvoiceId = {bought.InvoiceId};" +
+                    $"INSERT INTO costsdet (theInvoiceId, DetId, Quantity, theItemId, relatedInvoiceId, relatedDetId) VALUES ({sold.InvoiceId}, 1, 2.5, 'veg-tomato', {bought.InvoiceId}, 1);");
+                // The sale opened in a tab of its own, as the main window opens an invoice to edit.
+                home.tabControl1.TabPages.Add("تعديل فاتورة");
+                home.tabControl1.SelectedIndex = home.tabControl1.TabPages.Count - 1;
+                var form = new OrdersByHandExperiment((int)sold.InvoiceId, true, 0);
+                home.tabControl1.SelectedTab.Controls.Add(form.PP);
+                Assert.Equal(1, form.comboBox1.SelectedIndex);
+                for (int i = 0; i < 10 && Find<Panel>(form.PP, "PAll").Controls.OfType<Panel>().All(p => p.Controls["itemId"]?.Text != "veg-tomato"); i++) Pump();
+                Panel line = Find<Panel>(form.PP, "PAll").Controls.OfType<Panel>().First(p => p.Controls["itemId"]?.Text == "veg-tomato");
+                Find<TextBox>(line, "T1").Text = "2.5";
+                Screens.Answering(() => SelveLor.Orders.OrderFunction.UsedFunction.ClearInvoiceOrder(form, line), f => (f.Controls["btn_Ok"] as Button)?.PerformClick());
+                Assert.Equal("0", Scalar($"SELECT COUNT(*) FROM invoices WHERE InvoiceId = {sold.InvoiceId}"));
+                Assert.Equal("0", Scalar($"SELECT Used FROM invoicesdet WHERE theInvoiceId = {bought.InvoiceId}"));
+            }
+            finally { SelveLor.Classes.Database.SystemOptions.StoreOneOption("Commission-Sys", old == "9999" ? "" : old); }
+        }
     }
 }

@@ -40,7 +40,7 @@ namespace SelveLor.Orders.OrderFunction
                 // success.
                 if (form.comboBox1.SelectedIndex == 1 && form.invoice.InvoiceDetailList.Count != 0 && form.DicItemTypes[form.invoice.InvoiceDetailList[0].theItemId] == "a_VegetableMarket")
                 {
-                    if (form.ClearInvoice(int.Parse("0" + panel.Controls["T1"].Text)))
+                    if (form.ClearInvoice(double.Parse("0" + panel.Controls["T1"].Text)))
                         form.backFun(null, null);
                     return;
                 }
