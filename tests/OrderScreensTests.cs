@@ -1071,5 +1071,35 @@ namespace Enterprise.Tests
         }
 
         static SelveLor.Global.Enums.ButtonAction ButtonActionOf(string name) => (SelveLor.Global.Enums.ButtonAction)Enum.Parse(typeof(SelveLor.Global.Enums.ButtonAction), name);
+
+        // A sale order of a pen, 2 of its 5 ready ("M"), and a book not ready, each line with a sub-item (profile): the
+        // ready orders' "تم", agreed, moves the 2 pens to a new order and leaves 3 on the old line; the book keeps its
+        // sub-item.
+        [Fact]
+        public void TheReadyPartOfAnOrderMovesAndItsOtherLinesKeepTheirSubItems()
+        {
+            string customer = CoreDatabase.NewAccount("6", "زبون الجاهز");
+            var order = new Orders { theAccountId = customer, orderType = "Sell" };
+            foreach (var (item, quantity, status) in new[] { ("ready-pen", -5.0, "M" + SelveLor.Welcome.Globals.GlobalVars.SEP + "2"), ("ready-book", -1.0, "B") })
+            {
+                var line = new OrdersDet { theItemId = CoreDatabase.NewItem(item, item), Quantity = quantity, Status = status, StoreId = 1 };
+                line.odetProfList.Add(new OrdersDetProfiles { SubItemId = item + "-part", Quantity = 1 });
+                order.OrderDetailList.Add(line);
+            }
+            Assert.True(order.insert());
+            Control screen = AdminProgram.Open("OrdersReady");
+            Find<Label>(screen, "lblAccountName").Text = customer;
+            using (var yes = new System.Windows.Forms.Timer { Interval = 200 })
+            {
+                yes.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList().ForEach(f => f.DialogResult = DialogResult.Yes);
+                yes.Start();
+                Screens.Click(Find<Control>(screen, "btnOk"));
+            }
+            AdminProgram.Pump(() => AdminProgram.Home.tabControl1.SelectedTab.Text != "OrdersReady", 3000);
+            Assert.Equal("-3.000000|B", Scalar($"SELECT CONCAT(Quantity, '|', Status) FROM ordersdet WHERE theOrderId = {order.OrderId} AND theItemId = 'ready-pen'"));
+            Assert.Equal("-2.000000|G", Scalar($"SELECT CONCAT(Quantity, '|', Status) FROM ordersdet WHERE theOrderId <> {order.OrderId} AND theItemId = 'ready-pen'"));
+            Assert.Equal("ready-book-part", Scalar($"SELECT GROUP_CONCAT(SubItemId) FROM ordersdetprofiles WHERE theOrderId = {order.OrderId} AND theItemId = 'ready-book'"));
+            AdminProgram.Home.TabClose(false);
+        }
     }
 }

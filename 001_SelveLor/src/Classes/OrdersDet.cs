@@ -503,10 +503,10 @@ namespace SelveLor.Classes
 
                 cmd1.ExecuteNonQuery();
 
-                // This deletes the profiles of the whole order, not only this line's. Only this
-                // line's profiles are inserted again below, so callers that update several lines
-                // of one order need to update each of them.
-                OrdersDetProfiles.DeleteByOrderId(theOrderId.ToString(), cmd1);
+                // Only this line's profiles are deleted and inserted again below; the other lines
+                // of the order keep theirs.
+                cmd1.CommandText = "DELETE FROM OrdersDetProfiles WHERE theOrderId = ?theOrderId AND theDetId = ?DetId;";
+                cmd1.ExecuteNonQuery();
 
                 foreach (var orderdetprof in odetProfList)
                 {
