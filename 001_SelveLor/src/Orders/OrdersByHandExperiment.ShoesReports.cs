@@ -144,9 +144,9 @@ namespace SelveLor.Orders
                                 }
                             }
 
-                            // Color is split on SEP. ss[1] is indexed below, so Color must contain
-                            // at least one separator. The second part is a notes type that is
-                            // replaced by its description.
+                            // Color is split on SEP. The second part is a notes type that is
+                            // replaced by its description; a Color without a separator (a size-only
+                            // line, or one left empty) has no colour, and C4 stays empty.
                             string[] ss = odet.Color.Split(Welcome.Globals.GlobalVars.SEP);
                             if (ss.Length > 1)
                             {
@@ -157,7 +157,7 @@ namespace SelveLor.Orders
                             // multiplied by |Col1|. For example, "2,3,1" with Col1 2 gives 12.
                             // tQnts must hold only numbers for Compute to parse.
                             dt.Rows.Add(ss[0], item2.Barcode.Split(Welcome.Globals.GlobalVars.SEP)[0],
-                                ItemStr, ss[1],
+                                ItemStr, ss.Length > 1 ? ss[1] : "",
                                 Math.Abs(odet.Col1).ToString(),
                                Qnts, Sizes,
                                ss[0].Equals(Global.Functions.getLangStr("ShoesSet")) ? "1" : "",
@@ -271,7 +271,7 @@ namespace SelveLor.Orders
                                 ss[1] = Classes.NotesTypes.RetrieveDesc(ss[1]);
                             }
                             dt.Rows.Add(ss[0], item2.Barcode.Split(Welcome.Globals.GlobalVars.SEP)[0],
-                                ItemStr, ss[1],
+                                ItemStr, ss.Length > 1 ? ss[1] : "",
                                 Math.Abs(odet.Col1).ToString(),
                                 Qnts, Sizes,
                          ss[0].Equals(Global.Functions.getLangStr("ShoesSet")) ? "1" : "",
