@@ -402,9 +402,9 @@ namespace SelveLor.Money
                 }
                 catch (Exception ee)
                 {
-                    // Assumes the thrown exception carries an InnerException; ReportViewer
-                    // parameter errors usually wrap the real message there.
-                    MessageBox.Show(ee.InnerException.Message);
+                    // ReportViewer parameter errors usually wrap the real message in the inner
+                    // exception; one without an inner exception shows its own message.
+                    MessageBox.Show((ee.InnerException ?? ee).Message);
                 }
                 #endregion
             }

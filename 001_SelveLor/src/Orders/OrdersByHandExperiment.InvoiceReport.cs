@@ -328,9 +328,9 @@ namespace SelveLor.Orders
                 }
                 catch (Exception ev)
                 {
-                    // Only the inner exception's message is shown. An exception without an inner
-                    // exception throws again here.
-                    MessageBox.Show(ev.InnerException.Message);
+                    // The inner exception's message is shown when there is one, since it holds
+                    // the specific cause; otherwise the exception's own message.
+                    MessageBox.Show((ev.InnerException ?? ev).Message);
                 }
                 InvoiceReport.RefreshReport();
                 // A direct print goes to the printer named in ConfigFiles/PrinterName.txt, or
