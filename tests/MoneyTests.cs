@@ -575,5 +575,29 @@ namespace Enterprise.Tests
             var report = Kasia.ReportKasia("2031-05-05", "2031-05-05", "9601");
             Assert.Equal("50 100", string.Join("|", report.Rows.Cast<System.Data.DataRow>().Select(r => Convert.ToDouble(r["C5"]) + " " + Convert.ToDouble(r["C7"]))));
         }
+
+        // A receipt paid by card alone (the card box switched on, ShowVisa, 50 on the card, no cash): the voucher is saved with
+        // its card line, not taken for a voucher of zero and deleted.
+        [Fact]
+        public void AReceiptPaidByCardAloneIsSaved()
+        {
+            string customer = CoreDatabase.NewAccount("6", "زبون سند الفيزا");
+            string visaBox = CoreDatabase.NewAccount("1", "صندوق الفيزا");
+            var screen = new SelveLor.Money.InOut(Enums.MoneyType.MoneyIn.ToString(), "");
+            using (Form window = Screens.Show(screen.PP))
+            {
+                screen.GetType().GetField("ShowVisa", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(screen, true);
+                Screens.Find<Label>(screen.PP, "lbl_AccountID").Text = customer;
+                Screens.Find<TextBox>(screen.PP, "txt_AccountString").Text = "زبون سند الفيزا";
+                Screens.Find<Label>(screen.PP, "lbl_VisaId").Text = visaBox;
+                Screens.Find<TextBox>(screen.PP, "txt_VisaValue").Text = "50";
+
+                Screens.Answering(() => Screens.Run(screen, "btn_Save_Click"));
+
+                Assert.NotEqual(0, screen.money.MoneyId);
+                Assert.Equal(-50, Accounts.TotalMoney(customer));
+                Assert.Equal(50, Accounts.TotalMoney(visaBox));
+            }
+        }
     }
 }

@@ -298,9 +298,9 @@ namespace SelveLor.Money
                     return; 
                 }
             }
-            // Only cash, checks, discount and personal amounts are added here. When their sum is
-            // 0, the voucher is deleted instead of saved.
-            if ((totalcheck) + value + discount+Personal == 0)
+            // Cash, card, change, checks, discount and personal amounts are added here. When their
+            // sum is 0, the voucher is deleted instead of saved.
+            if ((totalcheck) + value + discount+Personal + visavalue + frattavalue == 0)
             {
                 // When the button tag starts with "Inv", the call comes from an invoice. The
                 // question is skipped and the form stays open.
