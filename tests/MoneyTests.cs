@@ -599,5 +599,30 @@ namespace Enterprise.Tests
                 Assert.Equal(50, Accounts.TotalMoney(visaBox));
             }
         }
+
+        // The bank report of a bank with a deposit of 100, a cheque of 50 coming in and one of 30 going out: the
+        // totals it returns are the sums of its two amount columns, 30 withdrawn and 150 added, whose difference is
+        // its balance of 120.
+        [Fact]
+        public void BankReportTotalsAreItsColumnsAndMakeItsBalance()
+        {
+            string banks = CoreDatabase.NewAccount("1", "بنوك الكشف البنكي"), bank = CoreDatabase.NewAccount(banks, "بنك الكشف البنكي");
+            string customer = CoreDatabase.NewAccount("6", "زبون الكشف البنكي"), supplier = CoreDatabase.NewAccount("7", "مورد الكشف البنكي");
+            MoneyDet ChequeLine(string account, double pos, double neg) =>
+                new MoneyDet { theAccountId = account, MoneyPos = pos, MoneyNeg = neg, MoneyDetString = "", MoneyDetType = "Checks", Checks = 1 };
+            CoreDatabase.Voucher(DateTime.Now, CoreDatabase.Line(bank, 100, 0), CoreDatabase.Line("1001", 0, 100));
+            long chequeIn = CoreDatabase.Voucher(DateTime.Now, ChequeLine(customer, 0, 50), ChequeLine(bank, 50, 0)).MoneyId;
+            long chequeOut = CoreDatabase.Voucher(DateTime.Now, ChequeLine(supplier, 30, 0), ChequeLine(bank, 0, 30)).MoneyId;
+            TestDb.Exec(MoneyDatabase.Name, "INSERT INTO checksdet (MoneyId, Status, CheckDate, CheckValue, ChID, RefId) VALUES " +
+                $"({chequeIn * 10 + 1}, 'In', CURDATE(), 50, 'ك1', 0), ({chequeOut * 10 + 1}, 'Out', CURDATE(), 30, 'ك2', 0)");
+
+            var dt = new System.Data.DataTable();
+            for (int i = 0; i < 10; i++) dt.Columns.Add("C" + i);
+            string from = DateTime.Now.AddDays(-30).ToString("yyyy-MM-dd"), to = DateTime.Now.AddDays(30).ToString("yyyy-MM-dd");
+            double[] totals = new Money().BankReport(banks, dt, from, to);
+
+            Assert.Equal(5, dt.Rows.Count);
+            Assert.Equal(new double[] { 30, 150, 120 }, totals);
+        }
     }
 }

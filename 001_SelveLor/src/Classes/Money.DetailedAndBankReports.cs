@@ -540,10 +540,9 @@ namespace SelveLor.Classes
                     }
                     if (data[0].ToString() == "In")
                     {
-                        // Incoming cheques add to the balance but are tallied in withdrawn, while
-                        // outgoing ones go to totaladd. The returned pair is counted crosswise
-                        // compared with the cash section.
-                        withdrawn += Math.Abs(number2);
+                        // Incoming cheques add to the balance and are tallied in totaladd, as the
+                        // deposits of the cash section; outgoing ones go to withdrawn.
+                        totaladd += Math.Abs(number2);
                         total += number2;
                         dt.Rows.Add("وارد : " + data[1].ToString(), checkdate.ToString(GlobalVars.DateOnlyFormat), realdate.ToString(GlobalVars.DateOnlyFormat),
                         number2.ToString("0.0"), "0.0", total >= 0 ? total.ToString("0.0") + " +" :
@@ -551,7 +550,7 @@ namespace SelveLor.Classes
                     }
                     else
                     {
-                        totaladd += Math.Abs(number2);
+                        withdrawn += Math.Abs(number2);
                         total -= number2;
                         dt.Rows.Add("صادر : " + data[1].ToString(), checkdate.ToString(GlobalVars.DateOnlyFormat), realdate.ToString(GlobalVars.DateOnlyFormat),
                         "0.0", number2.ToString("0.0"), total >= 0 ? total.ToString("0.0") + " +" :

@@ -129,11 +129,11 @@ namespace ClientHttpServer.Classes
                     dt.Rows.Add(" ", "", "",
                                 "", "", "", (i++).ToString() ?? "", "WhiteSmoke", "3pt", "White");
                 }
-                // Incoming cheques raise the balance, yet their amount goes into Neg. Outgoing
-                // cheques lower it and go into Pos. The returned array depends on this pairing.
+                // Incoming cheques raise the balance and go into Pos, as the movement rows above
+                // zero do. Outgoing cheques lower it and go into Neg.
                 if (dr[0].ToString() == "In")
                 {
-                    Neg += Math.Abs(math);
+                    Pos += Math.Abs(math);
                     sum += math;
                     dt.Rows.Add("وارد : " + dr[1].ToString(),
                                 IssueDate.ToString(HelperVars.DateOnlyFormat),
@@ -145,7 +145,7 @@ namespace ClientHttpServer.Classes
                 }
                 else
                 {
-                    Pos += Math.Abs(math);
+                    Neg += Math.Abs(math);
                     sum -= math;
 
                     dt.Rows.Add("صادر : " + dr[1].ToString(),
