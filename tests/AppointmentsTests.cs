@@ -174,5 +174,29 @@ namespace Enterprise.Tests
             var row = DRAppointment.AllAppointment(patient, "", "2030-05-05", "2030-05-05").Rows.Cast<System.Data.DataRow>().Single();
             Assert.Equal("New|2030-05-05 14:30", row[2] + "|" + row["تاريخ الحضور"]);
         }
+
+        // The list of appointments (AppointmentAll) searched for one user, then with the user box
+        // cleared (which empties its id) and searched again, shows every user's appointments.
+        [Fact]
+        public void AppointmentsListedAgainWithTheUserClearedShowEveryUser()
+        {
+            string account = CoreDatabase.NewAccount("6", "زبون القائمة");
+            string room = Room("غرفة القائمة");
+            using (var con = TestDb.Open(MoneyDatabase.Name))
+                TestDb.Exec(con, "INSERT INTO notes (NoteCategory, NoteF, NoteUsers, NoteAccountId, NoteRoomId, NoteDate1, NoteDate2, NoteDate3) VALUES " +
+                    $"('A', 'Y', '1', '{account}', {room}, '2030-08-08', '2030-08-08 09:00', '2030-08-08 10:00'), " +
+                    $"('A', 'Y', '2', '{account}', {room}, '2030-08-08', '2030-08-08 11:00', '2030-08-08 12:00')");
+            Control screen = Screens.Open("AppointmentAll");
+            Screens.Find<DateTimePicker>(screen, "txt_StartDate").Value = new DateTime(2030, 8, 8);
+            Screens.Find<DateTimePicker>(screen, "txt_EndDate").Value = new DateTime(2030, 8, 8);
+            Screens.Find<Label>(screen, "lbl_RoomId").Text = room;
+            Screens.Find<Label>(screen, "lbl_UserId").Text = "2";
+            Screens.Click(Screens.Find<Control>(screen, "btn_Search"));
+            Assert.Equal(1, Screens.Find<DataGridView>(screen, "dgv_Times").RowCount);
+
+            Screens.Find<Label>(screen, "lbl_UserId").Text = "";
+            Screens.Click(Screens.Find<Control>(screen, "btn_Search"));
+            Assert.Equal(2, Screens.Find<DataGridView>(screen, "dgv_Times").RowCount);
+        }
     }
 }

@@ -146,11 +146,12 @@ namespace SelveLor.Notes.Appointments
             this._startDate = txt_StartDate.Value;
             this._endDate = txt_EndDate.Value;
 
-            // _UserId is overwritten only when a user id is present, so after the user filter is
-            // cleared the previous id stays in effect; room and account are copied on every call,
-            // empty or not.
+            // A cleared user filter clears _UserId too, so the search is no longer narrowed to the
+            // previous user; room and account are copied on every call, empty or not.
             if (!string.IsNullOrWhiteSpace(this.lbl_UserId.Text))
                 this._UserId = this.lbl_UserId.Text;
+            else
+                this._UserId = "";
             this._RoomId = this.lbl_RoomId.Text;
             this._AccId = this.lbl_accId.Text;            
         }
