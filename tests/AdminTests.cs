@@ -498,6 +498,32 @@ namespace Enterprise.Tests
             Assert.Contains(found, i => i.Text == "الصندوق" && i.Tag.ToString().StartsWith("1001"));
             search.Text = "";
         }
+
+        // An accounts file whose first rows name a store's and a cash box's default account and whose later row is an
+        // account that exists already: the import is undone, and the stores and the user keep their defaults.
+        [Fact]
+        public void AnAccountsImportUndoneLeavesTheDefaultsItsRowsNamed()
+        {
+            string store = Convert.ToString(TestDb.Scalar(Name, "INSERT INTO stores (StoreString, DefAccount, FDefAccount, isActive) VALUES ('مخزن الافتراضي', '1001', '1001', 'Y'); SELECT LAST_INSERT_ID();"));
+            string box = UserParameter.CurrentUser.DefMoneyBox;
+            string file = Sheet("accounts_undone.xlsx", new[]
+            {
+                new object[] { "الحساب", "النوع", "الأب", "مدين", "دائن", "التسلسل", "الافتراضي" },
+                new object[] { "مخزن مستورد", "زبون", "6", null, null, null, "مخزن" },
+                new object[] { "صندوق مستورد", "زبون", "6", null, null, null, "نقدي" },
+                new object[] { "الصندوق", "زبون", "6" },
+                new object[] { "حساب أخير", "زبون", "6" },
+                new object[] { "#", "", "" }
+            });
+            Control screen = AdminProgram.Open("HomeExporting");
+            AdminProgram.Find<Button>(screen, "BTT2").PerformClick();
+            AdminProgram.ChoosingFile(file, () => AdminProgram.Find<Button>(screen, "BTImAcc").PerformClick());
+
+            Assert.Equal(0L, Convert.ToInt64(TestDb.Scalar(Name, "SELECT COUNT(*) FROM accounts WHERE AccountString IN ('مخزن مستورد', 'صندوق مستورد', 'حساب أخير')")));
+            Assert.Equal("1001|1001", TestDb.Scalar(Name, $"SELECT CONCAT(DefAccount, '|', FDefAccount) FROM stores WHERE StoreId = {store}"));
+            Assert.Equal(box, UserParameter.CurrentUser.DefMoneyBox);
+            AdminProgram.Home.TabClose(false);
+        }
     }
 
     // The update screen in a second domain of the program, connected to a database: a step's button clicked. Its

@@ -129,6 +129,9 @@ namespace SelveLor.Home
                 List<string> createdListAccs1 = new List<string>();
                 
                 List<int> createdListAccsType = new List<int>();
+                // The defaults that rows name are set only once the whole file is taken, so a
+                // rollback leaves no default naming a deleted account.
+                List<Action> setDefaults = new List<Action>();
 
                 // Maps type name to type id. New types are added to this map during the loop so
                 // later rows with the same name reuse them and do not insert duplicates.
@@ -365,72 +368,73 @@ namespace SelveLor.Home
                                 else
                                 {
                                     accDef = transType.ToString();
+                                    string defAccId = accc.AccountId;
 
                                     // Keywords are matched by Contains and the first match wins,
                                     // so order matters. For example, a label with both the
                                     // discount and expense words is taken as a discount account,
                                     // never as the default buy account.
                                     if (accDef.Contains("مال"))
-                                        SelveLor.Global.UserParameter.CurrentUser.DefCapitalAcc = accc.AccountId;
+                                        setDefaults.Add(() => SelveLor.Global.UserParameter.CurrentUser.DefCapitalAcc = defAccId);
                                     else if (accDef.Contains("فرق"))
-                                        SelveLor.Global.UserParameter.CurrentUser.DefMExchAcc = accc.AccountId;
+                                        setDefaults.Add(() => SelveLor.Global.UserParameter.CurrentUser.DefMExchAcc = defAccId);
                                     else if (accDef.Contains("نقدي"))
-                                        SelveLor.Global.UserParameter.CurrentUser.DefMoneyBox = accc.AccountId;
+                                        setDefaults.Add(() => SelveLor.Global.UserParameter.CurrentUser.DefMoneyBox = defAccId);
                                     else if (accDef.Contains("بنك") || accDef.Contains("صادر"))
-                                        SelveLor.Global.UserParameter.CurrentUser.BankAcc = accc.AccountId;
+                                        setDefaults.Add(() => SelveLor.Global.UserParameter.CurrentUser.BankAcc = defAccId);
                                     else if (accDef.Contains("إيراد") || accDef.Contains("ايراد"))
-                                        SelveLor.Global.UserParameter.CurrentUser.DefSellBox = accc.AccountId;
+                                        setDefaults.Add(() => SelveLor.Global.UserParameter.CurrentUser.DefSellBox = defAccId);
                                     else if (accDef.Contains("شيكات"))
                                     {
                                         if (accDef.Contains("وارد"))
-                                            SelveLor.Global.UserParameter.CurrentUser.DefCheckInBox = accc.AccountId;
+                                            setDefaults.Add(() => SelveLor.Global.UserParameter.CurrentUser.DefCheckInBox = defAccId);
                                         else if (accDef.Contains("مرتجع"))
-                                            SelveLor.Global.UserParameter.CurrentUser.DefCheckOutBox = accc.AccountId;
+                                            setDefaults.Add(() => SelveLor.Global.UserParameter.CurrentUser.DefCheckOutBox = defAccId);
                                     }
                                     else if (accDef.Contains("خصم") || accDef.Contains("خصومات"))
                                     {
                                         // Only the singular discount word updates all discounts.
                                         // The plural alone just picks the in/out default.
                                         if(accDef.Contains("خصم"))
-                                            SelveLor.Classes.Discounts.updateAll(accc.AccountId);
+                                            setDefaults.Add(() => SelveLor.Classes.Discounts.updateAll(defAccId));
 
 
                                         if (accDef.Contains("مقبوض"))
-                                            SelveLor.Global.UserParameter.CurrentUser.DefDiscountInBox = accc.AccountId;
+                                            setDefaults.Add(() => SelveLor.Global.UserParameter.CurrentUser.DefDiscountInBox = defAccId);
                                         else if (accDef.Contains("مصروف"))
-                                            SelveLor.Global.UserParameter.CurrentUser.DefDiscountOutBox = accc.AccountId;
+                                            setDefaults.Add(() => SelveLor.Global.UserParameter.CurrentUser.DefDiscountOutBox = defAccId);
 
                                     }
                                     else if (accDef.Contains("مصروف"))
-                                        SelveLor.Global.UserParameter.CurrentUser.DefBuyBox = accc.AccountId;
+                                        setDefaults.Add(() => SelveLor.Global.UserParameter.CurrentUser.DefBuyBox = defAccId);
 
                                     else if (accDef.Contains("مخزن"))
                                     {
                                         // The stores update differs by the FIFO24 setting.
                                         if (GlobalVars.FIFO24)
-                                            SelveLor.Classes.Stores.UpdateFDefAccount(accc.AccountId);
+                                            setDefaults.Add(() => SelveLor.Classes.Stores.UpdateFDefAccount(defAccId));
                                         else
-                                            SelveLor.Classes.Stores.UpdateDefAccount(accc.AccountId);
+                                            setDefaults.Add(() => SelveLor.Classes.Stores.UpdateDefAccount(defAccId));
                                     }
                                     else if(accDef.Contains("مشتريات"))
                                     {
-                                        SelveLor.Classes.Stores.UpdateBuyAcc(accc.AccountId);
+                                        setDefaults.Add(() => SelveLor.Classes.Stores.UpdateBuyAcc(defAccId));
                                     }
                                     else if (accDef.Contains("مبيعات"))
                                     {
-                                        SelveLor.Classes.Stores.UpdateSellAcc(accc.AccountId);
+                                        setDefaults.Add(() => SelveLor.Classes.Stores.UpdateSellAcc(defAccId));
                                     }
                                     else if (accDef.Contains("مردود بيع"))
                                     {
-                                        SelveLor.Classes.Stores.UpdateRSellAcc(accc.AccountId);
+                                        setDefaults.Add(() => SelveLor.Classes.Stores.UpdateRSellAcc(defAccId));
                                     }
                                     else if (accDef.Contains("مردود شراء"))
                                     {
-                                        SelveLor.Classes.Stores.UpdateRBuyAcc(accc.AccountId);
+                                        setDefaults.Add(() => SelveLor.Classes.Stores.UpdateRBuyAcc(defAccId));
                                     }
                                     else if (accDef.Contains("ضريب"))
                                     {
-                                            SelveLor.Classes.Taxes.updateAll(accc.AccountId);
+                                            setDefaults.Add(() => SelveLor.Classes.Taxes.updateAll(defAccId));
                                     }
                                 }
                             }
@@ -499,6 +503,7 @@ namespace SelveLor.Home
                     }
                     else
                     {
+                        setDefaults.ForEach(d => d());
                         // Unequal totals are offset on the capital account. For example, positives
                         // 500 and negatives 300 give a negative line of 200 on capital. Totals of
                         // 300 and 500 give a positive line of 200.
