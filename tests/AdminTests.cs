@@ -524,6 +524,30 @@ namespace Enterprise.Tests
             Assert.Equal(box, UserParameter.CurrentUser.DefMoneyBox);
             AdminProgram.Home.TabClose(false);
         }
+
+        // The employees' import (from row 4: the code in column 3, the section in 4, the name in 6, the attendance
+        // number in 7): a file ending with a bare "#" is taken with no message; a row whose attendance number is no
+        // number stops the import with a message that names its employee.
+        [Fact]
+        public void AnEmployeesImportStoppedByARowSaysWhere()
+        {
+            object[] head = { "الموظفون" };
+            string good = Sheet("employees.xlsx", new[] { head, head, head,
+                new object[] { null, null, "E901", "33", null, "موظف مستورد", 901.0 },
+                new object[] { null, null, null, null, null, "#" } });
+            string bad = Sheet("employees_bad.xlsx", new[] { head, head, head,
+                new object[] { null, null, "E902", "33", null, "موظف ثان", 902.0 },
+                new object[] { null, null, "E903", "33", null, "موظف بلا رقم", "بلا" },
+                new object[] { null, null, null, null, null, "#" } });
+            Control screen = AdminProgram.Open("HomeExporting");
+            AdminProgram.ChoosingFile(good, () => Screens.Click(AdminProgram.Find<Button>(screen, "button1")));
+            Assert.DoesNotContain(screen.Controls.OfType<Label>(), l => l.Text.StartsWith("توقف الاستيراد"));
+            AdminProgram.ChoosingFile(bad, () => Screens.Click(AdminProgram.Find<Button>(screen, "button1")));
+
+            Assert.Equal("موظف مستورد,موظف ثان", TestDb.Scalar(Name, "SELECT GROUP_CONCAT(EmployeeString ORDER BY EmployeeId) FROM employees WHERE EmployeeId IN ('E901', 'E902', 'E903')"));
+            Assert.Contains(screen.Controls.OfType<Label>(), l => l.Text == "توقف الاستيراد عند الموظف موظف بلا رقم");
+            AdminProgram.Home.TabClose(false);
+        }
     }
 
     // The update screen in a second domain of the program, connected to a database: a step's button clicked. Its

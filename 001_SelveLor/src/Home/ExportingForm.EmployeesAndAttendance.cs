@@ -154,6 +154,10 @@ namespace SelveLor.Home
             }
             catch (Exception)
             {
+                // A row that cannot be read stops the import, the employees before it staying
+                // imported; the end mark "#" read with its other cells empty is no error.
+                if (!EmpName.Equals("#"))
+                    ControlsStyle.StatusBarStyle(PP, "توقف الاستيراد عند الموظف " + EmpName, true, 20, 850, 60, 488, 2000, false, null, true);
             }
             finally
             {
