@@ -256,5 +256,18 @@ namespace Enterprise.Tests
             Assert.Equal(16, Invoices.putConnectionOnTest(stores, costs, returned, 1, MySQLClass.cmd1));
             Assert.Equal("1:p1,2:p2", TestDb.Scalar(CoreDatabase.Name, $"SELECT GROUP_CONCAT(theDetId, ':', SubItemId ORDER BY theDetId) FROM invoicesdetprofiles WHERE theInvoiceId = {bought.InvoiceId}"));
         }
+
+        // A report's two images sized by ReportMethods.setImagesSize (a name, then its width and height): each takes its own size.
+        [Fact]
+        public void ReportImagesTakeTheSizesGivenThem()
+        {
+            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "images" + TestDb.Mark + ".rdlc");
+            System.IO.File.WriteAllText(file, "<?xml version=\"1.0\" encoding=\"utf-8\"?><Report><Body><ReportItems>" +
+                "<Logo><Height>1cm</Height><Width>1cm</Width></Logo><Stamp><Height>1cm</Height><Width>1cm</Width></Stamp></ReportItems></Body></Report>");
+            new SelveLor.Welcome.Globals.ReportMethods(file).setImagesSize(new System.Collections.Generic.Dictionary<string, string[]>
+                { { "Logo", new[] { "3cm", "2cm" } }, { "Stamp", new[] { "4cm", "5cm" } } });
+            var report = System.Xml.Linq.XDocument.Load(file);
+            Assert.Equal("3cm|2cm|4cm|5cm", string.Join("|", new[] { "Logo", "Stamp" }.SelectMany(n => new[] { "Width", "Height" }.Select(d => report.Descendants(n).Single().Element(d).Value))));
+        }
     }
 }

@@ -463,11 +463,12 @@ namespace SelveLor.Welcome.Globals
             int count = 1;
             foreach (var item in ImagesDim)
             {
-                // Count is shared across every key in the loop rather than restarting for each
-                // image.
+                // Count restarts for each image, so each key finds its own first element.
+                count = 1;
                 XmlNode node = FindNode(item.Key, xmlDoc.DocumentElement.ChildNodes, ref count);
 
-                foreach (var cc in node.ChildNodes)
+                // FindNode gives the element's Height child, so the sizes are read off its parent.
+                foreach (var cc in node.ParentNode.ChildNodes)
                 {
                     var childElem = cc as XmlNode;
                     if (childElem.Name.Equals("Width"))
