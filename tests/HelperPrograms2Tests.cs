@@ -524,6 +524,28 @@ namespace Enterprise.Tests
                 Assert.Empty(Directory.GetFiles(Path.Combine(dir, "program", "Resources", "backup")));
             });
         }
+
+        [Fact]
+        public void Support_SendsAStoredCustomFeedbackOnce()
+        {
+            Run((support, dir) =>
+            {
+                // A picture left for the support team is stored as a custom record (prefix 3) with no message.
+                string picture = Path.Combine(dir, "shot.png");
+                new Bitmap(8, 8).Save(picture, System.Drawing.Imaging.ImageFormat.Png);
+                File.WriteAllText(Path.Combine(dir, "program", "Resources", "feedback.txt"), "3**" + picture);
+
+                Tick(support, "checkForUnsentFeedback");
+
+                string received = Path.Combine(dir, "server", "support", "feedback.json");
+                Assert.True(Until(() => File.Exists(received)));
+                // Time for a second send to arrive.
+                Until(() => false, 50);
+                var sent = Newtonsoft.Json.Linq.JArray.Parse(File.ReadAllText(received)).Single();
+                Assert.Equal(new[] { "custom", "", "1" }, new[] { (string)sent["type"], (string)sent["feedback"], (string)sent["id"] });
+                Assert.Equal(File.ReadAllBytes(picture), File.ReadAllBytes(Path.Combine(dir, "ftp", "1", "feedback", (string)sent["picture"])));
+            });
+        }
     }
 
     // Runs an action in a fresh working folder and goes back to the previous one.

@@ -48,7 +48,6 @@ namespace exp1
                 // IndexOutOfRangeException.
                 if (data.Split('*')[0].Equals("3"))
                 {
-                    obtainFeedback(byClient, data.Split('*')[1] + "*" + data.Split('*')[2]);
                     Thread x = new Thread(() =>
                     {
                         string type = "custom";
