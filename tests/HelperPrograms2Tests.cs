@@ -347,11 +347,16 @@ namespace Enterprise.Tests
                 using (var main = new POS2018.MDIParent1(cmd))
                 {
                     main.Show();
+                    // The status bar is set on the window's own thread only.
+                    int ui = Thread.CurrentThread.ManagedThreadId;
+                    bool elsewhere = false;
+                    main.toolStripStatusLabel.TextChanged += (s, e) => elsewhere |= Thread.CurrentThread.ManagedThreadId != ui;
                     var attendance = new POS2018.Attendance01(cmd) { MdiParent = main };
                     attendance.Show();
-                    // Its timer reads the clock every other 5 seconds, on a thread of its own: the rows first, the status last.
-                    for (int i = 0; i < 60 && (Convert.ToInt64(TestDb.Scalar(TestDb.Own("helpers_pos_test"), "SELECT COUNT(*) FROM hrattnotready")) < 2 || main.toolStripStatusLabel.Text == ""); i++) Thread.Sleep(500);
+                    // Its timer reads the clock every other 5 seconds, on a thread of its own: the rows first, the status last (through the window's messages).
+                    for (int i = 0; i < 60 && (Convert.ToInt64(TestDb.Scalar(TestDb.Own("helpers_pos_test"), "SELECT COUNT(*) FROM hrattnotready")) < 2 || main.toolStripStatusLabel.Text == ""); i++, Application.DoEvents()) Thread.Sleep(500);
                     Assert.Equal("تمت قراءة (2) سجلات بنجاح", main.toolStripStatusLabel.Text);
+                    Assert.False(elsewhere);
 
                     Field<ComboBox>(attendance, "comboBox1").SelectedIndex = 0;
                     Field<DateTimePicker>(attendance, "FROMdate").Value = new DateTime(2024, 3, 1);

@@ -438,7 +438,8 @@ namespace POS2018
         // Messages
         public static void PutMessage(MDIParent1 prnt, string msg)
         {
-            prnt.toolStripStatusLabel.Text = msg;
+            // The clock is read on a thread-pool thread; the label is set on the window's own thread.
+            prnt.BeginInvoke(new Action(() => prnt.toolStripStatusLabel.Text = msg));
         }
         public static void ConnectWithMachine(string myip, MDIParent1 prnt)
         {
