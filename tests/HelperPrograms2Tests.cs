@@ -253,6 +253,24 @@ namespace Enterprise.Tests
                 () => File.Exists(log) && File.ReadAllText(log).Contains("Data is : No Data")));
             Assert.Equal(2L, TestDb.Scalar(db, "SELECT COUNT(*) FROM invoicesdet2"));
         }
+
+        [Fact]
+        public void AlveTro_ReadsAnAccountWhoseOptionalColumnsAreEmptyWhole()
+        {
+            string db = TestDb.Own("helpers_alvetro_account_test");
+            // The accounts columns that the program's account read selects; the row leaves passport, notes and dates empty.
+            TestDb.Create(db, "CREATE TABLE accounts (AccountId VARCHAR(30),AccountString VARCHAR(200),AccountType INT,ParentId VARCHAR(30),ChRange INT,AccountTitle INT,NameLang1 VARCHAR(200),NameLang2 VARCHAR(200),Identity VARCHAR(15),Passport VARCHAR(15),Nickname VARCHAR(30),SpecialId VARCHAR(20),BirthDate DATE,Gmail VARCHAR(100),Tel1 VARCHAR(30),Tel2 VARCHAR(15),Tel3 VARCHAR(15),Tel4 VARCHAR(15),AccountTels VARCHAR(1000),WorkTime VARCHAR(30),Email VARCHAR(100),Address INT,AccountAddress VARCHAR(1000),AccountNotes1 VARCHAR(1000),AccountNotes2 VARCHAR(1000),TransType VARCHAR(1),LastMoney DATE,LastZeroPoint BIGINT,Days VARCHAR(10),DefCurr INT,DefStore INT,DefPrc INT,DefTax INT,DefMin INT,DefSls VARCHAR(50),DefPrj BIGINT,MaxMoney DOUBLE,ReportNote VARCHAR(1000),VerifiedId VARCHAR(20),BankDetails VARCHAR(100),EmployeeId VARCHAR(30),IsActive VARCHAR(1),AlElnetecId VARCHAR(50),dates1 DATE,dates2 DATE,CustomType VARCHAR(3),Custom1 TEXT,PRIMARY KEY(AccountId))",
+                "INSERT INTO accounts (AccountId, AccountString, AccountType, ParentId, Tel1, DefStore, MaxMoney, EmployeeId, IsActive, Custom1) VALUES ('500','Table 5',1,'5','0599123456',2,300,'3','N','VIP')");
+            using (var con = TestDb.Open(db))
+            {
+                AlveTro.AlveTro.cmdtemp = con.CreateCommand();
+                var account = AlveTro.Classes.Accounts.staticRetreiveAccount("500");
+                Assert.Equal(new object[] { "500", "Table 5", null, "0599123456", 2, 300.0, "3", 'N', "VIP" },
+                    new object[] { account.AccountId, account.AccountString, account.Passport, account.Tel1, account.DefStore, account.MaxMoney, account.EmployeeId, account.IsActive, account.Custom1 });
+                // An empty date keeps the default of an account not found.
+                Assert.Equal(new DateTime(2000, 1, 1), account.BirthDate);
+            }
+        }
     }
 
     [Collection("HelperPrograms")]

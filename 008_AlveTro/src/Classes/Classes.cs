@@ -199,56 +199,57 @@ namespace AlveTro.Classes
         //*****************************************************************************************
         {
             // C walks the columns of selectAllStr in order. Inserting or removing a column there
-            // without doing the same here shifts every later field. Any NULL column throws from
-            // GetString, GetInt32 or GetDateTime.
+            // without doing the same here shifts every later field. A NULL column leaves its field
+            // as it was (the constructor's default, or null).
             int C = 0;
-            acc.AccountId = Reader.GetString(C++);
-            acc.AccountString = Reader.GetString(C++);
-            acc.AccountType = Reader.GetInt32(C++);
-            acc.ParentId = Reader.GetString(C++);
-            acc.ChRange = Reader.GetInt32(C++);
-            acc.AccountTitle = Reader.GetInt32(C++);
-            acc.NameLang1 = Reader.GetString(C++);
-            acc.NameLang2 = Reader.GetString(C++);
-            acc.Identity = Reader.GetString(C++);
-            acc.Passport = Reader.GetString(C++);
-            acc.Nickname = Reader.GetString(C++);
-            acc.SpecialId = Reader.GetString(C++);
-            acc.BirthDate = Reader.GetDateTime(C++);
-            acc.Gmail = Reader.GetString(C++);
-            acc.Tel1 = Reader.GetString(C++);
-            acc.Tel2 = Reader.GetString(C++);
-            acc.Tel3 = Reader.GetString(C++);
-            acc.Tel4 = Reader.GetString(C++);
-            acc.NameTels = Reader.GetString(C++);
-            acc.WorkTime = Reader.GetString(C++);
-            acc.Email = Reader.GetString(C++);
-            acc.Address = Reader.GetInt32(C++);
-            acc.NameAddress = Reader.GetString(C++);
-            acc.NameNotes1 = Reader.GetString(C++);
-            acc.NameNotes2 = Reader.GetString(C++);
-            acc.TransType = Reader.GetChar(C++);
-            acc.LastMoney = Reader.GetDateTime(C++);
-            acc.LastZeroPoint = Reader.GetInt64(C++);
-            acc.Days = Reader.GetString(C++);
-            acc.DefCurr = Reader.GetInt32(C++);
-            acc.DefStore = Reader.GetInt32(C++);
-            acc.DefPrc = Reader.GetInt32(C++);
-            acc.DefTax = Reader.GetInt32(C++);
-            acc.DefMin = Reader.GetInt32(C++);
-            acc.DefSls = Reader.GetInt32(C++);
-            acc.DefPrj = Reader.GetInt32(C++);
-            acc.MaxMoney = Reader.GetDouble(C++);
-            acc.ReportNote = Reader.GetString(C++);
-            acc.VerifiedId = Reader.GetString(C++);
-            acc.BankDetails = Reader.GetString(C++);
-            acc.EmployeeId = Reader.GetString(C++);
-            acc.IsActive = Reader.GetChar(C++);
-            acc.AlElnetecId = Reader.GetString(C++);
-            acc.DateS1 = Reader.GetDateTime(C++);
-            acc.DateS2 = Reader.GetDateTime(C++);
-            acc.CustomType = Reader.GetString(C++);
-            acc.Custom1 = Reader.GetString(C++);
+            T Read<T>(Func<int, T> get, T old) { int i = C++; return Reader.IsDBNull(i) ? old : get(i); }
+            acc.AccountId = Read(Reader.GetString, acc.AccountId);
+            acc.AccountString = Read(Reader.GetString, acc.AccountString);
+            acc.AccountType = Read(Reader.GetInt32, acc.AccountType);
+            acc.ParentId = Read(Reader.GetString, acc.ParentId);
+            acc.ChRange = Read(Reader.GetInt32, acc.ChRange);
+            acc.AccountTitle = Read(Reader.GetInt32, acc.AccountTitle);
+            acc.NameLang1 = Read(Reader.GetString, acc.NameLang1);
+            acc.NameLang2 = Read(Reader.GetString, acc.NameLang2);
+            acc.Identity = Read(Reader.GetString, acc.Identity);
+            acc.Passport = Read(Reader.GetString, acc.Passport);
+            acc.Nickname = Read(Reader.GetString, acc.Nickname);
+            acc.SpecialId = Read(Reader.GetString, acc.SpecialId);
+            acc.BirthDate = Read(Reader.GetDateTime, acc.BirthDate);
+            acc.Gmail = Read(Reader.GetString, acc.Gmail);
+            acc.Tel1 = Read(Reader.GetString, acc.Tel1);
+            acc.Tel2 = Read(Reader.GetString, acc.Tel2);
+            acc.Tel3 = Read(Reader.GetString, acc.Tel3);
+            acc.Tel4 = Read(Reader.GetString, acc.Tel4);
+            acc.NameTels = Read(Reader.GetString, acc.NameTels);
+            acc.WorkTime = Read(Reader.GetString, acc.WorkTime);
+            acc.Email = Read(Reader.GetString, acc.Email);
+            acc.Address = Read(Reader.GetInt32, acc.Address);
+            acc.NameAddress = Read(Reader.GetString, acc.NameAddress);
+            acc.NameNotes1 = Read(Reader.GetString, acc.NameNotes1);
+            acc.NameNotes2 = Read(Reader.GetString, acc.NameNotes2);
+            acc.TransType = Read(Reader.GetChar, acc.TransType);
+            acc.LastMoney = Read(Reader.GetDateTime, acc.LastMoney);
+            acc.LastZeroPoint = Read(Reader.GetInt64, acc.LastZeroPoint);
+            acc.Days = Read(Reader.GetString, acc.Days);
+            acc.DefCurr = Read(Reader.GetInt32, acc.DefCurr);
+            acc.DefStore = Read(Reader.GetInt32, acc.DefStore);
+            acc.DefPrc = Read(Reader.GetInt32, acc.DefPrc);
+            acc.DefTax = Read(Reader.GetInt32, acc.DefTax);
+            acc.DefMin = Read(Reader.GetInt32, acc.DefMin);
+            acc.DefSls = Read(i => Reader.GetInt32(i), acc.DefSls);
+            acc.DefPrj = Read(i => Reader.GetInt32(i), acc.DefPrj);
+            acc.MaxMoney = Read(Reader.GetDouble, acc.MaxMoney);
+            acc.ReportNote = Read(Reader.GetString, acc.ReportNote);
+            acc.VerifiedId = Read(Reader.GetString, acc.VerifiedId);
+            acc.BankDetails = Read(Reader.GetString, acc.BankDetails);
+            acc.EmployeeId = Read(Reader.GetString, acc.EmployeeId);
+            acc.IsActive = Read(Reader.GetChar, acc.IsActive);
+            acc.AlElnetecId = Read(Reader.GetString, acc.AlElnetecId);
+            acc.DateS1 = Read(Reader.GetDateTime, acc.DateS1);
+            acc.DateS2 = Read(Reader.GetDateTime, acc.DateS2);
+            acc.CustomType = Read(Reader.GetString, acc.CustomType);
+            acc.Custom1 = Read(Reader.GetString, acc.Custom1);
 
 
         }//________________________
