@@ -271,6 +271,22 @@ namespace Enterprise.Tests
                 Assert.Equal(new DateTime(2000, 1, 1), account.BirthDate);
             }
         }
+
+        [Fact]
+        public void AlveTro_GivesNoOrderNumberWhenTheConnectionIsLost()
+        {
+            string db = TestDb.Own("helpers_alvetro_number_test");
+            TestDb.Create(db, "CREATE TABLE systemoptions (optiondesc varchar(50), optionval varchar(200))", "INSERT INTO systemoptions VALUES ('InvoiceID-Base','41')");
+            using (var con = TestDb.Open(db))
+            {
+                AlveTro.AlveTro.cmdtemp = con.CreateCommand();
+                Assert.Equal(42L, AlveTro.Classes.SystemOptions.ForTouchOrderStoreOneOption("InvoiceID-Base"));
+                // The server ends the connection: the next number is not taken, and no 0 is given for it.
+                TestDb.Exec("", "KILL " + new MySqlCommand("SELECT CONNECTION_ID()", con).ExecuteScalar());
+                Assert.ThrowsAny<Exception>(() => AlveTro.Classes.SystemOptions.ForTouchOrderStoreOneOption("InvoiceID-Base"));
+                Assert.Equal("42", TestDb.Scalar(db, "SELECT optionval FROM systemoptions"));
+            }
+        }
     }
 
     [Collection("HelperPrograms")]

@@ -50,12 +50,10 @@ namespace AlveTro.Classes
                 if (readertemp.Read()) NO = readertemp.GetInt64(0);
 
             }
-            catch { }
-
             finally { if (readertemp != null) readertemp.Close(); }
 
 
-            // Returns 0 when no row matches or the query fails.
+            // Returns 0 when no row matches; a failed query reaches the caller, which gets no number.
             return NO;
         }
 
