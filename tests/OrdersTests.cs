@@ -748,5 +748,21 @@ namespace Enterprise.Tests
             }
             finally { SelveLor.Classes.Database.SystemOptions.StoreOneOption("Commission-Sys", old == "9999" ? "" : old); }
         }
+
+        // The touch screen's next order number on a connection that the server ends: no number is given, rather than 0,
+        // and the counter keeps its value.
+        [Fact]
+        public void NoOrderNumberIsGivenWhenTheConnectionIsLost()
+        {
+            SelveLor.Classes.Database.SystemOptions.StoreOneOption("InvoiceID-Base-Safari", "41");
+            using (var con = TestDb.Open(StartedProgram.Name))
+            {
+                var cmd = con.CreateCommand();
+                Assert.Equal(42L, SelveLor.Classes.Database.SystemOptions.ForTouchOrderStoreOneOption("InvoiceID-Base-Safari", cmd));
+                TestDb.Exec("", "KILL " + new MySql.Data.MySqlClient.MySqlCommand("SELECT CONNECTION_ID()", con).ExecuteScalar());
+                Assert.ThrowsAny<Exception>(() => SelveLor.Classes.Database.SystemOptions.ForTouchOrderStoreOneOption("InvoiceID-Base-Safari", cmd));
+                Assert.Equal("42", Scalar("SELECT OptionVal FROM systemoptions WHERE OptionDesc = 'InvoiceID-Base-Safari'"));
+            }
+        }
     }
 }

@@ -610,8 +610,8 @@ namespace SelveLor.Classes.Database
         /// <summary>
         /// Increments a numeric option in the database and returns the new value, for use as the
         /// next counter number. For example, a stored "5" becomes 6 and 6 is returned. It returns 0
-        /// on a missing row or on any error. OptionsHash is not updated, so GetVal keeps returning
-        /// the older value.
+        /// on a missing row; an error reaches the caller. OptionsHash is not updated, so GetVal
+        /// keeps returning the older value.
         /// </summary>
         public static long ForTouchOrderStoreOneOption(string OpDesc,MySqlCommand cmd1 = null)
         {
@@ -632,13 +632,11 @@ namespace SelveLor.Classes.Database
                 cmd1.Parameters.Add(new MySqlParameter("?OptDesc", OpDesc ?? ""));
 
                 reader1 = cmd1.ExecuteReader();
-                // GetInt64 needs the column value to be convertible to a whole number. If it
-                // fails, the catch leaves RetID at 0.
+                // GetInt64 needs the column value to be convertible to a whole number.
                 if (reader1.Read())
                     RetID = reader1.GetInt64(0);
 
             }
-            catch { }
             finally { if (reader1 != null) reader1.Close(); }
 
             return RetID;
