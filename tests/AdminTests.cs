@@ -548,6 +548,24 @@ namespace Enterprise.Tests
             Assert.Contains(screen.Controls.OfType<Label>(), l => l.Text == "توقف الاستيراد عند الموظف موظف بلا رقم");
             AdminProgram.Home.TabClose(false);
         }
+
+        // The attendance import (from row 4: the employee's number in column 1, the day in 5, the time in 6): a row
+        // whose time cell is empty stops the import, no punch of the file written, with a message that names its employee.
+        [Fact]
+        public void AnAttendanceImportStoppedByARowSaysWhere()
+        {
+            TestDb.Exec(Name, "INSERT INTO employees (EmployeeId, EmployeeString, AttendanceID) VALUES ('E911', 'موظف الدوام المستورد', 1)");
+            object[] head = { "الدوام" };
+            string bad = Sheet("attendance_bad.xlsx", new[] { head, head, head,
+                new object[] { "E911", null, null, null, 45113.0, 0.375 },
+                new object[] { "E911", null, null, null, 45113.0 } });
+            Control screen = AdminProgram.Open("HomeExporting");
+            AdminProgram.ChoosingFile(bad, () => Screens.Click(AdminProgram.Find<Button>(screen, "button2")));
+
+            Assert.Equal(0L, Convert.ToInt64(TestDb.Scalar(Name, "SELECT COUNT(*) FROM hrattnotready WHERE EmpID = 'E911'")));
+            Assert.Contains(screen.Controls.OfType<Label>(), l => l.Text == "توقف الاستيراد عند الموظف E911");
+            AdminProgram.Home.TabClose(false);
+        }
     }
 
     // The update screen in a second domain of the program, connected to a database: a step's button clicked. Its

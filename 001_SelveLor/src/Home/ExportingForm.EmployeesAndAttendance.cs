@@ -271,6 +271,9 @@ namespace SelveLor.Home
             }
             catch (Exception)
             {
+                // A row that cannot be read (an empty or unreadable time) stops the import before
+                // any punch of the file is written.
+                ControlsStyle.StatusBarStyle(PP, "توقف الاستيراد عند الموظف " + EmpID, true, 20, 850, 60, 488, 2000, false, null, true);
             }
             finally
             {
