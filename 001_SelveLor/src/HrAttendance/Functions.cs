@@ -101,7 +101,8 @@ namespace SelveLor.HrAttendance
                 EmployeesIDs.RemoveAt(i);
                 List<HrAttNotReady> AllTransactions = null;
                 AllTransactions = retreiveAttendance(EmpId, t_date, false);
-                FromNotReadytoReady(AllTransactions, EmpId);
+                if (AllTransactions != null)
+                    FromNotReadytoReady(AllTransactions, EmpId);
             }
         }
         public static List<Break> FindBreaks(List<HrAttNotReady> list)
