@@ -315,6 +315,7 @@ namespace SelveLor.Home
 					ProgressBarC PrgDialog = new ProgressBarC(false);
 					PrgDialog.lbl_Title.Text = "يتم الآن الإستيراد ... انتظر قليلاً";
 					PrgDialog.progressBar1.Value = 0;
+					string error = null;
 					// Inserts run on a worker thread while the progress dialog is shown modally on
 					// the UI thread.
 					new Thread(delegate()
@@ -347,8 +348,11 @@ namespace SelveLor.Home
 								PrgDialog.progressBar1.Value = 100;
 							}
 						}
-						catch
+						catch (Exception ex)
 						{
+							// An error ends the import: the progress window closes at 100 and the error is told below.
+							error = ex.Message;
+							PrgDialog.progressBar1.Value = 100;
 						}
 						finally
 						{
@@ -361,6 +365,8 @@ namespace SelveLor.Home
 					if (PrgDialog.ShowDialog() == DialogResult.OK)
 					{
 					}
+					if (error != null)
+						ControlsStyle.StatusBarStyle(this.PP, error, true, holdOn: true);
 				}
 			}
 		}
