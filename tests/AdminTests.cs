@@ -235,6 +235,51 @@ namespace Enterprise.Tests
             }
         }
 
+        // Of three entries the middle one is deleted and a new one added: the new entry's button takes a name of its own,
+        // so the settings typed for it are its own and the last entry keeps its name.
+        [Fact]
+        public void MyDBsGivesAnEntryAddedAfterAMiddleOneIsDeletedANameOfItsOwn()
+        {
+            try
+            {
+                Control dbs = AdminProgram.Open("MyDBs");
+                Panel list = AdminProgram.Find<Panel>(dbs, "P_DBs");
+                AdminProgram.Pump(() => list.Controls.OfType<Button>().Any());
+                Action add = () => { Screens.Click(AdminProgram.Find<Control>(dbs, "btn_Add")); AdminProgram.Find<Button>(dbs, "btn_Client").PerformClick(); };
+                // The right button opens an entry's settings; button is clicked there once the texts are typed.
+                Action<Control, string, string> settings = (entry, button, name) =>
+                {
+                    var timer = new System.Windows.Forms.Timer { Interval = 200 };
+                    timer.Tick += (s, e) =>
+                    {
+                        Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f is SelveLor.Admin.MyDBs.dialog && f.Visible);
+                        if (dialog == null) return;
+                        timer.Stop();
+                        AdminProgram.Find<TextBox>(dialog, "L1").Text = name;
+                        AdminProgram.Find<TextBox>(dialog, "L2").Text = "/db/";
+                        AdminProgram.Find<Button>(dialog, button).PerformClick();
+                    };
+                    timer.Start();
+                    AdminProgram.AnsweringOk(() => typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(entry, new object[] { new MouseEventArgs(MouseButtons.Right, 1, 0, 0, 0) }));
+                    timer.Dispose();
+                };
+                add();
+                add();
+                settings(list.Controls["2"], "btn_Del_LC", "");
+                add();
+                settings(list.Controls.OfType<Button>().Last(), "btn_Ok_LC", "Fourth");
+
+                Assert.Equal(new[] { "Name 3", "Fourth" }, list.Controls.OfType<Button>().Skip(1).Select(b => b.Text));
+                Assert.Equal(3, list.Controls.OfType<Button>().Select(b => b.Name).Distinct().Count());
+                AdminProgram.Home.TabClose(false);
+            }
+            finally
+            {
+                File.Delete(Path.Combine("ConfigFiles", "MultiDB.txt"));
+            }
+        }
+
         [Fact]
         public void TheAdministratorReachesTheAdminPanelAndResetsTheGridLayouts()
         {

@@ -661,14 +661,14 @@ namespace SelveLor.Admin
             int max = 0, k = 0;
             foreach (Control item in P_DBs.Controls)
             {
-                // k counts the existing buttons. The new button's name is k + 1 and its grid slot
-                // is k.
+                // k counts the existing buttons and is the new button's grid slot. Its name is
+                // that of the listbtnData slot it is added to, as deleted entries keep theirs.
                 if (item is Button) { k++; max = Math.Max(int.Parse(item.Name), max); }
             }
 
             data[1] = "Name " + (k + 1); data[2] = type; 
 
-            Button btn = GetButton(data, k);
+            Button btn = GetButton(data, listbtnData.Count);
 
             // Example with 4 columns: k=5 goes to row 1, column 1.
             int x = (k % horCount) * (btnwidth + disBtw);
