@@ -987,6 +987,21 @@ namespace Enterprise.Tests
             Assert.Equal(new[] { "00:00|00:00", "00:00|00:00" }, results.Rows.Cast<DataRow>().Select(r => r["ساعات العمل"] + "|" + r["الإضافي"]));
         }
 
+        // The first and the last day of the system's temporary period take its temporary minutes (6 hours, not 8).
+        [Fact]
+        public void TheTemporaryPeriodsFirstAndLastDayTakeItsMinutes()
+        {
+            string[] ids = TwoEmployees("موظف المؤقت 1", "موظف المؤقت 2");
+            TestDb.Exec(Db, "DELETE FROM attendancesystems");
+            var hours = new SelveLor.Classes.AttendanceSystems { AttendanceString = "ساعات", AttendanceType = 1, TotalMinutes = 480, TempTotalMinutes = 360,
+                TempStartDate = new DateTime(2023, 12, 6), TempEndDate = new DateTime(2023, 12, 8) };
+            Assert.True(hours.Insert());
+            TestDb.Exec(Db, $"UPDATE employees SET AttendanceID = {hours.AttendanceID} WHERE EmployeeId = '{ids[0]}';" +
+                $"INSERT INTO attendancenotready VALUES ('{ids[0]}', '2023-12-06 09:00', 'N', 'N'), ('{ids[0]}', '2023-12-06 16:00', 'N', 'N'), ('{ids[0]}', '2023-12-08 09:00', 'N', 'N'), ('{ids[0]}', '2023-12-08 16:00', 'N', 'N')");
+            DataTable results = SelveLor.Attendance.AttendanceViewResults.Results(ids[0], new DateTime(2023, 12, 6), new DateTime(2023, 12, 8));
+            Assert.Equal(new[] { "06:00|01:00", "06:00|01:00", "12:00|02:00" }, results.Rows.Cast<DataRow>().Select(r => r["ساعات العمل"] + "|" + r["الإضافي"]));
+        }
+
         // What the HR screens refuse: hours or salaries without the account to charge them to, an
         // employee's number that another employee has or a card without its account, a vacation that ends before it starts, a
         // subscription without its member; nothing of them is saved.

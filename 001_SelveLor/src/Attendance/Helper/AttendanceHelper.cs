@@ -303,9 +303,10 @@ namespace SelveLor.Attendance.Helper
         {
             double reuiredMinPerDay = 0;
 
-            // Both bounds are exclusive. A record dated exactly on TempStartDate or TempEndDate
-            // uses the normal TotalMinutes.
-            if (att.TDate > sys.TempStartDate && att.TDate < sys.TempEndDate)
+            // Both bounds are inclusive, so a record dated exactly on TempStartDate or TempEndDate
+            // uses TempTotalMinutes. A period that starts and ends on one day is none: the
+            // systems' screen saves dates left unset as one day, the day it was opened.
+            if (att.TDate >= sys.TempStartDate && att.TDate <= sys.TempEndDate && sys.TempStartDate < sys.TempEndDate)
             {
                 reuiredMinPerDay = sys.TempTotalMinutes;
             }
