@@ -211,6 +211,27 @@ namespace Enterprise.Tests
             }
         }
 
+        // A receipt entered by rows (MoneyInOut): 100 from the customer into the box; the box is debited and the
+        // customer credited, so the saved voucher balances.
+        [Fact]
+        public void AReceiptEnteredByRowsCreditsItsAccountAndBalances()
+        {
+            string customer = CoreDatabase.NewAccount("6", "زبون سند الصفوف");
+            var screen = new SelveLor.Money.MoneyInOut("In_0");
+            using (Form window = Screens.Show(screen.PP))
+            {
+                Screens.Field<Label>(screen, "txt_AccountId").Text = customer;
+                GroupBox row = Screens.Field<Panel>(screen, "P1").Controls.OfType<GroupBox>().First();
+                Screens.Find<Label>(row, "LBID").Text = "1001";
+                Screens.Find<TextBox>(row, "MM").Text = "100";
+                Screens.Run(screen, "Save");
+
+                long id = Screens.Field<Money>(screen, "money").MoneyId;
+                Assert.Equal(0.0, Convert.ToDouble(TestDb.Scalar(MoneyDatabase.Name, $"SELECT SUM(MoneyPos - MoneyNeg) FROM moneydet WHERE MoneyId = {id}")));
+                Assert.Equal(-100, Accounts.TotalMoney(customer));
+            }
+        }
+
         // The statement searched for a voucher's text shows that voucher, and with the option Account-Money-Show-Orders
         // it shows the account's orders after its money.
         [Fact]

@@ -161,8 +161,8 @@ namespace SelveLor.Money {
             return det;
         }
         /// <summary>
-        /// Books the same amount as getDet1 to the header account, so every row yields a pair of
-        /// entries.
+        /// Books the same amount as getDet1 to the header account on the other side, so every row
+        /// yields a balanced pair of entries.
         /// </summary>
         MoneyDet getDet2(int j) {
             if (P1.Controls.Count <= j) return null;
@@ -172,7 +172,7 @@ namespace SelveLor.Money {
                 switch (P1.Controls[j].Controls[i].Name) {
                     case "MM":
                         double rowValue;
-                        if (double.TryParse(P1.Controls[j].Controls[i].Text.Trim(), out rowValue)) det.MoneyPos = rowValue;
+                        if (double.TryParse(P1.Controls[j].Controls[i].Text.Trim(), out rowValue)) det.MoneyNeg = rowValue;
                         break;
                 }
             }
