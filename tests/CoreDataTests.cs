@@ -257,6 +257,15 @@ namespace Enterprise.Tests
             Assert.Equal("1:p1,2:p2", TestDb.Scalar(CoreDatabase.Name, $"SELECT GROUP_CONCAT(theDetId, ':', SubItemId ORDER BY theDetId) FROM invoicesdetprofiles WHERE theInvoiceId = {bought.InvoiceId}"));
         }
 
+        // Two instalments of a bill saved without a status, one of them then cancelled: only that one reads back cancelled.
+        [Fact]
+        public void ANewInstalmentIsNotSavedAsCancelled()
+        {
+            BillsDet kept = new BillsDet { theId = 9101, COST = 50 }, cancelled = new BillsDet { theId = 9101, COST = 50 };
+            Assert.True(kept.insert() && cancelled.insert() && cancelled.delete());
+            Assert.Equal(new[] { cancelled.DetId }, BillsDet.staticRetreiveBill("9101").Where(d => d.PStatus == cancelled.PStatus).Select(d => d.DetId));
+        }
+
         // A report's two images sized by ReportMethods.setImagesSize (a name, then its width and height): each takes its own size.
         [Fact]
         public void ReportImagesTakeTheSizesGivenThem()

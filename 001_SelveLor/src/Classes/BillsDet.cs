@@ -21,9 +21,8 @@ namespace SelveLor.Classes
         public BillsDet()
         {
             PDate = DateTime.Now;
-            // New instalments start with status "N", the same value delete writes, so status alone
-            // cannot tell an untouched instalment from a cancelled one.
-            PStatus = "N";
+            // New instalments start as "Y", as new bills do; delete sets "N".
+            PStatus = "Y";
             COST = 0;
         }
 
