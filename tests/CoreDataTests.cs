@@ -266,6 +266,18 @@ namespace Enterprise.Tests
             Assert.Equal(new[] { cancelled.DetId }, BillsDet.staticRetreiveBill("9101").Where(d => d.PStatus == cancelled.PStatus).Select(d => d.DetId));
         }
 
+        // The first profile rows of two invoices' lines both take Id 1; deleting the first invoice's row leaves the other's.
+        [Fact]
+        public void AProfileRowDeletedByItsIdLeavesOtherInvoicesRows()
+        {
+            var own = new InvoicesDetProfiles { SubItemId = "del-p", Quantity = 1, theInvoiceId = 9201, theItemId = "del-1", theDetId = 1 };
+            var other = new InvoicesDetProfiles { SubItemId = "del-p", Quantity = 1, theInvoiceId = 9202, theItemId = "del-1", theDetId = 1 };
+            Assert.True(own.INSERT() && other.INSERT());
+            Assert.Equal(own.Id, other.Id);
+            Assert.True(InvoicesDetProfiles.delete(own.Id.ToString(), "9201", "1"));
+            Assert.Equal("9202", TestDb.Scalar(CoreDatabase.Name, "SELECT GROUP_CONCAT(theInvoiceId) FROM invoicesdetprofiles WHERE theInvoiceId IN (9201, 9202)").ToString());
+        }
+
         // A report's two images sized by ReportMethods.setImagesSize (a name, then its width and height): each takes its own size.
         [Fact]
         public void ReportImagesTakeTheSizesGivenThem()

@@ -115,17 +115,18 @@ namespace SelveLor.Classes
             return false;
         }
 
-        public static bool delete(string id, MySqlCommand cmd1 = null)
+        public static bool delete(string id, string theInvoiceId, string theDetId, MySqlCommand cmd1 = null)
         {
             try
             {
 
                 if (cmd1 == null) cmd1 = MySQLClass.cmd1;
                 cmd1.Parameters.Clear();
-                // This matches on Id only. Since Id is numbered per invoice and detail line, it
-                // can remove rows from several invoices.
-                cmd1.CommandText = " DELETE FROM InvoicesDetProfiles  WHERE id = @id;";
+                // Id is numbered per invoice and detail line, so the row is matched on the whole key.
+                cmd1.CommandText = " DELETE FROM InvoicesDetProfiles  WHERE id = @id AND theDetId = @theDetId AND theInvoiceId = @theInvoiceId;";
                 cmd1.Parameters.AddWithValue("@id", id);
+                cmd1.Parameters.AddWithValue("@theDetId", theDetId);
+                cmd1.Parameters.AddWithValue("@theInvoiceId", theInvoiceId);
                 cmd1.ExecuteNonQuery();
                 return true;
             }
