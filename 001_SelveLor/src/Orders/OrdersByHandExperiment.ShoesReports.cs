@@ -125,6 +125,7 @@ namespace SelveLor.Orders
                                             Sizes += " ";
 
                                         Sizes += d2.ToString().Trim();
+                                        Sizes += sItem;
                                     }
                                     else
                                     {
@@ -138,7 +139,6 @@ namespace SelveLor.Orders
                                         for (int i = 0; i < 3 - d2.ToString().Trim().Length; i++)
                                             Sizes += " ";
                                     }
-                                    Sizes += sItem;
                                     Sizes += "|";
 
                                 }
