@@ -425,6 +425,32 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void ALinkThatCannotReachTheRelayDialsItAgainWaitingLongerEachTime()
+        {
+            int port = Folder.FreePort();
+            TestDb.Exec(Name, $"UPDATE systemoptions SET OptionVal = 'ws://127.0.0.1:{port}/' WHERE OptionDesc = 'HTTP-Web-Server';");
+            SystemOptions.loadOptions();
+            string log = Path.Combine("UserFiles", "Logs", "ClientHttpServer " + DateTime.Now.ToString(SelveLor.Welcome.Globals.GlobalVars.DateOnlyFormat) + ".txt");
+            int before = File.Exists(log) ? File.ReadAllLines(log).Length : 0;
+            Func<string[]> lines = () => File.ReadAllLines(log).Skip(before).ToArray();
+
+            // The relay is not there yet: each attempt that fails is told, and the next waits longer.
+            global::ClientHttpServer.Classes.ClientAsyncHttpServer.ConnectAsync($"ws://127.0.0.1:{port}/").Wait();
+            AdminProgram.Pump(() => lines().Any(l => l.Contains("Reconnect attempt #2 in 4s")), 10000);
+            string[] failed = lines();
+            using (var relay = new Stubs.Relay.Relay(port))
+            {
+                AdminProgram.Pump(() => relay.Registration != null, 10000);
+                global::ClientHttpServer.Classes.ClientAsyncHttpServer.CloseAsync().Wait();
+                Assert.Contains(failed, l => l.Contains("Reconnect attempt #1 failed"));
+                Assert.Contains(failed, l => l.Contains("Reconnect attempt #2 in 4s"));
+                Assert.DoesNotContain(failed, l => l.Contains("Reconnected successfully"));
+                Assert.NotNull(relay.Registration);
+                Assert.Contains(lines(), l => l.Contains("Reconnected successfully on attempt #2"));
+            }
+        }
+
+        [Fact]
         public void TheStartLinksThePhonesThroughTheWebAsTheServerId()
         {
             int port = Folder.FreePort();

@@ -232,8 +232,11 @@ namespace ClientHttpServer.Classes
                             return;
                         }
 
-                        _isReconnecting = false;
+                        // ConnectAsync logs its error and throws none (the loop it would start is this one,
+                        // still running): a link that is not open is a failed attempt.
                         await ConnectAsync(url);
+                        if (_ws?.State != WebSocketState.Open)
+                            throw new Exception("not connected");
                         Functions.AppendLog($"Reconnected successfully on attempt #{attempt}.");
                         return; // خرجنا من الحلقة عند النجاح
                     }
