@@ -960,7 +960,8 @@ namespace ClientHttpServer.Classes
                 cmd1.Parameters.Add("?Used", MySql.Data.MySqlClient.MySqlDbType.Double).Value = Used;
                 cmd1.ExecuteNonQuery();
 
-                InvoicesDetProfiles.DeleteByInvoiceId(theInvoiceId.ToString(), cmd1);
+                cmd1.CommandText = "DELETE FROM InvoicesDetProfiles WHERE theInvoiceId = ?theInvoiceId AND theDetId = ?DetId;";
+                cmd1.ExecuteNonQuery();
                 foreach (InvoicesDetProfiles b in idetProfList)
                 {
                     b.Id = 0;
