@@ -129,6 +129,23 @@ namespace Enterprise.Tests
                 Assert.Contains("INSERT INTO `items` VALUES", System.Text.Encoding.UTF8.GetString(dump.ToArray()));
             }
         }
+
+        [Fact]
+        public void FtpServerUploader_MakesNoArchiveOfABackupThatLacksATable()
+        {
+            // A view left behind by a dropped table: mysqldump cannot dump it.
+            TestDb.Create(TestDb.Own("helpers_ftp_view_test"),
+                "CREATE TABLE items (ItemId varchar(20) primary key, ItemString varchar(100), ItemNote varchar(100))",
+                "INSERT INTO items VALUES ('1','Pen',NULL)",
+                "CREATE TABLE old_prices (ItemId varchar(20))", "CREATE VIEW prices AS SELECT ItemId FROM old_prices", "DROP TABLE old_prices");
+            string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "ftp" + Guid.NewGuid().ToString("N"))).FullName;
+            System.Diagnostics.Process.Start("ln", "-s /usr/bin/mysqldump " + Path.Combine(dir, "mysqldump.exe")).WaitForExit();
+
+            TestDb.RunProgram("FtpServerUploader.exe", dir, "localhost", TestDb.Own("helpers_ftp_view_test"), TestDb.User, TestDb.Password);
+
+            Assert.Single(Directory.GetFiles(Path.Combine(dir, "FTPQuery"), "*.sql"));
+            Assert.False(File.Exists(Path.Combine(dir, "JalmetroSQL", "Jalmetro.rar")));
+        }
     }
 
     [Collection("HelperPrograms")]

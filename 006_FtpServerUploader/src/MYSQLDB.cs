@@ -314,6 +314,9 @@ namespace FtpServerUploader
                             string error = await mySqlDump.StandardError.ReadToEndAsync();
 
                             mySqlDump.WaitForExit();
+                            // A table that mysqldump could not dump is not counted as dumped.
+                            if (mySqlDump.ExitCode != 0)
+                                throw new Exception(error);
 
                             mySqlDump.Close();
                         }
@@ -324,7 +327,8 @@ namespace FtpServerUploader
                     }
 
                 }
-                if (!AsDropBox)
+                // The archive is made only when every table was dumped.
+                if (!AsDropBox && idx > count)
                 {
                     using (ZipFile zip = new ZipFile())
                     {
