@@ -604,6 +604,28 @@ namespace Enterprise.Tests
             Assert.Equal(7.0, double.Parse(Items.retreiveItemCost24(item)));
         }
 
+        // A price bought by a unit of several pieces (a carton of 12 at 60) goes to the price list (option PriceToPriceList)
+        // as that unit's price: the line keeps 5 a piece, the carton's row takes 60.
+        [Fact]
+        public void APriceBoughtByTheCartonGoesToThePriceListAsTheCartons()
+        {
+            string item = CoreDatabase.NewItem("113", "صنف بالكرتونة");
+            Assert.True(new ItemUnitEquivalent { theItemId = item, ItemUnit = "حبة", Quantity = 1, Barcode = "880113", OrderNum = 1 }.insert());
+            Assert.True(new ItemUnitEquivalent { theItemId = item, ItemUnit = "كرتونة", Quantity = 12, Barcode = "880114", OrderNum = 2 }.insert());
+            Orders24 form = program.Open("InvoicesBuy2024");
+            form.txt_AccountString.Text = "مورد";
+            form.lbl_AccId.Text = program.Supplier;
+            Itqan2024Program.FillLine(form, 0, item, "1", "60");
+            ItemControl row = form.ItemVScroll.MyControl[0];
+            row.cmb_Unit.SelectedIndex = row.cmb_Unit.FindStringExact("كرتونة");
+            Screens.Click(form.btn_Save);
+            Itqan2024Program.Pump(() => form.ProcessType == SelveLor.Itqan2024.Global24.ProcessType.Edit);
+            long id = form.invoice.InvoiceId;
+            Assert.Equal(5.0, Convert.ToDouble(Scalar($"SELECT Price FROM invoicesdet WHERE theInvoiceId = {id}")));
+            SaveShared.UpdateLastPrice(form).Wait();
+            Assert.Equal(60.0, Convert.ToDouble(Scalar($"SELECT BuyPrice FROM itemsprices WHERE ItemId = '{item}' AND itemunit = 'كرتونة'")));
+        }
+
         // The units are required (option Items-Unit-Equivalent, which the 2024 screens turn on): an item without
         // any is not saved, and the message that tells why stays readable once the bar "try again" is gone.
         [Fact]

@@ -109,11 +109,6 @@ namespace SelveLor.Itqan2024.Helper24
             double prc = Price;
 
             double newprc = prc;
-            // This scales by itq.Quantity a second time after the scaling inside the
-            // EnableItemUnitEquivalent block; when that flag is off and UnitId > 0, itq is null
-            // here.
-            if (UnitId > 0)
-                newprc *= itq.Quantity;
 
             PriceLists pricelist = new PriceLists();
             pricelist.retreivePriceList(itemprice.PriceListId);
