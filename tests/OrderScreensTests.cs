@@ -1070,6 +1070,31 @@ namespace Enterprise.Tests
             finally { Exec("DELETE FROM posbuttons;"); }
         }
 
+        // One customer's invoices deleted keeping the quantities (ExportTouchOrderData, delete by account, keep quantity):
+        // 10 pens bought, 3 sold to him and 2 to another; his sale goes and its 3 are carried over, so 5 stay in store.
+        [Fact]
+        public void ACustomersInvoicesDeletedKeepingTheQuantitiesLeaveTheStockAsItWas()
+        {
+            string pen = CoreDatabase.NewItem("del-pen", "قلم الحذف"), gone = CoreDatabase.NewAccount("6", "زبون يحذف");
+            foreach (var (type, account, quantity) in new[] { ("Buy", CoreDatabase.NewAccount("7", "مورد الحذف"), 10.0), ("Sell", gone, -3.0), ("Sell", CoreDatabase.NewAccount("6", "زبون يبقى"), -2.0) })
+            {
+                var invoice = new Invoices { invoiceType = type, theAccountId = account, totValue = Math.Abs(quantity) * 2 };
+                invoice.InvoiceDetailList.Add(new InvoicesDet { theItemId = pen, Quantity = quantity, Price = 2, StoreId = 1 });
+                invoice.InsertInvoice(SelveLor.Global.Enums.FormType._ADD);
+            }
+            Control screen = AdminProgram.Open("ExportTouchOrderData");
+            Find<CheckBox>(screen, "CHK_RestartCounter").Checked = false;
+            Find<CheckBox>(screen, "CHK_DelInvoiceAcc").Checked = true;
+            Pick(screen, "txt_AccountString", "lbl_AccId", gone);
+            Assert.True(Find<CheckBox>(screen, "chk_KeepQnt").Checked);
+            // The totals of the touch screen's invoices (those of a table), when there are any, are shown on a panel.
+            AdminProgram.AnsweringOk(() => Screens.Click(Find<Control>(screen, "btn_Save")));
+            AdminProgram.Pump(() => Scalar($"SELECT COUNT(*) FROM invoices WHERE theAccountId = '{gone}'") == "0", 5000);
+            Assert.Equal("0", Scalar($"SELECT COUNT(*) FROM invoices WHERE theAccountId = '{gone}'"));
+            Assert.Equal(5.0, InvoicesDet.FreeQuantityItem(pen, 1));
+            AdminProgram.Home.TabClose(false);
+        }
+
         static SelveLor.Global.Enums.ButtonAction ButtonActionOf(string name) => (SelveLor.Global.Enums.ButtonAction)Enum.Parse(typeof(SelveLor.Global.Enums.ButtonAction), name);
 
         // A sale order of a pen, 2 of its 5 ready ("M"), and a book not ready, each line with a sub-item (profile): the

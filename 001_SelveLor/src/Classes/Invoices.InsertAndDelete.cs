@@ -509,6 +509,31 @@ namespace SelveLor.Classes
         }
 
         /// <summary>
+        /// The ids of the invoices that DeleteByAccIdAll deletes for AccID (those of its journal
+        /// lines, but the ones whose resourceid is not '0'), comma-joined, or "" when none.
+        /// </summary>
+        public static string AccInvoiceIdsToDelete(string AccID)
+        {
+            MySqlDataReader reader = null;
+            string Ids = "";
+            MySQLClass.cmd1.Parameters.Clear();
+            MySQLClass.cmd1.Parameters.AddWithValue("@accId", AccID);
+            MySQLClass.cmd1.CommandText = "SELECT DISTINCT theinvoiceid FROM moneydet WHERE theaccountid = @accId AND theinvoiceid NOT IN (SELECT invoiceid FROM invoices WHERE resourceid != '0');";
+            try
+            {
+                reader = MySQLClass.cmd1.ExecuteReader();
+                while (reader.Read())
+                    Ids += reader.GetValue<string>(0) + ",";
+            }
+            finally
+            {
+                reader?.Close();
+                MySQLClass.cmd1.Parameters.Clear();
+            }
+            return Ids.TrimEnd(',');
+        }
+
+        /// <summary>
         /// Deletes the invoices and journal entries that post to AccID, sparing every invoice whose
         /// resourceid is not '0'. Returns those spared ids comma-joined.
         /// </summary>

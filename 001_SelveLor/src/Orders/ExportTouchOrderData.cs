@@ -195,12 +195,14 @@ namespace SelveLor.Orders
                 List<Invoices> BuyListAllInvoices = new List<Invoices>();
                 List<Invoices> SellListAllInvoices = new List<Invoices>();
                 // The carry-over invoices are built before any deletion, because the quantities
-                // come from the invoices about to be removed. The ids are picked with the same
-                // three-way choice used by the delete at the end of the deletion step.
+                // come from the invoices about to be removed. The ids are picked as the delete
+                // step picks them: the account's invoices, or the delete's three-way choice.
                 if (chk_KeepQnt.Visible && chk_KeepQnt.Checked)
                 {
                     string TT = "";
-                    if (CHK_DelManualId.Checked)
+                    if (CHK_DelInvoiceAcc.Checked)
+                        TT = Invoices.AccInvoiceIdsToDelete(lbl_AccId.Text);
+                    else if (CHK_DelManualId.Checked)
                         TT = Invoices.AllInvoiceIdsToDelete(txt_ManualId.Text);
                     else
                         if (DeleteExcept)
