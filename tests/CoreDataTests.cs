@@ -278,6 +278,16 @@ namespace Enterprise.Tests
             Assert.Equal("9202", TestDb.Scalar(CoreDatabase.Name, "SELECT GROUP_CONCAT(theInvoiceId) FROM invoicesdetprofiles WHERE theInvoiceId IN (9201, 9202)").ToString());
         }
 
+        // An invoice (9301) whose line has a profile (its row Id 3) made into an order, as an invoice opened as an order is: the profile keeps the document, 9301.
+        [Fact]
+        public void AnInvoiceMadeIntoAnOrderKeepsItsLinesProfilesOnTheDocument()
+        {
+            var invoice = new Invoices { InvoiceId = 9301 };
+            invoice.InvoiceDetailList.Add(new InvoicesDet { theInvoiceId = 9301, DetId = 1, theItemId = "ord-1" });
+            invoice.InvoiceDetailList[0].idetProfList.Add(new InvoicesDetProfiles { Id = 3, SubItemId = "ord-p", Quantity = 2, theInvoiceId = 9301, theItemId = "ord-1", theDetId = 1 });
+            Assert.Equal(9301, Orders.orderFromInvoice(invoice, true).OrderDetailList.Single().odetProfList.Single().theOrderId);
+        }
+
         // A report's two images sized by ReportMethods.setImagesSize (a name, then its width and height): each takes its own size.
         [Fact]
         public void ReportImagesTakeTheSizesGivenThem()

@@ -296,7 +296,7 @@ namespace SelveLor.Classes
             CloneodetProf.Quantity = oprof.Quantity;
             CloneodetProf.Price = oprof.Price;
             CloneodetProf.Height = oprof.Height;
-            CloneodetProf.theOrderId = oprof.Id;
+            CloneodetProf.theOrderId = oprof.theInvoiceId;
             CloneodetProf.theItemId = oprof.theItemId;
             CloneodetProf.theDetId = oprof.theDetId;
             return CloneodetProf;

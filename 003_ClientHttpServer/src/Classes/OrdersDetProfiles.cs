@@ -318,8 +318,8 @@ namespace ClientHttpServer.Classes
             return clsprof;
         }
         /// <summary>
-        /// Same field mapping as FromProf, except theOrderId comes from the source Id, taking an
-        /// invoice line as the source.
+        /// Same field mapping as FromProf, taking an invoice line as the source: theOrderId comes
+        /// from its theInvoiceId.
         /// </summary>
         public static OrdersDetProfiles FromProfInvoice(InvoicesDetProfiles oprof, bool CopyDet = false)
         {
@@ -329,7 +329,7 @@ namespace ClientHttpServer.Classes
             clsprof.Quantity = oprof.Quantity;
             clsprof.Price = oprof.Price;
             clsprof.Height = oprof.Height;
-            clsprof.theOrderId = oprof.Id;
+            clsprof.theOrderId = oprof.theInvoiceId;
             clsprof.theItemId = oprof.theItemId;
             clsprof.theDetId = oprof.theDetId;
             return clsprof;
