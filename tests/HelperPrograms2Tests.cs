@@ -415,6 +415,16 @@ namespace Enterprise.Tests
                     Field<Button>(attendance, "button1").PerformClick();
                     DataGridViewRow row = Field<DataGridView>(attendance, "dataGridView1").Rows[0];
                     Assert.Equal(new object[] { "08:00:00", "16:30:00", "08:30:00" }, new[] { row.Cells["START"].Value, row.Cells["END"].Value, row.Cells["TOTAL"].Value });
+
+                    // A lone in the next day at 08:00, the last row: double-clicking its missing out offers 08:00 up to the midnight that ends that day.
+                    TestDb.Exec(TestDb.Own("helpers_pos_test"), "INSERT INTO hrattnotready VALUES ('7','2024-03-05 08:00:00',0,'User','I','N',1)");
+                    Field<Button>(attendance, "button1").PerformClick();
+                    attendance.GetType().GetMethod("dataGridView1_CellDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(attendance, new object[] { null, new DataGridViewCellEventArgs(5, 1) });
+                    using (var popup = Application.OpenForms.OfType<POS2018.AttendancePopUp>().Single())
+                    {
+                        Assert.Equal(new[] { new DateTime(2024, 3, 5, 8, 0, 0), new DateTime(2024, 3, 6) }, new[] { Field<DateTimePicker>(popup, "dateTimeS").Value, Field<DateTimePicker>(popup, "dateTimeE").Value });
+                        Assert.True(Field<Button>(popup, "button1").Enabled);
+                    }
                 }
             });
         }

@@ -709,7 +709,8 @@ namespace POS2018
                     {
                         // Editing the out side: the lower bound is this row's in.
                         min_seconds = DateTime.Parse(dataGridView1.Rows[e.RowIndex].Cells[2].Value + " " + dataGridView1.Rows[e.RowIndex].Cells[3].Value);
-                        max_seconds = min_seconds.Subtract(min_seconds.TimeOfDay);
+                        // With no next row, the upper bound is the midnight that ends the in's day.
+                        max_seconds = min_seconds.Subtract(min_seconds.TimeOfDay).AddDays(1);
                         if (e.RowIndex < dataGridView1.Rows.Count - 1)
                         {
                             try
