@@ -394,6 +394,10 @@ namespace SelveLor.Orders
                         return;
                     }
                     Sell = r.SellPrice;
+                    Classes.Items item2 = Classes.Items.retreiveItem(odet.theItemId, Classes.Database.MySQLClass.cmd1);
+                            path = item2.Barcode;
+                            if (string.IsNullOrWhiteSpace(path))
+                            path = item2.ItemId.ToString();
 
                             // The first line of each copy adds a header row that carries the pair
                             // count instead of sizes.
@@ -450,11 +454,6 @@ namespace SelveLor.Orders
                                 else
                                     generateBrcode(path, 140, @"UserFiles/TempFiles/OrderShoesNumbers" + odet.theItemId + ".png");
                             }
-                    Classes.Items item2 = Classes.Items.retreiveItem(odet.theItemId, Classes.Database.MySQLClass.cmd1);
-                            path = item2.Barcode;
-                            if (string.IsNullOrWhiteSpace(path))
-                            path = item2.ItemId.ToString();
-
 
                         // Each size gets |Quantity/Col1| labels, that is, the count per copy of
                         // the set.
