@@ -764,5 +764,30 @@ namespace Enterprise.Tests
                 Assert.Equal("42", Scalar("SELECT OptionVal FROM systemoptions WHERE OptionDesc = 'InvoiceID-Base-Safari'"));
             }
         }
+
+        // A new consignment, not yet saved, printed as the original (its button's word holds "أصل") where printing without
+        // saving is allowed: there is no invoice to mark as printed, so the report is shown with nothing recorded.
+        [Fact]
+        public void ANewConsignmentIsPrintedAsTheOriginalBeforeItIsSaved()
+        {
+            string old = SelveLor.Classes.Database.SystemOptions.GetVal("Print-Without-Save");
+            SelveLor.Classes.Database.SystemOptions.StoreOneOption("Print-Without-Save", "Y");
+            SelveLor.Welcome.Globals.GlobalVars.langTable["ConsignmentReportOrg"] = "طباعة أصل الإرسالية";
+            try
+            {
+                home.tabControl1.TabPages.Add("إرسالية");
+                home.tabControl1.SelectedIndex = home.tabControl1.TabPages.Count - 1;
+                var form = new OrdersByHandExperiment(-1, false, 1, "", false, false, true);
+                home.tabControl1.SelectedTab.Controls.Add(form.PP);
+                Pump();
+                form.btnConsignmentReport_Click(form.btn_ConsignmentReport, EventArgs.Empty);
+                Assert.True(form.InvoiceReport.Visible);
+            }
+            finally
+            {
+                SelveLor.Welcome.Globals.GlobalVars.langTable.Remove("ConsignmentReportOrg");
+                SelveLor.Classes.Database.SystemOptions.StoreOneOption("Print-Without-Save", old == "9999" ? "" : old);
+            }
+        }
     }
 }

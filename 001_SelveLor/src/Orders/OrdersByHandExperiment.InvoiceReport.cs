@@ -394,8 +394,8 @@ namespace SelveLor.Orders
                 DataTable tbInv;
                 // Printing the original records a ConsignmentReport row for the invoice. If that
                 // insert fails, the user is told the invoice was already printed, but the report
-                // is still produced. Here invoice must be loaded.
-                if (btn_ConsignmentReport.Text.Contains("أصل"))
+                // is still produced. A form with no saved invoice records nothing.
+                if (btn_ConsignmentReport.Text.Contains("أصل") && invoice != null)
                 {
                     var insData = new Classes.InvoicesData();
                     insData.theInvoiceId = invoice.InvoiceId.ToString();
