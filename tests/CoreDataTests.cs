@@ -300,5 +300,21 @@ namespace Enterprise.Tests
             var report = System.Xml.Linq.XDocument.Load(file);
             Assert.Equal("3cm|2cm|4cm|5cm", string.Join("|", new[] { "Logo", "Stamp" }.SelectMany(n => new[] { "Width", "Height" }.Select(d => report.Descendants(n).Single().Element(d).Value))));
         }
+
+        // A report of two tables given new columns by ReportMethods.SetColumns with one list: the first table takes them and the
+        // second is kept whole, so the report still reads.
+        [Fact]
+        public void NewColumnsOfAReportsFirstTableLeaveItsSecondTableWhole()
+        {
+            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "tables" + TestDb.Mark + ".rdlc");
+            string table = string.Join("\n", "<Tablix Name=\"T{0}\">", "<TablixBody>", "<TablixColumns>", "<TablixColumn>", "<Width>2cm</Width>", "</TablixColumn>",
+                "</TablixColumns>", "<TablixRows>", "<TablixRow>", "<TablixCells>", "<TablixCell>", "<Value>=Fields!C1.Value</Value>", "</TablixCell>", "</TablixCells>",
+                "</TablixRow>", "</TablixRows>", "</TablixBody>", "<TablixColumnHierarchy>", "<TablixMembers>", "<TablixMember />", "</TablixMembers>",
+                "</TablixColumnHierarchy>", "</Tablix>");
+            System.IO.File.WriteAllText(file, "<Report xmlns:rd=\"http://schemas.microsoft.com/SQLServer/reporting/reportdesigner\">\n" + string.Format(table, 1) + "\n" + string.Format(table, 2) + "\n</Report>");
+            new SelveLor.Welcome.Globals.ReportMethods(file).SetColumns(new object[] { "A", "C1", 1, "B", "C2", 1 });
+            var tables = System.Xml.Linq.XDocument.Load(file).Descendants("Tablix").ToList();
+            Assert.Equal(new[] { 2, 1 }, tables.Select(t => t.Descendants("TablixColumn").Count()));
+        }
     }
 }

@@ -246,10 +246,10 @@ namespace SelveLor.Welcome.Globals
 
                 if (inTablix && _line.Equals("<TablixColumns>"))
                 {
-                    // With no second list, this opening line is not copied for any table after the
-                    // first.
+                    // With no second list, any table after the first is copied as it is.
                     if (!first && items1 == null)
                     {
+                        newLines.Add(item);
                         continue;
                     }
 
@@ -277,6 +277,7 @@ namespace SelveLor.Welcome.Globals
                 {
                     if (!first && items1 == null)
                     {
+                        newLines.Add(item);
                         continue;
                     }
 
@@ -318,6 +319,7 @@ namespace SelveLor.Welcome.Globals
                 {
                     if (!first && items1 == null)
                     {
+                        newLines.Add(item);
                         continue;
                     }
 
