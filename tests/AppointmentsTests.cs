@@ -163,6 +163,17 @@ namespace Enterprise.Tests
                 $"SELECT CONCAT(DATE_FORMAT(NoteDate1, '%Y-%m-%d'), '|', DATE_FORMAT(NoteDate2, '%H:%i'), '|', DATE_FORMAT(NoteDate3, '%H:%i'), '|', NoteBody) FROM notes WHERE NoteRoomId = {room}"));
         }
 
+        // The extra times of an account on a day (Times.GetTimesBy3) with no room and no user given list that day's booking.
+        [Fact]
+        public void ExtraTimesOfADayAreListedWithoutARoomOrUser()
+        {
+            string account = CoreDatabase.NewAccount("6", "زبون يوم الأوقات");
+            string room = Room("غرفة يوم الأوقات");
+            TestDb.Exec(MoneyDatabase.Name, "INSERT INTO notes (NoteCategory, NoteF, NoteUsers, NoteAccountId, NoteRoomId, NoteDate1, NoteDate2, NoteDate3) " +
+                $"VALUES ('T', 'A', '1', '{account}', {room}, '2030-09-09', '2030-09-09 09:00', '2030-09-09 10:00')");
+            Assert.Equal(1, new Times().GetTimesBy3(account, new DateTime(2030, 9, 9)).Rows.Count);
+        }
+
         // The doctor's list of appointments (DRAppointmentAll) shows an afternoon appointment's hour as such, and the
         // type of the patient's latest file.
         [Fact]

@@ -351,7 +351,7 @@ namespace SelveLor.Classes
                 " LEFT JOIN resources AS resource ON NoteRoomId = resource.resourceId" +
                 " LEFT JOIN users AS usr ON NoteUsers = usr.UserId" +
                 " WHERE NoteF = 'A' AND NoteCategory = 'T'  AND NoteAccountId = @AccountId" + dumRoomId + dumUserId +
-                "AND NoteDate1 = '" + date.ToString(GlobalVars.DateOnlyFormat) + "'" +
+                " AND NoteDate1 = '" + date.ToString(GlobalVars.DateOnlyFormat) + "'" +
                 " ORDER BY NoteDate2 ASC, NoteDate1 ASC;";
             MySqlDataAdapter da = new MySqlDataAdapter(MySQLClass.cmd1);
 
