@@ -174,6 +174,21 @@ namespace Enterprise.Tests
             Assert.Equal(1, new Times().GetTimesBy3(account, new DateTime(2030, 9, 9)).Rows.Count);
         }
 
+        // The booking screen's suggestions for a day leave out only that day's bookings of the room: a booking at 10:00
+        // on the next day keeps 10:00 among them.
+        [Fact]
+        public void SuggestedTimesIgnoreTheRoomsBookingsOfOtherDays()
+        {
+            string account = CoreDatabase.NewAccount("6", "زبون الاقتراح");
+            string room = Room("غرفة الاقتراح");
+            using (var con = TestDb.Open(MoneyDatabase.Name))
+                TestDb.Exec(con, "INSERT INTO notes (NoteCategory, NoteF, NoteUsers, NoteAccountId, NoteRoomId, NoteDate1, NoteDate2, NoteDate3) " +
+                    $"VALUES ('A', 'Y', '1', '{account}', {room}, '2030-05-06', '2030-05-06 10:00', '2030-05-06 11:00')");
+            Control screen = Screens.Open("Appointment");
+            Fill(screen, account, room, 9, 60);
+            Assert.Contains(new DateTime(2030, 5, 5, 10, 0, 0).ToString("hh:mm tt"), Screens.Find<DataGridView>(screen, "grd_suggestedTimes").Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells[1].Value)));
+        }
+
         // The doctor's list of appointments (DRAppointmentAll) shows an afternoon appointment's hour as such, and the
         // type of the patient's latest file.
         [Fact]

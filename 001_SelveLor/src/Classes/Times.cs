@@ -176,15 +176,16 @@ namespace SelveLor.Classes
         }
 
         /// <summary>
-        /// All category 'A' bookings for one room, with the earliest start time first.
+        /// All category 'A' bookings for one room on one day, with the earliest start time first.
         /// </summary>
-        public static DataTable GetTimesByRoomId(String roomId)
+        public static DataTable GetTimesByRoomId(String roomId, DateTime date)
         {
             DataSet myDs = null;
             MySQLClass.cmd1.Parameters.Clear();
             MySQLClass.cmd1.Parameters.AddWithValue("@RoomId", roomId);
+            MySQLClass.cmd1.Parameters.AddWithValue("@Date", date.Date);
             MySQLClass.cmd1.CommandText = " SELECT Account.AccountString AS 'اسم الحساب', users.UserString AS 'المستخدم', resources.ResourceString As '"+ GlobalVars.langTable["ResourceName"] + "', DATE_FORMAT(NoteDate1,'%Y-%m-%d') AS 'موعد التذكير', DATE_FORMAT(NoteDate2, '%I:%i %p') As 'بداية الموعد', DATE_FORMAT(NoteDate3, '%I:%i %p') As 'نهاية الموعد', NoteId As 'رمز الوقت' FROM notes LEFT JOIN accounts AS Account ON NoteAccountId = Account.AccountId JOIN resources  ON noteroomid = resources.ResourceId  JOIN users ON notes.noteusers = userId WHERE NoteCategory = 'A' AND "
-                + " NoteRoomId = @RoomId "
+                + " NoteRoomId = @RoomId AND NoteDate1 = @Date "
                 + " ORDER BY NoteDate2 ASC;";
 
             MySqlDataAdapter da = new MySqlDataAdapter(MySQLClass.cmd1);

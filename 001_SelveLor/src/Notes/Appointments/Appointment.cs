@@ -486,7 +486,7 @@ namespace SelveLor.Notes.Appointments
 
 
 
-                DataTable conflictTimes = Times.GetTimesByRoomId(lbl_RoomId.Text);
+                DataTable conflictTimes = Times.GetTimesByRoomId(lbl_RoomId.Text, txt_Date.Value);
                 // The length of the wanted appointment is rounded to whole minutes, and Abs keeps
                 // it positive whatever order the pickers are in. For example, 09:00 to 10:30 gives
                 // diff 90 and a step of 1:30.
