@@ -1095,6 +1095,19 @@ namespace Enterprise.Tests
             AdminProgram.Home.TabClose(false);
         }
 
+        // Invoices deleted by their manual number (Invoices.DeleteAllExceptSome, as ExportTouchOrderData runs it) after an
+        // earlier run stopped midway and left its view "ids": their lines go with them.
+        [Fact]
+        public void InvoicesDeletedByTheirManualNumberAfterAStoppedRunTakeTheirLines()
+        {
+            var invoice = new Invoices { invoiceType = "Buy", theAccountId = CoreDatabase.NewAccount("7", "مورد التقليم"), ManualId = "prune-92", totValue = 2 };
+            invoice.InvoiceDetailList.Add(new InvoicesDet { theItemId = CoreDatabase.NewItem("prune-pen", "قلم التقليم"), Quantity = 1, Price = 2, StoreId = 1 });
+            invoice.InsertInvoice(SelveLor.Global.Enums.FormType._ADD);
+            Exec("CREATE VIEW ids AS SELECT invoiceid FROM invoices;");
+            Invoices.DeleteAllExceptSome("prune-92");
+            Assert.Equal("0|0", Scalar("SELECT CONCAT((SELECT COUNT(*) FROM invoices WHERE ManualId = 'prune-92'), '|', (SELECT COUNT(*) FROM invoicesdet WHERE theItemId = 'prune-pen'))"));
+        }
+
         static SelveLor.Global.Enums.ButtonAction ButtonActionOf(string name) => (SelveLor.Global.Enums.ButtonAction)Enum.Parse(typeof(SelveLor.Global.Enums.ButtonAction), name);
 
         // A sale order of a pen, 2 of its 5 ready ("M"), and a book not ready, each line with a sub-item (profile): the
