@@ -442,7 +442,7 @@ namespace SelveLor.Classes
       return AS;
 
     }
-    public void insert()
+    public bool insert()
     {
       try
       {
@@ -453,9 +453,10 @@ namespace SelveLor.Classes
         Database.MySQLClass.cmd1.Parameters.Add(new MySqlParameter("?SearcherId", MySqlDbType.VarChar)).Value = SearcherId;
         Database.MySQLClass.cmd1.Parameters.Add(new MySqlParameter("?SearcherType", MySqlDbType.VarChar)).Value = SearcherType;
         Database.MySQLClass.cmd1.ExecuteNonQuery();
-
+        return true;
       }
       catch (Exception ex) { }
+      return false;
     }
     public static bool CheckExist(string Id)
     {
