@@ -448,6 +448,31 @@ namespace Enterprise.Tests
             AdminProgram.Home.TabClose(false);
         }
 
+        // The items' import (row 1 its options, row 2 the titles, from row 3 an item a row): a carton whose packaging
+        // cell holds the text "12" is saved with its carton of 12 and its piece (the word Segment) of 1.
+        [Fact]
+        public void AnItemsPackagingGivenAsTextIsImportedWithItsUnits()
+        {
+            Assert.True(new Items { ItemId = "95", ItemString = "فئة الكراتين", ItemType = "c_cont", ChRange = 2 }.insert());
+            string file = Sheet("items_units.xlsx", new[]
+            {
+                new object[] { "تحديث الكميات", "لا" },
+                new object[] { "الاسم", "النوع", "الأب", "باركود", "الكمية", "سعر البيع", "سعر الشراء", "سعر البيع جملة", "الاسم بالإنجليزي", "الوحدة", "التعبئة" },
+                new object[] { "عصير بالكرتونة", "مخزني", "95", null, 0.0, 10.0, 8.0, 9.0, null, "كرتونة", null }
+            });
+            using (var book = new ClosedXML.Excel.XLWorkbook(file))
+            {
+                book.Worksheet(1).Cell(3, 11).Value = "12";
+                book.Save();
+            }
+            Control screen = AdminProgram.Open("HomeExporting");
+            AdminProgram.ChoosingFile(file, () => AdminProgram.Find<Button>(screen, "BTT3").PerformClick());
+
+            Assert.Equal(Functions.getLangStr("Segment") + ":1,كرتونة:12", TestDb.Scalar(Name, "SELECT GROUP_CONCAT(CONCAT(u.ItemUnit, ':', ROUND(u.Quantity)) ORDER BY u.Quantity) " +
+                "FROM itemunitequivalent AS u JOIN items AS i ON i.ItemId = u.theItemId WHERE i.ItemString = 'عصير بالكرتونة'"));
+            AdminProgram.Home.TabClose(false);
+        }
+
         [Fact]
         public void SerialsImportedWithoutTheInvoicesAccountLeaveNoItemsBehind()
         {

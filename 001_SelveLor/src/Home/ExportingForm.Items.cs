@@ -496,9 +496,9 @@ namespace SelveLor.Home
                                 // with factor 1.
                                 if (itemunit != null)
                                 {
-                                    itemEquivelant(itemunit, it.ItemId, barcode?.ToString() ?? "", (double)equivalent, isIncludeImages);
+                                    itemEquivelant(itemunit, it.ItemId, barcode?.ToString() ?? "", Convert.ToDouble(equivalent), isIncludeImages);
 
-                                    if ((double)equivalent > 1)
+                                    if (Convert.ToDouble(equivalent) > 1)
                                     {
                                         itemEquivelant(Global.Functions.getLangStr("Segment", "قطعة"), it.ItemId, "", 1, isIncludeImages);
                                     }
