@@ -473,6 +473,28 @@ namespace Enterprise.Tests
             AdminProgram.Home.TabClose(false);
         }
 
+        // A purchase sheet whose end mark "#" has its quantity cell empty: the invoice is saved as a purchase of the
+        // sheet's account, with its total.
+        [Fact]
+        public void ABuyInvoiceWhoseEndMarkHasNoQuantityIsSavedForItsAccount()
+        {
+            Assert.True(new Items { ItemId = "9141", ItemString = "دفتر مشترى", ItemType = "a_store" }.insert());
+            string file = Sheet("buy.xlsx", new[]
+            {
+                new object[] { "فاتورة شراء" },
+                new object[] { "1001", "4001", "1", "المخزن" },
+                new object[] { "الصنف", "الكمية", "السعر" },
+                new object[] { "9141", 3.0, 4.0 },
+                new object[] { "#" }
+            });
+            Control screen = AdminProgram.Open("HomeExporting");
+            AdminProgram.ChoosingFile(file, () => AdminProgram.Find<Button>(screen, "BTT8").PerformClick());
+
+            Assert.Equal("1001:Buy:12", TestDb.Scalar(Name, "SELECT GROUP_CONCAT(CONCAT(IFNULL(i.theAccountId, '-'), ':', IFNULL(i.InvoiceType, '-'), ':', ROUND(i.totValue))) " +
+                "FROM invoices AS i JOIN invoicesdet AS d ON d.theInvoiceId = i.InvoiceId WHERE d.theItemId = '9141'"));
+            AdminProgram.Home.TabClose(false);
+        }
+
         [Fact]
         public void SerialsImportedWithoutTheInvoicesAccountLeaveNoItemsBehind()
         {

@@ -150,26 +150,16 @@ namespace SelveLor.Home
                     InvoicesDet invDet = new InvoicesDet();
                     for (; i <= xlRange.Rows.Count; i++)
                     {
-                        // A row with an empty item (column 1) or an empty quantity (column 2) is
-                        // skipped without any error.
-                        if (((Excel.Range)xlRange.Cells[i, 1]).Value2 == null || ((Excel.Range)xlRange.Cells[i, 2]).Value2 == null)
+                        // A row with an empty item (column 1) or, save the end mark, an empty
+                        // quantity (column 2) is skipped without any error.
+                        if (((Excel.Range)xlRange.Cells[i, 1]).Value2 == null || (((Excel.Range)xlRange.Cells[i, 2]).Value2 == null && !((Excel.Range)xlRange.Cells[i, 1]).Value2.ToString().Equals("#")))
                             continue;
                         if (((Excel.Range)xlRange.Cells[i, 3]).Value2 == null)
                             price = 0.0;
-                        // A "#" in column 1 ends the item rows. The invoice header is filled here
-                        // from the accumulated total, and any rows after it are never read.
+                        // A "#" in column 1 ends the item rows, and any rows after it are never
+                        // read.
                         if (((Excel.Range)xlRange.Cells[i, 1]).Value2.ToString().Equals("#"))
-                        {
-                            inv.theAccountId = account.AccountId;
-                            inv.invoiceType = "Buy";
-                            inv.GetDate = GlobalVars.NowDate;
-                            inv.InvoiceNote = "";
-                            inv.ManualId = "";
-                            inv.DiscountValue = "0";
-                            inv.totValue = total;
-                            inv.theProjectId = project.ProjectId;
                             break;
-                        }
                         ItemString = ((Excel.Range)xlRange.Cells[i, 1]).Value2.ToString();
                         // Items are looked up by the text in column 1. An unknown item is created
                         // under the category named in column 4.
@@ -281,7 +271,17 @@ namespace SelveLor.Home
 
                         item = null;
                     }
-                    // Both the break paths inside the loop set errorFlag, so this guard is what
+                    // The invoice header is filled from the accumulated total, whether the rows
+                    // ended at the "#" row or at the last used row.
+                    inv.theAccountId = account.AccountId;
+                    inv.invoiceType = "Buy";
+                    inv.GetDate = GlobalVars.NowDate;
+                    inv.InvoiceNote = "";
+                    inv.ManualId = "";
+                    inv.DiscountValue = "0";
+                    inv.totValue = total;
+                    inv.theProjectId = project.ProjectId;
+                    // The error break paths inside the loop set errorFlag, so this guard is what
                     // keeps a partly read sheet from being inserted.
                     if (!errorFlag)
                     {
