@@ -737,5 +737,25 @@ namespace Enterprise.Tests
             Assert.Equal("SD1", serials[1].Single().SerialString);
             Assert.Equal(new DateTime(2031, 5, 6), serials[1].Single().EndDate.Date);
         }
+
+        // A sale of a line of priced profiles (GetItemControl.getOrdersDets weighs them: 2 bars of 3 m of 0.5 kg a metre
+        // at 10 are 3 kg at 10) takes them out of the stock, as every sale's line does: -3.
+        [Fact]
+        public void ASaleOfPricedProfilesTakesTheirWeightOutOfTheStock()
+        {
+            Assert.True(new ItemsTypes24 { ItemTypeId = "s_alum", ItemTypeString = "ألمنيوم", SubItem = Enums.SubItem.Aluminium }.insert());
+            Assert.True(new Items { ItemId = "114", ItemString = "ألمنيوم مسعر", ItemType = "s_alum" }.insert());
+            Assert.True(new ItemUnitEquivalent { theItemId = "114", ItemUnit = "كغ", Quantity = 1, Barcode = "114" }.insert());
+            var profile = new SelveLor.Classes.SubItem { Id = "P114", weight = 0.5 };
+            Assert.True(profile.insert());
+            Orders24 form = program.Open("InvoicesSell2024");
+            form.lbl_AccId.Text = program.Customer;
+            Itqan2024Program.FillLine(form, 0, "114", "1", "10");
+            form.ItemVScroll.MyControl[0].odetAlm.Add(new OrdersDetProfiles { SubItemId = profile.Id, theItemId = "114", Quantity = 2, Height = 3, Price = 10 });
+            var lines = SelveLor.Itqan2024.Scroller.GetItemControl.getOrdersDets(form.ItemVScroll);
+            Itqan2024Program.Pump(() => lines.IsCompleted);
+            Assert.Equal(-3.0, lines.Result[0].Quantity);
+            Assert.Equal(10.0, lines.Result[0].Price);
+        }
     }
 }

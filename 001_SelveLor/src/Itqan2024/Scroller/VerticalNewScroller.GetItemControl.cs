@@ -63,13 +63,13 @@ namespace SelveLor.Itqan2024.Scroller
                         // When any profile has a price, the line total is rebuilt from the
                         // profiles. Each profile is weighted by |Quantity| × Height × item weight.
                         // For example, (10×2 + 20×3) / (2+3) gives a price of 16 at a quantity of
-                        // 5. The quantity is taken as a magnitude, so the sign is dropped here.
+                        // 5. The quantity is summed as a magnitude, then given the direction sign.
                         bool SecondGUI = odet.odetProfList.FirstOrDefault(it => it.Price > 0) != null;
                         if (SecondGUI)
                         {
                             double totprice = odet.odetProfList.Sum(it => it.Price * Math.Abs(it.Quantity) * it.Height * SelveLor.Classes.SubItem.retreiveWeight(it.SubItemId, scroller.form.DB24.cmd24));
                             double totQnt = odet.odetProfList.Sum(it => Math.Abs(it.Quantity) * it.Height * SelveLor.Classes.SubItem.retreiveWeight(it.SubItemId, scroller.form.DB24.cmd24));
-                            odet.Quantity = totQnt;
+                            odet.Quantity = sign * totQnt;
                             odet.Price = totprice / totQnt;
                         }
 
