@@ -757,5 +757,19 @@ namespace Enterprise.Tests
             Assert.Equal(-3.0, lines.Result[0].Quantity);
             Assert.Equal(10.0, lines.Result[0].Price);
         }
+
+        // A voucher that cannot be built again for a saved invoice (its total does not read, MoneyHelper.PutMoneyData)
+        // is told as a failure, so closing does not write the voucher whose lines were cleared over the saved one.
+        [Fact]
+        public void ASavedInvoicesVoucherThatCannotBeBuiltIsNotTakenAsBuilt()
+        {
+            Orders24 form = program.Open("InvoicesSell2024");
+            form.lbl_AccId.Text = program.Customer;
+            Itqan2024Program.FillLine(form, 0, program.Item1, "2", "5");
+            Screens.Click(form.btn_Save);
+            Itqan2024Program.Pump(() => form.ProcessType == SelveLor.Itqan2024.Global24.ProcessType.Edit);
+            form.txt_TAmount.Text = "";
+            Assert.False(SelveLor.Itqan2024.Helper24.Helpers.MoneyHelper.PutMoneyData(form).Result);
+        }
     }
 }

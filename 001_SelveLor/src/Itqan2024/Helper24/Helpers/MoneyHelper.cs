@@ -15,8 +15,8 @@ namespace SelveLor.Itqan2024.Helper24.Helpers
     internal class MoneyHelper
     {
         /// <summary>
-        /// Returns true on success. On failure it logs the error and returns false only when
-        /// adding, so a failed posting on add is reported while on edit it is not.
+        /// Returns true on success. On failure it logs the error and returns false, so the caller
+        /// does not write the voucher whose lines were cleared.
         /// </summary>
         public static async Task<bool> PutMoneyData(Orders24 form, int userid = 0)
         {
@@ -82,9 +82,8 @@ namespace SelveLor.Itqan2024.Helper24.Helpers
             {
                 Global24.StaticVars.ErrorLogOption = true;
                 Global24.StaticVars.LogStage(form, "End", "PutMoneyData\n" + ex.Message + "\n" + ex.StackTrace);
-                // On add, a failure returns false so the caller can stop. On edit it returns true
-                // and the save goes on.
-                return !(form.ProcessType == Global24.ProcessType.Add);
+                // A failure returns false so the caller can stop, on add as on edit.
+                return false;
             }
         }
 
