@@ -42,13 +42,7 @@ namespace SelveLor.Home
                     // When opening fails, the method returns before the finally block below, so the
                     // Excel that NewExcel started is quit here and its process killed if still alive.
                     if (excelApp != null)
-                    {
-                        excelApp.Quit();
-                        releaseObject(excelApp);
-                        Process oProc = StartedExcel();
-                        if (oProc != null && !oProc.HasExited)
-                            oProc.Kill();
-                    }
+                        CloseExcel(null, null, excelApp);
                     ControlsStyle.StatusBarStyle(this.PP, "هناك مشكلة في فتح الملف", true, 20, 850, 60, 488, 2000,false);
                     return;
                 }
